@@ -1,0 +1,463 @@
+namespace LorlaRel.NDK
+{
+	using System;
+	using System.Collections.Generic;
+	using System.Data;
+	using System.Data.OleDb;
+	using System.Data.SqlClient;
+	using LorlaRel.NDK;
+	using LorlaRel.RTL;
+
+	public partial class DRAROVEL_LayerDXF : DRAROVEL_LayerVector
+	{
+		#region protected utils (LorlaRel.NDK.DRAROVEL_LayerDXF)
+
+			/// <summary>
+			/// Names of the blocks being expanded right now, compared case-insensitively. A block
+			/// already in this set is not entered again, which stops an insert that refers back to
+			/// itself, directly or through other blocks, from recursing forever.
+			/// </summary>
+			private readonly HashSet<String> activeInsertBlocks =
+				new HashSet<String>( StringComparer.OrdinalIgnoreCase ) ;
+
+			private void DoProcessINSERT( String aCurrentBlock )
+			{
+				int      index = 0 ;
+				int      listpos ;
+				DRAROVEL_Point3D pt;
+				double    angle ;
+				DRAROVEL_Point3D base_pt ;
+				double[,] mtrx_old  ;
+				double[,] mtrx_new  ;
+				int       level ;
+				bool      lock_z ;
+				String    blockname = null;
+				bool      block_entered = false ;
+
+				mtrx_new = new double[5, 5];
+				mtrx_old = new double[5, 5];
+				// The transform in effect before this insert. The finally block puts it back, so
+				// each nested insert only affects its own geometry.
+				mtrx_old = this.KKGMIGEDPNMGCELHIMPOGNBIKBHFBAIMAOFF;
+
+				try
+				{
+					// These are the defaults when a group is absent: extrusion (0,0,1), scale 1 on
+					// every axis, angle 0 and base point at the origin.
+					pt = __Global.GisPoint3D( 0, 0, 1 );
+					MDLLNJOKIGMDMBNANCGBKEOPKFECGOMBDNDC = __Global.GisPoint3D( 1, 1, 1 );
+					angle = 0;
+					base_pt = __Global.GisPoint3D( 0, 0, 0 );
+
+					lock_z = false ;
+
+					this.CHOJFLIFHIBGHJPILJIKIKNEBLJAEBJKGBMN = gisEtMain;
+					this.blockFindNext();
+					if ( this.blockValidate( 8, "" ) &&
+							  !this.isLayerAccepted( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) )
+						return ;
+
+					// The position is taken before each read, so after the loop it points at the
+					// code 0 group that ended the insert. Seeking back to it at the end lets the
+					// caller read that entity next.
+					listpos = ( int )this.FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG.Position ;
+
+					while ( !LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH &&
+							  !this.blockValidate( 0, "" ) )
+					{
+						if ( this.blockValidate( 2    , "" ) )                // Block name
+							blockname = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ;
+						else
+						if ( this.blockValidate( 8    , "" ) )                // Layer name
+							CHOJFLIFHIBGHJPILJIKIKNEBLJAEBJKGBMN = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ;
+						else
+						if ( this.blockValidate( 10, "" ) )                // Insertion pt.x
+							JMMHAOICMMMPMMGMABDLGHIHDNECAELGMHFC.X = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						else
+						if ( this.blockValidate( 20, "" ) )                // Insertion pt.y
+							JMMHAOICMMMPMMGMABDLGHIHDNECAELGMHFC.Y = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						else
+						if ( this.blockValidate( 30, "" ) )                // Insertion pt.z
+							JMMHAOICMMMPMMGMABDLGHIHDNECAELGMHFC.Z = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						else
+						if ( this.blockValidate( 41, "" ) )                // Block scale x
+							MDLLNJOKIGMDMBNANCGBKEOPKFECGOMBDNDC.X = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						else
+						if ( this.blockValidate( 42, "" ) )                // Block scale y
+							MDLLNJOKIGMDMBNANCGBKEOPKFECGOMBDNDC.Y = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						else
+						if ( this.blockValidate( 43, "" ) )                // Block scale z
+							MDLLNJOKIGMDMBNANCGBKEOPKFECGOMBDNDC.Z = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						else
+						if ( this.blockValidate( 50, "" ) )                // Block angle
+							angle = LorlaRel.RTL.__Global.DegToRad( __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ) ;
+						else
+						if ( this.blockValidate( 210, "" ) )                // Extrusion direction x
+							pt.X = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						else
+						if ( this.blockValidate( 220, "" ) )                // Extrusion direction y
+							pt.Y = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						else
+						if ( this.blockValidate( 230, "" ) )                // Extrusion direction z
+							pt.Z = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+
+						listpos = ( int )this.FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG.Position ;
+						this.blockFindNext();
+					}
+
+					this.doApplyInsertOffset( pt, MDLLNJOKIGMDMBNANCGBKEOPKFECGOMBDNDC, angle, JMMHAOICMMMPMMGMABDLGHIHDNECAELGMHFC );
+					// The insert's own offset, scale, rotation and extrusion are combined with the
+					// outer transform, so blocks nested inside blocks build up their placement.
+					this.KKGMIGEDPNMGCELHIMPOGNBIKBHFBAIMAOFF = __Global.mtrx_multiply( this.KKGMIGEDPNMGCELHIMPOGNBIKBHFBAIMAOFF, mtrx_old );
+
+					level = listpos ;
+
+					// Skip a block that names the block containing it, a name not in the block
+					// table, or a block already being expanded. Returning here still runs the
+					// finally block, so the transform and the current layer are restored.
+					if ( ( blockname == aCurrentBlock ) ||
+						 !JJKNCNLKIJALIJDOFHHBOBJNHKEAKBJCHLPK.Find( blockname, ref index ) ||
+						 activeInsertBlocks.Contains( blockname )
+						  )
+						return;
+
+					// The flag makes the finally block remove only a name this call added. A name
+					// added by an outer insert stays in the set.
+					activeInsertBlocks.Add( blockname ) ;
+					block_entered = true ;
+
+					// Jump to where the block definition starts and read its entities from there.
+					listpos = ( int )JJKNCNLKIJALIJDOFHHBOBJNHKEAKBJCHLPK.get_Objects( index ) ;
+					this.FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG.Position = ( long )listpos ;
+					this.blockFindNext() ;
+					FNMDGBILEEJIAEFKLABCMJCJNGBAGHHJHFPH++ ;
+
+					while ( !LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH &&
+							  !this.blockValidate( 0, CODE_END_TYPE )
+							)
+					{
+						// The block's base point is read once. The lock is set by its z value or,
+						// when z is missing, by the first code 0 group, with z taken as 0.
+						if ( !lock_z )
+						{
+							if ( this.blockValidate( 10, "" ) )                // Base pt x
+								base_pt.X = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+							else
+							if ( this.blockValidate( 20, "" ) )                // Base pt y
+								base_pt.Y = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+							else
+							if ( this.blockValidate( 30, "" ) )                // Base pt z
+							{
+								base_pt.Z = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+								lock_z = true;
+							}
+							else
+							if ( this.blockValidate( 0, "" ) )
+							{
+								base_pt.Z = 0 ;
+								lock_z = true;
+							}
+
+							if ( lock_z )
+							{
+								mtrx_new = __Global.mtrx_fill();
+								// Shifting by the negative base point makes block geometry
+								// relative to its base. For example, base (5,5,0) with insertion
+								// (100,0,0) puts a block point at (6,5,0) at (101,0,0) before
+								// scale and rotation.
+								mtrx_new = __Global.mtrx_inv_translate( base_pt );
+								this.KKGMIGEDPNMGCELHIMPOGNBIKBHFBAIMAOFF = __Global.mtrx_multiply( mtrx_new, this.KKGMIGEDPNMGCELHIMPOGNBIKBHFBAIMAOFF );
+							}
+						}
+
+						// Each entity handler reads its own groups. Any other group is skipped one
+						// at a time, so unknown entities do not stop the block.
+						if ( this.blockValidate( 0, CODE_END_BLOCK ) )
+							this.doProcessEndblk() ;
+						else
+						if ( this.blockValidate( 0, CODE_INSERT ) )
+							this.DoProcessINSERT( blockname ) ;
+						else
+						if ( this.blockValidate( 0, CODE_ARC ) )
+							this.doProcessARC() ;
+						else
+						if ( this.blockValidate( 0, CODE_CIRCLE ) )
+							this.doProcessARC() ;
+						else
+						if ( this.blockValidate( 0, CODE_SOLID ) )
+							this.doProcessSOLID() ;
+						else
+						if ( this.blockValidate( 0, CODE_POINT ) )
+							this.doProcessPOINT() ;
+						else
+						if ( this.blockValidate( 0, CODE_POLYLINE ) )
+							this.doProcessPOLYLINE() ;
+						else
+						if ( this.blockValidate( 0, CODE_LINE ) )
+							this.doProcessLINE() ;
+						else
+						if ( this.blockValidate( 0, CODE_TEXT ) )
+							this.doProcessTEXT() ;
+						else
+						if ( this.blockValidate( 0, CODE_ATTDEF ) )
+							this.doProcessATTDEF() ;
+						else
+						if ( this.blockValidate( 0, CODE_MTEXT ) )
+							this.doProcessMTEXT() ;
+						else
+						if ( this.blockValidate( 0, CODE_LWPOLYLINE ) )
+							this.doProcessLWPOLYLINE() ;
+						else
+						if ( this.blockValidate( 0, CODE_3DFACE ) )
+							this.doProcess3DFACE() ;
+						else
+						if ( this.blockValidate( 0, CODE_ELLIPSE ) )
+							this.doProcessELLIPSE() ;
+						else
+						if ( this.blockValidate( 0, CODE_SPLINE ) )
+							this.doProcessSPLINE() ;
+						else
+						if ( this.blockValidate( 0, CODE_HATCH ) )
+							this.doProcessHATCH() ;
+						else
+							this.blockFindNext() ;
+
+					}
+
+					FNMDGBILEEJIAEFKLABCMJCJNGBAGHHJHFPH-- ;
+
+					// Return to the group that ended the INSERT entity in the outer list.
+					this.FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG.Position = ( long )level ;
+					this.blockFindNext() ;
+				}
+				finally
+				{
+					if ( block_entered )
+						activeInsertBlocks.Remove( blockname ) ;
+					KKGMIGEDPNMGCELHIMPOGNBIKBHFBAIMAOFF = mtrx_old;
+					CHOJFLIFHIBGHJPILJIKIKNEBLJAEBJKGBMN = gisEtMain ;
+				}
+			}
+
+			private void doProcessATTRIB()
+			{
+				DRAROVEL_Tokenizer strParams = null ;
+				object         obj ;
+
+				this.blockFindNext();
+				// Reads extended text groups of the form name=value until the end marker or an
+				// INSERT text group.
+				while ( !LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH &&
+					    !this.blockValidate( 1002, CODE_END_TYPE ) &&
+					    !this.blockValidate( 1000, "INSERT" )
+					  )
+				{
+					if ( this.blockValidate( 1000, "" ) )
+					{
+						strParams = new DRAROVEL_Tokenizer() ;
+						try
+						{
+							strParams.Execute( this.AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ,
+											   new char[] {'='}) ;
+							// Only text that splits into exactly two parts is used. Text with no
+							// '=' or with more than one '=' is ignored.
+							if ( strParams.Result.Count == 2 )
+							{
+								try
+								{
+									if ( this.FindField( strParams.Result[0] ) < 0 )
+									{
+										// A missing field is added as a string field, both on this
+										// layer and on every sublayer, so the value can be stored
+										// whichever layer gets the shape.
+										this.AddFieldInternal( strParams.Result[0] ,
+															   DRAROVEL_FieldType.gisFieldTypeString ,
+															   1 ,
+															   0);
+									}
+
+									int i;
+									DRAROVEL_LayerVector l ;
+									for ( i = 0 ; i <= this.SubLayers.Count - 1 ; i ++ )
+									{
+										l = this.SubLayers[i] as DRAROVEL_LayerVector ;
+										if ( l.FindField( strParams.Result[0] ) < 0 )
+										{
+											l.AddFieldInternal( strParams.Result[0] ,
+																DRAROVEL_FieldType.gisFieldTypeString ,
+																1 ,
+																0);
+										}
+									}
+
+									JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField( strParams.Result[0] ,
+																				   strParams.Result[1] );
+								}
+								catch ( System.Exception )
+								{
+								}
+							}
+						}
+						finally
+						{
+							obj = strParams ;
+							__Global.FreeObject( ref obj );
+							strParams = null ;
+						}
+					}
+
+					this.blockFindNext() ;
+				}
+			}
+
+			private void doProcessSOLID()
+			{
+				int      i;
+				DRAROVEL_Point3D p1 ,
+							 p2 ,
+							 p3 ,
+							 p4 ;
+				DRAROVEL_Point3D pn ;
+				String    layer ;
+
+				p1 = new DRAROVEL_Point3D() ;
+				p2 = new DRAROVEL_Point3D() ;
+				p3 = new DRAROVEL_Point3D() ;
+				p4 = new DRAROVEL_Point3D() ;
+				layer = null ;
+
+				// The default extrusion is the +Z axis, which is used when the 210/220/230 groups
+				// are absent.
+				pn       = __Global.GisPoint3D( 0, 0, 1 )   ;
+
+				this.blockFindNext();
+				if ( this.blockValidate( 8, "" ) &&
+					 !this.isLayerAccepted( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) )
+					return ;
+
+				i = 0;
+
+				JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG = CreateShape(   DRAROVEL_ShapeType.gisShapeTypePolygon   ,
+										      DRAROVEL_DimensionType.gisDimensionTypeZ
+										    );
+				JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Lock( DRAROVEL_Lock.gisLockProjection );
+				JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPart();
+				JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField( LAYER_ENTITY, CODE_SOLID );
+
+				while ( !LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH &&
+						  !this.blockValidate( 0, "" ) )
+				{
+					if ( this.blockValidate( 5, "" ) )
+						JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField( LAYER_HANDLE, AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL );
+					else
+					if ( this.blockValidate( 8, "" ) )
+					{
+						// An entity on the main layer inside an inserted block takes the layer of
+						// the insert.
+						layer = ( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ==  gisEtMain) ? CHOJFLIFHIBGHJPILJIKIKNEBLJAEBJKGBMN
+														   : AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ;
+						JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField( LAYER_NAME, layer );
+						this.addLayerIndex( layer, 0 ) ;
+					}
+					else
+					if ( this.blockValidate( 62, "" ) )
+						this.addLayerIndex( "", LorlaRel.RTL.__Global.StrToInt( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ) ;
+					else
+
+					if ( this.blockValidate( 10, "" ) )
+					{
+						p1.X = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						// The corners are counted by their x groups: 10, 11, 12 and 13.
+						i++ ;
+					}
+					else
+					if ( this.blockValidate( 20, "" ) )
+						p1.Y = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+					else
+					if ( this.blockValidate( 30, "" )
+					   )
+					{
+						p1.Z = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						// The elevation field comes from the z value of the first corner.
+						JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField( LAYER_ELEVATION, p1.Z );
+					}
+					else
+					if ( this.blockValidate( 11, "" ) )
+					{
+						p2.X = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						i++ ;
+					}
+					else
+					if ( this.blockValidate( 21, "" ) )
+						p2.Y = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+					else
+					if ( this.blockValidate( 31, "" ) )
+						p2.Z = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+					else
+					if ( this.blockValidate( 12, "" ) )
+					{
+						p3.X = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						i++ ;
+					}
+					else
+					if ( this.blockValidate( 22, "" ) )
+						p3.Y = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+					else
+					if ( this.blockValidate( 32, "" ) )
+						p3.Z = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+					else
+					if ( this.blockValidate( 13, "" ) )
+					{
+						p4.X = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						i++ ;
+					}
+					else
+					if ( this.blockValidate( 23, "" ) )
+						p4.Y = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+					else
+					if ( this.blockValidate( 33, "" ) )
+						p4.Z = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+					else
+					if ( this.blockValidate( 210, "" ) )
+						pn.X = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+					else
+					if ( this.blockValidate( 220, "" ) )
+						pn.Y = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+					else
+					if ( this.blockValidate( 230, "" ) )
+						pn.Z = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+
+					this.blockFindNext();
+				}
+
+				// The extrusion is set before the corners go through the transform, so it is part
+				// of the transform they use.
+				doApplyExtrusion( pn ) ;
+
+				// The third and fourth corners of a solid are stored crosswise, so the ring runs
+				// p1, p2, p4, p3 and repeats p1 to close it. Four corners give 5 points. Three
+				// corners give p1, p2, p3, p1.
+				if ( i >= 1 )
+					JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(doApplyTransform( p1 )) ;
+				if ( i >= 2 )
+					JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(doApplyTransform( p2 )) ;
+				if ( i >= 4 )
+					JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(doApplyTransform( p4 )) ;
+				if ( i >= 3 )
+					JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(doApplyTransform( p3 )) ;
+				if ( i >= 1 )
+					JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(doApplyTransform( p1 )) ;
+
+				JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Unlock();
+				// The layer index is looked up from the last layer name read. If no layer group
+				// was present, null is passed.
+				JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Layer = getLayerIndex( layer ) ;
+			}
+
+		#endregion protected utils
+	}
+}
+
+
+
+// end of file

@@ -1,0 +1,675 @@
+using System;
+
+using LorlaRel.NDK;
+using LorlaRel.RTL;
+
+namespace LorlaRel.NDK
+{
+	[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
+	internal class DRAROVEL_LayerSqlSdeOci : DRAROVEL_LayerSqlSdeAbstract
+	{
+		[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
+		public class MetaClass : LorlaRel.NDK.DRAROVEL_LayerSqlSdeAbstract.MetaClass
+		{
+			internal static readonly LorlaRel.NDK.DRAROVEL_LayerSqlSdeOci.MetaClass fInstance;
+			static MetaClass()
+			{
+				fInstance = new LorlaRel.NDK.DRAROVEL_LayerSqlSdeOci.MetaClass();
+			}
+			public MetaClass()
+			{
+			}
+			public static DRAROVEL_LayerSqlSdeOci.MetaClass Instance
+			{
+				get { return fInstance; }
+			}
+			public override Type ActualType
+			{
+				get { return typeof(LorlaRel.NDK.DRAROVEL_LayerSqlSdeOci); }
+			}
+			public override object @new()
+			{
+				return new LorlaRel.NDK.DRAROVEL_LayerSqlSdeOci();
+			}
+		}
+		private Object GSDO ;
+		/// <summary>
+		/// Leaves the decoded shape in cursorSql[_cursor].currShape. It is null when nothing could
+		/// be decoded or any step throws.
+		/// </summary>
+		protected internal override void sqlQueryGetGeometry(
+			int       _uid  ,
+			DRAROVEL_ShapeType _shapetype,
+			int       _points,
+			int       _cursor
+		)
+		{
+			
+			DRAROVEL_LayerSqlSdeOci self;
+			self = this;
+			try 
+			{
+				Object oGeometry;
+				if ( self.storTypeIsSdoGeometry() )
+				{
+					GSDO = oGisDb.sqlQueryGetGeomObj(self.getCmdGEOMETRY(), _cursor);
+					LorlaRel.NDK.DRAROVEL_SdoGeometry SDOGeo;
+					SDOGeo = (LorlaRel.NDK.DRAROVEL_SdoGeometry) GSDO;
+					// A NULL geometry column leaves currShape unchanged.
+					if (SDOGeo == null)
+					{
+						return ;
+					}
+					// The shape type comes from the SDO GType, not from _shapetype. The matching
+					// per-cursor shape object is reused instead of allocating one per row.
+					switch (self.getShapeTypeFromSDO(SDOGeo.GType))
+					{
+						case DRAROVEL_ShapeType.gisShapeTypePoint:
+							cursorSql[_cursor].currPoint.Recreate(null, null, false, _uid, this, DefaultDimension)   ;
+							cursorSql[_cursor].currShape = cursorSql[_cursor].currPoint;
+							break;
+						case DRAROVEL_ShapeType.gisShapeTypeMultiPoint:
+							cursorSql[_cursor].currMultipoint.Recreate(cursorSql[_cursor].currShape, null, false, _uid, this, DefaultDimension);
+							cursorSql[_cursor].currShape = cursorSql[_cursor].currMultipoint;
+							break;
+						case DRAROVEL_ShapeType.gisShapeTypeArc:
+							cursorSql[_cursor].currArc.Recreate(cursorSql[_cursor].currShape, null, false, _uid, this, DefaultDimension);
+							cursorSql[_cursor].currShape = cursorSql[_cursor].currArc;
+							break;
+						case DRAROVEL_ShapeType.gisShapeTypePolygon:
+							cursorSql[_cursor].currPolygon.Recreate(cursorSql[_cursor].currShape, null, false, _uid, this, DefaultDimension);
+							cursorSql[_cursor].currShape = cursorSql[_cursor].currPolygon;
+							break;
+						case DRAROVEL_ShapeType.gisShapeTypeComplex:
+							cursorSql[_cursor].currComplex.Recreate(cursorSql[_cursor].currShape, null, false, _uid, this, DefaultDimension);
+							cursorSql[_cursor].currShape = cursorSql[_cursor].currComplex;
+							break;
+						case DRAROVEL_ShapeType.gisShapeTypeMultiPatch:
+							cursorSql[_cursor].currMultiPatch.Recreate(cursorSql[_cursor].currShape, null, false, _uid, this, DefaultDimension);
+							cursorSql[_cursor].currShape = cursorSql[_cursor].currMultiPatch;
+							break;
+						default:
+							cursorSql[_cursor].currShape = null;
+							break;
+					}
+					__Global.GisBuildShapeFromSdo(cursorSql[_cursor].currShape, SDOGeo);
+				}
+				else
+				{
+					oGeometry = oGisDb.sqlQueryGetGeomVAR(self.getCmdGEOMETRY(), "", _cursor, false)
+						;
+					// The previous shape is freed before a new one is created, because the
+					// factories below return fresh objects.
+					object __obj = cursorSql[_cursor].currShape;
+					__Global.FreeObject(ref __obj);
+					cursorSql[_cursor].currShape = (LorlaRel.NDK.DRAROVEL_Shape) __obj;
+					try 
+					{
+						if ( (
+							self.storTypeIsBinary() || 
+							self.storTypeIsLob() ) || 
+							self.storTypeIsStGeometry() )
+						{
+							cursorSql[_cursor].currShape = self.createFromSCB(oGeometry, _shapetype, _points, _uid);
+						}
+						else
+						{
+							cursorSql[_cursor].currShape = __Global.GisCreateShapeFromWKB(oGeometry);
+						}
+					}
+					catch (System.Exception)
+					{
+						object __obj1 = cursorSql[_cursor].currShape;
+						__Global.FreeObject(ref __obj1);
+						cursorSql[_cursor].currShape = (LorlaRel.NDK.DRAROVEL_Shape) __obj1;
+					}
+					if ( cursorSql[_cursor].currShape == null )
+					{
+						return ;
+					}
+					// The freshly created shape is copied into the reusable per-cursor object of
+					// the same type, then freed. currShape therefore always ends as one of the
+					// cursor-owned instances.
+					switch (cursorSql[_cursor].currShape.ShapeType)
+					{
+						case DRAROVEL_ShapeType.gisShapeTypePoint:
+							cursorSql[_cursor].currPoint.Recreate(cursorSql[_cursor].currShape, null, false, _uid, this);
+							object __obj4 = cursorSql[_cursor].currShape;
+							__Global.FreeObject(ref __obj4);
+							cursorSql[_cursor].currShape = (LorlaRel.NDK.DRAROVEL_Shape) __obj4;
+							cursorSql[_cursor].currShape = cursorSql[_cursor].currPoint;
+							break;
+						case DRAROVEL_ShapeType.gisShapeTypeMultiPoint:
+							cursorSql[_cursor].currMultipoint.Recreate(cursorSql[_cursor].currShape, null, false, _uid, this);
+							object __obj5 = cursorSql[_cursor].currShape;
+							__Global.FreeObject(ref __obj5);
+							cursorSql[_cursor].currShape = (LorlaRel.NDK.DRAROVEL_Shape) __obj5;
+							cursorSql[_cursor].currShape = cursorSql[_cursor].currMultipoint;
+							break;
+						case DRAROVEL_ShapeType.gisShapeTypeArc:
+							cursorSql[_cursor].currArc.Recreate(cursorSql[_cursor].currShape, null, false, _uid, this);
+							object __obj6 = cursorSql[_cursor].currShape;
+							__Global.FreeObject(ref __obj6);
+							cursorSql[_cursor].currShape = (LorlaRel.NDK.DRAROVEL_Shape) __obj6;
+							cursorSql[_cursor].currShape = cursorSql[_cursor].currArc;
+							break;
+						case DRAROVEL_ShapeType.gisShapeTypePolygon:
+							cursorSql[_cursor].currPolygon.Recreate(cursorSql[_cursor].currShape, null, false, _uid, this);
+							object __obj7 = cursorSql[_cursor].currShape;
+							__Global.FreeObject(ref __obj7);
+							cursorSql[_cursor].currShape = (LorlaRel.NDK.DRAROVEL_Shape) __obj7;
+							cursorSql[_cursor].currShape = cursorSql[_cursor].currPolygon;
+							break;
+						case DRAROVEL_ShapeType.gisShapeTypeMultiPatch:
+							cursorSql[_cursor].currMultiPatch.Recreate(cursorSql[_cursor].currShape, null, false, _uid, this);
+							object __obj8 = cursorSql[_cursor].currShape;
+							__Global.FreeObject(ref __obj8);
+							cursorSql[_cursor].currShape = (LorlaRel.NDK.DRAROVEL_Shape) __obj8;
+							cursorSql[_cursor].currShape = cursorSql[_cursor].currMultiPatch;
+							break;
+						default:
+							cursorSql[_cursor].currShape = null;
+							break;
+					}
+				}
+			}
+			catch (System.Exception)
+			{
+				cursorSql[_cursor].currShape = null;
+			}
+		}
+		protected internal override void sqlTableAppend(int _id, string _table)
+		{
+			DRAROVEL_LayerSqlSdeOci self;
+			self = this;
+			self.macroTableAppend(_id, _table);
+		}
+		protected internal override void sqlTableOpenWrite(
+			int          _id     ,
+			string       _table  ,
+			string       _uidCol ,
+			int          _uidVal
+		)
+		{
+			DRAROVEL_LayerSqlSdeOci self;
+			self = this;
+			oGisDb.sqlTableOpenWrite(_id, self.prepareUpdateCommand(_table, _uidCol));
+			oGisDb.sqlTableSetField(_id, _uidCol, _uidVal, 1);
+		}
+		protected internal override void sqlTableSetGeometry(int _id, string _name, DRAROVEL_Shape _shp)
+		{
+			Object oGeo;
+			Object foo = null;
+			_shp.ExportToWKB(ref foo);
+			oGeo = foo;
+			oGeo = LorlaRel.RTL.__Global.Unassigned();
+		}
+		/// <summary>
+		/// The column index is probed once and cached in fixGEOUID. Any negative value means it has
+		/// not been resolved yet.
+		/// </summary>
+		protected internal override string sqlQueryNameGEOUID(int _cursor)
+		{
+			DRAROVEL_LayerSqlSdeOci self;
+			self = this;
+			if (fixGEOUID < 0)
+			{
+				fixGEOUID = oGisDb.sqlQueryNameGEOUID(self.getCmdGEOUID(0), self.getCmdGEOUID(1), _cursor);
+			}
+			string result = self.getCmdGEOUID(fixGEOUID);
+			return result;
+		}
+		protected internal override Object sqlQueryGetGEOUID(int _cursor)
+		{
+			Object result = oGisDb.sqlQueryGetGEOUID(sqlQueryNameGEOUID(_cursor), _cursor);
+			return result;
+		}
+		protected internal override Object sqlQueryGetNUMOFPTS(int _cursor)
+		{
+			DRAROVEL_LayerSqlSdeOci self;
+			self = this;
+			Object result = oGisDb.sqlQueryGetField(self.getCmdNUMOFPTS(), _cursor);
+			return result;
+		}
+		/// <summary>
+		/// Relies on GSDO holding a geometry object from an earlier read. That same object is
+		/// cleared, refilled and returned, so each call overwrites the result of the previous one.
+		/// </summary>
+		protected internal Object getSDOFromShape(DRAROVEL_Shape _shape)
+		{
+			DRAROVEL_LayerSqlSdeOci self;
+			self = this;
+			DRAROVEL_SdoGeometry SDOGeo;
+			Object result = null;
+			if (_shape == null)
+			{
+				return result;
+			}
+			SDOGeo = (DRAROVEL_SdoGeometry) GSDO;
+			// Resetting the lengths before encoding makes the element and coordinate arrays start
+			// fresh, because the encoders append from the current lengths.
+			SDOGeo.ElemInfoLen = 0;
+			SDOGeo.CoordsLen = 0;
+			SDOGeo.HasPoint = false;
+			SDOGeo.Srid = self.getSDE_AuthSRID();
+			// The lock is released in the finally block, even if encoding throws.
+			_shape.Lock(DRAROVEL_Lock.gisLockProjection);
+			try 
+			{
+				switch (_shape.ShapeType)
+				{
+					case DRAROVEL_ShapeType.gisShapeTypePoint:
+						self.setSdoGeoPoint(_shape, SDOGeo);
+						break;
+					case DRAROVEL_ShapeType.gisShapeTypeMultiPoint:
+						// GType is FDimension * 1000 + kind. For example, a 2D multipoint gives
+						// 2005 and a 3D polygon gives 3003.
+						SDOGeo.GType = FDimension * 1000 + 5;
+						self.setSdoGeoMultiPoint(_shape, SDOGeo);
+						break;
+					case DRAROVEL_ShapeType.gisShapeTypeArc:
+						if (_shape.GetNumParts() == 1)
+						{
+							SDOGeo.GType = FDimension * 1000 + 2;
+						}
+						else
+						{
+							SDOGeo.GType = FDimension * 1000 + 6;
+						}
+						self.setSdoGeoArc(_shape, SDOGeo);
+						break;
+					case DRAROVEL_ShapeType.gisShapeTypePolygon:
+						if (_shape.GetNumParts() == 1)
+						{
+							SDOGeo.GType = FDimension * 1000 + 3;
+						}
+						else
+						{
+							SDOGeo.GType = FDimension * 1000 + 7;
+						}
+						self.setSdoGeoPolygon(_shape, SDOGeo);
+						break;
+					case DRAROVEL_ShapeType.gisShapeTypeComplex:
+						SDOGeo.GType = FDimension * 1000 + 4;
+						self.setSdoGeoComplex(_shape, SDOGeo);
+						// Any other shape type leaves the object reset, with no elements and no
+						// GType set here.
+						break;
+				}
+			}
+			finally
+			{
+				_shape.Unlock();
+			}
+			result = GSDO;
+			return result;
+		}
+		protected internal override void sqlTablePost(int _id)
+		{
+		}
+		protected internal override int bindFieldInternal(string _field, int _cursor)
+		{
+			int result = oGisDb.sqlBindField(_field, _cursor);
+			return result;
+		}
+		protected internal override Object getBindedFieldInternal(Object _shape, int _field, int _cursor)
+		{
+			LorlaRel.NDK.DRAROVEL_Shape shp ;
+			bool sameUid ;
+			Object result;
+			result = LorlaRel.RTL.__Global.Unassigned();
+			shp = _shape as DRAROVEL_Shape;
+			if (shp == null)
+			{
+				return result;
+			}
+			// For an editable shape, the record is refetched so that bound values reflect the
+			// current row.
+			if (shp.IsEditable && macroFetchRecord(shp.Uid, _cursor))
+			{
+				oGisDb.sqlGetBindedField(-1, true, _cursor);
+			}
+			// sameUid is true when the cursor does not already hold this shape. In that case the
+			// shape is loaded first and the flag tells the driver to refresh.
+			sameUid = !(cursorSql[_cursor].currShape != null && cursorSql[_cursor].currShape.Uid == shp.Uid);
+			if (sameUid)
+			{
+				cursorSql[_cursor].currShape = GetShape(shp.Uid, _cursor);
+			}
+			result = oGisDb.sqlGetBindedField(_field, sameUid, _cursor);
+			return result;
+		}
+		/// <summary>
+		/// The database object is owned by this layer and freed before the base teardown.
+		/// </summary>
+		protected override void doDestroy()
+		{
+			object __obj = oGisDb;
+			__Global.FreeObject(ref __obj);
+			oGisDb = (DRAROVEL_DbAbstract) __obj;
+			base.doDestroy();
+		}
+		public DRAROVEL_LayerSqlSdeOci()
+		{
+			oGisDb = new DRAROVEL_DbOci();
+			GSDO = null;
+		}
+		public override bool PreRecognize( string _path, ref string _newPath )
+		{
+			// Each known Oracle provider or driver string is tried in turn. The first match wins.
+			bool result = oGisDb.PreRecognize(_path, "OraOLEDB.Oracle", 5) || 
+				oGisDb.PreRecognize(_path, "MSDAORA.1", 5) || oGisDb.PreRecognize(_path, 
+				"Provider=OraOLEDB.Oracle,ADODB.Connection", 5) || oGisDb.PreRecognize(_path, 
+				"Driver={Oracle in XE},ADODB.Connection", 5) || oGisDb.PreRecognize(_path, 
+				"Driver={Microsoft ODBC for Oracle},ADODB.Connection", 5)
+				;
+			return result;
+		}
+		public override LorlaRel.NDK.DRAROVEL_LayerAbstract.MetaClass GetMetaClass()
+		{
+			return LorlaRel.NDK.DRAROVEL_LayerSqlSdeOci.MetaClass.Instance;
+		}
+		/// <summary>
+		/// Appends one element triple (start offset, element type, interpretation). The offset is
+		/// 1-based into Coords, which is why callers pass CoordsLen + 1. For example, after one 2D
+		/// point CoordsLen is 2, so the next element starts at 3.
+		/// </summary>
+		private void fAddElement(int a, int b, int c, DRAROVEL_SdoGeometry d)
+		{
+			LorlaRel.RTL.__Global.SetLength(ref d.ElemInfo, d.ElemInfoLen + 3);
+			d.ElemInfo[d.ElemInfoLen] = a;
+			d.ElemInfo[d.ElemInfoLen + 1] = b;
+			d.ElemInfo[d.ElemInfoLen + 2] = c;
+			d.ElemInfoLen = d.ElemInfoLen + 3;
+		}
+		/// <summary>
+		/// Writes FDimension ordinates per vertex: X and Y always, Z when FDimension is above 2,
+		/// and M when it is above 3. CoordsLen must advance by the same FDimension so that later
+		/// offsets stay aligned.
+		/// </summary>
+		private void encodePoint3D(LorlaRel.NDK.DRAROVEL_Point3D a, DRAROVEL_SdoGeometry b)
+		{
+			LorlaRel.RTL.__Global.SetLength(ref b.Coords, b.CoordsLen + FDimension);
+			b.Coords[b.CoordsLen] = a.X;
+			b.Coords[b.CoordsLen + 1] = a.Y;
+			if (FDimension > 2)
+			{
+				b.Coords[b.CoordsLen + 2] = a.Z;
+			}
+			if (FDimension > 3)
+			{
+				b.Coords[b.CoordsLen + 3] = a.M;
+			}
+			b.CoordsLen = b.CoordsLen + FDimension;
+		}
+		/// <summary>
+		/// A lone point goes into the Point field with no element triple, unlike
+		/// setSdoGeoPointBasic, which is used inside collections where each member needs an
+		/// element.
+		/// </summary>
+		private void setSdoGeoPoint(DRAROVEL_Shape a, DRAROVEL_SdoGeometry b)
+		{
+			b.HasPoint = true;
+			b.GType = FDimension * 1000 + 1;
+			b.Point = a.GetPoint3D(0, 0);
+		}
+		private void setSdoGeoPointBasic(DRAROVEL_Shape a, DRAROVEL_SdoGeometry b)
+		{
+			DRAROVEL_LayerSqlSdeOci self;
+			self = this;
+			self.fAddElement(b.CoordsLen + 1, 1, 1, b);
+			self.encodePoint3D(a.GetPoint3D(0, 0), b);
+		}
+		private void setSdoGeoMultiPoint(DRAROVEL_Shape a, DRAROVEL_SdoGeometry b)
+		{
+			DRAROVEL_LayerSqlSdeOci self;
+			self = this;
+			self.fAddElement(b.CoordsLen + 1, 1, a.GetPartSize(0), b);
+			int i = 0;
+			int _stop = a.GetPartSize(0) - 1;
+			if (i <= _stop)
+			do
+			{
+				self.encodePoint3D(a.GetPoint3D(0, i), b);
+			}
+			while (++i <= _stop);
+		}
+		private void setSdoGeoArc(DRAROVEL_Shape a, DRAROVEL_SdoGeometry b)
+		{
+			DRAROVEL_LayerSqlSdeOci self;
+			self = this;
+			int i = 0;
+			int j;
+			int _stop = 0;
+			int _partStop;
+			if (a.GetNumParts() == 1)
+			{
+				self.fAddElement(b.CoordsLen + 1, 2, 1, b);
+				i = 0;
+				_stop = a.GetPartSize(0) - 1;
+				if (i <= _stop)
+				do
+				{
+					self.encodePoint3D(a.GetPoint3D(0, i), b);
+				}
+				while (++i <= _stop);
+			}
+			else
+			{
+				i = 0;
+				_stop = a.GetNumParts() - 1;
+				if (i <= _stop)
+				do
+				{
+					self.fAddElement(b.CoordsLen + 1, 2, 1, b);
+					j = 0;
+					_partStop = a.GetPartSize(i) - 1;
+					if (j <= _partStop)
+					do
+					{
+						self.encodePoint3D(a.GetPoint3D(i, j), b);
+					}
+					while (++j <= _partStop);
+				}
+				while (++i <= _stop);
+			}
+		}
+		/// <summary>
+		/// Decides ring orientation from the sign of the shoelace sum over consecutive vertex
+		/// pairs; a negative sum means clockwise. Only pairs (i, i+1) are summed, so the closing
+		/// edge counts only when the ring repeats its first vertex at the end. A part with fewer
+		/// than two points gives 0 and reads as not clockwise.
+		/// </summary>
+		private bool isClockWise(DRAROVEL_Shape a, int b)
+		{
+			int i = default(int), j = default(int);
+			double _sum = default(double);
+			DRAROVEL_Point fOffset, p, pt ;
+			fOffset = new DRAROVEL_Point();
+			bool result = false;
+			_sum = 0;
+			// Shifting every vertex by the extent minimum keeps the products small for large map
+			// coordinates. The sign is unchanged, because translation does not change a ring's
+			// signed area.
+			DRAROVEL_Extent ext = a.ProjectedExtent;
+			fOffset.X = -ext.XMin;
+			ext = a.ProjectedExtent;
+			fOffset.Y = -ext.YMin;
+			int n = a.GetPartSize(b);
+			i = 0;
+			int _stop = n - 2;
+			if (i <= _stop)
+			do
+			{
+				j = i + 1;
+				p = a.GetPoint(b, i);
+				p.X = p.X + fOffset.X;
+				p.Y = p.Y + fOffset.Y;
+				pt = a.GetPoint(b, j);
+				pt.X = pt.X + fOffset.X;
+				pt.Y = pt.Y + fOffset.Y;
+				_sum += (pt.Y * p.X - p.Y * pt.X);
+			}
+			while (++i <= _stop);
+			if (_sum < 0)
+			{
+				result = true;
+			}
+			return result;
+		}
+		/// <summary>
+		/// Outer rings are always written counterclockwise and inner rings clockwise. A ring is
+		/// reversed when its drawn direction does not match the direction its element type needs.
+		/// </summary>
+		private void setSdoGeoPolygon(DRAROVEL_Shape a, DRAROVEL_SdoGeometry b)
+		{
+			DRAROVEL_LayerSqlSdeOci self;
+			self = this;
+			int i;
+			int ib = 0;
+			int ip;
+			int it = default(int);
+			DRAROVEL_Topology topo;
+			bool iscw;
+			int _stop;
+			int _partStop;
+			// A single part is always treated as an exterior ring (1003).
+			if (a.GetNumParts() == 1)
+			{
+				self.fAddElement(b.CoordsLen + 1, 1003, 1, b);
+				iscw = self.isClockWise(a, 0);
+				if (iscw)
+				{
+					i = a.GetPartSize(0) - 1;
+					_stop = 0;
+					if (i >= _stop)
+					do
+					{
+						self.encodePoint3D(a.GetPoint3D(0, i), b);
+					}
+					while (--i >= _stop);
+				}
+				else
+				{
+					i = 0;
+					_stop = a.GetPartSize(0) - 1;
+					if (i <= _stop)
+					do
+					{
+						self.encodePoint3D(a.GetPoint3D(0, i), b);
+					}
+					while (++i <= _stop);
+				}
+			}
+			else
+			{
+				topo = new DRAROVEL_Topology();
+				try 
+				{
+					i = 0;
+					_stop = a.GetNumParts() - 1;
+					if (i <= _stop)
+					do
+					{
+						// A non-negative status marks an exterior ring (1003), and a negative one
+						// marks an interior ring (2003).
+						it = topo.PartStatus(a as DRAROVEL_ShapePolygon, i, ref ib);
+						if (it >= 0)
+						{
+							self.fAddElement(b.CoordsLen + 1, 1003, 1, b);
+						}
+						else
+						{
+							self.fAddElement(b.CoordsLen + 1, 2003, 1, b);
+						}
+						iscw = self.isClockWise(a, i);
+						// Reverse an exterior ring that is clockwise, or an interior ring that is
+						// counterclockwise.
+						if (it >= 0 && iscw || it < 0 && !iscw)
+						{
+							ip = a.GetPartSize(i) - 1;
+							_partStop = 0;
+							if (ip >= _partStop)
+							do
+							{
+								self.encodePoint3D(a.GetPoint3D(i, ip), b);
+							}
+							while (--ip >= _partStop);
+						}
+						else
+						{
+							ip = 0;
+							_partStop = a.GetPartSize(i) - 1;
+							if (ip <= _partStop)
+							do
+							{
+								self.encodePoint3D(a.GetPoint3D(i, ip), b);
+							}
+							while (++ip <= _partStop);
+						}
+					}
+					while (++i <= _stop);
+				}
+				finally {
+					object __obj = topo;
+					__Global.FreeObject(ref __obj);
+					topo = (LorlaRel.NDK.DRAROVEL_Topology) __obj;
+				}
+			}
+		}
+		/// <summary>
+		/// Members are encoded in order into the same object, each adding its own element triples.
+		/// Null members are skipped, and nested complexes recurse.
+		/// </summary>
+		private void setSdoGeoComplex(LorlaRel.NDK.DRAROVEL_Shape a, DRAROVEL_SdoGeometry b)
+		{
+			DRAROVEL_LayerSqlSdeOci self;
+			self = this;
+			int i = 0;
+			LorlaRel.NDK.DRAROVEL_Shape shp ;
+			int _stop = (a as DRAROVEL_ShapeComplex).ShapesCount - 1;
+			if (i <= _stop)
+			do
+			{
+				shp = (a as DRAROVEL_ShapeComplex).GetShape(i);
+				if (shp == null)
+				{
+					continue;
+				}
+				switch (shp.ShapeType)
+				{
+					case DRAROVEL_ShapeType.gisShapeTypePoint:
+						self.setSdoGeoPointBasic(shp, b);
+						break;
+					case DRAROVEL_ShapeType.gisShapeTypeMultiPoint:
+						self.setSdoGeoMultiPoint(shp, b);
+						break;
+					case DRAROVEL_ShapeType.gisShapeTypeArc:
+						self.setSdoGeoArc(shp, b);
+						break;
+					case DRAROVEL_ShapeType.gisShapeTypePolygon:
+						self.setSdoGeoPolygon(shp, b);
+						break;
+					case DRAROVEL_ShapeType.gisShapeTypeComplex:
+						self.setSdoGeoComplex(shp, b);
+						break;
+				}
+			}
+			while (++i <= _stop);
+		}
+		/// <summary>
+		/// A SRID that does not parse as an integer falls back to 0.
+		/// </summary>
+		private int getSDE_AuthSRID()
+		{
+			DRAROVEL_LayerSqlSdeOci self;
+			self = this;
+			try {
+				return LorlaRel.RTL.__Global.StrToInt(self.getSRID());
+			}
+			catch (System.Exception) {
+				return 0;
+			}
+		}
+	}
+}

@@ -1,0 +1,14 @@
+using System ;
+namespace LorlaRel.NDK
+{
+	using LorlaRel.RTL;
+	using LorlaRel.RTL.DB;
+	
+	public struct DRAROVEL_Viewer3DFlood
+	{
+		public bool Active;
+		public double Level;
+		public Int32 Color;
+		public Int32 Transparency;
+	}
+}

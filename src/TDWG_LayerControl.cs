@@ -1,0 +1,94 @@
+namespace LorlaRel.NDK
+{
+	using System.Runtime.InteropServices;
+	using System;
+	using System.Windows.Controls;
+	using System.Xml.Serialization;
+	using System.Windows;
+	using System.Windows.Media.Effects;
+	using LorlaRel.NDK;
+	using LorlaRel.RTL;
+
+
+	/// <summary>
+	/// Control object for the layer table; it holds the object count and the handles of the layer
+	/// entries.
+	/// </summary>
+	[StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)] internal class TDWG_LayerControl : TDWG_Object
+	{
+		private UInt32 FObjectCount;
+
+		private TDWG_ObjectRef[] FObjecthandles;
+
+		private TDWG_ObjectRef ___null_object;
+
+		override public void ReadObject(
+		)
+		{
+			// The count is read before seeking to the handles because it sets how many entry
+			// handles the vector read takes. A zero count is passed through as is.
+			TDWG_LayerControl obj = this;obj.readObjectHeader();rdr.fldBS( ref FObjectCount ) ;obj.seekToHandles() ;rdr.fldH( ref ___null_object , 4) ;obj.readXDicObjHandle(3) ;obj.readVectorHandle( ref FObjecthandles , FObjectCount  , 2 )  ;
+		}
+
+		/**
+		 * Returns the metaclass of this object.
+		 */
+		override public TDWG_Object.MetaClass GetMetaClass(
+		)
+		{
+			return MetaClass.fInstance;
+		}
+
+		/**
+		 * Standard constructor.
+		 * @param _superType 
+		 *        Object super type
+		 */
+		public TDWG_LayerControl(
+			TDWG_ObjectSuperType _superType
+		) : base(_superType)
+		{
+		}
+
+		/// <summary>
+		/// Metaclass that creates TDWG_LayerControl instances through a single shared instance.
+		/// </summary>
+		[StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)] public class MetaClass : TDWG_Object.MetaClass
+		{
+			internal static readonly TDWG_LayerControl.MetaClass fInstance;
+			
+			static MetaClass()
+			{
+				fInstance = new MetaClass();
+			}
+			public MetaClass(
+			)
+			{
+			}
+			
+			public static MetaClass Instance
+			{
+				get
+				{
+					return fInstance;
+				}
+			}
+
+			public override Type ActualType
+			{
+				get
+				{
+					return typeof(TDWG_LayerControl);
+				}
+			}
+			
+			override public System.Object @new(
+				TDWG_ObjectSuperType _superType
+			)
+			{
+				return new TDWG_LayerControl( _superType);
+			}
+		}
+	}
+	
+}

@@ -1,0 +1,322 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+using LorlaRel.NDK;
+using LorlaRel.NDK.WinForms;
+using LorlaRel.RTL;
+
+namespace LorlaRel.NDK.WinForms {
+    internal partial class DRAROVEL_ControlLegendForm : Form {
+        /// <summary>
+        /// Event handler that copies every marker control into the marker settings, then sets which
+        /// controls are enabled for the current symbol or bitmap, then redraws the preview buttons.
+        /// Several controls carry their value in Tag rather than in a visible property.
+        /// </summary>
+        private void doMarkerChange( object _sender , EventArgs _e ) {
+#region doMarkerChange
+
+                // Settings are written only when this guard returns false. The enabling and
+                // preview steps below run either way, so they always work from the marker as it
+                // stands, whether or not this call changed it.
+                if( !IPFMDOHNGMLHEMNCKGPAMFHIKPINFENFCCCD() ) {
+
+                    DRAROVEL_ParamsMarker mp ;
+                    mp = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker ;
+                    mp.Style = (DRAROVEL_MarkerStyle)IHMFAEEGJEMPCICNNBNMPDMICBDJANBIKJIA.SelectedIndex ;
+                    if ( KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked ) {
+                        // When this box is checked, a fixed negative value is stored instead of
+                        // the spin value. The size control below is disabled under the same check,
+                        // and its field editor gets SizeEx.
+                        mp.Size = -268435455 ;
+                    } else {
+                        // The spin value is rounded to the nearest integer, so 7.6 is stored as 8.
+                        mp.Size = (int)LorlaRel.RTL.__Global.Round( JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Value ) ;
+                    }
+                    if ( BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Checked ) {
+                        // A fixed colour constant goes through ConvertColor instead of the colour
+                        // picked in the swatch. The colour controls below are disabled while this
+                        // box is checked.
+                        mp.Color = __Global.ConvertColor( 16750899 ) ;
+                    } else {
+                        // The swatch keeps its chosen Color in Tag. The cast throws if Tag holds
+                        // anything else, including null.
+                        mp.Color = (Color)OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP.Tag ;
+                    }
+                
+                    // The Tag here holds a file path. An empty path clears the fill bitmap, and a
+                    // non-empty path loads it.
+                    if ( !__Global.IsStringEmpty( ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE.Tag as string ) ) {
+                        DRAROVEL_Bitmap b2 = null ;
+                        try {
+                            b2 = new DRAROVEL_Bitmap( b2 ) ;
+                            // A file that cannot be loaded throws out of this handler. The finally
+                            // block still frees the bitmap, and none of the settings after this
+                            // line are written.
+                            b2.LoadFromFile( ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE.Tag as string ) ;
+                            // AssignBitmap is called before the finally block frees b2. The marker
+                            // must therefore not depend on b2 staying alive after this call.
+                            mp.AssignBitmap( b2 ) ;
+                        } finally {
+                            // FreeObject takes the reference by ref, so the local is routed
+                            // through an object and cast back afterward.
+                            object o7 = b2; __Global.FreeObject( ref o7 ); b2 = (DRAROVEL_Bitmap)o7;
+                        }
+                    }
+                    else
+                        mp.Bitmap = null ;
+                    mp.Pattern = (DRAROVEL_BrushStyle)LFHMCCCAJJMIKIPDKMFOLOOCAFHGELAOAKGG.SelectedIndex ;
+                    // A null or empty Tag is passed straight to Prepare. Whatever it returns,
+                    // including null, becomes the symbol and drives the type checks below.
+                    mp.Symbol = __Global.SymbolList().Prepare(BNJLGIFJGIKHOGLLNAPMIGADIDMNGABDJFPB.Tag as string) ;
+                    // The spin value is in degrees and is stored in radians, so 90 becomes about
+                    // 1.5708.
+                    mp.SymbolRotate = LorlaRel.RTL.__Global.DegToRad( MKJBCIMPPAMJJOIBNPDGIEDPLMBLOMLILPLA.Value ) ;            
+                    mp.OutlineStyle = (DRAROVEL_PenStyle)CFOJLFIFJIKCPMIOAIBHGCOKBOIBHKEHPOPL.SelectedIndex ;            
+                    if ( GFJNCFJGANFCHJNJPIBBEEGNIDGEFFEDBHFF.Checked ) {
+                        // Same fixed negative value as the size check, this time for outline
+                        // width.
+                        mp.OutlineWidth = -268435455 ;
+                    } else {
+                        mp.OutlineWidth = (int)LorlaRel.RTL.__Global.Round( NPJLKAGFLKEDGDAEIDAHGIMJPJOENFFGHGLB.Value ) ;
+                    }
+                    if ( KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Checked ) {
+                        mp.OutlineColor = __Global.ConvertColor( 16750899 ) ;
+                    } else {
+                        mp.OutlineColor = (Color)PHBLBAKEBJKAKJLCANEJADFIMGBNHMKPMAAM.Tag ;
+                    }
+                    // Follows the same load, assign and free sequence as the fill bitmap, but for
+                    // the outline bitmap.
+                    if ( !__Global.IsStringEmpty( KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM.Tag as string ) ) {
+                        DRAROVEL_Bitmap b2 = null ;
+                        try {
+                            b2 = new DRAROVEL_Bitmap( b2 ) ;
+                            b2.LoadFromFile( KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM.Tag as string ) ;
+                            mp.AssignOutlineBitmap( b2 ) ;
+                        } finally {
+                            object o7 = b2; __Global.FreeObject( ref o7 ); b2 = (DRAROVEL_Bitmap)o7;
+                        }
+                    }
+                    else
+                        mp.OutlineBitmap = null ;
+                    mp.OutlinePattern = (DRAROVEL_BrushStyle)GFCOLFABDLMLLBAPCGIMCFMFDMCCJLICDOOB.SelectedIndex ;
+
+
+                    // Rounded like Size. The spin is disabled later whenever the smart size field
+                    // text is not empty.
+                    mp.SmartSize = (int)LorlaRel.RTL.__Global.Round( EEHGCMAPNEMCMMFNDKIINONAMJAOCCNCLFKH.Value ) ;
+                    mp.SmartSizeField = ILMMOLPPIGHOBBKKPOCEOHIDFMILPPJFFFPF.Text ;
+                    mp.ShowLegend = HFLHDPIACKLEPDJPLDCKMCPEMJFPEPJDJOEP.Checked ;
+                }
+
+                // The field editors may be null, so each one is checked before use. Each editor is
+                // shown the current expression for its property, then disabled when the matching
+                // fixed value box is checked.
+                if( HLBFIJBIDMACBHCEMAGDIAGLPOJKHEHIJBLK != null ) {
+                    HLBFIJBIDMACBHCEMAGDIAGLPOJKHEHIJBLK.CheckField( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.SizeEx ) ;
+                    HLBFIJBIDMACBHCEMAGDIAGLPOJKHEHIJBLK.Enabled = !KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked;
+                }
+
+                if ( DNPHCMNBKONKJJIPEMEMPGCJEAOLMHGDPGOH != null ) {
+                    DNPHCMNBKONKJJIPEMEMPGCJEAOLMHGDPGOH.CheckField( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.ColorEx, false, true ) ;
+                    DNPHCMNBKONKJJIPEMEMPGCJEAOLMHGDPGOH.Enabled = !BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Checked;
+                }
+
+                if ( EIFKGMBIIILHCOKAPHONEICGKOIOJODPHIBN != null ) {
+                    EIFKGMBIIILHCOKAPHONEICGKOIOJODPHIBN.CheckField( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.SymbolRotateEx, false ) ;
+                }
+
+                if ( ILOJOLCNHNAOGDJMOLKMLLEPBIILHAIBLBBM != null ) {
+                    ILOJOLCNHNAOGDJMOLKMLLEPBIILHAIBLBBM.CheckField( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.OutlineWidthEx ) ;
+                    ILOJOLCNHNAOGDJMOLKMLLEPBIILHAIBLBBM.Enabled = !GFJNCFJGANFCHJNJPIBBEEGNIDGEFFEDBHFF.Checked;
+                }
+
+                if ( PKKACFOMOLFGIJCPKEPCHMOCMFFMGPABJLEB != null ) {
+                    PKKACFOMOLFGIJCPKEPCHMOCMFFMGPABJLEB.CheckField( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.OutlineColorEx, false, true ) ;
+                    PKKACFOMOLFGIJCPKEPCHMOCMFFMGPABJLEB.Enabled = !KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Checked;
+                }
+
+                // Marker.Symbol is read back after the write above, so these flags describe the
+                // value that was just stored.
+                Boolean isFont = (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol != null) && (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol is DRAROVEL_SymbolFont);
+                Boolean isCgm  = (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol != null) && (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol is DRAROVEL_SymbolCGM );
+                Boolean isSvg  = (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol != null) && (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol is DRAROVEL_SymbolSVG );
+                Boolean isPict = (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol != null) && (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol is DRAROVEL_SymbolPicture );
+                // isLine tests the Line symbol, not the Marker symbol. A line symbol on the layer
+                // therefore puts the dialog into the font, CGM and SVG layout.
+                Boolean isLine = (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol != null) && ((AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol is DRAROVEL_SymbolLine ) || (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol is DRAROVEL_SymbolLineEx));
+                Boolean bmp    = (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Bitmap != null );
+                Boolean bmpo   = (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.OutlineBitmap != null );
+                // Order of the branches matters. A symbol wins over a bitmap, and a picture symbol
+                // comes before the bitmap test. Each branch sets the whole group of controls, so
+                // no state is left over from an earlier call.
+                if ( isFont || isCgm || isSvg || isLine ) {
+                    ILELEADDEAAFGFIJNBENHCINGCFBBLJOBOBH.Enabled = false ;
+                    IHMFAEEGJEMPCICNNBNMPDMICBDJANBIKJIA.Enabled = false ;
+                    LBFOHOFMDNFHHADDGNKOCKOGGDJBJFFJJNHK.Enabled = !KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked;
+                    JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Enabled = !KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked;
+                    // The size spin is hidden whenever SizeEx is bound to a field, so the field
+                    // editor takes its place.
+                    JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Visible = __Global.IsStringEmpty(AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.SizeEx.Field);
+                    KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Enabled = true ;
+                    DNBKIGJJOMBILBOFMAHLJJCKKBOFIOGECODA.Enabled = !BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Checked;
+                    OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP.Enabled = !BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Checked;
+                    BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Enabled = true ;
+                    OBILFCHLDDKDGGPPAKBMDJEPKABHBHCNPPJA.Enabled = false ;
+                    ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE.Enabled = false ;
+                    HABDLBFDJNOBGPCGLMDHNGKPINCIFLPENHIK.Enabled = false ;
+                    LFHMCCCAJJMIKIPDKMFOLOOCAFHGELAOAKGG.Enabled = false ;
+                    DANPJGNPPOPBPPGBGNBAIALCCNLCMLOELGHF.Enabled = true ;
+                    BNJLGIFJGIKHOGLLNAPMIGADIDMNGABDJFPB.Enabled = true ;
+                    NOJIOJJEDLLAKFGEGJHOLLKJICNCFGAANGCF.Enabled = true ;
+                    MKJBCIMPPAMJJOIBNPDGIEDPLMBLOMLILPLA.Enabled = true ;
+                    EIFKGMBIIILHCOKAPHONEICGKOIOJODPHIBN.Enabled = true ;
+                    JLMPNIEFKNIENIILHBOCBEIDAAFKJAMCAFFO.Enabled = false ;
+                    CFOJLFIFJIKCPMIOAIBHGCOKBOIBHKEHPOPL.Enabled = false ;
+                    BPFFAHPKBHPJMGIDPILMFDFGLIEILGEHBPCE.Enabled = false ;
+                    NPJLKAGFLKEDGDAEIDAHGIMJPJOENFFGHGLB.Enabled = false ;
+                    GFJNCFJGANFCHJNJPIBBEEGNIDGEFFEDBHFF.Enabled = false ;
+                    BFDCLMLNBDCOLHEJAOAEOKFGCFNCDGLGDFHJ.Enabled = !KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Checked;
+                    PHBLBAKEBJKAKJLCANEJADFIMGBNHMKPMAAM.Enabled = !KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Checked;
+                    KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Enabled = true ;
+                    DIKDDAHHPJIGOCJIPDMAPDENHIFCNOKNPBIE.Enabled = false ;
+                    KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM.Enabled = false ;
+                    ODOPPANOJEJGBIJOOAMNCAIBJJOCEIHDKOKE.Enabled = false ;
+                    GFCOLFABDLMLLBAPCGIMCFMFDMCCJLICDOOB.Enabled = false ;
+                }
+                else if ( isPict ) {
+                    ILELEADDEAAFGFIJNBENHCINGCFBBLJOBOBH.Enabled = false ;
+                    IHMFAEEGJEMPCICNNBNMPDMICBDJANBIKJIA.Enabled = false ;
+                    LBFOHOFMDNFHHADDGNKOCKOGGDJBJFFJJNHK.Enabled = !KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked;
+                    JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Enabled = !KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked;
+                    JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Visible = __Global.IsStringEmpty(AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.SizeEx.Field);
+                    KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Enabled = true ;
+                    DNBKIGJJOMBILBOFMAHLJJCKKBOFIOGECODA.Enabled = false;
+                    OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP.Enabled = false;
+                    BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Enabled = false ;
+                    OBILFCHLDDKDGGPPAKBMDJEPKABHBHCNPPJA.Enabled = false;
+                    ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE.Enabled = false;
+                    HABDLBFDJNOBGPCGLMDHNGKPINCIFLPENHIK.Enabled = false;
+                    LFHMCCCAJJMIKIPDKMFOLOOCAFHGELAOAKGG.Enabled = false;
+                    DANPJGNPPOPBPPGBGNBAIALCCNLCMLOELGHF.Enabled = true ;
+                    BNJLGIFJGIKHOGLLNAPMIGADIDMNGABDJFPB.Enabled = true ;
+                    NOJIOJJEDLLAKFGEGJHOLLKJICNCFGAANGCF.Enabled = true ;
+                    MKJBCIMPPAMJJOIBNPDGIEDPLMBLOMLILPLA.Enabled = true ;
+                    EIFKGMBIIILHCOKAPHONEICGKOIOJODPHIBN.Enabled = true ;
+                    JLMPNIEFKNIENIILHBOCBEIDAAFKJAMCAFFO.Enabled = false ;
+                    CFOJLFIFJIKCPMIOAIBHGCOKBOIBHKEHPOPL.Enabled = false ;
+                    BPFFAHPKBHPJMGIDPILMFDFGLIEILGEHBPCE.Enabled = false ;
+                    NPJLKAGFLKEDGDAEIDAHGIMJPJOENFFGHGLB.Enabled = false ;
+                    GFJNCFJGANFCHJNJPIBBEEGNIDGEFFEDBHFF.Enabled = false ;
+                    BFDCLMLNBDCOLHEJAOAEOKFGCFNCDGLGDFHJ.Enabled = false ;
+                    PHBLBAKEBJKAKJLCANEJADFIMGBNHMKPMAAM.Enabled = false ;
+                    KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Enabled = false ;
+                    DIKDDAHHPJIGOCJIPDMAPDENHIFCNOKNPBIE.Enabled = false ;
+                    KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM.Enabled = false ;
+                    ODOPPANOJEJGBIJOOAMNCAIBJJOCEIHDKOKE.Enabled = false ;
+                    GFCOLFABDLMLLBAPCGIMCFMFDMCCJLICDOOB.Enabled = false ;
+                }
+                else if ( bmp ) {
+                    ILELEADDEAAFGFIJNBENHCINGCFBBLJOBOBH.Enabled = false ;
+                    IHMFAEEGJEMPCICNNBNMPDMICBDJANBIKJIA.Enabled = false ;
+                    LBFOHOFMDNFHHADDGNKOCKOGGDJBJFFJJNHK.Enabled = !KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked;
+                    JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Enabled = !KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked;
+                    JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Visible = __Global.IsStringEmpty(AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.SizeEx.Field);
+                    KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Enabled = true ;
+                    DNBKIGJJOMBILBOFMAHLJJCKKBOFIOGECODA.Enabled = false;
+                    OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP.Enabled = false;
+                    BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Enabled = false ;
+                    OBILFCHLDDKDGGPPAKBMDJEPKABHBHCNPPJA.Enabled = true;
+                    ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE.Enabled = true;
+                    HABDLBFDJNOBGPCGLMDHNGKPINCIFLPENHIK.Enabled = false;
+                    LFHMCCCAJJMIKIPDKMFOLOOCAFHGELAOAKGG.Enabled = false;
+                    DANPJGNPPOPBPPGBGNBAIALCCNLCMLOELGHF.Enabled = true ;
+                    BNJLGIFJGIKHOGLLNAPMIGADIDMNGABDJFPB.Enabled = true ;
+                    NOJIOJJEDLLAKFGEGJHOLLKJICNCFGAANGCF.Enabled = false ;
+                    MKJBCIMPPAMJJOIBNPDGIEDPLMBLOMLILPLA.Enabled = false ;
+                    EIFKGMBIIILHCOKAPHONEICGKOIOJODPHIBN.Enabled = false ;
+                    JLMPNIEFKNIENIILHBOCBEIDAAFKJAMCAFFO.Enabled = true ;
+                    CFOJLFIFJIKCPMIOAIBHGCOKBOIBHKEHPOPL.Enabled = true ;
+                    BPFFAHPKBHPJMGIDPILMFDFGLIEILGEHBPCE.Enabled = !GFJNCFJGANFCHJNJPIBBEEGNIDGEFFEDBHFF.Checked;
+                    NPJLKAGFLKEDGDAEIDAHGIMJPJOENFFGHGLB.Enabled = !GFJNCFJGANFCHJNJPIBBEEGNIDGEFFEDBHFF.Checked;
+                    GFJNCFJGANFCHJNJPIBBEEGNIDGEFFEDBHFF.Enabled = true ;
+                    BFDCLMLNBDCOLHEJAOAEOKFGCFNCDGLGDFHJ.Enabled = !bmpo && !KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Checked ;
+                    PHBLBAKEBJKAKJLCANEJADFIMGBNHMKPMAAM.Enabled = !bmpo && !KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Checked ;
+                    KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Enabled = !bmpo;
+                    DIKDDAHHPJIGOCJIPDMAPDENHIFCNOKNPBIE.Enabled = true ;
+                    KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM.Enabled = true ;
+                    ODOPPANOJEJGBIJOOAMNCAIBJJOCEIHDKOKE.Enabled = !bmpo;
+                    GFCOLFABDLMLLBAPCGIMCFMFDMCCJLICDOOB.Enabled = !bmpo;
+                }
+                else {
+                    ILELEADDEAAFGFIJNBENHCINGCFBBLJOBOBH.Enabled = true ;
+                    IHMFAEEGJEMPCICNNBNMPDMICBDJANBIKJIA.Enabled = true ;
+                    LBFOHOFMDNFHHADDGNKOCKOGGDJBJFFJJNHK.Enabled = !KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked;
+                    JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Enabled = !KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked;
+                    JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Visible = __Global.IsStringEmpty(AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.SizeEx.Field);
+                    KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Enabled = true ;
+                    DNBKIGJJOMBILBOFMAHLJJCKKBOFIOGECODA.Enabled = !BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Checked;
+                    OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP.Enabled = !BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Checked;
+                    BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Enabled = true ;
+                    OBILFCHLDDKDGGPPAKBMDJEPKABHBHCNPPJA.Enabled = true;
+                    ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE.Enabled = true;
+                    HABDLBFDJNOBGPCGLMDHNGKPINCIFLPENHIK.Enabled = true;
+                    LFHMCCCAJJMIKIPDKMFOLOOCAFHGELAOAKGG.Enabled = true;
+                    DANPJGNPPOPBPPGBGNBAIALCCNLCMLOELGHF.Enabled = true ;
+                    BNJLGIFJGIKHOGLLNAPMIGADIDMNGABDJFPB.Enabled = true ;
+                    NOJIOJJEDLLAKFGEGJHOLLKJICNCFGAANGCF.Enabled = false ;
+                    MKJBCIMPPAMJJOIBNPDGIEDPLMBLOMLILPLA.Enabled = false ;
+                    EIFKGMBIIILHCOKAPHONEICGKOIOJODPHIBN.Enabled = false ;
+                    JLMPNIEFKNIENIILHBOCBEIDAAFKJAMCAFFO.Enabled = true ;
+                    CFOJLFIFJIKCPMIOAIBHGCOKBOIBHKEHPOPL.Enabled = true ;
+                    BPFFAHPKBHPJMGIDPILMFDFGLIEILGEHBPCE.Enabled = !GFJNCFJGANFCHJNJPIBBEEGNIDGEFFEDBHFF.Checked;
+                    NPJLKAGFLKEDGDAEIDAHGIMJPJOENFFGHGLB.Enabled = !GFJNCFJGANFCHJNJPIBBEEGNIDGEFFEDBHFF.Checked;
+                    GFJNCFJGANFCHJNJPIBBEEGNIDGEFFEDBHFF.Enabled = true ;
+                    BFDCLMLNBDCOLHEJAOAEOKFGCFNCDGLGDFHJ.Enabled = !bmpo && !KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Checked ;
+                    PHBLBAKEBJKAKJLCANEJADFIMGBNHMKPMAAM.Enabled = !bmpo && !KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Checked ;
+                    KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Enabled = true ;
+                    DIKDDAHHPJIGOCJIPDMAPDENHIFCNOKNPBIE.Enabled = true ;
+                    KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM.Enabled = true ;
+                    ODOPPANOJEJGBIJOOAMNCAIBJJOCEIHDKOKE.Enabled = !bmpo;
+                    GFCOLFABDLMLLBAPCGIMCFMFDMCCJLICDOOB.Enabled = !bmpo;
+                }
+
+                // A non-empty smart size field disables the fixed smart size spin.
+                EEHGCMAPNEMCMMFNDKIINONAMJAOCCNCLFKH.Enabled = __Global.IsStringEmpty( ILMMOLPPIGHOBBKKPOCEOHIDFMILPPJFFFPF.Text ) ;
+                // Preview images are drawn only for enabled controls, and disabled ones are
+                // cleared. For this reason this step must follow the enabling block.
+                if( OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP.Enabled )
+                    OEGKIELIBLEMKAFPPAECEABDKBDECAPKIHGN( OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Color) ;
+                else
+                    OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP.Image = null ;
+
+                // The preview is drawn from RestoreBitmap on the stored marker, not from the file
+                // path in Tag.
+                if ( ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE.Enabled )
+                    ACAGHODEBFOLOEILADPMPJCFKECOMGIBNPMM( ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.RestoreBitmap() ) ;
+                else 
+                    ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE.Image = null ;
+
+                if ( BNJLGIFJGIKHOGLLNAPMIGADIDMNGABDJFPB.Enabled )
+                    MHDDDNBFIAPNBLIBOBKLFJGPKGCPKOINJGCJ( BNJLGIFJGIKHOGLLNAPMIGADIDMNGABDJFPB, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol) ; 
+                else
+                    BNJLGIFJGIKHOGLLNAPMIGADIDMNGABDJFPB.Image = null ;
+
+                if ( PHBLBAKEBJKAKJLCANEJADFIMGBNHMKPMAAM.Enabled )
+                    OEGKIELIBLEMKAFPPAECEABDKBDECAPKIHGN(PHBLBAKEBJKAKJLCANEJADFIMGBNHMKPMAAM, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.OutlineColor ) ;
+                else
+                    PHBLBAKEBJKAKJLCANEJADFIMGBNHMKPMAAM.Image = null ;
+
+                if ( KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM.Enabled ) 
+                    ACAGHODEBFOLOEILADPMPJCFKECOMGIBNPMM(KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.RestoreOutlineBitmap() ) ;
+                else
+                    KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM.Image = null ;
+
+                // These two calls come last so they see the marker and control states that were
+                // fully updated above.
+                OFIJGDDKAHBLMKGMKGHIMLMCNOEDHBBKPLLN( _sender ) ;
+                OILAPLOEMPDKBAPIHJPNJKIGLLAJHIANBHLP( _sender ) ;
+#endregion doMarkerChange
+        }
+    }
+}

@@ -1,0 +1,538 @@
+namespace LorlaRel.NDK.WinForms
+{
+  #pragma warning disable 1591
+  using System.Security;
+
+    internal partial class DRAROVEL_ControlLegendForm : System.Windows.Forms.Form
+    {
+      /// <summary>
+      /// Checks the filter query text, colours it by the outcome, and then passes the query
+      /// controls on and refreshes. The query object is freed before that step, even if Prepare
+      /// throws.
+      /// </summary>
+      private void DFPKLAMHHFBMIABPIKJLOKFFDDCJICIEMBII(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        LorlaRel.NDK.DRAROVEL_SqlQuery query = new LorlaRel.NDK.DRAROVEL_SqlQuery();
+        try
+        {
+
+          // A non-negative result from Prepare turns the query text red. A negative result puts
+          // back the form's own text colour, so a corrected query loses the red.
+          if (query.Prepare(KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Text) >= 0)
+            KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.ForeColor = System.Drawing.Color.Red;
+          else
+            KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.ForeColor = this.ForeColor;
+        }
+        finally
+        {
+          // FreeObject takes its argument as a ref object, so the query goes through an object
+          // local and is cast back. Afterwards, query holds whatever FreeObject left in the local.
+          object obj = query;
+          LorlaRel.NDK.__Global.FreeObject(ref obj);
+          query = (LorlaRel.NDK.DRAROVEL_SqlQuery)obj;
+        }
+
+        form.ONNCAFLKGHDGGPODHBHCILHLKDFAGCDHLLNH(
+          KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED, HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD);
+        // The refresh runs on every edit, whether or not the query prepared without error.
+        form.CHIIEJKOCLJLFHMBKAEFFHLOIEDPLDNKPHFF(sender, e);
+      }
+      private void MEGKNPBLCJLEMPEBNPCFJMBKJLOIDLPHJAFO(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        bool isVector;
+
+        // Only vector layers take the query-control step and this refresh. Any other layer goes to
+        // the other handler instead.
+        isVector = FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO is LorlaRel.NDK.DRAROVEL_LayerVector;
+        if (isVector)
+        {
+          form.KAKALOBGCOELLHHHONJKPHLLDJJKPIHCHMFB(
+            KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED, HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD);
+          form.CHIIEJKOCLJLFHMBKAEFFHLOIEDPLDNKPHFF(sender, e);
+        }
+        else
+          form.CBEGENGCHGNLFMCCNFLIBGLLNMHFHIDEPOMD(sender, e);
+      }
+      /// <summary>
+      /// Zero clears the lower scale limit.
+      /// </summary>
+      private void KLEGMFEBGLMLHDEAMMOKAIEPPFMBMHMAOKGK(object sender, System.EventArgs e) { DNEFAFCAEBDEGIEPDLBHHCEEDIMNCNPPFNJI.Value = 0; }
+      /// <summary>
+      /// 1.7e+308 sits just under double.MaxValue, roughly 1.797e+308, so it stands for no upper
+      /// scale limit without reaching the type's maximum.
+      /// </summary>
+      private void HALGMHPBNJINFBEELLBDBPMGGDLJKIPMELLM(object sender, System.EventArgs e) { KNKNDKEAMFNBOJODIJMGBLMJKNHMHFFMFIEP.Value = 1.7e+308; }
+
+      private void NEKOHBOLNKMPFLCADNHANLNDKMMHJBOEKIOE(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        // The refresh only runs when the guard accepts the sender. A rejected sender changes
+        // nothing here.
+        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
+          form.LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM(sender, e);
+      }
+      private void CJLFBACEOAAOIIPAOABHELNIJJGMMLKOIACD(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        // The guarded refresh comes before the colour sync, so a colour copied below gets a
+        // refresh of its own afterwards.
+        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
+          form.LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM(sender, e);
+        // Tag holds a boxed Color, and == on object compares references, not colour values. Two
+        // equal colours boxed separately count as different, so the copy below still runs. The
+        // early return only fires when both controls share the same box.
+        if (CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF.Tag == KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI.Tag)
+          return;
+        form.OEGKIELIBLEMKAFPPAECEABDKBDECAPKIHGN(
+          KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI, (System.Drawing.Color)CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF.Tag);
+        // This refresh follows the colour copy so that the copied colour is shown.
+        form.LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM(sender, e);
+      }
+      private void CJDCPCPENMKODCCJIPGEOBDBKNMJNNEJNEHA(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
+          form.LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM(sender, e);
+      }
+      private void CGPCFOIKNHIOHGAMLADAJCGBMNEOJBGDLJGD(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        // The copy and refresh are skipped when both controls already hold the same value. This
+        // also means assigning Text does not start another round of updates for a value that
+        // hasn't changed.
+        if (PDMBKIFBOKICIOGGLBPDHLDGNJEKOIOIBFHO.Value == GOCKIIIMHNGLJNAAEGOGHPAILHAOMJALMLJB.Value)
+          return;
+
+        // Copying Text instead of Value lets the target control parse the value in its own format.
+        PDMBKIFBOKICIOGGLBPDHLDGNJEKOIOIBFHO.Text = GOCKIIIMHNGLJNAAEGOGHPAILHAOMJALMLJB.Text;
+        form.LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM(sender, e);
+      }
+
+      private void BFCNEEAKDHBIFMOFKBBHKEAGLMMIMLEIOFIP(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
+          form.LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM(sender, e);
+      }
+      private void IDDKGJFLOKMJJOAEKLLKJDJEOGEMFPKLGKEO(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
+          form.LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM(sender, e);
+      }
+      private void JABAOHFCMLKMNKBOOIEIKJMKLIHPGAFELBDL(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+
+        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
+          form.LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM(sender, e);
+        // This is the same reference comparison on the boxed Tags as the other handler, with the
+        // copy going the other way, from the second control to the first.
+        if (CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF.Tag == KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI.Tag)
+          return;
+        form.OEGKIELIBLEMKAFPPAECEABDKBDECAPKIHGN(
+          CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF, (System.Drawing.Color)KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI.Tag);
+        form.LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM(sender, e);
+      }
+      private void BGDBOIOPFNGLDFPIGKCFAOHKIFNPEJFGILDI(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        // The handlers below all use the same pattern: a sender check, then the refresh for their
+        // own group of settings. Each handler calls one of three checks that differ by control
+        // kind, so a handler must stay paired with the check that matches its control.
+        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
+          form.JKKEODAHEPKBCGFBGGPAPFJPIEJAGHHDBDED(sender, e);
+      }
+      private void BMLGPGFOIJJGGGCCJKDIHJAMKCOLLLOGFONO(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        if (form.BOPHILBEEGCNOMHMGKDIFMKCJGDKLPJABKOG(sender))
+          form.JKKEODAHEPKBCGFBGGPAPFJPIEJAGHHDBDED(sender, e);
+      }
+      private void LLFHNJJEFOBADGABMKJIBIIGJIABEEMIKMPH(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        if (form.GBDKDMCFNBBIDMAIGCMBCJILOKGBIMEIIJFN(sender))
+          form.JKKEODAHEPKBCGFBGGPAPFJPIEJAGHHDBDED(sender, e);
+      }
+      private void IMFNFGNPBJLKGOMOHNBAJJJCHFNEGPGNLION(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
+          form.JKKEODAHEPKBCGFBGGPAPFJPIEJAGHHDBDED(sender, e);
+      }
+      private void FNNLIAJADNAFIEBOLBLKOPMFPIDLNPKCLMDC(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        if (form.BOPHILBEEGCNOMHMGKDIFMKCJGDKLPJABKOG(sender))
+          form.JKKEODAHEPKBCGFBGGPAPFJPIEJAGHHDBDED(sender, e);
+      }
+      private void GLCJOBFCCKHKDFBMBHHBCCGODLAJJFENAMGG(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
+          form.EPMHKEPANFLNKAAHLBHHKPPEBHDPCNOBLICK(sender, e);
+      }
+      private void NPJMGEBPOMKCBIDEKFKANMKHKIBMMNFDIBBC(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        if (form.BOPHILBEEGCNOMHMGKDIFMKCJGDKLPJABKOG(sender))
+          form.EPMHKEPANFLNKAAHLBHHKPPEBHDPCNOBLICK(sender, e);
+      }
+      private void JHHAOPLEEKNFJDAIGCAOFDDLBAJLGLCEHDDL(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        if (form.GBDKDMCFNBBIDMAIGCMBCJILOKGBIMEIIJFN(sender))
+          form.EPMHKEPANFLNKAAHLBHHKPPEBHDPCNOBLICK(sender, e);
+      }
+      private void OGDCNFKFDNADMMJIGGGKAOIGMBJPEKFKFEJP(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
+          form.EPMHKEPANFLNKAAHLBHHKPPEBHDPCNOBLICK(sender, e);
+      }
+      private void PCAMCMKNCPNFOEIBNKJOMMHPBOKEPHOPCFGA(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        if (form.BOPHILBEEGCNOMHMGKDIFMKCJGDKLPJABKOG(sender))
+          form.EPMHKEPANFLNKAAHLBHHKPPEBHDPCNOBLICK(sender, e);
+      }
+      private void FAEJBAOFIHHLDCPLDIDADPFEPKOHDNAENHEJ(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        if (form.GBDKDMCFNBBIDMAIGCMBCJILOKGBIMEIIJFN(sender))
+          form.EPMHKEPANFLNKAAHLBHHKPPEBHDPCNOBLICK(sender, e);
+      }
+      private void DGLDPGKLBMFEJJDKPCIKMEJPDFEMBPFJEEMH(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
+          form.PIKDHACMNJMJGCNFBACLPDAPEGMFIJMFGMHN(sender, e);
+      }
+      private void DOCDPBBOIPGDGNBPJKEFAKLODBAOJFAIPANM(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        if (form.GBDKDMCFNBBIDMAIGCMBCJILOKGBIMEIIJFN(sender))
+          form.PIKDHACMNJMJGCNFBACLPDAPEGMFIJMFGMHN(sender, e);
+      }
+      private void IKKKPEHMFGJCKBEJCFAAFBLEJOEBMPGCACPF(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        if (form.BOPHILBEEGCNOMHMGKDIFMKCJGDKLPJABKOG(sender))
+          form.PIKDHACMNJMJGCNFBACLPDAPEGMFIJMFGMHN(sender, e);
+      }
+      private void KNMKLFEAGIGLJOALCDLNKGGKMFHMOGNIAOHP(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
+          form.PIKDHACMNJMJGCNFBACLPDAPEGMFIJMFGMHN(sender, e);
+      }
+      private void GFINFACKOJINNJOFMJPMLPADEIFDHJNDCIIL(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        if (form.BOPHILBEEGCNOMHMGKDIFMKCJGDKLPJABKOG(sender))
+          form.PIKDHACMNJMJGCNFBACLPDAPEGMFIJMFGMHN(sender, e);
+      }
+
+      private void NPEGIBBDKCEIGGBBOPOBKAPJDHOANFECKOBK(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
+          form.FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(sender, e);
+      }
+      private void AOEIJINBCLMPOFPOGIOPBPEJPFLCGDIMBNMK(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        if (form.BOPHILBEEGCNOMHMGKDIFMKCJGDKLPJABKOG(sender))
+          form.FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(sender, e);
+      }
+      private void DKAFHFCBAIFMHMGCJEHMIFONBGDCBJPINLHG(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        if (form.PMGADEHMNCDGGJMAJKHKPKKHMLAKGJKIAMDI(sender))
+          form.FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(sender, e);
+      }
+      private void GFHNINHNGIJDEFBHMAJNGGJDNLKJDIFMBDOL(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
+          form.FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(sender, e);
+      }
+      private void HKLFFFPLJAGMCKOCABENBNIHNFCPADDKJLJM(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        if (form.BOPHILBEEGCNOMHMGKDIFMKCJGDKLPJABKOG(sender))
+          form.FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(sender, e);
+      }
+
+      private void ADAIIDIPJNKDHHDNBPHAKOAIJKGNNICIOGKE(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        // The handlers below come in pairs over the same two controls. One calls one of the two
+        // helpers and the other calls the other, then both end in the same refresh, so a new
+        // control pair needs both handlers.
+        form.ONNCAFLKGHDGGPODHBHCILHLKDFAGCDHLLNH(GJNHBDLOJOKFDPKFCNMMGDGGHJJGKBCEKFPG, BLPKNCBMCNCGFCFPAJABLPGJLEIHAIEHMCOI);
+        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+      }
+      private void LJMAOENGHCPJKEPHGAMDLBFOLKALPPIKCLFA(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        form.KAKALOBGCOELLHHHONJKPHLLDJJKPIHCHMFB(GJNHBDLOJOKFDPKFCNMMGDGGHJJGKBCEKFPG, BLPKNCBMCNCGFCFPAJABLPGJLEIHAIEHMCOI);
+        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+      }
+      private void CHIOBOCLPKHPKIHNKEFLDEBLKIEKALMAEDGD(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        form.ONNCAFLKGHDGGPODHBHCILHLKDFAGCDHLLNH(OCOHIKNGKKNOIFCLNMMLIJBGKFHCNELGDCGP, PBGBNBBMBDNJIDMFGAJPLPCMPIGCOILOFFHB);
+        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+      }
+      private void KFHEKOCKFFOCMBEAKIMOFKCOBLDJKBIFNCGM(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        form.ONNCAFLKGHDGGPODHBHCILHLKDFAGCDHLLNH(NABKMCFFAHLHIAIPLPDJOKPKHAEJIMCLPGKD, PHJPJHBNGHMMDMDCJGICCMJNEFOKBAPBJBLN);
+        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+      }
+      private void IPIMPCFMOPFNHLPPFEOBMKHAGGOGBHBEKJLE(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        form.KAKALOBGCOELLHHHONJKPHLLDJJKPIHCHMFB(NABKMCFFAHLHIAIPLPDJOKPKHAEJIMCLPGKD, PHJPJHBNGHMMDMDCJGICCMJNEFOKBAPBJBLN);
+        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+      }
+      private void MACLBCECMJMJDPLOCHAOEFMHCEENHNJKDOCL(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        form.ONNCAFLKGHDGGPODHBHCILHLKDFAGCDHLLNH(KHAPBOFBJHBJAFEKPKKCKOFNLCKHPKHKMHJA, HNHEJOHKIMMLMIBNAFEFAINDJELKBMBAKAIO);
+        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+      }
+      private void JCDMLIMBFNOMFBELBLGMCGJMLMLFDLMBMIBI(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        form.KAKALOBGCOELLHHHONJKPHLLDJJKPIHCHMFB(KHAPBOFBJHBJAFEKPKKCKOFNLCKHPKHKMHJA, HNHEJOHKIMMLMIBNAFEFAINDJELKBMBAKAIO);
+        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+    }
+      private void OEIILANNPIBFPGOFOKKLPEEDMJDMMDNHJLOM(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        form.ONNCAFLKGHDGGPODHBHCILHLKDFAGCDHLLNH(EHNCIOCEFCBJLAHJLACEPPGKBJJBLIBJFAAJ, JOFKKOILJGOKMDDEMGLAMDDFKCCPGKLEDHBH);
+        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+      }
+      private void ICOIIIGENEPLGKIAEBPODGCEDFLINLNPIMGN(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        form.KAKALOBGCOELLHHHONJKPHLLDJJKPIHCHMFB(EHNCIOCEFCBJLAHJLACEPPGKBJJBLIBJFAAJ, JOFKKOILJGOKMDDEMGLAMDDFKCCPGKLEDHBH);
+        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+      }
+      private void CMAJGHIILLDCEFCIOBMEBIKHFMILJHFMHHKL(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        form.ONNCAFLKGHDGGPODHBHCILHLKDFAGCDHLLNH(EKEKPMJCAHIBIFHADLHENLDJFODADNNGGBDK, CKHNBLMDLAMBHAKLDGLFDMHBFKFGOOOPAGCE);
+        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+      }
+      private void KDJELMGECHOOFDEBIDCJKICLKKIKOCCLONMB(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        form.KAKALOBGCOELLHHHONJKPHLLDJJKPIHCHMFB(EKEKPMJCAHIBIFHADLHENLDJFODADNNGGBDK, CKHNBLMDLAMBHAKLDGLFDMHBFKFGOOOPAGCE);
+        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+      }
+      private void GHEKNBDEPIFMHLBKMMIOAEJFBOOFFBDOGPCF(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        form.KAKALOBGCOELLHHHONJKPHLLDJJKPIHCHMFB(OCOHIKNGKKNOIFCLNMMLIJBGKFHCNELGDCGP, PBGBNBBMBDNJIDMFGAJPLPCMPIGCOILOFFHB);
+        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+      }
+      private void EDBENPLGMGDAOIODGDPAKHOPPFJEKCCPKPCE(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        form.ONNCAFLKGHDGGPODHBHCILHLKDFAGCDHLLNH(MGFMCJBJFAGIHOCPDCLGFDLDEPAOOFDAADFM, GHIJLAKIAAIDMKJBBEIIFGKDFAEHDLOIGEEC);
+        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+      }
+      private void KLPKMNADNOPEKFBJDPLNAPBKONHNMDFBAOIJ(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        form.KAKALOBGCOELLHHHONJKPHLLDJJKPIHCHMFB(MGFMCJBJFAGIHOCPDCLGFDLDEPAOOFDAADFM, GHIJLAKIAAIDMKJBBEIIFGKDFAEHDLOIGEEC);
+        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+      }
+      private void JPINLDHHIDCJDHJLKIKKPMLFKPHDFOLBCIPM(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        form.ONNCAFLKGHDGGPODHBHCILHLKDFAGCDHLLNH(AKFNBHCDKDMAPLAPHOMELECLCEOOIHAGDNEM, IPIHDKIKEDLOIAHIFFFLLGFCOPJKJIKDFKFC);
+        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+      }
+      private void ACNPHCMKHNCOHJFAHMCOCNFFCIHANMCGOHMP(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        form.KAKALOBGCOELLHHHONJKPHLLDJJKPIHCHMFB(AKFNBHCDKDMAPLAPHOMELECLCEOOIHAGDNEM, IPIHDKIKEDLOIAHIFFFLLGFCOPJKJIKDFKFC);
+        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+      }
+      private void CMGMAHEJLDBCGINPBFKLEIDIMFEMPDCNPMLC(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+
+        // Update mode starts before the fields are reset, so the resets are applied as one batch.
+        form.JBELDBKHHDIILODGGKOLJCBDHBMLFAKDNJIC();
+        try
+        {
+          // All numeric fields go back to zero and all three check boxes are cleared.
+          FDMLPMNBHBCKJBJJHJBIGMHJFDGPNNCJLLAO.Value = 0;
+          PIKECBFNJPNMHMDBALFFDKAIIBPPFAHIAMII.Value = 0;
+          KLAHNPIFJEOMCKCHOFFJOPKEOBJDLENACFNJ.Value = 0;
+          IMMHELMGGBFIKLHJFEHNJDHKKBPCFPIOBMGN.Value = 0;
+          OPKEPODPJLABMFMIKEAJFCLEOHHIENFPKILH.Value = 0;
+          JLAPLBDBFGGNGNABINEGPELCEIDFHCPLGNFA.Checked = false;
+          MDIDNPAPACLCHDNMHDEMHEEFENMLNGMJPOKF.Checked = false;
+          MBDMOPAJDFACOGFPPCKOLAIINHIINDJDHJHK.Checked = false;
+        }
+        finally
+        {
+          // Update mode is ended in finally, so the form never stays in update mode if a reset
+          // throws. The refresh that follows passes this as the sender, not the original sender.
+          form.GCINKIEMOGGCIMKEHCBMEKHNFLHENKDBNLLP();
+          form.BLJLBIGABJHFMMBCFMDEGBFCOIPCIAFDJAPG(this, e);
+        }
+      }
+      private void KHKEEPBCJKILBKIKDGOLPDDJNBONHGAFCKBJ(object sender, System.EventArgs e)
+      {
+        DRAROVEL_ControlLegendForm form = this;
+        // The refresh only runs when the guard accepts the sender.
+        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
+          form.JFDHGKEONNPBJNEKFPFCDFPEMGHLMOPEEFII(sender, e);
+      }
+
+        private void ELLAAGJCMKHHHBOGBLEKBCIEEIJIJFPNKAGE(object sender, System.Windows.Forms.DrawItemEventArgs e)
+        {
+            if (eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(6148))
+        {
+
+          // DrawItem can be raised with Index -1 when there is no item to draw. Items[-1] would
+          // throw, so nothing is painted.
+          if (e.Index == -1)
+            return;
+
+          System.Drawing.Rectangle rcr;
+          LorlaRel.NDK.DRAROVEL_Tokenizer tokenizer;
+          System.Drawing.Color color = System.Drawing.Color.White;
+          double minValue = 0;
+          double maxValue = 0;
+          string legend = "";
+
+          // Each list item is a tokenized string: min value, max value, colour, legend text. Any
+          // field that is missing keeps its default, so an item with only two tokens draws a white
+          // swatch and an empty legend.
+          tokenizer = new LorlaRel.NDK.DRAROVEL_Tokenizer();
+          try
+          {
+            tokenizer.ExecuteEx(
+              CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Items[e.Index].ToString());
+            if (tokenizer.Result.Count > 0)
+              minValue =
+                LorlaRel.NDK.__Global.DotStrToFloat(tokenizer.Result[0]);
+            if (tokenizer.Result.Count > 1)
+              maxValue =
+                LorlaRel.NDK.__Global.DotStrToFloat(tokenizer.Result[1]);
+            // A colour token that can't be parsed falls back to White, the same as a missing one.
+            if (tokenizer.Result.Count > 2)
+              color = LorlaRel.NDK.__Global.ParamColor(
+                tokenizer.Result[2], System.Drawing.Color.White);
+            if (tokenizer.Result.Count > 3)
+              legend = tokenizer.Result[3];
+          }
+          finally
+          {
+            object obj = tokenizer;
+            LorlaRel.NDK.__Global.FreeObject(ref obj);
+            tokenizer = (LorlaRel.NDK.DRAROVEL_Tokenizer)obj;
+          }
+
+          // The background is painted first, because every text and swatch below is drawn over it.
+          e.DrawBackground();
+          // One brush in the item's foreground colour serves all four text columns and is released
+          // when the block ends.
+          using (System.Drawing.Brush brush = new System.Drawing.SolidBrush(e.ForeColor))
+          {
+            // Each column's x position is the header control's Left taken relative to the list's
+            // Left, less 1 px, so the row text lines up under the matching header.
+            rcr = new System.Drawing.Rectangle(
+            EEKJIGDPOBEMAGBPENPPFLOKAGNLAJABPDHK.Left - CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Left - 1,
+            e.Bounds.Top,
+            FIPJHPADGIELOCJMMPLJOILLJGFNDAJAOFFG.Left - CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Left,
+            e.Bounds.Bottom);
+
+            // Min and max are printed with DotFloatToStr, the formatting counterpart of the
+            // DotStrToFloat parse above.
+            e.Graphics.DrawString(
+              LorlaRel.NDK.__Global.DotFloatToStr(minValue),
+              e.Font,
+              brush,
+              rcr
+            );
+
+            rcr = new System.Drawing.Rectangle(
+              FIPJHPADGIELOCJMMPLJOILLJGFNDAJAOFFG.Left - CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Left - 1,
+              e.Bounds.Top,
+              JCKLADOCBGKBNCFIPLEIOHCCPMKKDOJDGHIP.Left - CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Left,
+              e.Bounds.Bottom);
+
+            e.Graphics.DrawString(
+              LorlaRel.NDK.__Global.DotFloatToStr(maxValue),
+              e.Font,
+              brush,
+              rcr
+            );
+
+            // The legend column runs from its header offset out to the right edge of the item.
+            rcr = new System.Drawing.Rectangle(
+              JCKLADOCBGKBNCFIPLEIOHCCPMKKDOJDGHIP.Left - CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Left - 1,
+              e.Bounds.Top,
+              e.Bounds.Right,
+              e.Bounds.Bottom);
+
+            // The legend text uses the list's own font rather than e.Font. The two number columns
+            // use e.Font.
+            e.Graphics.DrawString(
+              legend,
+              CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Font,
+              brush,
+              rcr
+            );
+
+            // The first column spans from the item's left edge up to the next column. The swatch
+            // is painted over this same area afterwards.
+            rcr = new System.Drawing.Rectangle(
+              e.Bounds.Left,
+              e.Bounds.Top,
+              EEKJIGDPOBEMAGBPENPPFLOKAGNLAJABPDHK.Left - CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Left,
+              e.Bounds.Bottom);
+
+            e.Graphics.DrawString(
+              eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(296712),
+              e.Font,
+              brush,
+              rcr
+            );
+
+          }
+
+        // The swatch fills the first column, inset 2 px on the left, 1 px at the top and bottom,
+        // and 4 px short of the next column. For example, with Bounds.Left 0, Top 20, Bottom 36
+        // and a next-column offset of 50, it is x 2, y 21, width 44 and height 14.
+        rcr = new System.Drawing.Rectangle(
+            e.Bounds.Left + 2,
+            e.Bounds.Top + 1,
+            EEKJIGDPOBEMAGBPENPPFLOKAGNLAJABPDHK.Left - CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Left - 4 - (e.Bounds.Left + 2),
+            e.Bounds.Bottom - 1 - (e.Bounds.Top + 1));
+            // The swatch brush is created per item from the parsed colour and released right after
+            // the fill.
+            using (System.Drawing.Brush brsh = new System.Drawing.SolidBrush(color))
+            {
+              e.Graphics.FillRectangle(brsh, rcr);
+            }
+
+          // The focus rectangle is drawn last so that the swatch fill does not hide it.
+          e.DrawFocusRectangle();
+        }
+      }
+    }
+  #pragma warning restore 1591
+}

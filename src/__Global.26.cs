@@ -1,0 +1,6 @@
+namespace LorlaRel.NDK
+{
+    public static partial class __Global
+    {
+    }
+}
