@@ -6,7 +6,6 @@ namespace LorlaRel.NDK
     using System.Drawing;
     using System.Drawing.Imaging;
     using LorlaRel.RTL;
-    using LorlaRel.VCL;
     using LorlaRel.D3D;
     using SharpDX;
     using SharpDX.Direct3D9;
@@ -39,7 +38,7 @@ namespace LorlaRel.NDK
             // The heading is stored with its sign flipped relative to the incoming Z, and it is
             // normalized before being cached in cameraRotation.
             spinZ   = -RTL.__Global.RadToDeg( _value.Z );
-            spinZ   = normalizeDegrees(spinZ);
+            spinZ   = normalizeAngle(spinZ);
             cameraRotation.Z = spinZ;
             double valueX = RTL.__Global.RadToDeg( _value.X );
             // Pitch is clamped to (-89.9, 90]. The value 90 is allowed, but -90 and below become
@@ -193,7 +192,7 @@ namespace LorlaRel.NDK
             } else {
                 isolineGap = _value;
             }
-            updateDemColors();
+            CreateWallBitmap();
         }
         
         // Isoline color.
@@ -207,7 +206,7 @@ namespace LorlaRel.NDK
         public void SetIsolineColor( int _value )
         {
             isolineColor = _value;
-            updateDemColors();
+            CreateWallBitmap();
         }
 
 
@@ -255,7 +254,7 @@ namespace LorlaRel.NDK
                     _value.BackgroundColor;
                 BasePlane.GridColor         =
                     _value.GridColor;
-                updateBasePlane();
+                _createBasePlaneTexture();
             }
             BasePlane.Active     = _value.Active;
             BasePlane.Level      = _value.Level;
@@ -265,7 +264,7 @@ namespace LorlaRel.NDK
         public void SetSolidWallColor( int _value )
         {
             solidWallColor = _value;
-            updateDemColors();
+            CreateWallBitmap();
         }
 
 
@@ -289,13 +288,13 @@ namespace LorlaRel.NDK
 
             switch ( _mode ) {
                 case DRAROVEL_Viewer3DReferenceMode.gis3DReferenceLevelZero :
-                    setReferenceLevel(
+                    SetReferenceLevel(
                         DRAROVEL_Viewer3DReferenceLevelMode.gis3DReferenceLevelDefault,
                         _offset
                     );
                     break;
                 case DRAROVEL_Viewer3DReferenceMode.gis3DReferenceLevelZMin :
-                    setReferenceLevel(
+                    SetReferenceLevel(
                         DRAROVEL_Viewer3DReferenceLevelMode.gis3DReferenceLevelAboveZero,
                         _offset
                     );
@@ -308,19 +307,19 @@ namespace LorlaRel.NDK
                 case DRAROVEL_Viewer3DReferenceMode.gis3DReferenceOnZMin :
                     // ZMin and ZMax modes add the layer's Z range bound to the offset before
                     // applying it as a level above zero.
-                    setReferenceLevel(
+                    SetReferenceLevel(
                         DRAROVEL_Viewer3DReferenceLevelMode.gis3DReferenceLevelAboveZero,
                         _offset + rangeExtent.ZMin
                     );
                     break;
                 case DRAROVEL_Viewer3DReferenceMode.gis3DReferenceOnZMax :
-                    setReferenceLevel(
+                    SetReferenceLevel(
                         DRAROVEL_Viewer3DReferenceLevelMode.gis3DReferenceLevelAboveZero,
                         _offset + rangeExtent.ZMax
                     );
                     break;
                 case DRAROVEL_Viewer3DReferenceMode.gis3DReferenceOnBaseMap :
-                    setReferenceLevel(
+                    SetReferenceLevel(
                         DRAROVEL_Viewer3DReferenceLevelMode.gis3DReferenceLevelAboveDem,
                         _offset
                     );
@@ -383,13 +382,13 @@ namespace LorlaRel.NDK
             x1.Z    = zLevel ;
             x1.M    = 0      ;
             
-            x1      = sceneToMap(x1);
+            x1      = gll_PCinv(x1);
 
             x2.X    =  xFactor ;
             x2.Y    =  0       ;
             x2.Z    =  zLevel  ;
             x2.M    =  0       ;
-            x2      = sceneToMap(x2);
+            x2      = gll_PCinv(x2);
             
             Result.X = ( x2.X - x1.X ) / windowWidth;
 
@@ -399,13 +398,13 @@ namespace LorlaRel.NDK
             x1.Y     =   -xFactor * scrRatio ;
             x1.Z     =   zLevel          ;
             x1.M     =   0               ;
-            x1       = sceneToMap(x1);
+            x1       = gll_PCinv(x1);
             
             x2.X     =  0                ;
             x2.Y     =  xFactor * scrRatio  ;
             x2.Z     =  zLevel           ;
             x2.M     =  0                ;
-            x2       = sceneToMap(x2);
+            x2       = gll_PCinv(x2);
 
             
             Result.Y = (x2.Y - x1.Y) / windowHeight;
@@ -555,7 +554,7 @@ namespace LorlaRel.NDK
             // the interval is narrowed; above it dRadius is advanced by the last deltaDistance.
             while ( RTL.__Global.Abs( 1 / curScale - 1 / _value ) > (1/10.0) ) {
                 if ( curScale < _value ) {
-                    refineDistance( ref minDistance, ref maxDistance,
+                    fitRadius( ref minDistance, ref maxDistance,
                                     _value, ref deltaDistance );
                 } else {
                     dRadius += deltaDistance;
@@ -785,7 +784,7 @@ namespace LorlaRel.NDK
             if ( ( xPos < 0 || yPos < 0 || xPos >= ( demFrameSize - 1 ) || yPos >= ( demFrameSize - 1 ) ) ) {
                 value = defaultZ;
             } else {
-                value= getDemValue( xPos , yPos );
+                value= GETDemElevation( xPos , yPos );
             }
             // The raw DEM value is converted to meters relative to the reference level, the same
             // way as GetReferenceLevel.
@@ -847,7 +846,7 @@ namespace LorlaRel.NDK
             }
 
             // A non-zero result stops here, before the grids and bitmaps are freed and rebuilt.
-            if ( createVertexBuffers() !=0 ) {
+            if ( createVertexBuffer() !=0 ) {
                 return;
             }
 
@@ -881,7 +880,7 @@ namespace LorlaRel.NDK
             // The grids are sized by demFrameSize, not by vertexBufferSize.
             RTL.__Global.SetLength( ref arGrid_r, demFrameSize, demFrameSize );
             RTL.__Global.SetLength( ref arGrid_w, demFrameSize, demFrameSize );
-            initGrid( ref arGrid_r );
+            DeleteGrid( ref arGrid_r );
             arBitmap = new System.Drawing.Bitmap( imgFrameSize, imgFrameSize , PixelFormat.Format24bppRgb );
             arBitmap_w = new System.Drawing.Bitmap( 16, 256 , PixelFormat.Format24bppRgb );
 

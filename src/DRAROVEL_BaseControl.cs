@@ -76,6 +76,7 @@ private uint FVerifyCounter                        ; // verification code plus o
               FLicense = System.ComponentModel.LicenseManager.Validate( typeof( LorlaRel.NDK.DRAROVEL_BaseControl ), this ) ;
             }
             catch ( System.Exception ) {
+              System.GC.SuppressFinalize( this ) ; // the refused control is never built, so never torn down
               throw new System.ComponentModel.LicenseException(
                 typeof( LorlaRel.NDK.DRAROVEL_BaseControl ), this,
                 @"Not initialized. Call InitializeComponents first."
@@ -106,6 +107,7 @@ private uint FVerifyCounter                        ; // verification code plus o
                 FLicense = System.ComponentModel.LicenseManager.Validate( typeof( LorlaRel.NDK.DRAROVEL_BaseControl ), this ) ;
               }
               catch ( System.Exception ) {
+                System.GC.SuppressFinalize( this ) ; // the refused control is never built, so never torn down
                 throw new System.ComponentModel.LicenseException(
                   typeof( LorlaRel.NDK.DRAROVEL_BaseControl ), this,
                   @"Not initialized. Call InitializeComponents first."

@@ -21,10 +21,11 @@ namespace LorlaRel.NDK
 
 		private int readTo( int _offset )
 		{
-			long pos = FStream.Position;
+			long pos = getPosition();
 			// Returns how far the position really moved, not the requested offset. Seek is called
 			// on this object, so an override in a subclass decides the move; the starting point is
-			// taken from FStream directly.
+			// the position as this object reports it, which for a buffered stream differs from the
+			// position of FStream.
 			int res = (int)( Seek( _offset, System.IO.SeekOrigin.Current ) - pos );
 			return res;
 		}
@@ -35,6 +36,21 @@ namespace LorlaRel.NDK
         private System.IO.BinaryReader lazyStreamReader;
 
         private System.IO.BinaryWriter lazyStreamWriter;
+
+		/// <summary>
+		/// The wrapped stream, as the subclasses that install their own stream see it.
+		/// </summary>
+		protected System.IO.Stream __getValue() {
+			return FStream;
+		}
+
+		/// <summary>
+		/// Installs the wrapped stream. Whether it is closed on dispose still follows
+		/// FStreamDispose, which the parameterless constructor sets.
+		/// </summary>
+		protected void __setValue( System.IO.Stream _stream ) {
+			FStream = _stream;
+		}
 
 		protected internal virtual bool getCanRead() {
 			bool res = FStream.CanRead;
@@ -310,6 +326,15 @@ namespace LorlaRel.NDK
 			}
 		}
 
+		public int Read( ref ushort _buffer, int _count ) {
+			int res = 0;
+
+			if ( _count == 2 )
+				res = Read( ref _buffer );
+			
+			return res;
+		}
+
 		public int Read( ref int _buffer ) {
 			if ( lazyStreamReader == null)
                 lazyStreamReader__create();
@@ -321,6 +346,15 @@ namespace LorlaRel.NDK
 			catch ( Exception ) {
 				return 0;
 			}
+		}
+
+		public int Read( ref int _buffer, int _count ) {
+			int res = 0;
+
+			if ( _count == 4 )
+				res = Read( ref _buffer );
+			
+			return res;
 		}
 
 		public int Read( ref uint _buffer ) {
@@ -713,6 +747,11 @@ namespace LorlaRel.NDK
         public override void Flush()
         {
             FStream.Flush();
+        }
+
+        public void WriteBuffer(byte[] _buffer, int _count)
+        {
+            this.Write(_buffer, 0, _count);
         }
 
         public int ReadBuffer(byte[] _buffer, int _count)

@@ -12,7 +12,7 @@ namespace LorlaRel.NDK
 	/// </para>
 	/// </summary>
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-	public class DRAROVEL_BusyEventArgs : EventArgs
+	public class DRAROVEL_BusyEventArgs : EventArgs, IDisposable
 	{
         private int pos ;
         private int endPos ;
@@ -102,5 +102,14 @@ namespace LorlaRel.NDK
 			 }
 		}
         #endregion  // Properties
+
+        /// <summary>
+        /// The arguments hold only values, so disposing them (at the end of a using block) has
+        /// nothing to release.
+        /// </summary>
+        public void Dispose()
+        {
+            GC.SuppressFinalize( this ) ;
+        }
     }
 }

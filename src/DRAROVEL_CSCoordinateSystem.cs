@@ -16,6 +16,7 @@ namespace LorlaRel.NDK
         #region private
         protected int FError                     ;
         protected bool FReversedCoordinates      ;
+        protected const string CS_NAME_NOT_FOUND = "" ;
 
         /// <summary>
         ///  Get WKT string for current coordinate system. Additional parameters (to BWKT)

@@ -338,6 +338,40 @@ namespace LorlaRel.NDK
 		#endregion properties
 		#endregion internal members
 
+		/// <summary>
+		/// Create a transformation. The meaning of _a to _j depends on the method of the derived
+		/// class: translations X, Y, Z (meters), rotations X, Y, Z (radians), scale difference
+		/// and evaluation point X, Y, Z.
+		/// </summary>
+		public DRAROVEL_CSTransformAbstract(
+			int     _epsg,
+			string  _wkt,
+			int     _ellipsoid,
+			int		_number,
+			int		_area,
+			double	_a,
+			double	_b,
+			double	_c,
+			double	_d,
+			double	_e,
+			double	_f,
+			double	_g,
+			double	_h,
+			double	_i,
+			double	_j)
+			: base( _epsg, _wkt )
+		{
+			FEllipsoid = _ellipsoid ;
+			FNumber    = _number ;
+			FArea      = _area ;
+			FA = _a ; FB = _b ; FC = _c ; FD = _d ; FE = _e ;
+			FF = _f ; FG = _g ; FH = _h ; FI = _i ; FJ = _j ;
+
+			// Geocentric methods go from the source ellipsoid to WGS84 (EPSG 7030).
+			oEllipsoid    = __Global.CSEllipsoidList().ByEPSG( _ellipsoid ) ;
+			oEllipsoidWGS = __Global.CSEllipsoidList().ByEPSG( 7030 ) ;
+		}
+
 
 		/// <inheritdoc/>
 		public override void Assign( Object _source )
@@ -542,6 +576,48 @@ namespace LorlaRel.NDK
         private double[,] FMatrix;
         private double[,] FMatrixInv;
 
+		#region constructors
+		/// <summary> 
+		/// Create a transformation: _a, _b, _c translations, _d, _e, _f rotations (radians),
+		/// _g scale difference.
+		/// </summary>
+		public DRAROVEL_CSTransformPositionVector7Params(
+			int     _epsg,
+			string  _wkt,
+			int     _ellipsoid,
+			int		_number,
+			int		_area,
+			double	_a,
+			double	_b,
+			double	_c,
+			double	_d,
+			double	_e,
+			double	_f,
+			double	_g,
+			double	_h,
+			double	_i,
+			double	_j)
+            : base( _epsg, _wkt, _ellipsoid, _number, _area, _a, _b, _c, _d, _e, _f, _g, _h, _i, _j )
+		{
+			FMethod = 9606;
+            FDX = _a ;
+            FDY = _b ;
+            FDZ = _c ;
+            FRX = _d ;
+            FRY = _e ;
+            FRZ = _f ;
+            FScale = 1 + _g ;
+
+            // Position vector rotation (X' = R * X with R = [1 -rz ry; rz 1 -rx; -ry rx 1]);
+            // FMatrix holds R by columns, as shiftForward reads it.
+            FMatrix = new double[3, 3];
+            FMatrix[0, 0] = 1;     FMatrix[0, 1] = FRZ;   FMatrix[0, 2] = -FRY;
+            FMatrix[1, 0] = -FRZ;  FMatrix[1, 1] = 1;     FMatrix[1, 2] = FRX;
+            FMatrix[2, 0] = FRY;   FMatrix[2, 1] = -FRX;  FMatrix[2, 2] = 1;
+            FMatrixInv = __Global.invMatrix( FMatrix );
+		}
+		#endregion constructors
+
 		/// <inheritdoc/>
 		public override void Assign( Object _source )
 		{
@@ -623,6 +699,48 @@ namespace LorlaRel.NDK
         private double FScale;
         private double[,] FMatrix;
         private double[,] FMatrixInv;
+
+		#region constructors
+		/// <summary> 
+		/// Create a transformation: _a, _b, _c translations, _d, _e, _f rotations (radians),
+		/// _g scale difference.
+		/// </summary>
+		public DRAROVEL_CSTransformCoordinateFrameRotation(
+			int     _epsg,
+			string  _wkt,
+			int     _ellipsoid,
+			int		_number,
+			int		_area,
+			double	_a,
+			double	_b,
+			double	_c,
+			double	_d,
+			double	_e,
+			double	_f,
+			double	_g,
+			double	_h,
+			double	_i,
+			double	_j)
+            : base( _epsg, _wkt, _ellipsoid, _number, _area, _a, _b, _c, _d, _e, _f, _g, _h, _i, _j )
+		{
+			FMethod = 9607;
+            FDX = _a ;
+            FDY = _b ;
+            FDZ = _c ;
+            FRX = _d ;
+            FRY = _e ;
+            FRZ = _f ;
+            FScale = 1 + _g ;
+
+            // Coordinate frame rotation: the rotations have the opposite sense of the position
+            // vector ones, R = [1 rz -ry; -rz 1 rx; ry -rx 1]; FMatrix holds R by columns.
+            FMatrix = new double[3, 3];
+            FMatrix[0, 0] = 1;     FMatrix[0, 1] = -FRZ;  FMatrix[0, 2] = FRY;
+            FMatrix[1, 0] = FRZ;   FMatrix[1, 1] = 1;     FMatrix[1, 2] = -FRX;
+            FMatrix[2, 0] = -FRY;  FMatrix[2, 1] = FRX;   FMatrix[2, 2] = 1;
+            FMatrixInv = __Global.invMatrix( FMatrix );
+		}
+		#endregion constructors
 
 		/// <inheritdoc/>
 		public override void Assign( Object _source )

@@ -44,7 +44,7 @@ namespace LorlaRel.NDK
      /// </param>
      /// <param name="_transform">
      ///    transform EPSG code or negative transform number
-     ///    (internal table entry)
+     ///    (internal table entry); 0 (left out) for a datum without transformation
      /// </param>
      /// <returns>
      ///   coordinate system Datum
@@ -52,7 +52,7 @@ namespace LorlaRel.NDK
     public virtual  DRAROVEL_CSDatum Add              ( int       _epsg       ,
                                                     String    _wkt        ,
                                                     int       _ellipsoid  ,
-                                                    int       _transform
+                                                    int       _transform = 0
                                                   )
     {
       LockThread() ;

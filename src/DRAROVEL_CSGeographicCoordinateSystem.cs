@@ -98,6 +98,7 @@ namespace LorlaRel.NDK
 		private DRAROVEL_CSDatum FDatum ;
 		private DRAROVEL_CSPrimeMeridian FPrimeMeridian ;
 		private DRAROVEL_CSUnits FUnits ;
+		private int FAreaEPSG ;
 		#endregion
 
 		/// <summary>
@@ -115,6 +116,43 @@ namespace LorlaRel.NDK
                                                   int _units
                                                 ) : this( _epsg , _wkt , _datum , _prime_meridian , _units , true , 0  )
         {
+        }
+
+        /// <summary>
+        ///   Create an instance of a DRAROVEL_CSGeographicCoordinateSystem class.
+        /// </summary>
+        /// <param name="_epsg"> EPSG code of CS.  </param>
+        /// <param name="_wkt"> Well Known Text of CS.</param>
+        /// <param name="_datum">EPSG code of the datum</param>
+        /// <param name="_prime_meridian">EPSG code of the prime meridian</param>
+        /// <param name="_units">EPSG code of the angular units</param>
+        /// <param name="_reversed">if true, then x and y axis are switched</param>
+        /// <param name="_area">EPSG code of the area of use</param>
+        /// <exception cref="EGIS_Exception">thrown if the datum, the prime meridian or the
+        ///   units do not exist</exception>
+        public DRAROVEL_CSGeographicCoordinateSystem( int _epsg ,
+                                                  string _wkt ,
+                                                  int _datum ,
+                                                  int _prime_meridian ,
+                                                  int _units ,
+                                                  bool _reversed ,
+                                                  int _area
+                                                ) : base( _epsg , _wkt )
+        {
+            FDatum = __Global.CSDatumList().ByEPSG( _datum ) ;
+            if ( FDatum == null )
+                throw new EGIS_Exception( __Global._rsrc( ref __Global.GIS_RS_ERR_PRJ_DATUM_NOEXIST ), "", _datum );
+
+            FPrimeMeridian = __Global.CSPrimeMeridianList().ByEPSG( _prime_meridian ) ;
+            if ( FPrimeMeridian == null )
+                throw new EGIS_Exception( __Global._rsrc( ref __Global.GIS_RS_ERR_PRJ_PRIMEMERIDIAN_NOEXIST ), "", _prime_meridian );
+
+            FUnits = __Global.CSUnitsList().ByEPSG( _units ) ;
+            if ( FUnits == null )
+                throw new EGIS_Exception( __Global._rsrc( ref __Global.GIS_RS_ERR_PRJ_UNITS_NOEXIST ), "", _units );
+
+            FReversedCoordinates = _reversed ;
+            FAreaEPSG = _area ;
         }
 
         public override void Assign( Object _source )

@@ -101,6 +101,22 @@ namespace LorlaRel.NDK{
 			}
 
 			/// <inheritdoc/>
+			public DRAROVEL_CSProjEquidistantTwoPoint( int    _epsg,
+												   string _wkt
+												 ) :
+												   base( _epsg, _wkt ){
+				FSubtype = DRAROVEL_CSProjType.gisProjectionTypeMiscellanous ;
+
+				FParametersSet = DRAROVEL_CSProjParameter.gppFalseEasting|DRAROVEL_CSProjParameter.gppFalseNorthing|DRAROVEL_CSProjParameter.gppLongitudeOfPoint_1|DRAROVEL_CSProjParameter.gppLatitudeOfPoint_1|DRAROVEL_CSProjParameter.gppLongitudeOfPoint_2|DRAROVEL_CSProjParameter.gppLatitudeOfPoint_2;
+
+				FIsRevertible   = true ;
+				FIsEllipsoid    = false ;
+				FIsSpheroid     = true ;
+				FDescription    = "" ;
+				datumChanged() ;
+			}
+
+			/// <inheritdoc/>
 			public override DRAROVEL_CSProjAbstract CreateCopy(){
 				return new DRAROVEL_CSProjEquidistantTwoPoint( EPSG, WKT  ) ;
 			}
@@ -113,7 +129,7 @@ namespace LorlaRel.NDK{
 
 				projectPre( _coords, ref lam, ref phi ) ;
 
-				__Global.SinCos( phi , ref sinphi, ref cosphi );
+				LorlaRel.RTL.__Global.SinCos( phi , ref sinphi, ref cosphi );
 
 				coslam = lam - Q_dlam2;
 				lam  = lam + Q_dlam2;
@@ -140,19 +156,19 @@ namespace LorlaRel.NDK{
 
 				unprojectPre( _coords, ref x, ref y ) ;
 
-				cosz1 = Math.Cos(__Global.Hypot(y, x + Q_hz0));
-				cosz2 = Math.Cos(__Global.Hypot(y, x - Q_hz0));
+				cosz1 = Math.Cos(LorlaRel.RTL.__Global.Hypot(y, x + Q_hz0));
+				cosz2 = Math.Cos(LorlaRel.RTL.__Global.Hypot(y, x - Q_hz0));
 
 				sumz = cosz1 + cosz2;
 				diffz = cosz1 - cosz2;
 				lam = -Math.Atan2(diffz, sumz * Q_thz0);
-				double aux = __Global.Hypot(Q_thz0 * sumz, diffz) * Q_rhshz0;
+				double aux = LorlaRel.RTL.__Global.Hypot(Q_thz0 * sumz, diffz) * Q_rhshz0;
 				phi = utAacos( aux );
 
 				if( y < 0 )
 					phi = -phi;
 
-				__Global.SinCos( phi, ref sinphi, ref cosphi );
+				LorlaRel.RTL.__Global.SinCos( phi, ref sinphi, ref cosphi );
 
 				lam -= Q_lp;
 				tmp = Math.Cos(lam);

@@ -188,6 +188,31 @@ namespace LorlaRel.NDK
                         );
         }
 
+        /// <summary>
+        /// Two-point form: the centre line passes through point 1 and point 2.
+        /// </summary>
+        public DRAROVEL_CSProjHotineObliqueMercatorTwoPoint( int    _epsg,
+                                                         string _wkt
+                                                       )
+            : base( _epsg, _wkt )
+        {
+            FSubtype       = DRAROVEL_CSProjType.gisProjectionTypeCylindrical;
+            FParametersSet = DRAROVEL_CSProjParameter.gppFalseEasting       |
+                             DRAROVEL_CSProjParameter.gppFalseNorthing      |
+                             DRAROVEL_CSProjParameter.gppScaleFactor        |
+                             DRAROVEL_CSProjParameter.gppLatitudeOfOrigin   |
+                             DRAROVEL_CSProjParameter.gppLongitudeOfPoint_1 |
+                             DRAROVEL_CSProjParameter.gppLatitudeOfPoint_1  |
+                             DRAROVEL_CSProjParameter.gppLongitudeOfPoint_2 |
+                             DRAROVEL_CSProjParameter.gppLatitudeOfPoint_2;
+            FIsRevertible  = true;
+            FIsEllipsoid   = true;
+            FIsSpheroid    = true;
+            FDescription   = "";
+            Q_azi          = false;
+            datumChanged();
+        }
+
         /// <inheritdoc/>
         override public
         DRAROVEL_CSProjAbstract CreateCopy
@@ -213,9 +238,9 @@ namespace LorlaRel.NDK
           double V;
           double sin_om;
 
-          double lon;
-          double lat;
-          projectPre(_coords, out  lon, out  lat);
+          double lon = 0;
+          double lat = 0;
+          projectPre(_coords, ref  lon, ref  lat);
 
           sin_om = LorlaRel.RTL.__Global.Sin (Q_bl * lon);
 
@@ -291,12 +316,12 @@ namespace LorlaRel.NDK
            double lat;
            double sin_v;
 
-            double x;
-            double y;
+            double x = 0;
+            double y = 0;
             this.
             unprojectPre( _coords,
-                          out x,
-                          out  y
+                          ref x,
+                          ref  y
                          );
             U = x;
             V = y;

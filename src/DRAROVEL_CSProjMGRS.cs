@@ -3,6 +3,15 @@ using System;
 namespace LorlaRel.NDK
 {
 	/// <summary>
+	/// MGRS letters in grid order (I and O are not used); the ordinal is the letter index.
+	/// </summary>
+	internal enum T_MGRS
+	{
+		mgrsA, mgrsB, mgrsC, mgrsD, mgrsE, mgrsF, mgrsG, mgrsH, mgrsJ, mgrsK, mgrsL, mgrsM,
+		mgrsN, mgrsP, mgrsQ, mgrsR, mgrsS, mgrsT, mgrsU, mgrsV, mgrsW, mgrsX, mgrsY, mgrsZ
+	}
+
+	/// <summary>
 	/// Military Grid Reference System projection.
 	/// </summary>
 	[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto)]

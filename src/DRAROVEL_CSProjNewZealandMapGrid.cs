@@ -74,6 +74,37 @@ namespace LorlaRel.NDK
         }
 
 
+        /// <summary>
+        /// The coefficient arrays are allocated here; datumChanged fills them.
+        /// </summary>
+        public DRAROVEL_CSProjNewZealandMapGrid(
+                                     int    _epsg,
+                                     string _wkt
+                                   )
+            : base(
+                                     _epsg,
+                                     _wkt
+                                  )
+        {
+            FSubtype = DRAROVEL_CSProjType.gisProjectionTypeMiscellanous;
+
+            FParametersSet = DRAROVEL_CSProjParameter.gppCentralMeridian |
+                             DRAROVEL_CSProjParameter.gppLatitudeOfOrigin |
+                             DRAROVEL_CSProjParameter.gppFalseEasting |
+                             DRAROVEL_CSProjParameter.gppFalseNorthing;
+
+            FIsRevertible = true;
+            FIsEllipsoid = true;
+            FIsSpheroid = false;
+            FDescription = "";
+
+            Q_bf   = new DRAROVEL_Complex[ 6 ];
+            Q_tphi = new double[ 9 ];
+            Q_tpsi = new double[ 10 ];
+
+            datumChanged();
+        }
+
         /// <inheritdoc/>
         override public
         DRAROVEL_CSProjAbstract CreateCopy
@@ -89,14 +120,14 @@ namespace LorlaRel.NDK
         override public
         void Project3D_Ref( ref DRAROVEL_Point3D _coords )
         {
-          double lon;
-          double lat;
+          double lon = 0;
+          double lat = 0;
           DRAROVEL_Complex p;
 
           p = default( DRAROVEL_Complex );
           int i;
 
-          projectPre(_coords, out  lon, out  lat);
+          projectPre(_coords, ref  lon, ref  lat);
 
           // Turns the latitude offset from the origin into the scaled unit used by the series; the
           // inverse multiplies by 0.484813681109536 on the way back.
@@ -133,15 +164,15 @@ namespace LorlaRel.NDK
           fder = default( DRAROVEL_Complex );
           p = default( DRAROVEL_Complex );
           f= default( DRAROVEL_Complex );
-          double x;
-          double y;
+          double x = 0;
+          double y = 0;
           double lat;
           double lon;
 
           this.
           unprojectPre( _coords,
-                        out x,
-                        out  y
+                        ref x,
+                        ref  y
                        );
 
           // Newton iteration starts from the grid point itself, with the northing as the real part
@@ -154,7 +185,7 @@ namespace LorlaRel.NDK
           i = 20;
           while ( i > 0 )  { // max iter: 20
             --i;
-            d = this.utZpolyd1 ( p, Q_bf, out fder);
+            d = this.utZpolyd1 ( p, Q_bf, ref fder);
             d.r -= y;
             d.i -= x;
             // lon temporarily holds the squared modulus of the derivative, which is the divisor of

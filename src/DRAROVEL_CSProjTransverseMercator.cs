@@ -40,7 +40,7 @@ namespace LorlaRel.NDK{
 				Q_en = utEnfn(P_es);
 
 				if ( P_es != 0 ) {
-					Q_ml0 = utMlfn( P_phi0, __Global.Sin( P_phi0 ), __Global.Cos( P_phi0 ), Q_en );
+					Q_ml0 = utMlfn( P_phi0, LorlaRel.RTL.__Global.Sin( P_phi0 ), LorlaRel.RTL.__Global.Cos( P_phi0 ), Q_en );
 					Q_esp = P_es / ( 1 - P_es );
 				} else {
 					Q_esp = P_k0 ;
@@ -62,7 +62,7 @@ namespace LorlaRel.NDK{
 				FIsRevertible   = true ;
 				FIsEllipsoid    = true ;
 				FIsSpheroid     = true ;
-				FDescription    = Resources.SDescriptionTransverseMercator;
+				FDescription    = "Transverse Mercator";
 				datumChanged() ;
 			}
 
@@ -84,7 +84,7 @@ namespace LorlaRel.NDK{
 				projectPre( _coords, ref lam, ref phi ) ;
 
 				if ( P_es != 0 ) {
-					__Global.SinCos( phi, ref Sp, ref Cp );
+					LorlaRel.RTL.__Global.SinCos( phi, ref Sp, ref Cp );
 
 					if ( Math.Abs( Cp ) > 1e-10 ) {
 						t = Sp / Cp;
@@ -165,7 +165,7 @@ namespace LorlaRel.NDK{
 
 						lam = 0 ;
 					} else {
-						__Global.SinCos( phi, ref sn, ref cs );
+						LorlaRel.RTL.__Global.SinCos( phi, ref sn, ref cs );
 
 						if ( Math.Abs( cs ) > 1e-10 ) {
 							con = sn / cs;

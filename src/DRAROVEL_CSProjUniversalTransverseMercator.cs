@@ -79,7 +79,7 @@ namespace LorlaRel.NDK{
 			/// <inheritdoc/>
 			public override void Project3D_Ref( ref DRAROVEL_Point3D _coords ){
 				if ( FParameters.Zone == 0 ) {
-					FParameters.Zone = __Global.Floor( ( utAdjlon( _coords.X ) + Math.PI ) * 30 / Math.PI ) + 1;
+					FParameters.Zone = LorlaRel.RTL.__Global.Floor( ( utAdjlon( _coords.X ) + Math.PI ) * 30 / Math.PI ) + 1;
 
 					if ( FParameters.Zone < 1 ) {
 						FParameters.Zone = 1 ;

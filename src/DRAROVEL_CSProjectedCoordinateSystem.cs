@@ -20,6 +20,7 @@ namespace LorlaRel.NDK
         private DRAROVEL_CSProjParametersInternal       fParams;
         private DRAROVEL_CSProjParameter                fParamsSet;
         private int                                 fProjEPSG;
+        private int                                 fAreaEPSG;
 
       #region NDK metadata 
 
@@ -133,6 +134,49 @@ namespace LorlaRel.NDK
                 _parameters, false, 0
             )
         {
+        }
+
+        /// <summary>
+        /// Create an instance of cs.
+        /// </summary>
+        /// <param name="_epsg">EPSG code</param>
+        /// <param name="_wkt">WKT string</param>
+        /// <param name="_geogcs">EPSG GCS code</param>
+        /// <param name="_units">EPSG UNITS code</param>
+        /// <param name="_projection">EPSG Projection code</param>
+        /// <param name="_parameters">Parameters specific to projection</param>
+        /// <param name="_reversed">if true, then x and y axis are switched</param>
+        /// <param name="_area">EPSG code of the area of use</param>
+        /// <exception cref="EGIS_Exception">thrown if the geographic system or the units do not
+        /// exist; a missing projection is reported on first use of Projection</exception>
+        public DRAROVEL_CSProjectedCoordinateSystem(
+            int _epsg, string _wkt, int _geogcs, int _units, int _projection,
+            DRAROVEL_CSProjParameters _parameters, bool _reversed, int _area )
+            : base( _epsg, _wkt )
+        {
+            DRAROVEL_CSProjAbstract proj;
+
+            fGeocs = __Global.CSGeographicCoordinateSystemList().ByEPSG( _geogcs );
+            if ( fGeocs == null )
+                throw new EGIS_Exception(
+                    __Global._rsrc( ref __Global.GIS_RS_ERR_PRJ_GEOCS_NOEXIST ), "", _geogcs
+                );
+
+            fUnits = __Global.CSUnitsList().ByEPSG( _units );
+            if ( fUnits == null )
+                throw new EGIS_Exception(
+                    __Global._rsrc( ref __Global.GIS_RS_ERR_PRJ_UNITS_NOEXIST ), "", _units
+                );
+
+            fProjEPSG = _projection;
+            // The set of parameters in use is the one of the projection.
+            proj = __Global.CSProjList().ByEPSG( _projection );
+            if ( proj != null )
+                fParamsSet = proj.ParametersSet;
+            fParams.All = _parameters;
+
+            FReversedCoordinates = _reversed;
+            fAreaEPSG            = _area;
         }
 
         #region DRAROVEL_Serializable
@@ -724,79 +768,79 @@ namespace LorlaRel.NDK
             _cmdLine = "";
 
             // Longitudes are written relative to the prime meridian of the geographic system.
-            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.CentralMeridian ) != 0 )
+            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.gppCentralMeridian ) != 0 )
                 cmdLine( __Global.GIS_CSPROJPARAM_CENTMERID,
                          Projection.CentralMeridian - Geocs.PrimeMeridian.Longitude, _uGeoCS, true, ref  _cmdLine
                         );
-            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.LatitudeOfOrigin  ) != 0 )
+            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.gppLatitudeOfOrigin  ) != 0 )
                 cmdLine( __Global.GIS_CSPROJPARAM_LATORIGN,
                          Projection.LatitudeOfOrigin, _uGeoCS, true, ref _cmdLine
                         );
-            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.FalseEasting  ) != 0 )
+            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.gppFalseEasting  ) != 0 )
                 cmdLine( __Global.GIS_CSPROJPARAM_FALSEEST,
                          Projection.FalseEasting, _uPrj, ref _cmdLine
                         );
-            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.FalseNorthing  ) != 0 )
+            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.gppFalseNorthing  ) != 0 )
                 cmdLine( __Global.GIS_CSPROJPARAM_FALSENRTH,
                          Projection.FalseNorthing, _uPrj, ref _cmdLine
                         );
-            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.StandardParallel_1  ) != 0 )
+            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.gppStandardParallel_1  ) != 0 )
                 cmdLine( __Global.GIS_CSPROJPARAM_STDPALLEL1,
                          Projection.StandardParallel_1, _uGeoCS, true, ref _cmdLine
                         );
-            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.StandardParallel_2  ) != 0 )
+            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.gppStandardParallel_2  ) != 0 )
                 cmdLine( __Global.GIS_CSPROJPARAM_STDPALLEL2,
                          Projection.StandardParallel_2, _uGeoCS, true, ref _cmdLine
                         );
-            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.PseudoStandardParallel_1  ) != 0 )
+            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.gppPseudoStandardParallel_1  ) != 0 )
                 cmdLine( __Global.GIS_CSPROJPARAM_PSTDPALLEL1,
                          Projection.PseudoStandardParallel_1, _uGeoCS, true, ref _cmdLine
                         );
-            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.Zone  ) != 0 )
+            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.gppZone  ) != 0 )
                 cmdLine( __Global.GIS_CSPROJPARAM_ZONE,
                          Projection.Zone, ref _cmdLine
                         );
-            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.ScaleFactor  ) != 0 )
+            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.gppScaleFactor  ) != 0 )
                 cmdLine( __Global.GIS_CSPROJPARAM_SCALEFACT,
                          Projection.ScaleFactor, ref _cmdLine
                         );
-            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.LongitudeOfCenter  ) != 0 )
+            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.gppLongitudeOfCenter  ) != 0 )
                 cmdLine( __Global.GIS_CSPROJPARAM_LONGORIGN,
                          Projection.LongitudeOfCenter - Geocs.PrimeMeridian.Longitude, _uGeoCS, true, ref _cmdLine
                         );
-            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.LatitudeOfCenter  ) != 0 )
+            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.gppLatitudeOfCenter  ) != 0 )
                 cmdLine( __Global.GIS_CSPROJPARAM_LATCENTER,
                          Projection.LatitudeOfCenter, _uGeoCS, true, ref _cmdLine
                         );
-            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.Azimuth  ) != 0 )
+            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.gppAzimuth  ) != 0 )
                 cmdLine( __Global.GIS_CSPROJPARAM_AZIMUTH,
                          Projection.Azimuth, _uGeoCS, true, ref _cmdLine
                         );
-            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.LongitudeOfPoint_1  ) != 0 )
+            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.gppLongitudeOfPoint_1  ) != 0 )
                 cmdLine( __Global.GIS_CSPROJPARAM_LONGPNT1,
                          Projection.LongitudeOfPoint_1 - Geocs.PrimeMeridian.Longitude, _uGeoCS, true, ref _cmdLine
                         );
-            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.LatitudeOfPoint_1  ) != 0 )
+            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.gppLatitudeOfPoint_1  ) != 0 )
                 cmdLine( __Global.GIS_CSPROJPARAM_LATPNT1,
                          Projection.LatitudeOfPoint_1, _uGeoCS, true, ref _cmdLine
                         );
-            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.LongitudeOfPoint_2  ) != 0 )
+            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.gppLongitudeOfPoint_2  ) != 0 )
                 cmdLine( __Global.GIS_CSPROJPARAM_LONGPNT2,
                          Projection.LongitudeOfPoint_2 - Geocs.PrimeMeridian.Longitude, _uGeoCS, true, ref _cmdLine
                         );
-            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.LatitudeOfPoint_2  ) != 0 )
+            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.gppLatitudeOfPoint_2  ) != 0 )
                 cmdLine( __Global.GIS_CSPROJPARAM_LATPNT2,
                          Projection.LatitudeOfPoint_2, _uGeoCS, true, ref _cmdLine
                         );
-            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.XScale  ) != 0 )
+            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.gppXScale  ) != 0 )
                 cmdLine( __Global.GIS_CSPROJPARAM_XSCALE,
                          Projection.XScale, ref _cmdLine
                         );
-            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.YScale  ) != 0 )
+            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.gppYScale  ) != 0 )
                 cmdLine( __Global.GIS_CSPROJPARAM_YSCALE,
                          Projection.YScale, ref _cmdLine
                         );
-            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.XYPlaneRotation  ) != 0 )
+            if ( ( Projection.ParametersSet & DRAROVEL_CSProjParameter.gppXYPlaneRotation  ) != 0 )
                 cmdLine( __Global.GIS_CSPROJPARAM_XYROT,
                          Projection.XYPlaneRotation, _uGeoCS, true, ref _cmdLine
                         );

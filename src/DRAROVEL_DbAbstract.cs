@@ -926,6 +926,75 @@ namespace LorlaRel.NDK
         }
 
         /// <summary>
+        /// A value bound to a parameter of a query (see sqlQuerySetParam).
+        /// </summary>
+        protected internal class T_queryParam
+        {
+            /// <summary>Name of the parameter as the query text writes it (safeParam of the name).</summary>
+            public string Name;
+            /// <summary>Value; null or DBNull for NULL.</summary>
+            public object Value;
+        }
+
+        private readonly System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<T_queryParam>>
+            FQueryParams = new System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<T_queryParam>>();
+
+        /// <summary>
+        /// True when the next sqlQueryOpen binds the values given by sqlQuerySetParam; false for
+        /// an access that cannot bind query parameters.
+        /// </summary>
+        protected virtual bool supportsQueryParams
+        {
+            get { return false; }
+        }
+
+        /// <summary>
+        /// Binds _value to the parameter _name of the next query opened on _cursor. The query
+        /// text names the parameter as safeParam( _name ) gives it; the values are bound by
+        /// sqlQueryOpen and then forgotten.
+        /// </summary>
+        /// <param name="_cursor">cursor of the query</param>
+        /// <param name="_name">parameter name, without the parameter prefix</param>
+        /// <param name="_value">value; null or DBNull for NULL</param>
+        public void sqlQuerySetParam( int _cursor, string _name, object _value )
+        {
+            if ( !supportsQueryParams )
+                throw new EGIS_Exception( __Global._rsrc( ref __Global.GIS_RS_ERR_BADPARAM ), _name, 0 );
+            System.Collections.Generic.List<T_queryParam> lst;
+            if ( !FQueryParams.TryGetValue( _cursor, out lst ) )
+            {
+                lst = new System.Collections.Generic.List<T_queryParam>();
+                FQueryParams[ _cursor ] = lst;
+            }
+            T_queryParam p = new T_queryParam();
+            p.Name  = safeParam( _name );
+            p.Value = _value;
+            lst.Add( p );
+        }
+
+        /// <summary>
+        /// Values set by sqlQuerySetParam for the query being opened on _cursor (empty when
+        /// none); they are forgotten.
+        /// </summary>
+        protected System.Collections.Generic.List<T_queryParam> takeQueryParams( int _cursor )
+        {
+            System.Collections.Generic.List<T_queryParam> lst;
+            if ( FQueryParams.TryGetValue( _cursor, out lst ) )
+                FQueryParams.Remove( _cursor );
+            else
+                lst = new System.Collections.Generic.List<T_queryParam>();
+            return lst;
+        }
+
+        /// <summary>
+        /// True when values wait for the next query opened on _cursor.
+        /// </summary>
+        protected bool hasQueryParams( int _cursor )
+        {
+            return FQueryParams.ContainsKey( _cursor );
+        }
+
+        /// <summary>
         /// Destroy object.
         /// </summary>
         protected override void doDestroy()

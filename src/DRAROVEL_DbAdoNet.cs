@@ -52,6 +52,11 @@ namespace LorlaRel.NDK
     #endregion private
 
     #region overrides
+        /// <inheritdoc/>
+        protected override bool supportsQueryParams
+        {
+            get { return true ; }
+        }
         public override void sqlConnect(         DRAROVEL_Strings _sqlParameters
         )
         {
@@ -304,6 +309,14 @@ namespace LorlaRel.NDK
                     FCursors  [ _cursor ].FSqlCommand = FConnection .CreateCommand() ;
                     FCursors  [ _cursor ].FSqlCommand.CommandType = System.Data.CommandType.Text ;
                     FCursors  [ _cursor ].FSqlCommand.CommandText = query ;
+                    // values given by sqlQuerySetParam for this query
+                    foreach( T_queryParam qp in takeQueryParams( _cursor ) )
+                    {
+                        System.Data.Common.DbParameter prm = FCursors  [ _cursor ].FSqlCommand.CreateParameter() ;
+                        prm.ParameterName = qp.Name ;
+                        prm.Value = qp.Value ?? System.DBNull.Value ;
+                        FCursors  [ _cursor ].FSqlCommand.Parameters.Add( prm ) ;
+                    }
                     // The command joins whichever transaction is current, or none when
                     // FTransaction is null. The transaction must therefore be started before the
                     // query is opened for the query to see its uncommitted changes.

@@ -832,7 +832,7 @@ namespace LorlaRel.NDK
 			if (i < 0)
 				return ;
 
-			DRAROVEL_VariantType _type = __Global.GetVariantType(_val);
+			DRAROVEL_VariantType _type = (DRAROVEL_VariantType)__Global.GetVariantType(_val);
 			switch( fStmtPr[_id].pTypes[i] )
 			{
 				case 1043: //varchar

@@ -287,6 +287,57 @@ namespace LorlaRel.NDK
 		}
 
 		/// <inheritdoc/>
+		/// <inheritdoc/>
+		protected override bool supportsQueryParams
+		{
+			get { return true; }
+		}
+
+		/// <summary>
+		/// Binds the values of sqlQuerySetParam to the bind variables of a query command (one
+		/// row, index 0): the OCI type follows the value (text, integer, number, date, boolean).
+		/// </summary>
+		private void bindQueryParams(TOCI_Command _cmd, System.Collections.Generic.List<T_queryParam> _params)
+		{
+			foreach (T_queryParam qp in _params)
+			{
+				object v = qp.Value;
+				TParamDesc p = _cmd.addParam();
+				p.FName = qp.Name;
+				p.FDMLSize = 1;
+				if ((v is int) || (v is short) || (v is byte))
+					p.FDataType = DRAROVEL_DataType.Integer;
+				else if ((v is long) || (v is uint))
+					p.FDataType = DRAROVEL_DataType.LargeInt;
+				else if ((v is double) || (v is float) || (v is decimal))
+					p.FDataType = DRAROVEL_DataType.Float;
+				else if (v is System.DateTime)
+					p.FDataType = DRAROVEL_DataType.DateTime;
+				else if (v is bool)
+					p.FDataType = DRAROVEL_DataType.Boolean;
+				else
+				{
+					p.FDataType = DRAROVEL_DataType.String;
+					p.FBufferSize = System.Math.Max(LorlaRel.RTL.__Global.VarToString(v).Length * 4, 1);
+				}
+				_cmd.bindParam(p);
+				if ((v == null) || (v is System.DBNull))
+				{
+					p.SetNull(0, true);
+					continue;
+				}
+				switch (p.FDataType)
+				{
+					case DRAROVEL_DataType.Integer:  p.SetInteger(0, System.Convert.ToInt32(v)); break;
+					case DRAROVEL_DataType.LargeInt: p.SetLargeInt(0, System.Convert.ToInt64(v)); break;
+					case DRAROVEL_DataType.Float:    p.SetFloat(0, System.Convert.ToDouble(v)); break;
+					case DRAROVEL_DataType.DateTime: p.SetDatTime(0, (System.DateTime)v); break;
+					case DRAROVEL_DataType.Boolean:  p.SetBoolean(0, (bool)v); break;
+					default: p.SetString(0, LorlaRel.RTL.__Global.VarToString(v), iOutCodePage); break;
+				}
+			}
+		}
+
 		public override void sqlQueryOpen(string _query, int _cursor)
 		{
 			if (rcursor[_cursor].FOCICommand != null)
@@ -294,7 +345,7 @@ namespace LorlaRel.NDK
 				// The same query text on a live cursor is rewound with a first-row fetch instead
 				// of being prepared again. If the rewind fails, the cursor is closed and the query
 				// runs from scratch.
-				if (rcursor[_cursor].oldQuery == _query)
+				if ((rcursor[_cursor].oldQuery == _query) && !hasQueryParams(_cursor))
 				{
 					bool reopen = false;
 					try
@@ -317,6 +368,7 @@ namespace LorlaRel.NDK
 			TOCI_Connection oci_ctx = FOCIContext as TOCI_Connection;
 			rcursor[_cursor].FOCICommand = oci_ctx.CreateCommand(_query);
 			TOCI_Command ocic = rcursor[_cursor].FOCICommand as TOCI_Command;
+			bindQueryParams(ocic, takeQueryParams(_cursor));
 			rcursor[_cursor].FOCIStatus = ocic.Execute(0);
 			if (rcursor[_cursor].FOCIStatus != 0)
 			{
@@ -491,7 +543,7 @@ namespace LorlaRel.NDK
 				}
 				if (param == null)
 					return;
-				if (__Global.GetVariantType(_val) == __Global.CTNull)
+				if (__Global.GetVariantType(_val) == DRAROVEL_VariantType.Null)
 					param.SetNull(cmd.FDMLIndex, true);
 				else
 				{

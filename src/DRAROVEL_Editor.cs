@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 using LorlaRel.RTL;
 using LorlaRel.NDK;
-using LorlaRel.ANSIStrings;
 using LorlaRel.NDK.WinForms;
 using System.Windows;
 using System.Windows.Controls;
@@ -46,6 +45,106 @@ namespace LorlaRel.NDK
 		private int FStaticLayerTransp;
 		private DRAROVEL_Point3D FLastMousePoint;
 		private DRAROVEL_EditorModeEx FEditorMode;
+
+		/// <summary>
+		///   Create an editor for a viewer.
+		/// </summary>
+		/// <param name="_viewer">
+		///   viewer whose shapes are edited
+		/// </param>
+		public DRAROVEL_Editor( object _viewer )
+		{
+			FViewer = _viewer;
+			FShape = null;
+			FInEdit = false;
+			FEditedPart = 0;
+			FSnapLayer = null;
+			FUndo = new DRAROVEL_List();
+			FRedo = new DRAROVEL_List();
+			FPointStruct.Buf = new DRAROVEL_Point3D[0];
+			FLastMousePoint.X = double.NaN;
+
+			// Distances in screen pixels: a move shorter than MinMove is no move, and a point
+			// within SelectTolerance of the mouse is picked or snapped to.
+			FMinMove = 5;
+			FSnapTolerance = 5;
+			FSnapMargin = 10;
+			FSnapType = DRAROVEL_EditorSnapType.gisSnapVertex;
+			FMode = DRAROVEL_EditorMode.gisEditorModeDefault;
+			FEditorMode = DRAROVEL_EditorModeEx.gisEditNormal;
+			FShowTrackingMind = true;
+			FShowDraggingTrack = true;
+			FShowFast = false;
+			FShowPointsNumbers = false;
+			FShowPoints3D = false;
+
+			// Edited lines are drawn red over the map; the points as small boxes: active red,
+			// inactive white, selected yellow, 3D ones blue, tracking ones green.
+			FEdtLinesStyle = new DRAROVEL_EditorStyle();
+			setEditorStyle( FEdtLinesStyle, DRAROVEL_BrushStyle.gisBsClear, Color.White, Color.Red );
+			FEdtPtsStyle = new DRAROVEL_EditorEditingPointsStyle();
+			setEditorStyle( FEdtPtsStyle.ActivePoints, DRAROVEL_BrushStyle.gisBsSolid, Color.Red, Color.Black );
+			setEditorStyle( FEdtPtsStyle.InactivePoints, DRAROVEL_BrushStyle.gisBsSolid, Color.White, Color.Black );
+			setEditorStyle( FEdtPtsStyle.SelectedPoints, DRAROVEL_BrushStyle.gisBsSolid, Color.Yellow, Color.Black );
+			setEditorStyle( FEdtPtsStyle.Points3D, DRAROVEL_BrushStyle.gisBsSolid, Color.Blue, Color.Black );
+			setEditorStyle( FEdtPtsStyle.TrackingPoints, DRAROVEL_BrushStyle.gisBsSolid, Color.Lime, Color.Black );
+		}
+
+		private static void setEditorStyle( DRAROVEL_EditorStyle _style, DRAROVEL_BrushStyle _brushStyle,
+											Color _brushColor, Color _penColor )
+		{
+			_style.BrushStyle = _brushStyle;
+			_style.BrushColor = _brushColor;
+			_style.PenStyle = DRAROVEL_PenStyle.gisPsSolid;
+			_style.PenColor = _penColor;
+			_style.PenWidth = 1;
+		}
+
+		/// <summary>
+		///   Copy the settings of another editor (tolerances, modes, display options and
+		///   styles). The edited shape, the undo history and the viewer stay as they are.
+		/// </summary>
+		/// <param name="_source">
+		///   editor to copy from
+		/// </param>
+		public override void Assign( TPersistent _source )
+		{
+			DRAROVEL_Editor src = _source as DRAROVEL_Editor;
+			if ( src == null ) {
+				base.Assign( _source );
+				return;
+			}
+			if ( src == this ) return;
+
+			FSnapTolerance = src.FSnapTolerance;
+			FSnapMargin = src.FSnapMargin;
+			FSnapLayer = src.FSnapLayer;
+			FMinMove = src.FMinMove;
+			FShowTrackingMind = src.FShowTrackingMind;
+			FShowFast = src.FShowFast;
+			FShowPointsNumbers = src.FShowPointsNumbers;
+			FShowPoints3D = src.FShowPoints3D;
+			FSnapType = src.FSnapType;
+			FMode = src.FMode;
+			FShowDraggingTrack = src.FShowDraggingTrack;
+			FEditorMode = src.FEditorMode;
+			copyEditorStyle( FEdtLinesStyle, src.FEdtLinesStyle );
+			copyEditorStyle( FEdtPtsStyle.ActivePoints, src.FEdtPtsStyle.ActivePoints );
+			copyEditorStyle( FEdtPtsStyle.InactivePoints, src.FEdtPtsStyle.InactivePoints );
+			copyEditorStyle( FEdtPtsStyle.SelectedPoints, src.FEdtPtsStyle.SelectedPoints );
+			copyEditorStyle( FEdtPtsStyle.Points3D, src.FEdtPtsStyle.Points3D );
+			copyEditorStyle( FEdtPtsStyle.TrackingPoints, src.FEdtPtsStyle.TrackingPoints );
+			FEdtPtsStyle.PointsFont = src.FEdtPtsStyle.PointsFont;
+		}
+
+		private static void copyEditorStyle( DRAROVEL_EditorStyle _dest, DRAROVEL_EditorStyle _source )
+		{
+			_dest.BrushStyle = _source.BrushStyle;
+			_dest.BrushColor = _source.BrushColor;
+			_dest.PenStyle = _source.PenStyle;
+			_dest.PenColor = _source.PenColor;
+			_dest.PenWidth = _source.PenWidth;
+		}
 
 		[System.Runtime.CompilerServices.IndexerName( "Point" )]
 		public DRAROVEL_Point3D this[ int _pos ] {
@@ -527,9 +626,9 @@ namespace LorlaRel.NDK
 				  // When the snap layer is the edited layer it is searched through v, the same
 				  // layer object.
 				  if (snaplayer==Layer)
-				   snapLayerShape = v.LocateEx(__Global.GisPoint2DFrom3D(_point), snapRadius, -1, ref d, ref part, ref r ) ;
+				   snapLayerShape = v.LocateEx(__Global.GisPoint2DFrom3D(_point), snapRadius, -1, ref d, ref part, ref r ) as DRAROVEL_Shape ;
 				  else
-				   snapLayerShape = snaplayer.LocateEx(__Global.GisPoint2DFrom3D(_point), snapRadius, -1, ref d, ref part, ref r ) ;
+				   snapLayerShape = snaplayer.LocateEx(__Global.GisPoint2DFrom3D(_point), snapRadius, -1, ref d, ref part, ref r ) as DRAROVEL_Shape ;
 				}
 
 				if( snapLayerShape != null ) {

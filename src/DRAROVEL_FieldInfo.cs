@@ -214,13 +214,13 @@ namespace LorlaRel.NDK
 			result = 0 ;
 			// Each test maps one internal set member to a public DRAROVEL_FieldFlags value, so a
 			// change to the bit numbers in checkFlags must be repeated here.
-			if ( XC.GisInFieldFlagsSet(new L.Set<DRAROVEL_FieldFlags>( new byte[] { 2 } ), flags ) )
+			if ( __Global.GisInFieldFlagsSet(new L.Set<DRAROVEL_FieldFlags>( new byte[] { 2 } ), flags ) )
 				result |= DRAROVEL_FieldFlags.Modified ;
-			if ( XC.GisInFieldFlagsSet(new L.Set<DRAROVEL_FieldFlags>( new byte[] { 4 } ), flags ) )
+			if ( __Global.GisInFieldFlagsSet(new L.Set<DRAROVEL_FieldFlags>( new byte[] { 4 } ), flags ) )
 				result |= DRAROVEL_FieldFlags.Saved ;				
-			if ( XC.GisInFieldFlagsSet(new L.Set<DRAROVEL_FieldFlags>( new byte[] { 16 } ), flags ) )
+			if ( __Global.GisInFieldFlagsSet(new L.Set<DRAROVEL_FieldFlags>( new byte[] { 16 } ), flags ) )
 				result |= DRAROVEL_FieldFlags.Writable ;
-			if ( XC.GisInFieldFlagsSet(new L.Set<DRAROVEL_FieldFlags>( new byte[] { 0, 1 } ), flags ) )
+			if ( __Global.GisInFieldFlagsSet(new L.Set<DRAROVEL_FieldFlags>( new byte[] { 0, 1 } ), flags ) )
 				result |= DRAROVEL_FieldFlags.Visible ;
 			return result;
 		}

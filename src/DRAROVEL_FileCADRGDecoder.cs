@@ -4,6 +4,7 @@ using System.Text ;
 using System.Windows.Forms ;
 using System.Drawing ;
 using System.Runtime.InteropServices ;
+using LorlaRel.RTL ;
 namespace LorlaRel.NDK
 {
     [StructLayout( LayoutKind.Auto, CharSet = CharSet.Auto)]
@@ -157,9 +158,9 @@ namespace LorlaRel.NDK
             _placemark = FrameFileIndexRecords[_frmFileIndex].FrameFileName;  
             _pathname = GetPathname( FrameFileIndexRecords[_frmFileIndex].PathnameRecordOffset );
             DRAROVEL_FileStream fs;
-            string fileName = fADRGPath + "\\" + _pathname + _placemark ;
+            string fileName = System.IO.Path.Combine( fADRGPath, _pathname + _placemark ) ;
             if( __Global.SafeFileExists( fileName ) )
-                fs = new DRAROVEL_FileStream( fADRGPath + "\\" + _pathname +  _placemark, 0u ) ;
+                fs = new DRAROVEL_FileStream( System.IO.Path.Combine( fADRGPath, _pathname + _placemark ), 0u ) ;
                 else
                     return ;
             try

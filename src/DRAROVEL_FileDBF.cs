@@ -111,6 +111,57 @@ namespace LorlaRel.NDK
 			}
 		#endregion //protected
  
+		#region constructor
+
+			/// <summary>
+			/// <para>
+			/// Open or create a DBF table.
+			/// </para>
+			/// </summary>
+			/// <param name="_path">
+			/// path of the DBF file
+			/// </param>
+			/// <param name="_layer">
+			/// layer whose fields and values the table holds (may be null)
+			/// </param>
+			/// <param name="_mode">
+			/// gisStreamCreate for a new table to be written, gisStreamRead to read one
+			/// </param>
+			/// <param name="_onread">
+			/// read event
+			/// </param>
+			/// <param name="_onwrite">
+			/// write event
+			/// </param>
+			public DRAROVEL_FileDBF(
+				string _path,
+				DRAROVEL_LayerVector _layer,
+				DRAROVEL_StreamMode _mode,
+				DRAROVEL_ReadWriteEvent _onread,
+				DRAROVEL_ReadWriteEvent _onwrite
+			) : base( _path, _mode, _onread, _onwrite )
+			{
+				FLayer = _layer ;
+				FHeader = new T_FileHeader() ;
+				// A created table is written and gets the end-of-file marker when closed; there is
+				// no mode that appends to an existing table.
+				FWriteMode = _mode == DRAROVEL_StreamMode.gisStreamCreate ;
+				FAppendMode = false ;
+				FLastUid = -1 ;
+				// One cached value per field of the layer (GetField reads only fields inside the
+				// cache).
+				FValues = new DRAROVEL_VariantList() ;
+				if( FLayer != null )
+				{
+					for( int i = 0 ; i < FLayer.Fields.Count ; i ++ )
+					{
+						FValues.Add( RTL.__Global.Unassigned() ) ;
+					}
+				}
+			}
+
+		#endregion //constructor
+
 		#region public
 
 			/// <summary>

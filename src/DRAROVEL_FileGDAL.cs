@@ -16,6 +16,11 @@ namespace LorlaRel.NDK
   {
     #region private
 
+      /// <summary>
+      /// Library loaded when DLLPath is not set: the GDAL library by its Windows name (mapped to
+      /// the system's library elsewhere).
+      /// </summary>
+      private const String defaultDllPath = "gdal.dll";
       private object oGDAL;
       private String dllPath;
       private String subDataset;

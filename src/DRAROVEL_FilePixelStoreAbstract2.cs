@@ -138,6 +138,28 @@ namespace LorlaRel.NDK
     internal bool scopeEof;
     internal DRAROVEL_PasswordList tmpPasswords;
 
+    // Names of the SQL parameters of a store path.
+    private const string SQL_PARAMETER_USER     = "User";
+    private const string SQL_PARAMETER_PASSWORD = "Password";
+    private const string SQL_PARAMETER_DB       = __Global.GIS_INI_DATABASE;
+    private const string SQL_PARAMETER_TABLE    = __Global.GIS_INI_LAYERSQL_LAYER;
+    private const string SQL_PARAMETER_DIALECT  = __Global.GIS_INI_DIALECT;
+
+    // A part of a command template between OP( BEGIN_COMMENT ) and OP( END_COMMENT ) is
+    // commented out: TemplateProducer drops it, as the condition is never set.
+    private const string BEGIN_COMMENT = "{$IF COMMENTED_OUT}";
+    private const string END_COMMENT   = "{$ENDIF}";
+
+    private static string OP( string _directive ) { return _directive; }
+
+    // Joins the parts of a command template (no text of its own).
+    private static string CC() { return ""; }
+
+    /// <summary>
+    ///   Cell (tile) being read or written.
+    /// </summary>
+    internal DRAROVEL_PixelStoreCell2 CurrentCell() { return objCell; }
+
     /// <summary>
     ///   Read blob field of current query row as stream.
     /// </summary>
@@ -2589,6 +2611,11 @@ namespace LorlaRel.NDK
       {
         doCreateMetaInstance();
       }
+
+      // Start-up of the runtime support of the metaclasses (no effect of its own).
+      private void doCreateMetaInstance() { ejPcHDdlodh07NoeFn.eRcFPtYr3upGjy7X7U.SLV0fFIsptsZtjvFft17(); }
+
+      private static void doCreateStaticCode() { ejPcHDdlodh07NoeFn.eRcFPtYr3upGjy7X7U.SLV0fFIsptsZtjvFft17(); }
 
 
       /// <summary>

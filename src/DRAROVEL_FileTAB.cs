@@ -157,19 +157,19 @@ namespace LorlaRel.NDK
 				strl     = new DRAROVEL_StringList();
 				try
 				{
-					strl.Add( LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581718 ) );
-					strl.Add( LorlaRel.RTL.__Global.Format( LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581734 ), new object[]{ 300 } ) );
-					strl.Add( LorlaRel.RTL.__Global.Format( LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581760 ), new object[]{ LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581786 ) } ) );
+					strl.Add( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581718 ) );
+					strl.Add( LorlaRel.RTL.__Global.Format( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581734 ), new object[]{ 300 } ) );
+					strl.Add( LorlaRel.RTL.__Global.Format( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581760 ), new object[]{ eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581786 ) } ) );
 					strl.Add( "" );
 
-					strl.Add( LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581804 ) );
-					strl.Add( LorlaRel.RTL.__Global.Format( LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581840 ), new object[]{ LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581874 ), LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581886 ), LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581902 ), LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581920 ) } ) );
+					strl.Add( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581804 ) );
+					strl.Add( LorlaRel.RTL.__Global.Format( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581840 ), new object[]{ eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581874 ), eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581886 ), eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581902 ), eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581920 ) } ) );
 
 					// Also fixes widths and binary sizes before the field lines below are
 					// formatted from them.
 					fCount      = prepareTABFields( _layer );
 
-					strl.Add( LorlaRel.RTL.__Global.Format( LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581938 ), new object[]{ LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581954 ), fCount } ) );
+					strl.Add( LorlaRel.RTL.__Global.Format( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581938 ), new object[]{ eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581954 ), fCount } ) );
 					// Uses the same temporary and deleted filter as prepareTABFields, so the
 					// number of lines matches fCount.
 					for ( i = 0 ; i < _layer.Fields.Count ; i++ ) 
@@ -182,13 +182,13 @@ namespace LorlaRel.NDK
 						if ( fi.Deleted )
 							continue;
 
-						fldname  = LorlaRel.RTL.__Global.StringReplace( fi.NewName, LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581972 ), LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581978 ), new set<TReplaceFlag>( new byte [] { 1 } ) );
+						fldname  = LorlaRel.RTL.__Global.StringReplace( fi.NewName, eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581972 ), eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581978 ), new Set<TReplaceFlag>( new byte [] { 1 } ) );
 
 						// write field definition
-						strl.Add( LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581984 )
-							+ fldname       + LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581996 )
+						strl.Add( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581984 )
+							+ fldname       + eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 581996 )
 							+ fieldTypeToText( fi.FieldType, fi.NewWidth, fi.NewDecimal, fi.Binary )
-							+ LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582002 ) );
+							+ eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582002 ) );
 					} // for each field
 
 					// Written under the temporary name; replaceFiles later moves it over the real
@@ -245,14 +245,14 @@ namespace LorlaRel.NDK
 	while ( fileLines.Count > 0 ) 
 	{
 		line  = fileLines[0];
-		if ( LorlaRel.RTL.__Global.Pos( LorlaRel.RTL.__Global.UpperCase(LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582010 ))+LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582028 ), LorlaRel.RTL.__Global.UpperCase(line) ) == __Global.StringFirst() )
+		if ( LorlaRel.RTL.__Global.Pos( LorlaRel.RTL.__Global.UpperCase(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582010 ))+eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582028 ), LorlaRel.RTL.__Global.UpperCase(line) ) == __Global.StringFirst() )
 			break;
 
 		fileLines.Delete(0);
 
 		ll ++;
 
-		if ( LorlaRel.RTL.__Global.Pos( LorlaRel.RTL.__Global.UpperCase(LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582034 )), LorlaRel.RTL.__Global.UpperCase(line) ) == __Global.StringFirst() )
+		if ( LorlaRel.RTL.__Global.Pos( LorlaRel.RTL.__Global.UpperCase(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582034 )), LorlaRel.RTL.__Global.UpperCase(line) ) == __Global.StringFirst() )
 			break;
 	}
 
@@ -264,12 +264,12 @@ namespace LorlaRel.NDK
 		fileLines.Delete(0);
 		ll ++;
 
-		if ( LorlaRel.RTL.__Global.Pos( LorlaRel.RTL.__Global.UpperCase(LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582070 )), LorlaRel.RTL.__Global.UpperCase(line) ) == __Global.StringFirst() )
+		if ( LorlaRel.RTL.__Global.Pos( LorlaRel.RTL.__Global.UpperCase(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582070 )), LorlaRel.RTL.__Global.UpperCase(line) ) == __Global.StringFirst() )
 		{
 			parseFile( line, tkn );
 		}
 		else
-		if ( LorlaRel.RTL.__Global.Pos( LorlaRel.RTL.__Global.UpperCase(LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582082 )), LorlaRel.RTL.__Global.UpperCase(line) ) == __Global.StringFirst() )
+		if ( LorlaRel.RTL.__Global.Pos( LorlaRel.RTL.__Global.UpperCase(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582082 )), LorlaRel.RTL.__Global.UpperCase(line) ) == __Global.StringFirst() )
 		{
 			parseType( line, tkn );
 			// Types 1 and 2 both read a field section and type 3 reads control points. Type 4
@@ -296,7 +296,7 @@ namespace LorlaRel.NDK
 			continue;
 		}
 		else
-		if ( LorlaRel.RTL.__Global.Pos( LorlaRel.RTL.__Global.UpperCase(LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582094 )), LorlaRel.RTL.__Global.UpperCase(line) ) == __Global.StringFirst() )
+		if ( LorlaRel.RTL.__Global.Pos( LorlaRel.RTL.__Global.UpperCase(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582094 )), LorlaRel.RTL.__Global.UpperCase(line) ) == __Global.StringFirst() )
 		{
 			// The line is put back so readFields takes it as the count line of the section.
 			fileLines.Insert(0, line );
@@ -304,7 +304,7 @@ namespace LorlaRel.NDK
 			continue;
 		}
 		else
-		if ( LorlaRel.RTL.__Global.Pos( LorlaRel.RTL.__Global.UpperCase(LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582112 )), LorlaRel.RTL.__Global.UpperCase(line) ) == __Global.StringFirst() )
+		if ( LorlaRel.RTL.__Global.Pos( LorlaRel.RTL.__Global.UpperCase(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582112 )), LorlaRel.RTL.__Global.UpperCase(line) ) == __Global.StringFirst() )
 		{
 			parseCoordSys( line );
 		}
@@ -392,50 +392,50 @@ namespace LorlaRel.NDK
 						else
 							fdecim1  = "";
 
-						if ( isType( LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582132 ), ftype1 ) )
+						if ( isType( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582132 ), ftype1 ) )
 						{
 							// With no width or decimals given, the defaults are 10 and 2.
 							_layer.AddFieldInternal( fname1, DRAROVEL_FieldType.gisFieldTypeNumber,   parseWidth( fwidth1) , parseDecimal( fdecim1) );
 						}
 						else
-						if ( isType( LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582150 ), ftype1 ) )
+						if ( isType( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582150 ), ftype1 ) )
 						{
 							_layer.AddFieldInternal( fname1, DRAROVEL_FieldType.gisFieldTypeBoolean, 1, 0 );
 						}
 						else
-						if ( isType( LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582168 ), ftype1 ) )
+						if ( isType( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582168 ), ftype1 ) )
 						{
 							// Fixed-size binary types ignore the width and decimals tokens and use
 							// preset sizes.
 							_layer.AddFieldInternal( fname1, DRAROVEL_FieldType.gisFieldTypeNumber,    4, 0, true, 2 );
 						}
 						else
-						if ( isType( LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582188 ), ftype1 ) )
+						if ( isType( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582188 ), ftype1 ) )
 						{
 							_layer.AddFieldInternal( fname1, DRAROVEL_FieldType.gisFieldTypeNumber,   10, 0, true, 4 );
 						}
 						else
-						if ( isType( LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582206 ), ftype1 ) )
+						if ( isType( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582206 ), ftype1 ) )
 						{
 							_layer.AddFieldInternal( fname1, DRAROVEL_FieldType.gisFieldTypeFloat,    20, 5, true, 8 );
 						}
 						else
-						if ( isType( LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582220 ), ftype1 ) )
+						if ( isType( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582220 ), ftype1 ) )
 						{
 							_layer.AddFieldInternal( fname1, DRAROVEL_FieldType.gisFieldTypeString, parseWidth( fwidth1) , 0 );
 						}
 						else
-						if ( isType( LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582232 ), ftype1 ) )
+						if ( isType( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582232 ), ftype1 ) )
 						{
 							_layer.AddFieldInternal( fname1, DRAROVEL_FieldType.gisFieldTypeDate,     10, 0, true, 4 );
 						}
 						else
-						if ( isType( LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582244 ), ftype1 ) )
+						if ( isType( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582244 ), ftype1 ) )
 						{
 							_layer.AddFieldInternal( fname1, DRAROVEL_FieldType.gisFieldTypeDate,      8, 0, true, 4 );
 						}
 						else
-						if ( isType( LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582256 ), ftype1 ) )
+						if ( isType( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582256 ), ftype1 ) )
 						{
 							_layer.AddFieldInternal( fname1, DRAROVEL_FieldType.gisFieldTypeDate,     18, 0, true, 8 );
 						}
@@ -687,7 +687,7 @@ namespace LorlaRel.NDK
 				lshptype         = _type;
 				larect           = __Global.GisCommonExtent( _extent, _layer.Extent );
 				usesame          = _layer.UseRTree;
-				path             = tabPath + LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582276 );
+				path             = tabPath + eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582276 );
 
 				MIFFile          = new T_TABFile();
 				MIFFile.Layer       = _layer;
@@ -1052,14 +1052,14 @@ namespace LorlaRel.NDK
 
 			// Runs only when no live field exists; an existing deleted field of that name is
 			// revived instead of a new one being added.
-			i = _layer.FindField(LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582292 ));
+			i = _layer.FindField(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582292 ));
 			if ( i >= 0 )
 			{
 				fi = _layer.FieldInfo(i);
 				fi.Deleted = false;
 			}
 			else
-				_layer.AddFieldInternal(LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582308 ), DRAROVEL_FieldType.gisFieldTypeString, 1, 0 );
+				_layer.AddFieldInternal(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582308 ), DRAROVEL_FieldType.gisFieldTypeString, 1, 0 );
 		}
 
 		private void parseFile(
@@ -1087,15 +1087,15 @@ namespace LorlaRel.NDK
 			if (tkn.Result.Count < 2)
 				return;
 			
-			if (tkn.Result[1] == LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582324 ))
+			if (tkn.Result[1] == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582324 ))
 				fileType = 1;
-			else if (tkn.Result[1] == LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582340 ))
+			else if (tkn.Result[1] == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582340 ))
 				fileType = 2;
-			else if (tkn.Result[1] == LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582350 ))
+			else if (tkn.Result[1] == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582350 ))
 				fileType = 3;
-			else if (tkn.Result[1] == LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582366 ))
+			else if (tkn.Result[1] == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582366 ))
 				fileType = 4;
-			else if (tkn.Result[1] == LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582382 ))
+			else if (tkn.Result[1] == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582382 ))
 				fileType = 1;
 
 			if (fileType != 4)
@@ -1103,25 +1103,25 @@ namespace LorlaRel.NDK
 				if (tkn.Result.Count < 4)
 					return;
 				
-				if (tkn.Result[3] == LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582398 ))
+				if (tkn.Result[3] == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582398 ))
 					fileCodePage = 1252;
-				else if (tkn.Result[3] == LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582428 ) )
+				else if (tkn.Result[3] == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582428 ) )
 					fileCodePage = 1250;
 			}
 			else
 			{
 				// For type 4 the table name is taken from the fourth token and the code page from
 				// the sixth.
-				if (tkn.Result[2] != LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582458 ))
+				if (tkn.Result[2] != eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582458 ))
 					return;
 
 				tableName = tkn.Result[3];
 				if (tkn.Result.Count < 6)
 					return;
 
-				if (tkn.Result[5] == LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582472 ))
+				if (tkn.Result[5] == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582472 ))
 					fileCodePage = 1252;
-				else if (tkn.Result[5] == LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582502 ) )
+				else if (tkn.Result[5] == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582502 ) )
 					fileCodePage = 1250;
 			}
 		}
@@ -1146,7 +1146,7 @@ namespace LorlaRel.NDK
 			while (fileLines.Count > 0)
 			{
 				line = fileLines[0];
-				if (LorlaRel.RTL.__Global.Pos(LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582532 ), line) != __Global.StringFirst())
+				if (LorlaRel.RTL.__Global.Pos(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582532 ), line) != __Global.StringFirst())
 					return;
 
 				fileLines.Delete(0);
@@ -1254,37 +1254,37 @@ namespace LorlaRel.NDK
 			switch (_type)
 			{
 				case DRAROVEL_FieldType.gisFieldTypeString:
-					r = LorlaRel.RTL.__Global.Format(LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582538 ), new object[]{LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582556 ) , _width});
+					r = LorlaRel.RTL.__Global.Format(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582538 ), new object[]{eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582556 ) , _width});
 					break;
 				case DRAROVEL_FieldType.gisFieldTypeNumber:
 					if ( _decimal == 0 ){
 						// Binary size picks the fixed-size form: 2 or 4 without decimals, 8 with
 						// decimals; any other size writes width and decimals.
 						if (_binary == 2)
-							r = LorlaRel.RTL.__Global.Format(LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582568 ), new object[]{LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582576 ) });
+							r = LorlaRel.RTL.__Global.Format(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582568 ), new object[]{eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582576 ) });
 						else if (_binary == 4)
-							r = LorlaRel.RTL.__Global.Format(LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582596 ), new object[]{LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582604 ) });
+							r = LorlaRel.RTL.__Global.Format(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582596 ), new object[]{eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582604 ) });
 						else
-							r = LorlaRel.RTL.__Global.Format(LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582622 ), new object[]{LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582646 ), _width, 0 });
+							r = LorlaRel.RTL.__Global.Format(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582622 ), new object[]{eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582646 ), _width, 0 });
 					}
 					else {
 						if (_binary == 8)
-							r = LorlaRel.RTL.__Global.Format(LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582664 ), new object[]{LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582672 ) });
+							r = LorlaRel.RTL.__Global.Format(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582664 ), new object[]{eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582672 ) });
 						else
-							r = LorlaRel.RTL.__Global.Format(LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582686 ), new object[]{LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582710 ) , _width, _decimal});
+							r = LorlaRel.RTL.__Global.Format(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582686 ), new object[]{eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582710 ) , _width, _decimal});
 					}
 					break;
 				case DRAROVEL_FieldType.gisFieldTypeFloat:
-					r = LorlaRel.RTL.__Global.Format(LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582728 ), new object[]{LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582736 ) });
+					r = LorlaRel.RTL.__Global.Format(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582728 ), new object[]{eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582736 ) });
 					break;
 				case DRAROVEL_FieldType.gisFieldTypeBoolean:
-					r = LorlaRel.RTL.__Global.Format(LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582750 ), new object[]{LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582758 ) });
+					r = LorlaRel.RTL.__Global.Format(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582750 ), new object[]{eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582758 ) });
 					break;
 				case DRAROVEL_FieldType.gisFieldTypeDate:
 					if (_binary == 4)
-						r = LorlaRel.RTL.__Global.Format(LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582776 ), new object[]{LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582784 ) });
+						r = LorlaRel.RTL.__Global.Format(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582776 ), new object[]{eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582784 ) });
 					else
-						r = LorlaRel.RTL.__Global.Format(LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582796 ), new object[]{LorlaRel.NDK.eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582804 ) });
+						r = LorlaRel.RTL.__Global.Format(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582796 ), new object[]{eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 582804 ) });
 					break;
 				default:
 					break;

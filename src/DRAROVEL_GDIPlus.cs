@@ -163,6 +163,62 @@ namespace LorlaRel.NDK
     }
 
     /// <summary>
+    ///   Create an instance drawing on a bitmap.
+    /// </summary>
+    /// <param name="_bitmap">
+    ///   target bitmap, owned by the caller; null gives a device with no target (as the
+    ///   constructor without parameters), for example a ghost device sized later by
+    ///   SetGhostFormat
+    /// </param>
+    public DRAROVEL_GDIPlus( System.Drawing.Bitmap _bitmap )
+        : base()
+    {
+      RectCanvas = __Global.MakeRect( 0, 0, 0, 0);
+      Graphics = null;
+      FBitmap    = null;
+      FMetafile  = null;
+      FOwnsGraphics   = false  ;
+      FDiscardMapKeepScreen = false;
+
+      if ( _bitmap != null )
+      {
+        // The bitmap stays the caller's; only the Graphics made on it belongs to the device.
+        FBitmap = _bitmap;
+        FNativeBitmap = _bitmap;
+        setGraphics( System.Drawing.Graphics.FromImage( _bitmap ) );
+        FOwnsGraphics = true;
+        RectCanvas = __Global.MakeRect( 0, 0, _bitmap.Width, _bitmap.Height );
+      }
+
+      InitPageResolution (96,96);
+    }
+
+    /// <summary>
+    ///   Create an instance drawing on a device context (a printer page or a window of another
+    ///   program).
+    /// </summary>
+    /// <param name="_dc">
+    ///   handle of the device context, owned by the caller
+    /// </param>
+    /// <param name="_dpi">
+    ///   resolution of the device context
+    /// </param>
+    public DRAROVEL_GDIPlus( IntPtr _dc, int _dpi )
+        : base()
+    {
+      RectCanvas = __Global.MakeRect( 0, 0, 0, 0);
+      FBitmap    = null;
+      FMetafile  = null;
+      FDiscardMapKeepScreen = false;
+
+      setGraphics( System.Drawing.Graphics.FromHdc( _dc ) );
+      FOwnsGraphics = true;
+      RectCanvas = System.Drawing.Rectangle.Ceiling( Graphics.VisibleClipBounds );
+
+      InitPageResolution( _dpi, _dpi );
+    }
+
+    /// <summary>
     ///   Create an instance.
     /// </summary>
     /// <param name="_graphics">
@@ -1249,13 +1305,13 @@ namespace LorlaRel.NDK
          System.Drawing.FontStyle _style = default( System.Drawing.FontStyle );
 
          _style = System.Drawing.FontStyle.Regular;
-         if (l.Set<LorlaRel.RTL.TFontStyle>.op_In( LorlaRel.RTL.TFontStyle.fsBold, FFont.Style))
+         if (LorlaRel.RTL.Set<LorlaRel.RTL.TFontStyle>.op_In( LorlaRel.RTL.TFontStyle.fsBold, FFont.Style))
             _style |= System.Drawing.FontStyle.Bold;
-         if (l.Set<LorlaRel.RTL.TFontStyle>.op_In( LorlaRel.RTL.TFontStyle.fsItalic, FFont.Style))
+         if (LorlaRel.RTL.Set<LorlaRel.RTL.TFontStyle>.op_In( LorlaRel.RTL.TFontStyle.fsItalic, FFont.Style))
             _style |= System.Drawing.FontStyle.Italic;
-         if (l.Set<LorlaRel.RTL.TFontStyle>.op_In( LorlaRel.RTL.TFontStyle.fsUnderline, FFont.Style))
+         if (LorlaRel.RTL.Set<LorlaRel.RTL.TFontStyle>.op_In( LorlaRel.RTL.TFontStyle.fsUnderline, FFont.Style))
             _style |= System.Drawing.FontStyle.Underline;
-         if (l.Set<LorlaRel.RTL.TFontStyle>.op_In( LorlaRel.RTL.TFontStyle.fsStrikeOut, FFont.Style))
+         if (LorlaRel.RTL.Set<LorlaRel.RTL.TFontStyle>.op_In( LorlaRel.RTL.TFontStyle.fsStrikeOut, FFont.Style))
             _style |= System.Drawing.FontStyle.Strikeout;
 
          FontFamily _family = _font.FontFamily;
@@ -1811,6 +1867,30 @@ namespace LorlaRel.NDK
       FSelectionState.penStyle = _style;
       FSelectionState.penCap = 0;
       FSelectionState.penJoin = 0;
+    }
+
+    /// <inheritdoc/>
+    public override void SetSymbolLinePen(
+        System.Drawing.Color _color,
+        int _width,
+        int _size
+    )
+    {
+          DRAROVEL_LogBrush lb = default(DRAROVEL_LogBrush);
+
+        // A symbol line is drawn piece by piece, each piece solid in one colour. The pieces use
+        // flat caps (512), so consecutive pieces butt without overlapping. A GDI+ pen needs no
+        // symbol size of its own: the pieces are already measured in pixels.
+        lb.style = 0u; // BS_SOLID
+        lb.hatch = IntPtr.Zero;
+        lb.color = _color;
+
+        FPen.Style = DRAROVEL_PenStyle.gisPsSolid;
+        FPen.LogBrush = lb ;
+        FPen.Width = _width;
+        FPen.Color = _color;
+        FPen.EndCap = 512;
+        if ( _width == 0 ) FPen.Style = DRAROVEL_PenStyle.gisPsClear;
     }
 
     /// <summary>
@@ -2745,7 +2825,7 @@ namespace LorlaRel.NDK
 
         // Large metafile output skips the selection buffers; every selection step then returns
         // early on a null bmp.
-        if ( (_device == DRAROVEL_Device.gsWmf) &&
+        if ( (_device == DRAROVEL_Device.gisDeviceMetafile) &&
             ((_trect.Right - _trect.Left) > 5000) &&
             ((_trect.Bottom - _trect.Top) > 2000) )
         // large metafile output: no selection buffers
@@ -3261,6 +3341,25 @@ namespace LorlaRel.NDK
         EndPath() ;
 
       PolygonPathToRegion(_winding);     
+    }
+
+    /// <inheritdoc/>
+    public override void SelectPolygonWithRegions(
+        System.Drawing.Point[] _points,
+        int _part,
+        int _count,
+        int _winding
+    )
+    {
+        if ( _count < 3 )
+          return;
+
+        // As DrawPolygonWithRegions, but the region goes to the selection clip.
+        BeginPath();
+        PathAddPolygon( _points, _part, _count ) ;
+        EndPath() ;
+
+      SelectionPolygonPathToRegion(_winding);
     }
 
     /// <inheritdoc/>
@@ -4223,6 +4322,39 @@ namespace LorlaRel.NDK
     }
 
     /// <inheritdoc/>
+    public override void UnlockTransparent(
+        DRAROVEL_GDI _device
+    )
+    {
+      Lock();
+      try {
+        // The buffer is painted back on the source device, at the factor set by
+        // LockTransparent; FFactorA is reset only afterwards, since it picks the buffer kind.
+        FreeTransparent(_device);
+
+        // Selection drawn while transparent belongs to the source device: the shared regions
+        // and buffers (which drawing may have replaced) go back to it.
+        DRAROVEL_GDIPlus source = _device as DRAROVEL_GDIPlus;
+        if ( source != null )
+        {
+          source.RegionSelectedFull = this.RegionSelectedFull;
+          source.RegionSelectedInside = this.RegionSelectedInside;
+          source.FSelectionState = this.FSelectionState;
+        }
+        this.RegionSelectedFull = null;
+        this.RegionSelectedInside = null;
+        this.FSelectionState.bmp = null;
+        this.FSelectionState.bmpInside = null;
+        this.FSelectionState.pattern = null;
+      }
+      finally {
+        Unlock();
+        FCanvasExt = null;
+        FFactorA = 100;
+      }
+    }
+
+    /// <inheritdoc/>
     public override void PrepareCache(
         DRAROVEL_GDI _device
     )
@@ -4839,6 +4971,139 @@ namespace LorlaRel.NDK
         }
 
         /// <summary>
+        ///   Draw a selected polyline on the selection buffer with the selection pen.
+        /// </summary>
+        /// <param name="_points">
+        ///   list of points
+        /// </param>
+        /// <param name="_part">
+        ///   index of the first point
+        /// </param>
+        /// <param name="_count">
+        ///   number of points
+        /// </param>
+        private void DrawSelectionPolyline(
+            System.Drawing.Point[] _points,
+            int _part,
+            int _count
+        )
+        {
+          if ( FSelectionState.bmp == null )
+            return ;
+          if ( _count < 2 )
+            return ;
+
+          strokeSelection( FSelectionState.bmp, FSelectionState.color,
+                           LorlaRel.RTL.__Global.Max( FSelectionState.penWidth, 1 ),
+                           _points, _part, _count, false ) ;
+          FSelectionState.something = true ;
+        }
+
+        /// <summary>
+        ///   Draw the outline of a selected polyline: the line is stroked with the selection pen
+        ///   and, in outline-only mode, its middle is stroked again in white on the inside
+        ///   buffer, which FinishSelection lays over the outline and turns transparent.
+        /// </summary>
+        /// <param name="_points">
+        ///   list of points
+        /// </param>
+        /// <param name="_part">
+        ///   index of the first point
+        /// </param>
+        /// <param name="_count">
+        ///   number of points
+        /// </param>
+        private void DrawSelectionPolylineOutline(
+            System.Drawing.Point[] _points,
+            int _part,
+            int _count
+        )
+        {
+          if ( FSelectionState.bmp == null )
+            return ;
+          if ( _count < 2 )
+            return ;
+
+          int width = LorlaRel.RTL.__Global.Max( FSelectionState.penWidth, 1 ) ;
+          strokeSelection( FSelectionState.bmp, FSelectionState.color, width + 2,
+                           _points, _part, _count, false ) ;
+          if ( FSelectionState.outlineOnly && ( FSelectionState.bmpInside != null ) )
+            strokeSelection( FSelectionState.bmpInside, System.Drawing.Color.White, width,
+                             _points, _part, _count, false ) ;
+          FSelectionState.something = true ;
+        }
+
+        /// <summary>
+        ///   Draw the outline of a selected polygon (the ring is closed) with the selection pen.
+        /// </summary>
+        /// <param name="_points">
+        ///   list of points
+        /// </param>
+        /// <param name="_part">
+        ///   index of the first point
+        /// </param>
+        /// <param name="_count">
+        ///   number of points
+        /// </param>
+        private void DrawSelectionPolygonOutline(
+            System.Drawing.Point[] _points,
+            int _part,
+            int _count
+        )
+        {
+          if ( FSelectionState.bmp == null )
+            return ;
+          if ( _count < 2 )
+            return ;
+
+          strokeSelection( FSelectionState.bmp, FSelectionState.color,
+                           LorlaRel.RTL.__Global.Max( FSelectionState.penWidth, 1 ),
+                           _points, _part, _count, true ) ;
+          FSelectionState.something = true ;
+        }
+
+        /// <summary>
+        ///   Stroke points _part .. _part + _count - 1 on a selection buffer with the style of the
+        ///   selection pen (dash, caps, joins, antialiasing) in the colour and width given.
+        /// </summary>
+        private void strokeSelection(
+            System.Drawing.Bitmap _bitmap,
+            System.Drawing.Color _color,
+            int _width,
+            System.Drawing.Point[] _points,
+            int _part,
+            int _count,
+            bool _closed
+        )
+        {
+          System.Drawing.Point[] points = new System.Drawing.Point[ _count ] ;
+          Array.Copy( _points, _part, points, 0, _count ) ;
+
+          System.Drawing.Graphics _g = System.Drawing.Graphics.FromImage( _bitmap ) ;
+          System.Drawing.Pen pen = new System.Drawing.Pen( _color, _width ) ;
+          try {
+            if ( FSelectionState.antiAlias )
+              _g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias ;
+            pen.DashStyle = PenStyleToDashStyle( FSelectionState.penStyle ) ;
+            pen.StartCap  = PenCapToLineCap( FSelectionState.penCap ) ;
+            pen.EndCap    = PenCapToLineCap( FSelectionState.penCap ) ;
+            pen.LineJoin  = PenJoinToLineJoin( FSelectionState.penJoin ) ;
+            if ( _closed )
+              _g.DrawPolygon( pen, points ) ;
+            else
+              _g.DrawLines( pen, points ) ;
+          }
+          finally {
+            object _obj = pen ;
+            __Global.FreeObject( ref _obj ) ;
+            pen = (System.Drawing.Pen)_obj ;
+            _obj = _g ;
+            __Global.FreeObject( ref _obj ) ;
+            _g = (System.Drawing.Graphics)_obj ;
+          }
+        }
+
+        /// <summary>
         ///   Add polygon to path.
         /// </summary>
         /// <param name="_points">
@@ -4983,6 +5248,26 @@ namespace LorlaRel.NDK
           _newPen = LorlaRel.RTL.Windows.CreatePenIndirect( ref _lp );
           _oldPen = LorlaRel.RTL.Windows.SelectObject( Handle, _newPen );
           // Pen mode values start at 1 while the table starts at 0.
+          LorlaRel.RTL.Windows.SetROP2( Handle, __Global.PenModes[ (int)FPen.Mode - 1 ] );
+        }
+
+        /// <summary>
+        ///   Create a GDI pen for the rubber-band frames and select it.
+        /// </summary>
+        /// <param name="_newPen">
+        ///   created pen
+        /// </param>
+        /// <param name="_oldPen">
+        ///   previously selected pen
+        /// </param>
+        private void CreateAndSelectFramePen( ref IntPtr _newPen, ref IntPtr _oldPen )
+        {
+          LorlaRel.RTL.TLogPen _lp = default(LorlaRel.RTL.TLogPen);
+          FillLogPen( ref _lp );
+          _newPen = LorlaRel.RTL.Windows.CreatePenIndirect( ref _lp );
+          _oldPen = LorlaRel.RTL.Windows.SelectObject( Handle, _newPen );
+          // The frame is drawn with the pen mode of the caller (NotXor for rubber bands), so that
+          // drawing it twice restores the screen.
           LorlaRel.RTL.Windows.SetROP2( Handle, __Global.PenModes[ (int)FPen.Mode - 1 ] );
         }
 

@@ -17,7 +17,7 @@ namespace LorlaRel.NDK
         ///    When an object is added to a hierarchy manager then it is linked with a caller.<br />
         ///    DRAROVEL_HierarchyGroup has built in back pointer to DRAROVEL_HierarchyManager.<br />
         /// </remarks>
-        public class DRAROVEL_HierarchyManager : LorlaRel.RTL.DRAROVEL_ThreadClass
+        public class DRAROVEL_HierarchyManager : LorlaRel.NDK.DRAROVEL_ThreadClass
         {
             #region Constants
 
@@ -90,7 +90,7 @@ namespace LorlaRel.NDK
           DRAROVEL_Tokenizer parser;
           int i;
             DRAROVEL_HierarchyGroup grp;
-            parser = new LorlaRel.RTL.DRAROVEL_Tokenizer();
+            parser = new LorlaRel.NDK.DRAROVEL_Tokenizer();
             try
             {
                 parser.ExecuteEx(_groups, '\\');
@@ -220,8 +220,8 @@ namespace LorlaRel.NDK
     {
       int i;
         DRAROVEL_LayerAbstract layer;
-        LorlaRel.RTL.DRAROVEL_Tokenizer parser;
-        parser = new LorlaRel.RTL.DRAROVEL_Tokenizer();
+        LorlaRel.NDK.DRAROVEL_Tokenizer parser;
+        parser = new LorlaRel.NDK.DRAROVEL_Tokenizer();
         try
         {
           // Layer names are separated by ";"; names unknown to the viewer, and all names when no

@@ -1127,7 +1127,7 @@ namespace LorlaRel.NDK
             public DRAROVEL_LayerADF()
             {
                 FSubType = __Global.
-                       ConvertSubTypeSet(__Global.ConvertSubTypeSet(FSubType) + new l.Set<DRAROVEL_LayerSubType>() { DRAROVEL_LayerSubType.Grid });
+                       ConvertSubTypeSet(__Global.ConvertSubTypeSet(FSubType) + new LorlaRel.RTL.Set<DRAROVEL_LayerSubType>( DRAROVEL_LayerSubType.Grid ));
                 FIsGridImage = true;
                 FIsNativeGridImage = true;
                 FBandsCount = 1;

@@ -995,7 +995,7 @@ namespace LorlaRel.NDK
         public DRAROVEL_LayerBIL(
               ) : base()
         {
-             FSubType = __Global.ConvertSubTypeSet(__Global.ConvertSubTypeSet(FSubType) | DRAROVEL_LayerSubType.Storage) ;
+             FSubType = __Global.ConvertSubTypeSet(__Global.ConvertSubTypeSet(FSubType) + new Set<DRAROVEL_LayerSubType>(DRAROVEL_LayerSubType.Storage)) ;
              FNoDataValue = -9999 ;
         }
 

@@ -191,9 +191,7 @@ namespace LorlaRel.NDK
             FSubType                  = __Global.ConvertSubTypeSet(
                                          __Global.ConvertSubTypeSet(
                                           FSubType
-                                                                   ) + new
-                                         l.Set<DRAROVEL_LayerSubType>
-                                          { DRAROVEL_LayerSubType.Image}
+                                                                   ) + new Set<DRAROVEL_LayerSubType>( DRAROVEL_LayerSubType.Image )
                                                                   );
         }
         public override void ReadConfig()

@@ -604,7 +604,7 @@ namespace LorlaRel.NDK
         {
           FSubType = __Global.ConvertSubTypeSet(
                      __Global.ConvertSubTypeSet( FSubType ) 
-                     + new l.Set<DRAROVEL_LayerSubType>(new byte[]{  2                    }) 
+                     + new Set<DRAROVEL_LayerSubType>( DRAROVEL_LayerSubType.Importable ) 
                      ) ;
           FIsGridImage = true ;
           FIsNativeGridImage = true ;

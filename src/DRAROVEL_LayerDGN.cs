@@ -12,7 +12,7 @@ namespace LorlaRel.NDK
 	[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
 	public partial class DRAROVEL_LayerDGN : DRAROVEL_LayerVector
 	{
-		private T_cursorDgn[] cursorState;
+		private T_cursorDgn[] cursorDgn;
 		private int cursorIndex;
 		private string headerText;
 		private string elementText;
@@ -24,8 +24,8 @@ namespace LorlaRel.NDK
 		private bool useLevelNames;
 		private double coordinateScale;
 		private byte[] colorTable;
-		private int elementColor;
-		private int elementWeight;
+		private uint elementColor;
+		private uint elementWeight;
 		private bool elementFilled;
 		private int elementStyle;
 		private bool elementVisible;
@@ -238,116 +238,6 @@ namespace LorlaRel.NDK
 			   result = true;
 			else
 				result = false;
-
-			return result;
-		}
-		#endregion
-
-		#region Twips
-
-		private int ToTwips(int a)
-		{
-			int result = default(int);
-			DRAROVEL_LayerDGN p = this;
-
-			// The viewer converts pixels using its own resolution; one pixel is added there, but
-			// the fallback assumes 96 dpi with no extra pixel. Example: 10 pixels gives 10*1440/96
-			// = 150 twips.
-			if (p.Viewer != null)
-				result = p.Viewer.PixelsToTwips(a + 1);
-			else
-                result = (Int32)Math.Round((a * 1440d / 96d));
-
-			return result;
-		}
-		#endregion
-
-		#region Pen style
-
-		/// <summary>
-		/// Maps line-style codes 0-7 to pen styles; several codes share a style and anything else
-		/// draws solid.
-		/// </summary>
-		private DRAROVEL_PenStyle GetPenStyle(int a)
-		{
-			DRAROVEL_PenStyle result = default(DRAROVEL_PenStyle);
-			switch( a )
-			{
-				case 0:
-					result = DRAROVEL_PenStyle.gisPsSolid;
-					break;
-				case 1:
-					result = DRAROVEL_PenStyle.gisPsDot;
-					break;
-				case 2:
-					result = DRAROVEL_PenStyle.gisPsDash;
-					break;
-				case 3:
-					result = DRAROVEL_PenStyle.gisPsDash;
-					break;
-				case 4:
-					result = DRAROVEL_PenStyle.gisPsDashDot;
-					break;
-				case 5:
-					result = DRAROVEL_PenStyle.gisPsDash;
-					break;
-				case 6:
-					result = DRAROVEL_PenStyle.gisPsDashDotDot;
-					break;
-				case 7:
-					result = DRAROVEL_PenStyle.gisPsDashDot;
-					break;
-				default:
-					result = DRAROVEL_PenStyle.gisPsSolid;
-					break;
-			}
-
-			return result;
-		}
-		#endregion
-
-		#region Label position
-
-		/// <summary>
-		/// Justification codes come in groups of three (top, middle, bottom) per column: 0-2 left,
-		/// 6-8 centre, 12-14 right. Any other code is centred.
-		/// </summary>
-		private DRAROVEL_LabelPositions GetLabelPosition(int a)
-		{
-			DRAROVEL_LabelPositions result = default(DRAROVEL_LabelPositions);
-			switch( a )
-			{
-				case 0:
-					result = DRAROVEL_LabelPositions.gisLabelPositionUpLeft;
-					break;
-				case 1:
-					result = DRAROVEL_LabelPositions.gisLabelPositionMiddleLeft;
-					break;
-				case 2:
-					result = DRAROVEL_LabelPositions.gisLabelPositionDownLeft;
-					break;
-				case 6:
-					result = DRAROVEL_LabelPositions.gisLabelPositionUpCenter;
-					break;
-				case 7:
-					result = DRAROVEL_LabelPositions.gisLabelPositionMiddleCenter;
-					break;
-				case 8:
-					result = DRAROVEL_LabelPositions.gisLabelPositionDownCenter;
-					break;
-				case 12:
-					result = DRAROVEL_LabelPositions.gisLabelPositionUpRight;
-					break;
-				case 13:
-					result = DRAROVEL_LabelPositions.gisLabelPositionMiddleRight;
-					break;
-				case 14:
-					result = DRAROVEL_LabelPositions.gisLabelPositionDownRight;
-					break;
-				default:
-					result = DRAROVEL_LabelPositions.gisLabelPositionMiddleCenter;
-					break;
-			}
 
 			return result;
 		}

@@ -11,7 +11,7 @@ namespace LorlaRel.NDK
             DRAROVEL_LayerDGN l = this;
             if (eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(11084))
             {
-                if (HPHIDJCHAPEOLOIJLOELONEIFPKBHCHGHLKJ)
+                if (isVersion7)
                 {
                     int refreshCounter = 0;
                     while (true)
@@ -21,48 +21,48 @@ namespace LorlaRel.NDK
                         // clears the current shape, and the loop exits as end of file.
                         if (((refreshCounter % 1000) == 0) && l.HourglassShake())
                         {
-                            AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape = null;
+                            cursorDgn[_cursor].currShape = null;
                         }
                         else
                         {
                             // A pending merged multi-part shape is handed out once, before reading
                             // further, and the flag is cleared so it is not returned twice.
-                            if (((AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currMultiShape != null) || (AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currMultiLine != null)) && EJCBGENEDPFHIJJOCDNKKOLMIHCFOFCKJPGM)
+                            if (((cursorDgn[_cursor].currMultiShape != null) || (cursorDgn[_cursor].currMultiLine != null)) && FComplexFinished)
                             {
-                                if (LJHMEHICJDKPOLKADMKAJOOJMBMPGCAEJNDJ == 14)
+                                if (FColParts == 14)
                                 {
-                                    AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape = l.getEdited(AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currMultiShape);
+                                    cursorDgn[_cursor].currShape = l.getEdited(cursorDgn[_cursor].currMultiShape);
                                 }
                                 else
                                 {
-                                    if (LJHMEHICJDKPOLKADMKAJOOJMBMPGCAEJNDJ == 12)
+                                    if (FColParts == 12)
                                     {
-                                        AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape = l.getEdited(AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currMultiLine);
+                                        cursorDgn[_cursor].currShape = l.getEdited(cursorDgn[_cursor].currMultiLine);
                                     }
                                 }
-                                EJCBGENEDPFHIJJOCDNKKOLMIHCFOFCKJPGM = false;
+                                FComplexFinished = false;
                             }
                             else
                             {
-                                AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape = null;
+                                cursorDgn[_cursor].currShape = null;
                                 // Reads the next record; if no shape was produced and the file is
                                 // not exhausted, the loop keeps reading.
-                                if (!IHLOPNOCCANAHAALCJCBMALOCMDPLFLOOFKM && !l.GCLENIDBNDBBFBPKLMAGLDOMGNEPEPMAILLA(_cursor))
+                                if (!endOfFile && !l.lDecodeElem25(_cursor))
                                 {
                                     continue;
                                 }
                             }
                             // When the file has nothing more, the loop falls back to shapes held
                             // by the base layer, such as added or edited ones.
-                            if (AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape == null)
+                            if (cursorDgn[_cursor].currShape == null)
                             {
                                 if (!base.cursorEofInternal(_cursor))
                                 {
-                                    AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape = base.cursorShapeInternal(_cursor);
+                                    cursorDgn[_cursor].currShape = base.cursorShapeInternal(_cursor);
                                     base.cursorNextInternal(_cursor);
                                 }
                                 // if the current shape is null, then return with eof
-                                if (AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape == null)
+                                if (cursorDgn[_cursor].currShape == null)
                                 {
                                     // A null current shape is the end-of-file signal; cursorEof
                                     // relies on it.
@@ -71,11 +71,11 @@ namespace LorlaRel.NDK
                             }
                             // if shape must be deleted and show deleted option is off, 
                             // go to the next shape
-                            if (cursorState[_cursor].curSkipDeleted && AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape.IsDeleted)
+                            if (cursorState[_cursor].curSkipDeleted && cursorDgn[_cursor].currShape.IsDeleted)
                             {
                                 continue;
                             }
-                            if (!isInScope(AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape, _cursor))
+                            if (!isInScope(cursorDgn[_cursor].currShape, _cursor))
                             {
                                 continue;
                             }
@@ -96,9 +96,9 @@ namespace LorlaRel.NDK
         {
             // In file-reading mode, end of file means only that the cursor holds no current shape.
             bool retObj;
-            if (HPHIDJCHAPEOLOIJLOELONEIFPKBHCHGHLKJ)
+            if (isVersion7)
             {
-                retObj = AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape == null;
+                retObj = cursorDgn[_cursor].currShape == null;
             }
             else
             {
@@ -111,9 +111,9 @@ namespace LorlaRel.NDK
         protected internal override LorlaRel.NDK.DRAROVEL_Shape cursorShape(int _cursor)
         {
             LorlaRel.NDK.DRAROVEL_Shape retObj;
-            if (HPHIDJCHAPEOLOIJLOELONEIFPKBHCHGHLKJ && (AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape != null))
+            if (isVersion7 && (cursorDgn[_cursor].currShape != null))
             {
-                retObj = AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape;
+                retObj = cursorDgn[_cursor].currShape;
             }
             else
             {
@@ -126,9 +126,9 @@ namespace LorlaRel.NDK
         protected override void doDestroy()
         {
             // The file stream is released before the base teardown runs.
-            object tmp = BAONGOLGPPLGGPNMJLAEAMJONJNFGILCCJKI;
+            object tmp = fileStream;
             __Global.FreeObject(ref tmp);
-            BAONGOLGPPLGGPNMJLAEAMJONJNFGILCCJKI = (DRAROVEL_BufferedFileStream)tmp;
+            fileStream = (DRAROVEL_BufferedFileStream)tmp;
             base.doDestroy();
         }
 
@@ -146,49 +146,49 @@ namespace LorlaRel.NDK
                 base.RecalcExtent();
                 return;
             }
-            if (HPHIDJCHAPEOLOIJLOELONEIFPKBHCHGHLKJ)
+            if (isVersion7)
             {
                 // The extent is computed by rereading the whole file from the start, so the stream
                 // position is reset first.
-                BAONGOLGPPLGGPNMJLAEAMJONJNFGILCCJKI.Position = 0;
-                IHLOPNOCCANAHAALCJCBMALOCMDPLFLOOFKM = false;
+                fileStream.Position = 0;
+                endOfFile = false;
                 // Starts from an empty extent, which each geometry record then widens.
                 LorlaRel.NDK.DRAROVEL_Extent Ext = __Global.GisNoWorld();
                 {
                     // calc extend (scan all records)
                     while (true)
                     {
-                        if (!(!IHLOPNOCCANAHAALCJCBMALOCMDPLFLOOFKM && l.MOHHHIPDKDINNCHIFOFAOJADHMGFIFCCKKMD())) break;
-                        if (!JOIJIKODGHMKFILDGMAIIFFJGHOBHOGBLLOB)
+                        if (!(!endOfFile && l.readHeader())) break;
+                        if (!elementDeleted)
                         {
-                            System.UInt16 i = FPOGEAFBPHGJFFNBKJDHAFDLEEPDPGPCLDIA;
+                            System.UInt16 i = elementType;
                             // Only these element types carry geometry that widens the extent; type
                             // 9 instead updates the header values below.
                             if (((i >= 2) & (i <= 4)) || (i == 6) || (i == 11) || (i == 15) || (i == 16) || (i == 17) || (i == 21))
                             {
-                                l.JJNMEAFMPFFIDOBHCLLMJMKMFMLOKEIFAHFG(ref Ext);
+                                l.addExtents(ref Ext);
                             }
                             else
                             {
-                                if (FPOGEAFBPHGJFFNBKJDHAFDLEEPDPGPCLDIA == 9)
+                                if (elementType == 9)
                                 {
-                                    l.LBKOHCGAHGOKJEBDGDBFBFFDPHLMMJPBCKFK();
-                                    OOLAIFOINCABCHAKAJEBBOKNEODENFCDOMDP = 1108;
-                                    FEFANBHHJLDCMPPIOGPCNIMEIHKBHGDJONDG = l.ALJGPMMOEKNLJCBDKKJMDJHAPNLOIJFEBKMJ();
-                                    OOLAIFOINCABCHAKAJEBBOKNEODENFCDOMDP = 1112;
-                                    ODKIIDBAKEMFGPIFDCKMGHCPKAOBPNDHMMCJ = l.ALJGPMMOEKNLJCBDKKJMDJHAPNLOIJFEBKMJ();
+                                    l.validateVectorWithMask();
+                                    elementOffset = 1108;
+                                    FSubPerMaster = l.ReadElementInt32();
+                                    elementOffset = 1112;
+                                    FUorPerSub = l.ReadElementInt32();
                                     // The scale is set only when both header factors are non-zero,
                                     // which avoids a division by zero. For example, factors 10 and
                                     // 1000 give a scale of 1e-5.
-                                    if ((FEFANBHHJLDCMPPIOGPCNIMEIHKBHGDJONDG != 0) && (ODKIIDBAKEMFGPIFDCKMGHCPKAOBPNDHMMCJ != 0))
+                                    if ((FSubPerMaster != 0) && (FUorPerSub != 0))
                                     {
-                                        OOLAIFOINCABCHAKAJEBBOKNEODENFCDOMDP = 1116;
-                                        INKKLHGCBKAHLKEMPPELBLFNADBFHBMMFNCI = l.INKEIFPONLMMONONEDJDCFCBKOGCLDJMADGG(2);
-                                        HFDNJEGBLKPGEJGGMJECFHNALEHNEGGEBMGK = l.INKEIFPONLMMONONEDJDCFCBKOGCLDJMADGG(2);
-                                        OOLAIFOINCABCHAKAJEBBOKNEODENFCDOMDP = 1236;
-                                        EHJMMGBMPCGINGDGEHDNPJIIFCMBMNPILBNE.X = l.KOLCBEFMNCJOOFBLLKKGNBFAGPCEFHLELKLJ();
-                                        EHJMMGBMPCGINGDGEHDNPJIIFCMBMNPILBNE.Y = l.KOLCBEFMNCJOOFBLLKKGNBFAGPCEFHLELKLJ();
-                                        JGKNNFCEBEEMODPJKBFDPMFPHHEFMNHKONKP = 1d / (ODKIIDBAKEMFGPIFDCKMGHCPKAOBPNDHMMCJ * FEFANBHHJLDCMPPIOGPCNIMEIHKBHGDJONDG);
+                                        elementOffset = 1116;
+                                        FMasterUnitName = l.getStringValue(2);
+                                        FSubUnitName = l.getStringValue(2);
+                                        elementOffset = 1236;
+                                        globalOrigin.X = l.getDoubleValue();
+                                        globalOrigin.Y = l.getDoubleValue();
+                                        coordinateScale = 1d / (FUorPerSub * FSubPerMaster);
                                     }
                                 }
                             }
@@ -206,7 +206,7 @@ namespace LorlaRel.NDK
             LorlaRel.NDK.DRAROVEL_Shape retObj;
             if (!eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(11096))
             {
-                if (!HPHIDJCHAPEOLOIJLOELONEIFPKBHCHGHLKJ)
+                if (!isVersion7)
                 {
                     retObj = base.GetShape(_uid, _cursor);
                     return retObj;
@@ -222,16 +222,16 @@ namespace LorlaRel.NDK
                 {
                     return retObj;
                 }
-                if ((AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape != null) && (_uid == AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape.Uid))
+                if ((cursorDgn[_cursor].currShape != null) && (_uid == cursorDgn[_cursor].currShape.Uid))
                 {
-                    retObj = AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape;
+                    retObj = cursorDgn[_cursor].currShape;
                     return retObj;
                 }
                 // Bookmarks are stored every 512 uids, so uid 1300 starts the scan at bookmark 2.
                 // Uids beyond the last bookmark start from the last one.
                 pos = _uid / 512;
                 long rp1 = pos;
-                int[] rtls2 = AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].arBookmarkPos;
+                int[] rtls2 = cursorDgn[_cursor].arBookmarkPos;
                 int rp3;
                 if (rtls2 != null)
                 {
@@ -243,7 +243,7 @@ namespace LorlaRel.NDK
                 }
                 if (rp1 > (rp3 - 1))
                 {
-                    int[] rtls4 = AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].arBookmarkPos;
+                    int[] rtls4 = cursorDgn[_cursor].arBookmarkPos;
                     int rp5;
                     if (rtls4 != null)
                     {
@@ -255,15 +255,15 @@ namespace LorlaRel.NDK
                     }
                     pos = rp5 - 1;
                 }
-                OGCCCMHGBJNAMDOBFKGPPGFCGPPFJCMEEDCF = 0;
+                elementCount = 0;
                 // Moves the stream to the bookmarked record, then scans forward one shape at a
                 // time until the uid matches or the file ends.
-                BAONGOLGPPLGGPNMJLAEAMJONJNFGILCCJKI.Position = AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].arBookmarkPos[pos];
+                fileStream.Position = cursorDgn[_cursor].arBookmarkPos[pos];
             }
-            LBEBJCFOKEBNHKFMPAPOIOKNAJLDEJNIDHGK = AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].arBookmarkUid[pos];
-            GAKBALHBGHBBCBCLDGAOAPAPHHDNFABCOACL = false;
-            IHLOPNOCCANAHAALCJCBMALOCMDPLFLOOFKM = false;
-            AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape = null;
+            currentShapeUid = cursorDgn[_cursor].arBookmarkUid[pos];
+            inComplexElement = false;
+            endOfFile = false;
+            cursorDgn[_cursor].currShape = null;
             // The scope is reset to the whole world with no filters, so that a shape outside the
             // current view can still be found.
             base.cursorFirstInternal(_cursor, false, __Global.GisWholeWorld(), "", null, "", true);
@@ -295,7 +295,7 @@ namespace LorlaRel.NDK
             {
                 // A negative value means the last uid has not been computed yet; the first call
                 // scans every shape once and caches the uid of the last one.
-                if (ICFLHJHHMJIIELOKDNNOJPFALHDAFBDNLADG < 0)
+                if (lastUid < 0)
                 {
                     shp = null;
                     cursorFirst(0, false, __Global.GisWholeWorld(), "", (LorlaRel.NDK.DRAROVEL_Shape)null, "", true);
@@ -310,15 +310,15 @@ namespace LorlaRel.NDK
                     }
                     if (shp != null)
                     {
-                        ICFLHJHHMJIIELOKDNNOJPFALHDAFBDNLADG = shp.Uid;
+                        lastUid = shp.Uid;
                     }
                     else
                     {
                         // An empty layer reports 0, so the first new uid is 1.
-                        ICFLHJHHMJIIELOKDNNOJPFALHDAFBDNLADG = 0;
+                        lastUid = 0;
                     }
                 }
-                return ICFLHJHHMJIIELOKDNNOJPFALHDAFBDNLADG;
+                return lastUid;
             }
             finally
             {
@@ -332,8 +332,8 @@ namespace LorlaRel.NDK
             // Makes sure the cached last uid is loaded before it is incremented, so new uids never
             // collide with uids already in the file.
             GetLastUid();
-            ICFLHJHHMJIIELOKDNNOJPFALHDAFBDNLADG = ICFLHJHHMJIIELOKDNNOJPFALHDAFBDNLADG + 1;
-            int Result = ICFLHJHHMJIIELOKDNNOJPFALHDAFBDNLADG;
+            lastUid = lastUid + 1;
+            int Result = lastUid;
             return Result;
         }
 
@@ -352,11 +352,11 @@ namespace LorlaRel.NDK
             {
                 // Adds or removes a single class in the filter set. Adding a class that is already
                 // present, or removing one that is absent, leaves the set unchanged.
-                KOELIJENEKGNHDJDLHKBLIKLBILKDDJDFPPA = KOELIJENEKGNHDJDLHKBLIKLBILKDDJDFPPA + (new l.Set<byte>().ek(_value));
+                visibleLevels = visibleLevels + (new LorlaRel.RTL.Set<byte>().ek(_value));
             }
             else
             {
-                KOELIJENEKGNHDJDLHKBLIKLBILKDDJDFPPA = KOELIJENEKGNHDJDLHKBLIKLBILKDDJDFPPA - (new l.Set<byte>().ek(_value));
+                visibleLevels = visibleLevels - (new LorlaRel.RTL.Set<byte>().ek(_value));
             }
         }
 
@@ -372,11 +372,11 @@ namespace LorlaRel.NDK
         {
             get
             {
-                return PDKPGAJBNEAIBOKDKFCHFEFKCAIPJPJENKFA;
+                return FUseLevelMask;
             }
             set
             {
-                PDKPGAJBNEAIBOKDKFCHFEFKCAIPJPJENKFA = value;
+                FUseLevelMask = value;
             }
         }
 
@@ -563,7 +563,7 @@ namespace LorlaRel.NDK
             {
                 // Always writes to cursor 0's current shape; callers must have created that shape
                 // first.
-                AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[0].currShape.AddPoint3D(_ptg);
+                cursorDgn[0].currShape.AddPoint3D(_ptg);
             }
         }
 
@@ -726,7 +726,7 @@ namespace LorlaRel.NDK
                         }
                         yp = rv * (x * CosRot + -y * SinRot);
                         xp = rv * (x * SinRot + y * CosRot);
-                        AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape.AddPoint3D(__Global.GisPoint3D(_center.X + xp, _center.Y - yp, _center.Z));
+                        cursorDgn[_cursor].currShape.AddPoint3D(__Global.GisPoint3D(_center.X + xp, _center.Y - yp, _center.Z));
                         Ang += StepAngle;
                         i++;
                     }
@@ -866,7 +866,7 @@ namespace LorlaRel.NDK
                         stop++;
                         do
                         {
-                            AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape.AddPoint3D(l.curvePointAtForCursor((1.0 * i) / _steps, PointCount, NumElems, Points));
+                            cursorDgn[_cursor].currShape.AddPoint3D(l.curvePointAtForCursor((1.0 * i) / _steps, PointCount, NumElems, Points));
                             i++;
                         }
                         while (!(i == stop));
@@ -1059,21 +1059,21 @@ namespace LorlaRel.NDK
                 {
                     // Counts the remaining parts of a complex element. Each part is collected, and
                     // only the last one triggers the union.
-                    if (GPDGNHOBHPNBOOIMOEMGMNGCIHCFIDIIMGHD > 0)
+                    if (complexRemaining > 0)
                     {
-                        GPDGNHOBHPNBOOIMOEMGMNGCIHCFIDIIMGHD--;
-                        if (AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[0].currShape != null)
+                        complexRemaining--;
+                        if (cursorDgn[0].currShape != null)
                         {
-                            PJKKEOIGCDELGKOJABCFKLOHFEPOMFLAADOF.Add(AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[0].currShape);
+                            elementList.Add(cursorDgn[0].currShape);
                         }
-                        if (GPDGNHOBHPNBOOIMOEMGMNGCIHCFIDIIMGHD == 0)
+                        if (complexRemaining == 0)
                         {
-                            _union = _topology.UnionOnList(PJKKEOIGCDELGKOJABCFKLOHFEPOMFLAADOF);
+                            _union = _topology.UnionOnList(elementList);
                             if (_union != null)
                             {
                                 LorlaRel.NDK.DRAROVEL_Shape newShape;
                                 object tmp;
-                                if (JBGNPEMOFEKNPAFBIOCOOJFNHPMCCOPDMHPC == LorlaRel.NDK.DRAROVEL_ShapeType.gisShapeTypePolygon)
+                                if (complexShapeType == LorlaRel.NDK.DRAROVEL_ShapeType.gisShapeTypePolygon)
                                 {
                                     // Polygon unions are converted before they are added. The
                                     // layer stores its own shape, so the converted temporary is
@@ -1088,29 +1088,29 @@ namespace LorlaRel.NDK
                                 {
                                     _added = l.AddShape(_union);
                                 }
-                                if (AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[0].currShape != null)
+                                if (cursorDgn[0].currShape != null)
                                 {
                                     // The merged shape takes its styling from the last part read.
-                                    _added.Params.Assign(AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[0].currShape.Params);
+                                    _added.Params.Assign(cursorDgn[0].currShape.Params);
                                 }
                                 // Black stands for "no fill colour". In that case the shape is
                                 // drawn unfilled, with only an outline colour.
-                                if (FCIFGECGMBOOLMNMLHDFABNFEGHDOJMAPOHN != System.Drawing.Color.Black)
+                                if (complexColor != System.Drawing.Color.Black)
                                 {
-                                    if ((int)JBGNPEMOFEKNPAFBIOCOOJFNHPMCCOPDMHPC == 32)
+                                    if ((int)complexShapeType == 32)
                                     {
                                         _added.Params.Area.Pattern = DRAROVEL_BrushStyle.gisBsSolid;
-                                        _added.Params.Area.Color = FCIFGECGMBOOLMNMLHDFABNFEGHDOJMAPOHN;
+                                        _added.Params.Area.Color = complexColor;
                                     }
                                     else
                                     {
-                                        _added.Params.Line.Color = FCIFGECGMBOOLMNMLHDFABNFEGHDOJMAPOHN;
+                                        _added.Params.Line.Color = complexColor;
                                     }
                                 }
                                 else
                                 {
                                     _added.Params.Area.Pattern = DRAROVEL_BrushStyle.gisBsClear;
-                                    _added.Params.Area.OutlineColor = DLGGEOGHCIKNFMOCMMCOLINACMIJFDKGJGMF;
+                                    _added.Params.Area.OutlineColor = complexLabelColor;
                                 }
                                 // The union result is freed here because AddShape stored its own
                                 // shape.

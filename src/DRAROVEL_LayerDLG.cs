@@ -4,7 +4,7 @@ using System.Text;
 using System.Runtime.InteropServices;
 using System.Reflection;
 
-using l = LorlaRel.RTL.LorlaRel_RTL_Legacy;
+using l = LorlaRel.RTL;
 using LorlaRel.RTL;
 
 namespace LorlaRel.NDK

@@ -31,155 +31,155 @@ namespace LorlaRel.NDK
 
 				if ( !__Global.IsStringEmpty( Path ) )
 				{
-					LoadSubCommonProperties( this ) ;
+					addExtDxfAttributes( this ) ;
 
-					FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG = new DRAROVEL_BufferedFileStream( Path, DRAROVEL_StreamMode.gisStreamRead);
-					FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG.CodePage    = CodePage   ;
-					FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG.OutCodePage = OutCodePage;
+					dxfStream = new DRAROVEL_BufferedFileStream( Path, DRAROVEL_StreamMode.gisStreamRead);
+					dxfStream.CodePage    = CodePage   ;
+					dxfStream.OutCodePage = OutCodePage;
 
 					if ( Viewer != null )
 						Viewer.BusyPrepare ( this, LorlaRel.RTL.__Global.Format( __Global._rsrc( ref __Global.GIS_RS_BUSY_READ ), new object[]{ Name } ) );
 
 					try
 					{
-						GEJANHJDENNCAGGPONHADEPNDLNEMDIIBOJH = 0;
-						KLPPIIEPLEAMJBFOMOKIKNFFKNOPKMKCKBDO = 0;
-						LDLOALFPCPGDADELNNMNMCKKJCOJANKADGAI = 0;
+						lineNo = 0;
+						progressLines = 0;
+						progressPosition = 0;
 
-						LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH = FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG.Position >= FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG.Size ;
-						AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL = "";
-						AHCAEILKMFNOEINNPNJDOGMKLFAEBHNPPAAA = false;
-						CHOJFLIFHIBGHJPILJIKIKNEBLJAEBJKGBMN = "RIGHT";
-						EDPLDBONKCOJPPOFGPJDKCAFBKHJAMJANHDD = __Global.mtrx_fill();
-						KKGMIGEDPNMGCELHIMPOGNBIKBHFBAIMAOFF = __Global.mtrx_fill();
-						NHHHCLPHMJDMKIBCOCMNNDMNBMIBINOMNAAB = __Global.GisNoWorld3D();
-						if( FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG.ReadLine() == "AC1027" )
+						isEof = dxfStream.Position >= dxfStream.Size ;
+						currentValue = "";
+						isBinary = false;
+						layerName = "RIGHT";
+						ocsMatrix = __Global.mtrx_fill();
+						insertMatrix = __Global.mtrx_fill();
+						headerExtent = __Global.GisNoWorld3D();
+						if( dxfStream.ReadLine() == "AC1027" )
 						{
 							// AutoCAD 2013 version
-							AHCAEILKMFNOEINNPNJDOGMKLFAEBHNPPAAA = true;
+							isBinary = true;
 							// For files whose first line is AC1027, the flag is set and reading
 							// resumes at byte offset 32; for any other first line the stream goes
 							// back to the start so that line is parsed as a group.
-							FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG.Position = 32;
+							dxfStream.Position = 32;
 						}else
 						{
 							// Fallback Stream to the position to where it was set after successfully testing the first lines
-							FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG.Position = 0;
+							dxfStream.Position = 0;
 						}
 
 						try
 						{
 							bool lEntityTest = false;
-							while ( (!LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH) && (!testForGroup(0,
-												ENDSEC)) )
+							while ( (!isEof) && (!GIS_LAYERDXF_FLAG1(0,
+												CODE_EOF)) )
 							{
-								if( testForGroup(9,
-												HEADER))
-									readHEADER();
-								else if( testForGroup(2,
-												CLASSES))
-									readCLASSES();
-								else if( testForGroup(0,
-												TABLES))
-									readTABLES();
-								else if( testForGroup(9,
-												BLOCKS))
-									readBLOCKS();
-								else if( testForGroup(9,
-												ENTITIES))
-									readENTITIES();
-								else if ( testForGroup(2,
-												EOF))
+								if( GIS_LAYERDXF_FLAG1(9,
+												VAR_ACADVER))
+									readLineStyle();
+								else if( GIS_LAYERDXF_FLAG1(2,
+												SECTION_TABLES))
+									ReadTables();
+								else if( GIS_LAYERDXF_FLAG1(0,
+												CODE_BLOCK))
+									registerBlock();
+								else if( GIS_LAYERDXF_FLAG1(9,
+												VAR_EXTMIN))
+									readExtMin();
+								else if( GIS_LAYERDXF_FLAG1(9,
+												VAR_EXTMAX))
+									readExtMax();
+								else if ( GIS_LAYERDXF_FLAG1(2,
+												SECTION_ENTITIES))
 								{
-									// An EOF group ends the section loop and is the only way the
-									// entity pass below runs; reaching end of stream or ENDSEC
-									// first leaves it false.
+									// The start of the ENTITIES section ends the section loop and is
+									// the only way the entity pass below runs; reaching end of
+									// stream or EOF first leaves it false.
 									lEntityTest = true;
 									break;
 								}
 
 								// Advance on every pass, matched or not, so an unrecognised group
 								// cannot stall the loop.
-								getNextDataLine();
+								GIS_LAYERDXF_FLAG2();
 							}
 
 							// When this list is still empty after the sections, it is seeded from
 							// the other list so the two start out alike.
-							if ( GMGMKEAFIJKFOEJNHHFBKEOMABNINPLBKINE.Count == 0 )
+							if ( layersActive.Count == 0 )
 							{
-								GMGMKEAFIJKFOEJNHHFBKEOMABNINPLBKINE.AddStrings(IIJPMDHBNPBPGIJDEDLFNBDKIEKLMKCGNHGB);
+								layersActive.AddStrings(layerList);
 							}
 
 							// ARROWBLOCK is added only to a non-empty list, so an empty drawing
 							// never gains a lone arrow entry.
-							if ( GMGMKEAFIJKFOEJNHHFBKEOMABNINPLBKINE.Count > 0 )
+							if ( layersActive.Count > 0 )
 							{
-								GMGMKEAFIJKFOEJNHHFBKEOMABNINPLBKINE.AddObject(ARROWBLOCK, 1);
+								layersActive.AddObject(ARROWBLOCK, 1);
 							}
 
-							readAttribPerLayer();
+							addExtensionLayers();
 
 							if( lEntityTest )
 							{
-								// Step past the EOF group that ended the section loop before
-								// scanning entities.
-								getNextDataLine();
-								while ( (!LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH) && (!testForGroup(0,
-											EOF)) )
+								// Step past the ENTITIES group that ended the section loop
+								// before scanning entities.
+								GIS_LAYERDXF_FLAG2();
+								while ( (!isEof) && (!GIS_LAYERDXF_FLAG1(0,
+											CODE_EOF)) )
 								{
-									if( testForGroup(0,
-											POINT))
-										readPOINT();
-									else if( testForGroup(0,
-											LINE))
-										readPOLYLINE();
-									else if( testForGroup(0,
-											POLYLINE))
-										readPOLYLINE();
-									else if( testForGroup(0,
-											LWPOLYLINE))
-										readPOLYLINE();
-									else if( testForGroup(0,
-											TEXT))
-										readTEXT();
-									else if( testForGroup(0,
-											MTEXT))
-										readMTEXT();
-									else if( testForGroup(0,
-											ARC))
-										readARC();
-									else if( testForGroup(0,
-											CIRCLE))
-										readCIRCLE();
-									else if( testForGroup(0,
-											DIMENSION))
-										readDIMENSION();
-									else if( testForGroup(0,
-											INSERT))
-										readINSERT();
-									else if( testForGroup(0,
-											ELLIPSE))
-										readELLIPSE();
-									else if( testForGroup(0,
-											SPLINE))
+									if( GIS_LAYERDXF_FLAG1(0,
+											CODE_POINT))
+										ReadPoint();
+									else if( GIS_LAYERDXF_FLAG1(0,
+											CODE_LINE))
+										ReadLine();
+									else if( GIS_LAYERDXF_FLAG1(0,
+											CODE_POLYLINE))
+										ReadPolyline();
+									else if( GIS_LAYERDXF_FLAG1(0,
+											CODE_LWPOLYLINE))
+										readLwPolyline();
+									else if( GIS_LAYERDXF_FLAG1(0,
+											CODE_TEXT))
+										ReadPoint();
+									else if( GIS_LAYERDXF_FLAG1(0,
+											CODE_MTEXT))
+										ReadPoint();
+									else if( GIS_LAYERDXF_FLAG1(0,
+											CODE_ARC))
+										ReadArc();
+									else if( GIS_LAYERDXF_FLAG1(0,
+											CODE_CIRCLE))
+										ReadCircle();
+									else if( GIS_LAYERDXF_FLAG1(0,
+											CODE_DIMENSION))
+										ReadPoint();
+									else if( GIS_LAYERDXF_FLAG1(0,
+											CODE_INSERT))
+										DoProcessINSERT(null);
+									else if( GIS_LAYERDXF_FLAG1(0,
+											CODE_ELLIPSE))
+										ReadArcEllipse();
+									else if( GIS_LAYERDXF_FLAG1(0,
+											CODE_SPLINE))
 										readSPLINE();
-									else if( testForGroup(0,
-											SOLID))
-										readSOLID();
-									else if( testForGroup(0,
-											FACE3D))
-										readFACE3D();
-									else if( testForGroup(0,
-											TRACE))
-										readTRACE();
-									else if( testForGroup(0,
-											ATTDEF))
-										readATTDEF();
-									else if( testForGroup(0,
-											POINTCLOUD))
-										readPOINTCLOUD();
+									else if( GIS_LAYERDXF_FLAG1(0,
+											CODE_SOLID))
+										doProcessSOLID();
+									else if( GIS_LAYERDXF_FLAG1(0,
+											CODE_3DFACE))
+										ReadFace3D();
+									else if( GIS_LAYERDXF_FLAG1(0,
+											CODE_TRACE))
+										doProcessSOLID();
+									else if( GIS_LAYERDXF_FLAG1(0,
+											CODE_ATTDEF))
+										ReadPoint();
+									else if( GIS_LAYERDXF_FLAG1(0,
+											CODE_POINTCLOUD))
+										skipToEnd();
 									else
-										getNextDataLine();
+										GIS_LAYERDXF_FLAG2();
 								}
 							}
 
@@ -198,12 +198,12 @@ namespace LorlaRel.NDK
 
 							// Clipping happens only when the flag is set and a real 3D world was
 							// read; otherwise the extent stays as built.
-							if ( FANPKOEIICDPOLGOEHJKKFNOHMNGEFNOFCHP && !__Global.GisIsNoWorld3D (NHHHCLPHMJDMKIBCOCMNNDMNBMIBINOMNAAB))
+							if ( forceExtent && !__Global.GisIsNoWorld3D (headerExtent))
 							{
 								// Correct DXF 3D world's dimensions
 								Extent = __Global.GisCommonExtent(Extent, __Global.GisExtent(
-									NHHHCLPHMJDMKIBCOCMNNDMNBMIBINOMNAAB.XMin, NHHHCLPHMJDMKIBCOCMNNDMNBMIBINOMNAAB.YMin,
-									NHHHCLPHMJDMKIBCOCMNNDMNBMIBINOMNAAB.XMax, NHHHCLPHMJDMKIBCOCMNNDMNBMIBINOMNAAB.YMax
+									headerExtent.XMin, headerExtent.YMin,
+									headerExtent.XMax, headerExtent.YMax
 								));
 								// Correcting shape if it is out of world range
 								for (int I = Items.Count-1; I >= 0; I--)
@@ -216,13 +216,13 @@ namespace LorlaRel.NDK
 							}
 
 							// With no layer names known, they are collected from each shape's
-							// FLAYER field; one entry is added per shape, so repeated names are
+							// FLD_LAYER field; one entry is added per shape, so repeated names are
 							// added again.
-							if ( IIJPMDHBNPBPGIJDEDLFNBDKIEKLMKCGNHGB.Count == 0 )
+							if ( layerList.Count == 0 )
 							{
 								for( int I = 0; I <= Items.Count-1; I ++ )
 								{
-									IIJPMDHBNPBPGIJDEDLFNBDKIEKLMKCGNHGB.AddObject( __Global.VarToString(( Items[ I ] as DRAROVEL_Shape ).GetField(FLAYER)), 1 ) ;
+									layerList.AddObject( __Global.VarToString(( Items[ I ] as DRAROVEL_Shape ).GetField(FLD_LAYER)), 1 ) ;
 								}
 							}
 						}
@@ -230,7 +230,7 @@ namespace LorlaRel.NDK
 						{
 							// Any parse failure is reported as a file-structure error carrying the
 							// counter value, and the original exception is not passed on.
-							throw new EGIS_Exception( __Global._rsrc( ref __Global.GIS_RS_ERR_TXTFILESTRUCT ), Path, GEJANHJDENNCAGGPONHADEPNDLNEMDIIBOJH ) ;
+							throw new EGIS_Exception( __Global._rsrc( ref __Global.GIS_RS_ERR_TXTFILESTRUCT ), Path, lineNo ) ;
 						}
 					}
 					finally
@@ -242,24 +242,24 @@ namespace LorlaRel.NDK
 						if ( Viewer != null )
 							Viewer.BusyRelease ( this ) ;
 
-						System.Object temp = FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG;
+						System.Object temp = dxfStream;
 						__Global.FreeObject(ref temp);
-						FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG = (DRAROVEL_BufferedStream) temp;
-						temp = JJKNCNLKIJALIJDOFHHBOBJNHKEAKBJCHLPK;
+						dxfStream = (DRAROVEL_BufferedStream) temp;
+						temp = blockPositions;
 						__Global.FreeObject(ref temp);
-						JJKNCNLKIJALIJDOFHHBOBJNHKEAKBJCHLPK = (DRAROVEL_StringList) temp;
-						temp = MINOJFIEIAOJFAECCMGLJFCGJCFJMEGEMPLF;
+						blockPositions = (DRAROVEL_StringList) temp;
+						temp = layerColors;
 						__Global.FreeObject(ref temp);
-						MINOJFIEIAOJFAECCMGLJFCGJCFJMEGEMPLF = (DRAROVEL_StringList) temp;
-						temp = KPJBDDPOIFEJNOMDNCHCEIKNCDOIFBBIECEC;
+						layerColors = (DRAROVEL_StringList) temp;
+						temp = lineTypes;
 						__Global.FreeObject(ref temp);
-						KPJBDDPOIFEJNOMDNCHCEIKNCDOIFBBIECEC = (DRAROVEL_StringList) temp;
-						temp = MOHFLGEHBNMHDBJBCOFEAFPPOGGJJDOADJEP;
+						lineTypes = (DRAROVEL_StringList) temp;
+						temp = layerLineTypes;
 						__Global.FreeObject(ref temp);
-						MOHFLGEHBNMHDBJBCOFEAFPPOGGJJDOADJEP = (DRAROVEL_StringList) temp;
-						temp = EIPHKIPMBNIMHHJMHCCGHHGHNOMJPPLHICEP;
+						layerLineTypes = (DRAROVEL_StringList) temp;
+						temp = layerLineWeights;
 						__Global.FreeObject(ref temp);
-						EIPHKIPMBNIMHHJMHCCGHHGHNOMJPPLHICEP = (DRAROVEL_StringList) temp;
+						layerLineWeights = (DRAROVEL_StringList) temp;
 					}
 				}
 
@@ -271,7 +271,7 @@ namespace LorlaRel.NDK
 					FAge = __Global.GisFileAge( Path );
 				}
 
-				FFileInfo = "DXF " + DJBFKNKHNACEGCLEKLPGFMPHPAHCKKIBOANE + " File/" ;
+				FFileInfo = "DXF " + dxfVersion + " File/" ;
 			}
 
 			/// <summary>
@@ -279,30 +279,30 @@ namespace LorlaRel.NDK
 			/// </summary>
 			protected override void doDestroy          ()
 			{
-				System.Object temp = IIJPMDHBNPBPGIJDEDLFNBDKIEKLMKCGNHGB;
+				System.Object temp = layerList;
 				__Global.FreeObject(ref temp);
-				IIJPMDHBNPBPGIJDEDLFNBDKIEKLMKCGNHGB = (DRAROVEL_StringList) temp;
-				temp = GMGMKEAFIJKFOEJNHHFBKEOMABNINPLBKINE;
+				layerList = (DRAROVEL_StringList) temp;
+				temp = layersActive;
 				__Global.FreeObject(ref temp);
-				GMGMKEAFIJKFOEJNHHFBKEOMABNINPLBKINE = (DRAROVEL_StringList) temp;
-				temp = FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG;
+				layersActive = (DRAROVEL_StringList) temp;
+				temp = dxfStream;
 				__Global.FreeObject(ref temp);
-				FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG = (DRAROVEL_BufferedStream) temp;
-				temp = JJKNCNLKIJALIJDOFHHBOBJNHKEAKBJCHLPK;
+				dxfStream = (DRAROVEL_BufferedStream) temp;
+				temp = blockPositions;
 				__Global.FreeObject(ref temp);
-				JJKNCNLKIJALIJDOFHHBOBJNHKEAKBJCHLPK = (DRAROVEL_StringList) temp;
-				temp = MINOJFIEIAOJFAECCMGLJFCGJCFJMEGEMPLF;
+				blockPositions = (DRAROVEL_StringList) temp;
+				temp = layerColors;
 				__Global.FreeObject(ref temp);
-				MINOJFIEIAOJFAECCMGLJFCGJCFJMEGEMPLF = (DRAROVEL_StringList) temp;
-				temp = KPJBDDPOIFEJNOMDNCHCEIKNCDOIFBBIECEC;
+				layerColors = (DRAROVEL_StringList) temp;
+				temp = lineTypes;
 				__Global.FreeObject(ref temp);
-				KPJBDDPOIFEJNOMDNCHCEIKNCDOIFBBIECEC = (DRAROVEL_StringList) temp;
-				temp = MOHFLGEHBNMHDBJBCOFEAFPPOGGJJDOADJEP;
+				lineTypes = (DRAROVEL_StringList) temp;
+				temp = layerLineTypes;
 				__Global.FreeObject(ref temp);
-				MOHFLGEHBNMHDBJBCOFEAFPPOGGJJDOADJEP = (DRAROVEL_StringList) temp;
-				temp = EIPHKIPMBNIMHHJMHCCGHHGHNOMJPPLHICEP;
+				layerLineTypes = (DRAROVEL_StringList) temp;
+				temp = layerLineWeights;
 				__Global.FreeObject(ref temp);
-				EIPHKIPMBNIMHHJMHCCGHHGHNOMJPPLHICEP = (DRAROVEL_StringList) temp;
+				layerLineWeights = (DRAROVEL_StringList) temp;
 
 				base.doDestroy();
 			}
@@ -479,7 +479,7 @@ namespace LorlaRel.NDK
 									if ( ( shape_ != null ) && !shape_.IsDeleted	&&
 										( ( _type == shape_.ShapeType ) || ( _type == DRAROVEL_ShapeType.gisShapeTypeUnknown ) )
 									)
-										writeShapetoDXF(dxfFile,shape_);
+										extractSubRecord(dxfFile,shape_);
 								}
 								finally{
 									// A shape is freed only when the export produced a separate

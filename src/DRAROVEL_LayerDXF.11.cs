@@ -36,7 +36,7 @@ namespace LorlaRel.NDK
       // Samples u = i / aN for i in 0..aN-1, so exactly aN points are added and u = 1.0 (the curve
       // end) is never emitted.
       for (int i = 0; i <= aN - 1; i++)
-        JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(PutSplinePt((1.0 * i) / aN, len, n, t));
+        currentShape.AddPoint3D(PutSplinePt((1.0 * i) / aN, len, n, t));
 
       t = null;
     }
@@ -107,51 +107,51 @@ namespace LorlaRel.NDK
                                    double aElevation, int lineType,
                                    string aDescText, string aTextStyle)
     {
-      JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG = (DRAROVEL_Shape)CreateShape(DRAROVEL_ShapeType.gisShapeTypePolygon, DRAROVEL_DimensionType.gisDimensionTypeZ);
-      JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Lock(DRAROVEL_Lock.gisLockProjection);
+      currentShape = (DRAROVEL_Shape)CreateShape(DRAROVEL_ShapeType.gisShapeTypePolygon, DRAROVEL_DimensionType.gisDimensionTypeZ);
+      currentShape.Lock(DRAROVEL_Lock.gisLockProjection);
 
-      JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPart();
-      JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(FLD_LAYER  , aLayer);
+      currentShape.AddPart();
+      currentShape.SetField(FLD_HANDLE  , aLayer);
       // AddHatch opens the first ring here, while AddShape leaves part creation to the caller.
-      JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(FLD_UID    , UID_STR);
-      JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(FLD_COMMENT, aComment);
-      JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(FLD_ELEV   , (object)aElevation);
+      currentShape.SetField(FLD_UID    , UID_STR);
+      currentShape.SetField(FLD_LAYER, aComment);
+      currentShape.SetField(FLD_ELEV   , (object)aElevation);
 
       // A non-zero line type wins and is passed with an empty comment; only a zero line type
       // passes the comment along.
       if (lineType != 0)
-        BGCJLJEHFNMDCCFEHKMINCJIEEKAKOBNBGNH("", lineType);
+        ApplyColor("", lineType);
       else
-        BGCJLJEHFNMDCCFEHKMINCJIEEKAKOBNBGNH(aComment, 0);
+        ApplyColor(aComment, 0);
 
       if (!__Global.IsStringEmpty(aDescText))
-        APGEJMECLCHBFMEDCJIPMKLLJHLCBLOPLJKB(aDescText);
+        ApplyLineStyle(aDescText);
 
       if (!__Global.IsStringEmpty(aTextStyle))
-        LCKDMOCKBPMAOHADLHPIPEJFMEIPAEEMLHON(aTextStyle);
+        UpdateLineWeight(aTextStyle);
     }
     private void AddShape(DRAROVEL_ShapeType aType, string aLayer, string aComment,
                                    double aElevation, int lineType,
                                    string aDescText, string aTextStyle)
     {
-      JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG = (DRAROVEL_Shape)CreateShape(aType, DRAROVEL_DimensionType.gisDimensionTypeZ);
-      JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Lock(DRAROVEL_Lock.gisLockProjection);
+      currentShape = (DRAROVEL_Shape)CreateShape(aType, DRAROVEL_DimensionType.gisDimensionTypeZ);
+      currentShape.Lock(DRAROVEL_Lock.gisLockProjection);
 
-      JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(FLD_LAYER  , aLayer);
-      JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(FLD_UID    , UID_STR);
-      JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(FLD_COMMENT, aComment);
-      JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(FLD_ELEV   , (object)aElevation);
+      currentShape.SetField(FLD_HANDLE  , aLayer);
+      currentShape.SetField(FLD_UID    , UID_STR);
+      currentShape.SetField(FLD_LAYER, aComment);
+      currentShape.SetField(FLD_ELEV   , (object)aElevation);
 
       if (lineType != 0)
-        BGCJLJEHFNMDCCFEHKMINCJIEEKAKOBNBGNH("", lineType);
+        ApplyColor("", lineType);
       else
-        BGCJLJEHFNMDCCFEHKMINCJIEEKAKOBNBGNH(aComment, 0);
+        ApplyColor(aComment, 0);
 
       if (!__Global.IsStringEmpty(aDescText))
-        APGEJMECLCHBFMEDCJIPMKLLJHLCBLOPLJKB(aDescText);
+        ApplyLineStyle(aDescText);
 
       if (!__Global.IsStringEmpty(aTextStyle))
-        LCKDMOCKBPMAOHADLHPIPEJFMEIPAEEMLHON(aTextStyle);
+        UpdateLineWeight(aTextStyle);
     }
 
     private void AddCircle(DRAROVEL_Point3D aPoint, int aThick, string aLayer, string aComment,
@@ -159,73 +159,73 @@ namespace LorlaRel.NDK
                                    string aDescText, string aTextStyle)
     {
       // Does nothing while a shape is still open; the caller must clear the current shape first.
-      if (JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG != null) return;
+      if (currentShape != null) return;
 
-      OKODNEHJHEEPAGKBJNAGPINAIGGFICBEOIAP(aPoint);
+      prepareOcsMatrix(aPoint);
 
       // Bit 0 of aThick selects a filled polygon with a clear brush; otherwise an outline arc.
       if ((aThick & 1) == 1)   //filled
       {
-        JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG = (DRAROVEL_Shape)CreateShape(DRAROVEL_ShapeType.gisShapeTypePolygon, DRAROVEL_DimensionType.gisDimensionTypeZ);
-        JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Params.Area.Pattern = DRAROVEL_BrushStyle.gisBsClear;
+        currentShape = (DRAROVEL_Shape)CreateShape(DRAROVEL_ShapeType.gisShapeTypePolygon, DRAROVEL_DimensionType.gisDimensionTypeZ);
+        currentShape.Params.Area.Pattern = DRAROVEL_BrushStyle.gisBsClear;
       }
       else                     //drawed
       {
-        JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG = (DRAROVEL_Shape)CreateShape(DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ);
+        currentShape = (DRAROVEL_Shape)CreateShape(DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ);
       }
 
-      JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Lock(DRAROVEL_Lock.gisLockProjection);
+      currentShape.Lock(DRAROVEL_Lock.gisLockProjection);
 
-      JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(FLD_LAYER  , aLayer);
-      JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(FLD_UID    , UID_STR);
-      JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(FLD_COMMENT, aComment);
-      JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(FLD_ELEV   , (object)aElevation);
+      currentShape.SetField(FLD_HANDLE  , aLayer);
+      currentShape.SetField(FLD_UID    , UID_STR);
+      currentShape.SetField(FLD_LAYER, aComment);
+      currentShape.SetField(FLD_ELEV   , (object)aElevation);
 
       if (lineType != 0)
-        BGCJLJEHFNMDCCFEHKMINCJIEEKAKOBNBGNH("", lineType);
+        ApplyColor("", lineType);
       else
-        BGCJLJEHFNMDCCFEHKMINCJIEEKAKOBNBGNH(aComment, 0);
+        ApplyColor(aComment, 0);
 
       if (!__Global.IsStringEmpty(aDescText))
-        APGEJMECLCHBFMEDCJIPMKLLJHLCBLOPLJKB(aDescText);
+        ApplyLineStyle(aDescText);
 
       if (!__Global.IsStringEmpty(aTextStyle))
-        LCKDMOCKBPMAOHADLHPIPEJFMEIPAEEMLHON(aTextStyle);
+        UpdateLineWeight(aTextStyle);
     }
     private void AddCircleOrArc(int func, string aLayer, string aComment,
                                    double aElevation, int lineType,
                                    string aDescText, string aTextStyle)
     {
-      if (JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG != null) return;
+      if (currentShape != null) return;
 
       // Filled only when both bit 7 and bit 0 of func are set.
       if (((func & 128) != 0) && ((func & 1) != 0)) //filled
       {
-        JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG = (DRAROVEL_Shape)CreateShape(DRAROVEL_ShapeType.gisShapeTypePolygon, DRAROVEL_DimensionType.gisDimensionTypeZ);
-        JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Params.Area.Pattern = DRAROVEL_BrushStyle.gisBsClear;
+        currentShape = (DRAROVEL_Shape)CreateShape(DRAROVEL_ShapeType.gisShapeTypePolygon, DRAROVEL_DimensionType.gisDimensionTypeZ);
+        currentShape.Params.Area.Pattern = DRAROVEL_BrushStyle.gisBsClear;
       }
       else                                          //drawed
       {
-        JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG = (DRAROVEL_Shape)CreateShape(DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ);
+        currentShape = (DRAROVEL_Shape)CreateShape(DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ);
       }
-      JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Lock(DRAROVEL_Lock.gisLockProjection);
+      currentShape.Lock(DRAROVEL_Lock.gisLockProjection);
 
-      JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPart();
-      JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(FLD_LAYER  , aLayer);
-      JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(FLD_UID    , UID_STR);
-      JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(FLD_COMMENT, aComment);
-      JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(FLD_ELEV   , (object)aElevation);
+      currentShape.AddPart();
+      currentShape.SetField(FLD_HANDLE  , aLayer);
+      currentShape.SetField(FLD_UID    , UID_STR);
+      currentShape.SetField(FLD_LAYER, aComment);
+      currentShape.SetField(FLD_ELEV   , (object)aElevation);
 
       if (lineType != 0)
-        BGCJLJEHFNMDCCFEHKMINCJIEEKAKOBNBGNH("", lineType);
+        ApplyColor("", lineType);
       else
-        BGCJLJEHFNMDCCFEHKMINCJIEEKAKOBNBGNH(aComment, 0);
+        ApplyColor(aComment, 0);
 
       if (!__Global.IsStringEmpty(aDescText))
-        APGEJMECLCHBFMEDCJIPMKLLJHLCBLOPLJKB(aDescText);
+        ApplyLineStyle(aDescText);
 
       if (!__Global.IsStringEmpty(aTextStyle))
-        LCKDMOCKBPMAOHADLHPIPEJFMEIPAEEMLHON(aTextStyle);
+        UpdateLineWeight(aTextStyle);
     }
 
     private void AddPointInHatch(bool newPart,bool spline,
@@ -238,7 +238,7 @@ namespace LorlaRel.NDK
       double af;
 
       if( newPart )
-        JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPart();
+        currentShape.AddPart();
 
       if (spline)
       {
@@ -249,12 +249,12 @@ namespace LorlaRel.NDK
             // A non-zero M marks a bulged segment; it is traced together with the following
             // vertex, while the last vertex is always added as a plain point.
             if (ptsn[i].M == 0.0)
-              JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(ptsn[i]));
+              currentShape.AddPoint3D(transformPoint(ptsn[i]));
             else
             if (i < (ptsn == null ? 0 : ptsn.Length) - 1)
-              GNKOGMFGKCMJBBIMMPJOBDNJFGPMIJBNBOOG(ptsn[i], ptsn[i + 1]);
+              AddBulgeArc(ptsn[i], ptsn[i + 1]);
             else
-              JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(ptsn[i]));
+              currentShape.AddPoint3D(transformPoint(ptsn[i]));
           }
         }
       }
@@ -268,8 +268,8 @@ namespace LorlaRel.NDK
             {
               // Line edges come in pairs: start from ptsn, end from pts at the same index, so pts
               // must be at least as long as ptsn.
-              JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(ptsn[i]));
-              JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(pts[i]));
+              currentShape.AddPoint3D(transformPoint(ptsn[i]));
+              currentShape.AddPoint3D(transformPoint(pts[i]));
             }
           }
         }
@@ -284,7 +284,7 @@ namespace LorlaRel.NDK
             else
               af = angleE - angleS;
 
-            HMINNDIEHJGIEIDPKAMOCNPOAFJDAHHEHHON(center, r, r, LorlaRel.RTL.__Global.DegToRad(angleS), LorlaRel.RTL.__Global.DegToRad(af));
+            AddEllipticArc(center, r, r, LorlaRel.RTL.__Global.DegToRad(angleS), LorlaRel.RTL.__Global.DegToRad(af));
           }
           else
           if (ptsCount == 3)            //circle
@@ -307,7 +307,7 @@ namespace LorlaRel.NDK
             else
               af = angleE - angleS;
 
-            HMINNDIEHJGIEIDPKAMOCNPOAFJDAHHEHHON(diffCenter, dd, rr, angleS, af);
+            AddEllipticArc(diffCenter, dd, rr, angleS, af);
           }
         }
       }
@@ -410,7 +410,7 @@ namespace LorlaRel.NDK
         p.X = dx * Math.Cos(t) * cos_a + dy * Math.Sin(t) * sin_a + center.X;
         p.Z = center.Z;
 
-        JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(p));
+        currentShape.AddPoint3D(transformPoint(p));
 
         t = t + step;
       }
@@ -437,12 +437,12 @@ namespace LorlaRel.NDK
     //Read from file - begin
     private string ReadTextLine()
     {
-      string result = LorlaRel.RTL.__Global.TrimRight(FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG.ReadLine());
+      string result = LorlaRel.RTL.__Global.TrimRight(dxfStream.ReadLine());
   
-      GEJANHJDENNCAGGPONHADEPNDLNEMDIIBOJH++;
+      lineNo++;
   
       // End-of-stream flag is refreshed after every line so the reader loop can stop.
-      LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH = FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG.Position >= FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG.Size;
+      isEof = dxfStream.Position >= dxfStream.Size;
       return result;
     }
     private int ReadTextInt()
@@ -485,7 +485,7 @@ namespace LorlaRel.NDK
       b[0] = 0;
       //Read to 0
       do {
-        value = (byte)FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG.ReadByte();
+        value = (byte)dxfStream.ReadByte();
         ind++;
         if (value != 0)
         {
@@ -496,20 +496,20 @@ namespace LorlaRel.NDK
           i++;
         }
         // Reaching the end of the stream ends the string even without a terminator.
-        if (FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG.Position >= FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG.Size)
+        if (dxfStream.Position >= dxfStream.Size)
           break;
       }
       while (!((value == 0) && ((ind > 1) || (i > 1))));
 
       string result = __Global.ConvertAnsiString(b, i, CodePage, OutCodePage);
       // With this setting an empty string is skipped and the next one is read in its place.
-      if ((GPODBOMDJHAMMJNEFADHAHABGGAGGKBDEIPO == 1) && (__Global.IsStringEmpty(result)))
+      if ((currentCode == 1) && (__Global.IsStringEmpty(result)))
         result = ReadBinaryString(ref a);
       // a receives the byte length of this call's string, not of the string read by the nested
       // call.
       a = i;
-      GEJANHJDENNCAGGPONHADEPNDLNEMDIIBOJH++;
-      LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH = FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG.Position >= FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG.Size;
+      lineNo++;
+      isEof = dxfStream.Position >= dxfStream.Size;
       return result;
     }
     //read from file - end
@@ -524,18 +524,18 @@ namespace LorlaRel.NDK
     ///   name og the layer
     /// </param>
     [System.Runtime.CompilerServices.IndexerName("LayerVisibility")]
-    new public bool this[string _name] { get { return this.ADJHCGBHBAHKBAMGACMEJPDLIDAOHLCOKAJC(_name);} set { this.KJIGJKKJHCGHEAIOIDDLIKKDFNEPOGIMPGID (_name,value);} }
+    new public bool this[string _name] { get { return this.getLayerActive(_name);} set { this.setLayerActive (_name,value);} }
 
     /// <summary>
     ///   Layers field. Suitable for custom imports (ex. DXF).
     /// </summary>
 
-    new public DRAROVEL_StringList Layers { get { return this.IIJPMDHBNPBPGIJDEDLFNBDKIEKLMKCGNHGB; }}   
+    new public DRAROVEL_StringList Layers { get { return this.layerList; }}   
 
     /// <summary>
     ///   Should full layer extent be forced?
     /// </summary>
-    public bool ForceExtent { get { return FANPKOEIICDPOLGOEHJKKFNOHMNGEFNOFCHP; } set { FANPKOEIICDPOLGOEHJKKFNOHMNGEFNOFCHP = value; } }
+    public bool ForceExtent { get { return forceExtent; } set { forceExtent = value; } }
 
     #endregion
 

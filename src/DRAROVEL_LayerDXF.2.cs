@@ -38,77 +38,77 @@ namespace LorlaRel.NDK
 				mtrx_old = new double[5, 5];
 				// The transform in effect before this insert. The finally block puts it back, so
 				// each nested insert only affects its own geometry.
-				mtrx_old = this.KKGMIGEDPNMGCELHIMPOGNBIKBHFBAIMAOFF;
+				mtrx_old = this.insertMatrix;
 
 				try
 				{
 					// These are the defaults when a group is absent: extrusion (0,0,1), scale 1 on
 					// every axis, angle 0 and base point at the origin.
 					pt = __Global.GisPoint3D( 0, 0, 1 );
-					MDLLNJOKIGMDMBNANCGBKEOPKFECGOMBDNDC = __Global.GisPoint3D( 1, 1, 1 );
+					insertScale = __Global.GisPoint3D( 1, 1, 1 );
 					angle = 0;
 					base_pt = __Global.GisPoint3D( 0, 0, 0 );
 
 					lock_z = false ;
 
-					this.CHOJFLIFHIBGHJPILJIKIKNEBLJAEBJKGBMN = gisEtMain;
-					this.blockFindNext();
-					if ( this.blockValidate( 8, "" ) &&
-							  !this.isLayerAccepted( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) )
+					this.layerName = gisEtMain;
+					this.GIS_LAYERDXF_FLAG2();
+					if ( this.GIS_LAYERDXF_FLAG1( 8, "" ) &&
+							  !this.isLayerVisible( currentValue ) )
 						return ;
 
 					// The position is taken before each read, so after the loop it points at the
 					// code 0 group that ended the insert. Seeking back to it at the end lets the
 					// caller read that entity next.
-					listpos = ( int )this.FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG.Position ;
+					listpos = ( int )this.dxfStream.Position ;
 
-					while ( !LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH &&
-							  !this.blockValidate( 0, "" ) )
+					while ( !isEof &&
+							  !this.GIS_LAYERDXF_FLAG1( 0, "" ) )
 					{
-						if ( this.blockValidate( 2    , "" ) )                // Block name
-							blockname = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ;
+						if ( this.GIS_LAYERDXF_FLAG1( 2    , "" ) )                // Block name
+							blockname = currentValue ;
 						else
-						if ( this.blockValidate( 8    , "" ) )                // Layer name
-							CHOJFLIFHIBGHJPILJIKIKNEBLJAEBJKGBMN = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ;
+						if ( this.GIS_LAYERDXF_FLAG1( 8    , "" ) )                // Layer name
+							layerName = currentValue ;
 						else
-						if ( this.blockValidate( 10, "" ) )                // Insertion pt.x
-							JMMHAOICMMMPMMGMABDLGHIHDNECAELGMHFC.X = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						if ( this.GIS_LAYERDXF_FLAG1( 10, "" ) )                // Insertion pt.x
+							basePoint.X = __Global.DotStrToFloat( currentValue ) ;
 						else
-						if ( this.blockValidate( 20, "" ) )                // Insertion pt.y
-							JMMHAOICMMMPMMGMABDLGHIHDNECAELGMHFC.Y = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						if ( this.GIS_LAYERDXF_FLAG1( 20, "" ) )                // Insertion pt.y
+							basePoint.Y = __Global.DotStrToFloat( currentValue ) ;
 						else
-						if ( this.blockValidate( 30, "" ) )                // Insertion pt.z
-							JMMHAOICMMMPMMGMABDLGHIHDNECAELGMHFC.Z = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						if ( this.GIS_LAYERDXF_FLAG1( 30, "" ) )                // Insertion pt.z
+							basePoint.Z = __Global.DotStrToFloat( currentValue ) ;
 						else
-						if ( this.blockValidate( 41, "" ) )                // Block scale x
-							MDLLNJOKIGMDMBNANCGBKEOPKFECGOMBDNDC.X = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						if ( this.GIS_LAYERDXF_FLAG1( 41, "" ) )                // Block scale x
+							insertScale.X = __Global.DotStrToFloat( currentValue ) ;
 						else
-						if ( this.blockValidate( 42, "" ) )                // Block scale y
-							MDLLNJOKIGMDMBNANCGBKEOPKFECGOMBDNDC.Y = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						if ( this.GIS_LAYERDXF_FLAG1( 42, "" ) )                // Block scale y
+							insertScale.Y = __Global.DotStrToFloat( currentValue ) ;
 						else
-						if ( this.blockValidate( 43, "" ) )                // Block scale z
-							MDLLNJOKIGMDMBNANCGBKEOPKFECGOMBDNDC.Z = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						if ( this.GIS_LAYERDXF_FLAG1( 43, "" ) )                // Block scale z
+							insertScale.Z = __Global.DotStrToFloat( currentValue ) ;
 						else
-						if ( this.blockValidate( 50, "" ) )                // Block angle
-							angle = LorlaRel.RTL.__Global.DegToRad( __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ) ;
+						if ( this.GIS_LAYERDXF_FLAG1( 50, "" ) )                // Block angle
+							angle = LorlaRel.RTL.__Global.DegToRad( __Global.DotStrToFloat( currentValue ) ) ;
 						else
-						if ( this.blockValidate( 210, "" ) )                // Extrusion direction x
-							pt.X = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						if ( this.GIS_LAYERDXF_FLAG1( 210, "" ) )                // Extrusion direction x
+							pt.X = __Global.DotStrToFloat( currentValue ) ;
 						else
-						if ( this.blockValidate( 220, "" ) )                // Extrusion direction y
-							pt.Y = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						if ( this.GIS_LAYERDXF_FLAG1( 220, "" ) )                // Extrusion direction y
+							pt.Y = __Global.DotStrToFloat( currentValue ) ;
 						else
-						if ( this.blockValidate( 230, "" ) )                // Extrusion direction z
-							pt.Z = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						if ( this.GIS_LAYERDXF_FLAG1( 230, "" ) )                // Extrusion direction z
+							pt.Z = __Global.DotStrToFloat( currentValue ) ;
 
-						listpos = ( int )this.FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG.Position ;
-						this.blockFindNext();
+						listpos = ( int )this.dxfStream.Position ;
+						this.GIS_LAYERDXF_FLAG2();
 					}
 
-					this.doApplyInsertOffset( pt, MDLLNJOKIGMDMBNANCGBKEOPKFECGOMBDNDC, angle, JMMHAOICMMMPMMGMABDLGHIHDNECAELGMHFC );
+					this.prepareInsertMatrix( pt, insertScale, angle, basePoint );
 					// The insert's own offset, scale, rotation and extrusion are combined with the
 					// outer transform, so blocks nested inside blocks build up their placement.
-					this.KKGMIGEDPNMGCELHIMPOGNBIKBHFBAIMAOFF = __Global.mtrx_multiply( this.KKGMIGEDPNMGCELHIMPOGNBIKBHFBAIMAOFF, mtrx_old );
+					this.insertMatrix = __Global.mtrx_multiply( this.insertMatrix, mtrx_old );
 
 					level = listpos ;
 
@@ -116,7 +116,7 @@ namespace LorlaRel.NDK
 					// table, or a block already being expanded. Returning here still runs the
 					// finally block, so the transform and the current layer are restored.
 					if ( ( blockname == aCurrentBlock ) ||
-						 !JJKNCNLKIJALIJDOFHHBOBJNHKEAKBJCHLPK.Find( blockname, ref index ) ||
+						 !blockPositions.Find( blockname, ref index ) ||
 						 activeInsertBlocks.Contains( blockname )
 						  )
 						return;
@@ -127,32 +127,32 @@ namespace LorlaRel.NDK
 					block_entered = true ;
 
 					// Jump to where the block definition starts and read its entities from there.
-					listpos = ( int )JJKNCNLKIJALIJDOFHHBOBJNHKEAKBJCHLPK.get_Objects( index ) ;
-					this.FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG.Position = ( long )listpos ;
-					this.blockFindNext() ;
-					FNMDGBILEEJIAEFKLABCMJCJNGBAGHHJHFPH++ ;
+					listpos = ( int )blockPositions.get_Objects( index ) ;
+					this.dxfStream.Position = ( long )listpos ;
+					this.GIS_LAYERDXF_FLAG2() ;
+					insertDepth++ ;
 
-					while ( !LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH &&
-							  !this.blockValidate( 0, CODE_END_TYPE )
+					while ( !isEof &&
+							  !this.GIS_LAYERDXF_FLAG1( 0, CODE_END_TYPE )
 							)
 					{
 						// The block's base point is read once. The lock is set by its z value or,
 						// when z is missing, by the first code 0 group, with z taken as 0.
 						if ( !lock_z )
 						{
-							if ( this.blockValidate( 10, "" ) )                // Base pt x
-								base_pt.X = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+							if ( this.GIS_LAYERDXF_FLAG1( 10, "" ) )                // Base pt x
+								base_pt.X = __Global.DotStrToFloat( currentValue ) ;
 							else
-							if ( this.blockValidate( 20, "" ) )                // Base pt y
-								base_pt.Y = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+							if ( this.GIS_LAYERDXF_FLAG1( 20, "" ) )                // Base pt y
+								base_pt.Y = __Global.DotStrToFloat( currentValue ) ;
 							else
-							if ( this.blockValidate( 30, "" ) )                // Base pt z
+							if ( this.GIS_LAYERDXF_FLAG1( 30, "" ) )                // Base pt z
 							{
-								base_pt.Z = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+								base_pt.Z = __Global.DotStrToFloat( currentValue ) ;
 								lock_z = true;
 							}
 							else
-							if ( this.blockValidate( 0, "" ) )
+							if ( this.GIS_LAYERDXF_FLAG1( 0, "" ) )
 							{
 								base_pt.Z = 0 ;
 								lock_z = true;
@@ -166,76 +166,76 @@ namespace LorlaRel.NDK
 								// (100,0,0) puts a block point at (6,5,0) at (101,0,0) before
 								// scale and rotation.
 								mtrx_new = __Global.mtrx_inv_translate( base_pt );
-								this.KKGMIGEDPNMGCELHIMPOGNBIKBHFBAIMAOFF = __Global.mtrx_multiply( mtrx_new, this.KKGMIGEDPNMGCELHIMPOGNBIKBHFBAIMAOFF );
+								this.insertMatrix = __Global.mtrx_multiply( mtrx_new, this.insertMatrix );
 							}
 						}
 
 						// Each entity handler reads its own groups. Any other group is skipped one
 						// at a time, so unknown entities do not stop the block.
-						if ( this.blockValidate( 0, CODE_END_BLOCK ) )
-							this.doProcessEndblk() ;
+						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_END_BLOCK ) )
+							this.skipToEnd() ;
 						else
-						if ( this.blockValidate( 0, CODE_INSERT ) )
+						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_INSERT ) )
 							this.DoProcessINSERT( blockname ) ;
 						else
-						if ( this.blockValidate( 0, CODE_ARC ) )
-							this.doProcessARC() ;
+						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_ARC ) )
+							this.ReadArc() ;
 						else
-						if ( this.blockValidate( 0, CODE_CIRCLE ) )
-							this.doProcessARC() ;
+						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_CIRCLE ) )
+							this.ReadCircle() ;
 						else
-						if ( this.blockValidate( 0, CODE_SOLID ) )
+						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_SOLID ) )
 							this.doProcessSOLID() ;
 						else
-						if ( this.blockValidate( 0, CODE_POINT ) )
-							this.doProcessPOINT() ;
+						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_POINT ) )
+							this.ReadPoint() ;
 						else
-						if ( this.blockValidate( 0, CODE_POLYLINE ) )
-							this.doProcessPOLYLINE() ;
+						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_POLYLINE ) )
+							this.ReadPolyline() ;
 						else
-						if ( this.blockValidate( 0, CODE_LINE ) )
-							this.doProcessLINE() ;
+						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_LINE ) )
+							this.ReadLine() ;
 						else
-						if ( this.blockValidate( 0, CODE_TEXT ) )
-							this.doProcessTEXT() ;
+						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_TEXT ) )
+							this.ReadPoint() ;
 						else
-						if ( this.blockValidate( 0, CODE_ATTDEF ) )
-							this.doProcessATTDEF() ;
+						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_ATTDEF ) )
+							this.ReadPoint() ;
 						else
-						if ( this.blockValidate( 0, CODE_MTEXT ) )
-							this.doProcessMTEXT() ;
+						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_MTEXT ) )
+							this.ReadPoint() ;
 						else
-						if ( this.blockValidate( 0, CODE_LWPOLYLINE ) )
-							this.doProcessLWPOLYLINE() ;
+						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_LWPOLYLINE ) )
+							this.readLwPolyline() ;
 						else
-						if ( this.blockValidate( 0, CODE_3DFACE ) )
-							this.doProcess3DFACE() ;
+						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_3DFACE ) )
+							this.ReadFace3D() ;
 						else
-						if ( this.blockValidate( 0, CODE_ELLIPSE ) )
-							this.doProcessELLIPSE() ;
+						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_ELLIPSE ) )
+							this.ReadArcEllipse() ;
 						else
-						if ( this.blockValidate( 0, CODE_SPLINE ) )
-							this.doProcessSPLINE() ;
+						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_SPLINE ) )
+							this.readSPLINE() ;
 						else
-						if ( this.blockValidate( 0, CODE_HATCH ) )
-							this.doProcessHATCH() ;
+						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_HATCH ) )
+							this.readHatch() ;
 						else
-							this.blockFindNext() ;
+							this.GIS_LAYERDXF_FLAG2() ;
 
 					}
 
-					FNMDGBILEEJIAEFKLABCMJCJNGBAGHHJHFPH-- ;
+					insertDepth-- ;
 
 					// Return to the group that ended the INSERT entity in the outer list.
-					this.FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG.Position = ( long )level ;
-					this.blockFindNext() ;
+					this.dxfStream.Position = ( long )level ;
+					this.GIS_LAYERDXF_FLAG2() ;
 				}
 				finally
 				{
 					if ( block_entered )
 						activeInsertBlocks.Remove( blockname ) ;
-					KKGMIGEDPNMGCELHIMPOGNBIKBHFBAIMAOFF = mtrx_old;
-					CHOJFLIFHIBGHJPILJIKIKNEBLJAEBJKGBMN = gisEtMain ;
+					insertMatrix = mtrx_old;
+					layerName = gisEtMain ;
 				}
 			}
 
@@ -244,20 +244,20 @@ namespace LorlaRel.NDK
 				DRAROVEL_Tokenizer strParams = null ;
 				object         obj ;
 
-				this.blockFindNext();
+				this.GIS_LAYERDXF_FLAG2();
 				// Reads extended text groups of the form name=value until the end marker or an
 				// INSERT text group.
-				while ( !LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH &&
-					    !this.blockValidate( 1002, CODE_END_TYPE ) &&
-					    !this.blockValidate( 1000, "INSERT" )
+				while ( !isEof &&
+					    !this.GIS_LAYERDXF_FLAG1( 1002, CODE_END_TYPE ) &&
+					    !this.GIS_LAYERDXF_FLAG1( 1000, "INSERT" )
 					  )
 				{
-					if ( this.blockValidate( 1000, "" ) )
+					if ( this.GIS_LAYERDXF_FLAG1( 1000, "" ) )
 					{
 						strParams = new DRAROVEL_Tokenizer() ;
 						try
 						{
-							strParams.Execute( this.AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ,
+							strParams.Execute( this.currentValue ,
 											   new char[] {'='}) ;
 							// Only text that splits into exactly two parts is used. Text with no
 							// '=' or with more than one '=' is ignored.
@@ -290,7 +290,7 @@ namespace LorlaRel.NDK
 										}
 									}
 
-									JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField( strParams.Result[0] ,
+									currentShape.SetField( strParams.Result[0] ,
 																				   strParams.Result[1] );
 								}
 								catch ( System.Exception )
@@ -306,7 +306,7 @@ namespace LorlaRel.NDK
 						}
 					}
 
-					this.blockFindNext() ;
+					this.GIS_LAYERDXF_FLAG2() ;
 				}
 			}
 
@@ -330,128 +330,128 @@ namespace LorlaRel.NDK
 				// are absent.
 				pn       = __Global.GisPoint3D( 0, 0, 1 )   ;
 
-				this.blockFindNext();
-				if ( this.blockValidate( 8, "" ) &&
-					 !this.isLayerAccepted( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) )
+				this.GIS_LAYERDXF_FLAG2();
+				if ( this.GIS_LAYERDXF_FLAG1( 8, "" ) &&
+					 !this.isLayerVisible( currentValue ) )
 					return ;
 
 				i = 0;
 
-				JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG = CreateShape(   DRAROVEL_ShapeType.gisShapeTypePolygon   ,
+				currentShape = CreateShape(   DRAROVEL_ShapeType.gisShapeTypePolygon   ,
 										      DRAROVEL_DimensionType.gisDimensionTypeZ
 										    );
-				JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Lock( DRAROVEL_Lock.gisLockProjection );
-				JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPart();
-				JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField( LAYER_ENTITY, CODE_SOLID );
+				currentShape.Lock( DRAROVEL_Lock.gisLockProjection );
+				currentShape.AddPart();
+				currentShape.SetField( FLD_ENTITY, CODE_SOLID );
 
-				while ( !LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH &&
-						  !this.blockValidate( 0, "" ) )
+				while ( !isEof &&
+						  !this.GIS_LAYERDXF_FLAG1( 0, "" ) )
 				{
-					if ( this.blockValidate( 5, "" ) )
-						JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField( LAYER_HANDLE, AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL );
+					if ( this.GIS_LAYERDXF_FLAG1( 5, "" ) )
+						currentShape.SetField( FLD_HANDLE, currentValue );
 					else
-					if ( this.blockValidate( 8, "" ) )
+					if ( this.GIS_LAYERDXF_FLAG1( 8, "" ) )
 					{
 						// An entity on the main layer inside an inserted block takes the layer of
 						// the insert.
-						layer = ( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ==  gisEtMain) ? CHOJFLIFHIBGHJPILJIKIKNEBLJAEBJKGBMN
-														   : AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ;
-						JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField( LAYER_NAME, layer );
-						this.addLayerIndex( layer, 0 ) ;
+						layer = ( currentValue ==  gisEtMain) ? layerName
+														   : currentValue ;
+						currentShape.SetField( FLD_LAYER, layer );
+						this.ApplyColor( layer, 0 ) ;
 					}
 					else
-					if ( this.blockValidate( 62, "" ) )
-						this.addLayerIndex( "", LorlaRel.RTL.__Global.StrToInt( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ) ;
+					if ( this.GIS_LAYERDXF_FLAG1( 62, "" ) )
+						this.ApplyColor( "", LorlaRel.RTL.__Global.StrToInt( currentValue ) ) ;
 					else
 
-					if ( this.blockValidate( 10, "" ) )
+					if ( this.GIS_LAYERDXF_FLAG1( 10, "" ) )
 					{
-						p1.X = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						p1.X = __Global.DotStrToFloat( currentValue ) ;
 						// The corners are counted by their x groups: 10, 11, 12 and 13.
 						i++ ;
 					}
 					else
-					if ( this.blockValidate( 20, "" ) )
-						p1.Y = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+					if ( this.GIS_LAYERDXF_FLAG1( 20, "" ) )
+						p1.Y = __Global.DotStrToFloat( currentValue ) ;
 					else
-					if ( this.blockValidate( 30, "" )
+					if ( this.GIS_LAYERDXF_FLAG1( 30, "" )
 					   )
 					{
-						p1.Z = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						p1.Z = __Global.DotStrToFloat( currentValue ) ;
 						// The elevation field comes from the z value of the first corner.
-						JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField( LAYER_ELEVATION, p1.Z );
+						currentShape.SetField( FLD_ELEV, p1.Z );
 					}
 					else
-					if ( this.blockValidate( 11, "" ) )
+					if ( this.GIS_LAYERDXF_FLAG1( 11, "" ) )
 					{
-						p2.X = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						p2.X = __Global.DotStrToFloat( currentValue ) ;
 						i++ ;
 					}
 					else
-					if ( this.blockValidate( 21, "" ) )
-						p2.Y = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+					if ( this.GIS_LAYERDXF_FLAG1( 21, "" ) )
+						p2.Y = __Global.DotStrToFloat( currentValue ) ;
 					else
-					if ( this.blockValidate( 31, "" ) )
-						p2.Z = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+					if ( this.GIS_LAYERDXF_FLAG1( 31, "" ) )
+						p2.Z = __Global.DotStrToFloat( currentValue ) ;
 					else
-					if ( this.blockValidate( 12, "" ) )
+					if ( this.GIS_LAYERDXF_FLAG1( 12, "" ) )
 					{
-						p3.X = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						p3.X = __Global.DotStrToFloat( currentValue ) ;
 						i++ ;
 					}
 					else
-					if ( this.blockValidate( 22, "" ) )
-						p3.Y = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+					if ( this.GIS_LAYERDXF_FLAG1( 22, "" ) )
+						p3.Y = __Global.DotStrToFloat( currentValue ) ;
 					else
-					if ( this.blockValidate( 32, "" ) )
-						p3.Z = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+					if ( this.GIS_LAYERDXF_FLAG1( 32, "" ) )
+						p3.Z = __Global.DotStrToFloat( currentValue ) ;
 					else
-					if ( this.blockValidate( 13, "" ) )
+					if ( this.GIS_LAYERDXF_FLAG1( 13, "" ) )
 					{
-						p4.X = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+						p4.X = __Global.DotStrToFloat( currentValue ) ;
 						i++ ;
 					}
 					else
-					if ( this.blockValidate( 23, "" ) )
-						p4.Y = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+					if ( this.GIS_LAYERDXF_FLAG1( 23, "" ) )
+						p4.Y = __Global.DotStrToFloat( currentValue ) ;
 					else
-					if ( this.blockValidate( 33, "" ) )
-						p4.Z = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+					if ( this.GIS_LAYERDXF_FLAG1( 33, "" ) )
+						p4.Z = __Global.DotStrToFloat( currentValue ) ;
 					else
-					if ( this.blockValidate( 210, "" ) )
-						pn.X = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+					if ( this.GIS_LAYERDXF_FLAG1( 210, "" ) )
+						pn.X = __Global.DotStrToFloat( currentValue ) ;
 					else
-					if ( this.blockValidate( 220, "" ) )
-						pn.Y = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+					if ( this.GIS_LAYERDXF_FLAG1( 220, "" ) )
+						pn.Y = __Global.DotStrToFloat( currentValue ) ;
 					else
-					if ( this.blockValidate( 230, "" ) )
-						pn.Z = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+					if ( this.GIS_LAYERDXF_FLAG1( 230, "" ) )
+						pn.Z = __Global.DotStrToFloat( currentValue ) ;
 
-					this.blockFindNext();
+					this.GIS_LAYERDXF_FLAG2();
 				}
 
 				// The extrusion is set before the corners go through the transform, so it is part
 				// of the transform they use.
-				doApplyExtrusion( pn ) ;
+				prepareOcsMatrix( pn ) ;
 
 				// The third and fourth corners of a solid are stored crosswise, so the ring runs
 				// p1, p2, p4, p3 and repeats p1 to close it. Four corners give 5 points. Three
 				// corners give p1, p2, p3, p1.
 				if ( i >= 1 )
-					JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(doApplyTransform( p1 )) ;
+					currentShape.AddPoint3D(transformPoint( p1 )) ;
 				if ( i >= 2 )
-					JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(doApplyTransform( p2 )) ;
+					currentShape.AddPoint3D(transformPoint( p2 )) ;
 				if ( i >= 4 )
-					JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(doApplyTransform( p4 )) ;
+					currentShape.AddPoint3D(transformPoint( p4 )) ;
 				if ( i >= 3 )
-					JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(doApplyTransform( p3 )) ;
+					currentShape.AddPoint3D(transformPoint( p3 )) ;
 				if ( i >= 1 )
-					JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(doApplyTransform( p1 )) ;
+					currentShape.AddPoint3D(transformPoint( p1 )) ;
 
-				JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Unlock();
+				currentShape.Unlock();
 				// The layer index is looked up from the last layer name read. If no layer group
 				// was present, null is passed.
-				JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Layer = getLayerIndex( layer ) ;
+				currentShape.Layer = getExtLayer( layer ) ;
 			}
 
 		#endregion protected utils

@@ -25,99 +25,99 @@ namespace LorlaRel.NDK
             p1 = default( DRAROVEL_Point3D ) ;
             p2 = default( DRAROVEL_Point3D ) ;
             i = 0 ;
-            GetNext() ;
+            GIS_LAYERDXF_FLAG2() ;
             flag = 0 ;
             ext = __Global.GisPoint3D( 0, 0, 1 ) ;
 
-            if ( IsString( 8, "" ) && !IsLayer( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) )
+            if ( GIS_LAYERDXF_FLAG1( 8, "" ) && !isLayerVisible( currentValue ) )
                 return ;
 
-            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG = CreateShape( DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ );
-            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Lock( DRAROVEL_Lock.gisLockProjection );
-            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPart() ;
+            currentShape = CreateShape( DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ );
+            currentShape.Lock( DRAROVEL_Lock.gisLockProjection );
+            currentShape.AddPart() ;
 
-            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField( "Width", "0.01" ) ;
+            currentShape.SetField( "Width", "0.01" ) ;
 
-            while ( !LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH && !IsString( 0, "" ) )
+            while ( !isEof && !GIS_LAYERDXF_FLAG1( 0, "" ) )
             {
-                if ( IsString( 5, "" ) )
+                if ( GIS_LAYERDXF_FLAG1( 5, "" ) )
                 {
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField( "Handle", AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    currentShape.SetField( "Handle", currentValue ) ;
                 }
-                else if ( IsString( 8, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 8, "" ) )
                 {
-                    bname = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ;
+                    bname = currentValue ;
                     if ( bname == "0" )
-                        bname = CHOJFLIFHIBGHJPILJIKIKNEBLJAEBJKGBMN ;
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField( "Layer", bname ) ;
-                    SetPlotStyles(bname, 0) ;
+                        bname = layerName ;
+                    currentShape.SetField( "Layer", bname ) ;
+                    ApplyColor(bname, 0) ;
                 }
-                else if ( IsString( 62, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 62, "" ) )
                 {
-                    SetPlotStyles( "",LorlaRel.RTL.__Global.StrToInt( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ) ;
+                    ApplyColor( "",LorlaRel.RTL.__Global.StrToInt( currentValue ) ) ;
                 }
-                else if ( IsString( 10, "" ) ) //start x
+                else if ( GIS_LAYERDXF_FLAG1( 10, "" ) ) //start x
                 {
-                    start.X  = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    start.X  = __Global.DotStrToFloat( currentValue ) ;
                     i++;
                 }
-                else if ( IsString( 20, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 20, "" ) )
                 {
-                    start.Y  = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    start.Y  = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( IsString( 30, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 30, "" ) )
                 {
-                    start.Z  = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField( "Z", start.Z ) ;
+                    start.Z  = __Global.DotStrToFloat( currentValue ) ;
+                    currentShape.SetField( "Z", start.Z ) ;
                 }
-                else if ( IsString( 11, "" ) ) //end x
+                else if ( GIS_LAYERDXF_FLAG1( 11, "" ) ) //end x
                 {
-                    end.X = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    end.X = __Global.DotStrToFloat( currentValue ) ;
                     i++;
                 }
-                else if ( IsString( 21, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 21, "" ) )
                 {
-                    end.Y = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    end.Y = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( IsString( 31, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 31, "" ) )
                 {
-                    end.Z = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    end.Z = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( IsString( 12, "" ) ) //third corner x
+                else if ( GIS_LAYERDXF_FLAG1( 12, "" ) ) //third corner x
                 {
-                    p1.X = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    p1.X = __Global.DotStrToFloat( currentValue ) ;
                     i++;
                 }
-                else if ( IsString( 22, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 22, "" ) )
                 {
-                    p1.Y = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    p1.Y = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( IsString( 32, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 32, "" ) )
                 {
-                    p1.Z = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    p1.Z = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( IsString( 13, "" ) ) //fourth corner x
+                else if ( GIS_LAYERDXF_FLAG1( 13, "" ) ) //fourth corner x
                 {
-                    p2.X = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    p2.X = __Global.DotStrToFloat( currentValue ) ;
                     i++;
                 }
-                else if ( IsString( 23, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 23, "" ) )
                 {
-                    p2.Y = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    p2.Y = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( IsString( 33, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 33, "" ) )
                 {
-                    p2.Z = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    p2.Z = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( IsString( 70, "" ) ) // invisible edge flags
+                else if ( GIS_LAYERDXF_FLAG1( 70, "" ) ) // invisible edge flags
                 {
-                    flag = LorlaRel.RTL.__Global.StrToInt( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    flag = LorlaRel.RTL.__Global.StrToInt( currentValue ) ;
                 }
 
-                GetNext() ;
+                GIS_LAYERDXF_FLAG2() ;
             }
 
-           ApplyExtrusion( ext ) ;
+           prepareOcsMatrix( ext ) ;
 
             if ( __Global.GisIsSamePoint3D( p1, p2 ) ) {
                 i--;
@@ -125,49 +125,49 @@ namespace LorlaRel.NDK
             if ( i == 3 ) {
                 if ( ( flag & 1 ) == 0 )
                 {
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D( ExtrudePoint( start ) );
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D( ExtrudePoint( end ) );
+                    currentShape.AddPoint3D( transformPoint( start ) );
+                    currentShape.AddPoint3D( transformPoint( end ) );
                 }
 
                 if ( ( flag & 2 ) == 0 )
                 {
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D( ExtrudePoint( end ) );
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D( ExtrudePoint( p1 ) );
+                    currentShape.AddPoint3D( transformPoint( end ) );
+                    currentShape.AddPoint3D( transformPoint( p1 ) );
                 }
 
                 if ( ( flag & 4 ) == 0 )
                 {
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D( ExtrudePoint( p1 ) );
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D( ExtrudePoint( start ) );
+                    currentShape.AddPoint3D( transformPoint( p1 ) );
+                    currentShape.AddPoint3D( transformPoint( start ) );
                 }
             }
             else {
                 if ( ( flag & 1 ) == 0 )
                 {
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D( ExtrudePoint( start ) );
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D( ExtrudePoint( end ) );
+                    currentShape.AddPoint3D( transformPoint( start ) );
+                    currentShape.AddPoint3D( transformPoint( end ) );
                 }
 
                 if ( ( flag & 2 ) == 0 )
                 {
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D( ExtrudePoint( end ) );
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D( ExtrudePoint( p1 ) );
+                    currentShape.AddPoint3D( transformPoint( end ) );
+                    currentShape.AddPoint3D( transformPoint( p1 ) );
                 }
 
                 if ( ( flag & 4 ) == 0 )
                 {
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D( ExtrudePoint( p1 ) );
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D( ExtrudePoint( p2 ) );
+                    currentShape.AddPoint3D( transformPoint( p1 ) );
+                    currentShape.AddPoint3D( transformPoint( p2 ) );
                 }
 
                 if ( ( flag & 8 ) == 0 )
                 {
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D( ExtrudePoint( p2 ) );
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D( ExtrudePoint( start ) );
+                    currentShape.AddPoint3D( transformPoint( p2 ) );
+                    currentShape.AddPoint3D( transformPoint( start ) );
                 }
             }
-            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Unlock() ;
-            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Layer = FindSubLayer( bname ) ;
+            currentShape.Unlock() ;
+            currentShape.Layer = getExtLayer( bname ) ;
         }
 
         private void ReadLine()
@@ -177,76 +177,76 @@ namespace LorlaRel.NDK
 
             point = default( DRAROVEL_Point3D ) ;
             p = default( DRAROVEL_Point3D ) ;
-            GetNext();
+            GIS_LAYERDXF_FLAG2();
 
-            if ( IsString( 8, "" ) && !IsLayer( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) )
+            if ( GIS_LAYERDXF_FLAG1( 8, "" ) && !isLayerVisible( currentValue ) )
                 return ;
             ext = __Global.GisPoint3D( 0, 0, 1 ) ;
-            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG = CreateShape( DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ );
-            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Lock( DRAROVEL_Lock.gisLockProjection );
-            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPart() ;
+            currentShape = CreateShape( DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ );
+            currentShape.Lock( DRAROVEL_Lock.gisLockProjection );
+            currentShape.AddPart() ;
 
-            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField( "Angle", "0" ) ;
+            currentShape.SetField( "Angle", "0" ) ;
 
-            while( !LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH && !IsString( 0, "" ) )
+            while( !isEof && !GIS_LAYERDXF_FLAG1( 0, "" ) )
             {
-                if ( IsString( 5, "" ) )
+                if ( GIS_LAYERDXF_FLAG1( 5, "" ) )
                 {
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField( "Handle", AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    currentShape.SetField( "Handle", currentValue ) ;
                 }
-                else if ( IsString( 8, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 8, "" ) )
                 {
-                    bname = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ;
+                    bname = currentValue ;
                     if ( bname == "0" )
-                        bname = CHOJFLIFHIBGHJPILJIKIKNEBLJAEBJKGBMN ;
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField( "Layer", bname ) ;
-                    SetPlotStyles(bname, 0) ;
+                        bname = layerName ;
+                    currentShape.SetField( "Layer", bname ) ;
+                    ApplyColor(bname, 0) ;
                 }
-                else if ( IsString( 62, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 62, "" ) )
                 {
-                    SetPlotStyles( "",LorlaRel.RTL.__Global.StrToInt( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ) ;
+                    ApplyColor( "",LorlaRel.RTL.__Global.StrToInt( currentValue ) ) ;
                 }
-                else if ( IsString( 6, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 6, "" ) )
                 {
-                    GetType( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    ApplyLineStyle( currentValue ) ;
                 }
-                else if ( IsString( 370, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 370, "" ) )
                 {
-                    GetHeight( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    UpdateLineWeight( currentValue ) ;
                 }
-                else if ( IsString( 10, "" ) ) //start x
+                else if ( GIS_LAYERDXF_FLAG1( 10, "" ) ) //start x
                 {
-                    point.X  = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    point.X  = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( IsString( 20, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 20, "" ) )
                 {
-                    point.Y  = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    point.Y  = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( IsString( 30, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 30, "" ) )
                 {
-                    point.Z  = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField( "Z", point.Z ) ;
+                    point.Z  = __Global.DotStrToFloat( currentValue ) ;
+                    currentShape.SetField( "Z", point.Z ) ;
                 }
-                else if ( IsString( 11, "" ) ) //end x
+                else if ( GIS_LAYERDXF_FLAG1( 11, "" ) ) //end x
                 {
-                    p.X = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    p.X = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( IsString( 21, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 21, "" ) )
                 {
-                    p.Y = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    p.Y = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( IsString( 31, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 31, "" ) )
                 {
-                    p.Z = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    p.Z = __Global.DotStrToFloat( currentValue ) ;
                 }
 
-                GetNext() ;
+                GIS_LAYERDXF_FLAG2() ;
             }
-            ApplyExtrusion( ext ) ;
-            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D( ExtrudePoint( point ) ) ;
-            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D( ExtrudePoint( p ) ) ;
-            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Unlock() ;
-            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Layer = FindSubLayer( bname ) ;
+            prepareOcsMatrix( ext ) ;
+            currentShape.AddPoint3D( transformPoint( point ) ) ;
+            currentShape.AddPoint3D( transformPoint( p ) ) ;
+            currentShape.Unlock() ;
+            currentShape.Layer = getExtLayer( bname ) ;
         }
 
         private void ReadVertexEntity()
@@ -259,91 +259,91 @@ namespace LorlaRel.NDK
             point = default( DRAROVEL_Point3D ) ;
             i = 0 ;
             stage = -1 ;
-            GetNext() ;
+            GIS_LAYERDXF_FLAG2() ;
 
-            if ( IsString( 8, "" ) && !IsLayer( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) )
+            if ( GIS_LAYERDXF_FLAG1( 8, "" ) && !isLayerVisible( currentValue ) )
                 return ;
             ext = __Global.GisPoint3D( 0, 0, 1 ) ;
-            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG = CreateShape( DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ );
-            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Lock( DRAROVEL_Lock.gisLockProjection );
-            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPart() ;
+            currentShape = CreateShape( DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ );
+            currentShape.Lock( DRAROVEL_Lock.gisLockProjection );
+            currentShape.AddPart() ;
 
-            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField( "Width", "0.01" ) ;
+            currentShape.SetField( "Width", "0.01" ) ;
 
-            while ( !LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH && !IsString( 0, "" ) )
+            while ( !isEof && !GIS_LAYERDXF_FLAG1( 0, "" ) )
             {
-                if ( IsString( 5, "" ) )
+                if ( GIS_LAYERDXF_FLAG1( 5, "" ) )
                 {
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField( "Handle", AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    currentShape.SetField( "Handle", currentValue ) ;
                 }
-                else if ( IsString( 8, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 8, "" ) )
                 {
-                    bname = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ;
+                    bname = currentValue ;
                     if ( bname == "0" )
-                        bname = CHOJFLIFHIBGHJPILJIKIKNEBLJAEBJKGBMN ;
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField( "Layer", bname ) ;
-                    SetPlotStyles(bname, 0) ;
+                        bname = layerName ;
+                    currentShape.SetField( "Layer", bname ) ;
+                    ApplyColor(bname, 0) ;
                 }
-                else if ( IsString( 62, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 62, "" ) )
                 {
-                    SetPlotStyles( "",LorlaRel.RTL.__Global.StrToInt( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ) ;
+                    ApplyColor( "",LorlaRel.RTL.__Global.StrToInt( currentValue ) ) ;
                 }
-                else if ( IsString( 6, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 6, "" ) )
                 {
-                    GetType( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    ApplyLineStyle( currentValue ) ;
                 }
-                else if ( IsString( 370, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 370, "" ) )
                 {
-                    GetHeight( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    UpdateLineWeight( currentValue ) ;
                 }
-                else if ( IsString( 10, "" ) ) //start x
+                else if ( GIS_LAYERDXF_FLAG1( 10, "" ) ) //start x
                 {
-                    point.X  = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    point.X  = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( IsString( 20, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 20, "" ) )
                 {
-                    point.Y  = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    point.Y  = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( IsString( 30, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 30, "" ) )
                 {
-                    point.Z  = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField( "Z", point.Z ) ;
+                    point.Z  = __Global.DotStrToFloat( currentValue ) ;
+                    currentShape.SetField( "Z", point.Z ) ;
                 }
-                else if ( IsString( 11, "" ) ) // vertex x
+                else if ( GIS_LAYERDXF_FLAG1( 11, "" ) ) // vertex x
                 {
                     stage++ ;
                     if ( stage >= 0 && stage < i ) {
-                        CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[stage].X = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                        vertexBuffer[stage].X = __Global.DotStrToFloat( currentValue ) ;
                     }
                 }
-                else if ( IsString( 21, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 21, "" ) )
                 {
                     if ( stage >= 0 && stage < i )
-                        CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[stage].Y = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                        vertexBuffer[stage].Y = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( IsString( 31, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 31, "" ) )
                 {
                     if ( stage >= 0 && stage < i )
-                        CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[stage].Z = __Global.DotStrToFloat( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                        vertexBuffer[stage].Z = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( IsString( 72, "" ) )
+                else if ( GIS_LAYERDXF_FLAG1( 72, "" ) )
                 {
-                    i = LorlaRel.RTL.__Global.StrToInt( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ) ;
+                    i = LorlaRel.RTL.__Global.StrToInt( currentValue ) ;
                     if ( i < 0 )
                         i = 0 ;
-                    LorlaRel.RTL.__Global.SetLength( ref CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM, i );
+                    LorlaRel.RTL.__Global.SetLength( ref vertexBuffer, i );
                 }
 
-                GetNext() ;
+                GIS_LAYERDXF_FLAG2() ;
             }
 
-            ApplyExtrusion( ext ) ;
-            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D( ExtrudePoint( point ) ) ;
+            prepareOcsMatrix( ext ) ;
+            currentShape.AddPoint3D( transformPoint( point ) ) ;
             for ( stage = 0; stage < i; stage++ )
-                JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D( ExtrudePoint( CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[stage] ) ) ;
+                currentShape.AddPoint3D( transformPoint( vertexBuffer[stage] ) ) ;
 
-            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Unlock() ;
-            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Layer = FindSubLayer( bname ) ;
+            currentShape.Unlock() ;
+            currentShape.Layer = getExtLayer( bname ) ;
         }
 	}
 }

@@ -1,7 +1,7 @@
 namespace LorlaRel.NDK
 {
 	using System;
-	using TU = LorlaRel.RTL.DRAROVEL_Utils;
+	using TU = LorlaRel.NDK.DRAROVEL_Utils;
 	using LorlaRel.RTL;
 
 	public partial class DRAROVEL_LayerDXF : DRAROVEL_LayerVector
@@ -26,11 +26,11 @@ namespace LorlaRel.NDK
 			// The extrusion defaults to (0,0,1), so entities without codes 210, 220 and 230 keep
 			// the normal Z-up orientation.
 			__oCenter = __Global.GisPoint3D (0,0,1);
-			__oBody.GetNextLine() ;
+			__oBody.GIS_LAYERDXF_FLAG2() ;
 
-			// The first line after the entity start is checked for a layer name; when SkipEntity
+			// The first line after the entity start is checked for a layer name; when isLayerVisible
 			// rejects that layer, the whole entity is dropped before any shape is created.
-			if (__oBody.TestVar(8,"") && !__oBody.SkipEntity(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL))
+			if (__oBody.GIS_LAYERDXF_FLAG1(8,"") && !__oBody.isLayerVisible(currentValue))
 				return;
 
 			// Missing codes leave radius and angles at zero, so an arc with no data becomes a zero
@@ -38,92 +38,92 @@ namespace LorlaRel.NDK
 			__dEndAngle = 0;__dStartAngle = 0;__dRadius = 0;
 			__l1 = __Global.GisPoint3D (0,0,0,0) ;
 
-			JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG = __oBody.CreateShape(DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ);
+			currentShape = __oBody.CreateShape(DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ);
 			// Projection is locked while the shape is built and released only after the geometry
 			// is added; an early return after CreateShape would leave it locked.
-			JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Lock(DRAROVEL_Lock.gisLockProjection);
-			JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPart() ;
-			JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482370), LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482390));
+			currentShape.Lock(DRAROVEL_Lock.gisLockProjection);
+			currentShape.AddPart() ;
+			currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482370), LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482390));
 
 			// The loop stops at the next group code 0, which starts the following entity, leaving
 			// that line unread for the caller.
-			while ( (!LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH) && ( !__oBody.TestVar(0,"")) )
+			while ( (!isEof) && ( !__oBody.GIS_LAYERDXF_FLAG1(0,"")) )
 			{
-				if (__oBody.TestVar(5,""))	// Handle
+				if (__oBody.GIS_LAYERDXF_FLAG1(5,""))	// Handle
 				{
-					JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482400), AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482400), currentValue);
 				}
-				else if (__oBody.TestVar(8,""))	// Layer
+				else if (__oBody.GIS_LAYERDXF_FLAG1(8,""))	// Layer
 				{
-          __oLayer = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ;
+          __oLayer = currentValue ;
 
           // workaround to easy change color by Layer: ByBlock
           if (__oLayer == LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482424))
-            __oLayer = CHOJFLIFHIBGHJPILJIKIKNEBLJAEBJKGBMN ;
+            __oLayer = layerName ;
 
-					JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482430), __oLayer);
+					currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482430), __oLayer);
           // Passing 0 as the colour applies only the layer's settings; a later code 62 then
           // overrides that colour.
-          __oBody.UpdateSettings(__oLayer, 0);
+          __oBody.ApplyColor(__oLayer, 0);
         }
-				else if (__oBody.TestVar(62,""))	// Color
+				else if (__oBody.GIS_LAYERDXF_FLAG1(62,""))	// Color
 				{
-          __oBody.UpdateSettings("", LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL));
+          __oBody.ApplyColor("", LorlaRel.RTL.__Global.StrToInt(currentValue));
 				}
-				else if (__oBody.TestVar(6,""))		// Linetype
+				else if (__oBody.GIS_LAYERDXF_FLAG1(6,""))		// Linetype
 				{
-          __oBody.UpdateLineType(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL) ;
+          __oBody.ApplyLineStyle(currentValue) ;
 				}
-				else if (__oBody.TestVar(370,""))		// Lineweight
+				else if (__oBody.GIS_LAYERDXF_FLAG1(370,""))		// Lineweight
 				{
-					__oBody.UpdateLineWeight(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL) ;
+					__oBody.UpdateLineWeight(currentValue) ;
 				}
-				else if (__oBody.TestVar(10,""))
+				else if (__oBody.GIS_LAYERDXF_FLAG1(10,""))
 				{
-					__l1.X = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					__l1.X = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.TestVar(20,""))
+				else if (__oBody.GIS_LAYERDXF_FLAG1(20,""))
 				{
-					__l1.Y = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					__l1.Y = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.TestVar(30,""))
+				else if (__oBody.GIS_LAYERDXF_FLAG1(30,""))
 				{
-					__l1.Z = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					__l1.Z = __Global.DotStrToFloat(currentValue);
 					// The elevation is stored as a field as soon as it is read, independent of any
 					// later extrusion handling.
-					JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482452), __l1.Z);
+					currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482452), __l1.Z);
 				}
-				else if (__oBody.TestVar(40,""))
+				else if (__oBody.GIS_LAYERDXF_FLAG1(40,""))
 				{
-					__dRadius = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					__dRadius = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.TestVar(50,""))
+				else if (__oBody.GIS_LAYERDXF_FLAG1(50,""))
 				{
-					__dStartAngle = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					__dStartAngle = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.TestVar(51,""))
+				else if (__oBody.GIS_LAYERDXF_FLAG1(51,""))
 				{
-					__dEndAngle = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					__dEndAngle = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.TestVar(210,""))
+				else if (__oBody.GIS_LAYERDXF_FLAG1(210,""))
 				{
-					__oCenter.X = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					__oCenter.X = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.TestVar(220,""))
+				else if (__oBody.GIS_LAYERDXF_FLAG1(220,""))
 				{
-					__oCenter.Y = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					__oCenter.Y = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.TestVar(230,""))
+				else if (__oBody.GIS_LAYERDXF_FLAG1(230,""))
 				{
-					__oCenter.Z = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					__oCenter.Z = __Global.DotStrToFloat(currentValue);
 				}
 
-				__oBody.GetNextLine() ;
+				__oBody.GIS_LAYERDXF_FLAG2() ;
 			}
 
-			// The extrusion must be read before AddArc, which uses the accumulated normal to
+			// The extrusion must be read before AddEllipticArc, which uses the accumulated normal to
 			// orient the arc.
-			__oBody.ReadExtrusion(__oCenter);
+			__oBody.prepareOcsMatrix(__oCenter);
 
 			// Angles in group codes 50 and 51 are in degrees; when the end is below the start the
 			// arc crosses 0°, so a full turn is added. For example, a start of 350 and an end of
@@ -136,14 +136,14 @@ namespace LorlaRel.NDK
 			// The same radius is passed for both axes, so a circular arc goes through the
 			// elliptical arc routine with equal axes; the angles are converted to radians only
 			// here.
-			__oBody.AddArc(__l1, __dRadius, __dRadius,
+			__oBody.AddEllipticArc(__l1, __dRadius, __dRadius,
 										 LorlaRel.RTL.__Global.DegToRad(__dStartAngle),
 										 LorlaRel.RTL.__Global.DegToRad(__dSweepAngle));
 
-				JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Unlock() ;
+				currentShape.Unlock() ;
 			// The layer is resolved after reading, so a null name applies when no code 8 was
 			// present.
-			JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Layer = __oBody.GetLayer(__oLayer);
+			currentShape.Layer = __oBody.getExtLayer(__oLayer);
 		}
 
   		private void ReadArcEllipse()
@@ -162,108 +162,108 @@ namespace LorlaRel.NDK
 
 
 			__oCenter = __Global.GisPoint3D (0,0,1);
-			__oBody.GetNextLine() ;
+			__oBody.GIS_LAYERDXF_FLAG2() ;
 
-			if (__oBody.TestVar(8,"") && !__oBody.SkipEntity(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL))
+			if (__oBody.GIS_LAYERDXF_FLAG1(8,"") && !__oBody.isLayerVisible(currentValue))
 				return;
 
 			__dEndAngle = 0;__dStartAngle = 0;__dRadiusMinor = 0;
 			__l1 = __Global.GisPoint3D (0,0,0,0) ;
 			__l2 = __Global.GisPoint3D (0,0,0,0) ;
 
-			JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG = __oBody.CreateShape(DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ);
-			JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Lock(DRAROVEL_Lock.gisLockProjection);
-			JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPart() ;
-			JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482482),LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482502));
+			currentShape = __oBody.CreateShape(DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ);
+			currentShape.Lock(DRAROVEL_Lock.gisLockProjection);
+			currentShape.AddPart() ;
+			currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482482),LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482502));
 
-			while ( (!LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH) && ( !__oBody.TestVar(0,"")) )
+			while ( (!isEof) && ( !__oBody.GIS_LAYERDXF_FLAG1(0,"")) )
 			{
-				if (__oBody.TestVar(5,""))	// Handle
+				if (__oBody.GIS_LAYERDXF_FLAG1(5,""))	// Handle
 				{
-					JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482512), AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482512), currentValue);
 				}
-				else if (__oBody.TestVar(8,""))	// Layer
+				else if (__oBody.GIS_LAYERDXF_FLAG1(8,""))	// Layer
 				{
-          __oLayer = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ;
+          __oLayer = currentValue ;
 
           // workaround to easy change color by Layer: ByBlock
           if (__oLayer == LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482536))
-            __oLayer = CHOJFLIFHIBGHJPILJIKIKNEBLJAEBJKGBMN ;
+            __oLayer = layerName ;
 
-					JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482542), __oLayer);
-          __oBody.UpdateSettings(__oLayer, 0);
+					currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482542), __oLayer);
+          __oBody.ApplyColor(__oLayer, 0);
         }
-				else if (__oBody.TestVar(62,""))	// Color
+				else if (__oBody.GIS_LAYERDXF_FLAG1(62,""))	// Color
 				{
-          __oBody.UpdateSettings("", LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL));
+          __oBody.ApplyColor("", LorlaRel.RTL.__Global.StrToInt(currentValue));
 				}
-				else if (__oBody.TestVar(6,""))		// Linetype
+				else if (__oBody.GIS_LAYERDXF_FLAG1(6,""))		// Linetype
 				{
-          __oBody.UpdateLineType(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL) ;
+          __oBody.ApplyLineStyle(currentValue) ;
 				}
-				else if (__oBody.TestVar(370,""))		// Lineweight
+				else if (__oBody.GIS_LAYERDXF_FLAG1(370,""))		// Lineweight
 				{
-					__oBody.UpdateLineWeight(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL) ;
+					__oBody.UpdateLineWeight(currentValue) ;
 				}
-				else if (__oBody.TestVar(10,""))
+				else if (__oBody.GIS_LAYERDXF_FLAG1(10,""))
 				{
-					__l1.X = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					__l1.X = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.TestVar(11,""))  // point
+				else if (__oBody.GIS_LAYERDXF_FLAG1(11,""))  // point
 				{
 					// Adding __l1 assumes codes 10, 20 and 30 have already been read; if the axis
 					// comes first, it is offset from a zero or partial centre instead.
-					__l2.X = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL) + __l1.X;
+					__l2.X = __Global.DotStrToFloat(currentValue) + __l1.X;
 				}
-				else if (__oBody.TestVar(20,""))
+				else if (__oBody.GIS_LAYERDXF_FLAG1(20,""))
 				{
 					// This adds the existing Y to the new value, so the centre Y is correct only
 					// while __l1.Y is still zero when code 20 arrives.
-					__l1.Y = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL) + __l1.Y;
+					__l1.Y = __Global.DotStrToFloat(currentValue) + __l1.Y;
 				}
-				else if (__oBody.TestVar(21,""))  // point
+				else if (__oBody.GIS_LAYERDXF_FLAG1(21,""))  // point
 				{
-					__l2.Y = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL) + __l1.Y;
+					__l2.Y = __Global.DotStrToFloat(currentValue) + __l1.Y;
 				}
-				else if (__oBody.TestVar(30,""))
+				else if (__oBody.GIS_LAYERDXF_FLAG1(30,""))
 				{
-					__l1.Z = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
-					JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482564), __l1.Z);
+					__l1.Z = __Global.DotStrToFloat(currentValue);
+					currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482564), __l1.Z);
 				}
-				else if (__oBody.TestVar(31,""))  // point
+				else if (__oBody.GIS_LAYERDXF_FLAG1(31,""))  // point
 				{
-					__l2.Z = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL) + __l1.Z;
+					__l2.Z = __Global.DotStrToFloat(currentValue) + __l1.Z;
 				}
-				else if (__oBody.TestVar(40,""))
+				else if (__oBody.GIS_LAYERDXF_FLAG1(40,""))
 				{
-					__dRadiusMinor = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					__dRadiusMinor = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.TestVar(41,""))
+				else if (__oBody.GIS_LAYERDXF_FLAG1(41,""))
 				{
-					__dStartAngle = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					__dStartAngle = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.TestVar(42,""))
+				else if (__oBody.GIS_LAYERDXF_FLAG1(42,""))
 				{
-					__dEndAngle = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					__dEndAngle = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.TestVar(210,""))
+				else if (__oBody.GIS_LAYERDXF_FLAG1(210,""))
 				{
-					__oCenter.X = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					__oCenter.X = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.TestVar(220,""))
+				else if (__oBody.GIS_LAYERDXF_FLAG1(220,""))
 				{
-					__oCenter.Y = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					__oCenter.Y = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.TestVar(230,""))
+				else if (__oBody.GIS_LAYERDXF_FLAG1(230,""))
 				{
-					__oCenter.Z = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					__oCenter.Z = __Global.DotStrToFloat(currentValue);
 				}
 
 
-				__oBody.GetNextLine() ;
+				__oBody.GIS_LAYERDXF_FLAG2() ;
 			}
 
-			__oBody.ReadExtrusion(__oCenter);
+			__oBody.prepareOcsMatrix(__oCenter);
 			// The major radius is the planar length of the axis vector. Codes 11, 21 and 31 are
 			// read relative to the centre, so the length from __l1 to __l2 gives the radius; for
 			// example, a centre at (5,5) with an axis of (3,4) gives 5.
@@ -279,10 +279,10 @@ namespace LorlaRel.NDK
 			else
 				__dSweepAngle = __dEndAngle - __dStartAngle;
 
-			__oBody.AddArc(__l1, __dRadius, __dRadiusMinor,__dStartAngle, __dSweepAngle);
+			__oBody.AddEllipticArc(__l1, __dRadius, __dRadiusMinor,__dStartAngle, __dSweepAngle);
 
-				JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Unlock() ;
-			JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Layer = __oBody.GetLayer(__oLayer);
+				currentShape.Unlock() ;
+			currentShape.Layer = __oBody.getExtLayer(__oLayer);
 		}
 
   		private void ReadCircle()
@@ -301,83 +301,83 @@ namespace LorlaRel.NDK
 			String __oLayer = null;
 
 			__oCenter = __Global.GisPoint3D (0,0,1);
-			__oBody.GetNextLine() ;
+			__oBody.GIS_LAYERDXF_FLAG2() ;
 
-			if (__oBody.TestVar(8,"") && !__oBody.SkipEntity(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL))
+			if (__oBody.GIS_LAYERDXF_FLAG1(8,"") && !__oBody.isLayerVisible(currentValue))
 				return;
 
 			da = 0; dr = 0;
       __l1 = __Global.GisPoint3D (0,0,0,0) ;
 
-			JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG = __oBody.CreateShape(DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ);
-			JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Lock(DRAROVEL_Lock.gisLockProjection);
-			JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPart() ;
-			JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482594),LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482614));
+			currentShape = __oBody.CreateShape(DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ);
+			currentShape.Lock(DRAROVEL_Lock.gisLockProjection);
+			currentShape.AddPart() ;
+			currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482594),LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482614));
 
-			while ( (!LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH) && ( !__oBody.TestVar(0,"")) )
+			while ( (!isEof) && ( !__oBody.GIS_LAYERDXF_FLAG1(0,"")) )
 			{
-        if (__oBody.TestVar(5,""))	// Handle
+        if (__oBody.GIS_LAYERDXF_FLAG1(5,""))	// Handle
 				{
-					JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482630), AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482630), currentValue);
 				}
-				else if (__oBody.TestVar(8,""))	// Layer
+				else if (__oBody.GIS_LAYERDXF_FLAG1(8,""))	// Layer
 				{
-          __oLayer = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ;
+          __oLayer = currentValue ;
 
           // workaround to easy change color by Layer: ByBlock
           if (__oLayer == LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482654))
-            __oLayer = CHOJFLIFHIBGHJPILJIKIKNEBLJAEBJKGBMN ;
+            __oLayer = layerName ;
 
-					JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482660), __oLayer);
-          __oBody.UpdateSettings(__oLayer, 0);
+					currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482660), __oLayer);
+          __oBody.ApplyColor(__oLayer, 0);
         }
-				else if (__oBody.TestVar(62,""))	// Color
+				else if (__oBody.GIS_LAYERDXF_FLAG1(62,""))	// Color
 				{
-          __oBody.UpdateSettings("", LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL));
+          __oBody.ApplyColor("", LorlaRel.RTL.__Global.StrToInt(currentValue));
 				}
-				else if (__oBody.TestVar(6,""))		// Linetype
+				else if (__oBody.GIS_LAYERDXF_FLAG1(6,""))		// Linetype
 				{
-          __oBody.UpdateLineType(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL) ;
+          __oBody.ApplyLineStyle(currentValue) ;
 				}
-				else if (__oBody.TestVar(10,""))
+				else if (__oBody.GIS_LAYERDXF_FLAG1(10,""))
 				{
-					__l1.X = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					__l1.X = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.TestVar(20,""))
+				else if (__oBody.GIS_LAYERDXF_FLAG1(20,""))
 				{
-					__l1.Y = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					__l1.Y = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.TestVar(30,""))
+				else if (__oBody.GIS_LAYERDXF_FLAG1(30,""))
 				{
-					__l1.Z = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
-					JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482682), __l1.Z);
+					__l1.Z = __Global.DotStrToFloat(currentValue);
+					currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482682), __l1.Z);
 				}
-				else if (__oBody.TestVar(40,""))
+				else if (__oBody.GIS_LAYERDXF_FLAG1(40,""))
 				{
-					dr = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					dr = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.TestVar(210,""))
+				else if (__oBody.GIS_LAYERDXF_FLAG1(210,""))
 				{
-					__oCenter.X = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					__oCenter.X = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.TestVar(220,""))
+				else if (__oBody.GIS_LAYERDXF_FLAG1(220,""))
 				{
-					__oCenter.Y = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					__oCenter.Y = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.TestVar(230,""))
+				else if (__oBody.GIS_LAYERDXF_FLAG1(230,""))
 				{
-					__oCenter.Z = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					__oCenter.Z = __Global.DotStrToFloat(currentValue);
 				}
 
 
-				__oBody.GetNextLine() ;
+				__oBody.GIS_LAYERDXF_FLAG2() ;
 			}
 
-			__oBody.ReadExtrusion(__oCenter);
+			__oBody.prepareOcsMatrix(__oCenter);
 			b1= dr;
-			__l2 = __oBody.Point3D ( __Global.GisPoint3D ( __l1.X-b1,__l1.Y-b1,__l1.Z-b1)) ;
-			__l3 = __oBody.Point3D ( __Global.GisPoint3D ( __l1.X+b1,__l1.Y+b1,__l1.Z+b1)) ;
-			__l1 = __oBody.Point3D ( __l1 ) ;
+			__l2 = __oBody.transformPoint ( __Global.GisPoint3D ( __l1.X-b1,__l1.Y-b1,__l1.Z-b1)) ;
+			__l3 = __oBody.transformPoint ( __Global.GisPoint3D ( __l1.X+b1,__l1.Y+b1,__l1.Z+b1)) ;
+			__l1 = __oBody.transformPoint ( __l1 ) ;
       // The centre is rebuilt as the midpoint of the two transformed corners offset by the radius,
       // so it matches the projected extent rather than the raw point from the preceding line.
       __l1 = __Global.GisPoint3D ( __l2.X+(__l3.X-__l2.X)/2,__l2.Y+(__l3.Y-__l2.Y)/2,__l2.Z+(__l3.Z-__l2.Z)/2) ;
@@ -398,107 +398,15 @@ namespace LorlaRel.NDK
 				MaxX = xc*LorlaRel.RTL.__Global.Cos(da);
 				MaxY = xc*LorlaRel.RTL.__Global.Sin(da);
 				// All outline points share the centre's Z, so the circle is flat at its elevation.
-				JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(__Global.GisPoint3D(__l1.X + MaxY,__l1.Y - MaxX,__l1.Z));
+				currentShape.AddPoint3D(__Global.GisPoint3D(__l1.X + MaxY,__l1.Y - MaxX,__l1.Z));
 				da = da+dr;
 
 			}
 
-				JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Unlock() ;
-			JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Layer = __oBody.GetLayer(__oLayer);
+				currentShape.Unlock() ;
+			currentShape.Layer = __oBody.getExtLayer(__oLayer);
 		}
 
-  		private void ReadPoint()
-		{
-			
-			DRAROVEL_LayerDXF __oBody = this ;
-
-			if (!LorlaRel.RTL.__Declarations.ldr56pzzz3aowvffhd(10476))
-			{
-				return;
-			}
-
-			DRAROVEL_Point3D __l1,__pt;
-			String __oLayer = null;
-
-			__pt = __Global.GisPoint3D (0,0,1);
-			__oBody.GetNextLine() ;
-
-			if (__oBody.TestVar(8,"") && !__oBody.SkipEntity(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL))
-				return;
-
-			__l1 = __Global.GisPoint3D (0,0,0,0) ;
-
-			JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG = __oBody.CreateShape(DRAROVEL_ShapeType.gisShapeTypePoint, DRAROVEL_DimensionType.gisDimensionTypeZ);
-			JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Lock(DRAROVEL_Lock.gisLockProjection);
-			JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPart() ;
-			JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482712),LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482732));
-
-			while ( (!LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH) && ( !__oBody.TestVar(0,"")) )
-			{
-        if (__oBody.TestVar(5,""))	// Handle
-				{
-					JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482746), AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
-				}
-				else if (__oBody.TestVar(8,""))	// Layer
-				{
-          __oLayer = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL ;
-
-          // workaround to easy change color by Layer: ByBlock
-          if (__oLayer == LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482770))
-            __oLayer = CHOJFLIFHIBGHJPILJIKIKNEBLJAEBJKGBMN ;
-
-					JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482776), __oLayer);
-          __oBody.UpdateSettings(__oLayer, 0);
-        }
-				else if (__oBody.TestVar(62,""))	// Color
-				{
-          __oBody.UpdateSettings("", LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL));
-				}
-				else if (__oBody.TestVar(10,""))
-				{
-					__l1.X = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
-				}
-				else if (__oBody.TestVar(20,""))
-				{
-					__l1.Y = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
-				}
-				else if (__oBody.TestVar(30,""))
-				{
-					__l1.Z = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
-					JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482798), __l1.Z);
-				}
-				else if (__oBody.TestVar(210,""))
-				{
-					__pt.X = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
-				}
-				else if (__oBody.TestVar(220,""))
-				{
-					__pt.Y = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
-				}
-				else if (__oBody.TestVar(230,""))
-				{
-					__pt.Z = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
-				}
-				else if (__oBody.TestVar(1001, LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482828)))
-				{
-					// ReadAttrib consumes the extended data lines itself, so the loop continues
-					// without calling GetNextLine and the next code is not skipped.
-					__oBody.ReadAttrib();
-					continue ;
-				}
-
-				__oBody.GetNextLine() ;
-			}
-
-			// The point is transformed by Point3D only after the extrusion is known, so codes 210
-			// to 230 affect it even when they follow the coordinates.
-			__oBody.ReadExtrusion(__pt);
-
-			JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(__oBody.Point3D (__l1));
-				JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Unlock() ;
-
-			JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Layer = __oBody.GetLayer(__oLayer);
-		}
   }
 
 }

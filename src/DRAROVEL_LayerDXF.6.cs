@@ -38,7 +38,7 @@ namespace LorlaRel.NDK
 			int count;
 			// Used as the extrusion when groups 210, 220 and 230 are absent.
 			DRAROVEL_Point3D extrusion = __Global.GisPoint3D(0, 0, 1);
-			JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG = null;
+			currentShape = null;
 			flags = 0;
 			handle = "";
 			layerName = "";
@@ -48,123 +48,123 @@ namespace LorlaRel.NDK
 			countN = 0;
 			densityM = 0;
 			densityN = 0;
-			CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM = null;
-			EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE = null;
+			vertexBuffer = null;
+			faceIndices = null;
 			// Returns before reading anything further when group 8 is current and the check on its
 			// value fails.
-			if (layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(8, "") && !layer.CMPKDPEMOJFPMJPFNOIIJAMAGBHHGFGJBOGK(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL))
+			if (layer.GIS_LAYERDXF_FLAG1(8, "") && !layer.isLayerVisible(currentValue))
 			{
 				return ;
 			}
-			layer.GCHFJDFGLOAMFFDHCMHPMEALFOLLFLFCEEPE();
+			layer.GIS_LAYERDXF_FLAG2();
 			// Header loop. Each recognised group overwrites the previous value, so a repeated code
 			// keeps the last one.
 			while (true)
 			{
-				if (LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH || layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(0, ""))
+				if (isEof || layer.GIS_LAYERDXF_FLAG1(0, ""))
 				{
 					break;
 				}
-				if (layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(5, ""))
+				if (layer.GIS_LAYERDXF_FLAG1(5, ""))
 				{
-					handle = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL;
+					handle = currentValue;
 				}
-				else if (layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(8, ""))
+				else if (layer.GIS_LAYERDXF_FLAG1(8, ""))
 				{
-					layerName = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL;
+					layerName = currentValue;
 					// A layer name equal to this string is replaced by the value of
-					// CHOJFLIFHIBGHJPILJIKIKNEBLJAEBJKGBMN.
+					// this.layerName (the layer of the enclosing INSERT).
 					if (layerName == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(483200))
 					{
-						layerName = CHOJFLIFHIBGHJPILJIKIKNEBLJAEBJKGBMN;
+						layerName = this.layerName;
 					}
 				}
-				else if (layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(62, ""))
+				else if (layer.GIS_LAYERDXF_FLAG1(62, ""))
 				{
-					color = LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					color = LorlaRel.RTL.__Global.StrToInt(currentValue);
 				}
-				else if (layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(6, ""))
+				else if (layer.GIS_LAYERDXF_FLAG1(6, ""))
 				{
-					lineType = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL;
+					lineType = currentValue;
 				}
-				else if (layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(370, ""))
+				else if (layer.GIS_LAYERDXF_FLAG1(370, ""))
 				{
-					lineWeight = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL;
+					lineWeight = currentValue;
 				}
-				else if (layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(30, ""))
+				else if (layer.GIS_LAYERDXF_FLAG1(30, ""))
 				{
-					elevation = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					elevation = __Global.DotStrToFloat(currentValue);
 				}
-				else if (layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(210, ""))
+				else if (layer.GIS_LAYERDXF_FLAG1(210, ""))
 				{
-					extrusion.X = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					extrusion.X = __Global.DotStrToFloat(currentValue);
 				}
-				else if (layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(220, ""))
+				else if (layer.GIS_LAYERDXF_FLAG1(220, ""))
 				{
-					extrusion.Y = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					extrusion.Y = __Global.DotStrToFloat(currentValue);
 				}
-				else if (layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(230, ""))
+				else if (layer.GIS_LAYERDXF_FLAG1(230, ""))
 				{
-					extrusion.Z = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					extrusion.Z = __Global.DotStrToFloat(currentValue);
 				}
-				else if (layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(70, ""))
+				else if (layer.GIS_LAYERDXF_FLAG1(70, ""))
 				{
-					flags = LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					flags = LorlaRel.RTL.__Global.StrToInt(currentValue);
 				}
-				else if (layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(71, ""))
+				else if (layer.GIS_LAYERDXF_FLAG1(71, ""))
 				{
-					countM = LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					countM = LorlaRel.RTL.__Global.StrToInt(currentValue);
 				}
-				else if (layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(72, ""))
+				else if (layer.GIS_LAYERDXF_FLAG1(72, ""))
 				{
-					countN = LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					countN = LorlaRel.RTL.__Global.StrToInt(currentValue);
 				}
-				else if (layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(73, ""))
+				else if (layer.GIS_LAYERDXF_FLAG1(73, ""))
 				{
-					densityM = LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					densityM = LorlaRel.RTL.__Global.StrToInt(currentValue);
 				}
-				else if (layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(74, ""))
+				else if (layer.GIS_LAYERDXF_FLAG1(74, ""))
 				{
-					densityN = LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					densityN = LorlaRel.RTL.__Global.StrToInt(currentValue);
 				}
-				else if (layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(1001, eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(483206)))
+				else if (layer.GIS_LAYERDXF_FLAG1(1001, eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(483206)))
 				{
-					layer.DCBKNFDJAFPEOIFKOLIDOEEHJLCLNPKDCOJP(extrusion, flags, handle, layerName, elevation, color, lineType, lineWeight);
-					layer.BFLKJIGPNGJFAAHEGCOAKICLMFAGGGPPCNBL();
+					layer.AddCircle(extrusion, flags, handle, layerName, elevation, color, lineType, lineWeight);
+					layer.doProcessATTRIB();
 				}
-				layer.GCHFJDFGLOAMFFDHCMHPMEALFOLLFLFCEEPE();
+				layer.GIS_LAYERDXF_FLAG2();
 			}
-			layer.OKODNEHJHEEPAGKBJNAGPINAIGGFICBEOIAP(extrusion);
+			layer.prepareOcsMatrix(extrusion);
 			// Reads vertex entities until group 0 carries the end string, or until
-			// LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH is set.
+			// isEof is set.
 			while (true)
 			{
-				if (LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH || layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(0, eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(483216)))
+				if (isEof || layer.GIS_LAYERDXF_FLAG1(0, eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(483216)))
 				{
 					break;
 				}
-				if (layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(0, eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(483232)))
+				if (layer.GIS_LAYERDXF_FLAG1(0, eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(483232)))
 				{
 					layer.ReadVertex(elevation);
 				}
 			}
 			// Skips the groups of the end entity up to the next group 0, so the caller resumes at
 			// the next entity.
-			layer.GCHFJDFGLOAMFFDHCMHPMEALFOLLFLFCEEPE();
+			layer.GIS_LAYERDXF_FLAG2();
 			while (true)
 			{
-				if (LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH || layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(0, ""))
+				if (isEof || layer.GIS_LAYERDXF_FLAG1(0, ""))
 				{
 					break;
 				}
-				layer.GCHFJDFGLOAMFFDHCMHPMEALFOLLFLFCEEPE();
+				layer.GIS_LAYERDXF_FLAG2();
 			}
 			// With no vertices read, no shape is built and only the null check below runs.
-			if ((CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM == null ? 0 : CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM.Length) > 0)
+			if ((vertexBuffer == null ? 0 : vertexBuffer.Length) > 0)
 			{
 				if ((flags & 16) != 0)
 				{
-					layer.DCBKNFDJAFPEOIFKOLIDOEEHJLCLNPKDCOJP(extrusion, flags, handle, layerName, elevation, color, lineType, lineWeight);
+					layer.AddCircle(extrusion, flags, handle, layerName, elevation, color, lineType, lineWeight);
 					// A nonzero 73/74 value replaces the 71/72 count for the grid size.
 					if (densityM != 0)
 					{
@@ -178,13 +178,13 @@ namespace LorlaRel.NDK
 					// keeps the product from overflowing int. For example, 10 vertices with countN
 					// 3 and countM 5 gives 15 > 10, so countM becomes 10 / 3 = 3 and only 9
 					// vertices are used.
-					if (countN > 0 && (long)countM * countN > CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM.Length)
+					if (countN > 0 && (long)countM * countN > vertexBuffer.Length)
 					{
-						countM = CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM.Length / countN;
+						countM = vertexBuffer.Length / countN;
 					}
 					// The whole grid goes into a single part made of consecutive two-point
 					// segments.
-					JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPart();
+					currentShape.AddPart();
 					for (row = 0;row <= countM - 1;row ++)
 					{
 						for (col = 0;col <= countN - 1;col ++)
@@ -194,102 +194,102 @@ namespace LorlaRel.NDK
 							// 1 is set.
 							if (row < countM - 1)
 							{
-								JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(layer.KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[row * countN + col]));
-								JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(layer.KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[(row + 1) * countN + col]));
+								currentShape.AddPoint3D(layer.transformPoint(vertexBuffer[row * countN + col]));
+								currentShape.AddPoint3D(layer.transformPoint(vertexBuffer[(row + 1) * countN + col]));
 							}
 							else if ((flags & 1) == 1)
 							{
-								JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(layer.KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[row * countN + col]));
-								JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(layer.KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[col]));
+								currentShape.AddPoint3D(layer.transformPoint(vertexBuffer[row * countN + col]));
+								currentShape.AddPoint3D(layer.transformPoint(vertexBuffer[col]));
 							}
 							// Same rule along a row: a segment to the next column, and from the
 							// last column back to column 0 only when flag bit 32 is set.
 							if (col < countN - 1)
 							{
-								JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(layer.KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[row * countN + col]));
-								JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(layer.KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[row * countN + col + 1]));
+								currentShape.AddPoint3D(layer.transformPoint(vertexBuffer[row * countN + col]));
+								currentShape.AddPoint3D(layer.transformPoint(vertexBuffer[row * countN + col + 1]));
 							}
 							else if ((flags & 32) == 32)
 							{
-								JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(layer.KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[row * countN + col]));
-								JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(layer.KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[row * countN]));
+								currentShape.AddPoint3D(layer.transformPoint(vertexBuffer[row * countN + col]));
+								currentShape.AddPoint3D(layer.transformPoint(vertexBuffer[row * countN]));
 							}
 						}
 					}
 				}
 				else if ((flags & 64) == 64)
 				{
-					layer.DCBKNFDJAFPEOIFKOLIDOEEHJLCLNPKDCOJP(extrusion, flags, handle, layerName, elevation, color, lineType, lineWeight);
-					for (index = 0;index <= (EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE == null ? 0 : EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE.Length) - 1;index ++)
+					layer.AddCircle(extrusion, flags, handle, layerName, elevation, color, lineType, lineWeight);
+					for (index = 0;index <= (faceIndices == null ? 0 : faceIndices.Length) - 1;index ++)
 					{
 						// A face record needs its first two indices to be nonzero, or it is
 						// skipped. Indices are 1-based. A negative index suppresses the edge that
 						// starts at it, and Abs is used where it only ends an edge. For example,
 						// (3, -4, 5, 0) draws 3→4, skips 4→5, and closes 5→3 because the fourth
 						// index is 0.
-						if (EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[index][0] == 0 || EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[index][1] == 0)
+						if (faceIndices[index][0] == 0 || faceIndices[index][1] == 0)
 						{
 							continue;
 						}
 						// Every index, including a zero fourth one, must lie within plus or minus
 						// the vertex count. Otherwise the record is dropped instead of indexing
 						// out of the array.
-						if (!layer.IsFaceVertexIndex(EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[index][0]) || !layer.IsFaceVertexIndex(EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[index][1]) || !layer.IsFaceVertexIndex(EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[index][2]) || !layer.IsFaceVertexIndex(EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[index][3]))
+						if (!layer.IsFaceVertexIndex(faceIndices[index][0]) || !layer.IsFaceVertexIndex(faceIndices[index][1]) || !layer.IsFaceVertexIndex(faceIndices[index][2]) || !layer.IsFaceVertexIndex(faceIndices[index][3]))
 						{
 							continue;
 						}
-						if (EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[index][0] > 0)
+						if (faceIndices[index][0] > 0)
 						{
-							JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPart();
-							JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(layer.KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[index][0] - 1]));
-							JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(layer.KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[LorlaRel.RTL.__Global.Abs(EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[index][1]) - 1]));
+							currentShape.AddPart();
+							currentShape.AddPoint3D(layer.transformPoint(vertexBuffer[faceIndices[index][0] - 1]));
+							currentShape.AddPoint3D(layer.transformPoint(vertexBuffer[LorlaRel.RTL.__Global.Abs(faceIndices[index][1]) - 1]));
 						}
-						if (EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[index][2] == 0)
+						if (faceIndices[index][2] == 0)
 						{
 							continue;
 						}
-						if (EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[index][1] > 0)
+						if (faceIndices[index][1] > 0)
 						{
-							JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPart();
-							JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(layer.KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[index][1] - 1]));
-							JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(layer.KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[LorlaRel.RTL.__Global.Abs(EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[index][2]) - 1]));
+							currentShape.AddPart();
+							currentShape.AddPoint3D(layer.transformPoint(vertexBuffer[faceIndices[index][1] - 1]));
+							currentShape.AddPoint3D(layer.transformPoint(vertexBuffer[LorlaRel.RTL.__Global.Abs(faceIndices[index][2]) - 1]));
 						}
 						// With no fourth index the face is a triangle, so the closing edge runs
 						// from the third vertex back to the first. Otherwise two more edges are
 						// added: 3→4 and 4→1.
-						if (EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[index][3] == 0)
+						if (faceIndices[index][3] == 0)
 						{
-							if (EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[index][2] > 0)
+							if (faceIndices[index][2] > 0)
 							{
-								JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPart();
-								JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(layer.KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[index][2] - 1]));
-								JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(layer.KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[LorlaRel.RTL.__Global.Abs(EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[index][0]) - 1]));
+								currentShape.AddPart();
+								currentShape.AddPoint3D(layer.transformPoint(vertexBuffer[faceIndices[index][2] - 1]));
+								currentShape.AddPoint3D(layer.transformPoint(vertexBuffer[LorlaRel.RTL.__Global.Abs(faceIndices[index][0]) - 1]));
 							}
 						}
 						else
 						{
-							if (EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[index][2] > 0)
+							if (faceIndices[index][2] > 0)
 							{
-								JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPart();
-								JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(layer.KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[index][2] - 1]));
-								JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(layer.KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[LorlaRel.RTL.__Global.Abs(EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[index][3]) - 1]));
+								currentShape.AddPart();
+								currentShape.AddPoint3D(layer.transformPoint(vertexBuffer[faceIndices[index][2] - 1]));
+								currentShape.AddPoint3D(layer.transformPoint(vertexBuffer[LorlaRel.RTL.__Global.Abs(faceIndices[index][3]) - 1]));
 							}
-							if (EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[index][3] > 0)
+							if (faceIndices[index][3] > 0)
 							{
-								JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPart();
-								JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(layer.KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[index][3] - 1]));
-								JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(layer.KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[LorlaRel.RTL.__Global.Abs(EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[index][0]) - 1]));
+								currentShape.AddPart();
+								currentShape.AddPoint3D(layer.transformPoint(vertexBuffer[faceIndices[index][3] - 1]));
+								currentShape.AddPoint3D(layer.transformPoint(vertexBuffer[LorlaRel.RTL.__Global.Abs(faceIndices[index][0]) - 1]));
 							}
 						}
 					}
 				}
 				else
 				{
-					layer.DCBKNFDJAFPEOIFKOLIDOEEHJLCLNPKDCOJP(extrusion, flags, handle, layerName, elevation, color, lineType, lineWeight);
+					layer.AddCircle(extrusion, flags, handle, layerName, elevation, color, lineType, lineWeight);
 					// A line uses one part holding every vertex in order.
-					JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPart();
+					currentShape.AddPart();
 					index = 0;
-					count = CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM == null ? 0 : CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM.Length;
+					count = vertexBuffer == null ? 0 : vertexBuffer.Length;
 					while (true)
 					{
 						if (index >= count)
@@ -300,21 +300,21 @@ namespace LorlaRel.NDK
 						// point. A nonzero M is handed over together with the following vertex.
 						// The last vertex has no successor, so it is always added as a plain
 						// point.
-						if (CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[index].M == 0)
+						if (vertexBuffer[index].M == 0)
 						{
-							JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(layer.KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[index]));
+							currentShape.AddPoint3D(layer.transformPoint(vertexBuffer[index]));
 							index ++;
 						}
 						else
 						{
 							if (index >= count - 1)
 							{
-								JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(layer.KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[index]));
+								currentShape.AddPoint3D(layer.transformPoint(vertexBuffer[index]));
 								index ++;
 							}
 							else
 							{
-								layer.GNKOGMFGKCMJBBIMMPJOBDNJFGPMIJBNBOOG(CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[index], CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[index + 1]);
+								layer.AddBulgeArc(vertexBuffer[index], vertexBuffer[index + 1]);
 								index ++;
 							}
 						}
@@ -323,18 +323,18 @@ namespace LorlaRel.NDK
 			}
 			// Skipped when no branch above assigned a shape, for example with an empty vertex
 			// list.
-			if (JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG != null)
+			if (currentShape != null)
 			{
-				JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Unlock();
+				currentShape.Unlock();
 				// The layer is assigned last, using the name after the substitution made in the
 				// header loop.
-				JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Layer = layer.LLCFPFDHEOMOGMHJEDNOEKEOLEKOKFPDDNGI(layerName);
+				currentShape.Layer = layer.getExtLayer(layerName);
 			}
 		}
 
 		/// <summary>
 		/// Reads one vertex entity up to the next group 0 and appends it to
-		/// CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM. Its optional 71 to 74 groups go into the newest
+		/// vertexBuffer. Its optional 71 to 74 groups go into the newest
 		/// face record.
 		/// </summary>
 		void ReadVertex(double elevation)
@@ -344,90 +344,90 @@ namespace LorlaRel.NDK
 			{
 				return ;
 			}
-			layer.GCHFJDFGLOAMFFDHCMHPMEALFOLLFLFCEEPE();
+			layer.GIS_LAYERDXF_FLAG2();
 			// All coordinates start at 0, so any of groups 10, 20, 30 or 42 that is absent leaves
 			// 0 in place.
 			DRAROVEL_Point3D vertex = __Global.GisPoint3D(0, 0, 0, 0);
 			while (true)
 			{
-				if (LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH || layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(0, ""))
+				if (isEof || layer.GIS_LAYERDXF_FLAG1(0, ""))
 				{
 					break;
 				}
-				if (layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(10, ""))
+				if (layer.GIS_LAYERDXF_FLAG1(10, ""))
 				{
-					vertex.X = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					vertex.X = __Global.DotStrToFloat(currentValue);
 				}
-				else if (layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(20, ""))
+				else if (layer.GIS_LAYERDXF_FLAG1(20, ""))
 				{
-					vertex.Y = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					vertex.Y = __Global.DotStrToFloat(currentValue);
 				}
-				else if (layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(30, ""))
+				else if (layer.GIS_LAYERDXF_FLAG1(30, ""))
 				{
-					vertex.Z = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					vertex.Z = __Global.DotStrToFloat(currentValue);
 				}
-				else if (layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(42, ""))
+				else if (layer.GIS_LAYERDXF_FLAG1(42, ""))
 				{
 					// If group 42 fails to parse, M stays 0 and the vertex is treated as a plain
 					// point.
 					try
 					{
-						vertex.M = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+						vertex.M = __Global.DotStrToFloat(currentValue);
 					}
 					catch (global::System.Exception)
 					{
 					}
 				}
-				else if (layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(70, ""))
+				else if (layer.GIS_LAYERDXF_FLAG1(70, ""))
 				{
-					int vertexFlags = LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					int vertexFlags = LorlaRel.RTL.__Global.StrToInt(currentValue);
 					if ((vertexFlags & 64) == 0)
 					{
 						// A new four-slot face record is appended only when the vertex flags lack
 						// bit 64. Groups 71 to 74 then fill the newest record; if no record exists
 						// yet, they are ignored.
-						LorlaRel.RTL.__Global.SetLength<int>(ref EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE, (EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE == null ? 0 : EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE.Length) + 1, 4);
+						LorlaRel.RTL.__Global.SetLength<int>(ref faceIndices, (faceIndices == null ? 0 : faceIndices.Length) + 1, 4);
 					}
 				}
-				else if (layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(71, ""))
+				else if (layer.GIS_LAYERDXF_FLAG1(71, ""))
 				{
-					if (EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE != null && EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE.Length > 0)
+					if (faceIndices != null && faceIndices.Length > 0)
 					{
-						EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE.Length - 1][0] = LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+						faceIndices[faceIndices.Length - 1][0] = LorlaRel.RTL.__Global.StrToInt(currentValue);
 					}
 				}
-				else if (layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(72, ""))
+				else if (layer.GIS_LAYERDXF_FLAG1(72, ""))
 				{
-					if (EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE != null && EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE.Length > 0)
+					if (faceIndices != null && faceIndices.Length > 0)
 					{
-						EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE.Length - 1][1] = LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+						faceIndices[faceIndices.Length - 1][1] = LorlaRel.RTL.__Global.StrToInt(currentValue);
 					}
 				}
-				else if (layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(73, ""))
+				else if (layer.GIS_LAYERDXF_FLAG1(73, ""))
 				{
-					if (EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE != null && EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE.Length > 0)
+					if (faceIndices != null && faceIndices.Length > 0)
 					{
-						EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE.Length - 1][2] = LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+						faceIndices[faceIndices.Length - 1][2] = LorlaRel.RTL.__Global.StrToInt(currentValue);
 					}
 				}
-				else if (layer.AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH(74, ""))
+				else if (layer.GIS_LAYERDXF_FLAG1(74, ""))
 				{
-					if (EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE != null && EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE.Length > 0)
+					if (faceIndices != null && faceIndices.Length > 0)
 					{
-						EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE[EINHJHKIDLFFDMFOMHBHIPCAIEJGIPNBIKAE.Length - 1][3] = LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+						faceIndices[faceIndices.Length - 1][3] = LorlaRel.RTL.__Global.StrToInt(currentValue);
 					}
 				}
-				layer.GCHFJDFGLOAMFFDHCMHPMEALFOLLFLFCEEPE();
+				layer.GIS_LAYERDXF_FLAG2();
 			}
-			LorlaRel.RTL.__Global.SetLength<DRAROVEL_Point3D>(ref CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM, (CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM == null ? 0 : CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM.Length) + 1);
-			CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM.Length - 1] = vertex;
+			LorlaRel.RTL.__Global.SetLength<DRAROVEL_Point3D>(ref vertexBuffer, (vertexBuffer == null ? 0 : vertexBuffer.Length) + 1);
+			vertexBuffer[vertexBuffer.Length - 1] = vertex;
 			// Sets M on the stored element again after the whole vertex has been assigned.
-			CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM.Length - 1].M = vertex.M;
+			vertexBuffer[vertexBuffer.Length - 1].M = vertex.M;
 			// A nonzero polyline elevation replaces the vertex's own Z. When the elevation is 0,
 			// the Z read from group 30 is kept.
 			if (elevation != 0)
 			{
-				CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM[CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM.Length - 1].Z = elevation;
+				vertexBuffer[vertexBuffer.Length - 1].Z = elevation;
 			}
 		}
 
@@ -436,7 +436,7 @@ namespace LorlaRel.NDK
 		/// </summary>
 		private bool IsFaceVertexIndex(int value)
 		{
-			int count = CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM == null ? 0 : CBFBDHCOHBFMMKGJFNCLDOFLPFCDJIAGDIHM.Length;
+			int count = vertexBuffer == null ? 0 : vertexBuffer.Length;
 			// The bounds are inclusive on both sides, so 0 and negative indices within the count
 			// pass. Callers handle 0 themselves.
 			return value >= -count && value <= count;

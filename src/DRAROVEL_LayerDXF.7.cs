@@ -24,7 +24,7 @@ namespace LorlaRel.NDK
 			lineType = null;
 			lineWeight = null;
 
-			JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG = null;
+			currentShape = null;
 			flags = 0;
 			handle = "";
 			layerName = "";
@@ -32,41 +32,41 @@ namespace LorlaRel.NDK
 			elevation = 0;
 			i = 0;
 
-			readPair(
+			GIS_LAYERDXF_FLAG2(
 			);
 
 			// The first pair is read before the loop. When it is a layer name that the filter
 			// rejects, the whole entity is dropped before any shape is created.
 			if (
-				  ( this.isPair(8,"") )
+				  ( this.GIS_LAYERDXF_FLAG1(8,"") )
 				  &&
-				  ( !(this.isLayerAccepted(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL)) )
+				  ( !(this.isLayerVisible(currentValue)) )
 			   )
 				return;
 
 			// Reading stops at the next group 0, which starts the next entity, or when the end
 			// flag is set. That group 0 pair is left as the current pair for the caller.
-			while ( !(LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH) && !(this.isPair(0,"")) )
+			while ( !(isEof) && !(this.GIS_LAYERDXF_FLAG1(0,"")) )
 			{
-				if ( isPair(5,"") )
-					handle = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL;
-				else if ( isPair(8,"") )
+				if ( GIS_LAYERDXF_FLAG1(5,"") )
+					handle = currentValue;
+				else if ( GIS_LAYERDXF_FLAG1(8,"") )
 				{
-					layerName = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL;
+					layerName = currentValue;
 					// A layer name equal to this special value is replaced by a field value before
 					// it is stored.
 					if ( layerName == Protector.Runtime.GetString(483248) )
-						layerName = CHOJFLIFHIBGHJPILJIKIKNEBLJAEBJKGBMN;
+						layerName = this.layerName;
 				}
-				else if ( isPair(62,"") )
-					color = LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
-				else if ( isPair(6,"") )
-					lineType = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL;
-				else if ( isPair(370,"") )
-					lineWeight = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL;
-				else if ( isPair(70,"") )
-					flags = LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
-				else if ( isPair(10,"") )
+				else if ( GIS_LAYERDXF_FLAG1(62,"") )
+					color = LorlaRel.RTL.__Global.StrToInt(currentValue);
+				else if ( GIS_LAYERDXF_FLAG1(6,"") )
+					lineType = currentValue;
+				else if ( GIS_LAYERDXF_FLAG1(370,"") )
+					lineWeight = currentValue;
+				else if ( GIS_LAYERDXF_FLAG1(70,"") )
+					flags = LorlaRel.RTL.__Global.StrToInt(currentValue);
+				else if ( GIS_LAYERDXF_FLAG1(10,"") )
 				{
 					// Each group 10 opens a new vertex. The group 20 and 42 values that follow are
 					// written into that vertex, so they must come after their 10. A 20 or 42
@@ -75,48 +75,48 @@ namespace LorlaRel.NDK
 
 					LorlaRel.RTL.__Global.SetLength( ref points, i );
 
-					points[i - 1].X = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					points[i - 1].X = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 					// Z takes the elevation known at this moment. Group 38 sets the elevation only
 					// for vertices that come after it; earlier vertices keep the value they
 					// already had.
 					points[i - 1].Z = elevation;
 				}
-				else if ( isPair(20,"") )
+				else if ( GIS_LAYERDXF_FLAG1(20,"") )
 				{
-					points[i - 1].Y = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					points[i - 1].Y = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( isPair(38,"") )
+				else if ( GIS_LAYERDXF_FLAG1(38,"") )
 				{
-					elevation = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					elevation = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( isPair(42,"") )
+				else if ( GIS_LAYERDXF_FLAG1(42,"") )
 				{
-					points[i - 1].M = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					points[i - 1].M = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( isPair(210,"") )
+				else if ( GIS_LAYERDXF_FLAG1(210,"") )
 				{
-					extrusion.X = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					extrusion.X = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( isPair(220,"") )
+				else if ( GIS_LAYERDXF_FLAG1(220,"") )
 				{
-					extrusion.Y = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					extrusion.Y = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( isPair(230,"") )
+				else if ( GIS_LAYERDXF_FLAG1(230,"") )
 				{
-					extrusion.Z = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					extrusion.Z = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( isPair(1001,Protector.Runtime.GetString(483254)) )
+				else if ( GIS_LAYERDXF_FLAG1(1001,Protector.Runtime.GetString(483254)) )
 				{
-					// A shape is created as soon as the extended data group appears, and the pairs
-					// of that block are skipped. The shape is created again after the loop, with
-					// the same arguments.
-					createPolylineShape(flags,handle,layerName,elevation,color,lineType,lineWeight);
+					// A shape is created as soon as the extended data group appears, so that the
+					// "name=value" pairs of that block are stored in its fields. The same call after
+					// the loop then finds the shape open and creates none.
+					AddCircleOrArc(flags,handle,layerName,elevation,color,lineType,lineWeight);
 
-					skipExtendedData(
+					doProcessATTRIB(
 					);
 				}
 
-				readPair(
+				GIS_LAYERDXF_FLAG2(
 				);
 			}// while
 
@@ -129,10 +129,10 @@ namespace LorlaRel.NDK
 				points[points.Length - 1] = points[0];
 			}
 
-			createPolylineShape(flags,handle,layerName,elevation,color,lineType,lineWeight);
-			if ( JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG != null )
+			AddCircleOrArc(flags,handle,layerName,elevation,color,lineType,lineWeight);
+			if ( currentShape != null )
 			{
-				setExtrusion(extrusion);
+				prepareOcsMatrix(extrusion);
 				// j advances by one in every branch, so each vertex is visited once. A vertex with
 				// a nonzero bulge in M is expanded to an arc towards the next vertex, and a bulge
 				// on the last vertex is added as a plain point.
@@ -142,26 +142,26 @@ namespace LorlaRel.NDK
 					{
 						if ( !( ( points!=null?points.Length:0 ) > j + 1 ) )
 						{
-							JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(toWorld(points[j]));
+							currentShape.AddPoint3D(transformPoint(points[j]));
 							j++;
 						}
 						else
 						{
-							addBulgeSegment(points[j],points[j+1]);
+							AddBulgeArc(points[j],points[j+1]);
 							j++;
 						}
 					}
 					else
 					{
-						JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(toWorld(points[j]));
+						currentShape.AddPoint3D(transformPoint(points[j]));
 						j++;
 					}
 				}
 
-				JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Unlock(
+				currentShape.Unlock(
 				);
 
-				JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Layer = findSubLayer(layerName);
+				currentShape.Layer = getExtLayer(layerName);
 			}
 			if (points != null) points = null;
 		}
@@ -183,89 +183,89 @@ namespace LorlaRel.NDK
 			lineType = null;
 			lineWeight = null;
 
-			JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG = null;
+			currentShape = null;
 			handle = "";
 			layerName = "";
 			color = 0;
 			elevation = 0;
 			i = 0;
 
-			readPair(
+			GIS_LAYERDXF_FLAG2(
 			);
 
 			if (
-				  ( this.isPair(8,"") )
+				  ( this.GIS_LAYERDXF_FLAG1(8,"") )
 				  &&
-				  ( !(this.isLayerAccepted(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL)) )
+				  ( !(this.isLayerVisible(currentValue)) )
 			   )
 				return;
 
-			while ( !(LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH) && !(this.isPair(0,"")) )
+			while ( !(isEof) && !(this.GIS_LAYERDXF_FLAG1(0,"")) )
 			{
-				if ( isPair(5,"") )
-					handle = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL;
-				else if ( isPair(8,"") )
+				if ( GIS_LAYERDXF_FLAG1(5,"") )
+					handle = currentValue;
+				else if ( GIS_LAYERDXF_FLAG1(8,"") )
 				{
-					layerName = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL;
+					layerName = currentValue;
 					if ( layerName == Protector.Runtime.GetString(483264) )
-						layerName = CHOJFLIFHIBGHJPILJIKIKNEBLJAEBJKGBMN;
+						layerName = this.layerName;
 				}
-				else if ( isPair(62,"") )
-					color = LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
-				else if ( isPair(6,"") )
-					lineType = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL;
-				else if ( isPair(370,"") )
-					lineWeight = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL;
-				else if ( isPair(70,"") )
+				else if ( GIS_LAYERDXF_FLAG1(62,"") )
+					color = LorlaRel.RTL.__Global.StrToInt(currentValue);
+				else if ( GIS_LAYERDXF_FLAG1(6,"") )
+					lineType = currentValue;
+				else if ( GIS_LAYERDXF_FLAG1(370,"") )
+					lineWeight = currentValue;
+				else if ( GIS_LAYERDXF_FLAG1(70,"") )
 				{
 
 				}
-				else if ( isPair(10,"") )
+				else if ( GIS_LAYERDXF_FLAG1(10,"") )
 				{
 					i++;
 
 					LorlaRel.RTL.__Global.SetLength( ref points, i );
 
-					points[i - 1].X = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					points[i - 1].X = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( isPair(20,"") )
+				else if ( GIS_LAYERDXF_FLAG1(20,"") )
 				{
-					points[i - 1].Y = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					points[i - 1].Y = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( isPair(210,"") )
+				else if ( GIS_LAYERDXF_FLAG1(210,"") )
 				{
-					extrusion.X = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					extrusion.X = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( isPair(220,"") )
+				else if ( GIS_LAYERDXF_FLAG1(220,"") )
 				{
-					extrusion.Y = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					extrusion.Y = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( isPair(230,"") )
+				else if ( GIS_LAYERDXF_FLAG1(230,"") )
 				{
-					extrusion.Z = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					extrusion.Z = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
 
-				readPair(
+				GIS_LAYERDXF_FLAG2(
 				);
 			} // while
 
 			// A shape is created only when at least one vertex was read.
 			if ( ( points!=null?points.Length:0 ) > 0 )
 			{
-				createLineShape(handle,layerName,elevation,color,lineType,lineWeight);
-				setExtrusion(extrusion);
+				AddHatch(handle,layerName,elevation,color,lineType,lineWeight);
+				prepareOcsMatrix(extrusion);
 				// The loop starts at index 1, so the first collected vertex is never added to the
 				// shape. When only one vertex was read, the shape is created and unlocked with no
 				// points.
 				for ( int j = 1 ; j < ( points!=null?points.Length:0 ) ; j++ )
 				{
-					JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(toWorld(points[j]));
+					currentShape.AddPoint3D(transformPoint(points[j]));
 				}
 
-				JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Unlock(
+				currentShape.Unlock(
 				);
 
-				JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Layer = findSubLayer(layerName);
+				currentShape.Layer = getExtLayer(layerName);
 			}
 			if (points != null) points = null;
 		}
@@ -300,7 +300,7 @@ namespace LorlaRel.NDK
 			radius = 0;
 
 			extrusion = LorlaRel.NDK.__Global.GisPoint3D( 0, 0, 1 );
-			JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG = null;
+			currentShape = null;
 			handle = "";
 			layerName = "";
 			color = 0;
@@ -315,69 +315,69 @@ namespace LorlaRel.NDK
 			pathCount = 0;
 			ignoreSeeds = false;
 
-			readPair(
+			GIS_LAYERDXF_FLAG2(
 			);
 
 			if (
-				  ( this.isPair(8,"") )
+				  ( this.GIS_LAYERDXF_FLAG1(8,"") )
 				  &&
-				  ( !(this.isLayerAccepted(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL)) )
+				  ( !(this.isLayerVisible(currentValue)) )
 			   )
 				return;
 
-			while ( !(LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH) && !(this.isPair(0,"")) )
+			while ( !(isEof) && !(this.GIS_LAYERDXF_FLAG1(0,"")) )
 			{
-				if ( isPair(5,"") )
-					handle = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL;
-				else if ( isPair(8,"") )
+				if ( GIS_LAYERDXF_FLAG1(5,"") )
+					handle = currentValue;
+				else if ( GIS_LAYERDXF_FLAG1(8,"") )
 				{
-					layerName = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL;
+					layerName = currentValue;
 					if ( layerName == Protector.Runtime.GetString(483270) )
-						layerName = CHOJFLIFHIBGHJPILJIKIKNEBLJAEBJKGBMN;
+						layerName = this.layerName;
 				}
-				else if ( isPair(62,"") )
-					color = LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
-				else if ( isPair(6,"") )
-					lineType = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL;
-				else if ( isPair(370,"") )
-					lineWeight = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL;
-				else if ( isPair(92,"") )     // boundary path type flag
+				else if ( GIS_LAYERDXF_FLAG1(62,"") )
+					color = LorlaRel.RTL.__Global.StrToInt(currentValue);
+				else if ( GIS_LAYERDXF_FLAG1(6,"") )
+					lineType = currentValue;
+				else if ( GIS_LAYERDXF_FLAG1(370,"") )
+					lineWeight = currentValue;
+				else if ( GIS_LAYERDXF_FLAG1(92,"") )     // boundary path type flag
 				{
 					// The polygon shape is created by the first boundary path, so a hatch with no
 					// group 92 yields no shape. Each later 92 first flushes the path collected
 					// before it, then resets the vertex counts for the new path.
 					if ( firstPath )
 					{
-						createShape(DRAROVEL_ShapeType.gisShapeTypePolygon,handle,layerName,elevation,color,lineType,lineWeight);
-						setExtrusion(extrusion);
+						AddShape(DRAROVEL_ShapeType.gisShapeTypePolygon,handle,layerName,elevation,color,lineType,lineWeight);
+						prepareOcsMatrix(extrusion);
 						firstPath = false;
 					}
 					pathCount++;
 					// pathFlags stays at -1 until the first 92 arrives, so nothing is flushed
 					// before there is a path to flush.
 					if ( pathFlags > -1 )
-						addHatchBoundary(true,isPolylinePath,startPoints,edgeType,endPoints,startAngle,endAngle,arcCenter,radius,ref axisEnd,ellipseCenter);
-					pathFlags = LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+						AddPointInHatch(true,isPolylinePath,startPoints,edgeType,endPoints,startAngle,endAngle,arcCenter,radius,ref axisEnd,ellipseCenter);
+					pathFlags = LorlaRel.RTL.__Global.StrToInt(currentValue);
 					// Bit 2 of the path flags marks a polyline path. For such a path, group 72 is
 					// ignored, so the edge type stays at the last value it had.
 					isPolylinePath = ((pathFlags & 2)) == 2;
 					startCount = 0;
 					endCount = 0;
 				}
-				else if ( isPair(93,"") )
-					vertexLimit = LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL) + 1;
-				else if ( isPair(72,"") )     // edge type
+				else if ( GIS_LAYERDXF_FLAG1(93,"") )
+					vertexLimit = LorlaRel.RTL.__Global.StrToInt(currentValue) + 1;
+				else if ( GIS_LAYERDXF_FLAG1(72,"") )     // edge type
 				{
 					if ( !(isPolylinePath) )
-						edgeType = LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+						edgeType = LorlaRel.RTL.__Global.StrToInt(currentValue);
 				}
-				else if ( isPair(75,"") )
+				else if ( GIS_LAYERDXF_FLAG1(75,"") )
 					ignoreSeeds = true;
-				else if ( isPair(98,"") )
+				else if ( GIS_LAYERDXF_FLAG1(98,"") )
 				{
 					ignoreSeeds = true;
 				}
-				else if ( isPair(10,"") )
+				else if ( GIS_LAYERDXF_FLAG1(10,"") )
 				{
 					if ( !(ignoreSeeds) )
 					{
@@ -388,15 +388,15 @@ namespace LorlaRel.NDK
 						{
 							startCount++;
 							LorlaRel.RTL.__Global.SetLength( ref startPoints, startCount );
-							startPoints[startCount - 1].X = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+							startPoints[startCount - 1].X = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 						}
 						if ( edgeType == 2 )
-							arcCenter.X = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+							arcCenter.X = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 						if ( edgeType == 3 )
-							ellipseCenter.X = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+							ellipseCenter.X = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 					}
 				}
-				else if ( isPair(20,"") )
+				else if ( GIS_LAYERDXF_FLAG1(20,"") )
 				{
 					if ( !(ignoreSeeds) )
 					{
@@ -404,72 +404,72 @@ namespace LorlaRel.NDK
 						// on the vertex that the preceding X created.
 						if ( pathFlags > -1 && !(startCount > vertexLimit + 1) && edgeType < 2 )
 						{
-							startPoints[startCount - 1].Y = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+							startPoints[startCount - 1].Y = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 						}
 						if ( edgeType == 2 )
-							arcCenter.Y = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+							arcCenter.Y = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 						if ( edgeType == 3 )
-							ellipseCenter.Y = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+							ellipseCenter.Y = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 					}
 				}
-				else if ( isPair(11,"") )
+				else if ( GIS_LAYERDXF_FLAG1(11,"") )
 				{
 					if ( pathFlags > -1 && !(endCount > vertexLimit) && edgeType < 2 )
 					{
 						endCount++;
 						LorlaRel.RTL.__Global.SetLength( ref endPoints, endCount );
-						endPoints[endCount - 1].X = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+						endPoints[endCount - 1].X = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 					}
 					if ( edgeType == 3 )
-						axisEnd.X = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+						axisEnd.X = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( isPair(21,"") )
+				else if ( GIS_LAYERDXF_FLAG1(21,"") )
 				{
 					if ( pathFlags > -1 && !(endCount > vertexLimit + 1) && edgeType < 2 )
 					{
-						endPoints[endCount - 1].Y = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+						endPoints[endCount - 1].Y = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 					}
 					if ( edgeType == 3 )
-						axisEnd.Y = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+						axisEnd.Y = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( isPair(40,"") )
-					radius = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
-				else if ( isPair(50,"") )
-					startAngle = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
-				else if ( isPair(51,"") )
-					endAngle = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
-				else if ( isPair(42,"") )     // bulge
+				else if ( GIS_LAYERDXF_FLAG1(40,"") )
+					radius = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
+				else if ( GIS_LAYERDXF_FLAG1(50,"") )
+					startAngle = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
+				else if ( GIS_LAYERDXF_FLAG1(51,"") )
+					endAngle = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
+				else if ( GIS_LAYERDXF_FLAG1(42,"") )     // bulge
 				{
 					// The bulge is stored in M of the last collected start vertex. This requires
 					// that a group 10 has already been read for the current path.
 					if ( pathFlags > -1 && !(startCount > vertexLimit + 1) )
-						startPoints[startCount - 1].M = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+						startPoints[startCount - 1].M = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( isPair(210,"") )
+				else if ( GIS_LAYERDXF_FLAG1(210,"") )
 				{
-					extrusion.X = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					extrusion.X = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( isPair(220,"") )
+				else if ( GIS_LAYERDXF_FLAG1(220,"") )
 				{
-					extrusion.Y = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					extrusion.Y = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( isPair(230,"") )
+				else if ( GIS_LAYERDXF_FLAG1(230,"") )
 				{
-					extrusion.Z = LorlaRel.NDK.__Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+					extrusion.Z = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
 
-				readPair(
+				GIS_LAYERDXF_FLAG2(
 				);
 			} // while
 			// The last path is flushed here only when a seed group was seen. Without groups 75 or
 			// 98, the final boundary path is never added.
 			if ( pathCount > 0 && ignoreSeeds )
-				addHatchBoundary(true,isPolylinePath,startPoints,edgeType,endPoints,startAngle,endAngle,arcCenter,radius,ref axisEnd,ellipseCenter);
-			if ( JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG != null )
+				AddPointInHatch(true,isPolylinePath,startPoints,edgeType,endPoints,startAngle,endAngle,arcCenter,radius,ref axisEnd,ellipseCenter);
+			if ( currentShape != null )
 			{
-				JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Unlock(
+				currentShape.Unlock(
 				);
-				JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Layer = findSubLayer(layerName);
+				currentShape.Layer = getExtLayer(layerName);
 			}
 		}
 
@@ -478,44 +478,44 @@ namespace LorlaRel.NDK
 		{
 			if (Protector.Runtime.IsBlocked(10508)) return;
 
-			readPair(
+			GIS_LAYERDXF_FLAG2(
 			);
 
 			// The line-type name read from the pair is mapped to a style value. Any name not in
 			// the list falls back to a default style.
-			if ( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL == Protector.Runtime.GetString(483276) )
-				DJBFKNKHNACEGCLEKLPGFMPHPAHCKKIBOANE = Protector.Runtime.GetString(483292);
-			else if ( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL == Protector.Runtime.GetString(483302) )
-				DJBFKNKHNACEGCLEKLPGFMPHPAHCKKIBOANE = Protector.Runtime.GetString(483318);
-			else if ( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL == Protector.Runtime.GetString(483342) )
-				DJBFKNKHNACEGCLEKLPGFMPHPAHCKKIBOANE = Protector.Runtime.GetString(483358);
-			else if ( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL == Protector.Runtime.GetString(483368) )
-				DJBFKNKHNACEGCLEKLPGFMPHPAHCKKIBOANE = Protector.Runtime.GetString(483384);
-			else if ( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL == Protector.Runtime.GetString(483394) )
-				DJBFKNKHNACEGCLEKLPGFMPHPAHCKKIBOANE = Protector.Runtime.GetString(483410);
-			else if ( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL == Protector.Runtime.GetString(483438) )
-				DJBFKNKHNACEGCLEKLPGFMPHPAHCKKIBOANE = Protector.Runtime.GetString(483454);
-			else if ( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL == Protector.Runtime.GetString(483482) )
-				DJBFKNKHNACEGCLEKLPGFMPHPAHCKKIBOANE = Protector.Runtime.GetString(483498);
-			else if ( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL == Protector.Runtime.GetString(483526) )
-				DJBFKNKHNACEGCLEKLPGFMPHPAHCKKIBOANE = Protector.Runtime.GetString(483542);
-			else if ( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL == Protector.Runtime.GetString(483570) )
-				DJBFKNKHNACEGCLEKLPGFMPHPAHCKKIBOANE = Protector.Runtime.GetString(483586);
-			else if ( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL == Protector.Runtime.GetString(483614) )
-				DJBFKNKHNACEGCLEKLPGFMPHPAHCKKIBOANE = Protector.Runtime.GetString(483630);
-			else if ( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL == Protector.Runtime.GetString(483658) )
-				DJBFKNKHNACEGCLEKLPGFMPHPAHCKKIBOANE = Protector.Runtime.GetString(483674);
-			else if ( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL == Protector.Runtime.GetString(483702) )
-				DJBFKNKHNACEGCLEKLPGFMPHPAHCKKIBOANE = Protector.Runtime.GetString(483718);
-			else if ( AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL == Protector.Runtime.GetString(483746) )
-				DJBFKNKHNACEGCLEKLPGFMPHPAHCKKIBOANE = Protector.Runtime.GetString(483762);
+			if ( currentValue == Protector.Runtime.GetString(483276) )
+				dxfVersion = Protector.Runtime.GetString(483292);
+			else if ( currentValue == Protector.Runtime.GetString(483302) )
+				dxfVersion = Protector.Runtime.GetString(483318);
+			else if ( currentValue == Protector.Runtime.GetString(483342) )
+				dxfVersion = Protector.Runtime.GetString(483358);
+			else if ( currentValue == Protector.Runtime.GetString(483368) )
+				dxfVersion = Protector.Runtime.GetString(483384);
+			else if ( currentValue == Protector.Runtime.GetString(483394) )
+				dxfVersion = Protector.Runtime.GetString(483410);
+			else if ( currentValue == Protector.Runtime.GetString(483438) )
+				dxfVersion = Protector.Runtime.GetString(483454);
+			else if ( currentValue == Protector.Runtime.GetString(483482) )
+				dxfVersion = Protector.Runtime.GetString(483498);
+			else if ( currentValue == Protector.Runtime.GetString(483526) )
+				dxfVersion = Protector.Runtime.GetString(483542);
+			else if ( currentValue == Protector.Runtime.GetString(483570) )
+				dxfVersion = Protector.Runtime.GetString(483586);
+			else if ( currentValue == Protector.Runtime.GetString(483614) )
+				dxfVersion = Protector.Runtime.GetString(483630);
+			else if ( currentValue == Protector.Runtime.GetString(483658) )
+				dxfVersion = Protector.Runtime.GetString(483674);
+			else if ( currentValue == Protector.Runtime.GetString(483702) )
+				dxfVersion = Protector.Runtime.GetString(483718);
+			else if ( currentValue == Protector.Runtime.GetString(483746) )
+				dxfVersion = Protector.Runtime.GetString(483762);
 			else
-				DJBFKNKHNACEGCLEKLPGFMPHPAHCKKIBOANE = Protector.Runtime.GetString(483790);
+				dxfVersion = Protector.Runtime.GetString(483790);
 
 			// When this flag is set, a suffix is appended to whichever style was chosen, including
 			// the default.
-			if ( AHCAEILKMFNOEINNPNJDOGMKLFAEBHNPPAAA )
-				DJBFKNKHNACEGCLEKLPGFMPHPAHCKKIBOANE += Protector.Runtime.GetString(483808);
+			if ( isBinary )
+				dxfVersion += Protector.Runtime.GetString(483808);
 		}
 		#endregion //Private
 	} // DRAROVEL_LayerDXF

@@ -32,7 +32,7 @@ namespace LorlaRel.NDK
             int iSection;
             string lName;
             int iFlags;
-            for (; !LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH &&
+            for (; !isEof &&
                 GIS_LAYERDXF_FLAG1(0, StringTable.eRBOVaylL(483826)
                 ) == false; )
             {
@@ -51,7 +51,7 @@ namespace LorlaRel.NDK
                         bool isOff = false;
                         if (GIS_LAYERDXF_FLAG1(2, ""))
                         {
-                            l1 = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL;
+                            l1 = currentValue;
                         } 
 
                         // Code 62 is the colour index. A negative value marks the layer as off,
@@ -59,11 +59,11 @@ namespace LorlaRel.NDK
                         // value.
                         if (GIS_LAYERDXF_FLAG1(62, ""))
                         {
-                            if (!__Global.IsStringEmpty(LorlaRel.RTL.__Global.Trim(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL)))
+                            if (!__Global.IsStringEmpty(LorlaRel.RTL.__Global.Trim(currentValue)))
                             {
-                                vLevel = LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+                                vLevel = LorlaRel.RTL.__Global.StrToInt(currentValue);
                             }
-                            MINOJFIEIAOJFAECCMGLJFCGJCFJMEGEMPLF.AddObject(l1, vLevel);
+                            layerColors.AddObject(l1, vLevel);
                             // This only affects the code 70 test below, so code 62 has to be read
                             // before code 70 for "off" to take effect.
                             if (vLevel < 0) isOff = true;
@@ -71,13 +71,13 @@ namespace LorlaRel.NDK
 
                         if (GIS_LAYERDXF_FLAG1(70, ""))
                         {
-                            if (!__Global.IsStringEmpty(LorlaRel.RTL.__Global.Trim(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL)))
+                            if (!__Global.IsStringEmpty(LorlaRel.RTL.__Global.Trim(currentValue)))
                             {
                                 // A flag value of 1 or 65, or a layer already marked off, is
                                 // stored as 0 (not shown). Any other non-empty value is stored as
                                 // 1. An empty value keeps the previous iSection.
-                                if (LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL) == 65 ||
-                                    LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL) == 1 || isOff)
+                                if (LorlaRel.RTL.__Global.StrToInt(currentValue) == 65 ||
+                                    LorlaRel.RTL.__Global.StrToInt(currentValue) == 1 || isOff)
                                 {
                                     iSection = 0;
                                 }
@@ -86,30 +86,30 @@ namespace LorlaRel.NDK
                                     iSection = 1;
                                 }
                             }
-                            IIJPMDHBNPBPGIJDEDLFNBDKIEKLMKCGNHGB.AddObject(l1, iSection);
+                            layerList.AddObject(l1, iSection);
                         } 
 
                         // Code 6 names the layer's line type. If the name was already collected by
                         // the line type table, its pattern index is stored for the layer;
                         // otherwise vCoords keeps its earlier value.
-                        if (GIS_LAYERDXF_FLAG1(6, "") && !__Global.IsStringEmpty(LorlaRel.RTL.__Global.Trim(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL)))
+                        if (GIS_LAYERDXF_FLAG1(6, "") && !__Global.IsStringEmpty(LorlaRel.RTL.__Global.Trim(currentValue)))
                         {
-                            lName = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL;
-                            if (KPJBDDPOIFEJNOMDNCHCEIKNCDOIFBBIECEC.Find(lName, ref l_idx))
+                            lName = currentValue;
+                            if (lineTypes.Find(lName, ref l_idx))
                             {
-                                vCoords = (int)KPJBDDPOIFEJNOMDNCHCEIKNCDOIFBBIECEC.get_Objects(l_idx);
+                                vCoords = (int)lineTypes.get_Objects(l_idx);
                             }
-                            MOHFLGEHBNMHDBJBCOFEAFPPOGGJJDOADJEP.AddObject(l1, vCoords);
+                            layerLineTypes.AddObject(l1, vCoords);
                         } 
 
                         // Code 370 is the line weight. An empty value keeps the previous iFlags.
                         if (GIS_LAYERDXF_FLAG1(370, ""))
                         {
-                            if (!__Global.IsStringEmpty(LorlaRel.RTL.__Global.Trim(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL)))
+                            if (!__Global.IsStringEmpty(LorlaRel.RTL.__Global.Trim(currentValue)))
                             {
-                                iFlags = LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+                                iFlags = LorlaRel.RTL.__Global.StrToInt(currentValue);
                             }
-                            EIPHKIPMBNIMHHJMHCCGHHGHNOMJPPLHICEP.AddObject(l1, iFlags);
+                            layerLineWeights.AddObject(l1, iFlags);
                         } 
 
                         GIS_LAYERDXF_FLAG2();
@@ -128,15 +128,15 @@ namespace LorlaRel.NDK
                     {
                         if (GIS_LAYERDXF_FLAG1(2, ""))
                         {
-                            l1 = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL;
+                            l1 = currentValue;
                         }
                         if (GIS_LAYERDXF_FLAG1(3, ""))
                         {
-                            lX = AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL;
+                            lX = currentValue;
                         }
                         if (GIS_LAYERDXF_FLAG1(73, ""))
                         {
-                            vLevel = LorlaRel.RTL.__Global.StrToInt(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+                            vLevel = LorlaRel.RTL.__Global.StrToInt(currentValue);
                             lCoords = new double[0];
 
                             // Reads up to vLevel element values, stopping early at the next entry
@@ -161,7 +161,7 @@ namespace LorlaRel.NDK
                                     // 4, and to 10 at index 8.
                                     Array.Resize(ref lCoords, Math.Min(vLevel, Math.Max(4, l_idx * 2)));
                                 }
-                                lCoords[l_idx] = __Global.DotStrToFloat(AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL);
+                                lCoords[l_idx] = __Global.DotStrToFloat(currentValue);
                             }
                             iCoords = 0;
                             // The pattern index is worked out only for a named line type with at
@@ -239,14 +239,14 @@ namespace LorlaRel.NDK
                                             }
                                         }
                                     }
-                                    KPJBDDPOIFEJNOMDNCHCEIKNCDOIFBBIECEC.AddObject(l1, iCoords);
+                                    lineTypes.AddObject(l1, iCoords);
                                 }
                                 { object _temp_oTkz = oTkz; __Global.FreeObject(ref _temp_oTkz); oTkz = (DRAROVEL_Tokenizer)_temp_oTkz; }
                                 // Both paths leave the entry loop once a code 73 group has been
                                 // handled.
                                 break;
                             }
-                            KPJBDDPOIFEJNOMDNCHCEIKNCDOIFBBIECEC.AddObject(l1, iCoords);
+                            lineTypes.AddObject(l1, iCoords);
                             break;
                         }
                         GIS_LAYERDXF_FLAG2();
@@ -275,7 +275,7 @@ namespace LorlaRel.NDK
             double r = 0d, sa = 0d, ea = 0d, r2 = 0d, h2 = 0d;
             // Turns a polyline bulge between two vertices into points of the current shape. When
             // no arc can be formed, the two vertices are joined by a straight line.
-            if (T_Polyline.CalculateBulge(JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG, pt1, pt2,
+            if (T_Polyline.CalculateBulge(currentShape, pt1, pt2,
                 ref pp, ref r, ref r2, ref sa, ref ea, ref h2))
             {
                 double raznica = LorlaRel.RTL.__Global.Abs(ea - sa);
@@ -285,16 +285,16 @@ namespace LorlaRel.NDK
                 double stepArc = Math.PI / 2 / mixi;
                 if (raznica + 1e-15 < stepArc)
                 {
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(pt1));
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(pt2));
+                    currentShape.AddPoint3D(transformPoint(pt1));
+                    currentShape.AddPoint3D(transformPoint(pt2));
                     return;
                 }
-                EONJFDNKHIOPGJCMNKDILFGJKKFGKCPJBIJA(pp, r, r2, sa, ea, h2, 90);
+                DrawPoint3DInEllipse(pp, r, r2, sa, ea, h2, 90);
             }
             else // just line
             {
-                JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(pt1));
-                JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(pt2));
+                currentShape.AddPoint3D(transformPoint(pt1));
+                currentShape.AddPoint3D(transformPoint(pt2));
             }
         }
 
@@ -329,7 +329,7 @@ namespace LorlaRel.NDK
 
             // Adding 4π before the modulo keeps the argument positive for sweeps down to -4π, so
             // arcA lies in [0, 2π).
-            double arcA = PDHABBFCNEIIJLKNCGDJOIJKJFLGEOIAPNIL(endAng - startAng + 4 * Math.PI, 2 * Math.PI);
+            double arcA = ModAngle(endAng - startAng + 4 * Math.PI, 2 * Math.PI);
 
             // A difference that is an exact multiple of 2π becomes 0 after the modulo. When the
             // angles differ, this is treated as a full turn.
@@ -349,8 +349,8 @@ namespace LorlaRel.NDK
             { // make line
                 DRAROVEL_Point3D ptA = __Global.GisPoint3D(a * LorlaRel.RTL.__Global.Cos(startAng) + ptc.X, b * LorlaRel.RTL.__Global.Sin(startAng) + ptc.Y, ptc.Z);
                 DRAROVEL_Point3D ptB = __Global.GisPoint3D(a * LorlaRel.RTL.__Global.Cos(startAng + ang) + ptc.X, b * LorlaRel.RTL.__Global.Sin(startAng + ang) + ptc.Y, ptc.Z);
-                JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(ptA));
-                JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(ptB));
+                currentShape.AddPoint3D(transformPoint(ptA));
+                currentShape.AddPoint3D(transformPoint(ptB));
                 return;
             }
 
@@ -366,8 +366,8 @@ namespace LorlaRel.NDK
             DRAROVEL_Point3D ptNew = __Global.GisPoint3D(a * LorlaRel.RTL.__Global.Cos(startAng) + ptc.X, b * LorlaRel.RTL.__Global.Sin(startAng) + ptc.Y, ptc.Z);
             DRAROVEL_Point3D ptEnd = __Global.GisPoint3D(a * LorlaRel.RTL.__Global.Cos(fin + incra) + ptc.X, b * LorlaRel.RTL.__Global.Sin(fin + incra) + ptc.Y, ptc.Z);
 
-            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(ptNew));
-            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(ptEnd));
+            currentShape.AddPoint3D(transformPoint(ptNew));
+            currentShape.AddPoint3D(transformPoint(ptEnd));
 
             fin = fin + incra;
 
@@ -376,8 +376,8 @@ namespace LorlaRel.NDK
                 ptNew = __Global.GisPoint3D(a * LorlaRel.RTL.__Global.Cos(fin) + ptc.X, b * LorlaRel.RTL.__Global.Sin(fin) + ptc.Y, ptc.Z);
                 ptEnd = __Global.GisPoint3D(a * LorlaRel.RTL.__Global.Cos(fin + incra) + ptc.X, b * LorlaRel.RTL.__Global.Sin(fin + incra) + ptc.Y, ptc.Z);
 
-                JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(ptNew));
-                JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(ptEnd));
+                currentShape.AddPoint3D(transformPoint(ptNew));
+                currentShape.AddPoint3D(transformPoint(ptEnd));
 
                 fin = fin + incra;
             }
@@ -385,8 +385,8 @@ namespace LorlaRel.NDK
             ptNew = __Global.GisPoint3D(a * LorlaRel.RTL.__Global.Cos(fin) + ptc.X, b * LorlaRel.RTL.__Global.Sin(fin) + ptc.Y, ptc.Z);
             ptEnd = __Global.GisPoint3D(a * LorlaRel.RTL.__Global.Cos(startAng + ang) + ptc.X, b * LorlaRel.RTL.__Global.Sin(startAng + ang) + ptc.Y, ptc.Z);
 
-            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(ptNew));
-            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.AddPoint3D(KHDDJMDIMFCGDILDHJAIALCFAJDHOEILLJDG(ptEnd));
+            currentShape.AddPoint3D(transformPoint(ptNew));
+            currentShape.AddPoint3D(transformPoint(ptEnd));
         }
 
         /// <summary>
@@ -399,11 +399,11 @@ namespace LorlaRel.NDK
             int idx = 0;
             int clFile;
 
-            if (MINOJFIEIAOJFAECCMGLJFCGJCFJMEGEMPLF.Find(nameMode, ref idx))
+            if (layerColors.Find(nameMode, ref idx))
             {
                 // The absolute value is used so that a layer marked off by a negative index still
                 // gets its colour.
-                clFile = LorlaRel.RTL.__Global.Abs((int)MINOJFIEIAOJFAECCMGLJFCGJCFJMEGEMPLF.get_Objects(idx));
+                clFile = LorlaRel.RTL.__Global.Abs((int)layerColors.get_Objects(idx));
             }
             else
                 clFile = color;
@@ -442,37 +442,37 @@ namespace LorlaRel.NDK
                     cl = (int)LorlaRel.RTL.__Global.RGB((byte)(r1 ^ r2), (byte)(g1 ^ g2), (byte)(b1 ^ b2));
                 }
 
-                if (JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG is DRAROVEL_ShapeArc)
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Params.Line.Color = __Global.ConvertColor(cl);
-                else if (JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG is DRAROVEL_ShapePolygon)
+                if (currentShape is DRAROVEL_ShapeArc)
+                    currentShape.Params.Line.Color = __Global.ConvertColor(cl);
+                else if (currentShape is DRAROVEL_ShapePolygon)
                 {
                     if (cl != 0)
                     {
-                        JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Params.Area.OutlineColor = __Global.ConvertColor(cl);
-                        JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Params.Area.Color = __Global.ConvertColor(cl);
+                        currentShape.Params.Area.OutlineColor = __Global.ConvertColor(cl);
+                        currentShape.Params.Area.Color = __Global.ConvertColor(cl);
                     }
                     else
                     {
                         // A polygon with colour value 0 keeps that outline but is filled with the
                         // viewer background.
-                        JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Params.Area.OutlineColor = __Global.ConvertColor(cl);
+                        currentShape.Params.Area.OutlineColor = __Global.ConvertColor(cl);
                         if (Viewer != null)
-                            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Params.Area.Color = Viewer.BackColor;
+                            currentShape.Params.Area.Color = Viewer.BackColor;
                     }
                 }
                 else
                 {
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Params.Marker.Color = __Global.ConvertColor(cl);
+                    currentShape.Params.Marker.Color = __Global.ConvertColor(cl);
 
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Params.Labels.Color = __Global.ConvertColor(cl);
-                    JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Params.Labels.FontColor = __Global.ConvertColor(__Global.GisSafeColor(cl));
+                    currentShape.Params.Labels.Color = __Global.ConvertColor(cl);
+                    currentShape.Params.Labels.FontColor = __Global.ConvertColor(__Global.GisSafeColor(cl));
                 }
 
                 // The line is reset to solid here. ApplyLineStyle, called below, then sets the
                 // style for arcs and polygon outlines.
-                JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Params.Line.Style = DRAROVEL_PenStyle.gisPsSolid;
+                currentShape.Params.Line.Style = DRAROVEL_PenStyle.gisPsSolid;
 
-                JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(StringTable.eRBOVaylL(484074)
+                currentShape.SetField(StringTable.eRBOVaylL(484074)
                     , clFile);
             }
             ApplyLineStyle(nameMode);
@@ -487,13 +487,13 @@ namespace LorlaRel.NDK
             // The pattern index is taken from the line type table by name. If the name is not
             // there, the value stored for the layer is used. Anything else defaults to 0, solid,
             // as does any index outside 0..4.
-            if (KPJBDDPOIFEJNOMDNCHCEIKNCDOIFBBIECEC.Find(nameMode, ref idx))
+            if (lineTypes.Find(nameMode, ref idx))
             {
-                mMde = (int)KPJBDDPOIFEJNOMDNCHCEIKNCDOIFBBIECEC.get_Objects(idx);
+                mMde = (int)lineTypes.get_Objects(idx);
             }
-            else if (MOHFLGEHBNMHDBJBCOFEAFPPOGGJJDOADJEP.Find(nameMode, ref idx))
+            else if (layerLineTypes.Find(nameMode, ref idx))
             {
-                mMde = (int)MOHFLGEHBNMHDBJBCOFEAFPPOGGJJDOADJEP.get_Objects(idx);
+                mMde = (int)layerLineTypes.get_Objects(idx);
             }
             else
             {
@@ -522,10 +522,10 @@ namespace LorlaRel.NDK
                     break;
             }
 
-            if (JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG is DRAROVEL_ShapeArc)
-                JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Params.Line.Style = lineStyle;
-            else if (JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG is DRAROVEL_ShapePolygon)
-                JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Params.Area.OutlineStyle = lineStyle;
+            if (currentShape is DRAROVEL_ShapeArc)
+                currentShape.Params.Line.Style = lineStyle;
+            else if (currentShape is DRAROVEL_ShapePolygon)
+                currentShape.Params.Area.OutlineStyle = lineStyle;
             ApplyLineWidth(nameMode);
         }
 
@@ -537,17 +537,17 @@ namespace LorlaRel.NDK
             if (StringTable.eIyZVkxnm(10532)) return;
             int idx = 0;
             int width = 1;
-            if (MOHFLGEHBNMHDBJBCOFEAFPPOGGJJDOADJEP.Find(nameMode, ref idx))
+            if (layerLineTypes.Find(nameMode, ref idx))
             {
-                width = (int)MOHFLGEHBNMHDBJBCOFEAFPPOGGJJDOADJEP.get_Objects(idx);
+                width = (int)layerLineTypes.get_Objects(idx);
             }
 
             if (width == 0) width = 1;
-            if (JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG is DRAROVEL_ShapeArc)
-                JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Params.Line.Width = width;
-            else if (JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG is DRAROVEL_ShapePolygon)
-                JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.Params.Area.OutlineWidth = width;
-            JBMMMKBDDOBEIKBPMMIFAKAFOGMAKHGAHFOG.SetField(StringTable.eRBOVaylL(484096)
+            if (currentShape is DRAROVEL_ShapeArc)
+                currentShape.Params.Line.Width = width;
+            else if (currentShape is DRAROVEL_ShapePolygon)
+                currentShape.Params.Area.OutlineWidth = width;
+            currentShape.SetField(StringTable.eRBOVaylL(484096)
                 , width);
         }
 
@@ -572,75 +572,75 @@ namespace LorlaRel.NDK
 
             int dataSize = 0;
 
-            if (AHCAEILKMFNOEINNPNJDOGMKLFAEBHNPPAAA)
+            if (isBinary)
             {
-                GPODBOMDJHAMMJNEFADHAHABGGAGGKBDEIPO =
-                    __Global.VarToInt32(GGBAPINELDIGINOBKIDMEGILLMMNOHFACNAA());
+                currentCode =
+                    __Global.VarToInt32(ReadBinaryCode());
                 // In binary input the group code decides how the value is read. Codes 10–59, 79
                 // and 210–230 are read one way, and 60–74, 90 and 231–369 another. These two
                 // branches turn the value into a dot-decimal string. All other codes are read as a
                 // string.
-                if ((GPODBOMDJHAMMJNEFADHAHABGGAGGKBDEIPO == 79) ||
-                    ((GPODBOMDJHAMMJNEFADHAHABGGAGGKBDEIPO >= 10) &
-                            (GPODBOMDJHAMMJNEFADHAHABGGAGGKBDEIPO <= 59)) ||
-                    (GPODBOMDJHAMMJNEFADHAHABGGAGGKBDEIPO >= 210 &
-                            GPODBOMDJHAMMJNEFADHAHABGGAGGKBDEIPO <= 230))
+                if ((currentCode == 79) ||
+                    ((currentCode >= 10) &
+                            (currentCode <= 59)) ||
+                    (currentCode >= 210 &
+                            currentCode <= 230))
                 {
-                    AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL =
+                    currentValue =
                         __Global.DotFloatToStr(
-                            EDNOAJOHPOBCBDMLAFOMIMIGDGEFDPDPLKJJ(LOCNEIJNODOFOMAFALLHFCCIDEPHPEMEBMDD(ref dataSize)
+                            ParseGroupValue(ReadBinaryDouble(ref dataSize)
                             , dataSize));
                 }
-                else if ((GPODBOMDJHAMMJNEFADHAHABGGAGGKBDEIPO == 90) ||
-                         ((GPODBOMDJHAMMJNEFADHAHABGGAGGKBDEIPO >= 60) &
-                          (GPODBOMDJHAMMJNEFADHAHABGGAGGKBDEIPO <= 74)) ||
-                         ((GPODBOMDJHAMMJNEFADHAHABGGAGGKBDEIPO > 230) &&
-                          (GPODBOMDJHAMMJNEFADHAHABGGAGGKBDEIPO < 370)))
+                else if ((currentCode == 90) ||
+                         ((currentCode >= 60) &
+                          (currentCode <= 74)) ||
+                         ((currentCode > 230) &&
+                          (currentCode < 370)))
                 {
-                    AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL =
+                    currentValue =
                         __Global.DotFloatToStr(
-                            EDNOAJOHPOBCBDMLAFOMIMIGDGEFDPDPLKJJ(OBILFGFILDAHDKLNFFBFCLFAMGAHJHLPILKK(ref dataSize)
+                            ParseGroupValue(ReadBinaryString(ref dataSize)
                             , dataSize));
                 }
                 else
                 {
-                    AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL =
-                        OBILFGFILDAHDKLNFFBFCLFAMGAHJHLPILKK(ref dataSize);
+                    currentValue =
+                        ReadBinaryString(ref dataSize);
                 }
             }
             else
             {
                 // In text input nothing is read once the end flag is set, so the last pair stays
                 // current.
-                if ( !LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH)
+                if ( !isEof)
                 {
-                    GPODBOMDJHAMMJNEFADHAHABGGAGGKBDEIPO =
-                        FKENMHAGICKFMIPAIKPIJGEEGLNENHKEOJMM();
+                    currentCode =
+                        ReadTextInt();
                 }
-                if ( !LPGOGDEDKHLOCPHCGMINKHBFCAOBCAPBNFKH)
+                if ( !isEof)
                 {
-                    AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL =
-                        JNOMBAHIICPIDOADAIMALCJOAMAIEDEENIPP();
+                    currentValue =
+                        ReadTextLine();
                 }
             }
 
             // Max keeps both counters from going backward.
-            KLPPIIEPLEAMJBFOMOKIKNFFKNOPKMKCKBDO =
-                LorlaRel.RTL.__Global.Max(KLPPIIEPLEAMJBFOMOKIKNFFKNOPKMKCKBDO,
-                    GEJANHJDENNCAGGPONHADEPNDLNEMDIIBOJH);
-            LDLOALFPCPGDADELNNMNMCKKJCOJANKADGAI =
-                (int)LorlaRel.RTL.__Global.Max((long)LDLOALFPCPGDADELNNMNMCKKJCOJANKADGAI,
-                    FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG.Position);
+            progressLines =
+                LorlaRel.RTL.__Global.Max(progressLines,
+                    lineNo);
+            progressPosition =
+                (int)LorlaRel.RTL.__Global.Max((long)progressPosition,
+                    dxfStream.Position);
 
             // The viewer is told about progress only every 5000 steps, which limits calls to
             // BusyShake. The abort result is not used here.
-            if ((KLPPIIEPLEAMJBFOMOKIKNFFKNOPKMKCKBDO % 5000) == 0 &&
+            if ((progressLines % 5000) == 0 &&
                 Viewer != null)
             {
                 abort = false;
                 Viewer.BusyShake(this,
-                    LDLOALFPCPGDADELNNMNMCKKJCOJANKADGAI,
-                    (int)FLALBBPIPOIEMIJGDGHNALMPPIJMEICCNBMG.Size, ref abort);
+                    progressPosition,
+                    (int)dxfStream.Size, ref abort);
             }
         }
 
@@ -656,10 +656,10 @@ namespace LorlaRel.NDK
         private bool GIS_LAYERDXF_FLAG1(int a, string b)
         {
             bool result =
-                GPODBOMDJHAMMJNEFADHAHABGGAGGKBDEIPO == a;
+                currentCode == a;
             if (result && !__Global.IsStringEmpty(b))
             {
-                result = result && (AEFGPKEEKPOKNPEENPEOEJBGFBMNDDNDPINL == b);
+                result = result && (currentValue == b);
                 }
             return result;
         }

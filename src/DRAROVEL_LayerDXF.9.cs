@@ -74,6 +74,7 @@ namespace LorlaRel.NDK
           {
             // In DXF, group code 8 carries the layer name; addExtText writes its value on the next
             // line.
+            _stream.WriteLine("0");
             _stream.WriteLine("POINT"                                  );
             _stream.WriteLine("8"                                      );
             addExtText( _stream, text  );
@@ -100,6 +101,7 @@ namespace LorlaRel.NDK
           // Only part 0 is read, giving one POINT entity per vertex, and the colour and attributes
           // are repeated for every point.
           for( i = 0; i<= _shp.GetPartSize(0) - 1; i++ ) {
+            _stream.WriteLine("0");
             _stream.WriteLine("POINT") ;
             _stream.WriteLine("8") ;
             addExtText(_stream, text);
@@ -124,6 +126,7 @@ namespace LorlaRel.NDK
           // Each part becomes its own POLYLINE entity, so a multi-part line gives several entities
           // that share the same text and attributes.
           for( i = 0; i<= _shp.GetNumParts() - 1; i++ ) {
+            _stream.WriteLine("0");
             _stream.WriteLine("POLYLINE");
             _stream.WriteLine("8");
             addExtText(_stream, text);
@@ -151,6 +154,7 @@ namespace LorlaRel.NDK
             _stream.WriteLine("1");
             addExtAttributes( _shp, _stream   );
             for(int j = 0; j<= _shp.GetPartSize(i) - 1; j++) {
+              _stream.WriteLine("0");
               _stream.WriteLine("VERTEX");
               _stream.WriteLine("8");
               addExtText(_stream, text);
@@ -166,13 +170,16 @@ namespace LorlaRel.NDK
             }
             // SEQEND ends the vertex sequence of this part; it has to come before the next
             // POLYLINE starts.
+            _stream.WriteLine("0");
             _stream.WriteLine("SEQEND");
             _stream.WriteLine("8");
+            addExtText(_stream, text);
           }
         }
         else
         if ( _shp is DRAROVEL_ShapePolygon                  ) {
           for( i = 0; i<= _shp.GetNumParts() - 1; i++ ) {
+            _stream.WriteLine("0");
             _stream.WriteLine("POLYLINE");
             _stream.WriteLine("8");
             addExtText(_stream, text);
@@ -196,6 +203,7 @@ namespace LorlaRel.NDK
             _stream.WriteLine("1");
             addExtAttributes( _shp, _stream   );
             for(int j = 0; j<= _shp.GetPartSize(i) - 1; j++) {
+              _stream.WriteLine("0");
               _stream.WriteLine("VERTEX");
               _stream.WriteLine("8");
               addExtText(_stream, text);
@@ -209,13 +217,16 @@ namespace LorlaRel.NDK
               _stream.WriteLine("30");
               _stream.WriteLine(__Global.DotFloatToStr(pt.Z)) ;
             }
+            _stream.WriteLine("0");
             _stream.WriteLine("SEQEND");
             _stream.WriteLine("8");
+            addExtText(_stream, text);
           }
           // A label circle is added after all rings only when the shape's label field holds a
           // value.
           if (!__Global.IsStringEmpty(__Global.VarToString(_shp.GetField(_shp.Params.Labels.Field))))
             addExtCircle(true, _stream, _shp);
+            addExtText(_stream, __Global.VarToString(_shp.GetField(_shp.Params.Labels.Field)));
         }
       }
       finally
@@ -225,7 +236,7 @@ namespace LorlaRel.NDK
     }
 
     /// <summary>
-    /// Creates one sublayer for each name in fAutoCadLayers. The sublayer list is made on first
+    /// Creates one sublayer for each name in layerList. The sublayer list is made on first
     /// use.
     /// </summary>
     private void addExtensionLayers()
@@ -233,9 +244,9 @@ namespace LorlaRel.NDK
       if (SubLayers is null)
         SubLayers = new DRAROVEL_ObjectList(false);
 
-      for (int i = 0; i <= fAutoCadLayers.Count - 1; i++)
+      for (int i = 0; i <= layerList.Count - 1; i++)
       {
-        addAcadLayer(fAutoCadLayers[i]);
+        addAcadLayer(layerList[i]);
       }
     }
 
@@ -262,7 +273,7 @@ namespace LorlaRel.NDK
 
     /// <summary>
     /// The new sublayer copies this layer's params and viewer and points back to it as parent. Its
-    /// active state comes from IsExtensionLayerActive.
+    /// active state comes from isLayerVisible.
     /// </summary>
     private DRAROVEL_LayerVector addAcadLayer(string _name)
     {
@@ -270,9 +281,9 @@ namespace LorlaRel.NDK
 
       lay.Name                    = _name;
       lay.Caption                 = _name ;
-      lay.Active                  = IsExtensionLayerActive( _name ) ;
+      lay.Active                  = isLayerVisible( _name ) ;
       lay.Viewer                  = Viewer                  ;
-      lay.SupportedShapes         = __Global.ConvertShapeSet(new l.Set<DRAROVEL_ShapeType>(new byte[] { 240, 255, 255, 255, 1 }));
+      lay.SupportedShapes         = __Global.ConvertShapeSet(new LorlaRel.RTL.Set<DRAROVEL_ShapeType>(new byte[] { 240, 255, 255, 255, 1 }));
       lay.SubLayersField        = "Acad";
       lay.Params.Assign(Params);
       lay.IgnoreShapeParams       = IgnoreShapeParams;

@@ -224,49 +224,49 @@ namespace LorlaRel.NDK {
 
         private void readExtMin (  )
         {
-            GCHFJDFGLOAMFFDHCMHPMEALFOLLFLFCEEPE (  ) ;
-            while ( ! ( isEof || AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH( 0 , string.Empty ) ) )
+            GIS_LAYERDXF_FLAG2 (  ) ;
+            while ( ! ( isEof || GIS_LAYERDXF_FLAG1( 0 , string.Empty ) ) )
             {
-                if ( AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH( 10 , string.Empty ) )
+                if ( GIS_LAYERDXF_FLAG1( 10 , string.Empty ) )
                 {
                     headerExtent.XMin = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH( 20 , string.Empty ) )
+                else if ( GIS_LAYERDXF_FLAG1( 20 , string.Empty ) )
                 {
                     headerExtent.YMin = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH( 30 , string.Empty ) )
+                else if ( GIS_LAYERDXF_FLAG1( 30 , string.Empty ) )
                 {
                     headerExtent.ZMin = __Global.DotStrToFloat( currentValue ) ;
                     // The scan stops once Z is read, so values after it are left for the caller.
                     break ;
                 }
 
-                GCHFJDFGLOAMFFDHCMHPMEALFOLLFLFCEEPE (  ) ;
+                GIS_LAYERDXF_FLAG2 (  ) ;
             }
         }
 
         private void readExtMax (  )
         {
-            GCHFJDFGLOAMFFDHCMHPMEALFOLLFLFCEEPE (  ) ;
-            while ( ! ( isEof || AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH( 0 , string.Empty ) ) )
+            GIS_LAYERDXF_FLAG2 (  ) ;
+            while ( ! ( isEof || GIS_LAYERDXF_FLAG1( 0 , string.Empty ) ) )
             {
-                if ( AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH( 10 , string.Empty ) )
+                if ( GIS_LAYERDXF_FLAG1( 10 , string.Empty ) )
                 {
                     headerExtent.XMax = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH( 20 , string.Empty ) )
+                else if ( GIS_LAYERDXF_FLAG1( 20 , string.Empty ) )
                 {
                     headerExtent.YMax = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH( 30 , string.Empty ) )
+                else if ( GIS_LAYERDXF_FLAG1( 30 , string.Empty ) )
                 {
                     headerExtent.ZMax = __Global.DotStrToFloat( currentValue ) ;
                     // This stops after Z, in the same way as readExtMin.
                     break ;
                 }
 
-                GCHFJDFGLOAMFFDHCMHPMEALFOLLFLFCEEPE (  ) ;
+                GIS_LAYERDXF_FLAG2 (  ) ;
             }
         }
 
@@ -276,22 +276,22 @@ namespace LorlaRel.NDK {
             // this block's data begins. The cast to int limits offsets to the int range.
             int position = ( int )dxfStream.Position ;
             bool isFirst = true ;
-            while ( ! ( isEof || AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH( 0 , "BLOCKS" ) || AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH( 1 , "BLOCK" ) ) )
+            while ( ! ( isEof || GIS_LAYERDXF_FLAG1( 0 , CODE_END_BLOCK ) || GIS_LAYERDXF_FLAG1( 1 , "BLOCK" ) ) )
             {
                 // Only the first code 2 value is used as the block name. Later code 2 values in
                 // the same block are ignored.
-                if ( isFirst && AONHNLCAKDGLBFPCDGFFHCMMOCAOJBFKJCCH( 2 , string.Empty ) )
+                if ( isFirst && GIS_LAYERDXF_FLAG1( 2 , string.Empty ) )
                 {
                     blockPositions.AddObject( currentValue , position ) ;
                     isFirst = false ;
                 }
-                GCHFJDFGLOAMFFDHCMHPMEALFOLLFLFCEEPE (  ) ;
+                GIS_LAYERDXF_FLAG2 (  ) ;
             }
         }
 
         private void skipToEnd (  )
         {
-            DCDNBPFCEDKEABGMGIKHLBNGFDPILAFIGHLF( string.Empty ) ;
+            skipToGroup( string.Empty ) ;
         }
     }
 }

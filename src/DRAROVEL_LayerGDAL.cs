@@ -74,8 +74,8 @@ namespace LorlaRel.NDK
 				{
 					parseConfig( Path, tlist);
 
-					var path = tlist.Values[ "Path" ];
-					var sql = tlist.Values[ "SQL" ];
+					var path = tlist.get_Values( "Path" );
+					var sql = tlist.get_Values( "SQL" );
 
 					var cd = __Global.ChangeDir( Path );
 					try
@@ -658,7 +658,7 @@ namespace LorlaRel.NDK
 				{
 					parseConfig(_path, tlist);
 
-					var path = tlist.Values["Path"];
+					var path = tlist.get_Values("Path");
 
 					var cd = __Global.ChangeDir(_path);
 					try

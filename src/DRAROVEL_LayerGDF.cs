@@ -43,7 +43,7 @@ namespace LorlaRel.NDK
       public DRAROVEL_LayerGDF()
       {
          FSubType = __Global.ConvertSubTypeSet(__Global.ConvertSubTypeSet(this.FSubType) + 
-                    new l.Set<LorlaRel.NDK.DRAROVEL_LayerSubType>(new byte[] { 18 }));
+                    new LorlaRel.RTL.Set<LorlaRel.NDK.DRAROVEL_LayerSubType>(new byte[] { 18 }));
          pointBuf = new DRAROVEL_Point3DList();
       }
 
@@ -983,7 +983,7 @@ namespace LorlaRel.NDK
             string tmp;
             try
             {
-                if (!__Global.CharInSet(LorlaRel.RTL.__Global.UpCase(_val[__Global.StringFirst()]), new l.Set<char>(new byte[] { 0, 0, 0, 0, 0, 0, 0, 0, 254, 255, 255, 7 })))
+                if (!__Global.CharInSet(LorlaRel.RTL.__Global.UpCase(_val[__Global.StringFirst()]), new LorlaRel.RTL.Set<char>(new byte[] { 0, 0, 0, 0, 0, 0, 0, 0, 254, 255, 255, 7 })))
                 {
                     res = nameList.get_Values(_val);
                     if (__Global.IsStringEmpty(res))
@@ -1260,7 +1260,7 @@ namespace LorlaRel.NDK
       /// <summary>
       /// List of all atributes names.
       /// </summary>
-      public LorlaRel.RTL.DRAROVEL_StringList  AttributeNames { get { return attrNames; }}
+      public LorlaRel.NDK.DRAROVEL_StringList  AttributeNames { get { return attrNames; }}
       /// <summary>
       /// Full names of attributes by their type.
       /// </summary>

@@ -59,6 +59,23 @@ namespace LorlaRel.NDK
 		internal DRAROVEL_Point3D               currPtg ;
 		internal DRAROVEL_Point3DList           ptgList ;
 
+		/// <summary>
+		///   Create a GML layer: its XML engine reads GML documents through T_saxHandlerGML and
+		///   writes them in ImportLayer; attributes are saved with the geometry.
+		/// </summary>
+		public DRAROVEL_LayerGML (
+		)
+		{
+			FXML = new DRAROVEL_XML( new T_saxHandlerGML( this ) ) ;
+			ptgList = new DRAROVEL_Point3DList() ;
+			FSchemaTypes = new DRAROVEL_Strings() ;
+			FFeatures = new DRAROVEL_Strings() ;
+			FAfterAddingMemberFilter = new DRAROVEL_Strings() ;
+			FSaveFields = true ;
+			coordDim = 2 ;
+			firstCoord = true ;
+		}
+
 		internal void addMultiPoint (
 		)
 		{

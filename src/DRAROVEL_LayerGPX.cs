@@ -30,6 +30,19 @@ namespace LorlaRel.NDK
         internal int currShpPart;
         internal DRAROVEL_LayerVector FFindLayer;
 
+        /// <summary>
+        /// Create a GPX layer: its XML engine reads GPX documents through T_saxHandlerGPX and
+        /// writes them in ImportLayer; lines are written as tracks unless DataType says otherwise.
+        /// </summary>
+        public DRAROVEL_LayerGPX()
+        {
+            FXML = new DRAROVEL_XML(new T_saxHandlerGPX(this));
+            ptgList = new DRAROVEL_PointList();
+            FDataType = DRAROVEL_LayerGPXDataType.Track;
+            FAdditionalWPT = false;
+            layerInfo = "0";
+        }
+
         /*+ Helper funcition -- do not modify +*/
         internal void addShapePart()
         {
@@ -632,7 +645,7 @@ namespace LorlaRel.NDK
         {
             System.Object strm = null;
             base.setUp();
-            FSupportedShapes = __Global.ConvertShapeSet(new l.Set<DRAROVEL_ShapeType>(
+            FSupportedShapes = __Global.ConvertShapeSet(new LorlaRel.RTL.Set<DRAROVEL_ShapeType>(
                     DRAROVEL_ShapeType.gisShapeTypeArc
                 , DRAROVEL_ShapeType.gisShapeTypePoint
                 , DRAROVEL_ShapeType.gisShapeTypeMultiPoint));

@@ -10,7 +10,7 @@ namespace LorlaRel.NDK
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
 	public class DRAROVEL_LayerGRD : DRAROVEL_LayerPixel
 	{
-		public DRAROVEL_LayerGRD() { FSubType = __Global.ConvertSubTypeSet(__Global.ConvertSubTypeSet(FSubType) + new Set<DRAROVEL_LayerSubType>(new byte[] { (byte)DRAROVEL_LayerSubType.Grid })); FIsGridImage = true; FIsNativeGridImage = true; FBandsCount = 1; }
+		public DRAROVEL_LayerGRD() { FSubType = __Global.ConvertSubTypeSet(__Global.ConvertSubTypeSet(FSubType) + new Set<DRAROVEL_LayerSubType>(DRAROVEL_LayerSubType.Grid)); FIsGridImage = true; FIsNativeGridImage = true; FBandsCount = 1; }
 
 		protected internal override void setUp()
 		{

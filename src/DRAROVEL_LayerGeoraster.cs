@@ -565,7 +565,7 @@ namespace LorlaRel.NDK
              : base()
         {
             // Marks the layer as able to serve grid data in addition to the inherited subtypes.
-            FSubType = ConvertSubTypeSet(ConvertSubTypeSet(FSubType) + DRAROVEL_LayerSubTypeSet.Grid);
+            FSubType = ConvertSubTypeSet(ConvertSubTypeSet(FSubType) + new LorlaRel.RTL.Set<DRAROVEL_LayerSubType>( DRAROVEL_LayerSubType.Grid ));
 
             FStore = new DRAROVEL_FileGeoraster();
         }

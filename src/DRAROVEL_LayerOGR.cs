@@ -828,7 +828,7 @@ namespace LorlaRel.NDK
 			/// </summary>
 			public DRAROVEL_LayerOGR()
 			{
-				FSubType = LorlaRel.NDK.__Global.ConvertSubTypeSet(LorlaRel.NDK.__Global.ConvertSubTypeSet(FSubType) + new l.Set<DRAROVEL_LayerSubType>(new byte[] { 2 })) ;
+				FSubType = LorlaRel.NDK.__Global.ConvertSubTypeSet(LorlaRel.NDK.__Global.ConvertSubTypeSet(FSubType) + new LorlaRel.RTL.Set<DRAROVEL_LayerSubType>(new byte[] { 2 })) ;
 				FSQLPath = "";
 				FDLLPath = "";
 			}

@@ -49,18 +49,18 @@ namespace LorlaRel.NDK {
 						// A negative x cell size marks a mirrored image. The size is kept positive
 						// and the sign is moved to scaleXFactor, which sends the point through the
 						// rotation path.
-						scaleX = readDouble( fs );
+						scaleX = readDoubleFromFile( fs );
 						if( scaleX < 0 ) {
 							scaleX = -scaleX;
 							scaleXFactor = -1;
 							baseRotation = true;
 						}
-						sY = readDouble( fs );
-						sX = readDouble( fs );
+						sY = readDoubleFromFile( fs );
+						sX = readDoubleFromFile( fs );
 						// A north-up world file has a negative y cell size, and this code relies
 						// on scaleY staying negative. A positive value is flipped and its sign is
 						// kept in scaleYFactor.
-						scaleY = readDouble( fs );
+						scaleY = readDoubleFromFile( fs );
 						if( scaleY > 0 ) {
 							scaleY = -scaleY;
 							scaleYFactor = -1;
@@ -69,10 +69,10 @@ namespace LorlaRel.NDK {
 
 						// The extent starts as the single upper-left point. The width and height
 						// come from cell size times cell count, as used further down.
-						sc = readDouble( fs );
+						sc = readDoubleFromFile( fs );
 						extentTmp.XMin = sc;
 						extentTmp.XMax = sc;
-						sc = readDouble( fs );
+						sc = readDoubleFromFile( fs );
 						extentTmp.YMin = sc;
 						extentTmp.YMax = sc;
 

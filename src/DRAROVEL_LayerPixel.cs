@@ -369,7 +369,7 @@ namespace LorlaRel.NDK
                 mapRGB[idx].rgbtBlue = (Byte)idx;
             }
 
-            lp.procColorMapTbl(ref mapRGB,
+            lp.modifyBitmapLand(ref mapRGB,
                                lp.Params.Pixel.Red + lp.Params.Pixel.Brightness,
                                lp.Params.Pixel.Green + lp.Params.Pixel.Brightness,
                                lp.Params.Pixel.Blue + lp.Params.Pixel.Brightness,

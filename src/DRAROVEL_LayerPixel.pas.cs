@@ -6,12 +6,7 @@ using System.Data.SqlTypes;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using System.Xml.XPath;
-using LorlaRel.Runtime;
-using LorlaRel.Runtime.GML;
-using LorlaRel.Runtime.Geometry3D;
 
-using RemObjects.Oxygene.System;
-using RemObjects.Oxygene.Runtime;
 using LorlaRel.RTL;
 using LorlaRel.NDK;
 

@@ -272,16 +272,16 @@ namespace LorlaRel.NDK
 
                  DRAROVEL_DrawMode drwMode = Viewer.DrawMode ;
                  switch ( drwMode ) {
-                       case DRAROVEL_DrawMode.Full:
+                       case DRAROVEL_DrawMode.gisDrawAll:
                           sortStackMin = 0;
                           sortStackEnd = Items.Count - 1;
                           sortStack = true;
                           break;
-                       case DRAROVEL_DrawMode.Prefetch:
+                       case DRAROVEL_DrawMode.gisDrawBottom:
                                sortStack = false;
                                if( !isPrio ) sortStackEnd = Items.Count - 1 ;
                        break;
-                       case DRAROVEL_DrawMode.Wait:
+                       case DRAROVEL_DrawMode.gisDrawTop:
                                if( isPrio ) {
                                  sortStackMin = sortStackEnd + 1;
                                  sortStackEnd = Items.Count - 1;
@@ -299,7 +299,7 @@ namespace LorlaRel.NDK
 
                         try {
 
-                        if( Viewer.DrawMode == DRAROVEL_DrawMode.Wait && Viewer.DeviceOld == DRAROVEL_DeviceMode.Export ) {
+                        if( Viewer.DrawMode == DRAROVEL_DrawMode.gisDrawTop && Viewer.DeviceOld == DRAROVEL_Device.gisDevicePrinter ) {
                             for ( i = priStackMin; i <= stackMax; i++) {
                                 layer = Items[i] as DRAROVEL_LayerAbstract;
                                 if( layer.LabelsOnTop && IsInVisibleScaleRange( layer ) ) {
@@ -381,7 +381,7 @@ namespace LorlaRel.NDK
                     #endregion Active Hatchers and charts (vector)
 
 
-                        if ( (chartlabelcache != 0) && ( Viewer.DrawMode != DRAROVEL_DrawMode.Wait)  )
+                        if ( (chartlabelcache != 0) && ( Viewer.DrawMode != DRAROVEL_DrawMode.gisDrawTop)  )
                             return Result; // cached labels to paint
 
                         if ( Viewer.InIncrementalPaint  )
@@ -814,10 +814,10 @@ namespace LorlaRel.NDK
                 DRAROVEL_LayerAbstract layer ;
                 for ( int i = 0; i <= Items.Count - 1; i++ ) {
                     layer = Items[ i ] as DRAROVEL_LayerAbstract ;
-                    if ( layer.DormantMode == DRAROVEL_DormantMode.None ) return ;
+                    if ( layer.DormantMode == DRAROVEL_LayerDormantMode.gisLayerDormantOff ) return ;
                     if ( layer == _layer )
                     {
-                        if ( layer.DormantMode == DRAROVEL_DormantMode.Cache )
+                        if ( layer.DormantMode == DRAROVEL_LayerDormantMode.gisLayerDormantAgressive )
                             layer.Dormant();
                     } else if( __Global.IsSameType( layer, _layer ) )
                         layer.Dormant();
@@ -839,7 +839,7 @@ namespace LorlaRel.NDK
                 }
 
                 if ( !Result ) {
-                  if ( _layer.DormantMode >= DRAROVEL_DormantMode.Delete )
+                  if ( _layer.DormantMode >= DRAROVEL_LayerDormantMode.gisLayerDormantStandard )
                        _layer.Dormant() ;
                 }
 

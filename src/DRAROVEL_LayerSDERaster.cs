@@ -6,7 +6,6 @@ using System.Runtime.InteropServices;
 using Microsoft.Win32;
 
 using LorlaRel.NDK;
-using LorlaRel.OXML;
 using LorlaRel.RTL;
 
 namespace LorlaRel.NDK
@@ -19,6 +18,19 @@ namespace LorlaRel.NDK
     [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
     public class DRAROVEL_LayerSDERaster : DRAROVEL_LayerPixelSqlAbstract
     {
+        // Numbers of the named SQL commands: the slots that no numbered command of the layer
+        // takes (0, 1, 5, 11) and one past them (16), so the list holds commands 0..16. The
+        // names of the dialect settings and of the parameter that overrides them stand as their
+        // own values: the maker's texts are not in the sources.
+        private const int SQL_CMD_IS_SHAPE_TABLE                = 0 ;
+        private const int SQL_CMD_FAST_IS_SHAPE_TABLE           = 1 ;
+        private const int SQL_CMD_TABLE_LIST                    = 5 ;
+        private const int SQL_CMD_GET_BITMAP                    = 11 ;
+        private const int SQL_CMD_GET_FULL_ATTRIBUTES_AND_SHAPE = 16 ;
+        private const String CNF_PARAMS            = "CNF_PARAMS" ;
+        private const String DIA_IS_SHAPE_TABLE    = "DIA_IS_SHAPE_TABLE" ;
+        private const String DIA_DIRECT_SQL_INSERT = "DIA_DIRECT_SQL_INSERT" ;
+        private const String DIA_DIRECT_SQL_UPDATE = "DIA_DIRECT_SQL_UPDATE" ;
 
         #region protected
 
@@ -242,7 +254,7 @@ namespace LorlaRel.NDK
 
         protected override void prepareCommandList()
         {
-              initializeCommandList( 15 );
+              initializeCommandList( 16 );
 
               FSQLCommands[SQL_CMD_IS_SHAPE_TABLE] =
                 "SELECT "+
@@ -626,7 +638,7 @@ namespace LorlaRel.NDK
         public DRAROVEL_LayerSDERaster(  ) : base()
         {
            FSubType = __Global.ConvertSubTypeSet( __Global.ConvertSubTypeSet(FSubType ) +
-                                           new Set<DRAROVEL_LayerSubType>( new byte[] { (byte)DRAROVEL_LayerSubType.SdeRaster } )
+                                           new Set<DRAROVEL_LayerSubType>( DRAROVEL_LayerSubType.SdeRaster )
                                       ) ;
            RasterIdList = new  DRAROVEL_StringList() ;
         }

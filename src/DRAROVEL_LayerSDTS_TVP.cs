@@ -254,15 +254,15 @@ namespace LorlaRel.NDK
                         
                         switch (poSFDefn.DataType)
                         {
-                            case DDFDataType.DDFInt:
+                            case DRAROVEL_DDFDataType.DDFInt:
                                 AddFieldInternal(pszName, DRAROVEL_FieldType.gisFieldTypeNumber, nWidth, 0);
                                 break;
 
-                            case DDFDataType.DDFFloat:
+                            case DRAROVEL_DDFDataType.DDFFloat:
                                 AddFieldInternal(pszName, DRAROVEL_FieldType.gisFieldTypeFloat, 10, 4);
                                 break;
 
-                            case DDFDataType.DDFString:
+                            case DRAROVEL_DDFDataType.DDFString:
                                 AddFieldInternal(pszName, DRAROVEL_FieldType.gisFieldTypeString, nWidth,0);
                                 break;
                         }
@@ -323,7 +323,7 @@ namespace LorlaRel.NDK
                         0), pachDataTmp != null ? pachDataTmp.Length : 0);
                     switch (poSFDefn.DataType)
                     {
-                        case DDFDataType.DDFString:
+                        case DRAROVEL_DDFDataType.DDFString:
                             String pszStringValue = oReader.DDFModule.DDFScanString(
                                 poSFDefn.GetStringData(pachData,
                                 offsetPtr, ref nBytesConsumed),
@@ -331,13 +331,13 @@ namespace LorlaRel.NDK
                             _shape.SetField(poSFDefn.Name, pszStringValue);
                             break;
 
-                        case DDFDataType.DDFFloat:
+                        case DRAROVEL_DDFDataType.DDFFloat:
                             double dfFloatValue = poSFDefn.GetFloatData(pachData,
                                 offsetPtr, ref nBytesConsumed);
                             _shape.SetField(poSFDefn.Name, dfFloatValue);
                             break;
 
-                        case DDFDataType.DDFInt:
+                        case DRAROVEL_DDFDataType.DDFInt:
                             int nIntValue = poSFDefn.GetIntData(pachData,
                                 offsetPtr, ref nBytesConsumed);
                             _shape.SetField(poSFDefn.Name, nIntValue);
@@ -413,7 +413,7 @@ namespace LorlaRel.NDK
         {
           FSubType = __Global.ConvertSubTypeSet(
               (Set<DRAROVEL_LayerSubType>)__Global.ConvertSubTypeSet(this.FSubType) +
-              new Set<DRAROVEL_LayerSubType>((int)DRAROVEL_LayerSubType.ReadOnly)
+              new Set<DRAROVEL_LayerSubType>(DRAROVEL_LayerSubType.ReadOnly)
           );
         }
 
@@ -791,9 +791,9 @@ namespace LorlaRel.NDK
         {
           FSubType = __Global.ConvertSubTypeSet(
               (Set<DRAROVEL_LayerSubType>)__Global.ConvertSubTypeSet(this.FSubType) +
-              new Set<DRAROVEL_LayerSubType>((int)DRAROVEL_LayerSubType.ReadOnly)
+              new Set<DRAROVEL_LayerSubType>(DRAROVEL_LayerSubType.ReadOnly)
             );
-          IsNativeGridImage = true;
+          FIsNativeGridImage = true;
         }
 
         public override bool PreRecognize(string _path, ref string _newPath)

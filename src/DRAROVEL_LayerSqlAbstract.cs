@@ -641,7 +641,7 @@ namespace LorlaRel.NDK
 		/// </param>
 		protected void prepareParamsCommand(
 		   string                  _table,
-		   LorlaRel.RTL.DRAROVEL_Strings _params
+		   DRAROVEL_Strings _params
 		)
 		{
 		   _params.Clear();
@@ -680,7 +680,7 @@ namespace LorlaRel.NDK
 		{
 		   int                  i, cnt ;
 		   string               sql, secondparams ;
-		   LorlaRel.RTL.DRAROVEL_Tokenizer tkn;
+		   DRAROVEL_Tokenizer tkn;
 
 		   if( __Global.IsStringEmpty( _table ) ) {
 			  return "";
@@ -702,7 +702,7 @@ namespace LorlaRel.NDK
 
 		   tkn = null;
 		   try{
-			  tkn = new LorlaRel.RTL.DRAROVEL_Tokenizer();
+			  tkn = new DRAROVEL_Tokenizer();
 		   } finally {
 			  tkn.Execute(
 				  prepareColumnsNames ( _table ),
@@ -749,7 +749,7 @@ namespace LorlaRel.NDK
 		{
 		   int                  cnt, i ;
 		   string               secondparams, sql ;
-		   LorlaRel.RTL.DRAROVEL_Tokenizer tkn;
+		   DRAROVEL_Tokenizer tkn;
 
 		   if( __Global.IsStringEmpty( _table ) ) {
 			  return "";
@@ -771,7 +771,7 @@ namespace LorlaRel.NDK
 
 		   tkn = null;
 		   try{
-			  tkn = new LorlaRel.RTL.DRAROVEL_Tokenizer();
+			  tkn = new DRAROVEL_Tokenizer();
 			  tkn.Execute(
 				  prepareColumnsNames ( _table ),
 				  new char[] { ',' }
@@ -1029,7 +1029,7 @@ namespace LorlaRel.NDK
 		/// </returns>
 		protected string prepareAppendCommandEx(
 		   string _table,
-		   LorlaRel.RTL.DRAROVEL_Strings _params
+		   DRAROVEL_Strings _params
 		)
 		{
 		   int                  i             ;
@@ -1207,7 +1207,7 @@ namespace LorlaRel.NDK
 		/// </returns>
 		protected string prepareUpdateCommandEx(
 		   string _table,
-		   LorlaRel.RTL.DRAROVEL_Strings _params
+		   DRAROVEL_Strings _params
 		)
 		{
 		   int                  i             ;
@@ -2273,7 +2273,7 @@ namespace LorlaRel.NDK
 					  }
 					  else {
 						 uid = _shp.Uid;
-						 if ( (MultiUserMode == DRAROVEL_MultiUserMode.gisMultiUserReadOnly  ) &&
+						 if ( (MultiUserMode == DRAROVEL_MultiUser.gisMultiUserReadOnly  ) &&
 							   _shp.IsNewShape
 						    ) {
 							  sqlTableAppend( 0, TableGeometry );
@@ -2605,8 +2605,8 @@ namespace LorlaRel.NDK
 		protected void parseConfigLayerName(
 		)
 		{
-            LorlaRel.RTL.DRAROVEL_Tokenizer tokenizer;
-            tokenizer = new LorlaRel.RTL.DRAROVEL_Tokenizer();
+            DRAROVEL_Tokenizer tokenizer;
+            tokenizer = new DRAROVEL_Tokenizer();
 	        try {
            		tokenizer.ExecuteEx( FCurrTable, ';', ' ' );
 
@@ -3668,11 +3668,11 @@ namespace LorlaRel.NDK
 		/// <returns>
 		/// layer names with shape type codes as objects
 		/// </returns>
-		public override LorlaRel.RTL.DRAROVEL_Strings GetAvailableLayers()
+		public override DRAROVEL_Strings GetAvailableLayers()
 		{
 		   string                    name   ;
 		   int                       stp    ;
-		   LorlaRel.RTL.DRAROVEL_Strings result ;
+		   DRAROVEL_Strings result ;
 
 		   result = new DRAROVEL_StringList();
 		   try {
@@ -3764,7 +3764,7 @@ namespace LorlaRel.NDK
 		   int last   ;
 		   int result ;
 
-		   if ( MultiUserMode == DRAROVEL_MultiUserMode.gisMultiUserReadOnly ) {
+		   if ( MultiUserMode == DRAROVEL_MultiUser.gisMultiUserReadOnly ) {
 			  if ( lastNewUid == -1 ) {
 				 lastNewUid = macroUidLast();
 			  }
@@ -3789,7 +3789,7 @@ namespace LorlaRel.NDK
 		{
 		   int result;
 
-		   if ( MultiUserMode == DRAROVEL_MultiUserMode.gisMultiUserReadOnly ) {
+		   if ( MultiUserMode == DRAROVEL_MultiUser.gisMultiUserReadOnly ) {
 			  lastNewUid++;
 			  result = lastNewUid;
 		   }
@@ -3929,10 +3929,10 @@ namespace LorlaRel.NDK
 		/// <returns>
 		/// log lines
 		/// </returns>
-		public virtual LorlaRel.RTL.DRAROVEL_Strings GetLogs()
+		public virtual DRAROVEL_Strings GetLogs()
 		{
 		   string                    line   ;
-		   LorlaRel.RTL.DRAROVEL_Strings result ;
+		   DRAROVEL_Strings result ;
 
 		   result = new DRAROVEL_StringList();
 		   try {

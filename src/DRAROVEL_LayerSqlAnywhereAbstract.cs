@@ -174,7 +174,7 @@ namespace LorlaRel.NDK
         {
             // The uid is read before the geometry because sqlQueryGetGeometry needs it to build
             // the shape. getEdited then substitutes any in-memory edited version of that shape.
-            int uid = VarToInt32( sqlQueryGetGEOUID( _cursor ) ) ;
+            int uid = LorlaRel.NDK.__Global.VarToInt32( sqlQueryGetGEOUID( _cursor ) ) ;
             sqlQueryGetGeometry( uid, DefaultShapeType, _cursor) ;
             cursorSql[_cursor].currShape = getEdited(cursorSql[_cursor].currShape) ;
         }
@@ -548,13 +548,13 @@ namespace LorlaRel.NDK
                             columnsNames = columnsNames + safeName (fld.NewName) ;
 
                             if ( !IsStringEmpty( columnsNames ) &&
-                                 ( Copy( columnsNames, StringLast( columnsNames ), 1 ) != GisSqlAnywhereWrn.Wrn_Coma ) )
+                                 ( Copy( columnsNames, LorlaRel.NDK.__Global.StringLast( columnsNames ), 1 ) != GisSqlAnywhereWrn.Wrn_Coma ) )
                                  columnsNames = columnsNames + GisSqlAnywhereWrn.Wrn_02 ;
                         }
                     }
 
                     // A trailing terminator is appended unless the text already ends with one.
-                    if ( Copy( columnsNames, StringLast( columnsNames ), 1 ) != GisSqlAnywhereWrn.Wrn_31 )
+                    if ( Copy( columnsNames, LorlaRel.NDK.__Global.StringLast( columnsNames ), 1 ) != GisSqlAnywhereWrn.Wrn_31 )
                         columnsNames = columnsNames + GisSqlAnywhereWrn.Wrn_29 ;
                 }
                 finally
@@ -569,7 +569,7 @@ namespace LorlaRel.NDK
                             columnsNames = nameColumnFeaUid ;
                     }
                     object obj = lst ;
-                    FreeObject( ref obj ) ;
+                    LorlaRel.NDK.__Global.FreeObject( ref obj ) ;
                 }
 
 
@@ -598,7 +598,7 @@ namespace LorlaRel.NDK
                             if( oGisDb.sqlQueryEof( 0 ) )
                                 break ;
 
-                            recFileName = VarToString(oGisDb.sqlQueryGetField( getCmd(56), 0) ) ;
+                            recFileName = LorlaRel.NDK.__Global.VarToString(oGisDb.sqlQueryGetField( getCmd(56), 0) ) ;
 
                             if ( UpperCase( recFileName )
                                     != UpperCase( getCmd(63) ) )
@@ -632,9 +632,9 @@ namespace LorlaRel.NDK
                         // catalog row is removed.
                         columnsNames = getCmd(62) + GisSqlAnywhereWrn.Wrn_Comma1 + columnsNames ;
 
-                        if ( Copy( columnsNames, StringLast(columnsNames), 1 )
+                        if ( Copy( columnsNames, LorlaRel.NDK.__Global.StringLast(columnsNames), 1 )
                                 == GisSqlAnywhereWrn.Wrn_Coma )
-                            SystemUnit.Delete( ref columnsNames, StringLast(columnsNames), 1 ) ;
+                            SystemUnit.Delete( ref columnsNames, LorlaRel.NDK.__Global.StringLast(columnsNames), 1 ) ;
                     }
                     oGisDb.sqlQueryClose( 0 ) ;
                 }
@@ -689,7 +689,7 @@ namespace LorlaRel.NDK
                 {
                     // Only fields flagged as binary streams are bound as parameters. Other
                     // attributes are not part of this insert.
-                    if ( ( FieldInfo(i).Flags & DRAROVEL_FieldInfoFlags.BinaryStream ) == 0 )
+                    if ( ( FieldInfo(i).Flags & DRAROVEL_FieldFlags.BinaryStream ) == 0 )
                         continue ;
 
                     paramNames.Append(   ',' ) ;
@@ -711,9 +711,9 @@ namespace LorlaRel.NDK
             finally
             {
                 object obj = paramValues ;
-                FreeObject( ref obj );
+                LorlaRel.NDK.__Global.FreeObject( ref obj );
                 obj = paramNames ;
-                FreeObject( ref obj );
+                LorlaRel.NDK.__Global.FreeObject( ref obj );
             }
         }
 
@@ -734,7 +734,7 @@ namespace LorlaRel.NDK
                 for ( int i = 0 ; i < Fields.Count ; ++i )
                 {
                     // Only exportable fields go into the SET list, with the geometry always first.
-                    if ( ( FieldInfo(i).Flags & DRAROVEL_FieldInfoFlags.Exportable ) == 0 )
+                    if ( ( FieldInfo(i).Flags & DRAROVEL_FieldFlags.gisFieldFlagsExportable ) == 0 )
                         continue ;
 
                     paramValues.Append( FieldInfo(i).ExportName );
@@ -750,7 +750,7 @@ namespace LorlaRel.NDK
             finally
             {
                 object obj = paramValues ;
-                FreeObject( ref obj );
+                LorlaRel.NDK.__Global.FreeObject( ref obj );
             }
         }
 
@@ -793,7 +793,7 @@ namespace LorlaRel.NDK
                 oGisDb.CurrentSQLDialect + GisSqlAnywhereWrn.Wrn_Sqlmgr + storageName , 0 );
 
             if ( !IsStringEmpty( Path) )
-                path = GetFilePath( GetPathAbsolute( "", Path ) ) ;
+                path = GetFilePath( LorlaRel.NDK.__Global.GetPathAbsolute( "", Path ) ) ;
             else
                 path = "" ;
             storePath = "" ;
@@ -830,17 +830,17 @@ namespace LorlaRel.NDK
                                 new object[] { Format(this.getCmd(54), new object[] {strCatalog}), strSchema, strName }), 0);
                     if(!oGisDb.sqlQueryEof(0))
                     {
-                        nameColumnGeometry  = VarToString(oGisDb.sqlQueryGetField(this.getCmd(56), 0));
-                        nameTableGeometry   = VarToString(oGisDb.sqlQueryGetField(this.getCmd(59), 0));
-                        nameTableFeatures   = VarToString(oGisDb.sqlQueryGetField(this.getCmd(59), 0));
+                        nameColumnGeometry  = LorlaRel.NDK.__Global.VarToString(oGisDb.sqlQueryGetField(this.getCmd(56), 0));
+                        nameTableGeometry   = LorlaRel.NDK.__Global.VarToString(oGisDb.sqlQueryGetField(this.getCmd(59), 0));
+                        nameTableFeatures   = LorlaRel.NDK.__Global.VarToString(oGisDb.sqlQueryGetField(this.getCmd(59), 0));
                         // A null or empty SRID in the catalog leaves the layer without a spatial
                         // reference (-1).
                         object tmpSrid = oGisDb.sqlQueryGetField(getCmd(74), 0);
                         if(!VarIsNull(tmpSrid) && !VarIsEmpty(tmpSrid))
-                            srId = VarToInt32(tmpSrid);
+                            srId = LorlaRel.NDK.__Global.VarToInt32(tmpSrid);
                         else
                             srId = -1;
-                        shapeTypeName = UpperCase(VarToString(oGisDb.sqlQueryGetField(this.getCmd(60), 0)));
+                        shapeTypeName = UpperCase(LorlaRel.NDK.__Global.VarToString(oGisDb.sqlQueryGetField(this.getCmd(60), 0)));
                     }
                     else
                     {
@@ -863,7 +863,7 @@ namespace LorlaRel.NDK
                                             new object[]{nameColumnGeometry, nameTableGeometry}), 0
                                             ) ;
                     if(!oGisDb.sqlQueryEof(0))
-                        shapeTypeName = UpperCase(VarToString(oGisDb.sqlQueryGetField(this.getCmd(55), 0))) ;
+                        shapeTypeName = UpperCase(LorlaRel.NDK.__Global.VarToString(oGisDb.sqlQueryGetField(this.getCmd(55), 0))) ;
 
                     // A known single geometry type fixes the default shape type. Anything else,
                     // including a failed query, allows all four types with an unknown default.
@@ -922,7 +922,7 @@ namespace LorlaRel.NDK
                                             new object[]{strName}), 0
                                             ) ;
                     if(!oGisDb.sqlQueryEof(0))
-                        nameColumnFeaUid    = VarToString(oGisDb.sqlQueryGetField(this.getCmd(56), 0)) ;
+                        nameColumnFeaUid    = LorlaRel.NDK.__Global.VarToString(oGisDb.sqlQueryGetField(this.getCmd(56), 0)) ;
                     else
                         nameColumnFeaUid    = getCmd(62);
 
@@ -955,7 +955,7 @@ namespace LorlaRel.NDK
                 {
                     throw new EGIS_Exception
                         (
-                        GIS_RS_ERR_LAYERSQLERROR,
+                        LorlaRel.NDK.__Global.GIS_RS_ERR_LAYERSQLERROR,
                         Format( GisSqlAnywhereWrn.Wrn_00, new object[]{ FCurrTable, exp.Message }),
                         0
                         );
@@ -964,7 +964,7 @@ namespace LorlaRel.NDK
                 {
                     throw new EGIS_Exception
                         (
-                        GIS_RS_ERR_LAYERSQLERROR,
+                        LorlaRel.NDK.__Global.GIS_RS_ERR_LAYERSQLERROR,
                         Format( GisSqlAnywhereWrn.Wrn_Api,
                                 new object[]{ GetSafeSQLPath(Path), exp.Message }),
                         0
@@ -1057,7 +1057,7 @@ namespace LorlaRel.NDK
                     {
                         oGisDb.sqlQueryOpen( getCmd(12), 0 ) ;
                         if (!oGisDb.sqlQueryEof( 0 ) )
-                            srId = VarToInt32(oGisDb.sqlQueryGetField(getCmd(74), 0)) ;
+                            srId = LorlaRel.NDK.__Global.VarToInt32(oGisDb.sqlQueryGetField(getCmd(74), 0)) ;
                         else
                         {
                             try
@@ -1178,7 +1178,7 @@ namespace LorlaRel.NDK
                             // After the loop, srId must equal the last composed candidate. Any
                             // other value, such as -1 from the lookup miss, is forced back to -1
                             // so that no half-chosen id survives.
-                            if (srId != VarToInt32( srText ))
+                            if (srId != LorlaRel.NDK.__Global.VarToInt32( srText ))
                                 srId = -1;
                         }
                         catch (Exception exp)
@@ -1262,7 +1262,7 @@ namespace LorlaRel.NDK
                     expf          = exportInfo.ExportName ;
                     // x is the name length plus two, capped at maxwidth. The retry below keeps x -
                     // 2 leading characters and adds a counter.
-                    x             = Min( StringLast( expf ) + 2, maxwidth ) ;
+                    x             = Min( LorlaRel.NDK.__Global.StringLast( expf ) + 2, maxwidth ) ;
 
                     if ( exportInfo.Temporary )
                         continue ;
@@ -1401,8 +1401,8 @@ namespace LorlaRel.NDK
                                         new object[] { Format(this.getCmd(54), new object[] {strCatalog}), strSchema, strName}), 0);
                     if(!oGisDb.sqlQueryEof(0))
                     {
-                        nameTableGeometry   = VarToString(oGisDb.sqlQueryGetField(this.getCmd(59), 0)) ;
-                        nameTableFeatures   = VarToString(oGisDb.sqlQueryGetField(this.getCmd(59), 0)) ;
+                        nameTableGeometry   = LorlaRel.NDK.__Global.VarToString(oGisDb.sqlQueryGetField(this.getCmd(59), 0)) ;
+                        nameTableFeatures   = LorlaRel.NDK.__Global.VarToString(oGisDb.sqlQueryGetField(this.getCmd(59), 0)) ;
                     }
                     oGisDb.sqlQueryClose(0) ;
                 }
@@ -1441,7 +1441,7 @@ namespace LorlaRel.NDK
                                         DRAROVEL_DataType.gisDataTypeInteger, DRAROVEL_SubDataType.gisSubDataTypeUnknown, 8);
             for ( int i = 0 ; i < Fields.Count ; ++i )
             {
-                if ( ( FieldInfo(i).Flags & DRAROVEL_FieldInfoFlags.BinaryStream )
+                if ( ( FieldInfo(i).Flags & DRAROVEL_FieldFlags.BinaryStream )
                     == 0 )
                     continue;
 
@@ -1601,7 +1601,7 @@ namespace LorlaRel.NDK
                                         macroTableSetField( 0, fieldInfo.NewName, val ) ;
                                     else
                                     {
-                                        s = VarToString(val);
+                                        s = LorlaRel.NDK.__Global.VarToString(val);
                                         macroTableSetField( 0, fieldInfo.NewName, s ) ;
                                     }
                                     break;
@@ -1662,7 +1662,7 @@ namespace LorlaRel.NDK
                     if ( VarIsNull( obj ) )
                         return 0;
                     else
-                        return VarToInt32( obj );
+                        return LorlaRel.NDK.__Global.VarToInt32( obj );
                 }
                 catch
                 {
@@ -1810,7 +1810,7 @@ namespace LorlaRel.NDK
                     try
                     {
                         if (IsStringEmpty(strSchema))
-                            strSchema = UpperCase(VarToString(oGisDb.sqlQueryGetField(this.getCmd(58), 0)));
+                            strSchema = UpperCase(LorlaRel.NDK.__Global.VarToString(oGisDb.sqlQueryGetField(this.getCmd(58), 0)));
                     }
                     finally
                     {
@@ -1824,7 +1824,7 @@ namespace LorlaRel.NDK
             finally
             {
                 object obj = tok;
-                FreeObject(ref obj);
+                LorlaRel.NDK.__Global.FreeObject(ref obj);
             }
         }
 
@@ -1875,7 +1875,7 @@ namespace LorlaRel.NDK
             // The query is reopened only when the cursor is at EOF or positioned on a different
             // uid. Consecutive field reads for the same uid reuse the open row.
             if ( oGisDb.sqlQueryEof( _cursor ) ||
-                VarToInt32(sqlQueryGetGEOUID(_cursor)) != _uid )
+                LorlaRel.NDK.__Global.VarToInt32(sqlQueryGetGEOUID(_cursor)) != _uid )
             {
                 isChanged = true;
             }
@@ -1914,11 +1914,11 @@ namespace LorlaRel.NDK
                 }
                 catch
                 {
-                    result = Unassigned();
+                    result = LorlaRel.NDK.__Global.Unassigned();
                 }
             }
             else
-                result = Unassigned();
+                result = LorlaRel.NDK.__Global.Unassigned();
             return result;
         }
 
@@ -1949,7 +1949,7 @@ namespace LorlaRel.NDK
             {
                 object inf = oGisDb.sqlQueryGetField(this.getCmd(61), 0);
                 if (!(VarIsNull(inf) || VarIsEmpty(inf)))
-                    SetCSByWKT(VarToString( inf )) ;
+                    SetCSByWKT(LorlaRel.NDK.__Global.VarToString( inf )) ;
 
             }
             oGisDb.sqlQueryClose( 0 ) ;
@@ -1967,25 +1967,25 @@ namespace LorlaRel.NDK
                     if ( VarIsNull(inf) || VarIsEmpty(inf) )
                         ext.XMin = -1e99;
                     else
-                        ext.XMin = VarToDouble(inf) ;
+                        ext.XMin = LorlaRel.NDK.__Global.VarToDouble(inf) ;
 
                     inf = oGisDb.sqlQueryGetField(getCmd(18), 0) ;
                     if ( VarIsNull(inf) || VarIsEmpty(inf) )
                         ext.XMax = 1e99 ;
                     else
-                        ext.XMax = VarToDouble(inf) ;
+                        ext.XMax = LorlaRel.NDK.__Global.VarToDouble(inf) ;
 
                     inf = oGisDb.sqlQueryGetField(getCmd(17), 0) ;
                     if ( VarIsNull(inf) || VarIsEmpty(inf) )
                         ext.YMin = -1e99 ;
                     else
-                        ext.YMin = VarToDouble(inf) ;
+                        ext.YMin = LorlaRel.NDK.__Global.VarToDouble(inf) ;
 
                     inf = oGisDb.sqlQueryGetField(getCmd(19), 0) ;
                     if ( VarIsNull(inf) || VarIsEmpty(inf) )
                         ext.YMax = 1e99 ;
                     else
-                        ext.YMax = VarToDouble(inf) ;
+                        ext.YMax = LorlaRel.NDK.__Global.VarToDouble(inf) ;
 
                 }
                 finally
@@ -2068,16 +2068,16 @@ namespace LorlaRel.NDK
             cursorSql[_cursor].curInUse = false ;
 
             obj = cursorSql[_cursor].currPoint ;
-            FreeObject( ref obj ) ;
+            LorlaRel.NDK.__Global.FreeObject( ref obj ) ;
             cursorSql[_cursor].currPoint = (DRAROVEL_ShapePoint)obj ;
             obj = cursorSql[_cursor].currMultipoint ;
-            FreeObject( ref obj ) ;
+            LorlaRel.NDK.__Global.FreeObject( ref obj ) ;
             cursorSql[_cursor].currMultipoint = (DRAROVEL_ShapeMultiPoint)obj ;
             obj = cursorSql[_cursor].currArc ;
-            FreeObject( ref obj ) ;
+            LorlaRel.NDK.__Global.FreeObject( ref obj ) ;
             cursorSql[_cursor].currArc = (DRAROVEL_ShapeArc)obj ;
             obj = cursorSql[_cursor].currPolygon ;
-            FreeObject( ref obj ) ;
+            LorlaRel.NDK.__Global.FreeObject( ref obj ) ;
             cursorSql[_cursor].currPolygon = (DRAROVEL_ShapePolygon)obj ;
 
             // Unused entries are trimmed from the end of the array so its length stays one past
@@ -2198,7 +2198,7 @@ namespace LorlaRel.NDK
                     // This pads the DE-9IM pattern to nine characters. For example, a 7-character
                     // pattern gets two filler tokens appended. A pattern already 9 or more long is
                     // left unchanged.
-                    for (int i = StringFirst(), k = 9 - StringLast(_de9i); i <= k; ++i)
+                    for (int i = LorlaRel.NDK.__Global.StringFirst(), k = 9 - LorlaRel.NDK.__Global.StringLast(_de9i); i <= k; ++i)
                         tmp2 += GisSqlAnywhereWrn.Wrn_FB5;
 
                     de9iExpanded = Format( GisSqlAnywhereWrn.Wrn_FB6, new object[] { tmp1, nameColumnGeometry, tmp2 } );
@@ -2545,7 +2545,7 @@ namespace LorlaRel.NDK
                 finally
                 {
                     object obj = l ;
-                    FreeObject( ref obj ) ;
+                    LorlaRel.NDK.__Global.FreeObject( ref obj ) ;
                 }
             }
             else
@@ -2704,7 +2704,7 @@ namespace LorlaRel.NDK
                                 if ( (object)shpl != (object)shpt )
                                 {
                                     object obj = shpt ;
-                                    FreeObject( ref obj );
+                                    LorlaRel.NDK.__Global.FreeObject( ref obj );
                                 }
                             }
 
@@ -2883,7 +2883,7 @@ namespace LorlaRel.NDK
                                 if ( (object)shpl != (object)shpt )
                                 {
                                     object obj = shpt ;
-                                    FreeObject( ref obj );
+                                    LorlaRel.NDK.__Global.FreeObject( ref obj );
                                 }
                             }
                         }
@@ -2952,9 +2952,9 @@ namespace LorlaRel.NDK
                         if ( oGisDb.sqlQueryEof( 0 ) )
                             break ;
 
-                        tn      =  VarToString(oGisDb.sqlQueryGetFieldById(0, 0));
-                        caption =  VarToString(oGisDb.sqlQueryGetFieldById(1, 0));
-                        lt      =  VarToString(oGisDb.sqlQueryGetFieldById(2, 0));
+                        tn      =  LorlaRel.NDK.__Global.VarToString(oGisDb.sqlQueryGetFieldById(0, 0));
+                        caption =  LorlaRel.NDK.__Global.VarToString(oGisDb.sqlQueryGetFieldById(1, 0));
+                        lt      =  LorlaRel.NDK.__Global.VarToString(oGisDb.sqlQueryGetFieldById(2, 0));
 
                         // Each catalog geometry type name is mapped to a numeric layer type: 1
                         // point, 2 multipoint, 3 arc, 4 polygon, 5 complex, 0 unknown.

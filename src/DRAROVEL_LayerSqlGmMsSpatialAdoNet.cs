@@ -267,7 +267,7 @@ namespace LorlaRel.NDK {
                      || (_shp.ShapeType == DRAROVEL_ShapeType.gisShapeTypeArc)
                     )
                 )
-                    shp = oFixTopology.FixShapeEx(_shp, true, true, out isFixed);
+                    shp = oFixTopology.FixShapeEx(_shp, true, true, ref isFixed);
                 else
                     shp = _shp;
 
@@ -277,12 +277,12 @@ namespace LorlaRel.NDK {
                     __Global.GisExportShapeToMSO(shp,
                                                  LorlaRel.RTL.__Global.StrToInt(FSrid),
                                                  false,
-                                                 out geo);
+                                                 ref geo);
                 else // Geography
                     __Global.GisExportShapeToMSO(shp,
                                                  LorlaRel.RTL.__Global.StrToInt(FSrid),
                                                  true,
-                                                 out geo);
+                                                 ref geo);
                 // geo is handed to the database whatever the export produced; if it is null, that
                 // null is written as the value.
                 oGisDb.sqlTableSetGeometry(_id, _name, geo);

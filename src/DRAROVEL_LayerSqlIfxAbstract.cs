@@ -553,21 +553,21 @@ namespace LorlaRel.NDK
 
                         switch (dim)
                         {
-                          case 1:  FSupportedShapes = __Global.ConvertShapeSet(new def_Set ( DRAROVEL_ShapeType.gisShapeTypePoint )) ;
+                          case 1:  FSupportedShapes = __Global.ConvertShapeSet(new LorlaRel.RTL.Set<DRAROVEL_ShapeType>( DRAROVEL_ShapeType.gisShapeTypePoint )) ;
                                    this.DefaultShapeType = DRAROVEL_ShapeType.gisShapeTypePoint;
                                    break;
-                          case 7:  FSupportedShapes = __Global.ConvertShapeSet(new def_Set ( DRAROVEL_ShapeType.gisShapeTypeMultiPoint )) ;
+                          case 7:  FSupportedShapes = __Global.ConvertShapeSet(new LorlaRel.RTL.Set<DRAROVEL_ShapeType>( DRAROVEL_ShapeType.gisShapeTypeMultiPoint )) ;
                                    this.DefaultShapeType = DRAROVEL_ShapeType.gisShapeTypeMultiPoint;
                                    break;
                           case 3:
-                          case 9:  FSupportedShapes = __Global.ConvertShapeSet(new def_Set ( DRAROVEL_ShapeType.gisShapeTypeArc )) ;
+                          case 9:  FSupportedShapes = __Global.ConvertShapeSet(new LorlaRel.RTL.Set<DRAROVEL_ShapeType>( DRAROVEL_ShapeType.gisShapeTypeArc )) ;
                                    this.DefaultShapeType = DRAROVEL_ShapeType.gisShapeTypeArc;
                                    break;
                           case 5:
-                          case 11: FSupportedShapes = __Global.ConvertShapeSet(new def_Set ( DRAROVEL_ShapeType.gisShapeTypePolygon )) ;
+                          case 11: FSupportedShapes = __Global.ConvertShapeSet(new LorlaRel.RTL.Set<DRAROVEL_ShapeType>( DRAROVEL_ShapeType.gisShapeTypePolygon )) ;
                                    this.DefaultShapeType = DRAROVEL_ShapeType.gisShapeTypePolygon;
                                    break;
-                          default: FSupportedShapes = __Global.ConvertShapeSet(new def_Set ( DRAROVEL_ShapeType.gisShapeTypePoint,
+                          default: FSupportedShapes = __Global.ConvertShapeSet(new LorlaRel.RTL.Set<DRAROVEL_ShapeType>( DRAROVEL_ShapeType.gisShapeTypePoint,
                                                                                               DRAROVEL_ShapeType.gisShapeTypeMultiPoint,
                                                                                               DRAROVEL_ShapeType.gisShapeTypeArc,
                                                                                               DRAROVEL_ShapeType.gisShapeTypePolygon )) ;
@@ -599,7 +599,7 @@ namespace LorlaRel.NDK
                     if( this.DefaultShapeType != DRAROVEL_ShapeType.gisShapeTypeUnknown )
                         prepareCommandList() ;
 
-                    FSupportedDimensions = __Global.ConvertDimensionSet( new def_Set ( DRAROVEL_DimensionType.gisDimensionType2D,
+                    FSupportedDimensions = __Global.ConvertDimensionSet( new LorlaRel.RTL.Set<DRAROVEL_DimensionType>( DRAROVEL_DimensionType.gisDimensionType2D,
                                                                                        DRAROVEL_DimensionType.gisDimensionType3D,
                                                                                        DRAROVEL_DimensionType.gisDimensionType3DM,
                                                                                        DRAROVEL_DimensionType.gisDimensionType4D ) ) ;
@@ -655,7 +655,7 @@ namespace LorlaRel.NDK
       {
         if ( IsReadOnly ) return  ;
 
-        SupportedShapes = __Global.ConvertShapeSet( __Global.ConvertShapeSet(SupportedShapes) + new def_Set(_type) );
+        SupportedShapes = __Global.ConvertShapeSet( __Global.ConvertShapeSet(SupportedShapes) + new LorlaRel.RTL.Set<DRAROVEL_ShapeType>(_type) );
         DefaultShapeType = _type;
 
         oGisDb.sqlQueryClose(0) ;
@@ -865,7 +865,7 @@ namespace LorlaRel.NDK
             {
                 fldinfo = _layer.FieldInfo(i);
                 fld     = fldinfo.ExportName ;
-                tmpMaxsize =  LorlaRel.RTL.__Global.Min(__Global.Length(fld) + 2, maxsize) ;
+                tmpMaxsize =  LorlaRel.RTL.__Global.Min(LorlaRel.RTL.__Global.Length(fld) + 2, maxsize) ;
 
                 if ( fldinfo.Temporary ) { i++ ; continue; }
                 if ( fldinfo.Deleted )
@@ -1657,7 +1657,7 @@ namespace LorlaRel.NDK
                                    _shape.ExportToWKT(), srId );
 
               s = _de9i;
-              for ( i = 1 ; i <= 9 - __Global.Length(_de9i) ; i++ )
+              for ( i = 1 ; i <= 9 - LorlaRel.RTL.__Global.Length(_de9i) ; i++ )
                   s = s + @"*";
 
               _cmdde9im = LorlaRel.RTL.__Global.Format( @"AND ((%s)=1 AND (%s) :%s)",
@@ -1832,7 +1832,7 @@ namespace LorlaRel.NDK
 
       public DRAROVEL_LayerSqlIfxAbstract() : base()
       {
-        FSubType = __Global.ConvertSubTypeSet(__Global.ConvertSubTypeSet(FSubType) + new def_Set(DRAROVEL_LayerSubType.Exportable, DRAROVEL_LayerSubType.Importable)) ;
+        FSubType = __Global.ConvertSubTypeSet(__Global.ConvertSubTypeSet(FSubType) + new LorlaRel.RTL.Set<DRAROVEL_LayerSubType>(DRAROVEL_LayerSubType.Exportable, DRAROVEL_LayerSubType.Importable)) ;
       }
 
       override public void Build( String _path, DRAROVEL_Extent _extent, DRAROVEL_ShapeType _type, DRAROVEL_DimensionType _dim)
@@ -1852,9 +1852,9 @@ namespace LorlaRel.NDK
                 l.CS = CS;
                 l.FOnPassword =  this.FOnPassword ;
                 l.oGisDb.OnSQLExecute =  oGisDb.OnSQLExecute ;
-                l.SupportedDimensions = __Global.ConvertDimensionSet( __Global.ConvertDimensionSet(l.SupportedDimensions) + new def_Set(_dim) );
+                l.SupportedDimensions = __Global.ConvertDimensionSet( __Global.ConvertDimensionSet(l.SupportedDimensions) + new LorlaRel.RTL.Set<DRAROVEL_DimensionType>(_dim) );
                 l.DefaultDimension = _dim;
-                l.SupportedShapes = __Global.ConvertShapeSet( __Global.ConvertShapeSet(l.SupportedShapes) + new def_Set(_type) );
+                l.SupportedShapes = __Global.ConvertShapeSet( __Global.ConvertShapeSet(l.SupportedShapes) + new LorlaRel.RTL.Set<DRAROVEL_ShapeType>(_type) );
                 l.DefaultShapeType = _type ;
 
                 l.macroConnect() ;

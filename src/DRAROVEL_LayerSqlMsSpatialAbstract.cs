@@ -3,7 +3,8 @@ namespace LorlaRel.NDK
     using System ;
     using System.IO ;
 
-    using LorlaRel.Runtime ;
+    using static LorlaRel.NDK.__Global ;
+    using static LorlaRel.RTL.__Global ;
 
     using LorlaRel.RTL ;
 
@@ -298,7 +299,7 @@ namespace LorlaRel.NDK
         protected internal void readShape(
            int _cursor
         ) {
-            int uid = VarToInt32( sqlQueryGetGEOUID(_cursor) );
+            int uid = LorlaRel.NDK.__Global.VarToInt32( sqlQueryGetGEOUID(_cursor) );
             DRAROVEL_ShapeType _shapetype = DRAROVEL_ShapeType.gisShapeTypeUnknown;
 
             sqlQueryGetGeometry(uid, _shapetype, _cursor);
@@ -343,7 +344,7 @@ namespace LorlaRel.NDK
 
                 for (i = 0; i < Fields.Count; i++)
                 {
-                    if (((int)FieldInfo(i ).Flags & (int)DRAROVEL_FieldInfoFlags.Exportable)==0)
+                    if (((int)FieldInfo(i ).Flags & (int)DRAROVEL_FieldFlags.gisFieldFlagsExportable)==0)
                         continue ;
 
                     names.Append( ',' ) ;
@@ -368,8 +369,8 @@ namespace LorlaRel.NDK
             }
             finally
             {
-                names  = (System.Text.StringBuilder)FreeObject( names ) ;
-                values = (System.Text.StringBuilder)FreeObject( values ) ;
+                LorlaRel.NDK.__Global.FreeObject( ref names ) ;
+                LorlaRel.NDK.__Global.FreeObject( ref values ) ;
             }
         }
 
@@ -403,7 +404,7 @@ namespace LorlaRel.NDK
                 {
                     for (i = 0; i < Fields.Count; i++)
                     {
-                        if (((int)FieldInfo(i ).Flags & (int)DRAROVEL_FieldInfoFlags.Exportable)==0)
+                        if (((int)FieldInfo(i ).Flags & (int)DRAROVEL_FieldFlags.gisFieldFlagsExportable)==0)
                             continue ;
                         if ( !_shp.IsFieldModifiedEx(i ) )
                             continue ;
@@ -434,7 +435,7 @@ namespace LorlaRel.NDK
             }
             finally
             {
-                fields = (System.Text.StringBuilder)FreeObject( fields ) ;
+                LorlaRel.NDK.__Global.FreeObject( ref fields ) ;
             }
         }
 
@@ -462,12 +463,12 @@ namespace LorlaRel.NDK
             catch (Exception e) {
                 if (IsStringEmpty(Path))
                     throw new EGIS_Exception(
-                        _rsrc(GIS_RS_ERR_LAYERSQLERROR),
+                        LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_ERR_LAYERSQLERROR ),
                         Format("{0} : {1}", Table, e.Message), 0
                     );
                 else
                     throw new EGIS_Exception(
-                        _rsrc(GIS_RS_ERR_LAYERSQLERROR),
+                        LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_ERR_LAYERSQLERROR ),
                         Format("{0} : {1}", GetSafeSQLPath(Path), e.Message), 0
                     );
             }
@@ -669,13 +670,13 @@ namespace LorlaRel.NDK
                                     break ;
                                 default :
                                     throw new EGIS_Exception(
-                                        _rsrc( GIS_RS_ERR_WRONGFIELD), "", 0
+                                        LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_ERR_WRONGFIELD ), "", 0
                                     );
                             }
                             break ;
                         }
                         catch( Exception) {
-                            s = Format( "{0}_{1}", Copy( s, StringFirst, width - 2), j ) ;
+                            s = Format( "{0}_{1}", Copy( s, LorlaRel.NDK.__Global.StringFirst(), width - 2), j ) ;
                             if (j == 255)
                                 throw ;//finally
                         }
@@ -745,7 +746,7 @@ namespace LorlaRel.NDK
             DRAROVEL_SubDataType stype;
 
             for (i = 0; i < Fields.Count; i++){
-                if (((int)FieldInfo(i).Flags & (int)DRAROVEL_FieldInfoFlags.Exportable) == 0)
+                if (((int)FieldInfo(i).Flags & (int)DRAROVEL_FieldFlags.gisFieldFlagsExportable) == 0)
                         continue;
 
                 name = safeParam( FieldInfo(i).ExportName );
@@ -824,7 +825,7 @@ namespace LorlaRel.NDK
 
             if (!_skipFields)
                 for (i = 0; i < Fields.Count; i++){
-                    if (((int)FieldInfo(i).Flags & (int)DRAROVEL_FieldInfoFlags.Exportable) == 0)
+                    if (((int)FieldInfo(i).Flags & (int)DRAROVEL_FieldFlags.gisFieldFlagsExportable) == 0)
                           continue;
 
                     if ( !_shp.IsFieldModifiedEx(i) )
@@ -1021,7 +1022,7 @@ namespace LorlaRel.NDK
 
                             for (l = 0; l < Fields.Count; l++){
                                 fi = FieldInfo( l);
-                                if (((int)fi.Flags & (int)DRAROVEL_FieldInfoFlags.Exportable) == 0)
+                                if (((int)fi.Flags & (int)DRAROVEL_FieldFlags.gisFieldFlagsExportable) == 0)
                                     continue;
 
                                 if (!_import && (!_shp.IsFieldModifiedEx(l)))
@@ -1035,7 +1036,7 @@ namespace LorlaRel.NDK
                                             macroTableSetField(0, fi.NewName, val);
                                         }
                                         else{
-                                            vals = VarToString( val ) ;
+                                            vals = LorlaRel.NDK.__Global.VarToString( val ) ;
                                             macroTableSetField(0, fi.NewName, vals);
                                         }
                                         break;
@@ -1054,7 +1055,7 @@ namespace LorlaRel.NDK
                                         break;
                                     default :
                                         throw new EGIS_Exception(
-                                            _rsrc( GIS_RS_ERR_WRONGFIELD), "", 0
+                                            LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_ERR_WRONGFIELD ), "", 0
                                         );
                                 }
                             }
@@ -1076,7 +1077,7 @@ namespace LorlaRel.NDK
                         }
                         else
                             throw new EGIS_Exception(
-                                _rsrc( GIS_RS_ERR_SQLQUERY), oGisDb.GetLastErrorMessage(), 0
+                                LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_ERR_SQLQUERY ), oGisDb.GetLastErrorMessage(), 0
                             )  ;
                     }
                 }
@@ -1102,7 +1103,7 @@ namespace LorlaRel.NDK
                     if ( VarIsNull( val ) )
                         return 0 ;
                     else
-                        return VarToInt32( val );
+                        return LorlaRel.NDK.__Global.VarToInt32( val );
                 }
                 catch( Exception ) {
                     return 0 ;
@@ -1176,7 +1177,7 @@ namespace LorlaRel.NDK
                                            getCmd(  61) , 0
                                         );
                                         if (!oGisDb.sqlQueryEof( 0 ) ){
-                                            uid = VarToInt32(oGisDb.sqlQueryGetField(
+                                            uid = LorlaRel.NDK.__Global.VarToInt32(oGisDb.sqlQueryGetField(
                                                 getCmd(  55) , 0
                                             )) ;
                                             restart = true  ;
@@ -1234,7 +1235,7 @@ namespace LorlaRel.NDK
         /// <returns>True if the record had to be fetched again</returns>
         protected internal virtual bool macroFetchRecord(int _uid, int _cursor){
             bool result = true;
-            if (!oGisDb.sqlQueryEof(_cursor) && (VarToInt32(sqlQueryGetGEOUID(_cursor)) == _uid))
+            if (!oGisDb.sqlQueryEof(_cursor) && (LorlaRel.NDK.__Global.VarToInt32(sqlQueryGetGEOUID(_cursor)) == _uid))
                 result = false;
             if (!result)
                 return result;
@@ -1279,27 +1280,27 @@ namespace LorlaRel.NDK
         /// </summary>
         protected internal void macroParseConfig(){
             if (IsOpened) return;
-            FIndexColumn   = ParamString( FSQLParameters.Values["IndexColumn"],
+            FIndexColumn   = ParamString( FSQLParameters.get_Values("IndexColumn"),
                                           "GEOUID"
                                          );
 
-            FGeometryColumn = ParamString( FSQLParameters.Values["GeometryColumn"],
+            FGeometryColumn = ParamString( FSQLParameters.get_Values("GeometryColumn"),
                                           "GEOMETRY"
                                          );
-            nameGeometryType = LowerCase(ParamString( FSQLParameters.Values["TypeGeometry"],
+            nameGeometryType = LowerCase(ParamString( FSQLParameters.get_Values("TypeGeometry"),
                                          ""
                                         ));
-            FSrid = ParamString( FSQLParameters.Values["Srid"],
+            FSrid = ParamString( FSQLParameters.get_Values("Srid"),
                                   "-1") ;
-            FForceSpatialIndex = ParamBoolean(FSQLParameters.Values["ForceSpatialIndex"],
+            FForceSpatialIndex = ParamBoolean(FSQLParameters.get_Values("ForceSpatialIndex"),
                                               false
                                              );
-            FIsDe9iOnServerSide = (UpperCase( FSQLParameters.Values["DE9IM"]) == UpperCase("ServerSide"));
-            String s = ParamString( FSQLParameters.Values["MaxVarcharLength"], "");
+            FIsDe9iOnServerSide = (UpperCase( FSQLParameters.get_Values("DE9IM")) == UpperCase("ServerSide"));
+            String s = ParamString( FSQLParameters.get_Values("MaxVarcharLength"), "");
             if (IsStringEmpty(s))
-                FSQLParameters.Values["MaxVarcharLength"] = "128";
+                FSQLParameters.set_Values("MaxVarcharLength", "128");
 
-            FGeometryFieldCast = UpperCase( FSQLParameters.Values["fieldCast"]);
+            FGeometryFieldCast = UpperCase( FSQLParameters.get_Values("fieldCast"));
 
             DRAROVEL_Tokenizer tok = new DRAROVEL_Tokenizer();
 
@@ -1307,7 +1308,7 @@ namespace LorlaRel.NDK
             {
                 tok.ExecuteEx(Table, ';', ' ');
                 if (tok.Result.Count == 0 || IsStringEmpty(tok.Result[0]))
-                    throw new EGIS_Exception(_rsrc(GIS_RS_ERR_BADPARAM), "table" , 0);
+                    throw new EGIS_Exception(LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_ERR_BADPARAM ), "table" , 0);
 
                 switch (tok.Result.Count )
                 {
@@ -1330,7 +1331,7 @@ namespace LorlaRel.NDK
             }
             finally
             {
-                tok = (DRAROVEL_Tokenizer)FreeObject(tok);
+                LorlaRel.NDK.__Global.FreeObject( ref tok );
             }
         }
 
@@ -1345,9 +1346,9 @@ namespace LorlaRel.NDK
             
             while (!oGisDb.sqlQueryEof ( 0 )){
                 val = oGisDb.sqlQueryGetField( getCmd( 52) , 0);
-                if (VarToString(val) == FGeometryColumn){
-                    FGeometryColumn =  VarToString(oGisDb.sqlQueryGetField( getCmd( 52) , 0));
-                    nameGeometryType = VarToString(oGisDb.sqlQueryGetField( "TYPE_NAME", 0 ));
+                if (LorlaRel.NDK.__Global.VarToString(val) == FGeometryColumn){
+                    FGeometryColumn =  LorlaRel.NDK.__Global.VarToString(oGisDb.sqlQueryGetField( getCmd( 52) , 0));
+                    nameGeometryType = LorlaRel.NDK.__Global.VarToString(oGisDb.sqlQueryGetField( "TYPE_NAME", 0 ));
                     found = true ;
                     break ;
                 }
@@ -1357,8 +1358,8 @@ namespace LorlaRel.NDK
             if ( !found ) {
                 oGisDb.sqlQueryOpen( Format( getCmd(  3), strName ), 0) ;
                 if ( !oGisDb.sqlQueryEof ( 0 ) ) {
-                    FGeometryColumn	=  VarToString( oGisDb.sqlQueryGetField( getCmd( 52) , 0));
-                    nameGeometryType =  VarToString( oGisDb.sqlQueryGetField( "TYPE_NAME", 0 ));
+                    FGeometryColumn	=  LorlaRel.NDK.__Global.VarToString( oGisDb.sqlQueryGetField( getCmd( 52) , 0));
+                    nameGeometryType =  LorlaRel.NDK.__Global.VarToString( oGisDb.sqlQueryGetField( "TYPE_NAME", 0 ));
                     found = true ;
                 }
             }
@@ -1369,7 +1370,7 @@ namespace LorlaRel.NDK
                         strName, strName
                     ), 0);
                     if ( !oGisDb.sqlQueryEof ( 0 ) ){
-                        FIndexColumn    = VarToString( oGisDb.sqlQueryGetField( getCmd( 50) , 0 ) )   ;
+                        FIndexColumn    = LorlaRel.NDK.__Global.VarToString( oGisDb.sqlQueryGetField( getCmd( 50) , 0 ) )   ;
                     }
                     oGisDb.sqlQueryClose( 0 ) ;
                 }
@@ -1382,12 +1383,12 @@ namespace LorlaRel.NDK
 
                 val = oGisDb.sqlQueryGetField( "srid", 0);
                 if (!VarIsNull( val ) && !VarIsEmpty( val ))
-                    FSrid = VarToString( val);
+                    FSrid = LorlaRel.NDK.__Global.VarToString( val);
                 oGisDb.sqlQueryClose( 0 ) ;
             }
             else {
                 oGisDb.sqlQueryClose( 0 ) ;
-                throw new EGIS_Exception( _rsrc( GIS_RS_ERR_LAYERNOEXIST),
+                throw new EGIS_Exception( LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_ERR_LAYERNOEXIST ),
                     Table, 0
                 );
             }
@@ -1422,9 +1423,9 @@ namespace LorlaRel.NDK
 
                oGisDb.sqlQueryOpen( Format( getCmd( 3), strName), 0) ;
                while (!oGisDb.sqlQueryEof ( 0 )){
-                     g = VarToString(oGisDb.sqlQueryGetField( getCmd( 52) , 0));
+                     g = LorlaRel.NDK.__Global.VarToString(oGisDb.sqlQueryGetField( getCmd( 52) , 0));
                      if (g == FGeometryColumn){
-                         nameGeometryType = VarToString(oGisDb.sqlQueryGetField( "TYPE_NAME", 0));
+                         nameGeometryType = LorlaRel.NDK.__Global.VarToString(oGisDb.sqlQueryGetField( "TYPE_NAME", 0));
                          break;
                      }
                      oGisDb.sqlQueryMoveNext ( 0 ) ;
@@ -1443,11 +1444,11 @@ namespace LorlaRel.NDK
                     return oGisDb.sqlQueryGetField(_field, _cursor);
                 }
                 catch {
-                    return Unassigned();
+                    return LorlaRel.NDK.__Global.Unassigned();
                 }
             }
             else
-                return Unassigned();
+                return LorlaRel.NDK.__Global.Unassigned();
         }
 
         override protected internal void setUp(){
@@ -1482,19 +1483,19 @@ namespace LorlaRel.NDK
                             try {
                                 object s = oGisDb.sqlQueryGetField(getCmd(10), 0);
                                 if (!VarIsNull(s) && !VarIsEmpty(s))
-                                    tmp_extent.XMin = VarToDouble(s);
+                                    tmp_extent.XMin = LorlaRel.NDK.__Global.VarToDouble(s);
                                 s = oGisDb.sqlQueryGetField(getCmd(12), 0);
                                 if (!VarIsNull(s) && !VarIsEmpty(s))
-                                    tmp_extent.XMax = VarToDouble(s);
+                                    tmp_extent.XMax = LorlaRel.NDK.__Global.VarToDouble(s);
                                 s = oGisDb.sqlQueryGetField(getCmd(11), 0);
                                 if (!VarIsNull(s) && !VarIsEmpty(s))
-                                    tmp_extent.YMin = VarToDouble(s);
+                                    tmp_extent.YMin = LorlaRel.NDK.__Global.VarToDouble(s);
                                 s = oGisDb.sqlQueryGetField(getCmd(13), 0);
                                 if (!VarIsNull(s) && !VarIsEmpty(s))
-                                    tmp_extent.YMax = VarToDouble(s);
+                                    tmp_extent.YMax = LorlaRel.NDK.__Global.VarToDouble(s);
                                 s = oGisDb.sqlQueryGetField("name", 0);
                                 if (!VarIsNull(s) && !VarIsEmpty(s))
-                                    FSpatialIndexName = VarToString(s);
+                                    FSpatialIndexName = LorlaRel.NDK.__Global.VarToString(s);
                             }
                             finally {
                                 oGisDb.sqlQueryClose(0);
@@ -1529,7 +1530,7 @@ namespace LorlaRel.NDK
             fixGEOUID = -1 ;
             idxGEOUID = -1 ;
 
-            FFileInfo = _rsrc( GIS_RS_FILEINFO_SQLMS);
+            FFileInfo = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_FILEINFO_SQLMS );
         }
 
         protected internal override int cursorOpen() {
@@ -1554,11 +1555,11 @@ namespace LorlaRel.NDK
             cursorSql[_cursor].curInUse = false;
 
             int i ;
-            cursorSql[_cursor].currPoint  = (DRAROVEL_ShapePoint)FreeObject(cursorSql[_cursor].currPoint );
-            cursorSql[_cursor].currMultipoint  = (DRAROVEL_ShapeMultiPoint)FreeObject(cursorSql[_cursor].currMultipoint );
-            cursorSql[_cursor].currArc    = (DRAROVEL_ShapeArc)FreeObject(cursorSql[_cursor].currArc );
-            cursorSql[_cursor].currPolygon  = (DRAROVEL_ShapePolygon)FreeObject(cursorSql[_cursor].currPolygon );
-            cursorSql[_cursor].currComplex  = (DRAROVEL_ShapeComplex)FreeObject(cursorSql[_cursor].currComplex );
+            LorlaRel.NDK.__Global.FreeObject( ref cursorSql[_cursor].currPoint );
+            LorlaRel.NDK.__Global.FreeObject( ref cursorSql[_cursor].currMultipoint );
+            LorlaRel.NDK.__Global.FreeObject( ref cursorSql[_cursor].currArc );
+            LorlaRel.NDK.__Global.FreeObject( ref cursorSql[_cursor].currPolygon );
+            LorlaRel.NDK.__Global.FreeObject( ref cursorSql[_cursor].currComplex );
 
             for (i = (cursorSql != null ? cursorSql.Length : 0) - 1; i >= 0; i--){
                 if (!cursorSql[i].curInUse)
@@ -1991,7 +1992,7 @@ namespace LorlaRel.NDK
                 }
                 finally
                 {
-                    tmp = (DRAROVEL_LayerSqlMsSpatialAbstract)FreeObject(tmp);
+                    LorlaRel.NDK.__Global.FreeObject( ref tmp );
                 }
             }
             else
@@ -2043,7 +2044,7 @@ namespace LorlaRel.NDK
 
             if ( _layer.Viewer != null )
                 _layer.Viewer.BusyPrepare( _layer,
-                    Format( _rsrc( GIS_RS_BUSY_SAVE ), Name )
+                    Format( LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_BUSY_SAVE ), Name )
                 );
 
             // fire event
@@ -2121,7 +2122,7 @@ namespace LorlaRel.NDK
                         finally
                         {
                         	if (sh != shp)
-                        		shp = (DRAROVEL_Shape)FreeObject(shp);
+                        		LorlaRel.NDK.__Global.FreeObject( ref shp );
                         }
 
                         if ( ( cnt % 100 ) == 1 )
@@ -2209,7 +2210,7 @@ namespace LorlaRel.NDK
 
             if ( _layer.Viewer != null )
                 _layer.Viewer.BusyPrepare( _layer,
-                    Format( _rsrc( GIS_RS_BUSY_SAVE ), Name )
+                    Format( LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_BUSY_SAVE ), Name )
                 );
 
             // fire event
@@ -2255,7 +2256,7 @@ namespace LorlaRel.NDK
                         finally
                         {
                         	if (sh != shp)
-                        		shp = (DRAROVEL_Shape)FreeObject(shp);
+                        		LorlaRel.NDK.__Global.FreeObject( ref shp );
                         }
 
                         if ( ( cnt % 100 ) == 1 )
@@ -2311,7 +2312,7 @@ namespace LorlaRel.NDK
                     oGisDb.sqlQueryOpen( getCmd( 5), 0) ;
                     while (!oGisDb.sqlQueryEof ( 0 ))
                     {
-                        s = VarToString( oGisDb.sqlQueryGetField( getCmd( 53) , 0) ) ;
+                        s = LorlaRel.NDK.__Global.VarToString( oGisDb.sqlQueryGetField( getCmd( 53) , 0) ) ;
 
                         result.AddObject( s, 0 ) ;
                         oGisDb.sqlQueryMoveNext ( 0 ) ;
@@ -2400,7 +2401,7 @@ namespace LorlaRel.NDK
             bool cellRebuildExtent = false;
 
             if (this.Viewer != null)
-                this.Viewer.BusyPrepare(this, Format(_rsrc(GIS_RS_BUSY_SAVE), this.Name));
+                this.Viewer.BusyPrepare(this, Format(LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_BUSY_SAVE ), this.Name));
 
             try {
                 macroConnect();

@@ -38,7 +38,7 @@ namespace LorlaRel.NDK
 			{
 				if (obj != null)
 				{
-					if ( this.FGeometryType == LorlaRel.RTL.DRAROVEL_BackendGeometryType.Geometry )
+					if ( this.FGeometryType == 0 /* geometry */ )
 					{
 						var geom = obj as Microsoft.SqlServer.Types.SqlGeometry ;
 						if ( geom != null )
@@ -170,7 +170,7 @@ namespace LorlaRel.NDK
 
 			try
 			{
-				if ( this.FGeometryType == LorlaRel.RTL.DRAROVEL_BackendGeometryType.Geometry  )
+				if ( this.FGeometryType == 0 /* geometry */  )
 					__Global.GisExportShapeToMSO( shp, LorlaRel.RTL.__Global.StrToInt( FSrid ), false, ref oData ) ;
 				else
 					__Global.GisExportShapeToMSO( shp, LorlaRel.RTL.__Global.StrToInt( FSrid ), true, ref oData ) ;

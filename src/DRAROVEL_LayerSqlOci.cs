@@ -9,6 +9,11 @@ namespace LorlaRel.NDK {
   [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
   public class DRAROVEL_LayerSqlOci : DRAROVEL_LayerSqlAbstract
   {
+        // Column type of the geometry of a native layer (the kernel's binary shapes) in Oracle.
+        private const string GEO_GEOMETRY = "BLOB" ;
+        // Storage kind of the native SQL layers, recognized in the layer parameters.
+        private const string GIS_DB_PARAMS = "NATIVE" ;
+
         /// <summary>
         /// See ISqlExecute();
         /// </summary>

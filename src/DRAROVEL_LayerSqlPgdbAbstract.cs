@@ -205,7 +205,7 @@ namespace LorlaRel.NDK
             int _cursor
         )
         {
-            int uid = VarToInt32 ( sqlQueryGetGEOUID( _cursor ) );
+            int uid = LorlaRel.NDK.__Global.VarToInt32 ( sqlQueryGetGEOUID( _cursor ) );
             DRAROVEL_ShapeType typ = DefaultShapeType;
             sqlQueryGetGeometry( uid, typ, _cursor );
 
@@ -557,13 +557,13 @@ namespace LorlaRel.NDK
                 nameLayer = FSQLParameters.get_Values( "Layer" ) ;
 
                 if( ! oGisDb.IsMsJet )
-                    throw  new EGIS_Exception( _rsrc( ref GIS_RS_ERR_UNSUPPORTEDDIALECT ),
+                    throw  new EGIS_Exception( LorlaRel.NDK.__Global._rsrc( ref GIS_RS_ERR_UNSUPPORTEDDIALECT ),
                                                FSQLDialectList.get_Values( "Vendor" ), 0 );
 
                parseConfigLayerName() ;
 
                if( !IsStringEmpty( Path ) )
-                   pth = GetFilePath( GetPathAbsolute( "", Path ) ) ; // clean up path
+                   pth = GetFilePath( LorlaRel.NDK.__Global.GetPathAbsolute( "", Path ) ) ; // clean up path
                else
                    pth = "" ;
 
@@ -581,7 +581,7 @@ namespace LorlaRel.NDK
                                              0
                                        ) ;
                         if ( !oGisDb.sqlQueryEof( 0 ) ) {
-                            nameColumnGeometry = VarToString( oGisDb.sqlQueryGetField( getCmd( 107 ), 0 ) ) ;
+                            nameColumnGeometry = LorlaRel.NDK.__Global.VarToString( oGisDb.sqlQueryGetField( getCmd( 107 ), 0 ) ) ;
                         }
                         oGisDb.sqlQueryClose(0);
                         isNewVersion = false;
@@ -601,7 +601,7 @@ namespace LorlaRel.NDK
                                              0
                                        ) ;
                         if ( !oGisDb.sqlQueryEof( 0 ) ) {
-                            nameColumnUID = VarToString( oGisDb.sqlQueryGetField( getCmd( 108 ), 0 ) ) ;
+                            nameColumnUID = LorlaRel.NDK.__Global.VarToString( oGisDb.sqlQueryGetField( getCmd( 108 ), 0 ) ) ;
                         }
                         oGisDb.sqlQueryClose(0);
                     } catch( Exception ) {
@@ -622,13 +622,13 @@ namespace LorlaRel.NDK
 
                 } catch( Exception exception ){
                     if( IsStringEmpty( Path ) ) {
-                        throw new EGIS_Exception( _rsrc( ref GIS_RS_ERR_LAYERSQLERROR ),
+                        throw new EGIS_Exception( LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_ERR_LAYERSQLERROR ),
                                                   Format("{0} {1}", new object[] { Table,
                                                               exception.Message }
                                                               ),
                                                   0 );
                     } else {
-                        throw new EGIS_Exception( _rsrc( ref GIS_RS_ERR_LAYERSQLERROR ),
+                        throw new EGIS_Exception( LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_ERR_LAYERSQLERROR ),
                                                   Format( "{0} {1}", new object[] {
                                                               GetSafeSQLPath( Path ),
                                                               exception.Message }
@@ -1039,7 +1039,7 @@ namespace LorlaRel.NDK
                                          0
                                    ) ;
                     try {
-                        nCnt = VarToInt32( oGisDb.sqlQueryGetField( getCmd( 113 ), 0 ) ) ;
+                        nCnt = LorlaRel.NDK.__Global.VarToInt32( oGisDb.sqlQueryGetField( getCmd( 113 ), 0 ) ) ;
                     } catch( Exception ) {
                         nCnt = 0 ;
                     }
@@ -1080,10 +1080,10 @@ namespace LorlaRel.NDK
                                             newext.YMax = Floor( ( ext.YMax - idxOriginY ) / dx );
 
                                             macroTableSetField( 1, getCmd( 110 ), cursorShape( 0 ).Uid );
-                                            macroTableSetField( 1, getCmd(  95 ), Trunc( newext.XMin ) );
-                                            macroTableSetField( 1, getCmd(  96 ), Trunc( newext.XMax ) );
-                                            macroTableSetField( 1, getCmd(  97 ), Trunc( newext.YMin ) );
-                                            macroTableSetField( 1, getCmd(  98 ), Trunc( newext.YMax ) );
+                                            macroTableSetField( 1, getCmd(  95 ), LorlaRel.NDK.__Global.Trunc( newext.XMin ) );
+                                            macroTableSetField( 1, getCmd(  96 ), LorlaRel.NDK.__Global.Trunc( newext.XMax ) );
+                                            macroTableSetField( 1, getCmd(  97 ), LorlaRel.NDK.__Global.Trunc( newext.YMin ) );
+                                            macroTableSetField( 1, getCmd(  98 ), LorlaRel.NDK.__Global.Trunc( newext.YMax ) );
 
                                             oGisDb.sqlTablePost( 1 );
                                         }
@@ -1242,7 +1242,7 @@ namespace LorlaRel.NDK
                                          ) ;
                             if ( !oGisDb.sqlQueryEof( 0 ) ) {
                                 defaultSRID = false;
-                                srId     = VarToInt32 ( oGisDb.sqlQueryGetField( getCmd( 118 ), 0 ) ) ;
+                                srId     = LorlaRel.NDK.__Global.VarToInt32 ( oGisDb.sqlQueryGetField( getCmd( 118 ), 0 ) ) ;
                             }
                         } finally {
                             oGisDb.sqlQueryClose( 0 ) ;
@@ -1270,7 +1270,7 @@ namespace LorlaRel.NDK
                                 macroTableSetField( 0, getCmd( 124 ), DotFloatToStr(falseM) );
                                 macroTableSetField( 0, getCmd( 127 ), DotFloatToStr(scaleM) );
                                 oGisDb.sqlTablePost( 0 ) ;
-                                srId = VarToInt32( oGisDb.sqlTableGetField( 0, getCmd( 118 ) ) );
+                                srId = LorlaRel.NDK.__Global.VarToInt32( oGisDb.sqlTableGetField( 0, getCmd( 118 ) ) );
                                 oGisDb.sqlTableClose( 0 ) ;
                             } catch( Exception ) {
                                 oGisDb.sqlExec( Format(getCmd( 63 ),
@@ -1289,7 +1289,7 @@ namespace LorlaRel.NDK
                                 oGisDb.sqlQueryOpen(getCmd( 42 ), 0 ) ;
                                 try {
                                     try {
-                                        srId = VarToInt32 ( oGisDb.sqlQueryGetField( getCmd( 113 ), 0 ) ) ;
+                                        srId = LorlaRel.NDK.__Global.VarToInt32 ( oGisDb.sqlQueryGetField( getCmd( 113 ), 0 ) ) ;
                                     } catch( Exception ) {
                                         srId = 0 ;
                                     }
@@ -1511,7 +1511,7 @@ namespace LorlaRel.NDK
                                             break ;
                                         }
                                         default: {
-                                            throw new EGIS_Exception( _rsrc( ref GIS_RS_ERR_WRONGFIELD ), "", 0 ) ;
+                                            throw new EGIS_Exception( LorlaRel.NDK.__Global._rsrc( ref GIS_RS_ERR_WRONGFIELD ), "", 0 ) ;
                                           }
                                     }
                                     break;
@@ -1519,7 +1519,7 @@ namespace LorlaRel.NDK
                                 catch( Exception ){
                                     fName = Format("{0}{1}",
                                                     new object[] {
-                                                      Copy( fName, StringFirst(),
+                                                      Copy( fName, LorlaRel.NDK.__Global.StringFirst(),
                                                             macAddLength2 - 2 ),
                                                       i }
                                                  ) ;
@@ -1728,7 +1728,7 @@ namespace LorlaRel.NDK
                                           macroTableSetField( 0, fld.NewName, fld_val );
                                        }
                                        else {
-                                          val = VarToString( fld_val )   ;
+                                          val = LorlaRel.NDK.__Global.VarToString( fld_val )   ;
                                           macroTableSetField( 0, fld.NewName, val );
                                        }
                                         break;
@@ -1750,7 +1750,7 @@ namespace LorlaRel.NDK
                                         break ;
                                     }
                                     default: {
-                                        throw  new EGIS_Exception( _rsrc( ref GIS_RS_ERR_WRONGFIELD ), "", 0 ) ;
+                                        throw  new EGIS_Exception( LorlaRel.NDK.__Global._rsrc( ref GIS_RS_ERR_WRONGFIELD ), "", 0 ) ;
                                     }
                                 }
                             }
@@ -1821,7 +1821,7 @@ namespace LorlaRel.NDK
                                      0
                                ) ;
                 try {
-                    return VarToInt32 ( oGisDb.sqlQueryGetField( getCmd( 113 ), 0 ) ) ;
+                    return LorlaRel.NDK.__Global.VarToInt32 ( oGisDb.sqlQueryGetField( getCmd( 113 ), 0 ) ) ;
                 } catch( Exception ) {
                     return 0 ;
                 } finally {
@@ -1974,7 +1974,7 @@ namespace LorlaRel.NDK
                 result = true;
 
                 if ( ( !oGisDb.sqlQueryEof( _cursor )) &&
-                     ( VarToInt32( sqlQueryGetGEOUID( _cursor ))== _uid )
+                     ( LorlaRel.NDK.__Global.VarToInt32( sqlQueryGetGEOUID( _cursor ))== _uid )
                    ) {
                      result = false;
                 }
@@ -2012,7 +2012,7 @@ namespace LorlaRel.NDK
                 try {
                     tks.ExecuteEx( this.nameLayer, ';', ' ' );
                     if( ( tks.Result.Count == 0 ) || ( IsStringEmpty( tks.Result[0] ) ) ) {
-                        throw new EGIS_Exception( _rsrc( ref GIS_RS_ERR_BADPARAM ), "Layer expected on first position;", 0 );
+                        throw new EGIS_Exception( LorlaRel.NDK.__Global._rsrc( ref GIS_RS_ERR_BADPARAM ), "Layer expected on first position;", 0 );
                     }
 
                     switch ( tks.Result.Count ) {
@@ -2043,10 +2043,10 @@ namespace LorlaRel.NDK
                 try {
                     return   oGisDb.sqlQueryGetField( _field, _cursor);
                 } catch( Exception ) {
-                    return   Unassigned();
+                    return   LorlaRel.NDK.__Global.Unassigned();
                 }
             } else {
-               return   Unassigned();
+               return   LorlaRel.NDK.__Global.Unassigned();
             }
         }
         protected internal override void setUp()
@@ -2066,7 +2066,7 @@ namespace LorlaRel.NDK
                                ) ;
                 if( oGisDb.sqlQueryEof( 0 ) ) {
                     oGisDb.sqlQueryClose( 0 ) ;
-                    throw  new EGIS_Exception( _rsrc( ref GIS_RS_ERR_LAYERNOEXIST ), Table, 0 ) ;
+                    throw  new EGIS_Exception( LorlaRel.NDK.__Global._rsrc( ref GIS_RS_ERR_LAYERNOEXIST ), Table, 0 ) ;
                 }
 
                 try {
@@ -2083,67 +2083,67 @@ namespace LorlaRel.NDK
                 }
 
                 try {
-                    srId       = VarToInt32( oGisDb.sqlQueryGetField( getCmd( 119 ), 0 ) ) ;
+                    srId       = LorlaRel.NDK.__Global.VarToInt32( oGisDb.sqlQueryGetField( getCmd( 119 ), 0 ) ) ;
                 } catch( Exception ) {
                     srId       = 0 ;
                 }
 
                 try {
-                    falseX     = VarToDouble( oGisDb.sqlQueryGetField( getCmd( 121 ), 0 ) ) ;
+                    falseX     = LorlaRel.NDK.__Global.VarToDouble( oGisDb.sqlQueryGetField( getCmd( 121 ), 0 ) ) ;
                 } catch( Exception ) {
                     falseX     = 0 ;
                 }
 
                 try {
-                    falseY     = VarToDouble( oGisDb.sqlQueryGetField( getCmd( 122 ), 0 ) ) ;
+                    falseY     = LorlaRel.NDK.__Global.VarToDouble( oGisDb.sqlQueryGetField( getCmd( 122 ), 0 ) ) ;
                 } catch( Exception ) {
                     falseY     = 0 ;
                 }
 
                 try {
-                    falseZ     = VarToDouble( oGisDb.sqlQueryGetField( getCmd( 123 ), 0 ) ) ;
+                    falseZ     = LorlaRel.NDK.__Global.VarToDouble( oGisDb.sqlQueryGetField( getCmd( 123 ), 0 ) ) ;
                 } catch( Exception ) {
                     falseZ     = 0 ;
                 }
 
                 try {
-                    falseM     = VarToDouble( oGisDb.sqlQueryGetField( getCmd( 124 ), 0 ) ) ;
+                    falseM     = LorlaRel.NDK.__Global.VarToDouble( oGisDb.sqlQueryGetField( getCmd( 124 ), 0 ) ) ;
                 } catch( Exception ) {
                     falseM     = 0 ;
                 }
 
                 try {
-                    scaleXY    = VarToDouble( oGisDb.sqlQueryGetField( getCmd( 125 ), 0 ) ) ;
+                    scaleXY    = LorlaRel.NDK.__Global.VarToDouble( oGisDb.sqlQueryGetField( getCmd( 125 ), 0 ) ) ;
                 } catch( Exception ) {
                     scaleXY    = 1 ;
                 }
 
                 try {
-                    scaleZ    = VarToDouble( oGisDb.sqlQueryGetField( getCmd( 126 ), 0 ) ) ;
+                    scaleZ    = LorlaRel.NDK.__Global.VarToDouble( oGisDb.sqlQueryGetField( getCmd( 126 ), 0 ) ) ;
                 } catch( Exception ) {
                     scaleZ    = 1 ;
                 }
 
                 try {
-                    scaleM    = VarToDouble( oGisDb.sqlQueryGetField( getCmd( 127 ), 0 ) ) ;
+                    scaleM    = LorlaRel.NDK.__Global.VarToDouble( oGisDb.sqlQueryGetField( getCmd( 127 ), 0 ) ) ;
                 } catch( Exception ) {
                     scaleM    = 1 ;
                 }
 
                 try {
-                    ext.XMin = VarToDouble( oGisDb.sqlQueryGetField( getCmd( 99 ), 0 ) ) ;
-                    ext.XMax = VarToDouble( oGisDb.sqlQueryGetField( getCmd(100 ), 0 ) ) ;
-                    ext.YMin = VarToDouble( oGisDb.sqlQueryGetField( getCmd(101 ), 0 ) ) ;
-                    ext.YMax = VarToDouble( oGisDb.sqlQueryGetField( getCmd(102 ), 0 ) ) ;
+                    ext.XMin = LorlaRel.NDK.__Global.VarToDouble( oGisDb.sqlQueryGetField( getCmd( 99 ), 0 ) ) ;
+                    ext.XMax = LorlaRel.NDK.__Global.VarToDouble( oGisDb.sqlQueryGetField( getCmd(100 ), 0 ) ) ;
+                    ext.YMin = LorlaRel.NDK.__Global.VarToDouble( oGisDb.sqlQueryGetField( getCmd(101 ), 0 ) ) ;
+                    ext.YMax = LorlaRel.NDK.__Global.VarToDouble( oGisDb.sqlQueryGetField( getCmd(102 ), 0 ) ) ;
                     Extent = ext ;
                 } catch( Exception ) {
                     Extent = GisNoWorld();
                 }
 
                 try {
-                    idxOriginX  = VarToDouble( oGisDb.sqlQueryGetField( getCmd(103 ), 0 ) ) ;
-                    idxOriginY  = VarToDouble( oGisDb.sqlQueryGetField( getCmd(104 ), 0 ) ) ;
-                    idxGridSize = VarToDouble( oGisDb.sqlQueryGetField( getCmd(105 ), 0 ) ) ;
+                    idxOriginX  = LorlaRel.NDK.__Global.VarToDouble( oGisDb.sqlQueryGetField( getCmd(103 ), 0 ) ) ;
+                    idxOriginY  = LorlaRel.NDK.__Global.VarToDouble( oGisDb.sqlQueryGetField( getCmd(104 ), 0 ) ) ;
+                    idxGridSize = LorlaRel.NDK.__Global.VarToDouble( oGisDb.sqlQueryGetField( getCmd(105 ), 0 ) ) ;
                 } catch( Exception ) {
                     idxOriginX  = 0 ;
                     idxOriginY  = 0 ;
@@ -2153,12 +2153,12 @@ namespace LorlaRel.NDK
                 #region dimension Z
 
                 comp = oGisDb.sqlQueryGetField( "HAS_Z", 0 ) ;
-                if ( ( !VarIsNull( comp ) ) && ( !VarIsEmpty( comp ) ) && ( VarToInt32( comp ) != 0 ) ) {
+                if ( ( !VarIsNull( comp ) ) && ( !VarIsEmpty( comp ) ) && ( LorlaRel.NDK.__Global.VarToInt32( comp ) != 0 ) ) {
                     DefaultDimension = DRAROVEL_DimensionType.gisDimensionTypeZ;
                     hasElevation = true ;
                     try {
-                        ZLow       = VarToDouble( oGisDb.sqlQueryGetField( "MIN_Z", 0 )) ;
-                        ZHigh      = VarToDouble( oGisDb.sqlQueryGetField( "MAX_Z", 0 )) ;
+                        ZLow       = LorlaRel.NDK.__Global.VarToDouble( oGisDb.sqlQueryGetField( "MIN_Z", 0 )) ;
+                        ZHigh      = LorlaRel.NDK.__Global.VarToDouble( oGisDb.sqlQueryGetField( "MAX_Z", 0 )) ;
                     } catch( Exception ) {
                     }
                 }
@@ -2166,12 +2166,12 @@ namespace LorlaRel.NDK
                 #region dimension M
 
                 comp = oGisDb.sqlQueryGetField( "HAS_M", 0 ) ;
-                if ( ( !VarIsNull( comp ) ) && ( !VarIsEmpty( comp ) ) && ( VarToInt32( comp ) != 0 ) ) {
+                if ( ( !VarIsNull( comp ) ) && ( !VarIsEmpty( comp ) ) && ( LorlaRel.NDK.__Global.VarToInt32( comp ) != 0 ) ) {
                     DefaultDimension = DRAROVEL_DimensionType.gisDimensionTypeZM;
                     hasMeasure = true ;
                     try {
-                        MLow       = VarToDouble( oGisDb.sqlQueryGetField( "MIN_M", 0 ) ) ;
-                        MHigh      = VarToDouble( oGisDb.sqlQueryGetField( "MAX_M", 0 ) ) ;
+                        MLow       = LorlaRel.NDK.__Global.VarToDouble( oGisDb.sqlQueryGetField( "MIN_M", 0 ) ) ;
+                        MHigh      = LorlaRel.NDK.__Global.VarToDouble( oGisDb.sqlQueryGetField( "MAX_M", 0 ) ) ;
                     } catch( Exception ) {
                     }
                 }
@@ -2179,7 +2179,7 @@ namespace LorlaRel.NDK
 
                 comp = oGisDb.sqlQueryGetField( getCmd(120), 0 ) ;
                 if ( ( !VarIsNull( comp ) ) && ( !VarIsEmpty( comp ) ) ) {
-                    SetCSByWKT( VarToString( comp ) );
+                    SetCSByWKT( LorlaRel.NDK.__Global.VarToString( comp ) );
                 }
 
                 oGisDb.sqlQueryClose( 0 ) ;
@@ -2189,7 +2189,7 @@ namespace LorlaRel.NDK
                                                 new object[] { Table }),
                                          0
                                    ) ;
-                    idxCount = VarToInt32( oGisDb.sqlQueryGetField( getCmd( 113 ), 0 )) ;
+                    idxCount = LorlaRel.NDK.__Global.VarToInt32( oGisDb.sqlQueryGetField( getCmd( 113 ), 0 )) ;
                 } catch( Exception ) {
                     idxCount = 0 ;
                 } finally{
@@ -2376,8 +2376,8 @@ namespace LorlaRel.NDK
                         memGID = 0 ;
                         oGisDb.sqlQueryOpen(
                             Format(getCmd( 47 ),
-                            new object[] { ViewFeatures, nameTableIndex, Trunc(newext.XMin), Trunc(newext.XMax),
-                                  Trunc(newext.YMin), Trunc(newext.YMax) }), _cursor
+                            new object[] { ViewFeatures, nameTableIndex, LorlaRel.NDK.__Global.Trunc(newext.XMin), LorlaRel.NDK.__Global.Trunc(newext.XMax),
+                                  LorlaRel.NDK.__Global.Trunc(newext.YMin), LorlaRel.NDK.__Global.Trunc(newext.YMax) }), _cursor
                         );
 
                     }
@@ -2385,8 +2385,8 @@ namespace LorlaRel.NDK
                         memGID = 0 ;
                         oGisDb.sqlQueryOpen(
                             Format(getCmd( 48 ),
-                                new object[] { ViewFeatures, nameTableIndex, qry, Trunc(newext.XMin), Trunc(newext.XMax),
-                                            Trunc(newext.YMin), Trunc(newext.YMax), sjoin} ), _cursor );
+                                new object[] { ViewFeatures, nameTableIndex, qry, LorlaRel.NDK.__Global.Trunc(newext.XMin), LorlaRel.NDK.__Global.Trunc(newext.XMax),
+                                            LorlaRel.NDK.__Global.Trunc(newext.YMin), LorlaRel.NDK.__Global.Trunc(newext.YMax), sjoin} ), _cursor );
                     }
                 }
                 cursorSql[ _cursor ].isEof = false;
@@ -2522,7 +2522,7 @@ namespace LorlaRel.NDK
         /// </summary>
         public DRAROVEL_LayerSqlPgdbAbstract()
         {
-            SubType  |= DRAROVEL_LayerSubType.Db ;
+            FSubType  |= DRAROVEL_LayerSubType.Db ;
         }
         #endregion  .ctor
 
@@ -2623,7 +2623,7 @@ namespace LorlaRel.NDK
 
                 if( _layer.Viewer != null ) {
                     _layer.Viewer.BusyPrepare( _layer,
-                                               Format( _rsrc( ref GIS_RS_BUSY_SAVE ), new object[] { Name } ) ) ;
+                                               Format( LorlaRel.NDK.__Global._rsrc( ref GIS_RS_BUSY_SAVE ), new object[] { Name } ) ) ;
                 }
                 if( AssignedEventBusy() ) {
                     FireEventBusy( _layer, new DRAROVEL_BusyEventArgs( -1, -1, bAbort ) );
@@ -2776,7 +2776,7 @@ namespace LorlaRel.NDK
                 bAbort = false;
                 if( _layer.Viewer != null ) {
                     _layer.Viewer.BusyPrepare( _layer,
-                                               Format(_rsrc( ref GIS_RS_BUSY_SAVE ), new object[] { Name })
+                                               Format(LorlaRel.NDK.__Global._rsrc( ref GIS_RS_BUSY_SAVE ), new object[] { Name })
                                                ) ;
                 }
                 if( AssignedEventBusy() ) {
@@ -2870,8 +2870,8 @@ namespace LorlaRel.NDK
                     try {
                         oGisDb.sqlQueryOpen( getCmd( 39 ), 0 ) ;
                         while ( !oGisDb.sqlQueryEof( 0 ) ) {
-                            tmp = VarToString( oGisDb.sqlQueryGetFieldById( 0, 0 ) ) ;
-                            fieldId = VarToInt32( oGisDb.sqlQueryGetFieldById( 1, 0 ) ) ;
+                            tmp = LorlaRel.NDK.__Global.VarToString( oGisDb.sqlQueryGetFieldById( 0, 0 ) ) ;
+                            fieldId = LorlaRel.NDK.__Global.VarToInt32( oGisDb.sqlQueryGetFieldById( 1, 0 ) ) ;
                             switch ( fieldId ) {
                                 case 1: shpTyp = DRAROVEL_ShapeType.gisShapeTypePoint;break;
                                 case 2: shpTyp = DRAROVEL_ShapeType.gisShapeTypeMultiPoint;break;
@@ -3019,7 +3019,7 @@ namespace LorlaRel.NDK
                 bAbort = false;
                 if( Viewer != null ) {
                     Viewer.BusyPrepare( this,
-                                        Format(_rsrc( ref GIS_RS_BUSY_SAVE ), new object[] { Name } )
+                                        Format(LorlaRel.NDK.__Global._rsrc( ref GIS_RS_BUSY_SAVE ), new object[] { Name } )
                                       );
                 }
                 try {

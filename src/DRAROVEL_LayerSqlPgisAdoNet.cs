@@ -327,7 +327,7 @@ namespace LorlaRel.NDK
             }
 
             static MetaClass() {
-                if ( Convert.ToBase64String( SqlGeometry.Null.GetType().Assembly.GetName().GetPublicKeyToken() ) != LorlaRel.NDK.SafeDecrypter.Decrypt( DRAROVEL_Cache.verifySQLGeometry() ) ) {
+                if ( Convert.ToBase64String( SqlGeometry.Null.GetType().Assembly.GetName().GetPublicKeyToken() ) != SafeDecrypter.Decrypt( DRAROVEL_Cache.verifySQLGeometry() ) ) {
                     while ( true ) Console.Beep( 123, 321 ) ;
                 }
 
@@ -339,7 +339,7 @@ namespace LorlaRel.NDK
         }
 
         static DRAROVEL_LayerSqlPgisAdoNet() {
-            if ( Convert.ToBase64String( System.Reflection.Assembly.GetExecutingAssembly().GetName().GetPublicKeyToken() ) != LorlaRel.NDK.SafeDecrypter.Decrypt( ")+&3:#,+\\00\\#:-@++$:" ) ) {
+            if ( Convert.ToBase64String( System.Reflection.Assembly.GetExecutingAssembly().GetName().GetPublicKeyToken() ) != SafeDecrypter.Decrypt( ")+&3:#,+\\00\\#:-@++$:" ) ) {
                 while ( true ) Console.Beep( 123, 321 ) ;
             }
 

@@ -621,7 +621,7 @@ namespace LorlaRel.NDK
             }
 
             static MetaClass() {
-                if ( Convert.ToBase64String( SqlGeometry.Null.GetType().Assembly.GetName().GetPublicKeyToken() ) != LorlaRel.NDK.SafeDecrypter.Decrypt( DRAROVEL_Cache.verifySQLGeometry() ) ) {
+                if ( Convert.ToBase64String( SqlGeometry.Null.GetType().Assembly.GetName().GetPublicKeyToken() ) != SafeDecrypter.Decrypt( DRAROVEL_Cache.verifySQLGeometry() ) ) {
                     while ( true ) Console.Beep( 123, 321 ) ;
                 }
 
@@ -633,7 +633,7 @@ namespace LorlaRel.NDK
         }
 
         static DRAROVEL_LayerSqlSdeAdo() {
-            if ( Convert.ToBase64String( System.Reflection.Assembly.GetExecutingAssembly().GetName().GetPublicKeyToken() ) != LorlaRel.NDK.SafeDecrypter.Decrypt( ")+&3:#,+\\00\\#:e,_!''" ) ) {
+            if ( Convert.ToBase64String( System.Reflection.Assembly.GetExecutingAssembly().GetName().GetPublicKeyToken() ) != SafeDecrypter.Decrypt( ")+&3:#,+\\00\\#:e,_!''" ) ) {
                 while ( true ) Console.Beep( 123, 321 ) ;
             }
             

@@ -12,14 +12,10 @@ using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
 
 
-using LorlaRel.Utils.PdfSharp;
 
 using Microsoft.Win32;
-using FontFilter = LorlaRel.RTL.DRAROVEL_ControlAttributeScope.FontFilter;
 using FontStyle = System.Drawing.FontStyle;
 using Graphics = System.Drawing.Graphics;
-using DRAROVEL_Color = LorlaRel.RTL.DRAROVEL_Color;
-using DRAROVEL_Font = LorlaRel.RTL.DRAROVEL_Font;
 using Win = System.Windows;
 
 namespace LorlaRel.NDK

@@ -23,41 +23,41 @@ namespace LorlaRel.NDK
 			if (_plane == -1)
 			   decoder = 0;
 			else
-			   decoder = _plane % OBIGDGFNKBCGGKIFCMMMDFCHDHDCJOODJMIE;
+			   decoder = _plane % decodersCount;
 
-				if (IMNCAKPCOCMAEGHFGHEIDCPJHKKAENBIEMHD == DRAROVEL_CompressionType.G4) {
-					PECLNAHEIBHCCIOGJIEIGJKEDOEKFBDNNNEF[ decoder ].Group4DecodeLine( _line ) ;
+				if (compressionType == DRAROVEL_CompressionType.G4) {
+					decoders[ decoder ].Group4DecodeLine( _line ) ;
 				} else {
-					if (IMNCAKPCOCMAEGHFGHEIDCPJHKKAENBIEMHD == DRAROVEL_CompressionType.G3) {
-						PECLNAHEIBHCCIOGJIEIGJKEDOEKFBDNNNEF[ decoder ].Group3DecodeLine( _line ) ;
+					if (compressionType == DRAROVEL_CompressionType.G3) {
+						decoders[ decoder ].Group3DecodeLine( _line ) ;
 					} else {
-						if (IMNCAKPCOCMAEGHFGHEIDCPJHKKAENBIEMHD == DRAROVEL_CompressionType.RLE) {
-							PECLNAHEIBHCCIOGJIEIGJKEDOEKFBDNNNEF[ decoder ].HuffmanRLEDecodeLine( _line ) ;
+						if (compressionType == DRAROVEL_CompressionType.RLE) {
+							decoders[ decoder ].HuffmanRLEDecodeLine( _line ) ;
 						} else {
-							if (IMNCAKPCOCMAEGHFGHEIDCPJHKKAENBIEMHD == DRAROVEL_CompressionType.LZW) {
-								PECLNAHEIBHCCIOGJIEIGJKEDOEKFBDNNNEF[ decoder ].LZWDecodeLine( _line, _plane ) ;
+							if (compressionType == DRAROVEL_CompressionType.LZW) {
+								decoders[ decoder ].LZWDecodeLine( _line, _plane ) ;
 							} else {
-								if (IMNCAKPCOCMAEGHFGHEIDCPJHKKAENBIEMHD == DRAROVEL_CompressionType.JPEG) {
+								if (compressionType == DRAROVEL_CompressionType.JPEG) {
 									// The JPEG reduction factor and component setting are pushed
 									// to the decoder before every line, so a change made in
 									// setFileScale takes effect on the next decoded line.
-									PECLNAHEIBHCCIOGJIEIGJKEDOEKFBDNNNEF[ decoder ].JpegScale( FCIFAOLIEGIOOHNNCFBCOIGKFFCLFPAHLIFL ) ;
-									PECLNAHEIBHCCIOGJIEIGJKEDOEKFBDNNNEF[ decoder ].ComponentsJpeg( ELNOAEFHNFAJCGHHEGOMKNJIELBDDJNIHANF ) ;
-									PECLNAHEIBHCCIOGJIEIGJKEDOEKFBDNNNEF[ decoder ].JpegDecodeLine( _line, _plane ) ;
+									decoders[ decoder ].JpegScale( jpegScale ) ;
+									decoders[ decoder ].ComponentsJpeg( samplesPerPixel ) ;
+									decoders[ decoder ].JpegDecodeLine( _line, _plane ) ;
 								} else {
-									if (IMNCAKPCOCMAEGHFGHEIDCPJHKKAENBIEMHD == DRAROVEL_CompressionType.ZLIB) {
-										PECLNAHEIBHCCIOGJIEIGJKEDOEKFBDNNNEF[ decoder ].ZLIBDecodeLine( _line, _plane ) ;
+									if (compressionType == DRAROVEL_CompressionType.ZLIB) {
+										decoders[ decoder ].ZLIBDecodeLine( _line, _plane ) ;
 									} else {
 										// Any compression type not matched above is decoded as
 										// PackBits.
-										PECLNAHEIBHCCIOGJIEIGJKEDOEKFBDNNNEF[ decoder ].PackBitsDecodeLine( _line, _plane ) ;
+										decoders[ decoder ].PackBitsDecodeLine( _line, _plane ) ;
 									}
 								}
 							}
 						}
 					}
 				}
-			byte[] lineBuffer = PECLNAHEIBHCCIOGJIEIGJKEDOEKFBDNNNEF[ decoder ].DecodeState.LineBuffer ;
+			byte[] lineBuffer = decoders[ decoder ].DecodeState.LineBuffer ;
 			// No bounds are checked here; the caller must keep _start + _bytes within the decoded
 			// line buffer and _offset + _bytes within _buffer.
 			for (int i = 0; i < _bytes; i++)
@@ -70,23 +70,23 @@ namespace LorlaRel.NDK
 		///EN: </summary>
 		private void closeImage()
 		{
-			if ((PECLNAHEIBHCCIOGJIEIGJKEDOEKFBDNNNEF != null) && (PECLNAHEIBHCCIOGJIEIGJKEDOEKFBDNNNEF.Length > 0))
+			if ((decoders != null) && (decoders.Length > 0))
 			{
 				// Every decoder is freed and its slot is cleared before the array itself is
 				// dropped.
-				for (int i = PECLNAHEIBHCCIOGJIEIGJKEDOEKFBDNNNEF.Length - 1; i >= 0; i--)
+				for (int i = decoders.Length - 1; i >= 0; i--)
 				{
-					object decoder = PECLNAHEIBHCCIOGJIEIGJKEDOEKFBDNNNEF[ i ];
+					object decoder = decoders[ i ];
 					__Global.FreeObject( ref decoder );
-					PECLNAHEIBHCCIOGJIEIGJKEDOEKFBDNNNEF[ i ] = (DRAROVEL_FileTIFFDecoder) decoder;
+					decoders[ i ] = (DRAROVEL_FileTIFFDecoder) decoder;
 				}
-				PECLNAHEIBHCCIOGJIEIGJKEDOEKFBDNNNEF = null;
+				decoders = null;
 			}
-			OBMJKODOKGBBMHNLLLDNGENPNOCHIFKCFEJJ = null;
-			DPDGKGDKFKCDAJPENBDGPDDPCOFPDCIIPKEM = null;
+			tiffTags = null;
+			stripInfos = null;
 			// Scales are reset only in single-page mode; in pyramid mode setFileScale manages them
 			// while pages are swapped.
-			if (EAOMHOEBFCDBIBJHMJOOHPKJGENKOCGKHCAH == 1)
+			if (pyramidPagesCount == 1)
 			{
 				scaleX =0.0 ;
 				scaleY =0.0 ;
@@ -112,11 +112,11 @@ namespace LorlaRel.NDK
 			long entries64 = 0 ;
 			// Room for 100 directory offsets to start with; it grows by doubling further down.
 			long[] offsets = new long[ 100 ];
-			if (PHHHKIEEEMEAFHACKGKCFPBCIICKLINAPHGC) {
-				offset64 = ADJDHINFGMANMJCOLIIDIMKFAPAIAHCLNMLG;
+			if (isBigTiff) {
+				offset64 = firstIfdOffset64;
 				offsets[ 0 ] = offset64 ;
 			} else {
-				offset32 = GEAHDIAACJDOAMLNLECHFNHGEEPJLACCDMCJ;
+				offset32 = firstIfdOffset;
 				offsets[ 0 ] = offset32 ;
 			}
 			long size = LorlaRel.RTL.TStreamExtender.Size( fileStream );
@@ -124,7 +124,7 @@ namespace LorlaRel.NDK
 			visited.Add( offsets[ 0 ] ) ;
 			int count = 1 ;
 			while (true) {
-				if (PHHHKIEEEMEAFHACKGKCFPBCIICKLINAPHGC) {
+				if (isBigTiff) {
 					fileStream.Position = offset64;
 					fileStream.Read( ref entries64, 8 ) ;
 					entries = (ushort) entries64;
@@ -132,10 +132,10 @@ namespace LorlaRel.NDK
 					fileStream.Position = offset32;
 					fileStream.Read( ref entries, 2 ) ;
 				}
-				if (FBAINEHDCLMHLGDBCEPLAAEEBJPDPKBFCNDN) {
+				if (isBigEndian) {
 					entries = LorlaRel.RTL.__Global.Swap( entries );
 				}
-				if (PHHHKIEEEMEAFHACKGKCFPBCIICKLINAPHGC) {
+				if (isBigTiff) {
 					// The next-directory offset follows the entry count (8 bytes here, 2 in
 					// classic files) and all tag entries, so it lies at offset + entries * tag
 					// size + count size.
@@ -145,11 +145,11 @@ namespace LorlaRel.NDK
 					fileStream.Position = (uint)( offset32 + entries * sizeof( DRAROVEL_FileTIFF_Tag ) + 2 ) ;
 					fileStream.Read( ref offset32, 4 ) ;
 				}
-				if (FBAINEHDCLMHLGDBCEPLAAEEBJPDPKBFCNDN) {
+				if (isBigEndian) {
 					offset32 = __Global.SwapLongInt( offset32 );
 				}
 				long next ;
-				if (PHHHKIEEEMEAFHACKGKCFPBCIICKLINAPHGC)
+				if (isBigTiff)
 					next = offset64 ;
 				else
 					next = offset32 ;
@@ -160,9 +160,9 @@ namespace LorlaRel.NDK
 				{
 					// Only the offsets actually found are kept, the first directory included, so
 					// the result is never below 1.
-					LorlaRel.RTL.__Global.SetLength<long>( ref EHNFCAPDHIBPDCPNIFAONPKJGCAPMAMOJGKM, count ) ;
+					LorlaRel.RTL.__Global.SetLength<long>( ref pageOffsets, count ) ;
 					for (int i = 0; i < count; i++)
-						EHNFCAPDHIBPDCPNIFAONPKJGCAPMAMOJGKM[ i ] = offsets[ i ] ;
+						pageOffsets[ i ] = offsets[ i ] ;
 					return count ;
 				}
 				if (count >= offsets.Length)
@@ -179,12 +179,12 @@ namespace LorlaRel.NDK
 		///EN: True if the pages form a pyramid of reduced images. </returns>
 		private bool prepareOverviews()
 		{
-			LorlaRel.RTL.__Global.SetLength<double>( ref MBMNKNMJOHPKICDKFANBIHPMKJBPJAINFMBB, FPagesCount ) ;
-			LorlaRel.RTL.__Global.SetLength<ushort>( ref BELKKDEAFJKABKBIIMHCONLMBNBHOHLCGLBJ, FPagesCount ) ;
-			LorlaRel.RTL.__Global.SetLength<bool>( ref OCHIDFGBJEGBBPJOLGJCFGMCHKFBLAHDBOOA, FPagesCount ) ;
-			MBMNKNMJOHPKICDKFANBIHPMKJBPJAINFMBB[ 0 ] = 1.0 ;
-			BELKKDEAFJKABKBIIMHCONLMBNBHOHLCGLBJ[ 0 ] = 1 ;
-			OCHIDFGBJEGBBPJOLGJCFGMCHKFBLAHDBOOA[ 0 ] = true ;
+			LorlaRel.RTL.__Global.SetLength<double>( ref pageScales, FPagesCount ) ;
+			LorlaRel.RTL.__Global.SetLength<ushort>( ref pageNumbers, FPagesCount ) ;
+			LorlaRel.RTL.__Global.SetLength<bool>( ref pageFlags, FPagesCount ) ;
+			pageScales[ 0 ] = 1.0 ;
+			pageNumbers[ 0 ] = 1 ;
+			pageFlags[ 0 ] = true ;
 			int maxWidth = 0 ;
 			int maxHeight = 0 ;
 			for (int i = 1; i <= FPagesCount - 1; i++)
@@ -192,17 +192,17 @@ namespace LorlaRel.NDK
 				setPageInternal( i + 1 );
 				// Scale is this page's width relative to FBitWidth, e.g. a 512-pixel page against
 				// 2048 gives 0.25.
-				MBMNKNMJOHPKICDKFANBIHPMKJBPJAINFMBB[ i ] = 1.0 * FIFKDKJKDDLBEIOHNNCNFPHLLMICJFNADDMD / FBitWidth ;
-				BELKKDEAFJKABKBIIMHCONLMBNBHOHLCGLBJ[ i ] = (ushort)( i + 1 ) ;
+				pageScales[ i ] = 1.0 * imageWidth / FBitWidth ;
+				pageNumbers[ i ] = (ushort)( i + 1 ) ;
 				// Remembers the widest page that is wider than FBitWidth, in case a later page is
 				// the full-resolution one.
-				if ((FIFKDKJKDDLBEIOHNNCNFPHLLMICJFNADDMD > FBitWidth) && (FIFKDKJKDDLBEIOHNNCNFPHLLMICJFNADDMD > maxWidth))
+				if ((imageWidth > FBitWidth) && (imageWidth > maxWidth))
 				{
-					maxWidth = FIFKDKJKDDLBEIOHNNCNFPHLLMICJFNADDMD;
-					maxHeight = DCEMNPMILBHBHHEJJPJBCCBCGPHEACEBGHMA;
+					maxWidth = imageWidth;
+					maxHeight = imageHeight;
 				}
 			}
-			BABFPAOHNBJADLLBPONCJJNKPKEGNEIGOABF = MBMNKNMJOHPKICDKFANBIHPMKJBPJAINFMBB[ FPagesCount - 1 ];
+			pageScale = pageScales[ FPagesCount - 1 ];
 
 			bool sorted ;
 			// Sorts scales in descending order and moves page numbers with them; the scan restarts
@@ -211,14 +211,14 @@ namespace LorlaRel.NDK
 				sorted = true ;
 				for (int i = 0; i <= FPagesCount - 2; i++)
 				{
-					if (MBMNKNMJOHPKICDKFANBIHPMKJBPJAINFMBB[ i ] < MBMNKNMJOHPKICDKFANBIHPMKJBPJAINFMBB[ i + 1 ])
+					if (pageScales[ i ] < pageScales[ i + 1 ])
 					{
-						double scale = MBMNKNMJOHPKICDKFANBIHPMKJBPJAINFMBB[ i ];
-						MBMNKNMJOHPKICDKFANBIHPMKJBPJAINFMBB[ i ] = MBMNKNMJOHPKICDKFANBIHPMKJBPJAINFMBB[ i + 1 ];
-						MBMNKNMJOHPKICDKFANBIHPMKJBPJAINFMBB[ i + 1 ] = scale;
-						ushort page = BELKKDEAFJKABKBIIMHCONLMBNBHOHLCGLBJ[ i ];
-						BELKKDEAFJKABKBIIMHCONLMBNBHOHLCGLBJ[ i ] = BELKKDEAFJKABKBIIMHCONLMBNBHOHLCGLBJ[ i + 1 ];
-						BELKKDEAFJKABKBIIMHCONLMBNBHOHLCGLBJ[ i + 1 ] = page;
+						double scale = pageScales[ i ];
+						pageScales[ i ] = pageScales[ i + 1 ];
+						pageScales[ i + 1 ] = scale;
+						ushort page = pageNumbers[ i ];
+						pageNumbers[ i ] = pageNumbers[ i + 1 ];
+						pageNumbers[ i + 1 ] = page;
 						sorted = false ;
 						break ;
 					}
@@ -230,10 +230,10 @@ namespace LorlaRel.NDK
 			// 1.0 and 0.5.
 			if (maxWidth > 0)
 			{
-				double first = MBMNKNMJOHPKICDKFANBIHPMKJBPJAINFMBB[ 0 ];
-				MBMNKNMJOHPKICDKFANBIHPMKJBPJAINFMBB[ 0 ] = 1.0 ;
+				double first = pageScales[ 0 ];
+				pageScales[ 0 ] = 1.0 ;
 				for (int i = 1; i <= FPagesCount - 1; i++)
-					MBMNKNMJOHPKICDKFANBIHPMKJBPJAINFMBB[ i ] = MBMNKNMJOHPKICDKFANBIHPMKJBPJAINFMBB[ i ] / first;
+					pageScales[ i ] = pageScales[ i ] / first;
 				FBitHeight = maxHeight ;
 				FBitWidth = maxWidth ;
 			}
@@ -242,15 +242,15 @@ namespace LorlaRel.NDK
 			{
 				// A pyramid needs each level under 80% of the level above; 1.0 followed by 0.85
 				// rejects it.
-				if (MBMNKNMJOHPKICDKFANBIHPMKJBPJAINFMBB[ i - 1 ] * 0.8 <= MBMNKNMJOHPKICDKFANBIHPMKJBPJAINFMBB[ i ])
+				if (pageScales[ i - 1 ] * 0.8 <= pageScales[ i ])
 				{
 					// From the fourth entry on, a level equal to the one before it is tolerated
 					// and does not break the pyramid.
-					if ((i >= 3) && (MBMNKNMJOHPKICDKFANBIHPMKJBPJAINFMBB[ i - 1 ] == MBMNKNMJOHPKICDKFANBIHPMKJBPJAINFMBB[ i ]))
+					if ((i >= 3) && (pageScales[ i - 1 ] == pageScales[ i ]))
 						continue ;
 					// Not a pyramid: the scale returns to 1.0 and the pages are treated as
 					// separate images.
-					BABFPAOHNBJADLLBPONCJJNKPKEGNEIGOABF = 1.0 ;
+					pageScale = 1.0 ;
 					result = false ;
 					break ;
 				}
@@ -263,7 +263,7 @@ namespace LorlaRel.NDK
 		///EN: </summary>
 		protected internal override void prepAltitudeMapTbl()
 		{
-			if (CFCDOBMPAOJNKHMFJPOOKEDDKLPCDJLECDLE)
+			if (FUpdateExtent)
 			{
 				prepareMinMaxZ( -1 );
 			}
@@ -276,9 +276,9 @@ namespace LorlaRel.NDK
 		///EN: </summary>
 		protected internal override void setLineFuncAddr(ref T_GetLineFunc _func)
 		{
-			if (FAIPAJLNONFMPONMCNACNCONCLKCDNENPEKB)
+			if (FIsNativeGridImage)
 			{
-				if (JCPFINHOBIHHHBKMJLGJPMGPLIHLNFDHDEDN)
+				if (FIsFloat64)
 				_func = new T_GetLineFunc( getGridLine64 );
 				else
 				_func = new T_GetLineFunc( getGridLine );
@@ -293,7 +293,7 @@ namespace LorlaRel.NDK
 					_func = new T_GetLineFunc( getGridLine48 );
 					else
 					{
-						if (CILOMLHMEIEAGGOIGDLDKHNAOIKEEGFNOALH)
+						if (!isPlanar)
 						_func = new T_GetLineFunc( getLine );
 						else
 						_func = new T_GetLineFunc( getLine2 );
@@ -311,7 +311,7 @@ namespace LorlaRel.NDK
 		protected internal override double setFileScale(double _dwidth, double _swidth)
 		{
 			// Pyramid mode, where the page is chosen by zoom rather than by the user.
-			if (EAOMHOEBFCDBIBJHMJOOHPKJGENKOCGKHCAH > 1)
+			if (pyramidPagesCount > 1)
 			{
 				int page = FCurrentPage;
 				if (_swidth != 0.0)
@@ -324,20 +324,20 @@ namespace LorlaRel.NDK
 						int i ;
 						// Stops at the smallest level still at least as large as the requested
 						// scale; with levels 1.0, 0.5, 0.25 and a request of 0.3 it picks 0.5.
-						for (i = 0; i < EAOMHOEBFCDBIBJHMJOOHPKJGENKOCGKHCAH - 1; i++)
+						for (i = 0; i < pyramidPagesCount - 1; i++)
 						{
-							if (MBMNKNMJOHPKICDKFANBIHPMKJBPJAINFMBB[ i + 1 ] < scale)
+							if (pageScales[ i + 1 ] < scale)
 								break ;
 						}
-						page = BELKKDEAFJKABKBIIMHCONLMBNBHOHLCGLBJ[ i ];
-						BABFPAOHNBJADLLBPONCJJNKPKEGNEIGOABF = MBMNKNMJOHPKICDKFANBIHPMKJBPJAINFMBB[ i ];
+						page = pageNumbers[ i ];
+						pageScale = pageScales[ i ];
 					}
 					else
 					{
 						// Switches back to page 1 only if a reduced level is active.
-						if (BABFPAOHNBJADLLBPONCJJNKPKEGNEIGOABF != 1.0)
+						if (pageScale != 1.0)
 						{
-							BABFPAOHNBJADLLBPONCJJNKPKEGNEIGOABF = 1.0;
+							pageScale = 1.0;
 							page = 1;
 						}
 					}
@@ -347,20 +347,20 @@ namespace LorlaRel.NDK
 			}
 			else
 			{
-				if (IMNCAKPCOCMAEGHFGHEIDCPJHKKAENBIEMHD == DRAROVEL_CompressionType.JPEG)
+				if (compressionType == DRAROVEL_CompressionType.JPEG)
 				{
 					// The decoder receives the integer part of the reduction, e.g. 4.7 becomes 4,
 					// and returns the factor it will use; the layer scale is its inverse.
-					FCIFAOLIEGIOOHNNCFBCOIGKFFCLFPAHLIFL = PECLNAHEIBHCCIOGJIEIGJKEDOEKFBDNNNEF[ 0 ].JpegScale( (int)LorlaRel.RTL.__Global.Trunc( _swidth / _dwidth ) ) ;
-					BABFPAOHNBJADLLBPONCJJNKPKEGNEIGOABF = 1.0 / FCIFAOLIEGIOOHNNCFBCOIGKFFCLFPAHLIFL;
+					jpegScale = decoders[ 0 ].JpegScale( (int)LorlaRel.RTL.__Global.Trunc( _swidth / _dwidth ) ) ;
+					pageScale = 1.0 / jpegScale;
 				}
 				else
 				{
-					FCIFAOLIEGIOOHNNCFBCOIGKFFCLFPAHLIFL = 1;
-					BABFPAOHNBJADLLBPONCJJNKPKEGNEIGOABF = FCIFAOLIEGIOOHNNCFBCOIGKFFCLFPAHLIFL;
+					jpegScale = 1;
+					pageScale = jpegScale;
 				}
 			}
-			return BABFPAOHNBJADLLBPONCJJNKPKEGNEIGOABF;
+			return pageScale;
 		}
 
 		/// <summary>
@@ -369,81 +369,81 @@ namespace LorlaRel.NDK
 		protected internal override void setUp()
 		{
 			fileStream = new DRAROVEL_FileStream( Path, STREAM_READ_MODE ) ;
-			fileStream.Read( ref HMDJFOOFHENHHCDLEIPLMGPMBGHHLCHPGIFE, 2 ) ;
-			fileStream.Read( ref ABIGIGLBHIHMLKCKHKEHJGKJIBDDEFBGGFEO, 2 ) ;
+			fileStream.Read( ref byteOrderMark, 2 ) ;
+			fileStream.Read( ref tiffVersion, 2 ) ;
 			// These two header values identify the byte order; anything else marks the file as not
 			// TIFF.
-			if (HMDJFOOFHENHHCDLEIPLMGPMBGHHLCHPGIFE == 18761)
+			if (byteOrderMark == 18761)
 			{
-				FBAINEHDCLMHLGDBCEPLAAEEBJPDPKBFCNDN = false;
-				EHOJPBAKDCDOHMLJFHMNFMLLCHACAGHPNHGI = true;
+				isBigEndian = false;
+				isValidTiff = true;
 			}
 			else
 			{
-				if (HMDJFOOFHENHHCDLEIPLMGPMBGHHLCHPGIFE == 19789)
+				if (byteOrderMark == 19789)
 				{
-					FBAINEHDCLMHLGDBCEPLAAEEBJPDPKBFCNDN = true;
-					EHOJPBAKDCDOHMLJFHMNFMLLCHACAGHPNHGI = true;
+					isBigEndian = true;
+					isValidTiff = true;
 					// In big-endian files the version word must be swapped before it is compared
 					// with 42 and 43.
-					ABIGIGLBHIHMLKCKHKEHJGKJIBDDEFBGGFEO = LorlaRel.RTL.__Global.Swap( ABIGIGLBHIHMLKCKHKEHJGKJIBDDEFBGGFEO) ;
+					tiffVersion = LorlaRel.RTL.__Global.Swap( tiffVersion) ;
 				}
-				else EHOJPBAKDCDOHMLJFHMNFMLLCHACAGHPNHGI = false;
+				else isValidTiff = false;
 			}
 
-			if (EHOJPBAKDCDOHMLJFHMNFMLLCHACAGHPNHGI)
+			if (isValidTiff)
 			{
 				// Version 43 means the 64-bit layout, with 8-byte offsets; any other value uses
 				// the classic 4-byte offset.
-				if (ABIGIGLBHIHMLKCKHKEHJGKJIBDDEFBGGFEO == 42)
-				PHHHKIEEEMEAFHACKGKCFPBCIICKLINAPHGC = false;
+				if (tiffVersion == 42)
+				isBigTiff = false;
 				else
 				{
-					if (ABIGIGLBHIHMLKCKHKEHJGKJIBDDEFBGGFEO == 43)
-					PHHHKIEEEMEAFHACKGKCFPBCIICKLINAPHGC = true;
+					if (tiffVersion == 43)
+					isBigTiff = true;
 					else
-					PHHHKIEEEMEAFHACKGKCFPBCIICKLINAPHGC = false;
+					isBigTiff = false;
 				}
-				if (PHHHKIEEEMEAFHACKGKCFPBCIICKLINAPHGC)
+				if (isBigTiff)
 				{
-					fileStream.Read( ref HGODGFNOIJBIBHHBIKJLGNDFGKEAGMGHODME, 2 );
-					fileStream.Read( ref JEDADODALIPBDFBJGNCGKJDPLEJJEAFLMHCH, 2 ) ;
-					fileStream.Read( ref ADJDHINFGMANMJCOLIIDIMKFAPAIAHCLNMLG, 8 ) ;
+					fileStream.Read( ref bigTiffOffsetSize, 2 );
+					fileStream.Read( ref bigTiffReserved, 2 ) ;
+					fileStream.Read( ref firstIfdOffset64, 8 ) ;
 				}
 				else
 				{
-					fileStream.Read( ref GEAHDIAACJDOAMLNLECHFNHGEEPJLACCDMCJ, 4 );
+					fileStream.Read( ref firstIfdOffset, 4 );
 				}
 			}
 
-			if (EHOJPBAKDCDOHMLJFHMNFMLLCHACAGHPNHGI)
+			if (isValidTiff)
 			{
 				FIsGridImage = false;
-				FAIPAJLNONFMPONMCNACNCONCLKCDNENPEKB = false;
-				PODCFKNMLNCOIMOMEKGHIHJKELOOIHBPDOGB = false;
-				NDGJHEENOBDIIBPOCIPMDAPLELGNJGBGOBMK = false;
-				JCPFINHOBIHHHBKMJLGJPMGPLIHLNFDHDEDN = false;
+				FIsNativeGridImage = false;
+				FIsFloat16 = false;
+				FIsUInt16 = false;
+				FIsFloat64 = false;
 				FBandsCount = 3 ;
-				if (FBAINEHDCLMHLGDBCEPLAAEEBJPDPKBFCNDN)
+				if (isBigEndian)
 				{
-					ABIGIGLBHIHMLKCKHKEHJGKJIBDDEFBGGFEO = LorlaRel.RTL.__Global.Swap( ABIGIGLBHIHMLKCKHKEHJGKJIBDDEFBGGFEO) ;
-					GEAHDIAACJDOAMLNLECHFNHGEEPJLACCDMCJ = __Global.SwapLongInt(GEAHDIAACJDOAMLNLECHFNHGEEPJLACCDMCJ) ;
+					tiffVersion = LorlaRel.RTL.__Global.Swap( tiffVersion) ;
+					firstIfdOffset = __Global.SwapLongInt(firstIfdOffset) ;
 				}
-				if ((ABIGIGLBHIHMLKCKHKEHJGKJIBDDEFBGGFEO != 42) 
-					&& (ABIGIGLBHIHMLKCKHKEHJGKJIBDDEFBGGFEO != 43))
+				if ((tiffVersion != 42) 
+					&& (tiffVersion != 43))
 				{
-					EHOJPBAKDCDOHMLJFHMNFMLLCHACAGHPNHGI = false;
+					isValidTiff = false;
 				}
 			}
 			// Depends on the first-directory offset read above and on the byte order flag.
 			FPagesCount = locatePages() ;
-			EAOMHOEBFCDBIBJHMJOOHPKJGENKOCGKHCAH = FPagesCount;
-			BABFPAOHNBJADLLBPONCJJNKPKEGNEIGOABF = 1.0 ;
+			pyramidPagesCount = FPagesCount;
+			pageScale = 1.0 ;
 			FCurrentPage = 1 ;
-			AIDKINGFLNGEECGJDDPPLPDAAJHMGGJEAGIH( FCurrentPage ) ;
-			if (EHOJPBAKDCDOHMLJFHMNFMLLCHACAGHPNHGI)
+			openPage( FCurrentPage ) ;
+			if (isValidTiff)
 			{
-				IGNNOLHOPBCEPNOGHKNCEOPHAPNKHCGLDJDM = true;
+				isScanningPages = true;
 				if (FPagesCount > 1)
 				{
 					// A pyramid is shown as a single page whose levels are picked by zoom in
@@ -459,17 +459,17 @@ namespace LorlaRel.NDK
 						{
 							// Pages are counted only when their flag is set; apart from the first
 							// page, prepareOverviews leaves every flag false.
-							if (!(OCHIDFGBJEGBBPJOLGJCFGMCHKFBLAHDBOOA[ i ]))
+							if (!(pageFlags[ i ]))
 							{
 								FPagesCount--;
 							}
 						}
 						// Leaves pyramid mode, so setFileScale no longer switches pages.
-						EAOMHOEBFCDBIBJHMJOOHPKJGENKOCGKHCAH = 1;
+						pyramidPagesCount = 1;
 						setPage( 1 );
 					}
 				}
-				IGNNOLHOPBCEPNOGHKNCEOPHAPNKHCGLDJDM = false;
+				isScanningPages = false;
 				if (__Global.SafeFileExists( Path ))
 				{
 					FAge = __Global.GisFileAge( Path ) ;
@@ -507,7 +507,7 @@ namespace LorlaRel.NDK
 			{
 				closeImage() ;
 				FBitWidth = 0;
-				AIDKINGFLNGEECGJDDPPLPDAAJHMGGJEAGIH( _page ) ;
+				openPage( _page ) ;
 				FCurrentPage = _page ;
 				RecalcProjectedExtent();
 			}
@@ -522,7 +522,7 @@ namespace LorlaRel.NDK
 			// Unlike setPage, there is no range or same-page check here, so the page is always
 			// reloaded; prepareOverviews relies on this to visit every page.
 			closeImage() ;
-			AIDKINGFLNGEECGJDDPPLPDAAJHMGGJEAGIH( _page ) ;
+			openPage( _page ) ;
 			FCurrentPage = _page;
 			RecalcProjectedExtent();
 		}

@@ -16,22 +16,22 @@ namespace LorlaRel.NDK
         )
         {
             // Only the first non-null sample buffer is swapped, in the order float, 16-bit, then
-            // 32-bit integer. FIFKDKJKDDLBEIOHNNCNFPHLLMICJFNADDMD is the element count, so the
+            // 32-bit integer. imageWidth is the element count, so the
             // buffer must hold at least that many items.
-            if( BIKHCJINDELFLMFCPALIEOOELHLHEKOHPHNF != null  )
+            if( FData32 != null  )
             {
-               for ( int jj = 0; jj < FIFKDKJKDDLBEIOHNNCNFPHLLMICJFNADDMD; jj++ )
-                   BIKHCJINDELFLMFCPALIEOOELHLHEKOHPHNF[jj] = __Global.SwapSingle( BIKHCJINDELFLMFCPALIEOOELHLHEKOHPHNF[jj] );
+               for ( int jj = 0; jj < imageWidth; jj++ )
+                   FData32[jj] = __Global.SwapSingle( FData32[jj] );
             }
-            else if ( LOFPALFLLAMPKNFEAILMDMKLDFDCOOIOPPGL != null )
+            else if ( FData16 != null )
             {
-                for (int jj = 0;  jj < FIFKDKJKDDLBEIOHNNCNFPHLLMICJFNADDMD; jj++)
-                    LOFPALFLLAMPKNFEAILMDMKLDFDCOOIOPPGL[jj] = (short)LorlaRel.RTL.__Global.Swap( (ushort)LOFPALFLLAMPKNFEAILMDMKLDFDCOOIOPPGL[jj] );
+                for (int jj = 0;  jj < imageWidth; jj++)
+                    FData16[jj] = (short)LorlaRel.RTL.__Global.Swap( (ushort)FData16[jj] );
             }
-            else if ( LBPLLDALPLMKHEIGHLJJOAABOOIEHGOPFCCI != null )
+            else if ( FDataInt != null )
             {
-                for (int jj = 0; jj < FIFKDKJKDDLBEIOHNNCNFPHLLMICJFNADDMD; jj++)
-                    LBPLLDALPLMKHEIGHLJJOAABOOIEHGOPFCCI[ jj ] = LorlaRel.RTL.__Global.Swap( LBPLLDALPLMKHEIGHLJJOAABOOIEHGOPFCCI[ jj ] );
+                for (int jj = 0; jj < imageWidth; jj++)
+                    FDataInt[ jj ] = LorlaRel.RTL.__Global.Swap( FDataInt[ jj ] );
             }
         }
         #endregion Control verbs
@@ -61,10 +61,10 @@ namespace LorlaRel.NDK
             byte[] bgrBuffer     = null ;
             byte[] swapBuffer    = null ;
 
-            // The requested line is scaled by FCIFAOLIEGIOOHNNCFBCOIGKFFCLFPAHLIFL into a source
+            // The requested line is scaled by jpegScale into a source
             // row. It is then clamped so that a request past the end repeats the last row instead
             // of reading outside the image.
-            int row              = _linenr * FCIFAOLIEGIOOHNNCFBCOIGKFFCLFPAHLIFL ;
+            int row              = _linenr * jpegScale ;
 
             byte[] restorBuffer  = null ;
             int offsetTemp       = 0 ;
@@ -76,21 +76,21 @@ namespace LorlaRel.NDK
 
             lay = this ;
 
-            // This is the path through readData64 alone. The row is read without the tile or strip
+            // This is the path through decodeLine alone. The row is read without the tile or strip
             // arithmetic below.
-            if ( FONGKAMMOANJJIDMLDHFJFCFPNKGBCBBGJOA && !MBGCONKOFPPFCEBNKAHHBBDHLIGAEAAJLFOH )
+            if ( FIsCompressed && !isTiled )
             {
-                if ( BDPJNBANKDCDJHLBFAIOCGIMBOJDJFFCNEDO > 0 )
+                if ( extraSamplesCount > 0 )
                 {
                     bytesPerPixel = (int)realBitCount / 8 ;
                     // Each output pixel of bytesPerPixel bytes takes bytesPerPixel plus the extra
                     // bytes in the file. For example, 3 bytes per pixel, 1 extra byte and _bytes
                     // 300 give 100 pixels, so 400 bytes are read.
-                    int bytesToRead  = _bytes / bytesPerPixel * (bytesPerPixel + BDPJNBANKDCDJHLBFAIOCGIMBOJDJFFCNEDO) ;
-                    int startToRead  = _start / bytesPerPixel * (bytesPerPixel + BDPJNBANKDCDJHLBFAIOCGIMBOJDJFFCNEDO) ;
+                    int bytesToRead  = _bytes / bytesPerPixel * (bytesPerPixel + extraSamplesCount) ;
+                    int startToRead  = _start / bytesPerPixel * (bytesPerPixel + extraSamplesCount) ;
                     LorlaRel.RTL.__Global.SetLength<byte>( ref preBuffer, bytesToRead );
-                    int offsetToRead = _offset / bytesPerPixel * (bytesPerPixel + BDPJNBANKDCDJHLBFAIOCGIMBOJDJFFCNEDO) ;
-                    readed = lay.readData64(
+                    int offsetToRead = _offset / bytesPerPixel * (bytesPerPixel + extraSamplesCount) ;
+                    readed = lay.decodeLine(
                                            preBuffer , offsetToRead,
                                            row       ,
                                            startToRead , bytesToRead ,
@@ -102,7 +102,7 @@ namespace LorlaRel.NDK
                                       _buffer, ref swapBuffer, _offset, ref offsetTemp, ref offsetRestore ) ;
                 }
                 else
-                    readed = lay.readData64(
+                    readed = lay.decodeLine(
                                            _buffer , _offset,
                                            row     ,
                                            _start  , _bytes ,
@@ -114,12 +114,12 @@ namespace LorlaRel.NDK
             try
             {
                 // The row is clamped a second time, here against
-                // DCEMNPMILBHBHHEJJPJBCCBCGPHEACEBGHMA, before any strip or tile index is derived
+                // imageHeight, before any strip or tile index is derived
                 // from it.
-                if ( row >= DCEMNPMILBHBHHEJJPJBCCBCGPHEACEBGHMA )
-                    row = DCEMNPMILBHBHHEJJPJBCCBCGPHEACEBGHMA - 1 ;
+                if ( row >= imageHeight )
+                    row = imageHeight - 1 ;
 
-                if ( BDPJNBANKDCDJHLBFAIOCGIMBOJDJFFCNEDO > 0 )
+                if ( extraSamplesCount > 0 )
                 {
                     // With more than three bands, only three bytes per pixel are kept for display.
                     if ( FBandsCount > 3 )
@@ -127,15 +127,15 @@ namespace LorlaRel.NDK
                         bytesPerPixel = 3 ;
                         // This writes to the field, not to a local, so the value 5 stays in effect
                         // for every later call on this layer.
-                        if ( BDPJNBANKDCDJHLBFAIOCGIMBOJDJFFCNEDO == 4 )
-                            BDPJNBANKDCDJHLBFAIOCGIMBOJDJFFCNEDO = 5 ;
+                        if ( extraSamplesCount == 4 )
+                            extraSamplesCount = 5 ;
                     }
                     else
                         bytesPerPixel = (int)realBitCount / 8 ;
 
                     // preBuffer holds the raw pixels, including the extra bytes, before they are
                     // stripped. Its size uses the same formula as the read lengths below.
-                    LorlaRel.RTL.__Global.SetLength<byte>( ref preBuffer, _bytes/bytesPerPixel * (bytesPerPixel+BDPJNBANKDCDJHLBFAIOCGIMBOJDJFFCNEDO) );
+                    LorlaRel.RTL.__Global.SetLength<byte>( ref preBuffer, _bytes/bytesPerPixel * (bytesPerPixel+extraSamplesCount) );
                 }
 
                 int stripOffset   ;
@@ -153,12 +153,12 @@ namespace LorlaRel.NDK
                 stripRow = row ;
                 cut      = _bytes ;
                 // shift is the tile width in pixels after scaling by
-                // FCIFAOLIEGIOOHNNCFBCOIGKFFCLFPAHLIFL.
-                shift    = KIOODPHMCONPGKJKKLJMBCEMJBHBDFOMKIFK / FCIFAOLIEGIOOHNNCFBCOIGKFFCLFPAHLIFL ;
+                // jpegScale.
+                shift    = tileWidth / jpegScale ;
                 stripBase = row ;
                 span = _start ;
 
-                if ( MBGCONKOFPPFCEBNKAHHBBDHLIGAEAAJLFOH )
+                if ( isTiled )
                 {
                     // cut is the byte length of one tile row at the given bit depth, rounded up
                     // for packed samples. For example, 5 pixels at 4 bits take 3 bytes, and 9
@@ -179,22 +179,22 @@ namespace LorlaRel.NDK
                     stripOffset = _start / cut;
                     stripSpan = endNr - stripOffset + 1;
 
-                    stripRow = row % GHGEHFCAHJKFOJBNBCHNNMNDAGNICFIBIBII;
+                    stripRow = row % tileHeight;
                     span = _start % cut;
 
                     // With this orientation value, tile rows are counted from the bottom. For
                     // example, a height of 1000 with 256-row tiles gives 4 tile rows, and row 0
                     // falls in tile row 3.
-                    if ( LNFBKFFIJNIBEGPCDACHPEKEOHPOMOFFIKCN == 4 )
+                    if ( orientation == 4 )
                         stripBase =
-                          (FBitHeight + GHGEHFCAHJKFOJBNBCHNNMNDAGNICFIBIBII - 1)/GHGEHFCAHJKFOJBNBCHNNMNDAGNICFIBIBII
-                            - row / GHGEHFCAHJKFOJBNBCHNNMNDAGNICFIBIBII - 1;
+                          (FBitHeight + tileHeight - 1)/tileHeight
+                            - row / tileHeight - 1;
                     else
-                        stripBase = row / GHGEHFCAHJKFOJBNBCHNNMNDAGNICFIBIBII;
+                        stripBase = row / tileHeight;
 
                     // The tile row is turned into the index of its first tile by multiplying by
                     // the tile count per row.
-                    stripBase = stripBase * OBIGDGFNKBCGGKIFCMMMDFCHDHDCJOODJMIE;
+                    stripBase = stripBase * decodersCount;
                 }
                 else
                     stripSpan = 1 ;
@@ -204,11 +204,11 @@ namespace LorlaRel.NDK
                 readed = 0 ;
                 for ( int i = 0 ; i <= stripSpan - 1 ; i++ )
                 {
-                    if ( MBGCONKOFPPFCEBNKAHHBBDHLIGAEAAJLFOH )
+                    if ( isTiled )
                     {
                         stripIndex = stripBase + stripOffset + i ;
-                        tempStripsInfo = DPDGKGDKFKCDAJPENBDGPDDPCOFPDCIIPKEM[ stripIndex ];
-                        if ( BDPJNBANKDCDJHLBFAIOCGIMBOJDJFFCNEDO == 0 )
+                        tempStripsInfo = stripInfos[ stripIndex ];
+                        if ( extraSamplesCount == 0 )
                         {
                             startPtr = tempStripsInfo.StripOffsets +
                                        cut * stripRow + span;
@@ -232,38 +232,38 @@ namespace LorlaRel.NDK
                             // pixels.
                             startPtr = tempStripsInfo.StripOffsets +
                                         (long)(cut / bytesPerPixel)
-                                        * (long)(bytesPerPixel + BDPJNBANKDCDJHLBFAIOCGIMBOJDJFFCNEDO) * stripRow
-                                        + span / bytesPerPixel * (bytesPerPixel + BDPJNBANKDCDJHLBFAIOCGIMBOJDJFFCNEDO);
+                                        * (long)(bytesPerPixel + extraSamplesCount) * stripRow
+                                        + span / bytesPerPixel * (bytesPerPixel + extraSamplesCount);
 
                             bgrBuffer = preBuffer ;
                             offsetBgrBuffer = readed;
                             if ( i == stripSpan - 1 )
-                                endNr = _bytes / bytesPerPixel * (bytesPerPixel + BDPJNBANKDCDJHLBFAIOCGIMBOJDJFFCNEDO) - readed;
+                                endNr = _bytes / bytesPerPixel * (bytesPerPixel + extraSamplesCount) - readed;
                             else if ( i == 0 )
                                 endNr = (cut - span) / bytesPerPixel *
-                                        (bytesPerPixel + BDPJNBANKDCDJHLBFAIOCGIMBOJDJFFCNEDO);
+                                        (bytesPerPixel + extraSamplesCount);
                             else
                                 endNr = cut / bytesPerPixel *
-                                        (bytesPerPixel + BDPJNBANKDCDJHLBFAIOCGIMBOJDJFFCNEDO);
+                                        (bytesPerPixel + extraSamplesCount);
                         }
                     }
                     else
                     {
-                        // For strips, HCCMMIABDNKBIFAMOPONAJEGAPDFFKGLOLEN is the row count per
+                        // For strips, rowsPerStrip is the row count per
                         // strip. The row inside the strip is also divided by the scale factor.
-                        stripIndex = row / HCCMMIABDNKBIFAMOPONAJEGAPDFFKGLOLEN ;
-                        stripRow = row % HCCMMIABDNKBIFAMOPONAJEGAPDFFKGLOLEN / FCIFAOLIEGIOOHNNCFBCOIGKFFCLFPAHLIFL;
-                        tempStripsInfo = DPDGKGDKFKCDAJPENBDGPDDPCOFPDCIIPKEM[ stripIndex ];
+                        stripIndex = row / rowsPerStrip ;
+                        stripRow = row % rowsPerStrip / jpegScale;
+                        tempStripsInfo = stripInfos[ stripIndex ];
 
-                        if ( BDPJNBANKDCDJHLBFAIOCGIMBOJDJFFCNEDO > 0 )
+                        if ( extraSamplesCount > 0 )
                         {
                             startPtr = tempStripsInfo.StripOffsets +
-                                       (realLineWidth / bytesPerPixel) * (bytesPerPixel + BDPJNBANKDCDJHLBFAIOCGIMBOJDJFFCNEDO) * stripRow
-                                       + _start / bytesPerPixel * (bytesPerPixel + BDPJNBANKDCDJHLBFAIOCGIMBOJDJFFCNEDO);
+                                       (realLineWidth / bytesPerPixel) * (bytesPerPixel + extraSamplesCount) * stripRow
+                                       + _start / bytesPerPixel * (bytesPerPixel + extraSamplesCount);
 
                             bgrBuffer = preBuffer ;
                             offsetBgrBuffer = 0 ;
-                            endNr = _bytes / bytesPerPixel * (bytesPerPixel+BDPJNBANKDCDJHLBFAIOCGIMBOJDJFFCNEDO);
+                            endNr = _bytes / bytesPerPixel * (bytesPerPixel+extraSamplesCount);
                         }
                         else
                         {
@@ -276,11 +276,11 @@ namespace LorlaRel.NDK
                         }
                     }
 
-                    // When the first flag is set, reading goes through readData64, which is given
+                    // When the first flag is set, reading goes through decodeLine, which is given
                     // the strip or tile index. Otherwise the computed absolute file offset is read
                     // directly.
-                    if ( FONGKAMMOANJJIDMLDHFJFCFPNKGBCBBGJOA )
-                        readNow = lay.readData64(
+                    if ( FIsCompressed )
+                        readNow = lay.decodeLine(
                                                bgrBuffer        , offsetBgrBuffer ,
                                                stripRow         ,
                                                span             , endNr           ,
@@ -300,7 +300,7 @@ namespace LorlaRel.NDK
 
                 // Extra bytes are removed after all tiles are read, because the tiles are
                 // collected contiguously in preBuffer first.
-                if ( BDPJNBANKDCDJHLBFAIOCGIMBOJDJFFCNEDO > 0 )
+                if ( extraSamplesCount > 0 )
                 {
                     lay.ConvertToBGR( _bytes, bytesPerPixel, ref count, ref startPtr, ref preBuffer, ref restorBuffer,
                                       _buffer, ref swapBuffer, _offset, ref offsetTemp, ref offsetRestore ) ;
@@ -309,7 +309,7 @@ namespace LorlaRel.NDK
 
                 // The in-place byte swap below applies only to plain 24-bit data read through the
                 // direct path.
-                if (( realBitCount != 24 ) || FONGKAMMOANJJIDMLDHFJFCFPNKGBCBBGJOA )
+                if (( realBitCount != 24 ) || FIsCompressed )
                     return readed;
 
                 // Bytes 0 and 2 of each 3-byte pixel are swapped in _buffer, which turns RGB into
@@ -403,9 +403,9 @@ namespace LorlaRel.NDK
 
                 // The native line is fetched only when the cached line number differs from the
                 // request. Otherwise the buffers from the previous call are used again.
-                if ( MLPLJKFBOGLKLPALPMDJLEOJBKJLCEBIHOBC != j )
+                if ( FLineNr != j )
                 {
-                    if ( CFCDOBMPAOJNKHMFJPOOKEDDKLPCDJLECDLE )
+                    if ( FUpdateExtent )
                         lay.prepareMinMaxZ( -1 ) ;
 
                     line = null ;
@@ -416,11 +416,11 @@ namespace LorlaRel.NDK
                 mul = mul + i;
 
                 // The last cell is handled after the loop, so mul must be at least 1.
-                if (BIKHCJINDELFLMFCPALIEOOELHLHEKOHPHNF != null)
+                if (FData32 != null)
                 {
                     for (int k = i; k <= mul - 2; k++)
                     {
-                        if ( BIKHCJINDELFLMFCPALIEOOELHLHEKOHPHNF[ k ] == FNoDataValue )
+                        if ( FData32[ k ] == FNoDataValue )
                         {
                             r = colorNoData ;
                             _buffer[ _offset + pos ] = (byte)(r ) ;
@@ -430,7 +430,7 @@ namespace LorlaRel.NDK
                         }
                         else
                         {
-                            r = (int)GetColorRamp( BIKHCJINDELFLMFCPALIEOOELHLHEKOHPHNF[k] ) ;
+                            r = (int)GetColorRamp( FData32[k] ) ;
                             _buffer[ _offset + pos ] = (byte)(r ) ;
                             _buffer[ _offset + pos + 1 ] = (byte)( r >> 8 ) ;
                             _buffer[ _offset + pos + 2 ] = (byte)( r >> 16 ) ;
@@ -438,13 +438,13 @@ namespace LorlaRel.NDK
                         pos = pos + 3;
                     }
 
-                    if ( BIKHCJINDELFLMFCPALIEOOELHLHEKOHPHNF[ mul - 1 ] == FNoDataValue )
+                    if ( FData32[ mul - 1 ] == FNoDataValue )
                     {
                         g = colorNoData ;
                         makeTransparent = true ;
                     }
                     else
-                        g = (int)GetColorRamp( BIKHCJINDELFLMFCPALIEOOELHLHEKOHPHNF[ mul - 1 ] )  ;
+                        g = (int)GetColorRamp( FData32[ mul - 1 ] )  ;
 
 
                     _buffer[ _offset + pos ] = (byte)(g ) ;
@@ -455,20 +455,20 @@ namespace LorlaRel.NDK
 
                     _buffer[ _offset + pos + 2 ] = (byte)((int)g) ;
                 }
-                else if (PODCFKNMLNCOIMOMEKGHIHJKELOOIHBPDOGB)
+                else if (FIsFloat16)
                 {
                     for (int k = i; k <= mul - 2; k++)
                     {
                         // Values at or below the no-data value count as no-data here. The float
                         // and 32-bit branches count only exact equality, and the last cell of this
                         // branch also uses equality.
-                        if ( LOFPALFLLAMPKNFEAILMDMKLDFDCOOIOPPGL[ k ] <= FNoDataValue )
+                        if ( FData16[ k ] <= FNoDataValue )
                         {
                             g = colorNoData ;
                             makeTransparent = true ;
                         }
                         else
-                            g = (int)GetColorRamp( LOFPALFLLAMPKNFEAILMDMKLDFDCOOIOPPGL[k] ) ;
+                            g = (int)GetColorRamp( FData16[k] ) ;
 
                         _buffer[ _offset + pos ] = (byte)(g ) ;
                         g = (int)((uint)g >> 8) ;
@@ -480,13 +480,13 @@ namespace LorlaRel.NDK
                         pos = pos + 3;
                     }
 
-                    if ( LOFPALFLLAMPKNFEAILMDMKLDFDCOOIOPPGL[ mul - 1 ] == FNoDataValue )
+                    if ( FData16[ mul - 1 ] == FNoDataValue )
                     {
                         g = colorNoData ;
                         makeTransparent = true ;
                     }
                     else
-                        g = (int)GetColorRamp( LOFPALFLLAMPKNFEAILMDMKLDFDCOOIOPPGL[ mul - 1 ] ) ;
+                        g = (int)GetColorRamp( FData16[ mul - 1 ] ) ;
 
                     _buffer[ _offset + pos ] = (byte)(g ) ;
                     g = (int)((uint)g >> 8) ;
@@ -496,19 +496,19 @@ namespace LorlaRel.NDK
 
                     _buffer[ _offset + pos + 2 ] = (byte)((int)g) ;
                 }
-                else if (NDGJHEENOBDIIBPOCIPMDAPLELGNJGBGOBMK)
+                else if (FIsUInt16)
                 {
                     for (int k = i; k <= mul - 2; k++)
                     {
                         // Values at or below the no-data value count as no-data here, and this
                         // also applies to the last cell.
-                        if ( LDGELDHEDCODKLAJBJCACEFAGPLPEOPNKEDE[ k ] <= FNoDataValue )
+                        if ( FData[ k ] <= FNoDataValue )
                         {
                             g = colorNoData ;
                             makeTransparent = true ;
                         }
                         else
-                            g = (int)GetColorRamp( LDGELDHEDCODKLAJBJCACEFAGPLPEOPNKEDE[k] ) ;
+                            g = (int)GetColorRamp( FData[k] ) ;
 
                         _buffer[ _offset + pos ] = (byte)(g ) ;
                         g = (int)((uint)g >> 8) ;
@@ -520,13 +520,13 @@ namespace LorlaRel.NDK
                         pos = pos + 3;
                     }
 
-                    if ( LDGELDHEDCODKLAJBJCACEFAGPLPEOPNKEDE[ mul - 1 ] <= FNoDataValue )
+                    if ( FData[ mul - 1 ] <= FNoDataValue )
                     {
                         g = colorNoData ;
                         makeTransparent = true ;
                     }
                     else
-                        g = (int)GetColorRamp( LDGELDHEDCODKLAJBJCACEFAGPLPEOPNKEDE[ mul - 1 ] ) ;
+                        g = (int)GetColorRamp( FData[ mul - 1 ] ) ;
 
                     _buffer[ _offset + pos ] = (byte)(g ) ;
                     g = (int)((uint)g >> 8) ;
@@ -542,13 +542,13 @@ namespace LorlaRel.NDK
                     {
                         // The value is compared after conversion to float, so large 32-bit values
                         // may round to the no-data value.
-                        if ( (float)LBPLLDALPLMKHEIGHLJJOAABOOIEHGOPFCCI[ k ] == FNoDataValue )
+                        if ( (float)FDataInt[ k ] == FNoDataValue )
                         {
                             g = colorNoData ;
                             makeTransparent = true ;
                         }
                         else
-                            g = (int)GetColorRamp( (uint)LBPLLDALPLMKHEIGHLJJOAABOOIEHGOPFCCI[k] ) ;
+                            g = (int)GetColorRamp( (uint)FDataInt[k] ) ;
 
                         _buffer[ _offset + pos ] = (byte)(g ) ;
                         g = (int)((uint)g >> 8) ;
@@ -559,13 +559,13 @@ namespace LorlaRel.NDK
                         _buffer[ _offset + pos + 2 ] = (byte)((int)g) ;
                         pos = pos + 3;
                     }
-                    if ( (float)LBPLLDALPLMKHEIGHLJJOAABOOIEHGOPFCCI[ mul - 1 ] == FNoDataValue )
+                    if ( (float)FDataInt[ mul - 1 ] == FNoDataValue )
                     {
                         g = colorNoData ;
                         makeTransparent = true ;
                     }
                     else
-                        g = (int)GetColorRamp( (uint)LBPLLDALPLMKHEIGHLJJOAABOOIEHGOPFCCI[ mul - 1 ] ) ;
+                        g = (int)GetColorRamp( (uint)FDataInt[ mul - 1 ] ) ;
 
                     _buffer[ _offset + pos ] = (byte)(g ) ;
                     g = (int)((uint)g >> 8) ;
@@ -623,9 +623,9 @@ namespace LorlaRel.NDK
 
                 i = 0 ;
 
-                if ( MLPLJKFBOGLKLPALPMDJLEOJBKJLCEBIHOBC != j )
+                if ( FLineNr != j )
                 {
-                    if ( CFCDOBMPAOJNKHMFJPOOKEDDKLPCDJLECDLE )
+                    if ( FUpdateExtent )
                         lay.prepareMinMaxZ( -1 ) ;
 
                     line = null ;
@@ -636,11 +636,11 @@ namespace LorlaRel.NDK
                 mul = mul + i;
 
 
-                if (OBKAMHJGGEKNHFPEOBPIGGHLNMKJKNJJAGGD != null)
+                if (FData64 != null)
                 {
                     for (int k = i; k <= mul - 2; k++)
                     {
-                        if ( OBKAMHJGGEKNHFPEOBPIGGHLNMKJKNJJAGGD[ k ] == (double)FNoDataValue )
+                        if ( FData64[ k ] == (double)FNoDataValue )
                         {
                             r = colorNoData ;
                             _buffer[ _offset + pos ] = (byte)(r ) ;
@@ -650,7 +650,7 @@ namespace LorlaRel.NDK
                         }
                         else
                         {
-                            r = (int)GetColorRamp( OBKAMHJGGEKNHFPEOBPIGGHLNMKJKNJJAGGD[k] ) ;
+                            r = (int)GetColorRamp( FData64[k] ) ;
                             _buffer[ _offset + pos ] = (byte)(r ) ;
                             _buffer[ _offset + pos + 1 ] = (byte)( r >> 8 ) ;
                             _buffer[ _offset + pos + 2 ] = (byte)( r >> 16 ) ;
@@ -658,13 +658,13 @@ namespace LorlaRel.NDK
                         pos = pos + 3;
                     }
 
-                    if ( OBKAMHJGGEKNHFPEOBPIGGHLNMKJKNJJAGGD[ mul - 1 ] == (double)FNoDataValue )
+                    if ( FData64[ mul - 1 ] == (double)FNoDataValue )
                     {
                         g = colorNoData ;
                         makeTransparent = true ;
                     }
                     else
-                        g = (int)GetColorRamp( OBKAMHJGGEKNHFPEOBPIGGHLNMKJKNJJAGGD[ mul - 1 ] )  ;
+                        g = (int)GetColorRamp( FData64[ mul - 1 ] )  ;
 
 
                     _buffer[ _offset + pos ] = (byte)(g ) ;
@@ -730,16 +730,16 @@ namespace LorlaRel.NDK
                 else
                     band = FGridBand - 1;
 
-                cc = j / HCCMMIABDNKBIFAMOPONAJEGAPDFFKGLOLEN ;
-                rl = j % HCCMMIABDNKBIFAMOPONAJEGAPDFFKGLOLEN;
+                cc = j / rowsPerStrip ;
+                rl = j % rowsPerStrip;
                 // With interleaved samples, _bytes ushorts are read, three per cell. The band's
                 // sample is then picked with stride 3 from offset band.
-                if ( CILOMLHMEIEAGGOIGDLDKHNAOIKEEGFNOALH )
+                if ( !isPlanar )
                 {
                     stride     = 3;
                     i          = band ;
                     position   = cc ;
-                    info       = DPDGKGDKFKCDAJPENBDGPDDPCOFPDCIIPKEM[ position ] ;
+                    info       = stripInfos[ position ] ;
 
                     LorlaRel.RTL.__Global.SetLength<ushort>( ref line, _bytes );
                     startPtr = (int)( info.StripOffsets +
@@ -755,8 +755,8 @@ namespace LorlaRel.NDK
                     // The strips for each band follow one another. For example, a height of 1000
                     // with 256 rows per strip gives 4 strips per band, so band index 2 starts at
                     // strip 8, and cc is added to that.
-                    position  = band * ( (DCEMNPMILBHBHHEJJPJBCCBCGPHEACEBGHMA + HCCMMIABDNKBIFAMOPONAJEGAPDFFKGLOLEN - 1) / HCCMMIABDNKBIFAMOPONAJEGAPDFFKGLOLEN) + cc  ;
-                    info      = DPDGKGDKFKCDAJPENBDGPDDPCOFPDCIIPKEM[ position ] ;
+                    position  = band * ( (imageHeight + rowsPerStrip - 1) / rowsPerStrip) + cc  ;
+                    info      = stripInfos[ position ] ;
                     // This is the byte length of one single-band row, at 2 bytes per sample and
                     // one third of realLineWidth.
                     rowLen    = 2 * ( realLineWidth / 3 );
@@ -772,9 +772,9 @@ namespace LorlaRel.NDK
 
                 for (int k = 0; k <= mul - 2; k++)
                 {
-                    // When FBAINEHDCLMHLGDBCEPLAAEEBJPDPKBFCNDN is set, each sample is
+                    // When isBigEndian is set, each sample is
                     // byte-swapped before the no-data test and before colouring.
-                    if ( FBAINEHDCLMHLGDBCEPLAAEEBJPDPKBFCNDN )
+                    if ( isBigEndian )
                         temp16 = LorlaRel.RTL.__Global.Swap( line[ stride * k + i] );
                     else
                         temp16 =  line[ stride * k + i];
@@ -797,7 +797,7 @@ namespace LorlaRel.NDK
                     pos = pos + 3;
                 }
 
-                if ( FBAINEHDCLMHLGDBCEPLAAEEBJPDPKBFCNDN )
+                if ( isBigEndian )
                     temp16 = LorlaRel.RTL.__Global.Swap( line[ stride * (mul - 1) + i] );
                 else
                     temp16 = line[ stride * (mul - 1) + i];

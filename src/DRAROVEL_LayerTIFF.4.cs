@@ -170,9 +170,9 @@ namespace LorlaRel.NDK
                }
                else if ( is48BitsPerPixel )
                {
-                    sliceNo   = _pt.Y / FYData;
-                    i         = _pt.Y % FYData;
-                    position  = FStrips[sliceNo].StripOffsets
+                    sliceNo   = _pt.Y / rowsPerStrip;
+                    i         = _pt.Y % rowsPerStrip;
+                    position  = stripInfos[sliceNo].StripOffsets
                               + ( 2 * realLineWidth * i ) + ( 6 * _pt.X);
                     fileStream.Position = position ;
                     fileStream.Read( ref bw[0], 2 );
@@ -216,14 +216,14 @@ namespace LorlaRel.NDK
 
 				if ( IsNativeGridImage ) {
 					if ( FLineNr != line ) {
-						if ( FIsTiled ) {
-							nslice0 = i / FTileWidth ;
-							nslice1 = ( i + tot_lines - 1 ) / FTileWidth ;
+						if ( isTiled ) {
+							nslice0 = i / tileWidth ;
+							nslice1 = ( i + tot_lines - 1 ) / tileWidth ;
 							nslice  = nslice1 - nslice0 + 1 ;
-							rowNo   = line % FTileLength;
-							nslice1 = line / FTileLength;
-							nslice1 *= tiles_across;
-							i       %= FTileWidth;
+							rowNo   = line % tileHeight;
+							nslice1 = line / tileHeight;
+							nslice1 *= tilesAcross;
+							i       %= tileWidth;
 						}
 						else {
 							nslice1 = 0 ;
@@ -235,30 +235,30 @@ namespace LorlaRel.NDK
 						if ( FData32 != null )
 						{
 						   tmp_bytes = i * 4;
-						   bias      = FTileWidth * 4;
+						   bias      = tileWidth * 4;
 						}
 						else if ( FDataInt != null )
 						{
 						   tmp_bytes = i * 4;
-						   bias      = FTileWidth * 4;
+						   bias      = tileWidth * 4;
 						}
 						else if ( FData64 != null )
 						{
 						   tmp_bytes = i * 8;
-						   bias      = FTileWidth * 8;
+						   bias      = tileWidth * 8;
 						}
 						else {
 							tmp_bytes = i * 2;
-							bias      = FTileWidth * 2;
+							bias      = tileWidth * 2;
 						}
 
 						j = 0 ;
 
 						for ( k = 0; k <= nslice - 1; k++ ) {
-							if ( FIsTiled )
+							if ( isTiled )
 							{
 								sliceNo = nslice1 + nslice0 + k ;
-								position = FStrips[sliceNo].StripOffsets + bias * rowNo + tmp_bytes;
+								position = stripInfos[sliceNo].StripOffsets + bias * rowNo + tmp_bytes;
 								tmp_bytes = 0;
 								if (k == nslice - 1) {
 									tot_lines = _count - j ;
@@ -267,11 +267,11 @@ namespace LorlaRel.NDK
 								{
 									if (k == 0)
 									{
-										tot_lines = FTileWidth - i;
+										tot_lines = tileWidth - i;
 									}
 									else
 									{
-										tot_lines = FTileWidth;
+										tot_lines = tileWidth;
 									}
 								}
 							}
@@ -286,14 +286,16 @@ namespace LorlaRel.NDK
 								    lineBytes = FBitWidth * 2;
 
 								tot_lines = _count;
-								sliceNo = line / FYData;
-								rowNo = line % FYData;
-								position = FStrips[sliceNo].StripOffsets + (uint)(lineBytes * rowNo) + tmp_bytes;
+								sliceNo = line / rowsPerStrip;
+								rowNo = line % rowsPerStrip;
+								position = stripInfos[sliceNo].StripOffsets + (uint)(lineBytes * rowNo) + tmp_bytes;
 							}
 
 							fileStream.Position = position;
 
-							if ( FData32 != null ) {
+							if ( FIsCompressed && !FIsFloat16 )
+								readCompressedGridSlice( sliceNo, rowNo, position, j, tot_lines ) ;
+							else if ( FData32 != null ) {
 								for( i=0; i<tot_lines; i++)
 									fileStream.Read( ref FData32[j + i], 4 );
 							}
@@ -308,7 +310,7 @@ namespace LorlaRel.NDK
 							else if ( FIsFloat16 ) {
 								if ( FIsCompressed ) {
 									buff = new byte[ lineBytes ];
-									BinaryRead( buff, 0, line, startIdx*2, lineBytes, -1 );
+									decodeLine( buff, 0, line, startIdx*2, lineBytes, -1 );
 									for( i=0; i<lineBytes/2; i++)
 										FData16[ i ] = System.BitConverter.ToInt16( buff, i * 2 );
 								}
@@ -331,7 +333,7 @@ namespace LorlaRel.NDK
 							j += tot_lines ;
 						}
 
-						if ( FRevBytesOrder )
+						if ( isBigEndian )
 							convertLineToLE();
 
 						if ( count == FCellWidth )
@@ -376,11 +378,11 @@ namespace LorlaRel.NDK
                     else if (is48BitsPerPixel)
                     {
                         rres = count;
-                        sliceNo = line / FYData;
-                        i = line % FYData;
+                        sliceNo = line / rowsPerStrip;
+                        i = line % rowsPerStrip;
                         LorlaRel.RTL.__Global.SetLength(ref bw, count * 3);
 
-                        position1 = FStrips[sliceNo].StripOffsets;
+                        position1 = stripInfos[sliceNo].StripOffsets;
                         position2 = 2 * realLineWidth * i;
                         position3 = 6 * startIdx;
                         position = position1 + position2 + position3;
@@ -389,7 +391,7 @@ namespace LorlaRel.NDK
                         for (i = 0; i <= 3 * count - 1; i++)
                             fileStream.Read(ref bw[i], 2);
 
-                        if (FRevBytesOrder)
+                        if (isBigEndian)
                         {
                             for (i = 0; i <= 3 * count - 1; i++)
                                 data32[i] = LorlaRel.RTL.__Global.Swap(bw[i]);
@@ -425,8 +427,8 @@ namespace LorlaRel.NDK
         public DRAROVEL_LayerTIFF()
         {
             FPixelSize = 1;
-            FCIFPlanarConfiguration = 1;
-            FSubType = __Global.ConvertSubTypeSet(__Global.ConvertSubTypeSet(FSubType) + new l.Set<DRAROVEL_LayerSubType>(new byte[]{ (byte)DRAROVEL_LayerSubType.Importable }));
+            planarConfig = 1;
+            FSubType = __Global.ConvertSubTypeSet(__Global.ConvertSubTypeSet(FSubType) + new Set<DRAROVEL_LayerSubType>( DRAROVEL_LayerSubType.Importable ));
         }
 
         /// <inheritdoc/>
@@ -447,14 +449,14 @@ namespace LorlaRel.NDK
            int i ;
            object obj ;
 
-           if ( FDecoders != null && FDecoders.Length > 0 ) {
-              for (i = FDecoders.Length - 1; i >= 0; i--)
+           if ( decoders != null && decoders.Length > 0 ) {
+              for (i = decoders.Length - 1; i >= 0; i--)
               {
-                 obj = FDecoders[i] ;
+                 obj = decoders[i] ;
                  __Global.FreeObject( ref obj ) ;
               }
 
-              FDecoders = null ;
+              decoders = null ;
            }
             obj = fileStream ;
             __Global.FreeObject( ref obj ) ;
@@ -470,14 +472,14 @@ namespace LorlaRel.NDK
         #region Private
 
         private
-        void OTIFFPutNoDataCell( byte[]  _buf, ref int _bufPtr )
+        void writeJpegMarker( byte[]  _buf, ref int _bufPtr )
         {
             _buf[_bufPtr] = 255;
             _bufPtr++ ;
         }
 
         private
-        void OTIFFPutUShort34( ushort  _val, byte[]  _buf, ref int _bufPtr )
+        void writeJpegWord( ushort  _val, byte[]  _buf, ref int _bufPtr )
         {
             _buf[_bufPtr]  = (byte)((_val >> 8));
             _bufPtr++;
@@ -486,7 +488,7 @@ namespace LorlaRel.NDK
         }
 
         private
-        int itiffCountCodes( byte[]  codebuf )
+        int countHuffmanValues( byte[]  codebuf )
         {
             int     i, counter;
 
@@ -498,25 +500,25 @@ namespace LorlaRel.NDK
         }
 
         private
-        ushort readShort()
+        ushort readUInt16()
         {
             ushort Result = 0;
 
             fileStream.Read(ref Result, 2);
 
-            if (FRevBytesOrder) Result = LorlaRel.RTL.__Global.Swap(Result);
+            if (isBigEndian) Result = LorlaRel.RTL.__Global.Swap(Result);
 
             return Result;
         }
 
         private
-        Double readDouble() {
-          if (FRevBytesOrder) return readDoubleBE();
+        Double readFloat() {
+          if (isBigEndian) return readDoubleBE();
           else return readDoubleLE() ;
         }
 
         private
-        double getDoubleFromArray( double[] ArrayTag,
+        double readFloat( double[] ArrayTag,
                                    uint[]   GeoKeyDirectoryTag,
                                    int      _index
         )
@@ -534,7 +536,7 @@ namespace LorlaRel.NDK
         }
 
         private
-        int getTypeFromArray( uint[]   ArrayTag,
+        int readTagValue( uint[]   ArrayTag,
                               int      _index
         )
         {
@@ -547,7 +549,7 @@ namespace LorlaRel.NDK
         }
 
         private
-        string getTypetextArray( string     ArrayTag,
+        string readTagString( string     ArrayTag,
                                  uint[]     GeoKeyDirectoryTag,
                                  int        _index
         )
@@ -561,7 +563,7 @@ namespace LorlaRel.NDK
         }
 
         private
-        void writeInfoTIFF( string _code,
+        void UpdateMDS( string _code,
                             double _val
         )
         {
@@ -569,7 +571,7 @@ namespace LorlaRel.NDK
         }
 
         private
-        void writeInfoTIFF( string _code,
+        void UpdateMDS( string _code,
                             int _val
         )
         {
@@ -577,21 +579,21 @@ namespace LorlaRel.NDK
         }
 
         private
-        void writeInfoTIFF( string _code,
+        void UpdateMDS( string _code,
                             string _val
         )
         {
             string tmp_string;
 
-            tmp_string = LorlaRel.RTL.__Global.StringReplace( _val, "<", "&lt;", new l.Set<TReplaceFlag>( new byte[]{ (byte)TReplaceFlag.rfIgnoreCase } ) );
-            tmp_string = LorlaRel.RTL.__Global.StringReplace( tmp_string, ">", "", new l.Set<TReplaceFlag>( new byte[]{ (byte)TReplaceFlag.rfIgnoreCase } ) );
+            tmp_string = LorlaRel.RTL.__Global.StringReplace( _val, "<", "&lt;", new LorlaRel.RTL.Set<TReplaceFlag>( TReplaceFlag.rfIgnoreCase ) );
+            tmp_string = LorlaRel.RTL.__Global.StringReplace( tmp_string, ">", "", new LorlaRel.RTL.Set<TReplaceFlag>( TReplaceFlag.rfIgnoreCase ) );
 
             FFileInfoGeoTIFF = FFileInfoGeoTIFF
                              + "<geokey>" + _code
                              + "<value>" + tmp_string;
         }
         private
-        void writeInfoTIFF( string _code,
+        void UpdateMDS( string _code,
                             double[] _val
         )
         {

@@ -7,12 +7,6 @@ using System.Xml.Serialization;
 using Microsoft.Win32;
 using LorlaRel.NDK;
 using LorlaRel.RTL;
-using LorlaRel.Core;
-using LorlaRel.Core.Rtree;
-using LorlaRel.Core.Geometry;
-using LorlaRel.Core.Render;
-using LorlaRel.Core.Utils;
-using LorlaRel.Core.Localization;
 
 /*! <summary>
         TIFF layer class. Each primitive can have different georeferencing.
@@ -27,7 +21,7 @@ public partial class DRAROVEL_LayerTIFF : DRAROVEL_LayerPixel {
     	/// fallback is returned only when all three are NaN; omitted candidates default to NaN, so
     	/// they never win.
     	/// </summary>
-    	private double FirstNonNan (
+    	private double IfNaN (
     			double fallback,
     			double first,
     			double second = double.NaN,
@@ -57,7 +51,7 @@ public partial class DRAROVEL_LayerTIFF : DRAROVEL_LayerPixel {
     	/// The fallback is also converted, so it must be in degrees like the candidates. NaN cannot
     	/// reach DegToRad unless fallback itself is NaN.
     	/// </summary>
-    	private double FirstNonNanToRadians (
+    	private double IfNaNAngle (
     			double fallback,
     			double first,
     			double second = double.NaN,
@@ -66,7 +60,7 @@ public partial class DRAROVEL_LayerTIFF : DRAROVEL_LayerPixel {
     		var
     			self = this ;
     		
-    		return LorlaRel.RTL.__Global.DegToRad( self.FirstNonNan(
+    		return LorlaRel.RTL.__Global.DegToRad( self.IfNaN(
     				fallback,
     				first,
     				second,

@@ -11,8 +11,6 @@ namespace LorlaRel.NDK
 	using System.Drawing.Drawing2D;
 
 	using LorlaRel.RTL;
-	using LorlaRel.ECW;
-	using LorlaRel.JPEG2000;
 
 	/// <summary>
 	///   Layer for TIFF, GeoTIFF, BigTIFF and TitaniumTIFF image file.
@@ -75,76 +73,76 @@ namespace LorlaRel.NDK
 		  if ( !LicenseHandler.TestUrl( 5216 ) ) return;
 
 		  // GeoKeyDirectoryTag
-		  b = tagByTagId( 34735 );
+		  b = findTag( 34735 );
 		  if (b != -1)
 		  {
 			FFileInfoGeoTIFF = "GeoTIFF File" ;
-			fileStream.Position =OBMJKODOKGBBMHNLLLDNGENPNOCHIFKCFEJJ [b ].Value ;
-			LorlaRel.RTL.__Global.SetLength( ref uint_rec, (int)OBMJKODOKGBBMHNLLLDNGENPNOCHIFKCFEJJ[b].Count  );
-			for (i = 0; i < (int)OBMJKODOKGBBMHNLLLDNGENPNOCHIFKCFEJJ[b].Count ; i++)
+			fileStream.Position =tiffTags [b ].Value ;
+			LorlaRel.RTL.__Global.SetLength( ref uint_rec, (int)tiffTags[b].Count  );
+			for (i = 0; i < (int)tiffTags[b].Count ; i++)
 			 uint_rec [i ] = readUInt16(  );
 		  }
 
 		  // ModelTiepointTag
-		  b = tagByTagId( 33922 );
+		  b = findTag( 33922 );
 		  if (b != -1)
 		  {
-			 fileStream.Position =OBMJKODOKGBBMHNLLLDNGENPNOCHIFKCFEJJ [b ].Value ;
-			 LorlaRel.RTL.__Global.SetLength( ref ref_rec, (int)OBMJKODOKGBBMHNLLLDNGENPNOCHIFKCFEJJ[b].Count  );
-			 for (i = 0; i < (int)OBMJKODOKGBBMHNLLLDNGENPNOCHIFKCFEJJ[b].Count  ; ++i)
+			 fileStream.Position =tiffTags [b ].Value ;
+			 LorlaRel.RTL.__Global.SetLength( ref ref_rec, (int)tiffTags[b].Count  );
+			 for (i = 0; i < (int)tiffTags[b].Count  ; ++i)
 			  ref_rec[ i ]= readFloat(  );
-			 SaveBand(
+			 UpdateMDS(
 			  "Map Ref Point Tag",
 			  ref_rec
 			  );
 		  }
 
 		  // ModelTransformationTag
-		  b = tagByTagId( 34264 );
+		  b = findTag( 34264 );
 		  if (b != -1)
 		  {
-			 fileStream.Position =OBMJKODOKGBBMHNLLLDNGENPNOCHIFKCFEJJ [b ].Value ;
-			 LorlaRel.RTL.__Global.SetLength( ref hot_rec, (int)OBMJKODOKGBBMHNLLLDNGENPNOCHIFKCFEJJ[b].Count  );
-			 for (i = 0; i < (int)OBMJKODOKGBBMHNLLLDNGENPNOCHIFKCFEJJ[b].Count  ; ++i)
+			 fileStream.Position =tiffTags [b ].Value ;
+			 LorlaRel.RTL.__Global.SetLength( ref hot_rec, (int)tiffTags[b].Count  );
+			 for (i = 0; i < (int)tiffTags[b].Count  ; ++i)
 			  hot_rec[ i ]= readFloat(  );
-			 SaveBand(
+			 UpdateMDS(
 			  "Precice Ref Point Tag",
 			  hot_rec
 			  );
 		  }
 
 		  // ModelPixelScaleTag
-		  b = tagByTagId( 33550 );
+		  b = findTag( 33550 );
 		  if (b != -1)
 		  {
-			 fileStream.Position =OBMJKODOKGBBMHNLLLDNGENPNOCHIFKCFEJJ [b ].Value ;
-			 LorlaRel.RTL.__Global.SetLength( ref dbl_rec, (int)OBMJKODOKGBBMHNLLLDNGENPNOCHIFKCFEJJ[b].Count  );
-			 for (i = 0; i < (int)OBMJKODOKGBBMHNLLLDNGENPNOCHIFKCFEJJ[b].Count  ; ++i)
+			 fileStream.Position =tiffTags [b ].Value ;
+			 LorlaRel.RTL.__Global.SetLength( ref dbl_rec, (int)tiffTags[b].Count  );
+			 for (i = 0; i < (int)tiffTags[b].Count  ; ++i)
 			  dbl_rec[ i ]= readFloat(  );
-			 SaveBand(
+			 UpdateMDS(
 			  "Pixel Scale Tag",
 			  dbl_rec
 			  );
 		  }
 
 		  // GeoAsciiParamsTag
-		  b = tagByTagId( 34737 );
+		  b = findTag( 34737 );
 		  if (b != -1)
 		  {
-			fileStream.Position = OBMJKODOKGBBMHNLLLDNGENPNOCHIFKCFEJJ[b].Value;
-			LorlaRel.RTL.__Global.SetLength(ref ansi_rec, (int)OBMJKODOKGBBMHNLLLDNGENPNOCHIFKCFEJJ[b].Count);
+			fileStream.Position = tiffTags[b].Value;
+			LorlaRel.RTL.__Global.SetLength(ref ansi_rec, (int)tiffTags[b].Count);
 			fileStream.Read(ansi_rec, ansi_rec != null ? ansi_rec.Length : 0);
 
 			name = __Global.ConvertAnsiString(ansi_rec);
 		  }
 
 		  // GeoDoubleParamsTag
-		  b = tagByTagId( 34736 );
+		  b = findTag( 34736 );
 		  if (b != -1)
 		  {
-			 fileStream.Position =OBMJKODOKGBBMHNLLLDNGENPNOCHIFKCFEJJ [b ].Value ;
-			 LorlaRel.RTL.__Global.SetLength( ref dblb_rec, (int)OBMJKODOKGBBMHNLLLDNGENPNOCHIFKCFEJJ[b].Count  );
-			 for (i = 0; i < (int)OBMJKODOKGBBMHNLLLDNGENPNOCHIFKCFEJJ[b].Count  ; ++i)
+			 fileStream.Position =tiffTags [b ].Value ;
+			 LorlaRel.RTL.__Global.SetLength( ref dblb_rec, (int)tiffTags[b].Count  );
+			 for (i = 0; i < (int)tiffTags[b].Count  ; ++i)
 			  dblb_rec[ i ]= readFloat(  );
 		  }
 
@@ -519,7 +517,7 @@ namespace LorlaRel.NDK
 
 		  if ((m_CS_proj_cs == null) && (m_CS_geo_cs != null) && (m_CS_linear_units != null))
 		  {
-			 m_CS_proj_cs = prepareProjectedUnknown(m_CS_geo_cs, m_CS_linear_units, coord_trans,
+			 m_CS_proj_cs = PrepareProjectedCS(m_CS_geo_cs, m_CS_linear_units, coord_trans,
 				nat_origin_long, nat_origin_lat, scale_at_nat_origin,
 				false_easting, false_northing, center_long, center_lat,
 				azimuth_angle, scale_at_center, std_parallel1,

@@ -10,7 +10,6 @@ namespace LorlaRel.NDK
 	/// <summary>
 	///  Class for TIFF/GEOTIFF layers.
 	/// </summary>
-	[StructLayout(LayoutKind.Auto , CharSet = CharSet.Auto )]
 	public partial class DRAROVEL_LayerTIFF : DRAROVEL_LayerPixel {
 		/// <summary>
 		///   Temporary variables to work with current layer.
@@ -99,19 +98,19 @@ namespace LorlaRel.NDK
 
 			if ( isBigEndian ) {
 				for ( i = 0 ; i <= last ; i++ )
-					bitmapInfo.bmiColors[ i ] = __Global.RGB( (byte)( blue[ i ] & 255 ) ,
+					bitmapInfo.bmiColors[ i ] = LorlaRel.RTL.__Global.RGB( (byte)( blue[ i ] & 255 ) ,
 					                                          (byte)( green[ i ] & 255 ) ,
 					                                          (byte)( red[ i ] & 255 ) ) ;
 			}
 			else if ( blue[ 0 ] > 255 || blue[ last ] > 255 || blue[ mid ] > 255 ) {
 				for ( i = 0 ; i <= last ; i++ )
-					bitmapInfo.bmiColors[ i ] = __Global.RGB( (byte)( blue[ i ] / 256 ) ,
+					bitmapInfo.bmiColors[ i ] = LorlaRel.RTL.__Global.RGB( (byte)( blue[ i ] / 256 ) ,
 					                                          (byte)( green[ i ] / 256 ) ,
 					                                          (byte)( red[ i ] / 256 ) ) ;
 			}
 			else {
 				for ( i = 0 ; i <= last ; i++ )
-					bitmapInfo.bmiColors[ i ] = __Global.RGB( (byte)blue[ i ] ,
+					bitmapInfo.bmiColors[ i ] = LorlaRel.RTL.__Global.RGB( (byte)blue[ i ] ,
 					                                          (byte)green[ i ] ,
 					                                          (byte)red[ i ] ) ;
 			}
@@ -122,8 +121,8 @@ namespace LorlaRel.NDK
 			int existing = decoders != null ? decoders.Length : 0 ;
 			if ( existing == decodersCount && decodeStates[ 0 ].CurrentPage == FCurrentPage ) return ;
 
-			__Global.SetLength<DRAROVEL_FileTIFFDecoder>( ref decoders , decodersCount ) ;
-			__Global.SetLength<DRAROVEL_FileTIFFDecodeState>( ref decodeStates , decodersCount ) ;
+			LorlaRel.RTL.__Global.SetLength<DRAROVEL_FileTIFFDecoder>( ref decoders , decodersCount ) ;
+			LorlaRel.RTL.__Global.SetLength<DRAROVEL_FileTIFFDecodeState>( ref decodeStates , decodersCount ) ;
 
 			for ( int i = 0 ; i < decodersCount ; i++ ) {
 				decoders[ i ] = new DRAROVEL_FileTIFFDecoder() ;
@@ -239,10 +238,10 @@ namespace LorlaRel.NDK
 			}
 
 			qSize = 64 ;
-			__Global.SetLength<byte>( ref qTable , qSize ) ;
+			LorlaRel.RTL.__Global.SetLength<byte>( ref qTable , qSize ) ;
 			bitsSize = 16 ;
-			__Global.SetLength<byte>( ref bits , bitsSize ) ;
-			__Global.SetLength<byte>( ref values , 256 ) ;
+			LorlaRel.RTL.__Global.SetLength<byte>( ref bits , bitsSize ) ;
+			LorlaRel.RTL.__Global.SetLength<byte>( ref values , 256 ) ;
 
 			int qCount = tiffTags[ qIdx ].Count < offsets.Length ? (int)tiffTags[ qIdx ].Count : offsets.Length ;
 			int acCount = tiffTags[ acIdx ].Count < offsets.Length ? (int)tiffTags[ acIdx ].Count : offsets.Length ;
@@ -251,7 +250,7 @@ namespace LorlaRel.NDK
 			              ( acCount + dcCount ) * ( 5 + bitsSize + values.Length ) + 18 ;
 			if ( bufSize < 1000 )
 				bufSize = 1000 ;
-			__Global.SetLength<byte>( ref buf , bufSize ) ;
+			LorlaRel.RTL.__Global.SetLength<byte>( ref buf , bufSize ) ;
 
 			// quantization tables
 			fileStream.Position = tiffTags[ qIdx ].Value ;
@@ -397,14 +396,14 @@ namespace LorlaRel.NDK
 			buf[ pos ] = 0 ;
 			pos++ ;
 
-			__Global.SetLength<byte>( ref jpegTables , pos ) ;
+			LorlaRel.RTL.__Global.SetLength<byte>( ref jpegTables , pos ) ;
 			for ( i = 0 ; i < pos ; i++ )
 				jpegTables[ i ] = buf[ i ] ;
 
-			__Global.SetLength<byte>( ref buf , 0 ) ;
-			__Global.SetLength<byte>( ref values , 256 ) ;
-			__Global.SetLength<byte>( ref bits , 0 ) ;
-			__Global.SetLength<byte>( ref qTable , 0 ) ;
+			LorlaRel.RTL.__Global.SetLength<byte>( ref buf , 0 ) ;
+			LorlaRel.RTL.__Global.SetLength<byte>( ref values , 256 ) ;
+			LorlaRel.RTL.__Global.SetLength<byte>( ref bits , 0 ) ;
+			LorlaRel.RTL.__Global.SetLength<byte>( ref qTable , 0 ) ;
 		}
 
 		private int findTag( ushort _tag ) {
@@ -431,7 +430,7 @@ namespace LorlaRel.NDK
 				step = 1d ;
 			double acc = 0d ;
 			int count = FBandsCount * imageWidth ;
-			__Global.SetLength<float>( ref values , count ) ;
+			LorlaRel.RTL.__Global.SetLength<float>( ref values , count ) ;
 
 			for ( int row = 0 ; row < __Global.Trunc( imageHeight * step ) ; row++ ) {
 				acc += step ;

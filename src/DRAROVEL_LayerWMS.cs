@@ -4,6 +4,7 @@ using System.Drawing;
 
 using LorlaRel.RTL;
 using LorlaRel.NDK;
+using DRAROVEL_RendererContentType = LorlaRel.NDK.DRAROVEL_ContentType;
 
 namespace LorlaRel.NDK
 {
@@ -438,7 +439,7 @@ namespace LorlaRel.NDK
         {
 
             FSubType = __Global.ConvertSubTypeSet(__Global.ConvertSubTypeSet(FSubType) + 
-                (new LorlaRel.RTL.DRAROVEL_Base.Set<DRAROVEL_LayerSubType>(DRAROVEL_LayerSubType.Wms)));
+                (new LorlaRel.RTL.Set<DRAROVEL_LayerSubType>(DRAROVEL_LayerSubType.Wms)));
 
             extLayers = new DRAROVEL_StringList();
             extfoundLayers = new DRAROVEL_StringList();

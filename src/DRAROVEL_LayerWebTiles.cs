@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 
 using LorlaRel.NDK;
 using LorlaRel.RTL;
+using l = LorlaRel.RTL;
 
 namespace LorlaRel.NDK
 {
@@ -175,7 +176,7 @@ namespace LorlaRel.NDK
 			: base()
 		{
 			// Adds the Serve subtype to whatever the base constructor set.
-			FSubType = __Global.ConvertSubTypeSet(__Global.ConvertSubTypeSet(FSubType) + new l.Set<DRAROVEL_LayerSubType>(new byte[] { (byte)DRAROVEL_LayerSubType.Serve }));
+			FSubType = __Global.ConvertSubTypeSet(__Global.ConvertSubTypeSet(FSubType) + new l.Set<DRAROVEL_LayerSubType>(DRAROVEL_LayerSubType.Serve));
 			FIncrementalPaint = true;
 			Antialias = true;
 			FPathEx = "";

@@ -18,6 +18,76 @@ namespace LorlaRel.NDK
 
         private bool FHeadLevel;
 
+        /// <summary>
+        /// Open the network files named _path + GIS_FILE_SHP_NETWORK_*: for writing (_write true;
+        /// existing files are replaced, records are then saved in ascending id order and Commit
+        /// stamps the headers) or for reading (Ready tells whether all files exist and carry
+        /// valid headers).
+        /// </summary>
+        /// <param name="_path">storage path (file names are appended to it)</param>
+        /// <param name="_write">true to create new files</param>
+        public DRAROVEL_NetworkFile( String _path, bool _write )
+        {
+            FCopyPath = _path ;
+            FReady = false ;
+
+            if ( _write ) {
+                Delete() ;
+                FNodes     = new DRAROVEL_BufferedFileStream( FCopyPath + __Global.GIS_FILE_SHP_NETWORK_NODES,
+                                                          DRAROVEL_StreamMode.gisStreamCreate ) ;
+                FNodesFile = new DRAROVEL_BufferedFileStream( FCopyPath + __Global.GIS_FILE_SHP_NETWORK_NODESIDX,
+                                                          DRAROVEL_StreamMode.gisStreamCreate ) ;
+                FLinks     = new DRAROVEL_BufferedFileStream( FCopyPath + __Global.GIS_FILE_SHP_NETWORK_EDGES,
+                                                          DRAROVEL_StreamMode.gisStreamCreate ) ;
+                FLinksFile = new DRAROVEL_BufferedFileStream( FCopyPath + __Global.GIS_FILE_SHP_NETWORK_EDGESIDX,
+                                                          DRAROVEL_StreamMode.gisStreamCreate ) ;
+                headerCreate( FNodes, "NODES" ) ;
+                headerCreate( FNodesFile, "NODES INDEX" ) ;
+                headerCreate( FLinks, "EDGES" ) ;
+                headerCreate( FLinksFile, "EDGES INDEX" ) ;
+                _indexFile = new DRAROVEL_RTree( FCopyPath + __Global.GIS_FILE_SHP_NETWORK_NODES_INDEX ) ;
+                FHeadLevel = true ;
+                FReady = true ;
+                return ;
+            }
+
+            if ( !LorlaRel.RTL.__Global.FileExists( FCopyPath + __Global.GIS_FILE_SHP_NETWORK_NODES      ) ||
+                 !LorlaRel.RTL.__Global.FileExists( FCopyPath + __Global.GIS_FILE_SHP_NETWORK_NODESIDX   ) ||
+                 !LorlaRel.RTL.__Global.FileExists( FCopyPath + __Global.GIS_FILE_SHP_NETWORK_EDGES      ) ||
+                 !LorlaRel.RTL.__Global.FileExists( FCopyPath + __Global.GIS_FILE_SHP_NETWORK_EDGESIDX   ) ||
+                 !LorlaRel.RTL.__Global.FileExists( FCopyPath + __Global.GIS_FILE_SHP_NETWORK_NODES_INDEX )
+               )
+                return ;
+
+            try {
+                FNodesFile = new DRAROVEL_BufferedFileStream( FCopyPath + __Global.GIS_FILE_SHP_NETWORK_NODESIDX,
+                                                          DRAROVEL_StreamMode.gisStreamRead ) ;
+                FLinks     = new DRAROVEL_BufferedFileStream( FCopyPath + __Global.GIS_FILE_SHP_NETWORK_EDGES,
+                                                          DRAROVEL_StreamMode.gisStreamRead ) ;
+                FLinksFile = new DRAROVEL_BufferedFileStream( FCopyPath + __Global.GIS_FILE_SHP_NETWORK_EDGESIDX,
+                                                          DRAROVEL_StreamMode.gisStreamRead ) ;
+                FNodes     = new DRAROVEL_BufferedFileStream( FCopyPath + __Global.GIS_FILE_SHP_NETWORK_NODES,
+                                                          DRAROVEL_StreamMode.gisStreamRead ) ;
+                headerInit( FNodesFile ) ;
+                headerInit( FLinks ) ;
+                headerInit( FLinksFile ) ;
+                // last, so that FHeadLevel follows the version of the node records
+                headerInit( FNodes ) ;
+                _indexFile = new DRAROVEL_RTree( FCopyPath + __Global.GIS_FILE_SHP_NETWORK_NODES_INDEX ) ;
+                FReady = true ;
+            }
+            catch ( Exception ) {
+                // a damaged or foreign file: nothing stays open, the files stay as they are
+                object obj ;
+                obj = FNodes ;     __Global.FreeObject( ref obj ) ; FNodes = null ;
+                obj = FNodesFile ; __Global.FreeObject( ref obj ) ; FNodesFile = null ;
+                obj = FLinks ;     __Global.FreeObject( ref obj ) ; FLinks = null ;
+                obj = FLinksFile ; __Global.FreeObject( ref obj ) ; FLinksFile = null ;
+                obj = _indexFile ; __Global.FreeObject( ref obj ) ; _indexFile = null ;
+                FReady = false ;
+            }
+        }
+
         protected override void doDestroy()
         {
             object obj ;

@@ -24,6 +24,14 @@ namespace LorlaRel.NDK
         private int FOutlineSymbolGap;
 
         private double FOutlineSymbolRotate;
+
+        /// <summary>
+        /// Builds the area parameters; the symbol rotation expression is owned by this object.
+        /// </summary>
+        public DRAROVEL_ParamsArea() : base()
+        {
+            FSymbolRotateEx = new DRAROVEL_ParamsField(this);
+        }
         protected void setSymbol(DRAROVEL_SymbolAbstract _value)
         {
             // Every setter resolves its target through prepareParams first, so the write may go to

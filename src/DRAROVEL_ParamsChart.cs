@@ -292,15 +292,17 @@ namespace LorlaRel.NDK
         public override void LoadFromIni(DRAROVEL_Ini _ini)
         {
             // Each key is registered with its setter and its current value as the default. Reading
-            // happens when the context is finalized against the ini.
+            // happens when the context is finalized against the ini. The keys carry the "Chart."
+            // prefix (as the marker keys carry "Marker."), so they do not meet the section keys
+            // Style and Legend of DRAROVEL_ParamsSection.
             __Global.prepareIniContext();
             try
             {
-                __Global.iniCtx.Add("Style", new T_readChart(new T_setChart(setStyle), Style));
-                __Global.iniCtx.Add("Size", new T_readInteger(new T_setInteger(setSize), Size));
-                __Global.iniCtx.Add("Values", new T_readString(new T_setString(setValues), Values));
-                __Global.iniCtx.Add("Legend", new T_readString(new T_setString(setLegend), Legend));
-                __Global.iniCtx.Add("ShowLegend", new T_readBoolean(new T_setBoolean(setShowLegend), ShowLegend));
+                __Global.iniCtx.Add("Chart.Style", new T_readChart(new T_setChart(setStyle), Style));
+                __Global.iniCtx.Add("Chart.Size", new T_readInteger(new T_setInteger(setSize), Size));
+                __Global.iniCtx.Add("Chart.Values", new T_readString(new T_setString(setValues), Values));
+                __Global.iniCtx.Add("Chart.Legend", new T_readString(new T_setString(setLegend), Legend));
+                __Global.iniCtx.Add("Chart.ShowLegend", new T_readBoolean(new T_setBoolean(setShowLegend), ShowLegend));
             }
             finally
             {
@@ -322,11 +324,11 @@ namespace LorlaRel.NDK
 
             try
             {
-                _ini.WriteChart("Style", this.Style, obj.Style);
-                _ini.WriteInteger("Size", this.Size, obj.Size);
-                _ini.WriteString("Values", this.Values, obj.Values);
-                _ini.WriteString("Legend", this.Legend, obj.Legend);
-                _ini.WriteBoolean("ShowLegend", this.ShowLegend, obj.ShowLegend);
+                _ini.WriteChart("Chart.Style", this.Style, obj.Style);
+                _ini.WriteInteger("Chart.Size", this.Size, obj.Size);
+                _ini.WriteString("Chart.Values", this.Values, obj.Values);
+                _ini.WriteString("Chart.Legend", this.Legend, obj.Legend);
+                _ini.WriteBoolean("Chart.ShowLegend", this.ShowLegend, obj.ShowLegend);
             }
             finally
             {

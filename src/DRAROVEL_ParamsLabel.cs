@@ -31,6 +31,18 @@ namespace LorlaRel.NDK
         private bool fInternalLeading ;
 
         /// <summary>
+        /// Builds the label parameters. LoadFromIni needs a font, so a default one (Arial, 8 pt)
+        /// is made; the font and the field expressions are owned by this object.
+        /// </summary>
+        public DRAROVEL_ParamsLabel() : base()
+        {
+            fFontLabel   = new Font("Arial", 8f);
+            fPositionEx  = new DRAROVEL_ParamsField(this);
+            fFontColorEx = new DRAROVEL_ParamsField(this);
+            fRotationEx  = new DRAROVEL_ParamsField(this);
+        }
+
+        /// <summary>
         /// Set Visible.
         /// </summary>
         /// <param name="_value">visible value</param>

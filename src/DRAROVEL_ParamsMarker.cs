@@ -32,6 +32,17 @@ namespace LorlaRel.NDK
         private int fSize;
         private DRAROVEL_ParamsField fSizeEx;
 
+        /// <summary>
+        /// Builds the marker parameters with the declared defaults (Style None, Size 1,
+        /// SymbolRotate 0.0); the field expressions are owned by this object.
+        /// </summary>
+        public DRAROVEL_ParamsMarker() : base()
+        {
+            fSize = 1;
+            fSymbolRotateEx = new DRAROVEL_ParamsField( this );
+            fSizeEx = new DRAROVEL_ParamsField( this );
+        }
+
         internal override DRAROVEL_ParamsVector prepareParams()
         {
             DRAROVEL_ParamsSectionVector section ;
@@ -40,14 +51,14 @@ namespace LorlaRel.NDK
             // With no parent section, or a parent section with no shape attached, the layer-wide
             // params are edited in place. Otherwise the edit is redirected to a per-shape section
             // so that only that feature gets its own settings.
-            if ( !assigned( Parent ) || !assigned( ( Parent as DRAROVEL_ParamsSectionVector ).FShape ) )
+            if ( ( Parent == null ) || ( ( Parent as DRAROVEL_ParamsSectionVector ).FShape == null ) )
                 return this ;
 
             section = prepareParamsVector() ;
             // The first edit for a shape clones the current marker settings into the shape's
             // section. Later edits reuse that copy, so values set earlier on the same shape are
             // kept.
-            if ( !assigned( section.FMarker ) ) {
+            if ( ( section.FMarker == null ) ) {
                 result = CreateCopy() as DRAROVEL_ParamsMarker ;
                 result.Parent = section ;
             }
@@ -80,11 +91,11 @@ namespace LorlaRel.NDK
         internal override void assignInternal( LorlaRel.RTL.TPersistent _source )
         {
             // When assertExternalParams returns true, this object is not changed at all.
-            if ( assertExternalParams() ) return;
+            if ( __Global.assertExternalParams() ) return;
 
             // A null source is treated as a fresh default marker, so Assign(null) resets every
             // field to its default. That temporary object is freed in the finally block.
-            LorlaRel.RTL.TPersistent tmp = !assigned( _source ) ? new DRAROVEL_ParamsMarker() : _source;
+            LorlaRel.RTL.TPersistent tmp = ( _source == null ) ? new DRAROVEL_ParamsMarker() : _source;
 
             try {
                 if ( tmp is DRAROVEL_ParamsMarker ) {
@@ -382,7 +393,7 @@ namespace LorlaRel.NDK
 
             // LoadFromIni holds GisSyncRoot because the ini context in __Global is shared. Two
             // loads at once would mix their key tables.
-            lock (GisSyncRoot)
+            lock (__Global.GisSyncRoot)
             {
                 // Each key registered below pairs a setter with the current value as the fallback.
                 // finalizeIniContext then reads the file and applies whatever it finds.
@@ -506,7 +517,7 @@ namespace LorlaRel.NDK
         {
             var _this = this;
 
-            lock (GisSyncRoot)
+            lock (__Global.GisSyncRoot)
             {
                 DRAROVEL_ParamsMarker src;
                 // The values to compare against are chosen here. When this is the root section's

@@ -775,6 +775,21 @@ namespace LorlaRel.NDK
             private DRAROVEL_StringList FFullRGBMapZones ;
             private DRAROVEL_StringList FAltitudeMapZones ;
 
+            /// <summary>
+            /// Builds the pixel parameters with empty zone lists; the lists are owned by this
+            /// object (doDestroy frees them, Assign copies into them).
+            /// </summary>
+            public DRAROVEL_ParamsPixel() : base()
+            {
+                FTransparentZones = new DRAROVEL_StringList() ;
+                FGrayMapZones     = new DRAROVEL_StringList() ;
+                FRedMapZones      = new DRAROVEL_StringList() ;
+                FGreenMapZones    = new DRAROVEL_StringList() ;
+                FBlueMapZones     = new DRAROVEL_StringList() ;
+                FFullRGBMapZones  = new DRAROVEL_StringList() ;
+                FAltitudeMapZones = new DRAROVEL_StringList() ;
+            }
+
         #endregion //PrivateFields
 
         #region Properties
@@ -1128,7 +1143,7 @@ namespace LorlaRel.NDK
             public new class MetaClass : DRAROVEL_ParamsSpecific.MetaClass
             {
                 internal static readonly MetaClass fInstance = new MetaClass();
-                public MetaClass() { RTTI(); }
+                public MetaClass() { LorlaRel.RTL.__Global.SLV0fFIsptsZtjvFft17(); }
                 public static MetaClass Instance { get { return fInstance; } }
                 public override System.Type ActualType { get { return typeof( DRAROVEL_ParamsPixel ); } }
                 /// <summary>

@@ -158,7 +158,7 @@ namespace LorlaRel.NDK
         ) {
             // Every call appends exactly one entry to fChartObj and clears query, even on an early
             // return, so list positions stay aligned with the ':'-separated segments.
-            LorlaRel.RTL.DRAROVEL_List expList = params_.fChartObj; sqlObj = null ;
+            DRAROVEL_List expList = params_.fChartObj; sqlObj = null ;
             bool retVal ;
             try {
                 // An empty segment becomes "1" only for the first two positions. From the third

@@ -4,7 +4,6 @@ using System.Runtime.InteropServices ;
 namespace LorlaRel.NDK
 {
 	using LorlaRel.RTL;
-	using LorlaRel.RTL.DB;
 	
 	internal partial class TPgConnection : DRAROVEL_AnyConnection
 	{
@@ -97,7 +96,7 @@ namespace LorlaRel.NDK
 					try {
 						if (LorlaRel.RTL.__Global.Pos(
 							"client_encoding",
-							LorlaRel.RTL.__Global.LowerCase(Params.Values["additional"])
+							LorlaRel.RTL.__Global.LowerCase(Params.get_Values("additional"))
 						) < __Global.StringFirst()) {
 							strUrySql = "";
 							switch (__Global.GisSystemCodePage()) {
@@ -209,12 +208,12 @@ namespace LorlaRel.NDK
 			System.IntPtr membuf ;
 			int dummy = 0;
 		
-			membuf = Marshal.StringToHGlobalAnsi(Params.Values["connectinfo"]);
+			membuf = Marshal.StringToHGlobalAnsi(Params.get_Values("connectinfo"));
 			CheckError(
 				__Global.PQconnectdb(membuf),
 				LorlaRel.RTL.__Global.Format(
 					"Establishing connection with server \"%s\" failed.",
-					new object[] { Params.Values["serveraddress"] }
+					new object[] { Params.get_Values("serveraddress") }
 				)
 			);
 		
@@ -277,7 +276,6 @@ namespace LorlaRel.NDK
 namespace LorlaRel.NDK
 {
 	using LorlaRel.RTL;
-	using LorlaRel.RTL.DB;
 	
 	internal partial class TPgConnection
 	{

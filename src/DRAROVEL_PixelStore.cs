@@ -64,9 +64,9 @@ namespace LorlaRel.NDK
                 
                 internal void FreeConnection()
                 {
-                    if (adoRS.State != ADODB.ObjectStateEnum.adStateClosed )
+                    if (adoRS.State != (int)ADODB.ObjectStateEnum.adStateClosed )
                         adoRS.Close() ;
-                    if( adoDC.State != ADODB.ObjectStateEnum.adStateClosed )
+                    if( adoDC.State != (int)ADODB.ObjectStateEnum.adStateClosed )
                         adoDC.Close() ;
                 }
 
@@ -396,7 +396,7 @@ namespace LorlaRel.NDK
             }
             finally
             {
-                if ( adoRS.State != ADODB.ObjectStateEnum.adStateClosed )
+                if ( adoRS.State != (int)ADODB.ObjectStateEnum.adStateClosed )
                     adoRS.Close() ;
             }
         }

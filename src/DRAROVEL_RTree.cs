@@ -10,7 +10,7 @@ namespace LorlaRel.NDK
 	/// Acceleration structure RTree.
 	/// </summary>
 	[StructLayout( LayoutKind.Auto, CharSet = CharSet.Auto )]
-	public class DRAROVEL_RTree : DRAROVEL_ObjectDisposable
+	public partial class DRAROVEL_RTree : DRAROVEL_ObjectDisposable
 	{
 
 		public struct T_cursorState_RTree

@@ -816,7 +816,7 @@ namespace LorlaRel.NDK {
                 if ( lockMode == DRAROVEL_Lock.gisLockExtent )
                 {
                     if ( lockModified )
-                        o.extentScan(ref newExt) ;
+                        o.extendEmptyShape(ref newExt) ;
                     lockModified = false ;
                     return ;
                 }
@@ -894,7 +894,7 @@ namespace LorlaRel.NDK {
                         oldExt.YMax = FParts.ReadDouble( 24 ) ;
 
                         // scan whole shape once again
-                        o.extentScan(ref newExt) ;
+                        o.extendEmptyShape(ref newExt) ;
 
                         if ( o.Layer == null )
                             return ;
@@ -1031,7 +1031,7 @@ namespace LorlaRel.NDK {
 
                     // The segment's own bearing is added to the relative turn. A bearing of 0
                     // continues straight on.
-                    angle = o.GisBearing( pt2.X - pt1.X, pt2.Y - pt1.Y );
+                    angle = o.calculateAngle( pt2.X - pt1.X, pt2.Y - pt1.Y );
                     angle += _bearing;
                 }
 
@@ -1260,13 +1260,17 @@ namespace LorlaRel.NDK {
         {
             if ( FShape3D )
             {
-                GetPointEx( _part, _pos, ref _x, ref _y );
-                _z = 0.0 ;
-                _m = 0.0 ;
+                DRAROVEL_Point3D ptg = GetPoint3D( _part, _pos );
+                _x = ptg.X ;
+                _y = ptg.Y ;
+                _z = ptg.Z ;
+                _m = ptg.M ;
             }
             else
             {
                 GetPointEx( _part, _pos, ref _x, ref _y );
+                _z = 0.0 ;
+                _m = 0.0 ;
             }
         }
 

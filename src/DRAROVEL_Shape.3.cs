@@ -490,11 +490,11 @@ namespace LorlaRel.NDK
 					     }//i
 
 						 // Arcs and multipoints can pass through the extent with no vertex inside
-						 // it, so a further check by checkPartialExtent is made for them.
+						 // it, so a further check by testIfPolygonInView is made for them.
 						 if ((!result) &&
 						      ((ShapeType == DRAROVEL_ShapeType.gisShapeTypeArc) ||
 						      (ShapeType == DRAROVEL_ShapeType.gisShapeTypeMultiPoint)))
-						    result=checkPartialExtent(_extent);
+						    result=testIfPolygonInView(_extent);
 					  }
 						else
 							result = false;
@@ -1268,8 +1268,8 @@ namespace LorlaRel.NDK
 				   // len-1 segments.
 				   for (i = 1; i <= len - 1; i++)
 				   {
-					   getSmoothPoints(i,pts2,ref p0,ref p1,ref p2,ref p3);
-					   p4=interpolateSpline(0, p0,p1,p2,p3);
+					   hermiteParams(i,pts2,ref p0,ref p1,ref p2,ref p3);
+					   p4=interpolateHermite(0, p0,p1,p2,p3);
 						   // The start of a segment is skipped when it equals the end of the
 						   // previous one, so joins are not doubled.
 						   if (!__Global.GisIsSamePoint( __Global.GisPoint2DFrom3D(p4) , __Global.GisPoint2DFrom3D(p01)) )
@@ -1279,7 +1279,7 @@ namespace LorlaRel.NDK
 					// example a factor of 4 adds points at 0.25, 0.5, 0.75 and 1.
 					for (iii = 1; iii <= _factor; iii++)
 					{
-						p01=interpolateSpline(1.0*iii/_factor, p0,p1,p2,p3);
+						p01=interpolateHermite(1.0*iii/_factor, p0,p1,p2,p3);
 						shp.AddPoint3D(p01);
 						p4=p01;
 					}

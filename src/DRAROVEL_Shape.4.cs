@@ -8,8 +8,6 @@ namespace LorlaRel.NDK {
 
   using LorlaRel.RTL;
   using LorlaRel.NDK;
-  using LorlaRel.Utils;
-  using LorlaRel.Utils.DataFormat;
   #if !PCL
   #endif
   /// <summary>
@@ -838,7 +836,7 @@ namespace LorlaRel.NDK {
             outshape.AddPart();
             for ( j = 0 ; j <= res.GetPartSize( i )-1 ; j++ )
               outshape.AddPoint3D(
-                 matrixTransformPoint3D(
+                 transformPoint3D(
                      res.GetPoint3D( i, j ), _origin,
                      _m11, _m21, _m31,
                      _dx, _m12, _m22,
@@ -947,11 +945,11 @@ namespace LorlaRel.NDK {
 
         d = ( _stop - _start );
         if ( d > 0 )
-          da = normalizeAngle
+          da = floatMod
                ( _stop - _start + 4 * Math.PI, 2 * Math.PI
                 );
         else
-          da = normalizeAngle
+          da = floatMod
                ( _stop - _start - 4 * Math.PI, 2 * Math.PI
                 );
 
@@ -1489,10 +1487,10 @@ namespace LorlaRel.NDK {
       for ( i = _pointIndex + _position + 1 ; i <= _count-1 ; i++ ) {
         ptr = i * sizeof( DRAROVEL_Point);
         int ptr2 = ptr - sizeof( DRAROVEL_Point );
-        p1.X = FPoints.ReadDouble( ptr2); ptr2 += 8;
-        p1.Y = FPoints.ReadDouble( ptr2);
-        FPoints.WriteDouble( ptr, p1.X); ptr += 8;
-        FPoints.WriteDouble(ptr, p1.Y);
+        p1.X = FPoints.ReadDouble( ptr); ptr += 8;
+        p1.Y = FPoints.ReadDouble( ptr);
+        FPoints.WriteDouble( ptr2, p1.X); ptr2 += 8;
+        FPoints.WriteDouble(ptr2, p1.Y);
       }
 
       for( i = _part + 1 ; i <= _lastPart ; i++ )

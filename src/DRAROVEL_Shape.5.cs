@@ -30,20 +30,19 @@ namespace LorlaRel.NDK
             {
                 do
                 {
-                    // Each pass moves one point up by one slot, working from index _prm + _scn + 1
-                    // to the last point. Because it copies from slot _lrc - 1 into slot _lrc, the
-                    // loop overwrites data ahead of the read position, so the order is
-                    // significant.
+                    // Each pass moves one point down by one slot, from slot _lrc into slot
+                    // _lrc - 1, working from index _prm + _scn + 1 to the last point, the same way
+                    // as the Z and M values below.
                     _cf = _lrc * sizeof(DRAROVEL_Point);
                     _ct = _cf - sizeof(DRAROVEL_Point);
 
-                    ptg.X = FPoints.ReadDouble(_ct);
-                    _ct += sizeof(double);
-                    ptg.Y = FPoints.ReadDouble(_ct);
-
-                    FPoints.WriteDouble(_cf, ptg.X);
+                    ptg.X = FPoints.ReadDouble(_cf);
                     _cf += sizeof(double);
-                    FPoints.WriteDouble(_cf, ptg.Y);
+                    ptg.Y = FPoints.ReadDouble(_cf);
+
+                    FPoints.WriteDouble(_ct, ptg.X);
+                    _ct += sizeof(double);
+                    FPoints.WriteDouble(_ct, ptg.Y);
 
                     ++_lrc;
                 }
@@ -821,7 +820,7 @@ namespace LorlaRel.NDK
         {
             string v;
 
-            v = __Global.GisMetadata()["DRAROVEL_TYPELABELING"];
+            v = __Global.GisMetadata().get_Values("DRAROVEL_TYPELABELING");
             if (v == "LIST")
             {
                 Layer.labelingMode = DRAROVEL_LabelingMode.gisLabelingModeCascade;

@@ -14,13 +14,13 @@ namespace LorlaRel.NDK
 					LorlaRel.NDK.DRAROVEL_Shape __self = this ;
 				// The squared length avoids a square root. Callers that only compare distances
 				// should use it.
-				double result = __self.HDMBLGMDBMPIFOMIOHNJOCCKPIEAJKNDAEFC( _ptg, _ptg );
+				double result = __self.dot2d( _ptg, _ptg );
 				return result;
 			}
 
 		private double vectorLengthSqr3D(LorlaRel.NDK.DRAROVEL_Point3D _ptg ) {
 				LorlaRel.NDK.DRAROVEL_Shape __self = this ;
-			double result = __self.FJMKGPECMAIMPCEGBKPBODKFEGMLNKOHDFGB( _ptg, _ptg );
+			double result = __self.dot3d( _ptg, _ptg );
 			return result;
 		}
 
@@ -134,11 +134,11 @@ namespace LorlaRel.NDK
                 // dirLen is zero when the first and last points coincide, as in a closed ring.
                 // Every proj is then 0 and takes the first branch, so the division below is never
                 // reached with a zero divisor.
-                double  dirLen	= __self.HDMBLGMDBMPIFOMIOHNJOCCKPIEAJKNDAEFC( dir, dir );
+                double  dirLen	= __self.dot2d( dir, dir );
 
                 for ( i = _first + 1 ; i < _last ; i++ ) {
                     vec = LorlaRel.NDK.__Global.GisPointsDelta( _points[i], line.A ) ;
-                    proj	= __self.HDMBLGMDBMPIFOMIOHNJOCCKPIEAJKNDAEFC( 
+                    proj	= __self.dot2d( 
 						vec, dir 
 					) ;
                     // A negative projection means the vertex lies behind A, so the distance is
@@ -215,11 +215,11 @@ namespace LorlaRel.NDK
                 LorlaRel.NDK.DRAROVEL_Point3D  vec ;
                 // A zero-length chord (first point equals last) yields proj 0 for every vertex, so
                 // the division below is never reached.
-                double  dirLen	= __self.FJMKGPECMAIMPCEGBKPBODKFEGMLNKOHDFGB( dir, dir );
+                double  dirLen	= __self.dot3d( dir, dir );
 				
                 for ( i = _first + 1 ; i < _last ; i++ ) {
                     vec = LorlaRel.NDK.__Global.GisPointsDelta3D( _points[i], line.A ) ;
-                    proj	= __self.FJMKGPECMAIMPCEGBKPBODKFEGMLNKOHDFGB( vec, dir ) ;
+                    proj	= __self.dot3d( vec, dir ) ;
                     if ( proj <= 0 )
 						dist = __self.distanceSqr3D( _points[i],line.A ) ;
 					else if ( dirLen <= proj ) 
@@ -593,7 +593,7 @@ namespace LorlaRel.NDK
 
 				static DRAROVEL_Shape()
 				{
-					if ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eCJXyQmvT(System.Convert.ToBase64String(System.Type.GetTypeFromHandle(eB5H6EOjMBqW3SU7iM.eRUKE9oZtd5xlEE9Xg.e53w34m968awCm9P85taUZe(33554925)).Assembly.GetName().GetPublicKeyToken()), "H8e") != "jXmpVKYFj+20OlV18fWrJvdsOw9354eSmWShuqys+Og=") {
+					if ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eCJXyQmvT(System.Convert.ToBase64String(System.Type.GetTypeFromHandle(typeof(LorlaRel.NDK.DRAROVEL_Shape).TypeHandle).Assembly.GetName().GetPublicKeyToken()), "H8e") != "jXmpVKYFj+20OlV18fWrJvdsOw9354eSmWShuqys+Og=") {
 						while(true) eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.ce4DmfsmSrOT856tDgfrkMb();
 					}
 				}
@@ -630,12 +630,12 @@ namespace LorlaRel.NDK
 			{
 				get 
 				{
-					return System.Type.GetTypeFromHandle(eB5H6EOjMBqW3SU7iM.eRUKE9oZtd5xlEE9Xg.e53w34m968awCm9P85taUZe(33554925));
+					return System.Type.GetTypeFromHandle(typeof(LorlaRel.NDK.DRAROVEL_Shape).TypeHandle);
 				}
 			}
 		static MetaClass()
 		{
-					if ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eCJXyQmvT(System.Convert.ToBase64String(System.Type.GetTypeFromHandle(eB5H6EOjMBqW3SU7iM.eRUKE9oZtd5xlEE9Xg.e53w34m968awCm9P85taUZe(33554926)).Assembly.GetName().GetPublicKeyToken()), "H9e") != "sKUXsgwuU84NK20ttm17Fau1jJl0WYW3iku2ossB6oY=") {
+					if ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eCJXyQmvT(System.Convert.ToBase64String(System.Type.GetTypeFromHandle(typeof(LorlaRel.NDK.DRAROVEL_Shape.MetaClass).TypeHandle).Assembly.GetName().GetPublicKeyToken()), "H9e") != "sKUXsgwuU84NK20ttm17Fau1jJl0WYW3iku2ossB6oY=") {
 						while(true) eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.ce4DmfsmSrOT856tDgfrkMb();
 					}
 			ejPcHDdlodh07NoeFn.eRcFPtYr3upGjy7X7U.SLV0fFIsptsZtjvFft17();

@@ -652,9 +652,9 @@ namespace LorlaRel.NDK
                                 else if( ch == '>' )
                                 {
                                     // When the section closes, its name and value are handed to
-                                    // addMetadata. Then both buffers are cleared so the next
+                                    // setDynamicParam. Then both buffers are cleared so the next
                                     // section starts empty.
-                                    addMetadata( szValue, szScript, szRes );
+                                    setDynamicParam( szValue, szScript, szRes );
                                     szScript.Length = 0 ;
                                     szValue.Length  = 0 ;
                                     state = 1 ;
@@ -722,14 +722,14 @@ namespace LorlaRel.NDK
             szRes    = new StringBuilder() ;
             try{
                 // The index starts one before the first character, so the first call to
-                // GetNextCharacter moves it onto the first character.
+                // getSmartParam moves it onto the first character.
                 i = __Global.StringFirst() - 1;
 
-                ch = GetNextCharacter(ref i, field);
+                ch = getSmartParam(ref i, field);
 
                 while (true)
                 {
-                    // The loop ends only when GetNextCharacter yields '\0'. In every state the
+                    // The loop ends only when getSmartParam yields '\0'. In every state the
                     // character is either consumed or the state changes, so the loop always moves
                     // forward.
                     if (ch == '\0')
@@ -740,12 +740,12 @@ namespace LorlaRel.NDK
                                 if (ch == '{')
                                 {
                                     state = 1;
-                                    ch = GetNextCharacter(ref i, field);
+                                    ch = getSmartParam(ref i, field);
                                 }
                                 else
                                 {
                                     szRes.Append(ch);
-                                    ch = GetNextCharacter(ref i, field);
+                                    ch = getSmartParam(ref i, field);
                                 }
                                 break;
                             }
@@ -753,14 +753,14 @@ namespace LorlaRel.NDK
                                 if (ch == ':')
                                 {
                                     state = 2;
-                                    ch = GetNextCharacter(ref i, field);
+                                    ch = getSmartParam(ref i, field);
                                 }
                                 else if (ch == '}')
                                     state = 3;
                                 else
                                 {
                                     szValue.Append(ch) ;
-                                    ch = GetNextCharacter(ref i, field);
+                                    ch = getSmartParam(ref i, field);
                                 }
                                 break;
                             }
@@ -770,7 +770,7 @@ namespace LorlaRel.NDK
                                 else
                                 {
                                     szScript.Append(ch);
-                                    ch = GetNextCharacter(ref i, field);
+                                    ch = getSmartParam(ref i, field);
                                 }
                                 break;
                             }
@@ -793,7 +793,7 @@ namespace LorlaRel.NDK
                                 // string from one placeholder never leaks into the next.
                                 szScript.Length = 0;
                                 szValue.Length = 0;                                
-                                ch = GetNextCharacter(ref i, field);
+                                ch = getSmartParam(ref i, field);
                                 break;
                             }
                     }
@@ -859,7 +859,7 @@ namespace LorlaRel.NDK
                 // drawn, leaving the canvas as it was.
                 backmode = o.Viewer.Canvas.SetBkMode( 1 );
 
-                o.drawMarkerInternal( _pt, size ) ;
+                o.drawMarker( _pt, size ) ;
 
                 o.Viewer.Canvas.SetBkMode( backmode );
             }

@@ -9,7 +9,7 @@ namespace LorlaRel.NDK {
     using LorlaRel.RTL;
 
     [StructLayout(LayoutKind.Auto, CharSet=CharSet.Auto)]
-	public class DRAROVEL_ShapeArc
+	public partial class DRAROVEL_ShapeArc
             : DRAROVEL_Shape
 	{
 		/// <summary>

@@ -1338,11 +1338,11 @@ FCostModifiers[_idx] = _value ;
 				angle = 360 + angle ;
 				
 			
-			block  = 360.0 / __Global.Abs(CompassBlocks * 2) ;
+			block  = 360.0 / LorlaRel.RTL.__Global.Abs(CompassBlocks * 2) ;
 		
 			
 			compass  = 0;
-			last  = __Global.Abs(  CompassBlocks * 2  ) ;
+			last  = LorlaRel.RTL.__Global.Abs(  CompassBlocks * 2  ) ;
 			for( i = 0; i <= last; i++ )
 			{
 				if( angle < block * (i + 0.5) )
@@ -1352,8 +1352,8 @@ FCostModifiers[_idx] = _value ;
 				}
 			} //for
 	
-			if( compass  > __Global.Abs( CompassBlocks )  )
-				compass   = compass  - __Global.Abs( CompassBlocks * 2 ) ;
+			if( compass  > LorlaRel.RTL.__Global.Abs( CompassBlocks )  )
+				compass   = compass  - LorlaRel.RTL.__Global.Abs( CompassBlocks * 2 ) ;
 		
 			
 			return compass  ;

@@ -1,4 +1,5 @@
 using System;
+using LorlaRel.RTL;
 using System.Collections.Generic;
 using System.Text;
 using System.IO;
@@ -12,7 +13,7 @@ namespace LorlaRel.NDK
 	/// </para>
 	/// </summary>
 	[StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-	public class DRAROVEL_Strings
+	public class DRAROVEL_Strings : DRAROVEL_Object
 	{
 		/// <summary>
 		/// Nesting depth of BeginUpdate calls; change events fire only while it is zero, so every

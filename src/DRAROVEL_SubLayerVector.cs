@@ -88,7 +88,7 @@ namespace LorlaRel.NDK
 
 								// QuotedStr wraps the part's name as a quoted literal, so the name
 								// is compared as text in the filter.
-								o_scope.Append( "(NOT(" + o_sublayer.SubLayersField + " = " + o_sublayer.Name.QuotedStr() + "))") ;
+								o_scope.Append( "(NOT(" + o_sublayer.SubLayersField + " = " + LorlaRel.RTL.__Global.QuotedStr( o_sublayer.Name ) + "))") ;
 							}
 						}
 
@@ -169,12 +169,11 @@ namespace LorlaRel.NDK
 				else
 					base.setExtent(_value) ; }
 			/// <summary>
-			/// Without a parent this reads the ProjectedExtent property of this same layer rather
-			/// than the base accessor.
+			/// Without a parent this reads the base accessor of this same layer.
 			/// </summary>
 			protected override DRAROVEL_Extent getProjectedExtent() { return (ParentLayer != null)
 					? ParentLayer.ProjectedExtent
-					: ProjectedExtent ; }
+					: base.getProjectedExtent() ; }
 			/// <summary>
 			/// As with the extent, the parent's projected extent grows to cover the given one and
 			/// is never reduced here.

@@ -253,6 +253,58 @@ namespace LorlaRel.NDK
             windowsFont_ = (System.Drawing.Font)obj ;
 	        base.doDestroy() ;
         }
+
+        /// <summary>
+        ///   Create a symbol drawn with one character of a font. The name is
+        ///   "FontName-Code" or "FontName-Code:STYLE" where Code is the character code
+        ///   (decimal, or hexadecimal after '$') and STYLE the font style as written to project
+        ///   files (see ConstructParamFontStyle).
+        /// </summary>
+        /// <param name="_name">
+        ///   symbol name
+        /// </param>
+        public DRAROVEL_SymbolFont( string _name )
+        : base()
+        {
+            string fontName ;
+            string code ;
+            string style ;
+            int    i ;
+
+            FName = _name ;
+            FIsFileBased = false ;
+            FCenter = __Global.GisPoint( 0, 0 ) ;
+            // A font symbol is sized by the point size of its font, not by scaling.
+            symHeight = 1 ;
+
+            style = "" ;
+            i = _name.IndexOf( ':' ) ;
+            if ( i >= 0 )
+            {
+                style = _name.Substring( i + 1 ) ;
+                _name = _name.Substring( 0, i ) ;
+            }
+            // The font name itself may hold '-', so the code is what follows the last one.
+            i = _name.LastIndexOf( '-' ) ;
+            if ( i >= 0 )
+            {
+                fontName = _name.Substring( 0, i ).Trim() ;
+                code = _name.Substring( i + 1 ).Trim() ;
+            }
+            else
+            {
+                fontName = _name.Trim() ;
+                code = "" ;
+            }
+
+            windowsFont_ = new Font( fontName, 10,
+                                     __Global.ParamFontStyle( style, FontStyle.Regular ),
+                                     GraphicsUnit.Point ) ;
+            if ( code.Length > 0 )
+                windowsChar_ = charFromCode( LorlaRel.RTL.__Global.StrToInt( code ) ) ;
+            else
+                windowsChar_ = ' ' ;
+        }
         #endregion
 
         #region public
@@ -296,9 +348,9 @@ namespace LorlaRel.NDK
 	        {
                 // On printers and high-DPI screens the outline gets thicker; e.g. 192 ppi gives 2
                 // pixel rings, 96 ppi gives 1.
-                if( ( (symViewer as DRAROVEL_Viewer).Device == DRAROVEL_E2DCanvasDevice.Printer )
+                if( ( (symViewer as DRAROVEL_Viewer).Device == DRAROVEL_Device.gisDevicePrinter )
                     ||
-                    ( ( (symViewer as DRAROVEL_Viewer).Device == DRAROVEL_E2DCanvasDevice.Screen ) &&
+                    ( ( (symViewer as DRAROVEL_Viewer).Device == DRAROVEL_Device.gisDeviceWindow ) &&
 		              ( symCanvas.Font.PixelsPerInch != 96 )
                     )
                   )
@@ -319,7 +371,7 @@ namespace LorlaRel.NDK
 			        symCanvas.TextOut( p_x, p_y+i, new string(windowsChar_, 1) ) ;
 
                     // Printers also get diagonal copies, so the outline has no gaps at corners.
-                    if( (symViewer as DRAROVEL_Viewer).Device == DRAROVEL_E2DCanvasDevice.Printer )
+                    if( (symViewer as DRAROVEL_Viewer).Device == DRAROVEL_Device.gisDevicePrinter )
 			        {
 				        symCanvas.TextOut( p_x-i, p_y-i, new string(windowsChar_, 1) ) ;
 				        symCanvas.TextOut( p_x+i, p_y+i, new string(windowsChar_, 1) ) ;

@@ -93,6 +93,74 @@ namespace LorlaRel.NDK
 			base.doDestroy();
 			return  ;
 		} // DoDestroy
+
+		/// <summary>
+		/// Create a line symbol from its script. A script given as a file text comes wrapped in
+		/// braces ("{" ... "}"); a symbol name holds the bare script (its '&amp;' marks are
+		/// skipped by the lexer).
+		/// </summary>
+		/// <param name="_script">
+		/// script of the line, also the symbol name
+		/// </param>
+		public DRAROVEL_SymbolLineEx( string _script )
+		: base()
+		{
+			FName = _script ;
+			FIsFileBased = false ;
+			FCenter = __Global.GisPoint( 0, 0 ) ;
+			// A line has no height of its own: its sizes are taken straight from the symbol size.
+			symHeight = 1 ;
+
+			scriptText = _script != null ? _script : "" ;
+			int open = scriptText.IndexOf( '{' ) ;
+			if ( open >= 0 )
+			{
+				int close = scriptText.LastIndexOf( '}' ) ;
+				if ( close < open )
+					close = scriptText.Length ;
+				scriptText = scriptText.Substring( open + 1, close - open - 1 ) ;
+			}
+			parseScript() ;
+		} // Create
+
+		/// <summary>
+		/// Translate the whole script into the command list: each command name is handed to the
+		/// handler that reads its arguments.
+		/// </summary>
+		private void parseScript()
+		{
+			commands  = null ;
+			loopStart = 0 ;
+			scriptPos = __Global.StringFirst() ;
+			while ( getLexem() )
+			{
+				switch ( lexToken )
+				{
+					case 2  : DoScriptRepeat()     ; break ;
+					case 3  : DoScriptLoop()       ; break ;
+					case 4  : DoScriptMove()       ; break ;
+					case 5  : DoScriptMoveOffset() ; break ;
+					case 6  : DoScriptReserved()   ; break ;
+					case 7  : DoScriptLine()       ; break ;
+					case 8  : DoScriptOffsetLine() ; break ;
+					case 9  : DoScriptPolygon()    ; break ;
+					case 10 : DoScriptColor()      ; break ;
+					case 11 : DoScriptWidth()      ; break ;
+					default :
+						// Anything but a command name here (a stray ')' or an unknown character)
+						// is an error at the current position.
+						throw new EGIS_Exception(
+							__Global._rsrc( ref __Global.GIS_RS_ERR_BADPARAM ), _scriptTail(), scriptPos ) ;
+				}
+			}
+		} // parseScript
+
+		private string _scriptTail()
+		{
+			if ( scriptPos >= scriptText.Length )
+				return "" ;
+			return scriptText.Substring( scriptPos ) ;
+		}
 		
 		/// <summary>
 		/// Returns '\0' once past the end of scriptText, so '\0' in the text also reads as end of
@@ -1594,7 +1662,7 @@ namespace LorlaRel.NDK
 		
 		static DRAROVEL_SymbolLineEx()
 		{ 
-			if (eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eCJXyQmvT(System.Convert.ToBase64String(System.Type.GetTypeFromHandle(eB5H6EOjMBqW3SU7iM.eRUKE9oZtd5xlEE9Xg.e53w34m968awCm9P85taUZe(0x2000035)).Assembly.GetName().GetPublicKeyToken()), "ne") != "WBHYka1VwMfWj00ckJDYO869VOz2SoEKMqhTAKkwyMQ=") { for (;;) eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.ce4DmfsmSrOT856tDgfrkMb(); }
+			if (eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eCJXyQmvT(System.Convert.ToBase64String(System.Type.GetTypeFromHandle(typeof(DRAROVEL_SymbolLineEx).TypeHandle).Assembly.GetName().GetPublicKeyToken()), "ne") != "WBHYka1VwMfWj00ckJDYO869VOz2SoEKMqhTAKkwyMQ=") { for (;;) eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.ce4DmfsmSrOT856tDgfrkMb(); }
 		}
 	}
 } // namespace LorlaRel.NDK

@@ -39,6 +39,18 @@ namespace LorlaRel.NDK
       return _value * 72.0 / viDpi ;
     }
 
+    // PDFsharp 6 (its core build, served here) takes its own rectangle type and makes an image
+    // from a stream, not from a GDI+ image.
+    private static PdfSharp.Drawing.XRect xRect( System.Drawing.RectangleF _r ) {
+      return new PdfSharp.Drawing.XRect( _r.X, _r.Y, _r.Width, _r.Height ) ;
+    }
+    private static PdfSharp.Drawing.XImage fromGdiPlusImage( System.Drawing.Image _img ) {
+      System.IO.MemoryStream ms = new System.IO.MemoryStream() ;
+      _img.Save( ms, System.Drawing.Imaging.ImageFormat.Png ) ;
+      ms.Position = 0 ;
+      return PdfSharp.Drawing.XImage.FromStream( ms ) ;
+    }
+
     /// <summary>
     /// Turns a pixel rectangle from the template into a point rectangle on the PDF page.
     /// </summary>
@@ -104,7 +116,7 @@ namespace LorlaRel.NDK
         _color.A, _color.R, _color.G, _color.B);
       PdfSharp.Drawing.XBrush xbrush = new PdfSharp.Drawing.XSolidBrush(xclr) ;
       System.Drawing.RectangleF xrect = RectFromRect(_rect) ;
-      viGraphics.DrawRectangle( xbrush, xrect );
+      viGraphics.DrawRectangle( xbrush, xRect( xrect ) );
     }
 
     /// <summary>
@@ -141,9 +153,9 @@ namespace LorlaRel.NDK
             _vg.Dispose();
           }
         }
-        PdfSharp.Drawing.XImage xi = PdfSharp.Drawing.XImage.FromGdiPlusImage( _vb );
+        PdfSharp.Drawing.XImage xi = fromGdiPlusImage( _vb );
         try {
-            viGraphics.DrawImage( xi, RectFromRect(_rect) );
+            viGraphics.DrawImage( xi, xRect( RectFromRect(_rect) ) );
         }
         finally {
             xi.Dispose();
@@ -179,9 +191,9 @@ namespace LorlaRel.NDK
             _vg.Dispose();
           }
         }
-        PdfSharp.Drawing.XImage xi = PdfSharp.Drawing.XImage.FromGdiPlusImage( _vb );
+        PdfSharp.Drawing.XImage xi = fromGdiPlusImage( _vb );
         try {
-            viGraphics.DrawImage( xi, RectFromRect(_rect) );
+            viGraphics.DrawImage( xi, xRect( RectFromRect(_rect) ) );
         }
         finally {
             xi.Dispose();
@@ -217,9 +229,9 @@ namespace LorlaRel.NDK
             _vg.Dispose();
           }
         }
-        PdfSharp.Drawing.XImage xi = PdfSharp.Drawing.XImage.FromGdiPlusImage( _vb );
+        PdfSharp.Drawing.XImage xi = fromGdiPlusImage( _vb );
         try {
-            viGraphics.DrawImage( xi, RectFromRect(_rect) );
+            viGraphics.DrawImage( xi, xRect( RectFromRect(_rect) ) );
         }
         finally {
             xi.Dispose();
@@ -254,10 +266,9 @@ namespace LorlaRel.NDK
             _vg.Dispose();
           }
         }
-        PdfSharp.Drawing.XImage xi =
-          PdfSharp.Drawing.XImage.FromGdiPlusImage( _vb );
+        PdfSharp.Drawing.XImage xi = fromGdiPlusImage( _vb );
         try {
-            viGraphics.DrawImage( xi, RectFromRect(_rect) );
+            viGraphics.DrawImage( xi, xRect( RectFromRect(_rect) ) );
         }
         finally {
             xi.Dispose();
@@ -287,9 +298,9 @@ namespace LorlaRel.NDK
       )
       { // normal image
         System.Drawing.Image _vi = new System.Drawing.Bitmap( _path ) ;
-        PdfSharp.Drawing.XImage xi = PdfSharp.Drawing.XImage.FromGdiPlusImage( _vi );
+        PdfSharp.Drawing.XImage xi = fromGdiPlusImage( _vi );
         try {
-            viGraphics.DrawImage( xi, rect );
+            viGraphics.DrawImage( xi, xRect( rect ) );
         }
         finally {
             xi.Dispose();
@@ -312,9 +323,9 @@ namespace LorlaRel.NDK
         // The metafile is rasterised to a Bitmap at its own size before conversion, so vector
         // content reaches the PDF as an image.
         System.Drawing.Image _vi = new System.Drawing.Bitmap( _vm ) ;
-        PdfSharp.Drawing.XImage xi = PdfSharp.Drawing.XImage.FromGdiPlusImage( _vi );
+        PdfSharp.Drawing.XImage xi = fromGdiPlusImage( _vi );
         try {
-            viGraphics.DrawImage( xi, rect );
+            viGraphics.DrawImage( xi, xRect( rect ) );
         }
         finally {
             xi.Dispose();
@@ -342,18 +353,18 @@ namespace LorlaRel.NDK
       // ToArgb keeps the alpha channel, so a translucent colour stays translucent.
       PdfSharp.Drawing.XColor xclr = PdfSharp.Drawing.XColor.FromArgb( _color.ToArgb() ) ;
       PdfSharp.Drawing.XBrush xbrush = new PdfSharp.Drawing.XSolidBrush( xclr ) ;
-      PdfSharp.Drawing.XFontStyle xstyle = PdfSharp.Drawing.XFontStyle.Regular;
+      PdfSharp.Drawing.XFontStyleEx xstyle = PdfSharp.Drawing.XFontStyleEx.Regular;
       if( (_style & System.Drawing.FontStyle.Bold) == System.Drawing.FontStyle.Bold ) {
-        xstyle |= PdfSharp.Drawing.XFontStyle.Bold ;
+        xstyle |= PdfSharp.Drawing.XFontStyleEx.Bold ;
       }
       if( (_style & System.Drawing.FontStyle.Italic) == System.Drawing.FontStyle.Italic ) {
-        xstyle |= PdfSharp.Drawing.XFontStyle.Italic ;
+        xstyle |= PdfSharp.Drawing.XFontStyleEx.Italic ;
       }
       if( (_style & System.Drawing.FontStyle.Strikeout) == System.Drawing.FontStyle.Strikeout ) {
-        xstyle |= PdfSharp.Drawing.XFontStyle.Strikeout ;
+        xstyle |= PdfSharp.Drawing.XFontStyleEx.Strikeout ;
       }
       if( (_style & System.Drawing.FontStyle.Underline) == System.Drawing.FontStyle.Underline ) {
-        xstyle |= PdfSharp.Drawing.XFontStyle.Underline ;
+        xstyle |= PdfSharp.Drawing.XFontStyleEx.Underline ;
       }
       PdfSharp.Drawing.XStringFormat xformat ;
       // _size is used directly as a size in points, not converted from pixels.
@@ -416,7 +427,7 @@ namespace LorlaRel.NDK
         T = __rect.Top;
         B = __rect.Bottom;
         __rect = new System.Drawing.RectangleF(L, T, R - L, B - T) ;
-        viGraphics.DrawString( _text, font, xbrush, __rect, xformat );
+        viGraphics.DrawString( _text, font, xbrush, xRect( __rect ), xformat );
       }
     }
 
@@ -432,7 +443,7 @@ namespace LorlaRel.NDK
       // The frame width arrives in pixels. At 600 dpi a width of 6 becomes a 0.72 pt pen.
       PdfSharp.Drawing.XPen xPen = new PdfSharp.Drawing.XPen( xclr, dpiInSize( _width ) );
       System.Drawing.RectangleF xrect = RectFromRect(_rect) ;
-      viGraphics.DrawRectangle( xPen, xrect );
+      viGraphics.DrawRectangle( xPen, xRect( xrect ) );
     }
 
    /// <summary>

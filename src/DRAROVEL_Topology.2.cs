@@ -202,8 +202,8 @@ namespace LorlaRel.NDK
                                         // Checking the edge mark first keeps an edge from being
                                         // linked and snapped twice.
                                         if (pVV1.NextEdgeSite == T_EdgeSite.gesSharedCD) continue;
-                                        checkCommonConnection(pVV1, pVV4);
-                                        checkCommonConnection(pVV2, pVV3);
+                                        joinCommonVertices(pVV1, pVV4);
+                                        joinCommonVertices(pVV2, pVV3);
                                         pVV1.WorkPoint2 = pVV4.WorkPoint2;
                                         pVV2.WorkPoint2 = pVV3.WorkPoint2;
                                         pVV1.WorkPoint3 = pVV4.WorkPoint3;
@@ -221,8 +221,8 @@ namespace LorlaRel.NDK
                                     tT5 = __Global.GisPoint2Point(pVV2.WorkPoint2, pVV4.WorkPoint2);
                                     if (tT4 < gridStep09 && tT5 < gridStep09) {
                                         if (pVV1.NextEdgeSite == T_EdgeSite.gesSharedSD) continue;
-                                        checkCommonConnection(pVV1, pVV3);
-                                        checkCommonConnection(pVV2, pVV4);
+                                        joinCommonVertices(pVV1, pVV3);
+                                        joinCommonVertices(pVV2, pVV4);
                                         pVV1.WorkPoint2 = pVV3.WorkPoint2;
                                         pVV1.WorkPoint3 = pVV3.WorkPoint3;
                                         pVV2.WorkPoint2 = pVV4.WorkPoint2;
@@ -249,7 +249,7 @@ namespace LorlaRel.NDK
                                     // not tested again, and the line crossing test is also
                                     // suppressed.
                                     if (pVV3.CommonVertex == null) checkVertex = true;
-                                    else if (!isNextVertex(pVV3, pVV1) && !isNextVertex(pVV3, pVV2)) checkVertex = true;
+                                    else if (!isCommonVertex(pVV3, pVV1) && !isCommonVertex(pVV3, pVV2)) checkVertex = true;
                                     else {
                                         checkVertex = false;
                                         needToCheckNext = false ;
@@ -267,7 +267,7 @@ namespace LorlaRel.NDK
                                     }
                                     else tT1 = FTolerance;
                                     if (pVV1.CommonVertex == null) checkVertex = true;
-                                    else if (!isNextVertex(pVV1, pVV3) && !isNextVertex(pVV1, pVV4)) checkVertex = true;
+                                    else if (!isCommonVertex(pVV1, pVV3) && !isCommonVertex(pVV1, pVV4)) checkVertex = true;
                                     else {
                                         checkVertex = false;
                                         needToCheckNext = false ;
@@ -284,7 +284,7 @@ namespace LorlaRel.NDK
                                     // qualified.
                                     if (mask == 0) {
                                         if (pVV4.CommonVertex == null) checkVertex = true;
-                                        else if (!isNextVertex(pVV4, pVV1) && !isNextVertex(pVV4, pVV2)) checkVertex = true;
+                                        else if (!isCommonVertex(pVV4, pVV1) && !isCommonVertex(pVV4, pVV2)) checkVertex = true;
                                         else {
                                             checkVertex = false;
                                             needToCheckNext = false ;
@@ -299,7 +299,7 @@ namespace LorlaRel.NDK
                                         // This branch applies only when pVV2 links to itself.
                                         if (pVV2.NextVertex == pVV2) {
                                             if (pVV2.CommonVertex == null) checkVertex = true;
-                                            else if (!isNextVertex(pVV2, pVV3) && !isNextVertex(pVV2, pVV4)) checkVertex = true;
+                                            else if (!isCommonVertex(pVV2, pVV3) && !isCommonVertex(pVV2, pVV4)) checkVertex = true;
                                             else {
                                                 checkVertex = false;
                                                 needToCheckNext = false ;
@@ -409,17 +409,17 @@ namespace LorlaRel.NDK
                                             if (pVMissingStart != null && pVMissingStart.CommonVertex != null) {
                                                 // The vertex is already connected to this edge, so
                                                 // nothing needs to be added.
-                                                if (isNextVertex(pVMissingStart, pVV1) || isNextVertex(pVMissingStart, pVV2))
+                                                if (isCommonVertex(pVMissingStart, pVV1) || isCommonVertex(pVMissingStart, pVV2))
                                                     continue;
                                                 // The vertex is connected to the previous vertex. In
                                                 // that case pVV1 is removed as a redundant vertex,
                                                 // and pVV2 too if it then falls within gridStep09.
                                                 // The list and extents change, so the scan restarts
                                                 // from one position back.
-                                                if ((pVV1.PrevVertex != pVV1) && ( pVV2 != pVV2.NextVertex ) && isNextVertex(pVMissingStart, pVV1.PrevVertex)) {
+                                                if ((pVV1.PrevVertex != pVV1) && ( pVV2 != pVV2.NextVertex ) && isCommonVertex(pVMissingStart, pVV1.PrevVertex)) {
                                                     if (pVV1.PrevEdgeSite == T_EdgeSite.gesNone) {
                                                         if (pVV1.CommonVertex != null)
-                                                            reduceTopology(pVV1);
+                                                            removeCommonVertex(pVV1);
                                                         pVV1 = pVV1.PrevVertex;
                                                         pTmp = pVV2.PrevVertex;
                                                         __Global.FreeObject(ref pTmp);
@@ -430,7 +430,7 @@ namespace LorlaRel.NDK
                                                         pPart11.SetExtents(gridStep, j, false);
                                                         if (__Global.GisPoint2Point(pVV2.WorkPoint2, pVV1.WorkPoint2) < gridStep09) {
                                                             if (pVV2.CommonVertex != null)
-                                                                reduceTopology(pVV2);
+                                                                removeCommonVertex(pVV2);
                                                             pVV2 = pVV2.NextVertex;
                                                             pTmp = pVV2.PrevVertex;
                                                             __Global.FreeObject(ref pTmp);
@@ -455,7 +455,7 @@ namespace LorlaRel.NDK
                                                 // The same cleanup applies when the vertex is
                                                 // connected to the next vertex, removing whichever
                                                 // endpoint has no common vertex.
-                                                if ((pVV2.NextVertex != pVV2) && ( pVV1 != pVV1.PrevVertex) && isNextVertex(pVMissingStart, pVV2.NextVertex)) {
+                                                if ((pVV2.NextVertex != pVV2) && ( pVV1 != pVV1.PrevVertex) && isCommonVertex(pVMissingStart, pVV2.NextVertex)) {
                                                     if (pVV2.CommonVertex == null) {
                                                         pVV2 = pVV2.NextVertex;
                                                         pTmp = pVV2.PrevVertex;
@@ -562,12 +562,12 @@ namespace LorlaRel.NDK
                                         if ((pVMissingStart != pVV3) && (pVMissingStart != pVV4)) {
                                             pCVI = null;
                                             if (pVMissingStart != null && pVMissingStart.CommonVertex != null ) {
-                                                if (isNextVertex(pVMissingStart, pVV3) || isNextVertex(pVMissingStart, pVV4))
+                                                if (isCommonVertex(pVMissingStart, pVV3) || isCommonVertex(pVMissingStart, pVV4))
                                                     continue;
-                                                if ((pVV3.PrevVertex != pVV3) && ( pVV4 != pVV4.NextVertex ) && isNextVertex(pVMissingStart, pVV3.PrevVertex)) {
+                                                if ((pVV3.PrevVertex != pVV3) && ( pVV4 != pVV4.NextVertex ) && isCommonVertex(pVMissingStart, pVV3.PrevVertex)) {
                                                     if (pVV3.PrevEdgeSite == T_EdgeSite.gesNone) {
                                                         if (pVV3.CommonVertex != null)
-                                                            reduceTopology(pVV3);
+                                                            removeCommonVertex(pVV3);
                                                         pVV3 = pVV3.PrevVertex;
                                                         pTmp = pVV4.PrevVertex;
                                                         __Global.FreeObject(ref pTmp);
@@ -579,7 +579,7 @@ namespace LorlaRel.NDK
                                                         if ((pVV4 != pVV4.NextVertex) && __Global.GisPoint2Point(pVV4.WorkPoint2, pVV3.WorkPoint2) <
                                                             gridStep09) {
                                                             if (pVV4.CommonVertex != null)
-                                                                reduceTopology(pVV4);
+                                                                removeCommonVertex(pVV4);
                                                             pVV4 = pVV4.NextVertex;
                                                             pTmp = pVV4.PrevVertex;
                                                             __Global.FreeObject(ref pTmp);
@@ -599,7 +599,7 @@ namespace LorlaRel.NDK
                                                     }
                                                     break;
                                                 }
-                                                if ((pVV4.NextVertex != pVV4) && ( pVV3 != pVV3.PrevVertex) && isNextVertex(pVMissingStart, pVV4.NextVertex)) {
+                                                if ((pVV4.NextVertex != pVV4) && ( pVV3 != pVV3.PrevVertex) && isCommonVertex(pVMissingStart, pVV4.NextVertex)) {
                                                     if (pVV4.CommonVertex == null) {
                                                         pVV4 = pVV4.NextVertex;
                                                         pTmp = pVV4.PrevVertex;
@@ -695,7 +695,7 @@ namespace LorlaRel.NDK
                                         else pCVI = pVMissingStart;
                                         // This links the two vertices, one from each contour, that
                                         // now mark the same point.
-                                        checkCommonConnection(pCVI, pToInsert);
+                                        joinCommonVertices(pCVI, pToInsert);
                                     }
                                     if (!NextPart1Needed) break;
                                 }

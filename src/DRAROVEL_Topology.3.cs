@@ -274,7 +274,7 @@ namespace LorlaRel.NDK
         // and the source is left as is.
         if ( crossed )
         {
-          newShp = BuildShapesFromLine( _shp, llist );
+          newShp = makeShape( _shp, llist );
         }
 
         // The list holds T_ExPoint objects it created, so each one is freed before the list
@@ -518,7 +518,7 @@ namespace LorlaRel.NDK
 								done = true ;
 								break ;
 							}
-              SplitArc( _shape, _arc, ref pl );
+              AddFoundShapeParts( _shape, _arc, ref pl );
 							done = true ;
 							break ;
 						case DRAROVEL_ShapeType.gisShapeTypePolygon :
@@ -661,8 +661,8 @@ namespace LorlaRel.NDK
 
 							/* clean Vertices thesaurus */
 
-						clearVerticesThesaurus();
-						clearActiveEdgesList( ref edge );
+						freeVdescriptorsLists();
+						releaseListOfEdges( ref edge );
 						DisposeOf( ref contour1 ) ;
 						DisposeOf( ref contour2 ) ;
 						break ;
@@ -675,12 +675,12 @@ namespace LorlaRel.NDK
 
 					if ( ( contour2 as T_Contour ).isClosed )
 					{
-						phaseIIForClosedContour( ref edge ) ;
+						CreateAndAddHostEdges( ref edge ) ;
 					}
 					else
 					{
 						phaseIIForOpenContour( ref edge ) ;
-						thesaurusForOpenContour () ;
+						CreateAllEdges() ;
 					}
 
 					/* And finally add remaining cross vertices to the lists of descriptors */
@@ -857,7 +857,7 @@ namespace LorlaRel.NDK
 					DisposeOf( ref contour1   ) ;
 					DisposeOf( ref contour2   ) ;
 
-					clearActiveEdgesList( ref edge );
+					releaseListOfEdges( ref edge );
 					if ( _shape.ShapeType == DRAROVEL_ShapeType.gisShapeTypeMultiPoint )
 					{
             pl = new DRAROVEL_ObjectList(true);

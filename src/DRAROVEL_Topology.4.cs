@@ -432,7 +432,7 @@ namespace LorlaRel.NDK
 								if ( __Global.GisPoint2Point( vertList[ baseSeg ], vertList[ seg ] ) <= FTolerance )
 								{
 									//spike detected - delete vertices
-									DeleteSpike( baseSeg, seg + 1, false, cross, vertList, ref partOffset );
+									AddPointsForLineA( baseSeg, seg + 1, false, cross, vertList, ref partOffset );
 									seg = baseSeg + 1;
 								}
 							}
@@ -451,7 +451,7 @@ namespace LorlaRel.NDK
 								if ( __Global.GisGetLinesCrossing( cutLine, lineToCheck, ref cross ) )
 								{
 									//self-intersection detected
-									DeleteSpike( baseSeg, seg + 1, true, cross, vertList, ref partOffset );
+									AddPointsForLineA( baseSeg, seg + 1, true, cross, vertList, ref partOffset );
 									seg = baseSeg + 1;
 									cutLine.B = cross;
 								}
@@ -599,7 +599,7 @@ namespace LorlaRel.NDK
 									break;
 								default:
 									if (lockedProjection)
-										unlockProjection(_shpA, levelA, _shpB, levelB);
+										Unlock(_shpA, levelA, _shpB, levelB);
 									return res;
 							}
 							break;
@@ -622,7 +622,7 @@ namespace LorlaRel.NDK
 									break;
 								default:
 									if (lockedProjection)
-										unlockProjection(_shpA, levelA, _shpB, levelB);
+										Unlock(_shpA, levelA, _shpB, levelB);
 									return res;
 							}
 							break;
@@ -648,7 +648,7 @@ namespace LorlaRel.NDK
 									break;
 								default:
 									if (lockedProjection)
-										unlockProjection(_shpA, levelA, _shpB, levelB);
+										Unlock(_shpA, levelA, _shpB, levelB);
 									return res;
 							}
 							break;
@@ -671,18 +671,18 @@ namespace LorlaRel.NDK
 									break;
 								default:
 									if (lockedProjection)
-										unlockProjection(_shpA, levelA, _shpB, levelB);
+										Unlock(_shpA, levelA, _shpB, levelB);
 									return res;
 							}
 							break;
 						default:
 							if (lockedProjection)
-								unlockProjection(_shpA, levelA, _shpB, levelB);
+								Unlock(_shpA, levelA, _shpB, levelB);
 							return res;
 					}
 
 					if (lockedProjection)
-						unlockProjection(_shpA, levelA, _shpB, levelB);
+						Unlock(_shpA, levelA, _shpB, levelB);
 					return res;
 				}
 
@@ -833,7 +833,7 @@ namespace LorlaRel.NDK
 								busyUsed  = isBusyEvent;
 								this.pshape2 = null;
 
-								prepareBusyEvent(_shpList);
+								SortList(_shpList);
 								this.computeTolerance();
 								ConList = new DRAROVEL_List();
 								if (filterdList.Count >= 8)
@@ -858,7 +858,7 @@ namespace LorlaRel.NDK
 
 									if (busyUsed) {
 										if (doBreak) {
-											goitoFinalizeUnionList(ref ConList, ref ConList2, ref ConList3);
+											freeLists(ref ConList, ref ConList2, ref ConList3);
 											return res;
 										}
 										busyc++;
@@ -882,7 +882,7 @@ namespace LorlaRel.NDK
 											{
 												if (doBreak)
 												{
-													goitoFinalizeUnionList(ref ConList, ref ConList2, ref ConList3);
+													freeLists(ref ConList, ref ConList2, ref ConList3);
 													return res;
 												}
 												busyc++;
@@ -951,7 +951,7 @@ namespace LorlaRel.NDK
 										{
 											if (doBreak)
 											{
-												goitoFinalizeUnionList(ref ConList, ref ConList2, ref ConList3);
+												freeLists(ref ConList, ref ConList2, ref ConList3);
 												return res;
 											}
 											busyc++;
@@ -1060,7 +1060,7 @@ namespace LorlaRel.NDK
 											}
 											if (doBreak)
 											{
-												goitoFinalizeUnionList(ref ConList, ref ConList2, ref ConList3);
+												freeLists(ref ConList, ref ConList2, ref ConList3);
 												return res;
 											}
 											inProgress++;
@@ -1068,7 +1068,7 @@ namespace LorlaRel.NDK
 									}
 									if (oddShape != null)
 										ConList3.Add(oddShape);
-									clearShapeList(ConList);
+									RemoveAll(ConList);
 
 									if (ConList3.Count <= 1)
 										break;

@@ -202,7 +202,7 @@ namespace LorlaRel.NDK
 				v1 = c.VerticesList[0] as T_Vertex;
 				if (v1.IsCrossVertex)
 				{
-					if (LPFFIIHJDHMCFFFCBDJLJHGLKBHKHKMOABJO(v1))
+					if (makeOwnerSet(v1))
 					{
 						v2 = v1.CommonVertex;
 
@@ -217,7 +217,7 @@ namespace LorlaRel.NDK
 							if (cnt > 2) break;
 						}
 
-						if (LPFFIIHJDHMCFFFCBDJLJHGLKBHKHKMOABJO(v2))
+						if (makeOwnerSet(v2))
 						{
 							tmpRes = true;
 
@@ -231,7 +231,7 @@ namespace LorlaRel.NDK
 				v1 = c.VerticesList[c.VerticesList.Count - 1] as T_Vertex;
 				if (v1.IsCrossVertex)
 				{
-					if (LPFFIIHJDHMCFFFCBDJLJHGLKBHKHKMOABJO(v1))
+					if (makeOwnerSet(v1))
 					{
 						v2 = v1.CommonVertex;
 
@@ -244,7 +244,7 @@ namespace LorlaRel.NDK
 							if (cnt > 2) break;
 						}
 
-						if (LPFFIIHJDHMCFFFCBDJLJHGLKBHKHKMOABJO(v2))
+						if (makeOwnerSet(v2))
 						{
 							tmpRes = true;
 							return tmpRes;

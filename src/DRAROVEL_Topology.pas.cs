@@ -123,7 +123,7 @@ namespace LorlaRel.NDK
 			if ( shp1.ShapeType != DRAROVEL_ShapeType.gisShapeTypeArc )
 			{
 				shpClip = shp1.CreateCopy() as DRAROVEL_Shape ;
-                thisTop.addInfoAboutNonCrossingRings( shp1, shpClip );
+                thisTop.SplitShapeParts( shp1, shpClip );
                 contour1 = new T_Contour( true, shpClip, this );
 			}
 			else
@@ -152,7 +152,7 @@ namespace LorlaRel.NDK
 			if ( shp2.ShapeType != DRAROVEL_ShapeType.gisShapeTypeArc )
 			{
 				shpAdd = shp2.CreateCopy() as DRAROVEL_Shape ;
-                thisTop.addInfoAboutNonCrossingRings( shp2, shpAdd );
+                thisTop.SplitShapeParts( shp2, shpAdd );
                 contour2 = new T_Contour( true, shpAdd, this );
 			}
 			else
@@ -206,7 +206,7 @@ namespace LorlaRel.NDK
 					if ( vrtx.IsCrossVertex )
 					{
 						ret.Add( vrtx.WorkPoint2 );
-						thisTop.findConnectionPoints( vrtx );
+						thisTop.ResetCrossVertexGroup( vrtx );
 					}
 				}
 			}

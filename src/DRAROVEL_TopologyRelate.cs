@@ -31,7 +31,7 @@ namespace LorlaRel.NDK
 				
 			// The common step builds contour1 and contour2 and may rewrite de9im. That is why the
 			// loop reads the local copy, while the '2' and '0'/'1' tests read the caller's _de9im.
-			calculation = commonRelatePolygons(_shpA, _shpB, ref crossingsNo_not_zero,
+			calculation = prepareContours(_shpA, _shpB, ref crossingsNo_not_zero,
 				ref de9im, ref
 				dpoly);
 			// When the common step returns false, the loop is skipped and that false is returned
@@ -278,7 +278,7 @@ namespace LorlaRel.NDK
 			crossingsNo_not_zero = false;
 			allSharedEdgesFullyShared = false;
 
-			calculation = commonRelateArcPolygon(_shpA, _shpB, ref crossingsNo_not_zero, ref de9im, ref
+			calculation = prepareContours(_shpA, _shpB, ref crossingsNo_not_zero, ref de9im, ref
 				dArc,
 				ref
 				dpoly,
@@ -350,7 +350,7 @@ namespace LorlaRel.NDK
 										// The arc's boundary consists of the end vertices of each
 										// part. A non-crossing end vertex whose adjoining edge
 										// lies INSIDE puts an endpoint in the polygon interior.
-										// Parts for which canBreak(k) is true are skipped.
+										// Parts for which checkBegin(k) is true are skipped.
 										k = 0;
 										partsLen = (contour1 as T_Contour).PartsCount - 1;
 										if (k <= partsLen) {  
@@ -359,17 +359,17 @@ namespace LorlaRel.NDK
 												// Only the first vertex's next edge and the last
 												// vertex's previous edge matter, because those are
 												// the endpoints of the part.
-												if (!canBreak (k)) {
+												if (!checkBegin(k)) {
 													part = (contour1 as T_Contour).listOfParts[k] as T_ContourPart;
 													v = (part.VerticesList[0] as T_Vertex);
 													if ((!(v.IsCrossVertex) && 
-														v.NextEdgeSite == T_edgeSiteRelative.INSIDE)) {
+														v.NextEdgeSite == T_EdgeSite.gesInside)) {
 															relatio_global = false;
 															goto childexitlab;
 														}
 													v = (part.VerticesList[(part.VerticesList.Count - (1))] as T_Vertex);
 													if ((!(v.IsCrossVertex) && 
-														v.PrevEdgeSite == T_edgeSiteRelative.INSIDE)) {
+														v.PrevEdgeSite == T_EdgeSite.gesInside)) {
 															relatio_global = false;
 															goto childexitlab;
 														}
@@ -397,17 +397,17 @@ namespace LorlaRel.NDK
 										if (k <= partsLen) {
 											partsLen++;
 											do {
-												if (!canBreak(k)) {
+												if (!checkBegin(k)) {
 													part = (contour1 as T_Contour).listOfParts[k] as T_ContourPart;
 													v = (part.VerticesList[0] as T_Vertex);
 													if ((!(v.IsCrossVertex) && 
-														v.NextEdgeSite == T_edgeSiteRelative.OUTSIDE)) {
+														v.NextEdgeSite == T_EdgeSite.gesOutside)) {
 															relatio_global = false;
 															goto outsideExitLab;
 														}
 													v = (part.VerticesList[(part.VerticesList.Count - (1))] as T_Vertex);
 													if ((!(v.IsCrossVertex) && 
-														v.PrevEdgeSite == T_edgeSiteRelative.OUTSIDE)) {
+														v.PrevEdgeSite == T_EdgeSite.gesOutside)) {
 															relatio_global = false;
 															goto outsideExitLab;
 														}
@@ -473,17 +473,17 @@ namespace LorlaRel.NDK
 										if (k <= partsLen) {
 											partsLen++;
 											do {
-												if (!canBreak (k)) {
+												if (!checkBegin(k)) {
 													part = (contour1 as T_Contour).listOfParts[k] as T_ContourPart;
 													v = (part.VerticesList[0] as T_Vertex);
 													if (!(v.IsCrossVertex) && 
-														v.NextEdgeSite == T_edgeSiteRelative.INSIDE)	{
+														v.NextEdgeSite == T_EdgeSite.gesInside)	{
 															relatio_global = true;
 															goto insideFoundLab;
 														}
 													v = (part.VerticesList[(part.VerticesList.Count - (1))] as T_Vertex);
 													if (!(v.IsCrossVertex) && 
-														v.PrevEdgeSite == T_edgeSiteRelative.INSIDE) {
+														v.PrevEdgeSite == T_EdgeSite.gesInside) {
 															relatio_global = true;
 															goto insideFoundLab;
 														}
@@ -511,17 +511,17 @@ namespace LorlaRel.NDK
 										if (k <= partsLen) {
 											partsLen = partsLen + 1;
 											do {
-												if (!canBreak (k)) {
+												if (!checkBegin(k)) {
 													part = (contour1 as T_Contour).listOfParts[k] as T_ContourPart;
 													v = (part.VerticesList[0] as T_Vertex);
 													if (!(v.IsCrossVertex) && 
-														v.NextEdgeSite == T_edgeSiteRelative.OUTSIDE)	{
+														v.NextEdgeSite == T_EdgeSite.gesOutside)	{
 															relatio_global = true;
 															goto aexitlab;
 														}
 													v = (part.VerticesList[(part.VerticesList.Count - (1))] as T_Vertex);
 													if (!(v.IsCrossVertex) && 
-														v.PrevEdgeSite == T_edgeSiteRelative.OUTSIDE) {
+														v.PrevEdgeSite == T_EdgeSite.gesOutside) {
 															relatio_global = true;
 															goto aexitlab;
 														}
@@ -606,7 +606,7 @@ namespace LorlaRel.NDK
 			nonSharedConnectedEdgesNo = 0;
 			crossingsNo_not_zero = false;
 
-			commonCalc = commonRelateArcs(_shpA, _shpB,
+			commonCalc = prepareContours(_shpA, _shpB,
 				ref crossingsNo_not_zero, ref de9im,
 				ref shpTmp, ref sharedConnectedEdgesNo, ref nonSharedConnectedEdgesNo);
 			relatio_global = commonCalc;
@@ -660,13 +660,13 @@ namespace LorlaRel.NDK
 										// '0' in the interior/interior cell needs an interior
 										// crossing with no shared edge, since a shared edge would
 										// make the dimension 1.
-										if (!(interiorsIntersect (ref fpart, ref FirstVertex, ref LastVertex) && !(contour1 as T_Contour).IsEdgeShared)) {
+										if (!(findCrossEndSegment(ref fpart, ref FirstVertex, ref LastVertex) && !(contour1 as T_Contour).IsEdgeShared)) {
 											relatio_global = false;
 											goto radlab;
 										}
 										break;
 									case 2:
-										if (!boundaryTouchesInterior(contour2, contour1, ref fpart, ref FirstVertex, ref LastVertex)) {
+										if (!findSecondCrossAndEndSegment(contour2, contour1, ref fpart, ref FirstVertex, ref LastVertex)) {
 											relatio_global = false;
 											goto radlab;
 										}
@@ -675,7 +675,7 @@ namespace LorlaRel.NDK
 										relatio_global = false;
 										goto radlab;
 									case 4:
-										if (!boundaryTouchesInterior(contour1, contour2, ref fpart, ref FirstVertex, ref LastVertex)) {
+										if (!findSecondCrossAndEndSegment(contour1, contour2, ref fpart, ref FirstVertex, ref LastVertex)) {
 											relatio_global = false;
 											goto radlab;
 										}
@@ -687,7 +687,7 @@ namespace LorlaRel.NDK
 										}
 										break;
 									case 5:
-										if (!boundariesIntersect (ref fpart, ref FirstVertex, ref LastVertex)) {
+										if (!FindConnectedCrossVertices(ref fpart, ref FirstVertex, ref LastVertex)) {
 											relatio_global = false;
 											goto radlab;
 										}
@@ -722,13 +722,13 @@ namespace LorlaRel.NDK
 									case 1:
 										// An empty interior intersection rules out both shared
 										// edges and point crossings.
-										if ((contour1 as T_Contour).IsEdgeShared || interiorsIntersect (ref fpart, ref FirstVertex, ref LastVertex)) {
+										if ((contour1 as T_Contour).IsEdgeShared || findCrossEndSegment(ref fpart, ref FirstVertex, ref LastVertex)) {
 											relatio_global = false;
 											goto radlab;
 										}
 										break;
 									case 2:
-										if (boundaryTouchesInterior(contour2, contour1, ref fpart, ref FirstVertex, ref LastVertex)) {
+										if (findSecondCrossAndEndSegment(contour2, contour1, ref fpart, ref FirstVertex, ref LastVertex)) {
 											relatio_global = false;
 											goto radlab;
 										}
@@ -740,7 +740,7 @@ namespace LorlaRel.NDK
 										}
 										break;
 									case 4:
-										if (boundaryTouchesInterior(contour1, contour2, ref fpart, ref FirstVertex, ref LastVertex)) {
+										if (findSecondCrossAndEndSegment(contour1, contour2, ref fpart, ref FirstVertex, ref LastVertex)) {
 											relatio_global = false;
 											goto radlab;
 										}
@@ -752,7 +752,7 @@ namespace LorlaRel.NDK
 										}
 										break;
 									case 5:
-										if (boundariesIntersect (ref fpart, ref FirstVertex, ref LastVertex)) {
+										if (FindConnectedCrossVertices(ref fpart, ref FirstVertex, ref LastVertex)) {
 											relatio_global = false;
 											goto radlab;
 										}
@@ -781,7 +781,7 @@ namespace LorlaRel.NDK
 							case 't':
 								switch (i + 1 - RC.StringFirst()) {
 									case 1:
-										if (!(interiorsIntersect(ref fpart, ref FirstVertex, ref LastVertex) ||
+										if (!(findCrossEndSegment(ref fpart, ref FirstVertex, ref LastVertex) ||
 											(contour1 as T_Contour).IsEdgeShared)
 										) {
 											relatio_global = false;
@@ -789,7 +789,7 @@ namespace LorlaRel.NDK
 										}
 										break;
 									case 2:
-										if (!boundaryTouchesInterior(contour2, contour1, ref fpart, ref FirstVertex, ref LastVertex)) {
+										if (!findSecondCrossAndEndSegment(contour2, contour1, ref fpart, ref FirstVertex, ref LastVertex)) {
 											relatio_global = false;
 											goto radlab;
 										}
@@ -801,7 +801,7 @@ namespace LorlaRel.NDK
 										}
 										break;
 									case 4:
-										if (!boundaryTouchesInterior(contour1, contour2, ref fpart, ref FirstVertex, ref LastVertex)) {
+										if (!findSecondCrossAndEndSegment(contour1, contour2, ref fpart, ref FirstVertex, ref LastVertex)) {
 											relatio_global = false;
 											goto radlab;
 										}
@@ -813,7 +813,7 @@ namespace LorlaRel.NDK
 										}
 										break;
 									case 5:
-										if (!boundariesIntersect (ref fpart, ref FirstVertex, ref LastVertex)) {
+										if (!FindConnectedCrossVertices(ref fpart, ref FirstVertex, ref LastVertex)) {
 											relatio_global = false;
 											goto radlab;
 										}

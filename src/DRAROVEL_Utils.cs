@@ -5,7 +5,6 @@ using System.Drawing.Imaging;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using LorlaRel.RTL;
-using LorlaRel.DK.CS;
 
 namespace LorlaRel.NDK
 {

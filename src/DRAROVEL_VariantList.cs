@@ -1,4 +1,5 @@
 using System;
+using LorlaRel.RTL;
 using System.Runtime.InteropServices;
 
 namespace LorlaRel.NDK

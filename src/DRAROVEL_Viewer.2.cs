@@ -13,15 +13,6 @@ namespace LorlaRel.NDK
 #pragma warning disable 1591
     public partial class DRAROVEL_Viewer : DRAROVEL_BaseControl
     {
-        private static void freeObject<T>(ref T _obj) where T : class
-        {
-            // The typed ref is passed through an object variable, so FreeObject can clear the
-            // caller's field.
-            object obj = _obj;
-            __Global.FreeObject(ref obj);
-            _obj = (T)obj;
-        }
-
         #region Private properties
 
         protected internal virtual Rectangle getClipRect(bool _state)
@@ -72,9 +63,9 @@ namespace LorlaRel.NDK
                         return Canvas.ClipRect;
                 case DRAROVEL_Device.gisDeviceTransparent:
                     return Canvas.ClipRect;
-                case DRAROVEL_Device.gisDeviceAntenna:
+                case DRAROVEL_Device.gisDeviceGhostLabel:
                     return Canvas.ClipRect;
-                case DRAROVEL_Device.gisDeviceList:
+                case DRAROVEL_Device.gisDeviceGhostChart:
                     if (DeviceOld == DRAROVEL_Device.gisDevicePrinter)
                         return FDeviceGhost.ClipRect;
                     else if (DeviceOld == DRAROVEL_Device.gisDeviceBigImage)
@@ -220,7 +211,7 @@ namespace LorlaRel.NDK
             else if (
                 (Device == DRAROVEL_Device.gisDevicePrinter) ||
                 (Device == DRAROVEL_Device.gisDeviceTransparent) ||
-                (Device == DRAROVEL_Device.gisDeviceAntenna) ||
+                (Device == DRAROVEL_Device.gisDeviceGhostLabel) ||
                 ((DeviceOld == DRAROVEL_Device.gisDevicePrinter) ||
                 (DeviceOld == DRAROVEL_Device.gisDeviceBigImage)))
                 res = this.ScreenToMapRect(getClipRect(true));
@@ -291,7 +282,7 @@ namespace LorlaRel.NDK
                 res = __Global.GisExtent(0, 0, 0, 0);
             else if ( (Device == DRAROVEL_Device.gisDevicePrinter) ||
                  (Device == DRAROVEL_Device.gisDeviceTransparent) ||
-                 (Device == DRAROVEL_Device.gisDeviceAntenna) ||
+                 (Device == DRAROVEL_Device.gisDeviceGhostLabel) ||
                  ((DeviceOld == DRAROVEL_Device.gisDevicePrinter) ||
                   (DeviceOld == DRAROVEL_Device.gisDeviceBigImage)))
                 res = this.ScreenToMapRect( getClipRect(false) );
@@ -356,7 +347,7 @@ namespace LorlaRel.NDK
             // one is stored as a copy, so the caller keeps ownership of _value.
             if (FSelectionPattern != null)
             {
-                if ( _value != null && equaBitmaps( _value ) )
+                if ( _value != null && isSelectionPatternTransparent( _value ) )
                    return;
                 freeObject(ref FSelectionPattern);
             }

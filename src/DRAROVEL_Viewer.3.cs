@@ -195,7 +195,7 @@ namespace LorlaRel.NDK
 				oldCanvas = __self.Canvas;
 				try
 				{
-					if (__self.Device == DRAROVEL_Device.gisDevice && __self.CachedPaint)
+					if (__self.Device == DRAROVEL_Device.gisDeviceWindow && __self.CachedPaint)
 					{
 						if (FDeviceGhost.PrepareGhostDevice(__self.Canvas, __self.ClientWidth, __self.ClientHeight, oldGhostExtent, fullDrawExtent))
 						{
@@ -349,7 +349,7 @@ namespace LorlaRel.NDK
 									tmpZoom = 1d;
 			
 
-								setGgDimensions( clipRect, ref maxTileSizeX, tmpZoom, ref maxTileSizeY);
+								__prepareGhostCanvas( clipRect, ref maxTileSizeX, tmpZoom, ref maxTileSizeY);
 		
                                     // Tile count is a ceiling division on each axis, so a partial
                                     // tile still counts; e.g. a 5000x3000 clip with 2000x2000
@@ -371,16 +371,16 @@ namespace LorlaRel.NDK
 										assignedCanvas = __self.Canvas.AssignBitmapCanvas( __self.CreateGraphics() ) ;
 										try {
 											LabelsReg.Reset();
-											draw( ref pea ) ;
+											__prepareBackgroundCanvas( ref pea ) ;
 										}
 										finally {
 											__self.Canvas.ReleaseBitmapCanvas( assignedCanvas );
 											assignedCanvas = false;
 										}
-										// Selection is drawn per tile with the inverse scale
+										// The tile is copied to the page with the inverse scale
 										// (1/tmpZoom), so it lines up with the unscaled page
 										// rectangle kept in oldClipRect2.
-										drawSelection( jj, ii, 1 / tmpZoom, oldClipRect2) ;
+										__copyFromGhostCanvas( jj, ii, 1 / tmpZoom, oldClipRect2) ;
 				
 										++done;
 	
@@ -431,7 +431,7 @@ namespace LorlaRel.NDK
 										assignedCanvas = __self.Canvas.AssignBitmapCanvas( _e.Graphics ) ;
 										try {
 											LabelsReg.Reset();
-											draw( ref pea ) ;
+											__prepareBackgroundCanvas( ref pea ) ;
 										}
 										finally {
 											__self.Canvas.ReleaseBitmapCanvas( assignedCanvas );
@@ -467,7 +467,7 @@ namespace LorlaRel.NDK
 							}
 						}
 						else
-							draw( ref pea ) ;
+							__prepareBackgroundCanvas( ref pea ) ;
 					}
 
 					// Only screen painting copies the ghost cache to the window; printer and
@@ -567,8 +567,8 @@ namespace LorlaRel.NDK
 				isSlimThread = true;
 			}
 
-			bool doThread = (__self.Device == DRAROVEL_Device.gisDevice ||
-				__self.DeviceOld == DRAROVEL_Device.gisDevice);
+			bool doThread = (__self.Device == DRAROVEL_Device.gisDeviceWindow ||
+				__self.DeviceOld == DRAROVEL_Device.gisDeviceWindow);
 			if (doThread)
 				__Global.threadDrawViewer().LockThread();
 
@@ -622,7 +622,7 @@ namespace LorlaRel.NDK
 						for( int LL = i ; LL <= j ; LL++ ) 
 						{ 
 							DRAROVEL_LayerAbstract layer = __self.Items[LL] as DRAROVEL_LayerAbstract ; 
-							if (layer.LabelsOnTop && IsLayerVisible( layer ))
+							if (layer.LabelsOnTop && __isLayerRendered( layer ))
 							{
 								try 
 								{  
@@ -640,7 +640,7 @@ namespace LorlaRel.NDK
 						for( int LL = i ; LL <= j ; LL++ )
 						{ 
 							DRAROVEL_LayerAbstract layer = __self.Items[LL] as DRAROVEL_LayerAbstract ;
-							if (layer.LabelsOnTop && IsLayerVisible( layer ))
+							if (layer.LabelsOnTop && __isLayerRendered( layer ))
 							{
 								try 
 								{ 
@@ -666,7 +666,7 @@ namespace LorlaRel.NDK
 					// is always unlocked.
 					for( int LL = ii ; LL <= jj ; LL++ ) {
 						DRAROVEL_LayerAbstract layer = __self.Items[LL] as DRAROVEL_LayerAbstract ;
-						if (IsLayerVisible( layer ))
+						if (__isLayerRendered( layer ))
 						{
 					  		// Incremental paint redraws only layers that support it.
 					  		if (!__self.InIncrementalPaint || layer.IncrementalPaint) {
@@ -688,7 +688,7 @@ namespace LorlaRel.NDK
 							  		__self.UnlockTransparent( trs ) ;
 						  		}
 					  		}
-					  		afterLayerPaint(layer);
+					  		__dormant(layer);
 						}
 					  	if (__self.HourglassShake()) return ;
 					}
@@ -717,7 +717,7 @@ namespace LorlaRel.NDK
 				{
 					for( int LL = ii ; LL <= jj ; LL++ ) {
 						DRAROVEL_LayerAbstract layer = __self.Items[LL] as DRAROVEL_LayerAbstract ;
-						if (layer.LabelsOnTop && IsLayerVisible( layer ))
+						if (layer.LabelsOnTop && __isLayerRendered( layer ))
 						{
 							try { 
 								layer.PaintChart(); 
@@ -732,7 +732,7 @@ namespace LorlaRel.NDK
 
 					for( int LL = ii ; LL <= jj ; LL++ ) {
 						DRAROVEL_LayerAbstract layer = __self.Items[LL] as DRAROVEL_LayerAbstract ;
-						if (layer.LabelsOnTop && IsLayerVisible( layer ))
+						if (layer.LabelsOnTop && __isLayerRendered( layer ))
 						{
 							try { 
 								layer.PaintLabel(); 
@@ -740,7 +740,7 @@ namespace LorlaRel.NDK
 							catch(Exception e) { 
 								notifyPaintExceptionEvent( layer.Name, e ); 
 							}
-							afterLayerPaint(layer);
+							__dormant(layer);
 						}
 					  	if (__self.HourglassShake()) return ;
 					}
@@ -893,14 +893,14 @@ namespace LorlaRel.NDK
 				// finally.
 				if (__Global.GisIsNoWorld( __self.Extent )) return ;
 
-				FDevicePrinter.Printer.PrintPage += new PrintPageEventHandler( printPageEvent ) ;
+				FDevicePrinter.Printer.PrintPage += new PrintPageEventHandler( doPrintPage ) ;
 				try {
 					FDevicePrinter.Printer.Print() ;
 				}
 				finally {
 					// The page handler is detached even when printing fails, so a later print does
 					// not call it twice.
-					FDevicePrinter.Printer.PrintPage -= new PrintPageEventHandler( printPageEvent ) ;
+					FDevicePrinter.Printer.PrintPage -= new PrintPageEventHandler( doPrintPage ) ;
 				}
 			}
 			finally {

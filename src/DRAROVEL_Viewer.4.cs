@@ -760,7 +760,7 @@ namespace LorlaRel.NDK
                 }
                 set
                 {
-                    setCopyright( value );
+                    ignoreValue( value );
                 }
             }
 
@@ -1596,8 +1596,8 @@ namespace LorlaRel.NDK
 
             /// <summary>
             /// Pixel width of the surface behind _device. Devices without a size of their own take
-            /// it from another device: External, DirectCanvas and DirectBitmap use DeviceOld, and
-            /// DirectBitmap2 uses FDeviceNonTransparent. An unlisted device gives 0.
+            /// it from another device: the ghost, ghost label and ghost chart use DeviceOld, and
+            /// the transparent device uses FDeviceNonTransparent. An unlisted device gives 0.
             /// </summary>
             private int getRawWidth( DRAROVEL_Device _device )
             {
@@ -1605,50 +1605,50 @@ namespace LorlaRel.NDK
 
                 switch( _device )
                 {
-                    case DRAROVEL_Device.Window         :
+                    case DRAROVEL_Device.gisDeviceWindow         :
                         {
                             result = ClientRectangle.Width;
                             break;
                         }
-                    case DRAROVEL_Device.Printer       :
+                    case DRAROVEL_Device.gisDevicePrinter       :
                         {
                             result = printSize.X;
                             break;
                         }
-                    case DRAROVEL_Device.Bitmap         :
+                    case DRAROVEL_Device.gisDeviceBitmap         :
                         {
                             result = FDeviceBitmap.BitmapWidth;
                             break;
                         }
-                    case DRAROVEL_Device.External       :
+                    case DRAROVEL_Device.gisDeviceGhost       :
                         {
-                            // External, DirectCanvas and DirectBitmap recurse on DeviceOld, so the
+                            // The ghost, ghost label and ghost chart recurse on DeviceOld, so the
                             // width comes from the device that was targeted before.
                             result = getRawWidth( DeviceOld );
                             break;
                         }
-                    case DRAROVEL_Device.DirectCanvas   :
+                    case DRAROVEL_Device.gisDeviceGhostLabel   :
                         {
                             result = getRawWidth( DeviceOld );
                             break;
                         }
-                    case DRAROVEL_Device.DirectBitmap   :
+                    case DRAROVEL_Device.gisDeviceGhostChart   :
                         {
                             result = getRawWidth( DeviceOld );
                             break;
                         }
-                    case DRAROVEL_Device.DirectBitmap2  :
+                    case DRAROVEL_Device.gisDeviceTransparent  :
                         {
-                            // DirectBitmap2 is sized by FDeviceNonTransparent, not by DeviceOld.
+                            // The transparent device is sized by FDeviceNonTransparent, not by DeviceOld.
                             result = getRawWidth( FDeviceNonTransparent );
                             break;
                         }
-                    case DRAROVEL_Device.BigImage       :
+                    case DRAROVEL_Device.gisDeviceBigImage       :
                         {
                             result = FDeviceBigImage.Width;
                             break;
                         }
-                    case DRAROVEL_Device.Metafile       :
+                    case DRAROVEL_Device.gisDeviceMetafile       :
                         {
                             result = FDeviceMetafile.Width;
                             break;
@@ -1673,47 +1673,47 @@ namespace LorlaRel.NDK
 
                 switch( _device )
                 {
-                    case DRAROVEL_Device.Window         :
+                    case DRAROVEL_Device.gisDeviceWindow         :
                         {
                             result = ClientRectangle.Height;
                             break;
                         }
-                    case DRAROVEL_Device.Printer        :
+                    case DRAROVEL_Device.gisDevicePrinter        :
                         {
                             result = printSize.Y;
                             break;
                         }
-                    case DRAROVEL_Device.Bitmap         :
+                    case DRAROVEL_Device.gisDeviceBitmap         :
                         {
                             result = FDeviceBitmap.BitmapHeight;
                             break;
                         }
-                    case DRAROVEL_Device.External       :
+                    case DRAROVEL_Device.gisDeviceGhost       :
                         {
                             result = getRawHeight( DeviceOld );
                             break;
                         }
-                    case DRAROVEL_Device.DirectCanvas   :
+                    case DRAROVEL_Device.gisDeviceGhostLabel   :
                         {
                             result = getRawHeight( DeviceOld );
                             break;
                         }
-                    case DRAROVEL_Device.DirectBitmap   :
+                    case DRAROVEL_Device.gisDeviceGhostChart   :
                         {
                             result = getRawHeight( DeviceOld );
                             break;
                         }
-                    case DRAROVEL_Device.DirectBitmap2  :
+                    case DRAROVEL_Device.gisDeviceTransparent  :
                         {
                             result = getRawHeight( FDeviceNonTransparent );
                             break;
                         }
-                    case DRAROVEL_Device.BigImage       :
+                    case DRAROVEL_Device.gisDeviceBigImage       :
                         {
                             result = FDeviceBigImage.Height;
                             break;
                         }
-                    case DRAROVEL_Device.Metafile       :
+                    case DRAROVEL_Device.gisDeviceMetafile       :
                         {
                             result = FDeviceMetafile.Height;
                             break;
@@ -1824,18 +1824,18 @@ namespace LorlaRel.NDK
             /// <summary>
             /// Acts only while a paint is in progress. It redraws the clip rectangle from the ghost
             /// buffer when cached paint (new behavior) is on, the previous device is neither
-            /// Printer nor BigImage, and the current device is External.
+            /// Printer nor BigImage, and the current device is the ghost.
             /// </summary>
             private void handlePaintArrived()
             {
                 if( FInPaint > 0 )
                 {
                     if( ( CachedPaint && !OldCachedPaint ) &&
-                        ( DeviceOld != DRAROVEL_Device.Printer  ) &&
-                        ( DeviceOld != DRAROVEL_Device.BigImage )
+                        ( DeviceOld != DRAROVEL_Device.gisDevicePrinter  ) &&
+                        ( DeviceOld != DRAROVEL_Device.gisDeviceBigImage )
                       )
                     {
-                        if( Device == DRAROVEL_Device.External )
+                        if( Device == DRAROVEL_Device.gisDeviceGhost )
                         {
                             // Device is switched to DeviceOld only for the DrawCache call and is
                             // restored afterwards, so Canvas draws on the device that owns the

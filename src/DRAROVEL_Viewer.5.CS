@@ -139,8 +139,8 @@ public partial class DRAROVEL_Viewer : DRAROVEL_BaseControl {
         }
 
         if ( CachedPaint ) {
-            if ( DeviceOld == DRAROVEL_Device.Ground )
-                FDrawMode  = DRAROVEL_DrawMode.gisDrawAllExceptTop ;
+            if ( DeviceOld == DRAROVEL_Device.gisDeviceWindow )
+                FDrawMode  = DRAROVEL_DrawMode.gisDrawBottom ;
             else
                 FDrawMode  = DRAROVEL_DrawMode.gisDrawAll ;
         }
@@ -175,11 +175,11 @@ public partial class DRAROVEL_Viewer : DRAROVEL_BaseControl {
         for ( i = 0 ; i <= Items.Count - 1 ; i++ ) {
             lyr = Items[i] as DRAROVEL_LayerAbstract ;
 
-            if ( lyr.DormantMode == DRAROVEL_DormantMode.None )
+            if ( lyr.DormantMode == DRAROVEL_LayerDormantMode.gisLayerDormantOff )
                 return ;
 
             if ( lyr == aItem ) {
-                if ( lyr.DormantMode == DRAROVEL_DormantMode.All ) {
+                if ( lyr.DormantMode == DRAROVEL_LayerDormantMode.gisLayerDormantAgressive ) {
                     lyr.Dormant() ;
                 }
             }
@@ -217,12 +217,12 @@ public partial class DRAROVEL_Viewer : DRAROVEL_BaseControl {
                    ) &&
                     ( __Global.GisIsCommonExtent( aLayer.ProjectedExtent, VisibleExtent ) ) &&
                     !( ( bPaintTexture ) &&
-                       ( aLayer.View3D.Mode == DRAROVEL_Viewer3DMode.Texture )
+                       ( aLayer.View3D.Mode == DRAROVEL_3DLayerType.gis3DLayerTypeShapes )
                      ) ;
 
         }
 
-        if ( !result && aLayer.DormantMode >= DRAROVEL_DormantMode.Standard )
+        if ( !result && aLayer.DormantMode >= DRAROVEL_LayerDormantMode.gisLayerDormantStandard )
             aLayer.Dormant() ;
 
 return result;

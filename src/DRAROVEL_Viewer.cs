@@ -116,13 +116,6 @@ namespace LorlaRel.NDK
 		public byte[] HolesBuf;
 		public DRAROVEL_LabelsArea LabelsReg;
 
-		/// <summary>
-		/// Visible extent of the map in control CS. If VisibleExtent is set while control is initialized,
-		/// zoom changes. If control is being locked, modification of VisibleExtent doesn't
-		/// perform a zoom change.
-		/// </summary>
-		public DRAROVEL_Extent VisibleExtent { get{ return getVisibleExtent(); } set{ setVisibleExtent( value ); } }
-
 		#endregion // public
 		#region protected
 
@@ -325,13 +318,13 @@ namespace LorlaRel.NDK
 						mapRect = new System.Drawing.Rectangle( 0 , top , ClientWidth , ClientHeight - height - top ) ;
 						Canvas.Font.Assign( PrintTitleFont );
 						Canvas.Font.Color = PrintTitleFontColor;
-						drawPrintText( titleRect , PrintTitle );
+						__printCenteredText( titleRect , PrintTitle );
 						Canvas.Font.Assign( PrintSubtitleFont );
 						Canvas.Font.Color = PrintSubtitleFontColor;
-						drawPrintText( subtitleRect , PrintSubtitle );
+						__printCenteredText( subtitleRect , PrintSubtitle );
 						Canvas.Font.Assign( PrintFooterFont );
 						Canvas.Font.Color = PrintFooterFontColor;
-						drawPrintText( footerRect , PrintFooter );
+						__printCenteredText( footerRect , PrintFooter );
 						scale = 0;
 						// The map is printed at the part of the visible extent that falls inside
 						// the full extent.
@@ -607,7 +600,7 @@ namespace LorlaRel.NDK
 			try {
 				// The scale is measured over a 5-pixel span. When the ground distance is under 10
 				// units, it is measured again over 500 pixels for better precision.
-				if( PixelToMap( 5 , ref ptA , ref ptB , ref screenDistance ) ) {
+				if( makeRawNumbers( 5 , ref ptA , ref ptB , ref screenDistance ) ) {
 					ellipsoid = null;
 					if( this.CS as object is DRAROVEL_CSProjectedCoordinateSystem ) {
 						ellipsoid = ( ( DRAROVEL_CSProjectedCoordinateSystem ) ( this.CS ) ).Geocs.Datum .Ellipsoid;
@@ -618,11 +611,11 @@ namespace LorlaRel.NDK
 					// Projected and geographic systems use the datum ellipsoid for the distance.
 					// Any other CS uses a plain Euclidean distance in map units.
 					if( ellipsoid != null ) {
-						distance = DistanceOrth( ptA , ptB , ellipsoid );
+						distance = normalizedDist( ptA , ptB , ellipsoid );
 						if( distance != 0 ) {
 							if( distance < 10 ) {
-								if( PixelToMap( 500 , ref ptA , ref ptB , ref screenDistance ) ) {
-									distance = DistanceOrth( ptA , ptB , ellipsoid );
+								if( makeRawNumbers( 500 , ref ptA , ref ptB , ref screenDistance ) ) {
+									distance = normalizedDist( ptA , ptB , ellipsoid );
 									if( distance != 0 ) {
 										res = screenDistance / distance;
 									}
@@ -794,7 +787,7 @@ namespace LorlaRel.NDK
 		)
 		{
 			int res;
-			res = GetImageWidth( Device );
+			res = getRawWidth( Device );
 			return res;
 		}
 
@@ -808,7 +801,7 @@ namespace LorlaRel.NDK
 		)
 		{
 			int res;
-			res = GetImageHeight( Device );
+			res = getRawHeight( Device );
 			return res;
 		}
 
@@ -896,7 +889,7 @@ namespace LorlaRel.NDK
 		{
 			DRAROVEL_GDI res;
 			switch( Device ) {
-				case LorlaRel.NDK.DRAROVEL_Device.gisDeviceDCBoth :
+				case LorlaRel.NDK.DRAROVEL_Device.gisDeviceBigImage :
 					// A bitmap target takes precedence over the window canvas. The metafile GDI is
 					// used only when neither exists.
 					res = FCanvas;
@@ -907,7 +900,7 @@ namespace LorlaRel.NDK
 						res = FDeviceMetafileGDI;
 					}
 					break;
-				case LorlaRel.NDK.DRAROVEL_Device.gisDeviceBitmapBoth :
+				case LorlaRel.NDK.DRAROVEL_Device.gisDeviceMetafile :
 					res = FDeviceMetafileGDI;
 					break;
 				case LorlaRel.NDK.DRAROVEL_Device.gisDeviceWindow :

@@ -2,7 +2,6 @@ using System ;
 namespace LorlaRel.NDK
 {
 	using LorlaRel.RTL;
-	using LorlaRel.RTL.DB;
 	
 	public struct DRAROVEL_Viewer3DFlood
 	{

@@ -123,6 +123,40 @@ internal struct T_LastDraw
             }
         }
         /// <summary>
+        /// Constructor. Framebuffer will be initialized by the given size.
+        /// </summary>
+        /// <param name="_width">
+        /// framebuffer width
+        /// </param>
+        /// <param name="_height">
+        /// framebuffer height
+        /// </param>
+        public DRAROVEL_ViewerWMF(
+              int _width
+            , int _height
+        )
+        : base( newMetafile( _width, _height ) )
+        {
+            // The base viewer was built on the metafile, so Device is already the metafile.
+            FMetafile = FDeviceMetafile;
+            FGraphics = null;
+            this.initViewer();
+        }
+
+        // A metafile of the framebuffer size, recorded against a scratch bitmap's graphics.
+        private static DRAROVEL_Metafile newMetafile(
+              int _width
+            , int _height
+        )
+        {
+            DRAROVEL_Metafile metafile = new DRAROVEL_Metafile();
+            using ( System.Drawing.Bitmap bmp = new System.Drawing.Bitmap( 1, 1 ) )
+            using ( System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage( bmp ) )
+                metafile.Init( graphics, _width, _height );
+            return metafile;
+        }
+
+        /// <summary>
         /// Changes framebuffer size.
         /// </summary>
         /// <param name="_width">
@@ -225,7 +259,7 @@ internal struct T_LastDraw
             {
                 // Label registrations are reset on every clear, so labels from the previous draw
                 // do not block placement in this one.
-                LorlaRel.NDK.LabelsReg.Reset();
+                this.LabelsReg.Reset();
             }
 
             {

@@ -63,5 +63,14 @@ namespace LorlaRel.NDK
                 checkKey();
             }
         }
+
+        /// <summary>
+        ///   Key check of the document: no key is held here, so it refuses through the licence
+        ///   service (throws a LicenseException).
+        /// </summary>
+        private void checkKey()
+        {
+            LicenseGuard.LicenseCheck.Verify();
+        }
 	}
 }

@@ -12,8 +12,6 @@ namespace LorlaRel.NDK
     public static partial class __Global
     {
 
-        internal static DRAROVEL_LayerECW Layer;
-
 
             /// <summary>
             /// Export shape's silhouette into EWKT syntax.

@@ -2,8 +2,6 @@ using System;
 using System.Reflection;
 
 using LorlaRel.RTL;
-using LorlaRel.Utils;
-using LorlaRel.Core;
 
 namespace LorlaRel.NDK
 {

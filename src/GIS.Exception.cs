@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 
 using LorlaRel.RTL;
+using static LorlaRel.NDK.__Global;
 
 namespace LorlaRel.NDK
 {
@@ -143,7 +144,7 @@ namespace LorlaRel.NDK
 
             // The type name is marshalled in the connection's character set; len receives the byte
             // length that OCIDescribeAny expects.
-            pp = StringToHGlobalOCI( _typeName, out len, FIsUnicode ) ;
+            pp = StringToHGlobalOCI( _typeName, ref len, FIsUnicode ) ;
             try {
              TOCIProvider.checkError( TOCIProvider.OCIDescribeAny(
                                    hSvcCtx, hError, pp, (uint)len, TOCIConst.OCI_OTYPE_NAME, 0,
@@ -318,7 +319,7 @@ namespace LorlaRel.NDK
             int i = 0 ;
             // Each string is freed in its finally block right after the call that reads it, so the
             // same pointer variable can be reused for the next string.
-            p = StringToHGlobalOCI( Server, out i, FIsUnicode );
+            p = StringToHGlobalOCI( Server, ref i, FIsUnicode );
             try {
             TOCIProvider.checkError( TOCIProvider.OCIServerAttach( hServer, hError,
                                                        p,
@@ -329,7 +330,7 @@ namespace LorlaRel.NDK
             finally {
              FreeStringOCI( p ) ;
             }
-            p = StringToHGlobalOCI( User, out i, FIsUnicode );
+            p = StringToHGlobalOCI( User, ref i, FIsUnicode );
             try {
             TOCIProvider.checkError( TOCIProvider.OCIAttrSet( hSession, TOCIConst.OCI_HTYPE_SESSION,
                                                   p,
@@ -340,7 +341,7 @@ namespace LorlaRel.NDK
             finally {
              FreeStringOCI( p ) ;
             }
-            p = StringToHGlobalOCI( Password, out i, FIsUnicode );
+            p = StringToHGlobalOCI( Password, ref i, FIsUnicode );
             try {
             TOCIProvider.checkError( TOCIProvider.OCIAttrSet( hSession, TOCIConst.OCI_HTYPE_SESSION,
                                                   p,
@@ -496,7 +497,7 @@ namespace LorlaRel.NDK
             tmp = 0 ;
             len = 0;
 
-            phTable = StringToHGlobalOCI( _table, out len, FIsUnicode ) ;
+            phTable = StringToHGlobalOCI( _table, ref len, FIsUnicode ) ;
             try {
              TOCIProvider.checkError( TOCIProvider.OCIDescribeAny(
                                    hSvcCtx, hError,
@@ -669,8 +670,8 @@ namespace LorlaRel.NDK
                 _field.OCITypeName
                     = schemaName + @"." + TDOName;
 
-                if ( FTDOList.Find( _field.OCITypeName, out tmp ) )
-                    _field.OCIObjectType = (IntPtr)FTDOList.Objects[ tmp ];
+                if ( FTDOList.Find( _field.OCITypeName, ref tmp ) )
+                    _field.OCIObjectType = (IntPtr)FTDOList.get_Objects( tmp );
                 else
                     _field.OCIObjectType = IntPtr.Zero;
 

@@ -361,6 +361,13 @@ namespace LorlaRel.NDK
 
             FDescription = "";
 
+            // Miller's coefficients for Europe and Africa; derived projections put their own.
+            Q_zcoeff = new DRAROVEL_Complex[] {
+                __Global.GisComplex(0.9245, 0),
+                __Global.GisComplex(0, 0),
+                __Global.GisComplex(0.01943, 0)
+            };
+
             datumChanged();
         }
 
@@ -460,7 +467,7 @@ namespace LorlaRel.NDK
             rh = 0;
             sch = 0;
             cz1 = 0;
-            zT = new DRAROVEL_Complex(x, y);
+            zT = __Global.GisComplex(x, y);
             while (i > 0) {
                 i--;
                 zp = utZpolyd1(zT, Q_zcoeff, ref zpd);

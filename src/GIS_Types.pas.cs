@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Linq;
 using System.Text;
-using system;
 using LorlaRel.RTL;
 
 namespace LorlaRel.NDK
@@ -14,10 +13,6 @@ namespace LorlaRel.NDK
     /// </summary>
     public static partial class __Global
     {
-		/// <summary>
-		///   Default WGS84 EPSG Geographic coordinate systems.
-		/// </summary>
-		public const Int32 GIS_EPSG_WGS84 = 4326;
 
         #region ToXml
 

@@ -45,13 +45,36 @@ public static partial class __Global
 
   internal static DRAROVEL_CSProjList cs_ProjList ;
 
-  internal static int autoEPSG ;
+  internal static int autoEPSG = GIS_EPSG_AUTO ;
   internal static DRAROVEL_CSUnitsList cs_UnitsList ;
   internal static DRAROVEL_CSPrimeMeridianList cs_PrimeMeridianList ;
   internal static DRAROVEL_CSEllipsoidList cs_EllipsoidList ;
   internal static DRAROVEL_CSTransformList cs_TransformList ;
   internal static DRAROVEL_CSDatumList cs_DatumList ;
   internal static DRAROVEL_CSAreaList cs_AreaList ;
+  /// <summary>
+  ///   WKT names of the projection parameters.
+  /// </summary>
+  public const String GIS_CSPROJPARAM_CENTMERID   = "central_meridian" ;
+  public const String GIS_CSPROJPARAM_LATORIGN    = "latitude_of_origin" ;
+  public const String GIS_CSPROJPARAM_FALSEEST    = "false_easting" ;
+  public const String GIS_CSPROJPARAM_FALSENRTH   = "false_northing" ;
+  public const String GIS_CSPROJPARAM_STDPALLEL1  = "standard_parallel_1" ;
+  public const String GIS_CSPROJPARAM_STDPALLEL2  = "standard_parallel_2" ;
+  public const String GIS_CSPROJPARAM_PSTDPALLEL1 = "pseudo_standard_parallel_1" ;
+  public const String GIS_CSPROJPARAM_ZONE        = "zone" ;
+  public const String GIS_CSPROJPARAM_SCALEFACT   = "scale_factor" ;
+  public const String GIS_CSPROJPARAM_LONGORIGN   = "longitude_of_center" ;
+  public const String GIS_CSPROJPARAM_LATCENTER   = "latitude_of_center" ;
+  public const String GIS_CSPROJPARAM_AZIMUTH     = "azimuth" ;
+  public const String GIS_CSPROJPARAM_LONGPNT1    = "longitude_of_point_1" ;
+  public const String GIS_CSPROJPARAM_LATPNT1     = "latitude_of_point_1" ;
+  public const String GIS_CSPROJPARAM_LONGPNT2    = "longitude_of_point_2" ;
+  public const String GIS_CSPROJPARAM_LATPNT2     = "latitude_of_point_2" ;
+  public const String GIS_CSPROJPARAM_XSCALE      = "x_scale" ;
+  public const String GIS_CSPROJPARAM_YSCALE      = "y_scale" ;
+  public const String GIS_CSPROJPARAM_XYROT       = "xy_plane_rotation" ;
+
   /// <summary>
   ///   Base value of automatically assigned EPSG codes.
   /// </summary>
@@ -227,6 +250,31 @@ public static partial class __Global
       object obj = proj ;
       FreeObject( ref obj ) ;
     }
+  }
+
+  /// <summary>
+  ///   True if token _idx of _tkn exists and is a number (dot as decimal separator).
+  /// </summary>
+  private static bool is_float( int _idx, DRAROVEL_Tokenizer _tkn )
+  {
+    double d ;
+
+    if( ( _idx < 0 ) || ( _idx >= _tkn.Result.Count ) ) {
+      return false ;
+    }
+    return Double.TryParse( _tkn.Result[_idx],
+                            System.Globalization.NumberStyles.Float,
+                            System.Globalization.CultureInfo.InvariantCulture,
+                            out d
+                          ) ;
+  }
+
+  /// <summary>
+  ///   Token _idx of _tkn as a number (dot as decimal separator).
+  /// </summary>
+  private static double Dbl( int _idx, DRAROVEL_Tokenizer _tkn )
+  {
+    return DotStrToFloat( _tkn.Result[_idx] ) ;
   }
 
   internal static DRAROVEL_CSAbstract _t( int _epsg, String _wkt )
@@ -487,126 +535,126 @@ public static partial class __Global
     return result ;
   }
 
+  // The csm_Init_*ListImpN slots of the maker's build stand in no file of the first commit;
+  // their registration tables do, as private members of this class (__Global pieces). Each
+  // table holds one run of EPSG codes, and slot N is the N-th run in code order (areas: codes
+  // 1024 + 100 * (N - 1) on; datums: 1024..6013, 6014.., 6165.., 6237.., 6306.., 6644..,
+  // 6700.., 6762..). Base entries come before the aliases that name them. A run whose table is
+  // absent from the first commit is marked so below; the linear units and prime meridians that
+  // the tables name stand in Gis.CS.Utils.Tables.cs.
+
   internal static void Init_CSUnitsList( DRAROVEL_CSUnitsList _cs )
   {
-    __Global.csm_Init_CSUnitsListImp1( _cs ) ;
-    __Global.csm_Init_CSUnitsListImp2( _cs ) ;
+    InitLinearUnits( _cs ) ;
+    InitAngularUnits( _cs ) ;
   }
 
   internal static void Init_CSUnitsListEx(
     DRAROVEL_CSUnitsList _cs
   )
   {
-    __Global.csm_Init_CSUnitsListImp3( _cs ) ;
-    __Global.csm_Init_CSUnitsListImp4( _cs ) ;
-    __Global.csm_Init_CSUnitsListImp5( _cs ) ;
-    __Global.csm_Init_CSUnitsListImp6( _cs ) ;
+    InitArealUnits( _cs ) ;
+    addUnitsSafeCIRCLE( _cs ) ;
+    AddUnitsAliases( _cs ) ;
   }
 
   internal static void Init_CSPrimeMeridianList(
     DRAROVEL_CSPrimeMeridianList _cs
   )
   {
-    __Global.csm_Init_CSPrimeMeridianListImp1( _cs ) ;
+    InitPrimeMeridians( _cs ) ;
   }
 
   internal static void Init_CSEllipsoidList(
     DRAROVEL_CSEllipsoidList _cs
   )
   {
-    __Global.csm_Init_CSEllipsoidListImp1( _cs ) ;
+    _ellipsoids_ogp1( _cs ) ;
   }
 
   internal static void Init_CSEllipsoidListEx(
     DRAROVEL_CSEllipsoidList _cs
   )
   {
-    __Global.csm_Init_CSEllipsoidListImp2( _cs ) ;
-    __Global.csm_Init_CSEllipsoidListImp3( _cs ) ;
+    _ellipsoids_esri( _cs ) ;
+    AddEllipsoidAliases( _cs ) ;
   }
 
   internal static void Init_CSAreaList(
     DRAROVEL_CSAreaList _cs
   )
   {
-    __Global.csm_Init_CSAreaListImp1( _cs ) ;
-    __Global.csm_Init_CSAreaListImp2( _cs ) ;
-    __Global.csm_Init_CSAreaListImp3( _cs ) ;
-    __Global.csm_Init_CSAreaListImp4( _cs ) ;
-    __Global.csm_Init_CSAreaListImp5( _cs ) ;
-    __Global.csm_Init_CSAreaListImp6( _cs ) ;
-    __Global.csm_Init_CSAreaListImp7( _cs ) ;
-    __Global.csm_Init_CSAreaListImp8( _cs ) ;
-    __Global.csm_Init_CSAreaListImp9( _cs ) ;
-    __Global.csm_Init_CSAreaListImp10( _cs ) ;
-    __Global.csm_Init_CSAreaListImp11( _cs ) ;
-    __Global.csm_Init_CSAreaListImp12( _cs ) ;
-    __Global.csm_Init_CSAreaListImp13( _cs ) ;
-    __Global.csm_Init_CSAreaListImp14( _cs ) ;
-    __Global.csm_Init_CSAreaListImp15( _cs ) ;
-    __Global.csm_Init_CSAreaListImp16( _cs ) ;
-    __Global.csm_Init_CSAreaListImp17( _cs ) ;
-    __Global.csm_Init_CSAreaListImp18( _cs ) ;
-    __Global.csm_Init_CSAreaListImp19( _cs ) ;
-    __Global.csm_Init_CSAreaListImp20( _cs ) ;
-    __Global.csm_Init_CSAreaListImp21( _cs ) ;
-    __Global.csm_Init_CSAreaListImp22( _cs ) ;
-    __Global.csm_Init_CSAreaListImp23( _cs ) ;
-    __Global.csm_Init_CSAreaListImp24( _cs ) ;
-    __Global.csm_Init_CSAreaListImp25( _cs ) ;
-    __Global.csm_Init_CSAreaListImp26( _cs ) ;
-    __Global.csm_Init_CSAreaListImp27( _cs ) ;
-    __Global.csm_Init_CSAreaListImp28( _cs ) ;
-    __Global.csm_Init_CSAreaListImp29( _cs ) ;
-    __Global.csm_Init_CSAreaListImp30( _cs ) ;
+    _areas_general( _cs ) ;               // 1024..
+    InitAreas( _cs ) ;                    // 1124..
+    addUnitsSafeAREA( _cs ) ;             // 1224..
+    AddCsAreas( _cs ) ;                   // 1324..
+    registerAreas( _cs ) ;                // 1424..
+    fillAreas( _cs ) ;                    // 1524..
+    lc( _cs ) ;                           // 1599..
+    _add_projectedcoordsys_list( _cs ) ;  // 1674..
+    lp( _cs ) ;                           // 1800..
+    Add_IDs_CSS( _cs ) ;                  // 1900..
+    _cs_russian( _cs ) ;                  // 2000..
+    mb( _cs ) ;                           // 2100..
+    // 2200..2299 - absent from the first commit.
+    mi( _cs ) ;                           // 2300..
+    __Tmp001( _cs ) ;                     // 2400..
+    // 2500..2599 - absent from the first commit.
+    mr( _cs ) ;                           // 2600..
+    FillAreaList( _cs ) ;                 // 2701..
+    AddAreaNames2800( _cs ) ;             // 2800..
+    AddEpsgAreas2900( _cs ) ;             // 2900..
+    nd( _cs ) ;                           // 3000..
+    ng( _cs ) ;                           // 3100..
+    Load_EPSG( _cs ) ;                    // 3200..
+    nm( _cs ) ;                           // 3300..
+    callCS( _cs ) ;                       // 3400..
+    ns( _cs ) ;                           // 3500..
+    AddAreaNames( _cs ) ;                 // 3600..
+    AddCSAreaNames( _cs ) ;               // 3724..
+    ob( _cs ) ;                           // 3824..
+    fill_GIS_CS_FEET( _cs ) ;             // 3924..
   }
 
   internal static void Init_CSAreaListEx( DRAROVEL_CSAreaList _cs )
   {
-    __Global.csm_Init_CSAreaListImp32( _cs ) ;
+    _areas_esri( _cs ) ;
   }
 
   internal static void Init_CSDatumList( DRAROVEL_CSDatumList _cs )
   {
-    __Global.csm_Init_CSDatumListImp1( _cs ) ;
-    __Global.csm_Init_CSDatumListImp2( _cs ) ;
-    __Global.csm_Init_CSDatumListImp3( _cs ) ;
-    __Global.csm_Init_CSDatumListImp4( _cs ) ;
-    __Global.csm_Init_CSDatumListImp5( _cs ) ;
-    __Global.csm_Init_CSDatumListImp6( _cs ) ;
-    __Global.csm_Init_CSDatumListImp7( _cs ) ;
-    __Global.csm_Init_CSDatumListImp8( _cs ) ;
+    defineCS1( _cs ) ;                    // 1024..6013
+    AddDatumGroup( _cs ) ;                // 6014..
+    jp( _cs ) ;                           // 6165..
+    kg( _cs ) ;                           // 6237..
+    registerDatums( _cs ) ;               // 6306..
+    fillDatums( _cs ) ;                   // 6644..
+    ld( _cs ) ;                           // 6700..
+    _add_datum3d_list( _cs ) ;            // 6762..
   }
 
   internal static void Init_CSDatumList3( DRAROVEL_CSDatumList _cs )
   {
-    __Global.csm_Init_CSDatumListImp9( _cs ) ;
+    AddWktDatumAliases( _cs ) ;
   }
 
   internal static void Init_CSDatumListEx( DRAROVEL_CSDatumList _cs )
   {
-    __Global.csm_Init_CSDatumListImp10( _cs ) ;
-    __Global.csm_Init_CSDatumListImp11( _cs ) ;
-    __Global.csm_Init_CSDatumListImp12( _cs ) ;
+    defineCS2( _cs ) ;
+    AddDatumAliases( _cs ) ;
   }
 
   internal static void Init_CSTranformList( DRAROVEL_CSTransformList _cs )
   {
-    __Global.csm_Init_CSTranformListImp1( _cs ) ;
-    __Global.csm_Init_CSTranformListImp2( _cs ) ;
-    __Global.csm_Init_CSTranformListImp3( _cs ) ;
-    __Global.csm_Init_CSTranformListImp4( _cs ) ;
-    __Global.csm_Init_CSTranformListImp5( _cs ) ;
-    __Global.csm_Init_CSTranformListImp6( _cs ) ;
-    __Global.csm_Init_CSTranformListImp7( _cs ) ;
-    __Global.csm_Init_CSTranformListImp8( _cs ) ;
+    // Imp1..Imp8: the transformation tables - absent from the first commit; datums then carry
+    // no transformation (their conversions leave points as they are).
   }
 
   internal static void Init_CSTranformListEx(
     DRAROVEL_CSTransformList _cs
   )
   {
-    __Global.csm_Init_CSTranformListImp9( _cs ) ;
+    // Imp9: absent from the first commit (see Init_CSTranformList).
   }
 
   internal static void by_auto(

@@ -2,7 +2,6 @@ using System ;
 
 using LorlaRel.RTL ;
 using LorlaRel.NDK ;
-using LorlaRel.VPL ;
 
 namespace LorlaRel.NDK
 {
@@ -17,11 +16,6 @@ namespace LorlaRel.NDK
             internal  double v_az       ;
             internal  double p_x        ;
             internal  double p_y        ;
-        }
-        internal struct T_ChamberlinTrimetric_Record2
-        {
-            internal double r ;
-            internal double az ;
         }
     #pragma warning restore 1591
 
@@ -74,7 +68,7 @@ namespace LorlaRel.NDK
 
             // Coincident points have no defined azimuth, so both results are set to zero.
             if( Math.Abs(Q_rv_r) > 1E-10 ) {
-                Q_rv_az = __Global.ArcTan2(
+                Q_rv_az = LorlaRel.RTL.__Global.ArcTan2(
                     cosphi2 * Math.Sin(dlam),
                     cosphi1 * sinphi2 - sinphi1 * cosphi2 * cosdl
                   ) ;
@@ -143,6 +137,33 @@ namespace LorlaRel.NDK
 
         }
 
+        /// <summary>
+        /// The three reference points are the standard ones of the North America map:
+        /// 55N 150W, 55N 35W and 10N 92W.
+        /// </summary>
+        public DRAROVEL_CSProjChamberlinTrimetric(
+            int _epsg, string _wkt
+        ) : base( _epsg, _wkt )
+        {
+            FSubtype       = DRAROVEL_CSProjType.gisProjectionTypeMiscellanous ;
+            FParametersSet = DRAROVEL_CSProjParameter.gppFalseEasting |
+                             DRAROVEL_CSProjParameter.gppFalseNorthing ;
+            FIsRevertible  = false ;
+            FIsEllipsoid   = false ;
+            FIsSpheroid    = true ;
+            FDescription   = "" ;
+
+            Q_c = new DRAROVEL_CSProjChamberlinTrimetric_Record1[ 3 ] ;
+            Q_c[0].phi = LorlaRel.RTL.__Global.DegToRad(  55.0 ) ;
+            Q_c[0].lam = LorlaRel.RTL.__Global.DegToRad( -150.0 ) ;
+            Q_c[1].phi = LorlaRel.RTL.__Global.DegToRad(  55.0 ) ;
+            Q_c[1].lam = LorlaRel.RTL.__Global.DegToRad( -35.0 ) ;
+            Q_c[2].phi = LorlaRel.RTL.__Global.DegToRad(  10.0 ) ;
+            Q_c[2].lam = LorlaRel.RTL.__Global.DegToRad( -92.0 ) ;
+
+            datumChanged() ;
+        }
+
         public override DRAROVEL_CSProjAbstract CreateCopy(
         )
         {
@@ -171,7 +192,7 @@ namespace LorlaRel.NDK
 
             projectPre( _coords, ref lon, ref lat ) ;
 
-            __Global.SinCos( lat, ref sp, ref cp ) ;
+            LorlaRel.RTL.__Global.SinCos( lat, ref sp, ref cp ) ;
             // If the point coincides with a reference point, that point's planar position is used
             // directly, which also avoids a zero divisor in side_Angle.
             for( i = 0 ; i <= 2 ; i++ ) {

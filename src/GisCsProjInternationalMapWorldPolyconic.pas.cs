@@ -2,7 +2,7 @@ using System ;
 
 using LorlaRel.RTL ;
 using LorlaRel.NDK ;
-using LorlaRel.VPL ;
+
 
 namespace LorlaRel.NDK
 {
@@ -156,7 +156,7 @@ namespace LorlaRel.NDK
 
             // The meridian spacing depends on the mean latitude: 2 degrees up to 60, 4 up to 76, 8
             // beyond. For example, parallels of 30 and 45 give a mean of 37.5, hence 2 degrees.
-            t = Math.Abs( __Global.RadToDeg( sig ) );
+            t = Math.Abs( LorlaRel.RTL.__Global.RadToDeg( sig ) );
             if( t <= 60 )
                 t = 2;
             else
@@ -165,7 +165,7 @@ namespace LorlaRel.NDK
             else
                 t = 8;
 
-            Q_lam_1 = __Global.DegToRad(t);
+            Q_lam_1 = LorlaRel.RTL.__Global.DegToRad(t);
 
             if( Q_phi_1 != 0 )
                 radii( ref Q_phi_1, out x1, out y1, out Q_sphi_1, out Q_R_1 ) ;
@@ -393,8 +393,8 @@ namespace LorlaRel.NDK
 
             // Default parallels are 30 and 45 degrees; datumChanged then derives every coefficient
             // from them.
-            FParameters.StandardParallel_1  = __Global.DegToRad( 30 ) ;
-            FParameters.StandardParallel_2  = __Global.DegToRad( 45 ) ;
+            FParameters.StandardParallel_1  = LorlaRel.RTL.__Global.DegToRad( 30 ) ;
+            FParameters.StandardParallel_2  = LorlaRel.RTL.__Global.DegToRad( 45 ) ;
 
             datumChanged() ;
         }

@@ -62,6 +62,33 @@ namespace LorlaRel.NDK
 		FFactor    = _factor;
 	}
 
+	/// <summary>
+	/// Create complex units: a set of units (EPSG codes) from which AutoSelect picks the best
+	/// fitted one.
+	/// </summary>
+	/// <param name="_epsg">
+	///     EPSG unique CS number
+	/// </param>
+	/// <param name="_wkt">
+	///     WKT string; also the symbol
+	/// </param>
+	/// <param name="_subunits">
+	///     EPSG codes of the units to choose from, from the smallest to the largest
+	/// </param>
+	public DRAROVEL_CSUnits(	int    _epsg    ,
+							string         _wkt     ,
+							int[]          _subunits
+						  ) : base(_epsg, _wkt)
+	{
+		FSymbol    = _wkt;
+		FUnitsType = DRAROVEL_CSUnitsType.gisCSUnitsTypeComplex;
+		FFactor    = 1;
+		int cnt = ( _subunits != null ) ? _subunits.Length : 0;
+		FMetersFactor = new int[ cnt ];
+		for ( int i = 0; i < cnt; i++ )
+			FMetersFactor[ i ] = _subunits[ i ];
+	}
+
 	///<inheritdoc/>
 	public override void Assign( Object _source )
 	{
@@ -448,6 +475,44 @@ namespace LorlaRel.NDK
 		private double FEcntrMajorSqrt;
 		private double FEcntrMinor;
 		private double FEcntrMinorSqrt;
+
+		/// <summary>
+		/// Create an ellipsoid from its semi-major axis and inverse flattening; an inverse
+		/// flattening of 0 means a sphere.
+		/// </summary>
+		/// <param name="_epsg">
+		/// EPSG code
+		/// </param>
+		/// <param name="_wkt">
+		/// WKT name
+		/// </param>
+		/// <param name="_semi_major">
+		/// semi-major axis (meters)
+		/// </param>
+		/// <param name="_inv_flattering">
+		/// inverse flattening
+		/// </param>
+		public DRAROVEL_CSEllipsoid( int    _epsg,
+		                         string _wkt,
+		                         double _semi_major,
+		                         double _inv_flattering
+		                       ) : base( _epsg, _wkt )
+		{
+			FSemiMajor         = _semi_major;
+			FInverseFlattering = _inv_flattering;
+			if ( _inv_flattering != 0 )
+				FFlattering    = 1 / _inv_flattering;
+			else
+				FFlattering    = 0;
+			FSemiMinor         = FSemiMajor * ( 1 - FFlattering );
+			FSemiMajorSq       = FSemiMajor * FSemiMajor;
+			FSemiMinorSq       = FSemiMinor * FSemiMinor;
+			// first (a²-b²)/a² and second (a²-b²)/b² eccentricity squared, and their roots
+			FEcntrMajor        = ( FSemiMajorSq - FSemiMinorSq ) / FSemiMajorSq;
+			FEcntrMajorSqrt    = Math.Sqrt( FEcntrMajor );
+			FEcntrMinor        = ( FSemiMajorSq - FSemiMinorSq ) / FSemiMinorSq;
+			FEcntrMinorSqrt    = Math.Sqrt( FEcntrMinor );
+		}
 
 		///<inheritdoc/>
 		public override void Assign( Object _source )

@@ -5,6 +5,7 @@ namespace LorlaRel.NDK
     using System;
     using System.Linq;
     using System.Runtime;
+    using LorlaRel.RTL;
 
     #endregion Imports
 

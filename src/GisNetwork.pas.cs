@@ -43,6 +43,56 @@ public class DRAROVEL_Network : DRAROVEL_ObjectDisposable
 
     #endregion
 
+    #region Constructors
+
+    /// <summary>
+    /// Create a network of the roads (arc shapes) of a layer. The network files are named after
+    /// _path (see DRAROVEL_NetworkFile); an empty _path takes the path of the layer, and a
+    /// folder takes the file name of the layer inside it. Existing network files are opened at
+    /// once (see Ready).
+    /// </summary>
+    /// <param name="_layer">layer of the roads</param>
+    /// <param name="_path">storage path of the network files</param>
+    public DRAROVEL_Network( DRAROVEL_LayerVector _layer, String _path )
+    {
+      String name ;
+
+      FLayer = _layer ;
+      FStoragePath = _path ;
+      if( _layer != null ) {
+        if( !String.IsNullOrEmpty( _layer.Path ) )
+          name = System.IO.Path.GetFileName( _layer.Path ) ;
+        else
+          name = _layer.Name ;
+        if( String.IsNullOrEmpty( FStoragePath ) ) {
+          if( !String.IsNullOrEmpty( _layer.Path ) )
+            FStoragePath = _layer.Path ;
+          else
+            FStoragePath = System.IO.Path.Combine( System.IO.Path.GetTempPath(), name ) ;
+        }
+        else if( System.IO.Directory.Exists( FStoragePath ) )
+          FStoragePath = System.IO.Path.Combine( FStoragePath, name ) ;
+      }
+
+      lstNodes = new DRAROVEL_NetworkObjectList() ;
+      lstLinks = new DRAROVEL_NetworkObjectList() ;
+      tmpLink = new DRAROVEL_NetworkLink() ;
+      tmpLink.FParent = this ;
+      oRtree = new DRAROVEL_RTree( "" ) ;
+      nodesId = 0 ;
+      linksId = 0 ;
+
+      // The storage is kept only when valid network files exist; otherwise the network is to be
+      // built (AddShape, Serialize).
+      oStorage = new DRAROVEL_NetworkFile( FStoragePath, false ) ;
+      if( !oStorage.Ready ) {
+        oStorage.Dispose() ;
+        oStorage = null ;
+      }
+    }
+
+    #endregion Constructors
+
     #region Destroy
 
     /// <inheritdoc/>

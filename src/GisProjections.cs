@@ -3,10 +3,10 @@ using System;
 using System.Runtime.InteropServices;
 
 using LorlaRel.RTL;
-using Global = LorlaRel.RTL.__Global;
 
 namespace LorlaRel.NDK
 {
+    using Global = LorlaRel.RTL.__Global;
     #region Wagner III
 
     /// <summary>
@@ -138,9 +138,9 @@ namespace LorlaRel.NDK
         /// <inheritdoc/>
         public override void Project3D_Ref( ref DRAROVEL_Point3D _coords)
         {
-            double x, y ;
+            double x = 0, y = 0 ;
 
-            projectPre(_coords, out x, out y) ;
+            projectPre(_coords, ref x, ref y) ;
 
             double _x = Q_C_x * x * Global.Cos( 2.0 / 3.0 * y ) ;
             double _y = y ;
@@ -156,9 +156,9 @@ namespace LorlaRel.NDK
         /// <inheritdoc/>
         public override void Unproject3D_Ref( ref DRAROVEL_Point3D _coords)
         {
-            double x, y ;
+            double x = 0, y = 0 ;
 
-            unprojectPre(_coords, out x, out y) ;
+            unprojectPre(_coords, ref x, ref y) ;
 
             double _y = y ;
             // Inverse of the x formula, with y unchanged. cos(2y/3) is at least 0.5 for |y| ≤ π/2,
@@ -282,10 +282,10 @@ namespace LorlaRel.NDK
         /// <inheritdoc/>
         public override void Project3D_Ref( ref DRAROVEL_Point3D _coords)
         {
-            double x, y, theta;
+            double x = 0, y = 0, theta;
             double t, c, _x, _y;
 
-            projectPre(_coords, out x, out y) ;
+            projectPre(_coords, ref x, ref y) ;
 
 
             // phi holds the sine of the auxiliary angle theta, not a latitude. Since the factor is
@@ -437,9 +437,9 @@ namespace LorlaRel.NDK
         /// <inheritdoc/>
         public override void Project3D_Ref( ref DRAROVEL_Point3D _coords)
         {
-            double x, y ;
+            double x = 0, y = 0 ;
 
-            projectPre(_coords, out x, out y) ;
+            projectPre(_coords, ref x, ref y) ;
 
             // The x scale is the mean of cos(sp) and cos(lat). With sp = 0, x is kept at the
             // equator and halved at the poles.
@@ -457,9 +457,9 @@ namespace LorlaRel.NDK
         /// <inheritdoc/>
         public override void Unproject3D_Ref( ref DRAROVEL_Point3D _coords)
         {
-            double x, y ;
+            double x = 0, y = 0 ;
 
-            unprojectPre(_coords, out x, out y) ;
+            unprojectPre(_coords, ref x, ref y) ;
 
             double _y = y ;
             // Inverse of the x formula, with y unchanged. With both the latitude and the standard
@@ -592,10 +592,10 @@ namespace LorlaRel.NDK
         /// <inheritdoc/>
         public override void Project3D_Ref( ref DRAROVEL_Point3D _coords)
         {
-            double x, y, theta, th1 ;
+            double x = 0, y = 0, theta, th1 ;
             int i;
 
-            projectPre(_coords, out x, out y) ;
+            projectPre(_coords, ref x, ref y) ;
 
             double _x, _y;
 
@@ -834,9 +834,9 @@ namespace LorlaRel.NDK
         public override void Project3D_Ref( ref DRAROVEL_Point3D _coords)
         {
             double cosphi,sinphi,t;
-            double x,y;
+            double x = 0,y = 0;
 
-            projectPre(_coords, out x, out y) ;
+            projectPre(_coords, ref x, ref y) ;
 
             sinphi = Global.Sin(x);
             cosphi = Global.Cos(x);
@@ -863,9 +863,9 @@ namespace LorlaRel.NDK
         public override void Unproject3D_Ref( ref DRAROVEL_Point3D _coords)
         {
             double t,cosys,sinys,sinphi;
-            double x,y;
+            double x = 0,y = 0;
 
-            unprojectPre(_coords, out x, out y) ;
+            unprojectPre(_coords, ref x, ref y) ;
 
             // Undoes the P_k0 scaling of Project3D_Ref before the spherical inverse.
             y*=P_k0;

@@ -6,7 +6,6 @@ namespace LorlaRel.NDK
 	using System.IO;
 	using System.Runtime.InteropServices;
 	using LorlaRel.RTL;
-	using LorlaRel.VCLBridge;
 
 	using bsStringList = LorlaRel.NDK.DRAROVEL_StringList;
 	using bsSymbolAbstract = LorlaRel.NDK.DRAROVEL_SymbolAbstract;
@@ -136,34 +135,34 @@ namespace LorlaRel.NDK
 				// The offsets use integer halves of Width and Height. For example, a Width of 41
 				// gives -20 for MiddleLeft. Any other position leaves the previous symOffset
 				// unchanged.
-				case DRAROVEL_LabelPositions.gisLabelPositionMiddleLeft   :  symOffset = GisCommonUtils.MakePointEx( -Width / 2, 0            ) ;
+				case DRAROVEL_LabelPositions.gisLabelPositionMiddleLeft   :  symOffset = __Global.MakePointEx( -Width / 2, 0            ) ;
 																		 break ;
-				case DRAROVEL_LabelPositions.gisLabelPositionMiddleCenter :  symOffset = GisCommonUtils.MakePointEx( 0          , 0            ) ;
+				case DRAROVEL_LabelPositions.gisLabelPositionMiddleCenter :  symOffset = __Global.MakePointEx( 0          , 0            ) ;
 																		 break ;
-				case DRAROVEL_LabelPositions.gisLabelPositionMiddleRight  :  symOffset = GisCommonUtils.MakePointEx( Width / 2 , 0            ) ;
+				case DRAROVEL_LabelPositions.gisLabelPositionMiddleRight  :  symOffset = __Global.MakePointEx( Width / 2 , 0            ) ;
 																		 break ;
-				case DRAROVEL_LabelPositions.gisLabelPositionDownLeft     :  symOffset = GisCommonUtils.MakePointEx( -Width / 2, Height / 2     ) ;
+				case DRAROVEL_LabelPositions.gisLabelPositionDownLeft     :  symOffset = __Global.MakePointEx( -Width / 2, Height / 2     ) ;
 																		 break ;
-				case DRAROVEL_LabelPositions.gisLabelPositionDownCenter   :  symOffset = GisCommonUtils.MakePointEx( 0          , Height / 2     ) ;
+				case DRAROVEL_LabelPositions.gisLabelPositionDownCenter   :  symOffset = __Global.MakePointEx( 0          , Height / 2     ) ;
 																		 break ;
-				case DRAROVEL_LabelPositions.gisLabelPositionDownRight    :  symOffset = GisCommonUtils.MakePointEx( Width / 2 , Height / 2     ) ;
+				case DRAROVEL_LabelPositions.gisLabelPositionDownRight    :  symOffset = __Global.MakePointEx( Width / 2 , Height / 2     ) ;
 																		 break ;
-				case DRAROVEL_LabelPositions.gisLabelPositionUpLeft       :  symOffset = GisCommonUtils.MakePointEx( -Width / 2, -Height / 2    ) ;
+				case DRAROVEL_LabelPositions.gisLabelPositionUpLeft       :  symOffset = __Global.MakePointEx( -Width / 2, -Height / 2    ) ;
 																		 break ;
-				case DRAROVEL_LabelPositions.gisLabelPositionUpCenter     :  symOffset = GisCommonUtils.MakePointEx( 0          , -Height / 2    ) ;
+				case DRAROVEL_LabelPositions.gisLabelPositionUpCenter     :  symOffset = __Global.MakePointEx( 0          , -Height / 2    ) ;
 																		 break ;
-				case DRAROVEL_LabelPositions.gisLabelPositionUpRight      :  symOffset = GisCommonUtils.MakePointEx( Width / 2 , -Height / 2    ) ;
+				case DRAROVEL_LabelPositions.gisLabelPositionUpRight      :  symOffset = __Global.MakePointEx( Width / 2 , -Height / 2    ) ;
 																		 break ;
 				default :
 																		 break ;
 			}
 			// adjust offset for xy-center
 			if (Width != 0)
-				symOffset = GisCommonUtils.MakePointEx(
+				symOffset = __Global.MakePointEx(
 					(int)(symOffset.X + System.Math.Round(1.0 * FCenter.X * Size / 100)),
 					symOffset.Y);
 			if (Height != 0)
-				symOffset = GisCommonUtils.MakePointEx(
+				symOffset = __Global.MakePointEx(
 					symOffset.X,
 					(int)(symOffset.Y + System.Math.Round(1.0 * FCenter.Y * Size / 100)));
 		}
@@ -343,7 +342,7 @@ namespace LorlaRel.NDK
 
 				// This is a plain 2D rotation of the offset. For example, with an angle of pi/2
 				// (cos 0, sin 1), an offset of (10,0) becomes (0,10).
-				symOffset = GisCommonUtils.MakePointEx(
+				symOffset = __Global.MakePointEx(
 								(int)Math.Round( symOffset.X * symCos - symOffset.Y * symSin ),
 								(int)Math.Round( symOffset.X * symSin + symOffset.Y * symCos )
 							) ;
@@ -455,8 +454,8 @@ namespace LorlaRel.NDK
 				// All values are converted to pixels for this viewer, so Prepare must be called
 				// again when the viewer changes.
 				symSize = (_viewer as DRAROVEL_Viewer).TwipsToPixels( _size ) ;
-				symColor1 = GisCommonUtils.GisSafeColor( _color1 ) ;
-				symColor2 = GisCommonUtils.GisSafeColor( _color2 ) ;
+				symColor1 = __Global.GisSafeColor( _color1 ) ;
+				symColor2 = __Global.GisSafeColor( _color2 ) ;
 				symAngle = _angle ;
 				symGap = (_viewer as DRAROVEL_Viewer).TwipsToPixels( _gap ) ;
 				symPosition = _position ;
@@ -521,7 +520,7 @@ namespace LorlaRel.NDK
 			Clear();
 			System.Object oTemp1; //required by FreeObject
 			oTemp1 = symbols ;
-			GisCommonUtils.FreeObject( ref oTemp1 ) ;
+			__Global.FreeObject( ref oTemp1 ) ;
 			symbols = (bsStringList)oTemp1 ;
 			base.doDestroy();
 		}
@@ -543,7 +542,7 @@ namespace LorlaRel.NDK
 		public void Clear()
 		{
 			for ( int i = 0 ; i <= symbols.Count - 1 ; i++ )
-				GisCommonUtils.FreeObjectNotNil( symbols.get_Objects(i) as bsSymbolAbstract ) ;
+				__Global.FreeObjectNotNil( symbols.get_Objects(i) as bsSymbolAbstract ) ;
 			symbols.Clear() ;
 		}
 
@@ -596,21 +595,21 @@ namespace LorlaRel.NDK
 
 			res = null ;
 
-			if ( GisCommonUtils.IsStringEmpty( _name ) )
+			if ( __Global.IsStringEmpty( _name ) )
 				return res ;
 
 			// The extension is taken from the full name first. For file names it is taken again
 			// from the path with any "?" parameter removed.
-			ext = GisCommonUtils.UpperCase( GisCommonUtils.GetFileExt(_name) );
+			ext = LorlaRel.RTL.__Global.UpperCase( __Global.GetFileExt(_name) );
 
 			// Names that contain '<' are line definitions. They are used as given and are not
 			// split or made absolute.
-			if ( GisCommonUtils.Pos('<', _name) >= GisCommonUtils.StringFirst() )
+			if ( LorlaRel.RTL.__Global.Pos("<", _name) >= __Global.StringFirst() )
 			{
 				name = _name ;
 				path = _name ;
 			}
-			else if ( GisCommonUtils.IsStringEmpty( ext ) )
+			else if ( __Global.IsStringEmpty( ext ) )
 			{
 				name = _name ;
 				path = _name ;
@@ -633,8 +632,8 @@ namespace LorlaRel.NDK
 						param = "" ;
 				}
 
-				name = GisCommonUtils.GetPathAbsolute( "", path ) + param ;
-				ext = GisCommonUtils.UpperCase( GisCommonUtils.GetFileExt( path ) );
+				name = __Global.GetPathAbsolute( "", path ) + param ;
+				ext = LorlaRel.RTL.__Global.UpperCase( __Global.GetFileExt( path ) );
 			}
 
 			// An existing entry is returned as the same shared instance. Callers that prepare it
@@ -651,13 +650,13 @@ namespace LorlaRel.NDK
 					// gives a line, '&' gives an extended line, no extension gives a font. A name
 					// with an extension is loaded only from the stream. Without a stream the
 					// result is null and nothing is cached.
-					if ( !GisCommonUtils.IsFileOrServerPath( path ) )
+					if ( !__Global.IsFileOrServerPath( path ) )
 					{
-						if ( GisCommonUtils.Pos('<', name) >= GisCommonUtils.StringFirst() )
+						if ( LorlaRel.RTL.__Global.Pos("<", name) >= __Global.StringFirst() )
 							sa = new bsSymbolLine( name );
-						else if ( GisCommonUtils.Pos('&', name) >= GisCommonUtils.StringFirst() )
+						else if ( LorlaRel.RTL.__Global.Pos("&", name) >= __Global.StringFirst() )
 							sa = new bsSymbolLineEx( name );
-						else if ( GisCommonUtils.IsStringEmpty( ext ) )
+						else if ( __Global.IsStringEmpty( ext ) )
 							sa = new bsSymbolFont( name );
 						else if(_stream!=null)
 						{
@@ -755,6 +754,93 @@ namespace LorlaRel.NDK
 
 		private bool needsRotate;
 
+		/// <summary>
+		/// Create a symbol from a picture file (bmp, gif, ico, emf, wmf, png, jpg...). A name
+		/// that holds s_TRANSPARENT after the path ("?TRANSPARENT") draws the picture with its
+		/// background colour (the colour of the lower left pixel) transparent.
+		/// </summary>
+		/// <param name="_name">
+		/// path of the file, with its parameters; also the symbol name
+		/// </param>
+		public DRAROVEL_SymbolPicture( string _name ) : base()
+		{
+			doCreate( _name ) ;
+			using ( FileStream fs = new FileStream( picturePath( _name ), FileMode.Open, FileAccess.Read, FileShare.Read ) )
+				loadPicture( _name, fs ) ;
+		}
+
+		/// <summary>
+		/// Create a symbol from a picture held in a stream.
+		/// </summary>
+		/// <param name="_name">
+		/// symbol name; its extension tells the kind of picture
+		/// </param>
+		/// <param name="_stream">
+		/// stream with the picture; read from its start, its position is kept
+		/// </param>
+		public DRAROVEL_SymbolPicture( string _name, Stream _stream ) : base()
+		{
+			long position = _stream.Position ;
+			doCreate( _name ) ;
+			try
+			{
+				_stream.Position = 0 ;
+				loadPicture( _name, _stream ) ;
+			}
+			finally
+			{
+				_stream.Position = position ;
+			}
+		}
+
+		private void doCreate( string _name )
+		{
+			FName = _name ;
+			FIsFileBased = true ;
+			FCenter = __Global.GisPoint( 0, 0 ) ;
+		}
+
+		// The file path: the name without the "?..." parameters.
+		private static string picturePath( string _name )
+		{
+			int i = _name.IndexOf( '?' ) ;
+			return i >= 0 ? _name.Substring( 0, i ) : _name ;
+		}
+
+		private void loadPicture( string _name, Stream _stream )
+		{
+			// The picture is read from a private copy, because a GDI+ image keeps reading its
+			// stream for as long as it lives.
+			MemoryStream data = new MemoryStream() ;
+			_stream.CopyTo( data ) ;
+			data.Position = 0 ;
+
+			bool transparent = LorlaRel.RTL.__Global.Pos( __Global.s_TRANSPARENT, LorlaRel.RTL.__Global.UpperCase( _name ) ) >= __Global.StringFirst() ;
+
+			if ( LorlaRel.RTL.__Global.UpperCase( __Global.GetFileExt( picturePath( _name ) ) ) == ".ICO" )
+			{
+				symIco = new Icon( data ) ;
+				symHeight = symIco.Height ;
+				// icons carry their own transparency
+				needsRotate = true ;
+			}
+			else
+			{
+				symBmp = Image.FromStream( data ) ;
+				if ( transparent && ( symBmp is Bitmap ) )
+				{
+					// A drawable copy: MakeTransparent needs a bitmap not locked by its stream.
+					Bitmap bmp = new Bitmap( symBmp ) ;
+					symBmp.Dispose() ;
+					data.Dispose() ;
+					bmp.MakeTransparent() ;
+					symBmp = bmp ;
+				}
+				symHeight = symBmp.Height ;
+				needsRotate = transparent || ( symBmp is System.Drawing.Imaging.Metafile ) ;
+			}
+		}
+
 		protected internal override int getRealWidth()
 		{
 			if ( symBmp != null )
@@ -782,10 +868,10 @@ namespace LorlaRel.NDK
 			// The image and the icon are freed through a temporary object, because FreeObject
 			// takes an object reference and clears it.
 			oTemp1 = symBmp ;
-			GisCommonUtils.FreeObject( ref oTemp1 ) ;
+			__Global.FreeObject( ref oTemp1 ) ;
 			symBmp = (Image)oTemp1 ;
 			oTemp1 = symIco ;
-			GisCommonUtils.FreeObject( ref oTemp1 ) ;
+			__Global.FreeObject( ref oTemp1 ) ;
 			symIco = (Icon)oTemp1 ;
 			base.doDestroy();
 		}
@@ -807,7 +893,7 @@ namespace LorlaRel.NDK
 				// symOffset.
 				x1 = _x - Width/2 ;
 				y1 = _y - Height/2 ;
-				bounds = GisCommonUtils.MakeRectEx(
+				bounds = __Global.MakeRectEx(
 							x1 + symOffset.X,
 							y1 + symOffset.Y,
 							x1 + Width + symOffset.X,

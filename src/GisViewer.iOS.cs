@@ -4,17 +4,6 @@ namespace LorlaRel.NDK {
     using System.Windows.Forms;
 
     public static partial class __Global {
-        /// <summary>
-        /// This constant shares its value with an area code used literally in gisCS. Editing it
-        /// does not change those rows.
-        /// </summary>
-        internal const int PG_ACLITEM = 1033;
-        /// <summary>
-        /// This constant shares its value with the area code used literally for system 4253. The
-        /// two are independent.
-        /// </summary>
-        internal const int GIS_DGNLT_SECONDARY = 3969;
-
         // geographic coordinate systems
         private static void gisCS(DRAROVEL_CSGeographicCoordinateSystemList _cs) {
             // The whole batch depends on this check. When it returns true, nothing below is added

@@ -65,7 +65,7 @@ namespace LorlaRel.NDK
          if( res != 0)
          {
            // On every failure this cleanup is called before the D3D error code is returned.
-           OFGFOAACPIPDJOFOOHPEOIGLIPACCNKGOJHM() ;
+           handleMeshError() ;
            return res;
          }
 
@@ -74,7 +74,7 @@ namespace LorlaRel.NDK
          res = LorlaRel.D3D.ID3DXMeshExtender.LockVertexBuffer(meshes[mi], LockFlags.NoSystemLock, out vbs);
          if( res != 0)
          {
-           OFGFOAACPIPDJOFOOHPEOIGLIPACCNKGOJHM() ;
+           handleMeshError() ;
            return res;
          }
 
@@ -87,7 +87,7 @@ namespace LorlaRel.NDK
          res = unlbuf.Code;
          if( res != 0)
          {
-           OFGFOAACPIPDJOFOOHPEOIGLIPACCNKGOJHM() ;
+           handleMeshError() ;
            return res;
          }
 
@@ -97,7 +97,7 @@ namespace LorlaRel.NDK
          idx = ibs.ReadRange<ushort>(3 * ptnum);
          if( res != 0)
          {
-           OFGFOAACPIPDJOFOOHPEOIGLIPACCNKGOJHM() ;
+           handleMeshError() ;
            return res;
          }
 
@@ -128,7 +128,7 @@ namespace LorlaRel.NDK
          res = unlbuf.Code;
          if( res != 0)
          {
-           OFGFOAACPIPDJOFOOHPEOIGLIPACCNKGOJHM() ;
+           handleMeshError() ;
            return res;
          }
 
@@ -136,7 +136,7 @@ namespace LorlaRel.NDK
          attb = ibs.ReadRange<UInt32>(ptnum);
          if( res != 0)
          {
-           OFGFOAACPIPDJOFOOHPEOIGLIPACCNKGOJHM() ;
+           handleMeshError() ;
            return res;
          }
 
@@ -162,7 +162,7 @@ namespace LorlaRel.NDK
          res = unlbuf.Code;
          if( res != 0)
          {
-           OFGFOAACPIPDJOFOOHPEOIGLIPACCNKGOJHM() ;
+           handleMeshError() ;
            return res;
          }
 
@@ -293,7 +293,7 @@ namespace LorlaRel.NDK
                          ;
         meshLineTiles[i].Count = (int)((long)(ptnum));
 
-        MNKJICBCFJONHIANOIKGLLBBPELAMMLLJIII(11, i);
+        _addVectorTileInfo(11, i);
         return 0;
        }
 
@@ -323,7 +323,7 @@ namespace LorlaRel.NDK
         System.Array.Copy((Array)(wPBuf.PntLst), (Array)(meshPointTiles[i].Buffer), ptnum);
         meshPointTiles[i].Count = (int)((long)(ptnum));
 
-        MNKJICBCFJONHIANOIKGLLBBPELAMMLLJIII(12, i);
+        _addVectorTileInfo(12, i);
         return 0;
        }
 

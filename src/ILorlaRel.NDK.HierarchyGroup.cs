@@ -6,7 +6,6 @@ namespace LorlaRel.NDK
     using System.Runtime.InteropServices;
 
 
-    using re = LorlaRel.Localization ;
 
 #pragma warning disable 1591
     /// <summary>

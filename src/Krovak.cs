@@ -30,6 +30,21 @@ namespace LorlaRel.NDK
         }
 
         /// <summary>
+        ///   Project constructor.
+        /// </summary>
+        /// <param name="_epsg">
+        ///   EPSG code
+        /// </param>
+        /// <param name="_wkt">
+        ///   if EPSG==0 then it can contain full parameters string
+        /// </param>
+        public DRAROVEL_CSProjKrovakNorthOriented(Int32 _epsg, String _wkt)
+            : base(_epsg, _wkt)
+        {
+
+        }
+
+        /// <summary>
         /// Meta-class for DRAROVEL_CSProjKrovakNorthOriented.
         /// </summary>
         public new class MetaClass : LorlaRel.NDK.DRAROVEL_CSProjKrovak.MetaClass
@@ -101,6 +116,21 @@ namespace LorlaRel.NDK
         public override DRAROVEL_CSProjAbstract.MetaClass GetMetaClass()
         {
             return DRAROVEL_CSProjKrovakModified.MetaClass.fInstance;
+        }
+
+        /// <summary>
+        ///   Project constructor.
+        /// </summary>
+        /// <param name="_epsg">
+        ///   EPSG code
+        /// </param>
+        /// <param name="_wkt">
+        ///   if EPSG==0 then it can contain full parameters string
+        /// </param>
+        public DRAROVEL_CSProjKrovakModified(Int32 _epsg, String _wkt)
+            : base(_epsg, _wkt)
+        {
+
         }
 
         /// <summary>

@@ -57,6 +57,26 @@ namespace LorlaRel.NDK
         protected double P_y0;
         protected double P_k0;
         protected object oShp;
+        protected const double PI          = Math.PI;
+        protected const double HALFPI      = Math.PI / 2;
+        protected const double GIS_HALF_PI = Math.PI / 2;
+        protected const double EPS10       = 1e-10;
+        protected const string NO_DESCRIPTION = "";
+
+        /// <summary>
+        /// A new projection works on the WGS84 datum, over the whole world, with no parameter
+        /// supported; each concrete projection then sets its own kind, parameters and validity.
+        /// </summary>
+        protected DRAROVEL_CSProjAbstract( int _epsg, string _wkt ) : base( _epsg, _wkt )
+        {
+            FError         = 0;
+            FDescription   = "";
+            FParametersSet = (DRAROVEL_CSProjParameter)0;
+            FDatum         = __Global.CSDatumList().ByEPSG( 6326 );
+            P_k0           = 1;
+            setValidity( 0, Math.PI, 0, Math.PI * 0.5 );
+        }
+
         public abstract DRAROVEL_CSProjAbstract CreateCopy() ;
         protected override string getDescription() 
         {

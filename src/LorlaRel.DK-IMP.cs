@@ -5,15 +5,12 @@ using System.Windows.Threading;
 using System.Drawing.Drawing2D;
 using System.Resources;
 using System.Windows.Forms;
-using SysCollectionCompatibility.System.Collections.Generic;
 using ADODB;
 using DAO;
 using ADOX;
 using System.Collections.Concurrent;
 
-using LorlaRel.NDK.OPENGL;
 using eRcOvOehnaOwWvffFI;
-using LorlaRel.NDK.AggPas;
 using LorlaRel.NDK.WPF;
 
 namespace LorlaRel.NDK
@@ -21,7 +18,6 @@ namespace LorlaRel.NDK
 	public static partial class __Global
 	{
 		internal const int PG_TIMESTAMPTZ = 1184;
-		internal const int PG_INTERVAL = 1186;
 		/// <summary>
 		/// Radians per degree, pi/180. The angular factors below are given relative to the unit
 		/// registered with factor 1, code 9101.

@@ -8,7 +8,7 @@ namespace LorlaRel.NDK
     //  OSM sax handler.
     //</summary>
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-    internal partial class T_OsmSaxMemHdl : T_SaxHandler
+    internal partial class T_OsmSaxMemHdl : RTL.T_SaxHandler
     {
         #region private
             DRAROVEL_LayerOSM _layer;

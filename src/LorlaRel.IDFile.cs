@@ -13,7 +13,7 @@ namespace LorlaRel.NDK
     /// Object index file: entry N holds a 4-byte offset stored at byte (N-1)*4.
     /// </summary>
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-    internal class T_IDFile : LorlaRel.RTL.DRAROVEL_BufferedFileStream
+    internal partial class T_IDFile : DRAROVEL_BufferedFileStream
     {
          internal string          pszFname      ;
          internal T_BlockRaw      poIDBlock     ;

@@ -209,14 +209,14 @@ namespace LorlaRel.NDK
             int Result;
             switch (brush)
             {
-                case TBrushStyle.psClear: Result = 1; break;
-                case TBrushStyle.psSolid: Result = 2; break;
-                case TBrushStyle.psHorizontal: Result = 3; break;
-                case TBrushStyle.psVertical: Result = 4; break;
-                case TBrushStyle.psBDiagonal: Result = 5; break;
-                case TBrushStyle.psFDiagonal: Result = 6; break;
-                case TBrushStyle.psCross: Result = 7; break;
-                case TBrushStyle.psDiagCross: Result = 8; break;
+                case TBrushStyle.bsClear: Result = 1; break;
+                case TBrushStyle.bsSolid: Result = 2; break;
+                case TBrushStyle.bsHorizontal: Result = 3; break;
+                case TBrushStyle.bsVertical: Result = 4; break;
+                case TBrushStyle.bsBDiagonal: Result = 5; break;
+                case TBrushStyle.bsFDiagonal: Result = 6; break;
+                case TBrushStyle.bsCross: Result = 7; break;
+                case TBrushStyle.bsDiagCross: Result = 8; break;
                 default: Result = 0; break;
             }
             return Result;

@@ -80,9 +80,9 @@ namespace LorlaRel.NDK
 	/// </summary>
 	internal  class T_listSortCompareWrapper : System.Collections.Generic.IComparer<object>
 	{
-		private LorlaRel.NDK.TListSortCompare FComparer    ;
+		private LorlaRel.RTL.TListSortCompare FComparer    ;
 
-		public  T_listSortCompareWrapper(LorlaRel.NDK.TListSortCompare _comparer)
+		public  T_listSortCompareWrapper(LorlaRel.RTL.TListSortCompare _comparer)
 		{
 			FComparer = _comparer;
 		}
@@ -330,7 +330,7 @@ namespace LorlaRel.NDK
 			FPointsFont.Color = __Global.ConvertColor(__Global.GisSafeColor(0x00FFFFFF));
 			// An empty byte array gives an empty style set, so point labels are drawn with no
 			// bold, italic or underline.
-			FPointsFont.Style = new l.Set<LorlaRel.RTL.TFontStyle>(new byte[0]);
+			FPointsFont.Style = new LorlaRel.RTL.Set<LorlaRel.RTL.TFontStyle>(new byte[0]);
 		}
 
 		/// <summary>

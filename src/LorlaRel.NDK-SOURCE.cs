@@ -11,10 +11,8 @@ namespace LorlaRel.NDK
    using System.Runtime.CompilerServices;
 
    using LorlaRel.RTL;
-   using DECCOUMPRESS=LorlaRel.RTL.DRAROVEL_Compress;
 
    using DEC  = LorlaRel.RTL;
-   using FMT  = LorlaRel.RTL.LorlaRel_Functions;
    using DBG  = System.Diagnostics;
    using IOU  = System.IO ;
    using REL  = System;
@@ -224,8 +222,11 @@ namespace LorlaRel.NDK
       : base(
       )
    {
+      // The EPSG code is the key of an entry. Names may repeat: the registration tables give
+      // several codes the same name (and aliases the name of their master), so a repeated name
+      // is kept and ByWKT answers the first entry stored under it (see Add).
       __uniqueId  = true ;
-      __uniqueWkt = true ;
+      __uniqueWkt = false ;
 
       FList = new TList<DRAROVEL_CSAbstract>( ) ;
       FDictW = new TDictionary<string, DRAROVEL_CSAbstract>( StringComparer.OrdinalIgnoreCase ) ;
@@ -246,7 +247,7 @@ namespace LorlaRel.NDK
       )
    {
       __uniqueId  = true ;
-      __uniqueWkt = true ;
+      __uniqueWkt = false ;
 
           if ( _lst == null )
           {

@@ -10,30 +10,12 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using PdfSharp.Drawing;
-using PdfSharp.Pdf;
-using PdfSharp.Pdf.Advanced;
 using AMS = LorlaRel.NDK;
 using LorlaRel.NDK;
 namespace LorlaRel.NDK {
 using System.Security;
 
     public static partial class __Global {
-        /// <summary>
-        /// This value also serves as the projected code 3840 in projectedAliases, so changing it
-        /// changes which coordinate system that alias maps to.
-        /// </summary>
-        public const int PS_ENDCAP_MASK = 3840;
-        /// <summary>
-        /// Also used as the projected code 3969 in projectedAliases; changing it moves that alias
-        /// to another code.
-        /// </summary>
-        internal const int GIS_DGNLT_SECONDARY = 3969;
-        /// <summary>
-        /// Also used as the projected code 4095 in projectedAliases; changing it moves that alias
-        /// to another code.
-        /// </summary>
-        internal const int MAXMAXCODE = 4095;
 
         // pairs of { encoded alias name id, coordinate system code }
         private static readonly int[,] projectedAliases = {

@@ -12,8 +12,7 @@ using System.Windows.Media.Media3D;
 
 namespace LorlaRel.NDK
 {
-	[StructLayout( LayoutKind.Auto, CharSet = CharSet.Auto ) ]
-	public static class __Global
+	public static partial class __Global
 	{	
 		/// <summary>
 		/// Registers a fixed table of geographic coordinate system names, each paired with a

@@ -1,19 +1,18 @@
 namespace LorlaRel.NDK
 {
     [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet = global::System.Runtime.InteropServices.CharSet.Auto)]
-    public static class __Global
+    public static partial class __Global
     {
         #region .ctor
         #endregion
         #region fields
 
 #if !JAVA
-        internal const int                  GIS_DGNLT_ASSOC_ID = 32047 ;
 #endif
         #endregion
 
         #region methods
-        private static void AddProjectedCsAliases( DRAROVEL_CSProjectedCoordinateSystemList _cs )
+        private static void AddProjectedCsAliases31700( DRAROVEL_CSProjectedCoordinateSystemList _cs )
         {
 
             #if !SILVERLIGHT

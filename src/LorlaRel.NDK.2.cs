@@ -15,7 +15,6 @@ using System.Xml.Serialization;
 using System.Xaml;
 using System.Windows;
 using System.Windows.Controls;
-using PdfSharp;
 
 using LorlaRel.RTL;
 
@@ -262,7 +261,7 @@ using LorlaRel.RTL;
 			                    LabelsReg.Reset();
 
 								this.printShift = LorlaRel.RTL.__Global.Point(_rect.Left, _rect.Top ) ;
-								PrepareScreenCentreResolution( _rect ) ;
+								__altPaint( _rect ) ;
 
 								// The scale actually used is written back for the caller.
 								_scale = ScaleAsFloat ;
@@ -681,7 +680,7 @@ using LorlaRel.RTL;
 
 							// The extent is adjusted to the final pixel size only after that size
 							// is known.
-							ext = AdjustExtentForTiles( _extent, width, height );
+							ext = GisNormalizeVisibleRect( _extent, width, height );
 
 							if      ( __Global.SameText( __Global._rsrc( 32944 ), ext_str ) )
 								FDeviceBigImage = new DRAROVEL_FileBMP ( _path, ext, width, height, _compression, _subformat, _dpi, CS );

@@ -478,7 +478,7 @@ namespace LorlaRel.NDK
         public
         DRAROVEL_ShapePolygon(
                              LorlaRel.NDK.DRAROVEL_Shape _source,
-                             LorlaRel.RTL.DRAROVEL_Bytes _ptr,
+                             LorlaRel.NDK.DRAROVEL_Bytes _ptr,
                              bool _mapped,
                              int _uid,
                              LorlaRel.NDK.DRAROVEL_LayerVector _layer
@@ -511,7 +511,7 @@ namespace LorlaRel.NDK
         public
         DRAROVEL_ShapePolygon(
                              LorlaRel.NDK.DRAROVEL_Shape _source,
-                             LorlaRel.RTL.DRAROVEL_Bytes _ptr,
+                             LorlaRel.NDK.DRAROVEL_Bytes _ptr,
                              bool _mapped,
                              int _uid,
                              LorlaRel.NDK.DRAROVEL_LayerVector _layer,
@@ -798,6 +798,244 @@ namespace LorlaRel.NDK
             }
         }
         
+        /// <inheritdoc/>
+        /// <remarks>
+        ///   The shape is truncated to the view, its parts are put into the viewer's point
+        ///   buffers, then the area is filled (plain, hatch or bitmap brush, or a fill symbol
+        ///   repeated inside it) and outlined (pen or outline symbol); a selected shape gets the
+        ///   selection drawn over it. The truncated copy is freed and the canvas handles are
+        ///   released even when drawing fails.
+        /// </remarks>
+        public override void Draw()
+        {
+            if (IsHidden || IsDeleted || IsEmpty)
+                return;
+
+            DRAROVEL_Shape shp = getTruncatedShape(1);
+            if (shp == null)
+                return;
+
+            DRAROVEL_Viewer viewer = Viewer;
+            try
+            {
+                DRAROVEL_ParamsArea prm = Params.Area;
+                int parts = 0;
+
+                // The point buffers are shared by the viewer and only grow.
+                if ((viewer.DrawBuf == null) || (viewer.DrawBuf.Length < shp.GetNumPoints()))
+                    viewer.DrawBuf = new System.Drawing.Point[shp.GetNumPoints()];
+                if ((viewer.PartsBuf == null) || (viewer.PartsBuf.Length < shp.GetNumParts()))
+                    viewer.PartsBuf = new int[shp.GetNumParts()];
+                if ((viewer.HolesBuf == null) || (viewer.HolesBuf.Length < shp.GetNumParts()))
+                    viewer.HolesBuf = new byte[shp.GetNumParts()];
+
+                if (!shp.prepareDrawBuf(0, ref parts) || (parts == 0))
+                    return;
+
+                double factor = viewer.Zoom;
+                int rshift = viewer.ViewportOffset.X + viewer.PrintShiftPt.X;
+                int tshift = viewer.ViewportOffset.Y + viewer.PrintShiftPt.Y;
+                double xl = -viewer.Extent.XMin - viewer.Viewport.X;
+                double yl = viewer.Extent.YMax - viewer.Viewport.Y;
+                double bx96 = 0, by96 = 0;
+                int hspacing = 0, vspacing = 0, xs = 0, ys = 0;
+                Rectangle rct = viewer.Canvas.ClipRect;
+
+                // fill
+                viewer.Canvas.SetFillBrush(prm.Color, prm.Bitmap, prm.Pattern);
+                if ((prm.Symbol != null) && !viewer.InIncrementalPaint)
+                    viewer.Canvas.Brush.Style = DRAROVEL_BrushStyle.gisBsClear;
+                else
+                    setFillBrushOrigin(prm, xl, factor, rshift, yl, tshift);
+
+                // outline: with an outline symbol the pen only closes the fill
+                if ((prm.OutlineSymbol == null) || viewer.InIncrementalPaint)
+                    viewer.Canvas.SetOutlinePen(prm.OutlineColor, prm.OutlineStyle, prm.OutlineBitmap,
+                                                prm.OutlinePattern, viewer.TwipsToPixels(prm.OutlineWidth));
+                else
+                    viewer.Canvas.SetOutlinePen(prm.OutlineColor, DRAROVEL_PenStyle.gisPsClear, null,
+                                                prm.OutlinePattern, 0);
+                setOutlineBrushOrigin(prm, xl, factor, rshift, ref bx96, yl, tshift, ref by96,
+                                      ref hspacing, ref vspacing, ref xs, ref ys);
+
+                drawParts(true, parts, rct, prm, prm.OutlineColor, prm.OutlineStyle, prm.OutlineBitmap,
+                          prm.OutlinePattern, xl, factor, rshift, ref bx96, yl, tshift, ref by96,
+                          ref hspacing, ref vspacing, ref xs, ref ys);
+
+                if (!viewer.InIncrementalPaint)
+                {
+                    if (prm.Symbol != null)
+                        drawFillSymbol(prm, parts);
+                    if (prm.OutlineSymbol != null)
+                        drawOutlineSymbol(prm, parts);
+                }
+
+                if (IsSelected)
+                {
+                    int outline = viewer.TwipsToPixels(viewer.SelectionWidth);
+                    shp.prepareDrawBuf(0, ref parts);
+                    int fillMode = viewer.Canvas.SetPolyFillMode(2);
+                    drawSelection(outline, true, true, parts, rct);
+                    viewer.Canvas.ResetBrushAndPen();
+                    viewer.Canvas.SetPolyFillMode(fillMode);
+                }
+            }
+            finally
+            {
+                freeTruncatedShape(ref shp);
+                viewer.Canvas.ReleaseHandles();
+            }
+        }
+
+        /// <summary>
+        /// Aligns a hatch or bitmap fill brush to the shape's projected extent (as
+        /// setOutlineBrushOrigin does for the outline), so the pattern stays fixed to the shape.
+        /// </summary>
+        void setFillBrushOrigin(DRAROVEL_ParamsArea _pen, double _xl, double _factor, int _rshift, double _yl, int _tshift)
+        {
+            int w, h;
+            if ((_pen.Pattern != DRAROVEL_BrushStyle.gisBsClear) && (_pen.Pattern != DRAROVEL_BrushStyle.gisBsSolid))
+            {
+                w = 8;
+                h = 8;
+            }
+            else if (_pen.Bitmap != null)
+            {
+                w = _pen.Bitmap.Width;
+                h = _pen.Bitmap.Height;
+            }
+            else
+                return;
+            if ((w <= 0) || (h <= 0))
+                return;
+            DRAROVEL_Extent ext = ProjectedExtent;
+            double bx = (ext.XMin + _xl) * _factor + _rshift;
+            double by = (-ext.YMax + _yl) * _factor + _tshift;
+            int left = (int)LorlaRel.RTL.__Global.Round(bx - LorlaRel.RTL.__Global.Int(bx / w) * w);
+            int top = (int)LorlaRel.RTL.__Global.Round(by - LorlaRel.RTL.__Global.Int(by / h) * h);
+            if (bx < 0)
+                left -= w;
+            if (by < 0)
+                top -= h;
+            Viewer.Canvas.SetBrushOrgEx(left, top);
+        }
+
+        /// <summary>
+        /// Draws the outline symbol along each part in the screen buffers. Each part is moved to
+        /// the start of DrawBuf for DrawLine, and the buffer is put back afterwards.
+        /// </summary>
+        void drawOutlineSymbol(DRAROVEL_ParamsArea _pen, int _parts)
+        {
+            DRAROVEL_Viewer viewer = Viewer;
+            int total = 0;
+            for (int i = 0; i < _parts; i++)
+                total += viewer.PartsBuf[i];
+            System.Drawing.Point[] all = new System.Drawing.Point[total];
+            Array.Copy(viewer.DrawBuf, all, total);
+            _pen.OutlineSymbol.Prepare(viewer, _pen.OutlineWidth, _pen.OutlineColor, _pen.OutlineColor,
+                                       _pen.OutlineSymbolRotate, _pen.OutlineSymbolGap,
+                                       DRAROVEL_LabelPositions.gisLabelPositionMiddleCenter, false);
+            try
+            {
+                int j = 0;
+                for (int i = 0; i < _parts; i++)
+                {
+                    int n = viewer.PartsBuf[i];
+                    if ((viewer.HolesBuf[i] != 0) && (n > 1))
+                    {
+                        Array.Copy(all, j, viewer.DrawBuf, 0, n);
+                        __Global.DrawLine(viewer, _pen.OutlineSymbol, n);
+                    }
+                    j += n;
+                }
+            }
+            finally
+            {
+                _pen.OutlineSymbol.Unprepare();
+                Array.Copy(all, viewer.DrawBuf, total);
+            }
+        }
+
+        /// <summary>
+        /// Fills the area with the fill symbol: the symbol is drawn on a grid of its size plus the
+        /// gap, at each grid point that lies inside the parts in the screen buffers (even-odd
+        /// rule, so holes stay empty) and within the clip rectangle.
+        /// </summary>
+        void drawFillSymbol(DRAROVEL_ParamsArea _pen, int _parts)
+        {
+            DRAROVEL_Viewer viewer = Viewer;
+            int step = LorlaRel.RTL.__Global.Abs(viewer.TwipsToPixels(_pen.SymbolSize)) +
+                       LorlaRel.RTL.__Global.Abs(viewer.TwipsToPixels(_pen.SymbolGap));
+            if (step < 2)
+                step = 2;
+
+            int total = 0;
+            int xmin = int.MaxValue, ymin = int.MaxValue, xmax = int.MinValue, ymax = int.MinValue;
+            for (int i = 0; i < _parts; i++)
+                total += viewer.PartsBuf[i];
+            for (int i = 0; i < total; i++)
+            {
+                System.Drawing.Point p = viewer.DrawBuf[i];
+                if (p.X < xmin) xmin = p.X;
+                if (p.X > xmax) xmax = p.X;
+                if (p.Y < ymin) ymin = p.Y;
+                if (p.Y > ymax) ymax = p.Y;
+            }
+            Rectangle clip = viewer.Canvas.ClipRect;
+            xmin = LorlaRel.RTL.__Global.Max(xmin, clip.Left);
+            ymin = LorlaRel.RTL.__Global.Max(ymin, clip.Top);
+            xmax = LorlaRel.RTL.__Global.Min(xmax, clip.Right);
+            ymax = LorlaRel.RTL.__Global.Min(ymax, clip.Bottom);
+            if ((xmin > xmax) || (ymin > ymax))
+                return;
+
+            // The grid is anchored to the screen origin, so neighbouring shapes share it.
+            int x0 = xmin - ((xmin % step) + step) % step + step / 2;
+            int y0 = ymin - ((ymin % step) + step) % step + step / 2;
+
+            _pen.Symbol.Prepare(viewer, _pen.SymbolSize, _pen.Color, _pen.OutlineColor,
+                                _pen.SymbolRotate, 0, DRAROVEL_LabelPositions.gisLabelPositionMiddleCenter, true);
+            try
+            {
+                for (int y = y0; y <= ymax; y += step)
+                    for (int x = x0; x <= xmax; x += step)
+                        if (isInsideDrawBuf(x, y, _parts))
+                            _pen.Symbol.Draw(x, y);
+            }
+            finally
+            {
+                _pen.Symbol.Unprepare();
+            }
+        }
+
+        /// <summary>
+        /// True if the pixel (_x, _y) lies inside the parts in the screen buffers by the even-odd
+        /// rule.
+        /// </summary>
+        bool isInsideDrawBuf(int _x, int _y, int _parts)
+        {
+            DRAROVEL_Viewer viewer = Viewer;
+            bool inside = false;
+            int j = 0;
+            for (int i = 0; i < _parts; i++)
+            {
+                int n = viewer.PartsBuf[i];
+                if ((viewer.HolesBuf[i] != 0) && (n > 2))
+                {
+                    for (int a = j, b = j + n - 1; a < j + n; b = a++)
+                    {
+                        System.Drawing.Point pa = viewer.DrawBuf[a];
+                        System.Drawing.Point pb = viewer.DrawBuf[b];
+                        if (((pa.Y > _y) != (pb.Y > _y)) &&
+                            (_x < (double)(pb.X - pa.X) * (_y - pa.Y) / (pb.Y - pa.Y) + pa.X))
+                            inside = !inside;
+                    }
+                }
+                j += n;
+            }
+            return inside;
+        }
+
         /// <inheritdoc/>
         public override void DrawEditingPoints()
         {
@@ -1739,7 +1977,7 @@ namespace LorlaRel.NDK
         /// <inheritdoc/>
         public void BuildFromEdges(
                                   // edges (list of list of DRAROVEL_Point)
-                                  LorlaRel.RTL.DRAROVEL_List _edges,
+                                  LorlaRel.NDK.DRAROVEL_List _edges,
                                   // tolerance
                                   double _tolerance
                               )
@@ -2534,7 +2772,7 @@ namespace LorlaRel.NDK
             }
             
             public Object @new(
-            LorlaRel.NDK.DRAROVEL_Shape _source, LorlaRel.RTL.DRAROVEL_Bytes _ptr, bool _mapped, int _uid,
+            LorlaRel.NDK.DRAROVEL_Shape _source, LorlaRel.NDK.DRAROVEL_Bytes _ptr, bool _mapped, int _uid,
             LorlaRel.NDK.DRAROVEL_LayerVector _layer
             )
             {
@@ -2542,7 +2780,7 @@ namespace LorlaRel.NDK
             }
             
             public override Object @new(
-            LorlaRel.NDK.DRAROVEL_Shape _source, LorlaRel.RTL.DRAROVEL_Bytes _ptr, bool _mapped, int _uid,
+            LorlaRel.NDK.DRAROVEL_Shape _source, LorlaRel.NDK.DRAROVEL_Bytes _ptr, bool _mapped, int _uid,
             LorlaRel.NDK.DRAROVEL_LayerVector _layer, DRAROVEL_DimensionType _dim
             )
             {

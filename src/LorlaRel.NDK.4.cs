@@ -20,7 +20,6 @@ using System.Runtime.InteropServices;
 using ADODB;
 using ADOX;
 using DAO;
-using Epsg;
 namespace LorlaRel.NDK
 {
 	/// <summary>

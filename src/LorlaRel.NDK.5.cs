@@ -364,7 +364,7 @@ internal class T_arcLabel
           c.Pen.Color = clr;
           c.DrawText( Label,
              ref rd,
-             (int)DRAROVEL_TextFlags.gisTfCenter
+             (int)DRAROVEL_LabelAlignment.gisLabelAlignmentCenter
              , alfa
              , new Point( r.Left, r.Top )
              , true, true
@@ -372,7 +372,7 @@ internal class T_arcLabel
       } else
           c.DrawText( Label,
              ref rd,
-             (int)DRAROVEL_TextFlags.gisTfCenter
+             (int)DRAROVEL_LabelAlignment.gisLabelAlignmentCenter
              , alfa
              , new Point( r.Left, r.Top )
              , false, true

@@ -15,7 +15,7 @@ namespace LorlaRel.NDK
 		/// </summary>
 		private int pointCount( int count )
 		{
-			long remaining = LorlaRel.RTL.TStreamExtender.Size( dgnStream ) - dgnStream.Position;
+			long remaining = LorlaRel.RTL.TStreamExtender.Size( elementStream ) - elementStream.Position;
 
 			if( ( count < 0 ) || ( count > remaining ) )
 				throw new InvalidDataException( "Invalid DGN vertex count." );
@@ -50,23 +50,23 @@ namespace LorlaRel.NDK
 			DRAROVEL_Shape shape;
 			DRAROVEL_Point3D[] points = null;
 
-			dgnStream.Position = 0;
+			elementStream.Position = 0;
 			elementList = new ArrayList();
 			topo = new DRAROVEL_Topology();
 			poleOrder = 0;
 
 			try
 			{
-				while( dgnStream.Position < LorlaRel.RTL.TStreamExtender.Size( dgnStream ) )
+				while( elementStream.Position < LorlaRel.RTL.TStreamExtender.Size( elementStream ) )
 				{
 					// A non-zero poleOrder means a type 27 header came just before. The current
 					// shape is kept so the following type 21 poles are added to it.
 					if( poleOrder == 0 )
-						complexStack[0].currShape = null;
+						cursorDgn[0].currShape = null;
 
-					inComplex = false;
+					inComplexElement = false;
 
-					elementStart = dgnStream.Position;
+					elementStart = elementStream.Position;
 
 					self.readElementHeader();
 
@@ -93,50 +93,50 @@ namespace LorlaRel.NDK
 					switch( elementType )
 					{
 						case 3 :
-							line.A.X = self.readX();
-							line.A.Y = self.readY();
+							line.A.X = self.ReadCoordinateX();
+							line.A.Y = self.ReadCoordinateY();
 
 							if (is3D)
-								line.A.Z = self.readZ();
+								line.A.Z = self.ReadCoordinateZ();
 
-							line.B.X = self.readX();
-							line.B.Y = self.readY();
+							line.B.X = self.ReadCoordinateX();
+							line.B.Y = self.ReadCoordinateY();
 
 							if (is3D)
-								line.B.Z = self.readZ();
+								line.B.Z = self.ReadCoordinateZ();
 
 							// A zero-length line is stored as a point shape, not a two-vertex arc.
 							if (__Global.GisIsSamePoint3D(line.A, line.B))
-								self.createShape(DRAROVEL_ShapeType.gisShapeTypePoint);
+								self.doBuildShapeType(DRAROVEL_ShapeType.gisShapeTypePoint);
 							else
-								self.createShape(DRAROVEL_ShapeType.gisShapeTypeArc);
+								self.doBuildShapeType(DRAROVEL_ShapeType.gisShapeTypeArc);
 
 							self.addPoint(line.A);
 							self.addPoint(line.B);
-							self.finishShape();
-							self.mergeWithComplex(topo,
+							self.doUnlockShape();
+							self.mergeComplexShape(topo,
 															ref primary,
 															ref secondary
 														 );
 							self.finishElement();
 							break;
 							case 11 :
-							dgnStream.ReadBuffer(ref j, 4);
-							dgnStream.ReadBuffer(ref n, 4);
+							elementStream.ReadBuffer(ref j, 4);
+							elementStream.ReadBuffer(ref n, 4);
 							j = self.pointCount( j );
 
-							self.createShape(DRAROVEL_ShapeType.gisShapeTypeArc);
+							self.doBuildShapeType(DRAROVEL_ShapeType.gisShapeTypeArc);
 
 							LorlaRel.RTL.__Global.SetLength( ref points, j );
 
 							c = 0;
 							for( int rr = j - 1; c <= rr; c++ )
 							{
-								line.A.X = self.readX();
-								line.A.Y = self.readY();
+								line.A.X = self.ReadCoordinateX();
+								line.A.Y = self.ReadCoordinateY();
 
 								if (is3D)
-									line.A.Z = self.readZ();
+									line.A.Z = self.ReadCoordinateZ();
 								else
 									line.A.Z = 0;
 
@@ -144,7 +144,7 @@ namespace LorlaRel.NDK
 							}
 
 							// Fewer than 6 vertices are added as straight segments. Six or more go
-							// through addCurve.
+							// through addCurvePoints.
 							if (j < 6)
 							{
 								c = 0;
@@ -154,28 +154,28 @@ namespace LorlaRel.NDK
 								}
 							}
 							else
-								self.addCurve(points, j);
+								self.addCurvePoints(points, j);
 
-							self.finishShape();
-							self.mergeWithComplex(topo,
+							self.doUnlockShape();
+							self.mergeComplexShape(topo,
 															ref primary,
 															ref secondary
 														 );
 							self.finishElement();
 							break;
 							case 21 :
-							dgnStream.ReadBuffer(ref j, 4);
-							dgnStream.ReadBuffer(ref n, 4);
+							elementStream.ReadBuffer(ref j, 4);
+							elementStream.ReadBuffer(ref n, 4);
 							j = self.pointCount( j );
 							LorlaRel.RTL.__Global.SetLength( ref points,j );
 							c = 0;
 							for( int rr = j - 1; c <= rr; c++ )
 							{
-								line.A.X = self.readX();
-								line.A.Y = self.readY();
+								line.A.X = self.ReadCoordinateX();
+								line.A.Y = self.ReadCoordinateY();
 
 								if (is3D)
-									line.A.Z = self.readZ();
+									line.A.Z = self.ReadCoordinateZ();
 								else
 									line.A.Z = 0;
 
@@ -183,18 +183,18 @@ namespace LorlaRel.NDK
 							}
 
 							// Without a preceding type 27 header the order defaults to 4.
-							// addBSpline receives poles times order, so 10 poles give 40. The
+							// addSpline receives poles times order, so 10 poles give 40. The
 							// order is reset afterwards so the next spline does not inherit it.
 							if (poleOrder == 0)
 								poleOrder=4;
-							if (complexStack[0].currShape != null)
+							if (cursorDgn[0].currShape != null)
 							{
-								self.addBSpline( points, j * poleOrder );
-								self.finishShape();
+								self.addSpline( points, j * poleOrder );
+								self.doUnlockShape();
 							}
 							poleOrder = 0;
 
-							self.mergeWithComplex(topo,
+							self.mergeComplexShape(topo,
 															ref primary,
 															ref secondary
 														 );
@@ -202,31 +202,31 @@ namespace LorlaRel.NDK
 							break;
 							case 4 :
 							case 6 :
-							dgnStream.ReadBuffer(ref j, 4);
-							dgnStream.ReadBuffer(ref n, 4);
+							elementStream.ReadBuffer(ref j, 4);
+							elementStream.ReadBuffer(ref n, 4);
 							j = self.pointCount( j );
 
 							if (elementType == 6)
-								self.createShape(DRAROVEL_ShapeType.gisShapeTypePolygon);
+								self.doBuildShapeType(DRAROVEL_ShapeType.gisShapeTypePolygon);
 							else
-								self.createShape(DRAROVEL_ShapeType.gisShapeTypeArc);
+								self.doBuildShapeType(DRAROVEL_ShapeType.gisShapeTypeArc);
 
 							c = 0;
 							for( int rr = j - 1; c <= rr; c++ )
 							{
-								line.A.X = self.readX();
-								line.A.Y = self.readY();
+								line.A.X = self.ReadCoordinateX();
+								line.A.Y = self.ReadCoordinateY();
 
 								if (is3D)
-									line.A.Z = self.readZ();
+									line.A.Z = self.ReadCoordinateZ();
 								else
 									line.A.Z = 0;
 
 								self.addPoint(line.A);
 							}
 
-							self.finishShape();
-							self.mergeWithComplex(topo,
+							self.doUnlockShape();
+							self.mergeComplexShape(topo,
 															ref primary,
 															ref secondary
 														 );
@@ -235,44 +235,44 @@ namespace LorlaRel.NDK
 							case 5 :
 							if (elementLevel == 1)
 							{
-								dgnStream.ReadBuffer(ref n, 2);
-								dgnStream.ReadBuffer(colorTable, 768);
+								elementStream.ReadBuffer(ref n, 2);
+								elementStream.ReadBuffer(colorTable, 768);
 							}
 
 							// Jumps to the next element. Its length is elementWords 16-bit words
 							// plus 4 header bytes, so 10 words puts the next element 24 bytes
 							// after elementStart. Any bytes not read above are skipped this way.
-							dgnStream.Position = elementStart + 2 * elementWords + 4;
+							elementStream.Position = elementStart + 2 * elementWords + 4;
 							break;
 						case 15 :
-							leastSig.X = self.readValue() * unitScale;
-							leastSig.Y = self.readValue() * unitScale;
+							leastSig.X = self.getDoubleValue() * coordinateScale;
+							leastSig.Y = self.getDoubleValue() * coordinateScale;
 
 							if (is3D)
 							{
-								dgnStream.ReadBuffer(ref quaternion[0], 8);
-								dgnStream.ReadBuffer(ref quaternion[1], 8);
-								dgnStream.ReadBuffer(ref quaternion[2], 8);
-								dgnStream.ReadBuffer(ref quaternion[3], 8);
-								self.quaternionToRotation(false, ref rotation);
+								elementStream.ReadBuffer(ref quaternion[0], 8);
+								elementStream.ReadBuffer(ref quaternion[1], 8);
+								elementStream.ReadBuffer(ref quaternion[2], 8);
+								elementStream.ReadBuffer(ref quaternion[3], 8);
+								self.GetQuaternionAngle(false, ref rotation);
 							}
 							else
-								dgnStream.ReadBuffer(ref rotation, 8);
+								elementStream.ReadBuffer(ref rotation, 8);
 
-							startPoint.X = self.readX();
-							startPoint.Y = self.readY();
+							startPoint.X = self.ReadCoordinateX();
+							startPoint.Y = self.ReadCoordinateY();
 
 							if (is3D)
-								startPoint.Z = self.readZ();
+								startPoint.Z = self.ReadCoordinateZ();
 							else
 								startPoint.Z = 0;
 
-							self.createShape(DRAROVEL_ShapeType.gisShapeTypeArc);
+							self.doBuildShapeType(DRAROVEL_ShapeType.gisShapeTypeArc);
 
 							// Type 15 is always a full ellipse, from 0 to 2π.
-							self.addArc(startPoint, leastSig, rotation, 0, 2 * Math.PI);
-							self.finishShape();
-							self.mergeWithComplex(topo,
+							self.addArcPoints(startPoint, leastSig, rotation, 0, 2 * Math.PI);
+							self.doUnlockShape();
+							self.mergeComplexShape(topo,
 															ref primary,
 															ref secondary
 														 );
@@ -280,82 +280,82 @@ namespace LorlaRel.NDK
 
 							break;
 						case 16 :
-							dgnStream.ReadBuffer(ref startAngle, 8);
-							dgnStream.ReadBuffer(ref sweepAngle, 8);
-							leastSig.X = self.readValue() * unitScale;
-							leastSig.Y = self.readValue() * unitScale;
+							elementStream.ReadBuffer(ref startAngle, 8);
+							elementStream.ReadBuffer(ref sweepAngle, 8);
+							leastSig.X = self.getDoubleValue() * coordinateScale;
+							leastSig.Y = self.getDoubleValue() * coordinateScale;
 
 							if (is3D)
 							{
-								dgnStream.ReadBuffer(ref quaternion[0], 8);
-								dgnStream.ReadBuffer(ref quaternion[1], 8);
-								dgnStream.ReadBuffer(ref quaternion[2], 8);
-								dgnStream.ReadBuffer(ref quaternion[3], 8);
-								self.quaternionToRotation(false, ref rotation);
+								elementStream.ReadBuffer(ref quaternion[0], 8);
+								elementStream.ReadBuffer(ref quaternion[1], 8);
+								elementStream.ReadBuffer(ref quaternion[2], 8);
+								elementStream.ReadBuffer(ref quaternion[3], 8);
+								self.GetQuaternionAngle(false, ref rotation);
 							}
 							else
-								dgnStream.ReadBuffer(ref rotation, 8);
+								elementStream.ReadBuffer(ref rotation, 8);
 
-							startPoint.X = self.readX();
-							startPoint.Y = self.readY();
+							startPoint.X = self.ReadCoordinateX();
+							startPoint.Y = self.ReadCoordinateY();
 
 							if (is3D)
-								startPoint.Z = self.readZ();
+								startPoint.Z = self.ReadCoordinateZ();
 							else
 								startPoint.Z = 0;
 
-							self.createShape(DRAROVEL_ShapeType.gisShapeTypeArc);
+							self.doBuildShapeType(DRAROVEL_ShapeType.gisShapeTypeArc);
 
 							// The end angle is start plus sweep, so 0.5 and 1.0 give an arc from
 							// 0.5 to 1.5.
-							self.addArc(startPoint,
+							self.addArcPoints(startPoint,
 												leastSig,
 												rotation,
 												startAngle,
 												startAngle + sweepAngle
 											);
-							self.finishShape();
-							self.mergeWithComplex(topo,
+							self.doUnlockShape();
+							self.mergeComplexShape(topo,
 															ref primary,
 															ref secondary
 														 );
 							self.finishElement();
 							break;
 						case 2 :
-							dgnStream.ReadBuffer(ref cellLength, 4);
-							dgnStream.ReadBuffer(ref n, 2);
-							dgnStream.ReadBuffer(ref n, 2);
+							elementStream.ReadBuffer(ref cellLength, 4);
+							elementStream.ReadBuffer(ref n, 2);
+							elementStream.ReadBuffer(ref n, 2);
 
-							inComplex = true;
+							inComplexElement = true;
 
-							line.A.X = self.readX();
-							line.A.Y = self.readY();
+							line.A.X = self.ReadCoordinateX();
+							line.A.Y = self.ReadCoordinateY();
 
 							if (is3D)
-								line.A.Z = self.readZ();
+								line.A.Z = self.ReadCoordinateZ();
 							else
 								line.A.Z = 0;
 
-							line.B.X = self.readX();
-							line.B.Y = self.readY();
+							line.B.X = self.ReadCoordinateX();
+							line.B.Y = self.ReadCoordinateY();
 
 							if (is3D)
-								line.B.Z = self.readZ();
+								line.B.Z = self.ReadCoordinateZ();
 							else
 								line.B.Z = 0;
 
 							// Skips the block between the two corner points and the origin: 72
 							// bytes in 3D, 32 in 2D. The origin is then read into startPoint.
 							if (is3D)
-                                dgnStream.Position = dgnStream.Position + 72;
+                                elementStream.Position = elementStream.Position + 72;
 							else
-                                dgnStream.Position = dgnStream.Position + 32;
+                                elementStream.Position = elementStream.Position + 32;
 
-							startPoint.X = self.readX();
-							startPoint.Y = self.readY();
+							startPoint.X = self.ReadCoordinateX();
+							startPoint.Y = self.ReadCoordinateY();
 
 							if (is3D)
-								startPoint.Z = self.readZ();
+								startPoint.Z = self.ReadCoordinateZ();
 							else
 								startPoint.Z = 0;
 
@@ -363,35 +363,35 @@ namespace LorlaRel.NDK
 
 							break;
 						case 17 :
-							dgnStream.ReadBuffer(ref n, 4);
-							dgnStream.ReadBuffer(ref textFont, 2);
-							dgnStream.ReadBuffer(ref gUINT16, 2);
-                            dgnStream.Position = dgnStream.Position + 32;
+							elementStream.ReadBuffer(ref n, 4);
+							elementStream.ReadBuffer(ref fontIndex, 2);
+							elementStream.ReadBuffer(ref gUINT16, 2);
+                            elementStream.Position = elementStream.Position + 32;
 
 							if (is3D)
 							{
-								dgnStream.ReadBuffer(ref quaternion[0], 8);
-								dgnStream.ReadBuffer(ref quaternion[1], 8);
-								dgnStream.ReadBuffer(ref quaternion[2], 8);
-								dgnStream.ReadBuffer(ref quaternion[3], 8);
-								self.quaternionToRotation(false, ref rotation);
+								elementStream.ReadBuffer(ref quaternion[0], 8);
+								elementStream.ReadBuffer(ref quaternion[1], 8);
+								elementStream.ReadBuffer(ref quaternion[2], 8);
+								elementStream.ReadBuffer(ref quaternion[3], 8);
+								self.GetQuaternionAngle(false, ref rotation);
 							}
 							else
-								dgnStream.ReadBuffer(ref rotation, 8);
+								elementStream.ReadBuffer(ref rotation, 8);
 
-							line.A.X = self.readX();
-							line.A.Y = self.readY();
+							line.A.X = self.ReadCoordinateX();
+							line.A.Y = self.ReadCoordinateY();
 
 							if (is3D)
-								line.A.Z = self.readZ();
+								line.A.Z = self.ReadCoordinateZ();
 							else
 								line.A.Z = 0;
 
-							dgnStream.ReadBuffer(ref pTmpi, 2);
+							elementStream.ReadBuffer(ref pTmpi, 2);
 							if (gUINT16 > 0)
 							{
 								LorlaRel.RTL.__Global.SetLength(ref bytes, (int)gUINT16);
-								dgnStream.Read(bytes, (int)gUINT16);
+								elementStream.Read(bytes, (int)gUINT16);
 							}
 
 							isUnicode = false;
@@ -438,7 +438,7 @@ namespace LorlaRel.NDK
 								}
 							}
 
-							self.createShape(DRAROVEL_ShapeType.gisShapeTypePoint);
+							self.doBuildShapeType(DRAROVEL_ShapeType.gisShapeTypePoint);
 
 							self.addPoint(line.A);
 
@@ -446,19 +446,19 @@ namespace LorlaRel.NDK
 							// the element carried text.
 							if (gUINT16 != 0)
 							{
-								shape = complexStack[0].currShape;
+								shape = cursorDgn[0].currShape;
 
 								// When the element colour matches 16, the font is forced to black.
 								// Otherwise the font takes the label colour set just before it.
-								if( self.colorMatches( (int)elementColor, 16 ) )
+								if( self.IsNearBackground( (int)elementColor, 16 ) )
 								{
-									shape.Params.Labels.Color = self.colorFromIndex( (int)elementColor );
+									shape.Params.Labels.Color = self.GetPaletteColor( (int)elementColor );
 									shape.Params.Labels.FontColor = Color.Black;
 								}
 								else
 								{
-									shape.Params.Labels.Color = self.colorFromIndex( (int)elementColor );
-									shape.Params.Labels.FontColor = complexStack[0].currShape.Params.Labels.Color;
+									shape.Params.Labels.Color = self.GetPaletteColor( (int)elementColor );
+									shape.Params.Labels.FontColor = cursorDgn[0].currShape.Params.Labels.Color;
 								}
 
 								// Override labels params
@@ -468,76 +468,76 @@ namespace LorlaRel.NDK
 								shape.SetField( "Rotation", -rotation );
 							}
 
-							self.finishShape();
+							self.doUnlockShape();
 							self.finishElement();
 							break;
 
 						case 96 :
-                            dgnStream.ReadBuffer(ref gUINT32, 4);
-                            dgnStream.Position = dgnStream.Position + 28;
+                            elementStream.ReadBuffer(ref gUINT32, 4);
+                            elementStream.Position = elementStream.Position + 28;
 
 							self.finishElement();
 							break;
 						case 95 :
 							if (elementLevel == 1 )
 							{
-								if( levels != null )
-									j = levels.Length;
+								if( levelTable != null )
+									j = levelTable.Length;
 								else
 									j = 0;
 								// The array grows by one entry for each level element read on
 								// level 1.
-								LorlaRel.RTL.__Global.SetLength( ref levels, j + 1 );
+								LorlaRel.RTL.__Global.SetLength( ref levelTable, j + 1 );
 
-								dgnStream.ReadBuffer(ref levels[j].levelId, 4);
-								dgnStream.ReadBuffer(ref levels[j].parentId, 4);
-								dgnStream.ReadBuffer(ref levels[j].version, 2);
-								dgnStream.ReadBuffer(ref levels[j].flags, 2);
-								dgnStream.ReadBuffer(ref levels[j].externalId, 4);
-								dgnStream.ReadBuffer(ref levels[j].levelStyle, 4);
-								dgnStream.ReadBuffer(ref levels[j].levelWeight, 4);
-								dgnStream.ReadBuffer(ref levels[j].levelColor, 4);
-								dgnStream.ReadBuffer(ref levels[j].levelFillColor, 4);
-								dgnStream.ReadBuffer(ref levels[j].elmStyle, 4);
-								dgnStream.ReadBuffer(ref levels[j].elmWeight, 4);
-								dgnStream.ReadBuffer(ref levels[j].elmColor, 4);
-								dgnStream.ReadBuffer(ref levels[j].elmFillColor, 4);
-                                dgnStream.Position = dgnStream.Position + 24;
+								elementStream.ReadBuffer(ref levelTable[j].levelId, 4);
+								elementStream.ReadBuffer(ref levelTable[j].parentId, 4);
+								elementStream.ReadBuffer(ref levelTable[j].version, 2);
+								elementStream.ReadBuffer(ref levelTable[j].flags, 2);
+								elementStream.ReadBuffer(ref levelTable[j].externalId, 4);
+								elementStream.ReadBuffer(ref levelTable[j].levelStyle, 4);
+								elementStream.ReadBuffer(ref levelTable[j].levelWeight, 4);
+								elementStream.ReadBuffer(ref levelTable[j].levelColor, 4);
+								elementStream.ReadBuffer(ref levelTable[j].levelFillColor, 4);
+								elementStream.ReadBuffer(ref levelTable[j].elmStyle, 4);
+								elementStream.ReadBuffer(ref levelTable[j].elmWeight, 4);
+								elementStream.ReadBuffer(ref levelTable[j].elmColor, 4);
+								elementStream.ReadBuffer(ref levelTable[j].elmFillColor, 4);
+                                elementStream.Position = elementStream.Position + 24;
 								// A level counts as hidden when flag bit 0x20 is clear.
-								levels[j].flagIsHidden = ((levels[j].flags & 0x20) == 0);
+								levelTable[j].flagIsHidden = ((levelTable[j].flags & 0x20) == 0);
 							}
 
-							dgnStream.Position = elementStart + 2 * elementWords + 4;
+							elementStream.Position = elementStart + 2 * elementWords + 4;
 							break;
 						case 12 :
 							// A complex header starts a new group: the collected element list and
 							// the label colour are reset. Type 12 groups as an open line, type 14
 							// as a polygon.
-							dgnStream.ReadBuffer(ref complexLength, 4);
-							dgnStream.ReadBuffer(ref j, 4);
+							elementStream.ReadBuffer(ref complexLength, 4);
+							elementStream.ReadBuffer(ref j, 4);
 
 							elementList.Clear();
 							complexLabelColor = Color.Black;
-							complexColor = self.colorFromIndex( (int)elementColor );
+							complexColor = self.GetPaletteColor( (int)elementColor );
 							complexShapeType = DRAROVEL_ShapeType.gisShapeTypeArc;
 							self.finishElement();
 
 							break;
 						case 14 :
-							dgnStream.ReadBuffer(ref complexLength, 4);
-							dgnStream.ReadBuffer(ref j, 4);
+							elementStream.ReadBuffer(ref complexLength, 4);
+							elementStream.ReadBuffer(ref j, 4);
 
 							elementList.Clear();
 							complexLabelColor = Color.Black;
-							complexColor = self.colorFromIndex( (int)elementColor );
+							complexColor = self.GetPaletteColor( (int)elementColor );
 							complexShapeType = DRAROVEL_ShapeType.gisShapeTypePolygon;
 							self.finishElement();
 							break;
 						case 27 :
-							dgnStream.ReadBuffer(ref j, 4);
-							dgnStream.ReadBuffer(ref n, 4);
-							dgnStream.ReadBuffer(ref poleOrder, 4);
-							dgnStream.ReadBuffer(ref e, 4);
+							elementStream.ReadBuffer(ref j, 4);
+							elementStream.ReadBuffer(ref n, 4);
+							elementStream.ReadBuffer(ref poleOrder, 4);
+							elementStream.ReadBuffer(ref e, 4);
 
 							// Only the bits in 0x1E0000 are kept. If any of them is set, the order
 							// read above is raised by 2.
@@ -546,26 +546,26 @@ namespace LorlaRel.NDK
 							if (n > 0)
 								poleOrder+=2;
 
-							self.createShape(DRAROVEL_ShapeType.gisShapeTypeArc);
+							self.doBuildShapeType(DRAROVEL_ShapeType.gisShapeTypeArc);
 							self.finishElement();
 							break;
 
 						default:
-							dgnStream.Position = elementStart + 2 * elementWords + 4;
+							elementStream.Position = elementStart + 2 * elementWords + 4;
 							break;
 					}
 
 					// While a current shape exists, every element stamps its level, colour, number
 					// and kind onto it. This includes the shape held across a complex group, so
 					// later elements overwrite these fields. DGNNumber is one-based.
-					if( complexStack[0].currShape != null )
+					if( cursorDgn[0].currShape != null )
 					{
-						shape = complexStack[0].currShape;
+						shape = cursorDgn[0].currShape;
 
 						shape.SetField( "SectionId", elementLevel );
 						shape.SetField( "LevelId", elementColor );
 						shape.SetField( "DGNNumber", elementNumber+1 );
-						shape.SetField( "DGNType", elementKind );
+						shape.SetField( "DGNType", elementType );
 					}
 				}
 			}

@@ -11,12 +11,6 @@ using System.Xml.XPath;
 using System.Reflection.Emit;
 using System.Runtime.InteropServices.ComTypes;
 
-#if LorlaRel_NDK_WPF
-#else
-using PdfSharp.Drawing;
-using PdfSharp.Pdf;
-using PdfSharp.Pdf.Advanced;
-#endif
 
 namespace LorlaRel.NDK
 {

@@ -684,7 +684,7 @@ namespace LorlaRel.NDK
 	            newVertex.WorkPoint2          = sourceVertex.WorkPoint2;
 	            newVertex.WorkPoint3           = sourceVertex.WorkPoint3;
 	            newVertex.IsCrossVertex        = true;
-	            MoveCrossVerticesInOrder(sourceVertex, newVertex);
+	            linkCommonVertices(sourceVertex, newVertex);
 	        }
 
 	        /// <summary>
@@ -866,7 +866,7 @@ namespace LorlaRel.NDK
 	            newVertex.WorkPoint2          = sourceVertex.WorkPoint2;
 	            newVertex.WorkPoint3           = sourceVertex.WorkPoint3;
 	            newVertex.IsCrossVertex        = true;
-	            MoveCrossVerticesInOrder(sourceVertex, newVertex);
+	            linkCommonVertices(sourceVertex, newVertex);
 	        }
 
 	        /// <summary>

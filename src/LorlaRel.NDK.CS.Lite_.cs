@@ -1,10 +1,4 @@
 using LorlaRel.NDK;
-using LorlaRel.NDK.CSV;
-using LorlaRel.NDK.Converters;
-using LorlaRel.NDK.Providers.Postgres;
-using LorlaRel.NDK.Providers.Postgres.PostGIS;
-using LorlaRel.NDK.Providers.WFS;
-using _global;
 
 namespace LorlaRel.NDK
 {

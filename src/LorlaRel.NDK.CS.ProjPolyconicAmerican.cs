@@ -39,7 +39,7 @@ namespace LorlaRel.NDK
                 Q_en = utEnfn(P_es);
                 // Q_ml0 is the meridian distance from the equator to the latitude of origin;
                 // northings are measured from it.
-                Q_ml0 = utMlfn(P_phi0, __Global.Sin(P_phi0), __Global.Cos(P_phi0), Q_en);
+                Q_ml0 = utMlfn(P_phi0, LorlaRel.RTL.__Global.Sin(P_phi0), LorlaRel.RTL.__Global.Cos(P_phi0), Q_en);
             }
             else
                 Q_ml0 = -P_phi0;
@@ -105,28 +105,28 @@ namespace LorlaRel.NDK
             double xresult  = 0 ;
             double yresult  = 0 ;
 
-            double lam  ;
-            double phi  ;
-            projectPre(_coords, out lam, out phi);
+            double lam = 0;
+            double phi = 0;
+            projectPre(_coords, ref lam, ref phi);
 
             if (P_es != 0.0)
             {
                 // At the equator sinphi is zero and the division below would blow up, so points
                 // within 1e-10 rad of it take the straight-line branch.
-                if (__Global.Abs(phi) > 1e-10)
+                if (LorlaRel.RTL.__Global.Abs(phi) > 1e-10)
                 {
-                    __Global.SinCos(phi, out sinphi, out cosphi);
+                    LorlaRel.RTL.__Global.SinCos(phi, ref sinphi, ref cosphi);
                     // Near a pole cosphi tends to zero; al is then forced to zero rather than
                     // divided through.
-                    if (__Global.Abs(cosphi) > 1e-10)
+                    if (LorlaRel.RTL.__Global.Abs(cosphi) > 1e-10)
                         al = utMsfn(sinphi, cosphi, P_es) / sinphi;
                     else
                         al = 0.0;
                     // The longitude is scaled by sin(phi) before the sine and cosine, and that
                     // product is reused in both.
                     lam = lam * sinphi;
-                    xresult = al * __Global.Sin(lam);
-                    yresult = utMlfn(phi, sinphi, cosphi, Q_en) - Q_ml0 + al * (1.0 - __Global.Cos(lam));
+                    xresult = al * LorlaRel.RTL.__Global.Sin(lam);
+                    yresult = utMlfn(phi, sinphi, cosphi, Q_en) - Q_ml0 + al * (1.0 - LorlaRel.RTL.__Global.Cos(lam));
                 }
                 else
                 {
@@ -138,14 +138,14 @@ namespace LorlaRel.NDK
             }
             else
             {
-                if (__Global.Abs(phi) > 1e-10)
+                if (LorlaRel.RTL.__Global.Abs(phi) > 1e-10)
                 {
                     // Cotangent of latitude is the radius of the parallel's cone; phi is known to
                     // be non-zero here.
-                    double cot = 1.0 / __Global.Tan(phi);
-                    double l = lam * __Global.Sin(phi);
-                    xresult = __Global.Sin(l) * cot;
-                    yresult = phi - P_phi0 + cot * (1.0 - __Global.Cos(l));
+                    double cot = 1.0 / LorlaRel.RTL.__Global.Tan(phi);
+                    double l = lam * LorlaRel.RTL.__Global.Sin(phi);
+                    xresult = LorlaRel.RTL.__Global.Sin(l) * cot;
+                    yresult = phi - P_phi0 + cot * (1.0 - LorlaRel.RTL.__Global.Cos(l));
                 }
                 else
                 {
@@ -173,14 +173,14 @@ namespace LorlaRel.NDK
 
             // The sign of the offset differs by branch: the ellipsoid one adds Q_ml0, the sphere
             // one adds P_phi0.
-            unprojectPre(_coords, out xresult, out yresult);
+            unprojectPre(_coords, ref xresult, ref yresult);
 
             if (P_es != 0.0)
             {
                 yresult  = yresult + Q_ml0;
                 // An adjusted northing of zero means the equator, where the inverse is a direct
                 // copy of x.
-                if (__Global.Abs(yresult) <= 1e-10)
+                if (LorlaRel.RTL.__Global.Abs(yresult) <= 1e-10)
                 {
                     lam = xresult;
                     lat = 0.0;
@@ -195,18 +195,18 @@ namespace LorlaRel.NDK
                     while (i > 0)
                     {
                         i--;
-                        __Global.SinCos(lat, out sinphi, out cosphi);
+                        LorlaRel.RTL.__Global.SinCos(lat, ref sinphi, ref cosphi);
                         r = sinphi * cosphi;
                         // A zero cosine would divide by zero in c; that is reported as error 100
                         // with a zero result.
-                        if (__Global.Abs(cosphi) < 1e-12)
+                        if (LorlaRel.RTL.__Global.Abs(cosphi) < 1e-12)
                         {
                             FError = 100;
                             unprojectPost(ref _coords, 0, 0);
                             return;
                         }
 
-                        sp = __Global.Sqrt(1 - P_es * sinphi * sinphi);
+                        sp = LorlaRel.RTL.__Global.Sqrt(1 - P_es * sinphi * sinphi);
                         c = sinphi * sp / cosphi;
                         phiy = utMlfn(lat, sinphi, cosphi, Q_en);
                         mlb = phiy * phiy + x;
@@ -216,7 +216,7 @@ namespace LorlaRel.NDK
                         di = (phiy + phiy + c * mlb - 2.0 * yresult * (c * phiy + 1.0)) /
                             (P_es * r * (mlb - 2.0 * yresult * phiy) / c + 2.0 * (yresult - phiy) * (c * sp - 1.0 / r) - sp - sp);
                         lat = lat + di;
-                        if (__Global.Abs(di) <= 1e-12)
+                        if (LorlaRel.RTL.__Global.Abs(di) <= 1e-12)
                             break;
                     }
 
@@ -229,17 +229,17 @@ namespace LorlaRel.NDK
                         return;
                     }
 
-                    cp = __Global.Sin(lat);
+                    cp = LorlaRel.RTL.__Global.Sin(lat);
                     // Longitude comes from the recovered latitude; the division by sin(lat) undoes
                     // the scaling of the forward pass.
-                    lam = __Global.ArcSin(xresult * __Global.Tan(lat) *
-                            __Global.Sqrt(1.0 - P_es * cp * cp)) / __Global.Sin(lat);
+                    lam = LorlaRel.RTL.__Global.ArcSin(xresult * LorlaRel.RTL.__Global.Tan(lat) *
+                            LorlaRel.RTL.__Global.Sqrt(1.0 - P_es * cp * cp)) / LorlaRel.RTL.__Global.Sin(lat);
                 }
             }
             else
             {
                 yresult = P_phi0 + yresult;
-                if (__Global.Abs(yresult) <= 1e-10)
+                if (LorlaRel.RTL.__Global.Abs(yresult) <= 1e-10)
                 {
                     lam = xresult;
                     lat = 0.0;
@@ -254,11 +254,11 @@ namespace LorlaRel.NDK
                     while (i > 0)
                     {
                         i--;
-                        double tp = __Global.Tan(lat);
+                        double tp = LorlaRel.RTL.__Global.Tan(lat);
                         di = (yresult * (lat * tp + 1.0) - lat - .5 * (lat * lat + c) * tp) /
                             ((lat - yresult) / tp - 1.0);
                         lat -= di;
-                        if (__Global.Abs(di) < 1e-10)
+                        if (LorlaRel.RTL.__Global.Abs(di) < 1e-10)
                             break;
                     }
 
@@ -269,7 +269,7 @@ namespace LorlaRel.NDK
                         return;
                     }
 
-                    lam = __Global.ArcSin(xresult * __Global.Tan(lat)) / __Global.Sin(lat);
+                    lam = LorlaRel.RTL.__Global.ArcSin(xresult * LorlaRel.RTL.__Global.Tan(lat)) / LorlaRel.RTL.__Global.Sin(lat);
                 }
             }
 

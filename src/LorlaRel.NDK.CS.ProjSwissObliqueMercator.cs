@@ -33,20 +33,20 @@ namespace LorlaRel.NDK
 
             Q_hlf_e  = 0.5 * P_e;
 
-            double cp = __Global.Cos(P_phi0);
+            double cp = LorlaRel.RTL.__Global.Cos(P_phi0);
             cp *= cp;
             // Q_c is the exponent mapping ellipsoid to sphere: sqrt(1 + e²cos⁴φ0/(1-e²)).
-            Q_c    = __Global.Sqrt(1 + P_es * cp * cp * P_rone_es);
-            double sp = __Global.Sin(P_phi0);
+            Q_c    = LorlaRel.RTL.__Global.Sqrt(1 + P_es * cp * cp * P_rone_es);
+            double sp = LorlaRel.RTL.__Global.Sin(P_phi0);
             Q_sinp0 = sp / Q_c;
             // phi is the centre latitude on the conformal sphere.
             double phi = utAasin(Q_sinp0);
-            Q_cosp0 = __Global.Cos(phi);
+            Q_cosp0 = LorlaRel.RTL.__Global.Cos(phi);
             sp = P_e * sp;
             // Q_K makes the centre latitude map onto phi on the sphere.
-            Q_K = __Global.Ln(__Global.Tan(__Global.PIFOUR + 0.5 * phi)) - Q_c * (__Global.Ln(__Global.Tan(__Global.PIFOUR + 0.5 * P_phi0)) - Q_hlf_e * __Global.Ln((1 + sp) / (1 - sp)));
+            Q_K = LorlaRel.RTL.__Global.Ln(LorlaRel.RTL.__Global.Tan(__Global.PIFOUR + 0.5 * phi)) - Q_c * (LorlaRel.RTL.__Global.Ln(LorlaRel.RTL.__Global.Tan(__Global.PIFOUR + 0.5 * P_phi0)) - Q_hlf_e * LorlaRel.RTL.__Global.Ln((1 + sp) / (1 - sp)));
             // Q_kR is the sphere radius times the scale; sp already holds e·sin φ0 here.
-            Q_kR      = P_k0 * __Global.Sqrt(P_one_es) / (1.0 - sp * sp);
+            Q_kR      = P_k0 * LorlaRel.RTL.__Global.Sqrt(P_one_es) / (1.0 - sp * sp);
 
             setValidity(FParameters.LongitudeOfCenter  ,
                         0.785223630472249, FParameters.LatitudeOfCenter,
@@ -84,8 +84,8 @@ namespace LorlaRel.NDK
 
             // Defaults are the Bern centre with a 600000/200000 offset; datumChanged is rerun so
             // they take effect.
-            FParameters.LongitudeOfCenter = __Global.DegToRad(7.43953750);
-            FParameters.LatitudeOfCenter  = __Global.DegToRad(46.952191667);
+            FParameters.LongitudeOfCenter = LorlaRel.RTL.__Global.DegToRad(7.43953750);
+            FParameters.LatitudeOfCenter  = LorlaRel.RTL.__Global.DegToRad(46.952191667);
             FParameters.FalseEasting      = 600000.0;
             FParameters.FalseNorthing     = 200000.0;
             FParameters.ScaleFactor       = 1.0;
@@ -109,19 +109,19 @@ namespace LorlaRel.NDK
             double phi, lam, sil, b, s, cb, xresult, yresult;
             double phiresult = 0;
             double lamresult = 0;
-            projectPre(_coords, out lamresult, out phiresult);
+            projectPre(_coords, ref lamresult, ref phiresult);
 
-            sil = P_e * __Global.Sin(phiresult);
+            sil = P_e * LorlaRel.RTL.__Global.Sin(phiresult);
             // Conformal latitude on the sphere, using the same isometric-latitude form as Q_K.
-            phi = 2 * __Global.ArcTan(__Global.Exp(Q_c * (__Global.Ln(__Global.Tan(__Global.PIFOUR + 0.5 * phiresult)) - Q_hlf_e * __Global.Ln((1 + sil) / (1 - sil))) + Q_K)) - __Global.PIHALF;
+            phi = 2 * LorlaRel.RTL.__Global.ArcTan(LorlaRel.RTL.__Global.Exp(Q_c * (LorlaRel.RTL.__Global.Ln(LorlaRel.RTL.__Global.Tan(__Global.PIFOUR + 0.5 * phiresult)) - Q_hlf_e * LorlaRel.RTL.__Global.Ln((1 + sil) / (1 - sil))) + Q_K)) - __Global.PIHALF;
             lam = Q_c * lamresult;
-            cb = __Global.Cos(phi);
+            cb = LorlaRel.RTL.__Global.Cos(phi);
             // Rotates the sphere so the centre sits on the equator; b is the oblique latitude and
             // s the oblique longitude.
-            b = utAasin(Q_cosp0 * __Global.Sin(phi) - Q_sinp0 * cb * __Global.Cos(lam));
-            s = utAasin(cb * __Global.Sin(lam) / __Global.Cos(b));
+            b = utAasin(Q_cosp0 * LorlaRel.RTL.__Global.Sin(phi) - Q_sinp0 * cb * LorlaRel.RTL.__Global.Cos(lam));
+            s = utAasin(cb * LorlaRel.RTL.__Global.Sin(lam) / LorlaRel.RTL.__Global.Cos(b));
             xresult = Q_kR * s;
-            yresult = Q_kR * __Global.Ln(__Global.Tan(__Global.PIFOUR + 0.5 * b));
+            yresult = Q_kR * LorlaRel.RTL.__Global.Ln(LorlaRel.RTL.__Global.Tan(__Global.PIFOUR + 0.5 * b));
             projectPost(ref _coords, xresult, yresult);
         }
         #endregion Project3D_Ref
@@ -137,24 +137,24 @@ namespace LorlaRel.NDK
             double lam = 0;
             double phi = 0;
 
-            unprojectPre(_coords, out lam, out phi);
+            unprojectPre(_coords, ref lam, ref phi);
             // The inverse of the Mercator northing gives the oblique latitude.
-            c    = 2 * (__Global.ArcTan(__Global.Exp(phi / Q_kR)) - __Global.PIFOUR);
+            c    = 2 * (LorlaRel.RTL.__Global.ArcTan(LorlaRel.RTL.__Global.Exp(phi / Q_kR)) - __Global.PIFOUR);
             sc   = lam / Q_kR;
-            cc   = __Global.Cos(c);
-            phiresult = utAasin(Q_cosp0 * __Global.Sin(c) + Q_sinp0 * cc * __Global.Cos(sc));
-            lamresult = utAasin(cc * __Global.Sin(sc) / __Global.Cos(phiresult));
-            fphi = (Q_K - __Global.Ln(__Global.Tan(__Global.PIFOUR + 0.5 * phiresult))) / Q_c;
+            cc   = LorlaRel.RTL.__Global.Cos(c);
+            phiresult = utAasin(Q_cosp0 * LorlaRel.RTL.__Global.Sin(c) + Q_sinp0 * cc * LorlaRel.RTL.__Global.Cos(sc));
+            lamresult = utAasin(cc * LorlaRel.RTL.__Global.Sin(sc) / LorlaRel.RTL.__Global.Cos(phiresult));
+            fphi = (Q_K - LorlaRel.RTL.__Global.Ln(LorlaRel.RTL.__Global.Tan(__Global.PIFOUR + 0.5 * phiresult))) / Q_c;
             i    = 6;
             // At most six fixed-point steps from sphere latitude back to ellipsoid latitude; not
             // reaching 1e-10 sets error 100.
             while (i > 0)
             {
                 --i;
-                double sil = P_e * __Global.Sin(phiresult);
-                dphi = (fphi + __Global.Ln(__Global.Tan(__Global.PIFOUR + 0.5 * phiresult)) - Q_hlf_e * __Global.Ln((1 + sil) / (1 - sil))) * (1 - sil * sil) * __Global.Cos(phiresult) * P_rone_es;
+                double sil = P_e * LorlaRel.RTL.__Global.Sin(phiresult);
+                dphi = (fphi + LorlaRel.RTL.__Global.Ln(LorlaRel.RTL.__Global.Tan(__Global.PIFOUR + 0.5 * phiresult)) - Q_hlf_e * LorlaRel.RTL.__Global.Ln((1 + sil) / (1 - sil))) * (1 - sil * sil) * LorlaRel.RTL.__Global.Cos(phiresult) * P_rone_es;
                 phiresult = phiresult - dphi;
-                if (__Global.Abs(dphi) < 1e-10)
+                if (LorlaRel.RTL.__Global.Abs(dphi) < 1e-10)
                     break;
             }
 

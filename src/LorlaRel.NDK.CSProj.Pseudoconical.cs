@@ -120,6 +120,25 @@ namespace LorlaRel.NDK {
 			//=========================================================================
 			// DRAROVEL_CSProjKrovak
 			//=========================================================================
+			public DRAROVEL_CSProjKrovak(int _epsg, string _wkt) : base(_epsg, _wkt) {
+				FSubtype       = DRAROVEL_CSProjType.gisProjectionTypeConic ;
+				FParametersSet = DRAROVEL_CSProjParameter.gppFalseEasting |
+								 DRAROVEL_CSProjParameter.gppFalseNorthing |
+								 DRAROVEL_CSProjParameter.gppScaleFactor |
+								 DRAROVEL_CSProjParameter.gppLongitudeOfCenter |
+								 DRAROVEL_CSProjParameter.gppLatitudeOfCenter |
+								 DRAROVEL_CSProjParameter.gppAzimuth |
+								 DRAROVEL_CSProjParameter.gppPseudoStandardParallel_1 |
+								 DRAROVEL_CSProjParameter.gppXScale |
+								 DRAROVEL_CSProjParameter.gppYScale |
+								 DRAROVEL_CSProjParameter.gppXYPlaneRotation ;
+				FIsRevertible  = true ;
+				FIsEllipsoid   = true ;
+				FIsSpheroid    = true ;
+				FDescription   = "" ;
+				datumChanged() ;
+			}
+
 			/// <inheritdoc/>
 			public override DRAROVEL_CSProjAbstract CreateCopy() {
 				var result = new DRAROVEL_CSProjKrovak(EPSG, WKT);

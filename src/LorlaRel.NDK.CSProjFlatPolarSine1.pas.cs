@@ -92,7 +92,6 @@ namespace LorlaRel.NDK
                 }
             }
 
-            [Obfuscation(Exclude = true)]
             static MetaClass()
             {
             }

@@ -93,7 +93,6 @@ namespace LorlaRel.NDK
                 }
             }
 
-            [Obfuscation(Exclude = true)]
             static MetaClass()
             {
             }

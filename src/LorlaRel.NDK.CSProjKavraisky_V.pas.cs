@@ -180,7 +180,6 @@ namespace LorlaRel.NDK
                 }
             }
 
-            [Obfuscation(Exclude = true)]
             static MetaClass()
             {
             }

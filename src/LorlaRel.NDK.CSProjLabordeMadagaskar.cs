@@ -43,38 +43,38 @@ namespace LorlaRel.NDK
 				// The azimuth is in radians. The constructor stores 18.9 degrees through DegToRad.
 				double  rot = FParameters.Azimuth;
 			    Q_rot      = 1 ;
-				double  texc = __Global.Sin (P_phi0);
+				double  texc = LorlaRel.RTL.__Global.Sin (P_phi0);
 				double  t,rone_es;
 			    // Here rone_es is 1 - e²·sin²φ0. The name is reused: line 61 overwrites it with
 			    // twice the azimuth.
 			    rone_es = 1 - P_es * texc * texc ;
 			    // t = 1/sqrt(1 - e²·sin²φ0) is the prime-vertical radius factor at the origin
 			    // latitude.
-			    t = 1.0 / __Global.Sqrt (rone_es) ;
+			    t = 1.0 / LorlaRel.RTL.__Global.Sqrt (rone_es) ;
 			    // Q_C briefly holds the meridian radius factor (1-e²)·t/(1-e²sin²φ0). Q_kRg
 			    // becomes k0·sqrt(N·M), the radius of the sphere the ellipsoid is mapped onto. Q_C
 			    // is overwritten at line 55, so this line must come before line 52 reads it.
-			    Q_kRg = P_k0 * __Global.Sqrt (t * ( Q_C=(P_one_es) * t / rone_es ) ) ;
+			    Q_kRg = P_k0 * LorlaRel.RTL.__Global.Sqrt (t * ( Q_C=(P_one_es) * t / rone_es ) ) ;
 			    // Q_p0s is the origin latitude on that sphere. It is derived from the temporary
 			    // Q_C, so lines 51 to 54 must stay in this order.
-			    Q_p0s = __Global.ArcTan (__Global.Sqrt (Q_C / t)
-			    	* __Global.Tan (P_phi0)) ;
-			    Q_A = texc / __Global.Sin (Q_p0s) ;
+			    Q_p0s = LorlaRel.RTL.__Global.ArcTan (LorlaRel.RTL.__Global.Sqrt (Q_C / t)
+			    	* LorlaRel.RTL.__Global.Tan (P_phi0)) ;
+			    Q_A = texc / LorlaRel.RTL.__Global.Sin (Q_p0s) ;
 			    // This constant makes the origin latitude P_phi0 map exactly onto Q_p0s. Inside
 			    // the expression, t is reused to hold e·sin(φ0).
 			    Q_C = .5 * P_e * Q_A *
-			    	__Global.Ln((1.0 + (t = P_e * texc))/(1.0 - t)) -
-			    	Q_A * __Global.Ln(__Global.Tan(
+			    	LorlaRel.RTL.__Global.Ln((1.0 + (t = P_e * texc))/(1.0 - t)) -
+			    	Q_A * LorlaRel.RTL.__Global.Ln(LorlaRel.RTL.__Global.Tan(
 			    	0.7853981633974483 + .5 * P_phi0)) +
-			    	__Global.Ln(__Global.Tan(
+			    	LorlaRel.RTL.__Global.Ln(LorlaRel.RTL.__Global.Tan(
 			    	0.7853981633974483 + .5 * Q_p0s)) ;
 			    // The doubled azimuth is reused as an angle for the cos/sin terms below.
 			    rone_es = rot + rot ;
 				// Q_Ca and Q_Cb are the cubic plane-rotation coefficients, both scaled by
 				// 1/(12·kRg²). Q_Cc and Q_Cd are the fifth-order terms used only by the inverse.
 				Q_Cb = 1.0 / (12 * Q_kRg * Q_kRg);
-			    Q_Ca = (1 - __Global.Cos (rone_es)) * Q_Cb ;
-			    Q_Cb *= __Global.Sin(rone_es);
+			    Q_Ca = (1 - LorlaRel.RTL.__Global.Cos (rone_es)) * Q_Cb ;
+			    Q_Cb *= LorlaRel.RTL.__Global.Sin(rone_es);
 			    Q_Cc = 3 * (Q_Ca * Q_Ca - Q_Cb * Q_Cb) ;
 			    Q_Cd = 6 * Q_Ca * Q_Cb ;
 
@@ -110,9 +110,9 @@ namespace LorlaRel.NDK
 				FDescription = "";
 	
 			// Defaults are stored in radians and must be set before datumChanged() reads them.
-			FParameters.LatitudeOfOrigin   = __Global.DegToRad( -18.9           );
-			FParameters.CentralMeridian = __Global.DegToRad( 46.43722917         );
-			FParameters.Azimuth       = __Global.DegToRad( 18.9           );
+			FParameters.LatitudeOfOrigin   = LorlaRel.RTL.__Global.DegToRad( -18.9           );
+			FParameters.CentralMeridian = LorlaRel.RTL.__Global.DegToRad( 46.43722917         );
+			FParameters.Azimuth       = LorlaRel.RTL.__Global.DegToRad( 18.9           );
 			
 			datumChanged();
 		}
@@ -144,18 +144,18 @@ namespace LorlaRel.NDK
 				____self.projectPre ( _coords, ref coslam, ref sinlam );
 			    // Lines 127 to 132 turn the ellipsoidal latitude into the latitude r2 on the
 			    // sphere, using the Q_A and Q_C from datumChanged.
-			    xphi = __Global.Ln(__Global.Tan(
+			    xphi = LorlaRel.RTL.__Global.Ln(LorlaRel.RTL.__Global.Tan(
 			    	0.7853981633974483 + .5 * sinlam)) * Q_A ;
-			    t = P_e * __Global.Sin(sinlam);
-			    xlam = .5 * P_e * Q_A * __Global.Ln((1.0 + t)/(1.0 - t)) ;
-			    r2 = 2.0 *( __Global.ArcTan(
-			    	__Global.Exp(xphi - xlam + Q_C)) - 0.7853981633974483) ;
+			    t = P_e * LorlaRel.RTL.__Global.Sin(sinlam);
+			    xlam = .5 * P_e * Q_A * LorlaRel.RTL.__Global.Ln((1.0 + t)/(1.0 - t)) ;
+			    r2 = 2.0 *( LorlaRel.RTL.__Global.ArcTan(
+			    	LorlaRel.RTL.__Global.Exp(xphi - xlam + Q_C)) - 0.7853981633974483) ;
 			    // h0 is the spherical latitude difference from the origin, which gives the base
 			    // northing.
 			    h0 = r2 - Q_p0s ;
-			    cosc = __Global.Cos(r2) ;
+			    cosc = LorlaRel.RTL.__Global.Cos(r2) ;
 			    vs = cosc * cosc ;
-			    us = __Global.Sin(r2) ;
+			    us = LorlaRel.RTL.__Global.Sin(r2) ;
 			    fac_a2 = us * us ;
 			    t = Q_A * cosc ;
 			    fac_c1 = .5 * Q_A * t * us ;
@@ -212,31 +212,31 @@ namespace LorlaRel.NDK
 				// This makes at most 21 fixed-point passes and stops once the step is under 1e-7
 				// rad. If it does not converge, the last estimate is used.
 				for (int ki = 20; (ki >= 0); --ki) {
-				    xphi = Q_A * __Global.Ln(__Global.Tan(
+				    xphi = Q_A * LorlaRel.RTL.__Global.Ln(LorlaRel.RTL.__Global.Tan(
 				    	0.7853981633974483 + .5 * cosz));
-				    t = P_e * __Global.Sin(cosz);
-				    xlam = .5 * P_e * Q_A * __Global.Ln((1.0 + t)/(1.0 - t));
-				    u = cosp - 2.0 * (__Global.ArcTan(
-				    	__Global.Exp(xphi - xlam + Q_C)) - 0.7853981633974483);
+				    t = P_e * LorlaRel.RTL.__Global.Sin(cosz);
+				    xlam = .5 * P_e * Q_A * LorlaRel.RTL.__Global.Ln((1.0 + t)/(1.0 - t));
+				    u = cosp - 2.0 * (LorlaRel.RTL.__Global.ArcTan(
+				    	LorlaRel.RTL.__Global.Exp(xphi - xlam + Q_C)) - 0.7853981633974483);
 				    cosz += u ;
-				    if (__Global.Abs(u) < 1e-07) {
+				    if (LorlaRel.RTL.__Global.Abs(u) < 1e-07) {
 				    	break;
 				    }
 				}
 
 				// rone_es becomes (1-e²)/(1-e²sin²φ)^1.5, the meridian radius factor at the solved
 				// latitude.
-				u = P_e * __Global.Sin(cosz);
+				u = P_e * LorlaRel.RTL.__Global.Sin(cosz);
 				u = 1.0 - u * u;
-                rone_es = P_one_es / (u * __Global.Sqrt(u));
+                rone_es = P_one_es / (u * LorlaRel.RTL.__Global.Sqrt(u));
 
-				u = __Global.Tan (cosp);
+				u = LorlaRel.RTL.__Global.Tan (cosp);
                 v = u * u;
                 v2 =  Q_kRg * Q_kRg;
                 m = rone_es * P_k0 * Q_kRg;
                 n = u / (2.0 * m);
                 xsum1 = u * (5.0 + 3.0 * v) / (24.0 * m * v2);
-                m = __Global.Cos(cosp) * Q_kRg * Q_A;
+                m = LorlaRel.RTL.__Global.Cos(cosp) * Q_kRg * Q_A;
                 xsum2 = 1 / m;
                 m *= v2;
                 r2 = (1.0 + 2 * v) / (6.0 * m);

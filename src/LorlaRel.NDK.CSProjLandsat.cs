@@ -138,11 +138,11 @@ namespace LorlaRel.NDK
 				// ≈ 0.0717.
 				Q_p22 /= 1440.0;
   
-                Q_sa = __Global.Sin(alf);
-                Q_ca = __Global.Cos(alf);
+                Q_sa = LorlaRel.RTL.__Global.Sin(alf);
+                Q_ca = LorlaRel.RTL.__Global.Cos(alf);
                 // Q_ca is held off zero because line 546 and the series terms divide by
                 // expressions that contain it.
-                if (__Global.Abs(Q_ca) < 1e-10) Q_ca = 1e-10;
+                if (LorlaRel.RTL.__Global.Abs(Q_ca) < 1e-10) Q_ca = 1e-10;
                 double esc = P_es * Q_ca * Q_ca;
                 double ess = P_es * Q_sa * Q_sa;
                 Q_w = (1.0 - esc) * P_rone_es;
@@ -252,34 +252,34 @@ namespace LorlaRel.NDK
 				} else { 
 					LAMPP = 3 * HALFPI ;
 				}
-                TANPHI = __Global.Tan(sinlam);
+                TANPHI = LorlaRel.RTL.__Global.Tan(sinlam);
 
                 L = 0;
                 EPS = 0;
                 do {
                     SAV = LAMPP;
                     LAMTP = coslam + Q_p22 * LAMPP;  
-                    CL = __Global.Cos(LAMTP);
+                    CL = LorlaRel.RTL.__Global.Cos(LAMTP);
                     if (CL < 0) { 
                     	FAC = -HALFPI ;
                     } else { 
                     	FAC = HALFPI ;
                     }
-                    LT = LAMPP - __Global.Sin(LAMPP) * FAC;
+                    LT = LAMPP - LorlaRel.RTL.__Global.Sin(LAMPP) * FAC;
 
                     // Fixed-point iteration runs up to 51 passes and stops when successive |λ|
                     // differ by less than 1e-7.
                     for (NITER = 50; NITER >= 0; --NITER) {
                         LAMTP = coslam + Q_p22 * SAV;
-                        CL = __Global.Cos(LAMTP);
+                        CL = LorlaRel.RTL.__Global.Cos(LAMTP);
                         // A zero cosine is nudged by S_POLE_TOL to avoid dividing by zero at line
                         // 546.
-                        if (__Global.Abs(CL) < S_POLE_TOL) {
+                        if (LorlaRel.RTL.__Global.Abs(CL) < S_POLE_TOL) {
 							LAMTP -= S_POLE_TOL;
                         }
-                        M = (P_one_es * TANPHI * Q_sa + __Global.Sin(LAMTP) * Q_ca) / CL;
-                        LAMDP = __Global.ArcTan(M) + LT;
-                        if (__Global.Abs(__Global.Abs(SAV) - __Global.Abs(LAMDP)) < CONV) break;
+                        M = (P_one_es * TANPHI * Q_sa + LorlaRel.RTL.__Global.Sin(LAMTP) * Q_ca) / CL;
+                        LAMDP = LorlaRel.RTL.__Global.ArcTan(M) + LT;
+                        if (LorlaRel.RTL.__Global.Abs(LorlaRel.RTL.__Global.Abs(SAV) - LorlaRel.RTL.__Global.Abs(LAMDP)) < CONV) break;
                         SAV = LAMDP;
                     }
                     L++;
@@ -293,17 +293,17 @@ namespace LorlaRel.NDK
                     if (LAMDP >= Q_rlm2) LAMPP = HALFPI ;
                 } while (!(EPS > 0));
                 if (NITER != 0) {
-                    DEN = __Global.Sin(sinlam);
-                    CL = (__self.utAasin ((P_one_es * Q_ca * DEN - Q_sa * __Global.Cos(sinlam) * __Global.Sin(LAMTP)) /
-                        __Global.Sqrt (1.0 - P_es * DEN * DEN)));
-                    M = __Global.Ln(__Global.Tan(0.7853981633974483  + CL * .5));
-                    B = __Global.Sin(LAMDP);
+                    DEN = LorlaRel.RTL.__Global.Sin(sinlam);
+                    CL = (__self.utAasin ((P_one_es * Q_ca * DEN - Q_sa * LorlaRel.RTL.__Global.Cos(sinlam) * LorlaRel.RTL.__Global.Sin(LAMTP)) /
+                        LorlaRel.RTL.__Global.Sqrt (1.0 - P_es * DEN * DEN)));
+                    M = LorlaRel.RTL.__Global.Ln(LorlaRel.RTL.__Global.Tan(0.7853981633974483  + CL * .5));
+                    B = LorlaRel.RTL.__Global.Sin(LAMDP);
                     XI = B * B;
-                    TANPHI = Q_p22 * Q_sa * __Global.Cos(LAMDP) * __Global.Sqrt(
+                    TANPHI = Q_p22 * Q_sa * LorlaRel.RTL.__Global.Cos(LAMDP) * LorlaRel.RTL.__Global.Sqrt(
                         (1.0 + Q_t * XI) / ((1.0 + Q_w * XI) * (1.0 + Q_q * XI)) );
-                    DEN=__Global.Sqrt(Q_xj * Q_xj + TANPHI * TANPHI);
-                    x = Q_b * LAMDP + Q_a2 * __Global.Sin(2 * LAMDP) + Q_a4 * __Global.Sin(LAMDP * 4) - M * TANPHI / DEN;
-                    y = Q_c1 * B + Q_c3 * __Global.Sin(LAMDP * 3) + M * Q_xj / DEN;
+                    DEN=LorlaRel.RTL.__Global.Sqrt(Q_xj * Q_xj + TANPHI * TANPHI);
+                    x = Q_b * LAMDP + Q_a2 * LorlaRel.RTL.__Global.Sin(2 * LAMDP) + Q_a4 * LorlaRel.RTL.__Global.Sin(LAMDP * 4) - M * TANPHI / DEN;
+                    y = Q_c1 * B + Q_c3 * LorlaRel.RTL.__Global.Sin(LAMDP * 3) + M * Q_xj / DEN;
                 } else {
                     // 1.7e308 is returned as a sentinel when NITER is 0.
                     x = 1.7e308 ;
@@ -339,39 +339,39 @@ namespace LorlaRel.NDK
 
                 do {
                     M = LC;
-                    CS = __Global.Sin(LC);
+                    CS = LorlaRel.RTL.__Global.Sin(LC);
                     CC = CS * CS;
-                    TANPHI = Q_p22 * Q_sa * __Global.Cos(LC) * __Global.Sqrt(
+                    TANPHI = Q_p22 * Q_sa * LorlaRel.RTL.__Global.Cos(LC) * LorlaRel.RTL.__Global.Sqrt(
                         (1.0 + Q_t * CC) / ((1 + Q_w * CC) * (1 + Q_q * CC)));
-                    LC = coslam + sinlam * TANPHI / Q_xj - Q_a2 * __Global.Sin(2 * LC)
-                        - Q_a4 * __Global.Sin(LC * 4) - TANPHI / Q_xj *
-                        (Q_c1 * __Global.Sin(LC) + Q_c3 * __Global.Sin(LC * 3));
+                    LC = coslam + sinlam * TANPHI / Q_xj - Q_a2 * LorlaRel.RTL.__Global.Sin(2 * LC)
+                        - Q_a4 * LorlaRel.RTL.__Global.Sin(LC * 4) - TANPHI / Q_xj *
+                        (Q_c1 * LorlaRel.RTL.__Global.Sin(LC) + Q_c3 * LorlaRel.RTL.__Global.Sin(LC * 3));
                     LC /= Q_b;
                     if (i == 0) break;
-                } while (!(__Global.Abs(LC - M) < CONVERGENCE));
-                TON1 = __Global.Sin(LC);
-                TON2 = __Global.Exp(__Global.Sqrt(1.0 + TANPHI * TANPHI / Q_xj / Q_xj) * (sinlam - Q_c1 * TON1 - Q_c3 * __Global.Sin(LC * 3)));
-                LD = 2 * (__Global.ArcTan(TON2) - 0.7853981633974483);
+                } while (!(LorlaRel.RTL.__Global.Abs(LC - M) < CONVERGENCE));
+                TON1 = LorlaRel.RTL.__Global.Sin(LC);
+                TON2 = LorlaRel.RTL.__Global.Exp(LorlaRel.RTL.__Global.Sqrt(1.0 + TANPHI * TANPHI / Q_xj / Q_xj) * (sinlam - Q_c1 * TON1 - Q_c3 * LorlaRel.RTL.__Global.Sin(LC * 3)));
+                LD = 2 * (LorlaRel.RTL.__Global.ArcTan(TON2) - 0.7853981633974483);
                 CC = TON1 * TON1;
                 // Cos(LC) is nudged away from zero because the division below uses it.
-                if (__Global.Abs(__Global.Cos(LC)) < S_POLE_TOL) LC -= S_POLE_TOL;
-                SS = __Global.Sin(LD);
+                if (LorlaRel.RTL.__Global.Abs(LorlaRel.RTL.__Global.Cos(LC)) < S_POLE_TOL) LC -= S_POLE_TOL;
+                SS = LorlaRel.RTL.__Global.Sin(LD);
                 CS = SS * SS;
-                xlam = __Global.ArcTan((1.0 - CS * P_rone_es) *
-                    __Global.Tan(LC) * Q_ca - SS * Q_sa *
-                    __Global.Sqrt((1.0 + Q_q * CC) * (1.0 - CS) - CS * Q_u) / 
-                    __Global.Cos(LC)) / (1.0 - CS * (1.0 + Q_u));
+                xlam = LorlaRel.RTL.__Global.ArcTan((1.0 - CS * P_rone_es) *
+                    LorlaRel.RTL.__Global.Tan(LC) * Q_ca - SS * Q_sa *
+                    LorlaRel.RTL.__Global.Sqrt((1.0 + Q_q * CC) * (1.0 - CS) - CS * Q_u) / 
+                    LorlaRel.RTL.__Global.Cos(LC)) / (1.0 - CS * (1.0 + Q_u));
                 // These lines fix the ArcTan quadrant, shifting by π when Cos(LC) is negative.
                 if (xlam >= 0.0) CC = 1.0; else CC = -1.0; 
-                if (__Global.Cos(LC) >= 0.0) N = 1.0; else N = -1.0;
+                if (LorlaRel.RTL.__Global.Cos(LC) >= 0.0) N = 1.0; else N = -1.0;
                 xlam -= HALFPI * (1.0 - N) * CC;
                 DI = xlam - Q_p22 * LC;  
                 // When Q_sa is near zero, the ArcTan form would divide by zero, so the ArcSin form
                 // is used instead.
-                if (__Global.Abs(Q_sa) < S_POLE_TOL) {
-                    xphi = __self.utAasin(SS / __Global.Sqrt(P_one_es * P_one_es + P_es * CS));
+                if (LorlaRel.RTL.__Global.Abs(Q_sa) < S_POLE_TOL) {
+                    xphi = __self.utAasin(SS / LorlaRel.RTL.__Global.Sqrt(P_one_es * P_one_es + P_es * CS));
                 } else { 
-                    xphi = __Global.ArcTan((__Global.Tan(LC) * __Global.Cos(xlam) - Q_ca * __Global.Sin(xlam)) / (P_one_es * Q_sa));
+                    xphi = LorlaRel.RTL.__Global.ArcTan((LorlaRel.RTL.__Global.Tan(LC) * LorlaRel.RTL.__Global.Cos(xlam) - Q_ca * LorlaRel.RTL.__Global.Sin(xlam)) / (P_one_es * Q_sa));
                 }
                 __self.unprojectPost(ref _coords,DI, xphi);
       		}	
@@ -392,22 +392,22 @@ namespace LorlaRel.NDK
 			{ 
 				double l, f, h, c, d;
 	        	a *= 0.017453292519943295;
-            	l = __Global.Sin(a);
+            	l = LorlaRel.RTL.__Global.Sin(a);
             	h = l * l;
-            	f = Q_p22 * Q_sa * __Global.Cos(a) * __Global.Sqrt(
+            	f = Q_p22 * Q_sa * LorlaRel.RTL.__Global.Cos(a) * LorlaRel.RTL.__Global.Sqrt(
                 	(1.0 + Q_t * h) / ((1.0 + Q_w * h) * (1.0 + Q_q * h)) );
-            	d = __Global.Sqrt((1.0 + Q_q * h) / (1.0 + Q_w * h)) * 
+            	d = LorlaRel.RTL.__Global.Sqrt((1.0 + Q_q * h) / (1.0 + Q_w * h)) * 
                 	((1.0 + Q_w * h) / ((c = 1.0 + Q_q * h) * c) - Q_p22 * Q_ca);
-            	c = __Global.Sqrt(Q_xj * Q_xj + f * f);
+            	c = LorlaRel.RTL.__Global.Sqrt(Q_xj * Q_xj + f * f);
             	l = b * (d * Q_xj - f * f) / c;
             	Q_b += l;
             	// The cosines of 2a and 4a give the even harmonics for x. Lines 659 and 660 give
             	// the odd harmonics 1a and 3a for y.
-            	Q_a2 += l * __Global.Cos(a + a);
-            	Q_a4 += l * __Global.Cos(a * 4.0);
+            	Q_a2 += l * LorlaRel.RTL.__Global.Cos(a + a);
+            	Q_a4 += l * LorlaRel.RTL.__Global.Cos(a * 4.0);
             	l = b * f * (d + Q_xj) / c;
-            	Q_c1 += l * __Global.Cos(a);
-            	Q_c3 += l * __Global.Cos(a * 3);
+            	Q_c1 += l * LorlaRel.RTL.__Global.Cos(a);
+            	Q_c3 += l * LorlaRel.RTL.__Global.Cos(a * 3);
 		   }
 		 }
 

@@ -94,7 +94,6 @@ namespace LorlaRel.NDK
                 }
             }
 
-            [Obfuscation(Exclude = true)]
             static MetaClass()
             {
             }

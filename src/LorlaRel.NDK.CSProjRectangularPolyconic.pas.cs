@@ -150,7 +150,6 @@ namespace LorlaRel.NDK
                 }
             }
 
-            [Obfuscation(Exclude = true)]
             static MetaClass()
             {
             }

@@ -39,6 +39,21 @@ namespace LorlaRel.NDK
             }
         }
 
+        /// <summary>
+        /// The hemisphere follows the latitude of origin; scale factor 0.994 and false origin
+        /// 2000000, 2000000 are fixed by the UPS system.
+        /// </summary>
+        public DRAROVEL_CSProjUniversalPolarStereographic(int _epsg, string _wkt)
+            : base(_epsg, _wkt)
+        {
+            FParametersSet = global::LorlaRel.NDK.DRAROVEL_CSProjParameter.gppLatitudeOfOrigin;
+            FParameters.CentralMeridian = 0;
+            FParameters.ScaleFactor     = 0.994;
+            FParameters.FalseEasting    = 2000000;
+            FParameters.FalseNorthing   = 2000000;
+            datumChanged();
+        }
+
         /// <inheritdoc/>
         public override global::LorlaRel.NDK.DRAROVEL_CSProjAbstract CreateCopy()
         {

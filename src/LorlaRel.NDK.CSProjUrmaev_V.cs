@@ -24,6 +24,20 @@ namespace LorlaRel.NDK
 		#region Overridden Members
 
 			/// <inheritdoc/>
+			public DRAROVEL_CSProjUrmaev_V( int _epsg, String _wkt ) : base( _epsg, _wkt )
+			{
+				FSubtype       = DRAROVEL_CSProjType.gisProjectionTypePseudoCylindrical ;
+				FParametersSet = DRAROVEL_CSProjParameter.gppCentralMeridian |
+								 DRAROVEL_CSProjParameter.gppFalseEasting |
+								 DRAROVEL_CSProjParameter.gppFalseNorthing ;
+				FIsRevertible  = false ;
+				FIsEllipsoid   = false ;
+				FIsSpheroid    = true ;
+				FDescription   = "" ;
+				datumChanged() ;
+			}
+
+			/// <inheritdoc/>
 			override public DRAROVEL_CSProjAbstract CreateCopy()
 			{
 				DRAROVEL_CSProjAbstract result = new DRAROVEL_CSProjUrmaev_V( EPSG, WKT ); 

@@ -2,7 +2,6 @@ namespace LorlaRel.NDK
 {
     public static partial class __Global
     {
-        internal const int PG_ACLITEM = 1033;
         /// <summary>
         /// Also passed as the area of use for code 4682 in kk, so a new value changes that
         /// registration too.

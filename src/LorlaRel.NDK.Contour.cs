@@ -188,7 +188,7 @@ namespace LorlaRel.NDK {
                 break1 = false;
                 // Sorting each pass matters because pieces added by a cut must be ordered among
                 // the existing parts before scanning resumes.
-                listOfParts.Sort(new TListSortCompare(__Global.PartsAreasCompare));
+                listOfParts.Sort(new LorlaRel.RTL.TListSortCompare(__Global.PartsAreasCompare));
                 if (listOfParts.Count == 0) {
                     break;
                 }
@@ -771,7 +771,7 @@ namespace LorlaRel.NDK {
 
                 if (_topology.FForceShapeFixing || _fixselfcross) {
                     // set holes
-                    listOfParts.Sort(new TListSortCompare(__Global.PartsNumbersCompare));
+                    listOfParts.Sort(new LorlaRel.RTL.TListSortCompare(__Global.PartsNumbersCompare));
                     setHoles();
                 }
             }

@@ -130,14 +130,14 @@ namespace LorlaRel.NDK
 
 				projectPre(_coords, ref lam, ref phi);
 
-				sp = __Global.Sin(phi);
-				cp = __Global.Cos(phi);
+				sp = LorlaRel.RTL.__Global.Sin(phi);
+				cp = LorlaRel.RTL.__Global.Cos(phi);
 				ip = -0.3489497672625068 - lam;
-				rp = __Global.Cos(ip);
-				ip = __Global.Sin(ip);
+				rp = LorlaRel.RTL.__Global.Cos(ip);
+				ip = LorlaRel.RTL.__Global.Sin(ip);
 				// A pole gives an undefined tangent, so the azimuth is fixed and Azt takes the
 				// 1.7e+308 sentinel that later skips the second azimuth.
-				if (__Global.Abs(__Global.Abs(phi) - 1.5707963267948966) < 1.0e-10)
+				if (LorlaRel.RTL.__Global.Abs(LorlaRel.RTL.__Global.Abs(phi) - 1.5707963267948966) < 1.0e-10)
 				{
 					Az = phi < 0 ? 3.141592653589793 : 0.0;
 					Azt = 1.7e+308;
@@ -145,7 +145,7 @@ namespace LorlaRel.NDK
 				else
 				{
 					Azt = sp / cp;
-					Az = __Global.ArcTan2(ip, 0.7071067811865476 * (Azt - rp));
+					Az = LorlaRel.RTL.__Global.ArcTan2(ip, 0.7071067811865476 * (Azt - rp));
 				}
 				// Points whose azimuth exceeds this value belong to the second pole's cone; all
 				// others go to the first pole.
@@ -156,14 +156,14 @@ namespace LorlaRel.NDK
 				if (secant != 0)
 				{
 					ip = lam + 1.9198621771937625;
-					rp = __Global.Cos(ip);
-					ip = __Global.Sin(ip);
+					rp = LorlaRel.RTL.__Global.Cos(ip);
+					ip = LorlaRel.RTL.__Global.Sin(ip);
 					c = -0.3420201433256687 * sp + 0.9396926207859084 * cp * rp;
 					// ArcCos needs an argument in [-1,1]; anything outside fails with FError 100
 					// and a zero result.
-					if (__Global.Abs(c) > 1.0)
+					if (LorlaRel.RTL.__Global.Abs(c) > 1.0)
 					{
-						if (__Global.Abs(c) > 1.0e-10)
+						if (LorlaRel.RTL.__Global.Abs(c) > 1.0e-10)
 						{
 							FError = 100;
 							projectPost(ref _coords, 0,0);
@@ -173,20 +173,20 @@ namespace LorlaRel.NDK
 							c = c < 0.0 ? -1.0 : 1.0;
 					}
 					else
-						c = __Global.ArcCos(c);
+						c = LorlaRel.RTL.__Global.ArcCos(c);
 					// At a pole the sentinel keeps the azimuth set earlier instead of recomputing
 					// it.
 					if (Azt != 1.7e+308)
-						Az = __Global.ArcTan2(ip, 0.9396926207859084 * Azt - -0.3420201433256687 * rp);
+						Az = LorlaRel.RTL.__Global.ArcTan2(ip, 0.9396926207859084 * Azt - -0.3420201433256687 * rp);
 					h = 0.8165004367468637;
 					i = 1.2070912152156872;
 				}
 				else
 				{
 					c = 0.7071067811865476 * (sp + cp * rp);
-					if (__Global.Abs(c) > 1.0)
+					if (LorlaRel.RTL.__Global.Abs(c) > 1.0)
 					{
-						if (__Global.Abs(c) > 1.0e-10)
+						if (LorlaRel.RTL.__Global.Abs(c) > 1.0e-10)
 						{
 							FError = 100;
 							projectPost(ref _coords, 0,0);
@@ -196,7 +196,7 @@ namespace LorlaRel.NDK
 							c = c < 0.0 ? -1 : 1;
 					}
 					else
-						c = __Global.ArcCos(c);
+						c = LorlaRel.RTL.__Global.ArcCos(c);
 					h = 1.8226184385618593;
 					i = -1.2070912152156872;
 				}
@@ -208,7 +208,7 @@ namespace LorlaRel.NDK
 				}
 				// Half-angle tangent raised to the cone exponent; c = 0 gives t = 0, which puts
 				// the point at the pole's own apex.
-				t = __Global.Power(__Global.Tan(0.5 * c), 0.6305584488127469);
+				t = LorlaRel.RTL.__Global.Power(LorlaRel.RTL.__Global.Tan(0.5 * c), 0.6305584488127469);
 				dAz = 1.8972474256746104 * t;
 				z = 0.5 * (1.8151424220741028 - c);
 				if (z < 0.0)
@@ -217,10 +217,10 @@ namespace LorlaRel.NDK
 					projectPost(ref _coords, 0,0);
 					return;
 				}
-				z = (t + __Global.Power(z, 0.6305584488127469)) / 1.27246578267089;
-				if (__Global.Abs(z) > 1.0)
+				z = (t + LorlaRel.RTL.__Global.Power(z, 0.6305584488127469)) / 1.27246578267089;
+				if (LorlaRel.RTL.__Global.Abs(z) > 1.0)
 				{
-					if (__Global.Abs(z) > 1.0e-10)
+					if (LorlaRel.RTL.__Global.Abs(z) > 1.0e-10)
 					{
 						FError = 100;
 						projectPost(ref _coords, 0,0);
@@ -230,22 +230,22 @@ namespace LorlaRel.NDK
 						z = z < 0.0 ? -1.0 : 1.0;
 				}
 				else
-					z = __Global.ArcCos(z);
+					z = LorlaRel.RTL.__Global.ArcCos(z);
 				// Where the angle from the pole's axis lies inside z, dAz is divided by a cosine,
 				// so a result near zero would make coordinates very large.
 				c = 0.6305584488127469 * (h - Az);
-				if (__Global.Abs(c) < z)
+				if (LorlaRel.RTL.__Global.Abs(c) < z)
 				{
 					if (secant == 0)
-						dAz /= __Global.Cos(z - c);
+						dAz /= LorlaRel.RTL.__Global.Cos(z - c);
 					else
-						dAz /= __Global.Cos(z + c);
+						dAz /= LorlaRel.RTL.__Global.Cos(z + c);
 				}
-				fac = dAz * __Global.Sin(c);
+				fac = dAz * LorlaRel.RTL.__Global.Sin(c);
 				if (secant != 0)
-					i -= dAz * __Global.Cos(c);
+					i -= dAz * LorlaRel.RTL.__Global.Cos(c);
 				else
-					i += dAz * __Global.Cos(c);
+					i += dAz * LorlaRel.RTL.__Global.Cos(c);
 				// Rotation by a fixed angle; Unproject3D_Ref applies the same coefficients to undo
 				// it, so both must be changed together.
 				if (Q_noskew)
@@ -305,32 +305,32 @@ namespace LorlaRel.NDK
 					co = 0.7071067811865476;
 					c = 1.8226184385618593;
 				}
-				h = __Global.Hypot(xy_x, xy_y);
+				h = LorlaRel.RTL.__Global.Hypot(xy_x, xy_y);
 				i = h;
 				j = h;
-				Azp = __Global.ArcTan2(xy_x, xy_y);
-				lp = __Global.Abs(Azp);
+				Azp = LorlaRel.RTL.__Global.ArcTan2(xy_x, xy_y);
+				lp = LorlaRel.RTL.__Global.Abs(Azp);
 				ok = 10;
 				lamt = 0.0;
 				// Fixed-point iteration for the polar distance, at most 10 passes; it stops once h
 				// changes by less than 1e-7, otherwise it ends in FError 100.
 				while (ok > 0)
 				{
-					lamt = 2.0 * __Global.ArcTan(__Global.Power(h / 1.8972474256746104, 1.585895806935677));
+					lamt = 2.0 * LorlaRel.RTL.__Global.ArcTan(LorlaRel.RTL.__Global.Power(h / 1.8972474256746104, 1.585895806935677));
 					if (1.8151424220741028 - lamt < 0.0)
 					{
 						FError = 100;
 						unprojectPost(ref _coords,0,0);
 						return;
 					}
-					phi = __Global.ArcCos((__Global.Power(__Global.Tan(0.5 * lamt), 0.6305584488127469) + __Global.Power(__Global.Tan(0.5 * (1.8151424220741028 - lamt)), 0.6305584488127469)) / 1.27246578267089);
+					phi = LorlaRel.RTL.__Global.ArcCos((LorlaRel.RTL.__Global.Power(LorlaRel.RTL.__Global.Tan(0.5 * lamt), 0.6305584488127469) + LorlaRel.RTL.__Global.Power(LorlaRel.RTL.__Global.Tan(0.5 * (1.8151424220741028 - lamt)), 0.6305584488127469)) / 1.27246578267089);
 					if (lp < phi)
 					{
 						if (neutral == 0)
 							Azp = -Azp;
-						h = i * __Global.Cos(phi + Azp);
+						h = i * LorlaRel.RTL.__Global.Cos(phi + Azp);
 					}
-					if (__Global.Abs(j - h) < 1.0e-7)
+					if (LorlaRel.RTL.__Global.Abs(j - h) < 1.0e-7)
 						break;
 					j = h;
 					ok--;
@@ -343,14 +343,14 @@ namespace LorlaRel.NDK
 				}
 				Azp = c - Azp / 0.6305584488127469;
 				// An asin argument above 1 has no latitude, so it fails instead of returning NaN.
-				if (si * __Global.Cos(lamt) + co * __Global.Sin(lamt) * __Global.Cos(Azp) > 1.0)
+				if (si * LorlaRel.RTL.__Global.Cos(lamt) + co * LorlaRel.RTL.__Global.Sin(lamt) * LorlaRel.RTL.__Global.Cos(Azp) > 1.0)
 				{
 					FError = 100;
 					unprojectPost(ref _coords,0,0);
 					return;
 				}
-				phi = __Global.ArcSin(si * __Global.Cos(lamt) + co * __Global.Sin(lamt) * __Global.Cos(Azp));
-				lam = __Global.ArcTan2(__Global.Sin(Azp), co / __Global.Tan(lamt) - si * __Global.Cos(Azp));
+				phi = LorlaRel.RTL.__Global.ArcSin(si * LorlaRel.RTL.__Global.Cos(lamt) + co * LorlaRel.RTL.__Global.Sin(lamt) * LorlaRel.RTL.__Global.Cos(Azp));
+				lam = LorlaRel.RTL.__Global.ArcTan2(LorlaRel.RTL.__Global.Sin(Azp), co / LorlaRel.RTL.__Global.Tan(lamt) - si * LorlaRel.RTL.__Global.Cos(Azp));
 				// Adds back each pole's longitude, reversing the shifts in Project3D_Ref.
 				if (neutral != 0)
 					lam -= 1.9198621771937625;

@@ -125,26 +125,26 @@ namespace LorlaRel.NDK
 
 				th = phi;
 				// At a pole the x width is 0, so the 1/cos(phi) term is never evaluated there.
-				if (__Global.Abs(__Global.Abs(phi) - 1.5707963267948966) < 1e-07)
+				if (LorlaRel.RTL.__Global.Abs(LorlaRel.RTL.__Global.Abs(phi) - 1.5707963267948966) < 1e-07)
 					xy_x = 0;
 				else
 				{
 					// Newton iteration on th + sin th = pi*sin(phi), at most 21 steps, stopping
 					// once a step is below 1e-7; halving afterwards gives the auxiliary angle.
-					c = __Global.Sin(th) * 3.141592653589793;
+					c = LorlaRel.RTL.__Global.Sin(th) * 3.141592653589793;
 					for (i = 20; i >= 0; i--)
 					{
-						b = (th + __Global.Sin(th) - c) / (1.0 + __Global.Cos(th));
+						b = (th + LorlaRel.RTL.__Global.Sin(th) - c) / (1.0 + LorlaRel.RTL.__Global.Cos(th));
 						th -= b;
-						if (__Global.Abs(b) < 1e-07)
+						if (LorlaRel.RTL.__Global.Abs(b) < 1e-07)
 							break;
 					}
 					th *= 0.5;
 					// Harmonic-style blend of the secant terms for phi and th; at the equator th
 					// is 0, so x = 2.00276*lam/2.11072.
-					xy_x = 2.00276 * lam / (1 / __Global.Cos(phi) + 1.11072 / __Global.Cos(th));
+					xy_x = 2.00276 * lam / (1 / LorlaRel.RTL.__Global.Cos(phi) + 1.11072 / LorlaRel.RTL.__Global.Cos(th));
 				}
-				xy_y = 0.49931 * (phi + 1.4142135623730951 * __Global.Sin(th));
+				xy_y = 0.49931 * (phi + 1.4142135623730951 * LorlaRel.RTL.__Global.Sin(th));
 
 				projectPost(ref _coords, xy_x, xy_y);
 				#endregion implementation

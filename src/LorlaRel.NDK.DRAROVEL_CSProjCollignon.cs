@@ -124,11 +124,11 @@ namespace LorlaRel.NDK
 
 				// Rounding can push 1 - sin(phi) just below zero near the north pole, so it is
 				// clamped before Sqrt.
-				s = 1 - __Global.Sin(phi);
+				s = 1 - LorlaRel.RTL.__Global.Sin(phi);
 				if (s <= 0.0)
 					s = 0.0;
 				else
-					s = __Global.Sqrt(s);
+					s = LorlaRel.RTL.__Global.Sqrt(s);
 				xy_x = 1.1283791670955126 * lam * s;
 				// y runs from 0 at the south pole (s = sqrt 2 -> y negative) up to sqrt(pi) at the
 				// north pole where s is 0.
@@ -154,14 +154,14 @@ namespace LorlaRel.NDK
 
 				// Inverts y = sqrt(pi)*(1 - s): s = 1 - y/sqrt(pi), and sin(phi) = 1 - s^2.
 				s = phi / 1.772453850905516 - 1;
-				s = 1 - __Global.Sqr(s);
+				s = 1 - LorlaRel.RTL.__Global.Sqr(s);
 				// Values at or beyond +-1 are accepted only when within 1e-10, and are then
 				// snapped to a pole.
-				if (__Global.Abs(s) < 1)
-					s = __Global.ArcSin(s);
+				if (LorlaRel.RTL.__Global.Abs(s) < 1)
+					s = LorlaRel.RTL.__Global.ArcSin(s);
 				else
 				{
-					if (__Global.Abs(s) > 1.0e-10)
+					if (LorlaRel.RTL.__Global.Abs(s) > 1.0e-10)
 					{
 						FError = 100;
 						unprojectPost(ref _coords,0,0);
@@ -170,13 +170,13 @@ namespace LorlaRel.NDK
 					else
 						s = s < 0.0 ? -1.5707963267948966 : 1.5707963267948966;
 				}
-				phi = 1 - __Global.Sin(s);
+				phi = 1 - LorlaRel.RTL.__Global.Sin(s);
 				// At the north pole the width is zero and longitude is undefined, so it is set to
 				// 0.
 				if (phi <= 0.0)
 					phi = 0.0;
 				else
-					phi = lam / (1.1283791670955126 * __Global.Sqrt(phi));
+					phi = lam / (1.1283791670955126 * LorlaRel.RTL.__Global.Sqrt(phi));
 				lam = phi;
 				phi = s;
 

@@ -124,8 +124,8 @@ namespace LorlaRel.NDK
 				phi *= 0.3333333333333333;
 				// With phi3 = phi/3, width factor 2cos(2phi3) - 1 is 1 at the equator and 0 at the
 				// poles, so meridians meet at a point.
-				xy_x = 0.9772050238058398 * lam * (2 * __Global.Cos(phi + phi) - 1);
-				xy_y = 3.0699801238394655 * __Global.Sin(phi);
+				xy_x = 0.9772050238058398 * lam * (2 * LorlaRel.RTL.__Global.Cos(phi + phi) - 1);
+				xy_y = 3.0699801238394655 * LorlaRel.RTL.__Global.Sin(phi);
 
 				projectPost(ref _coords, xy_x, xy_y);
 				#endregion implementation
@@ -146,10 +146,10 @@ namespace LorlaRel.NDK
 
 				// The multiplier is the reciprocal of the y scale in Project3D_Ref; an input
 				// beyond the pole makes ArcSin return NaN.
-				phi = 3 * __Global.ArcSin(phi * 0.32573500793527993);
+				phi = 3 * LorlaRel.RTL.__Global.ArcSin(phi * 0.32573500793527993);
 				// Divides by the same width factor, which is 0 at the poles, so longitude there is
 				// not finite.
-				lam = lam * 1.0233267079464885 / (2 * __Global.Cos((phi + phi) * 0.3333333333333333) - 1);
+				lam = lam * 1.0233267079464885 / (2 * LorlaRel.RTL.__Global.Cos((phi + phi) * 0.3333333333333333) - 1);
 
 				unprojectPost(ref _coords,lam, phi);
 				#endregion implementation

@@ -50,7 +50,7 @@ namespace LorlaRel.NDK {
 				// Parallels placed symmetrically about the equator (phi1 = -phi2) give n = 0,
 				// which would divide by zero below. This case is flagged as error 101 and the
 				// constants are left unchanged.
-				if( __Global.Abs(Q_phi1 + Q_phi2) < DtConsts.Epsilon10 ) {
+				if( LorlaRel.RTL.__Global.Abs(Q_phi1 + Q_phi2) < DtConsts.Epsilon10 ) {
 					FError = 101;
 					return;
 				}
@@ -61,7 +61,7 @@ namespace LorlaRel.NDK {
 				Double cosphi1 = Math.Cos( Q_phi1 );
 				// Parallels closer than Epsilon10 are treated as one tangent parallel, so n stays
 				// at sin(phi1).
-				Boolean secant = __Global.Abs( Q_phi1 - Q_phi2 ) >= DtConsts.Epsilon10;
+				Boolean secant = LorlaRel.RTL.__Global.Abs( Q_phi1 - Q_phi2 ) >= DtConsts.Epsilon10;
 
 				Double ts1 = 0d;
 				Double m1 = 0d;
@@ -80,7 +80,7 @@ namespace LorlaRel.NDK {
 					Q_rho0 = m1 * Math.Pow( ts1, -Q_n ) / Q_n;
 					Q_c = Q_rho0;
 					// When the origin sits at a pole, the cone apex is the origin and rho0 is 0.
-					if( __Global.Abs( __Global.Abs( P_phi0 ) - DtConsts.HalfPiPa ) < DtConsts.Epsilon10 ) {
+					if( LorlaRel.RTL.__Global.Abs( LorlaRel.RTL.__Global.Abs( P_phi0 ) - DtConsts.HalfPiPa ) < DtConsts.Epsilon10 ) {
 						Q_rho0 = 0;
 					}
 					else {
@@ -96,7 +96,7 @@ namespace LorlaRel.NDK {
 
 					Q_c = cosphi1 * Math.Pow(Math.Tan( DtConsts.HalfPiPa * 0.5 + 0.5 * Q_phi1 ), Q_n) / Q_n;
 
-					if( __Global.Abs( __Global.Abs( P_phi0 ) - DtConsts.HalfPiPa ) < DtConsts.Epsilon10 ) {
+					if( LorlaRel.RTL.__Global.Abs( LorlaRel.RTL.__Global.Abs( P_phi0 ) - DtConsts.HalfPiPa ) < DtConsts.Epsilon10 ) {
 						Q_rho0 = 0;
 					}
 					else {
@@ -144,8 +144,8 @@ namespace LorlaRel.NDK {
 			FDescription    = "";
 			// The defaults of 20 and 60 degrees are set before datumChanged, so a newly built
 			// instance is already secant and n is nonzero.
-			FParameters.StandardParallel_1 = __Global.DegToRad(20d);
-			FParameters.StandardParallel_2 = __Global.DegToRad(60d);
+			FParameters.StandardParallel_1 = LorlaRel.RTL.__Global.DegToRad(20d);
+			FParameters.StandardParallel_2 = LorlaRel.RTL.__Global.DegToRad(60d);
 			datumChanged();
 		}
 
@@ -182,7 +182,7 @@ namespace LorlaRel.NDK {
 
 			// A pole maps to the apex (rho = 0) only on the side the cone opens toward. The
 			// opposite pole cannot be projected, so error 100 is raised with output (0,0).
-			if( __Global.Abs( __Global.Abs( lat ) - DtConsts.HalfPiPa ) < DtConsts.Epsilon10 ) {
+			if( LorlaRel.RTL.__Global.Abs( LorlaRel.RTL.__Global.Abs( lat ) - DtConsts.HalfPiPa ) < DtConsts.Epsilon10 ) {
 				if( lat * Q_n <= 0) {
 					FError = 100;
 					projectPost(ref _coords, 0d, 0d );
@@ -232,7 +232,7 @@ namespace LorlaRel.NDK {
 
 			y = Q_rho0 - y;
 
-			Q_rho = __Global.Hypot( x, y );
+			Q_rho = LorlaRel.RTL.__Global.Hypot( x, y );
 
 			if( Q_rho != 0 ) {
 				// For a south-opening cone (n < 0), rho and the coordinates are negated so that

@@ -76,7 +76,7 @@ namespace LorlaRel.NDK {
 			FDescription    = "";
 			// The default origin of 45 degrees keeps n away from 0. An origin on the equator would
 			// set phi1 + phi2 = 0 and produce error 101.
-			FParameters.LatitudeOfOrigin = __Global.DegToRad( 45 );
+			FParameters.LatitudeOfOrigin = LorlaRel.RTL.__Global.DegToRad( 45 );
 			datumChanged();
 		}
 

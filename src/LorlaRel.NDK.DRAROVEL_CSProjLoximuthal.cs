@@ -23,7 +23,7 @@ namespace LorlaRel.NDK {
 
 				Q_phi1 = FParameters.StandardParallel_1;
 
-				Q_cosphi1 = __Global.Cos(Q_phi1);
+				Q_cosphi1 = LorlaRel.RTL.__Global.Cos(Q_phi1);
 
 				// A standard parallel at a pole makes cos(phi1) about 0. Along that parallel the
 				// scale would divide by zero, so error 101 is raised.
@@ -34,7 +34,7 @@ namespace LorlaRel.NDK {
 
 				// This stores tan(pi/4 + phi1/2), the reference term for the logarithm in both
 				// projection directions.
-				Q_tanphi1 = __Global.Tan(DtConsts.HalfPiPa / 2 + Q_phi1 / 2);
+				Q_tanphi1 = LorlaRel.RTL.__Global.Tan(DtConsts.HalfPiPa / 2 + Q_phi1 / 2);
 
 				setValidity( FParameters.CentralMeridian,
 							 3.141418120664594,
@@ -115,7 +115,7 @@ namespace LorlaRel.NDK {
 				   x = 0;
 			   }
 			   else
-				   x = x * phi_diff / Math.Log( __Global.Tan( phi ) / Q_tanphi1 );
+				   x = x * phi_diff / Math.Log( LorlaRel.RTL.__Global.Tan( phi ) / Q_tanphi1 );
 		   }
 
 		   projectPost(ref _coords, x, phi_diff );  
@@ -152,7 +152,7 @@ namespace LorlaRel.NDK {
 			   }
 			   else {
 				   // This inverts the forward scaling by multiplying by ln(tan ratio) / offset.
-				   x = x * __Global.Ln(__Global.Tan(lat) / Q_tanphi1) / y;
+				   x = x * LorlaRel.RTL.__Global.Ln(LorlaRel.RTL.__Global.Tan(lat) / Q_tanphi1) / y;
 			   }
 		   }
 		   unprojectPost(ref _coords, x, lam_diff);   

@@ -181,7 +181,7 @@ namespace LorlaRel.NDK
 							// The horizontal predictor (tag 317) runs only when LZW is used. It
 							// must run after the swap, so that the differences are taken per RGB
 							// channel.
-							if ( ( byte )FCompression == 6 )
+							if ( FCompression == DRAROVEL_CompressionType.gisCompressionTypeLZW )
 								applyPredictor(_bytes, _buffer) ;
 
 						}
@@ -197,7 +197,7 @@ namespace LorlaRel.NDK
 						break ;
 				} 
 
-				if ( ( byte )FCompression == 6 ) {
+				if ( FCompression == DRAROVEL_CompressionType.gisCompressionTypeLZW ) {
 
 					// The first row of each tile, where _linenr is a multiple of tileLength,
 					// restarts the encoder and records where the tile begins. Every other row adds
@@ -668,7 +668,7 @@ namespace LorlaRel.NDK
 						System.Array.Copy(renderBmp.Palette.Entries, 0, FPalTMP, 0, 16);
 						FPInitialized = true;
 					}
-				if ( ( byte )FCompression == 6 ) {
+				if ( FCompression == DRAROVEL_CompressionType.gisCompressionTypeLZW ) {
 					lzwr = new DRAROVEL_FileTIFFLZWCompRecord() ;
 					lzwr.currTile = 0;
 					lzwr.outBuff = null;

@@ -1,12 +1,4 @@
 using LorlaRel.RTL;
-using LorlaRel.RTL.XML;
-using LorlaRel.RTL.Buffers;
-using LorlaRel.RTL.Widget;
-using LorlaRel.RTL.Resource;
-using LorlaRel.RTL.Display;
-using LorlaRel.RTL.Streams;
-using LorlaRel.RTL.Threading;
-using LorlaRel.RTL.InetClient;
 using System;
 using System.Text;
 using System.Threading;
@@ -786,7 +778,7 @@ namespace LorlaRel.NDK
 
       static DRAROVEL_LayerCSV()
       {
-        if ( global::eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eCJXyQmvT( global::System.Convert.ToBase64String( global::System.Type.GetTypeFromHandle( eB5H6EOjMBqW3SU7iM.eRUKE9oZtd5xlEE9Xg.e53w34m968awCm9P85taUZe(33556025) ).Assembly.GetName().GetPublicKeyToken() ), "Xve" ) != "PNW9RF3fCp1KOM1FiKhWOpYlibi2l4CybVCBWKIFtz0=" )
+        if ( global::eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eCJXyQmvT( global::System.Convert.ToBase64String( global::System.Type.GetTypeFromHandle( typeof(DRAROVEL_LayerCSV).TypeHandle ).Assembly.GetName().GetPublicKeyToken() ), "Xve" ) != "PNW9RF3fCp1KOM1FiKhWOpYlibi2l4CybVCBWKIFtz0=" )
         {
           while ( true )
             global::eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.ce4DmfsmSrOT856tDgfrkMb() ;
@@ -1042,12 +1034,12 @@ namespace LorlaRel.NDK
         {
           get
           {
-            return global::System.Type.GetTypeFromHandle(eB5H6EOjMBqW3SU7iM.eRUKE9oZtd5xlEE9Xg.e53w34m968awCm9P85taUZe(33556025));
+            return global::System.Type.GetTypeFromHandle(typeof(DRAROVEL_LayerCSV).TypeHandle);
           }
         }
 
         static MetaClass() {
-          if ( global::eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eCJXyQmvT( global::System.Convert.ToBase64String( global::System.Type.GetTypeFromHandle( eB5H6EOjMBqW3SU7iM.eRUKE9oZtd5xlEE9Xg.e53w34m968awCm9P85taUZe(33556026) ).Assembly.GetName().GetPublicKeyToken() ), "Xwe" ) != "1+EDjlJVMZoO4gQD/vPul43mSjK0nktFffd40QZghho=" )
+          if ( global::eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eCJXyQmvT( global::System.Convert.ToBase64String( global::System.Type.GetTypeFromHandle( typeof(DRAROVEL_LayerCSV.MetaClass).TypeHandle ).Assembly.GetName().GetPublicKeyToken() ), "Xwe" ) != "1+EDjlJVMZoO4gQD/vPul43mSjK0nktFffd40QZghho=" )
           {
             while ( true )
               global::eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.ce4DmfsmSrOT856tDgfrkMb() ;

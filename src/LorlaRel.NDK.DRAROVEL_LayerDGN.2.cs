@@ -25,63 +25,63 @@ namespace LorlaRel.NDK
 
 			void doCheckEls() {
 				bool nextEl = false ;
-				NPAJLIGJECAODEJJDFLHLGFDGEOINHMFCMOB = false ;
-				CNIBILPGLBNBOGOGGBGHLKMOMECCKDKHNAFL = false ;
+				elementIs3D = false ;
+				elementHidden = false ;
 
-				GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM.ReadBuffer( ref CNIJIIJIBDJHCDHKMHOFJBLENLIONBCNLFDP, 4 );
-				GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM.ReadBuffer( ref FPOGEAFBPHGJFFNBKJDHAFDLEEPDPGPCLDIA, 2 );
-				GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM.ReadBuffer( ref NIBJPGFDNMLGODHBEMAKLCMAKECGFHHNHAFM, 2 );
+				elementStream.ReadBuffer( ref elementHeaderWord, 4 );
+				elementStream.ReadBuffer( ref elementType, 2 );
+				elementStream.ReadBuffer( ref elementFlags, 2 );
 
-				GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM.ReadBuffer( ref FKGMPPHBFCFLBNPJCMBJILCGKBLDDPKIIEDF, 4 );
-				GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM.ReadBuffer( ref HALOMPLBKIGDNANOMKEEDKOMDFIFFKMLEOLK, 4 );
-				GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM.ReadBuffer( ref MEEPBGFDDMELAKADGHNHCNIBMDPGEIMGFILN, 4 );
+				elementStream.ReadBuffer( ref elementSize, 4 );
+				elementStream.ReadBuffer( ref elementId, 4 );
+				elementStream.ReadBuffer( ref elementLevel, 4 );
 
 				// Skips 16 bytes so the optional block, if present, is read from offset 32 of the
 				// element.
-				GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM.Position = GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM.Position + 16;
+				elementStream.Position = elementStream.Position + 16;
 
 				// Bit 4096 of the second 16-bit word decides whether the symbology block follows;
 				// without it the flags cleared at the top of the method stay false, and the style,
 				// weight and colour fields keep their earlier values.
-				JIEMFAOMIPLFAHLHEFHOKLBHHKJJKPCHOBFB = ( NIBJPGFDNMLGODHBEMAKLCMAKECGFHHNHAFM & 4096 ) == 4096 ;
-				if ( JIEMFAOMIPLFAHLHEFHOKLBHHKJJKPCHOBFB ) {
-					GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM.ReadBuffer( ref CPKPBHPEAJHOBEJINCKGDMPJOBPAKLKBEIEH, 4 );
-					GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM.ReadBuffer( ref NCMOFLMFNNJNAODGOPDKDLCLMEHAAKPFDEJI, 4 );
-					GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM.ReadBuffer( ref KBDACDMEEANNJFBNJDKOPKENHLNJGBHMAIDF, 2 );
+				hasSymbology = ( elementFlags & 4096 ) == 4096 ;
+				if ( hasSymbology ) {
+					elementStream.ReadBuffer( ref symbologyWord1, 4 );
+					elementStream.ReadBuffer( ref symbologyWord2, 4 );
+					elementStream.ReadBuffer( ref elementProperties, 2 );
 
-					GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM.Position = GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM.Position + 2 ;
+					elementStream.Position = elementStream.Position + 2 ;
 
-					GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM.ReadBuffer( ref ELFOCNDCCNGGGFDKBOGICPPGMHPPDCODBLAE, 4 );
+					elementStream.ReadBuffer( ref elementStyle, 4 );
 
-					GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM.ReadBuffer( ref LMJFPAEMKNPPENGEEONPBPOFHHCBDPBMJEJK, 4 );
-					GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM.ReadBuffer( ref HALCGMGLOBHMLOFIABGENPPAIDJKPOOPCLCD, 4 );
+					elementStream.ReadBuffer( ref elementWeight, 4 );
+					elementStream.ReadBuffer( ref elementColor, 4 );
 
-					GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM.Position = GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM.Position + 48 ;
+					elementStream.Position = elementStream.Position + 48 ;
 					// The low 4 bits of the properties word are kept, and bits 2048, 128 and 32768
 					// become separate flags; for example 0x0883 gives 3, with the 2048 and 128
 					// flags set.
-					DMHKCBIGBJKCIHLMLAFLFFLKKBBGJDLBFGEP = KBDACDMEEANNJFBNJDKOPKENHLNJGBHMAIDF & 15;
-					NPAJLIGJECAODEJJDFLHLGFDGEOINHMFCMOB = ( KBDACDMEEANNJFBNJDKOPKENHLNJGBHMAIDF & 2048 ) == 2048 ;
-					CNIBILPGLBNBOGOGGBGHLKMOMECCKDKHNAFL = ( KBDACDMEEANNJFBNJDKOPKENHLNJGBHMAIDF & 128 ) == 128 ;
-					DKGFOGMNGNLFAIEPNPDJJPCNAFFOEFPCEAGP = ( KBDACDMEEANNJFBNJDKOPKENHLNJGBHMAIDF & 32768 ) == 32768 ;
+					elementClass = elementProperties & 15;
+					elementIs3D = ( elementProperties & 2048 ) == 2048 ;
+					elementHidden = ( elementProperties & 128 ) == 128 ;
+					elementPropertyBit15 = ( elementProperties & 32768 ) == 32768 ;
 
 					// The style, weight and colour read from the element are replaced by its
 					// level's values only when one of them carries the marker value tested here;
 					// other elements keep their own symbology.
-					if ( ( LMJFPAEMKNPPENGEEONPBPOFHHCBDPBMJEJK == uint.MaxValue ) ||
-						 ( HALCGMGLOBHMLOFIABGENPPAIDJKPOOPCLCD == uint.MaxValue ) ||
-						 ( ELFOCNDCCNGGGFDKBOGICPPGMHPPDCODBLAE == 0x7ffffff ) )
+					if ( ( elementWeight == uint.MaxValue ) ||
+						 ( elementColor == uint.MaxValue ) ||
+						 ( elementStyle == 0x7ffffff ) )
 					{
 						// Linear search for the level whose id equals the value read at offset 8
 						// of the element; the first match wins, and a null level table gives no
 						// matches.
-						for ( int I=0; I<=( ICPIHJFGOMIKDAOBBNBKEFBIPNEBJHKCHGEO == null ? 0 : ICPIHJFGOMIKDAOBBNBKEFBIPNEBJHKCHGEO.Length )- 1; I ++ ) {
-							if ( ICPIHJFGOMIKDAOBBNBKEFBIPNEBJHKCHGEO[I].levelId == MEEPBGFDDMELAKADGHNHCNIBMDPGEIMGFILN ) {
-								ELFOCNDCCNGGGFDKBOGICPPGMHPPDCODBLAE = ICPIHJFGOMIKDAOBBNBKEFBIPNEBJHKCHGEO[I].elmStyle ;
-								LMJFPAEMKNPPENGEEONPBPOFHHCBDPBMJEJK = ICPIHJFGOMIKDAOBBNBKEFBIPNEBJHKCHGEO[I].elmWeight ;
-								HALCGMGLOBHMLOFIABGENPPAIDJKPOOPCLCD = ICPIHJFGOMIKDAOBBNBKEFBIPNEBJHKCHGEO[I].elmColor ;
+						for ( int I=0; I<=( levelTable == null ? 0 : levelTable.Length )- 1; I ++ ) {
+							if ( levelTable[I].levelId == elementLevel ) {
+								elementStyle = levelTable[I].elmStyle ;
+								elementWeight = levelTable[I].elmWeight ;
+								elementColor = levelTable[I].elmColor ;
 								nextEl = true;
-								CNIBILPGLBNBOGOGGBGHLKMOMECCKDKHNAFL = ICPIHJFGOMIKDAOBBNBKEFBIPNEBJHKCHGEO[I].flagIsHidden ;
+								elementHidden = levelTable[I].flagIsHidden ;
 								break;
 							}
 						}
@@ -89,14 +89,14 @@ namespace LorlaRel.NDK
 						// With no matching level the weight and colour drop to 0, while the style
 						// keeps the value it was read with.
 						if ( !nextEl ) {
-							LMJFPAEMKNPPENGEEONPBPOFHHCBDPBMJEJK = 0;
-                            HALCGMGLOBHMLOFIABGENPPAIDJKPOOPCLCD = 0;
+							elementWeight = 0;
+                            elementColor = 0;
 						}
 					}
 
 					// Stored colour values are offset by one, so a colour read as 0 becomes 1
 					// before any colour conversion below.
-					HALCGMGLOBHMLOFIABGENPPAIDJKPOOPCLCD = HALCGMGLOBHMLOFIABGENPPAIDJKPOOPCLCD + 1;
+					elementColor = elementColor + 1;
 				}
 			}
 
@@ -104,39 +104,39 @@ namespace LorlaRel.NDK
 				// The header element sits at fixed offset 0x1000, and the fields below are read at
 				// fixed offsets after it, so the reads depend on these absolute positions rather
 				// than on the stream position left by the previous call.
-				GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM.Position = 0x1000;
+				elementStream.Position = 0x1000;
 				doCheckEls();
 
-				GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM.Position = 0x1074;
-				GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM.ReadBuffer( ref EHJMMGBMPCGINGDGEHDNPJIIFCMBMNPILBNE.X, 8 );
-				GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM.ReadBuffer( ref EHJMMGBMPCGINGDGEHDNPJIIFCMBMNPILBNE.Y, 8 );
-				GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM.ReadBuffer( ref EHJMMGBMPCGINGDGEHDNPJIIFCMBMNPILBNE.Z, 8 );
+				elementStream.Position = 0x1074;
+				elementStream.ReadBuffer( ref globalOrigin.X, 8 );
+				elementStream.ReadBuffer( ref globalOrigin.Y, 8 );
+				elementStream.ReadBuffer( ref globalOrigin.Z, 8 );
 
 				// Any non-zero Z component switches the layer's default dimension to Z.
-				if ( EHJMMGBMPCGINGDGEHDNPJIIFCMBMNPILBNE.Z != 0 ) {
+				if ( globalOrigin.Z != 0 ) {
 					DefaultDimension = DRAROVEL_DimensionType.gisDimensionTypeZ ;
 				}
 
-				GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM.Position = 0x10E4;
-				GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM.ReadBuffer( ref EDJLLFNMHOLPDMOGGNIOCJMEFEPAJLELNBEC, 8 );
-				GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM.ReadBuffer( ref HMNPCBJAGHBDFKCDCPKLCJECOKGDKCENFPCI, 8 );
+				elementStream.Position = 0x10E4;
+				elementStream.ReadBuffer( ref v8SubPerMaster, 8 );
+				elementStream.ReadBuffer( ref v8UorPerSub, 8 );
 				// Holds the reciprocal of the product of the two values read at 0x10E4 and 0x10EC;
 				// for example 10 and 1000 give 0.0001.
-				JGKNNFCEBEEMODPJKBFDPMFPHHEFMNHKONKP = 1 / ( EDJLLFNMHOLPDMOGGNIOCJMEFEPAJLELNBEC * HMNPCBJAGHBDFKCDCPKLCJECOKGDKCENFPCI ) ;
+				coordinateScale = 1 / ( v8SubPerMaster * v8UorPerSub ) ;
 			} // doReadFileFormats
 
 			void doBuildShapeType( DRAROVEL_ShapeType _type ) {
 				// A set flag builds the shape with Z; otherwise the layer's default dimension
 				// applies.
-				if ( NPAJLIGJECAODEJJDFLHLGFDGEOINHMFCMOB ) {
-					AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[0].currShape = CreateShape( _type, DRAROVEL_DimensionType.gisDimensionTypeZ ) ;
+				if ( elementIs3D ) {
+					cursorDgn[0].currShape = CreateShape( _type, DRAROVEL_DimensionType.gisDimensionTypeZ ) ;
 				}
 				else
 				{
-					AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[0].currShape = CreateShape( _type ) ;
+					cursorDgn[0].currShape = CreateShape( _type ) ;
 				}
 
-				var shp = AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[0].currShape ;
+				var shp = cursorDgn[0].currShape ;
 				// The shape stays locked for projection until doUnlockShape is called on the same
 				// cursor slot 0.
 				shp.Lock( DRAROVEL_Lock.gisLockProjection );
@@ -151,49 +151,49 @@ namespace LorlaRel.NDK
 						shp.Params.Labels.Field         = Config.DGN_MSTN_LabelIdentifier ;
 						shp.Params.Labels.Width         = -1000 ;
 						shp.Params.Labels.Color         = Color.Black ;
-                        shp.Params.Labels.Color         = pCOLORREFtoColor( (int)HALCGMGLOBHMLOFIABGENPPAIDJKPOOPCLCD );
+                        shp.Params.Labels.Color         = GetPaletteColor( (int)elementColor );
                         shp.Params.Labels.FontColor     = shp.Params.Labels.Color ;
 						shp.Params.Labels.OutlineWidth  = 0 ;
 						shp.Params.Labels.Pattern       = DRAROVEL_BrushStyle.gisBsClear ;
-                        shp.Params.Labels.Position      = pTextPositionToGisPosition( CJCLKIOPNPPOFBBKEJJPOOPOEBMOBMCLFDDG );
+                        shp.Params.Labels.Position      = justificationToLabelPosition( textJustification );
 						shp.Params.Labels.Alignment     = DRAROVEL_LabelAlignment.gisLabelAlignmentLeftJustify ;
-                        shp.Params.Labels.Rotate        = -MFBLIEJMNBHNHGOMDFGMOIBLPOEFJLONLMBM;
+                        shp.Params.Labels.Rotate        = -rotation;
 
 						break;
 					case DRAROVEL_ShapeType.gisShapeTypeArc   :
 						shp.Params.Line.SmartSize      = 0;
-                        shp.Params.Line.Width          = pWeightToWidth( (int)LMJFPAEMKNPPENGEEONPBPOFHHCBDPBMJEJK );
-                        shp.Params.Line.Style          = pElementStyleToLineStyle( ELFOCNDCCNGGGFDKBOGICPPGMHPPDCODBLAE );
+                        shp.Params.Line.Width          = lineWidthToTwips( (int)elementWeight );
+                        shp.Params.Line.Style          = lineStyleToPenStyle( elementStyle );
 						// When bit 8 of the colour value is set, the line is drawn black and the
 						// element colour goes to the outline, which gets width 1 only when the two
 						// colours differ.
-						if ( pBitSet( (int)HALCGMGLOBHMLOFIABGENPPAIDJKPOOPCLCD, 8 ) ) {
+						if ( IsNearBackground( (int)elementColor, 8 ) ) {
 							shp.Params.Line.Color          = Color.Black ;
-                            shp.Params.Line.OutlineColor   = pCOLORREFtoColor( (int)HALCGMGLOBHMLOFIABGENPPAIDJKPOOPCLCD );
+                            shp.Params.Line.OutlineColor   = GetPaletteColor( (int)elementColor );
 							if ( shp.Params.Line.Color != shp.Params.Line.OutlineColor ) {
 								shp.Params.Line.OutlineWidth  = 1;
 							}
 						}
 						else
 						{
-                            shp.Params.Line.Color          = pCOLORREFtoColor( (int)HALCGMGLOBHMLOFIABGENPPAIDJKPOOPCLCD );
+                            shp.Params.Line.Color          = GetPaletteColor( (int)elementColor );
 						}
 
 						break;
 					case DRAROVEL_ShapeType.gisShapeTypePolygon :
 						shp.Params.Area.SmartSize    = 0 ;
-                        shp.Params.Area.OutlineColor = pCOLORREFtoColor( (int)HALCGMGLOBHMLOFIABGENPPAIDJKPOOPCLCD );
-                        shp.Params.Area.OutlineWidth = pWeightToWidth( (int)LMJFPAEMKNPPENGEEONPBPOFHHCBDPBMJEJK );
-                        shp.Params.Area.OutlineStyle = pElementStyleToLineStyle( ELFOCNDCCNGGGFDKBOGICPPGMHPPDCODBLAE );
+                        shp.Params.Area.OutlineColor = GetPaletteColor( (int)elementColor );
+                        shp.Params.Area.OutlineWidth = lineWidthToTwips( (int)elementWeight );
+                        shp.Params.Area.OutlineStyle = lineStyleToPenStyle( elementStyle );
 						// A zero fill value leaves the polygon hollow; any other value fills it
 						// solidly with the element colour.
-						if ( FFBLEEDLCJIJIMCFBJPBBOOEAENHJFLNMBEL == 0 ) {
+						if ( elementFill == 0 ) {
 							shp.Params.Area.Pattern      = DRAROVEL_BrushStyle.gisBsClear;
 						}
 						else
 						{
 							shp.Params.Area.Pattern      = DRAROVEL_BrushStyle.gisBsSolid;
-                            shp.Params.Area.Color        = pCOLORREFtoColor( (int)HALCGMGLOBHMLOFIABGENPPAIDJKPOOPCLCD );
+                            shp.Params.Area.Color        = GetPaletteColor( (int)elementColor );
 						}
 						break;
 
@@ -201,7 +201,7 @@ namespace LorlaRel.NDK
 			} // doBuildShapeType
 
 			void doUnlockShape() {
-				AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[0].currShape.Unlock();
+				cursorDgn[0].currShape.Unlock();
 			} // doUnlockShape
 		#endregion private
 		
@@ -224,10 +224,10 @@ namespace LorlaRel.NDK
 
 				base.setUp();
 
-				HPHIDJCHAPEOLOIJLOELONEIFPKBHCHGHLKJ = true;
+				isVersion7 = true;
 
-				BAONGOLGPPLGGPNMJLAEAMJONJNFGILCCJKI = new DRAROVEL_BufferedFileStream( Path, DRAROVEL_StreamMode.gisStreamRead );
-				BAONGOLGPPLGGPNMJLAEAMJONJNFGILCCJKI.Read( idMagic, 4 );
+				fileStream = new DRAROVEL_BufferedFileStream( Path, DRAROVEL_StreamMode.gisStreamRead );
+				fileStream.Read( idMagic, 4 );
 
 				// wew. v7 (*.dgn|*.cit)
 				if ( ( ( idMagic[0] & 0xF ) != 8 ) ||
@@ -238,14 +238,14 @@ namespace LorlaRel.NDK
 					// Files that fail the four-byte signature test are not handled as version 7;
 					// the stream is released here and they go to the structured storage reader
 					// below.
-					HPHIDJCHAPEOLOIJLOELONEIFPKBHCHGHLKJ = false;
-					freeObject( ref BAONGOLGPPLGGPNMJLAEAMJONJNFGILCCJKI ) ;
+					isVersion7 = false;
+					freeObject( ref fileStream ) ;
 				}
 				// Clears all 768 entries before any element is read.
 				for ( int i = 0 ; i<=767; ++i )
-					HJABMKGGCEHOIKEIGHACFFFCCCDPDLLFMJME[ i ]  = 0 ;
+					colorTable[ i ]  = 0 ;
 
-				CFKIMKIJJJMJFIOMAOHGONBENNMNIGKKFOKE = 0 ;
+				elementNumber = 0 ;
 
 				// check if custom fields exist
 				if ( FindField( Config.DGN_MSTN_FNodeIDIdentifier ) < 0 )
@@ -277,23 +277,24 @@ namespace LorlaRel.NDK
 				{
 					AddFieldInternal( Config.DGN_MSTN_FZRotIdentifier , DRAROVEL_FieldType.gisFieldTypeNumber , 5 , 0 );
 				}
+				addElementFields() ;
 				
-				if ( HPHIDJCHAPEOLOIJLOELONEIFPKBHCHGHLKJ ) {
-					ICFLHJHHMJIIELOKDNNOJPFALHDAFBDNLADG = -1 ;
+				if ( isVersion7 ) {
+					lastUid = -1 ;
 					// A first byte of 200 marks a 3D file, which makes Z the default dimension.
-					GLGKOADOEPAEOFMEDDPDACNAHMPIJNFANLOC = idMagic[0] == 200 ;
+					is3D = idMagic[0] == 200 ;
 					// Starts at 1 and stays there unless doReadFileFormats replaces it.
-					JGKNNFCEBEEMODPJKBFDPMFPHHEFMNHKONKP = 1;
+					coordinateScale = 1;
 					// Set only for the exact byte sequence 0x05, 0x17, 0x00 in bytes 1 to 3.
-					CKHAJDMOBCAHLKLKNOLJCOHOGDGMBMIHEODH = ( idMagic[1] == 0x5 ) && ( idMagic[2] == 0x17 ) && ( idMagic[3] == 0x00 );
+					isCellLibrary = ( idMagic[1] == 0x5 ) && ( idMagic[2] == 0x17 ) && ( idMagic[3] == 0x00 );
 
-					if ( GLGKOADOEPAEOFMEDDPDACNAHMPIJNFANLOC ) {
+					if ( is3D ) {
 						DefaultDimension = DRAROVEL_DimensionType.gisDimensionTypeZ ;
 					}
 				}
 				else
 				{
-					FSubType = __Global.ConvertSubTypeSet( __Global.ConvertSubTypeSet(FSubType) + DRAROVEL_LayerSubType.MicroStation );
+					FSubType = __Global.ConvertSubTypeSet( __Global.ConvertSubTypeSet(FSubType) + new LorlaRel.RTL.Set<DRAROVEL_LayerSubType>( DRAROVEL_LayerSubType.MicroStation ) );
 					try 
 					{
 						T_StorageFile storageFile = null ;
@@ -305,12 +306,12 @@ namespace LorlaRel.NDK
 								storageFile.OpenStorageFile( Path ) ;
 								rootStg = storageFile.ReadNonModelHeader() ;
 								// The flag is on only while the non-model header is processed and
-								// is cleared in finally, even when doV8Structure throws.
-								OOEEBJAIDPGINHOGDDGFIALOJPBMGEEIAHAM = true;
+								// is cleared in finally, even when handleCellMapping throws.
+								headerOnly = true;
 								try {
-									doV8Structure( rootStg, storageFile.FNStg, storageFile ) ;
+									handleCellMapping( rootStg, storageFile.FNStg, storageFile ) ;
 								} finally {
-									OOEEBJAIDPGINHOGDDGFIALOJPBMGEEIAHAM = false;
+									headerOnly = false;
 									freeObject( ref rootStg ) ;
 								}
 
@@ -319,8 +320,8 @@ namespace LorlaRel.NDK
 								rootStg = storageFile.ReadModelRootStorage() ;
 								try {
 									// The hierarchy is read before the model structure is walked.
-									doV8Hierarchy( storageFile ) ;
-									doV8Structure( rootStg, storageFile.FGStg, storageFile ) ;
+									readRootCell( storageFile ) ;
+									handleCellMapping( rootStg, storageFile.FGStg, storageFile ) ;
 								} finally {
 									freeObject( ref rootStg ) ;
 								}
@@ -353,21 +354,21 @@ namespace LorlaRel.NDK
 				result = base.cursorOpen();
 				// The base class hands out the cursor index; the array grows to index + 1 only
 				// when that index falls past its end, and slots that already exist are reused.
-				if ( result >= ( AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD == null ? 0 : AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD.Length ) ) {
-                    LorlaRel.RTL.__Global.SetLength( ref AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD, result + 1 );
+				if ( result >= ( cursorDgn == null ? 0 : cursorDgn.Length ) ) {
+                    LorlaRel.RTL.__Global.SetLength( ref cursorDgn, result + 1 );
 				}
-				AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[result].curInUse      = true;
-				AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[result].currPoint      = new DRAROVEL_ShapePoint();
-				AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[result].currMultipoint = new DRAROVEL_ShapeMultiPoint();
-				AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[result].currArc        = new DRAROVEL_ShapeArc();
-				AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[result].currPolygon    = new DRAROVEL_ShapePolygon();
-				AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[result].currMultiShape = new DRAROVEL_ShapePolygon();
-				AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[result].currMultiLine  = new DRAROVEL_ShapeArc();
+				cursorDgn[result].curInUse      = true;
+				cursorDgn[result].currPoint      = new DRAROVEL_ShapePoint();
+				cursorDgn[result].currMultipoint = new DRAROVEL_ShapeMultiPoint();
+				cursorDgn[result].currArc        = new DRAROVEL_ShapeArc();
+				cursorDgn[result].currPolygon    = new DRAROVEL_ShapePolygon();
+				cursorDgn[result].currMultiShape = new DRAROVEL_ShapePolygon();
+				cursorDgn[result].currMultiLine  = new DRAROVEL_ShapeArc();
 
-                LorlaRel.RTL.__Global.SetLength( ref AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[result].arBookmarkPos, 1);
-                LorlaRel.RTL.__Global.SetLength(ref AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[result].arBookmarkUid, 1);
-				AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[result].arBookmarkPos[ 0 ] = 0 ;
-				AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[result].arBookmarkUid[ 0 ] = 0 ;
+                LorlaRel.RTL.__Global.SetLength( ref cursorDgn[result].arBookmarkPos, 1);
+                LorlaRel.RTL.__Global.SetLength(ref cursorDgn[result].arBookmarkUid, 1);
+				cursorDgn[result].arBookmarkPos[ 0 ] = 0 ;
+				cursorDgn[result].arBookmarkUid[ 0 ] = 0 ;
 
 				return result;
 			}
@@ -378,21 +379,21 @@ namespace LorlaRel.NDK
 			) {
 				// The slot is marked free before the array is trimmed, so the loop below can drop
 				// this slot when it is the last one.
-				AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].curInUse = false;
-				freeObject( ref AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currPoint ) ;
-				freeObject( ref AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currMultipoint ) ;
-				freeObject( ref AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currArc ) ;
-				freeObject( ref AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currPolygon );
-				freeObject( ref AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currMultiShape ) ;
-				freeObject( ref AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currMultiLine );
+				cursorDgn[_cursor].curInUse = false;
+				freeObject( ref cursorDgn[_cursor].currPoint ) ;
+				freeObject( ref cursorDgn[_cursor].currMultipoint ) ;
+				freeObject( ref cursorDgn[_cursor].currArc ) ;
+				freeObject( ref cursorDgn[_cursor].currPolygon );
+				freeObject( ref cursorDgn[_cursor].currMultiShape ) ;
+				freeObject( ref cursorDgn[_cursor].currMultiLine );
 
 				{
 					// Walks from the end and shrinks the cursor array past each trailing slot no
 					// longer in use, stopping at the first slot still in use, so slots in the
 					// middle stay in place and keep their indices.
-					for (int I=( AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD == null ? 0 : AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD.Length )- 1; I>=0; I --) {
-						if ( !AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[I].curInUse ) {
-							LorlaRel.RTL.__Global.SetLength( ref AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD, I );
+					for (int I=( cursorDgn == null ? 0 : cursorDgn.Length )- 1; I>=0; I --) {
+						if ( !cursorDgn[I].curInUse ) {
+							LorlaRel.RTL.__Global.SetLength( ref cursorDgn, I );
 						}
 						else
 						{
@@ -414,17 +415,17 @@ namespace LorlaRel.NDK
 				string _de9i,
 				bool _skipDeleted
 			) {
-				OGCCCMHGBJNAMDOBFKGPPGFCGPPFJCMEEDCF = 0 ;
-				LBEBJCFOKEBNHKFMPAPOIOKNAJLDEJNIDHGK = 0;
-				GAKBALHBGHBBCBCLDGAOAPAPHHDNFABCOACL = false ;
-				IHLOPNOCCANAHAALCJCBMALOCMDPLFLOOFKM = false ;
+				elementCount = 0 ;
+				currentShapeUid = 0;
+				inComplexElement = false ;
+				endOfFile = false ;
 
-				if ( HPHIDJCHAPEOLOIJLOELONEIFPKBHCHGHLKJ ) {
+				if ( isVersion7 ) {
 					// Version 7 files are read sequentially, so each new scan rewinds the stream
 					// to the start and clears the current shape before the first element is
 					// fetched.
-					BAONGOLGPPLGGPNMJLAEAMJONJNFGILCCJKI.Position = 0;
-					AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[ _cursor ].currShape = null;
+					fileStream.Position = 0;
+					cursorDgn[ _cursor ].currShape = null;
 					// The internal base variant sets up filtering without fetching, and cursorNext
 					// then loads the first element.
 					base.cursorFirstInternal( _cursor, _viewerCS, _extent, _query, _shape, _de9i, _skipDeleted  );

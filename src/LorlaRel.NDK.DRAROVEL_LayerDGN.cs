@@ -6,10 +6,7 @@ namespace LorlaRel.NDK
     using System.Drawing;
     using System.Windows.Forms;
 
-    using LorlaRel.VPL ;
     using LorlaRel.RTL ;
-    using LorlaRel.ZIP ;
-    using LorlaRel.INTL ;
 
     /// <summary>
     /// Native DGN file (Bently Microstation v7 32D) layer.
@@ -43,12 +40,12 @@ namespace LorlaRel.NDK
         bool decoded;
         DRAROVEL_LayerDGN me = this;
         decoded = false;
-        paddr = (int)FDecodeStream.Position;
-        offset = lOffset;
+        paddr = (int)fileStream.Position;
+        offset = currentShapeUid;
 
         if ( ! me.readHeader() ) return false;
-        if ( ! FSkipElement )
-        switch ( fldSort )
+        if ( ! elementDeleted )
+        switch ( elementType )
         {
           case 2 :
           {
@@ -58,15 +55,15 @@ namespace LorlaRel.NDK
               FCellOffset = offset ;
             }
             me.validateVectorWithMask();
-            if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, FLevelMask ) )
+            if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, visibleLevels ) )
             {
-              if ( ShapeFileWithZ )
-                boltSize = 108;
+              if ( is3D )
+                elementOffset = 108;
               else
-                boltSize = 80;
-              p1.X = me.getXValue();
-              p1.Y = me.getYValue();
-              p1.Z = me.getZValue();
+                elementOffset = 80;
+              p1.X = me.ReadCoordinateX();
+              p1.Y = me.ReadCoordinateY();
+              p1.Z = me.ReadCoordinateZ();
               FLastPoint = p1 ;
               decoded = false;
             }
@@ -75,53 +72,53 @@ namespace LorlaRel.NDK
           }
           case 3 :
           {
-            if ( fldLevel != 0 )
+            if ( elementLevel != 0 )
             {
               me.validateVectorWithMask();
-              if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, FLevelMask ) )
+              if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, visibleLevels ) )
               {
-                p1.X = me.getXValue();
-                p1.Y = me.getYValue();
-                if ( ShapeFileWithZ ) p1.Z = me.getZValue() ; else p1.Z = 0;
-                p2.X = me.getXValue();
-                p2.Y = me.getYValue();
-                if ( ShapeFileWithZ ) p2.Z = me.getZValue() ; else p2.Z = 0;
+                p1.X = me.ReadCoordinateX();
+                p1.Y = me.ReadCoordinateY();
+                if ( is3D ) p1.Z = me.ReadCoordinateZ() ; else p1.Z = 0;
+                p2.X = me.ReadCoordinateX();
+                p2.Y = me.ReadCoordinateY();
+                if ( is3D ) p2.Z = me.ReadCoordinateZ() ; else p2.Z = 0;
 
                 if ( __Global.GisIsSamePoint3D( p1,p2 ) )
                 {
-                  me.setStartPoint( _layerIdx, ref offset, paddr ) ;
-                  FColGeo[_layerIdx].currShape.AddPoint3D( p1 );
-                  FColGeo[_layerIdx].currShape.Unlock() ;
+                  me.createPointShape( _layerIdx, ref offset, paddr ) ;
+                  cursorDgn[_layerIdx].currShape.AddPoint3D( p1 );
+                  cursorDgn[_layerIdx].currShape.Unlock() ;
                   decoded = true;
 
                   if ( FColFlat && FShapeCannotBeMultipart )
                   {
                     switch ( FColParts )
                     {
-                      case 14 : FColGeo[_layerIdx].currMultiShape.AddPoint3D( p1 ); break ;
-                      case 12 : FColGeo[_layerIdx].currMultiLine.AddPoint3D( p1 );
+                      case 14 : cursorDgn[_layerIdx].currMultiShape.AddPoint3D( p1 ); break ;
+                      case 12 : cursorDgn[_layerIdx].currMultiLine.AddPoint3D( p1 );
                                 break;
                     }
                   }
                 }
                 else
                 {
-                  me.setStartArc( _layerIdx, ref offset, paddr ) ;
-                  FColGeo[_layerIdx].currShape.AddPoint3D( p1 );
-                  FColGeo[_layerIdx].currShape.AddPoint3D( p2 );
+                  me.createArcShape( _layerIdx, ref offset, paddr ) ;
+                  cursorDgn[_layerIdx].currShape.AddPoint3D( p1 );
+                  cursorDgn[_layerIdx].currShape.AddPoint3D( p2 );
                   if ( FColFlat && FShapeCannotBeMultipart )
                   {
                     switch ( FColParts )
                     {
-                      case 14 : FColGeo[_layerIdx].currMultiShape.AddPoint3D( p1 );
-                                FColGeo[_layerIdx].currMultiShape.AddPoint3D( p2 );
+                      case 14 : cursorDgn[_layerIdx].currMultiShape.AddPoint3D( p1 );
+                                cursorDgn[_layerIdx].currMultiShape.AddPoint3D( p2 );
                                 break ;
-                      case 12 : FColGeo[_layerIdx].currMultiLine.AddPoint3D( p1 );
-                                FColGeo[_layerIdx].currMultiLine.AddPoint3D( p2 );
+                      case 12 : cursorDgn[_layerIdx].currMultiLine.AddPoint3D( p1 );
+                                cursorDgn[_layerIdx].currMultiLine.AddPoint3D( p2 );
                                 break ;
                     }
                   }
-                  FColGeo[_layerIdx].currShape.Unlock() ;
+                  cursorDgn[_layerIdx].currShape.Unlock() ;
                 }
 
                 if (FColFlat) FAuxShapeCounter--;
@@ -129,9 +126,9 @@ namespace LorlaRel.NDK
                 {
                   switch ( FColParts )
                   {
-                    case 14 : FColGeo[_layerIdx].currMultiShape.Unlock() ;
+                    case 14 : cursorDgn[_layerIdx].currMultiShape.Unlock() ;
                               break ;
-                    case 12 : FColGeo[_layerIdx].currMultiLine.Unlock() ;
+                    case 12 : cursorDgn[_layerIdx].currMultiLine.Unlock() ;
                               break ;
                   }
                 }
@@ -144,58 +141,58 @@ namespace LorlaRel.NDK
           }
           case 11 :
           {
-            if ( fldLevel != 0 )
+            if ( elementLevel != 0 )
             {
               me.validateVectorWithMask();
-              if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, FLevelMask ) )
+              if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, visibleLevels ) )
               {
-                me.setStartArc( _layerIdx, ref offset, paddr ) ;
+                me.createArcShape( _layerIdx, ref offset, paddr ) ;
                 j = me.getWordValue();
-                me.getIntValue();
-                me.getIntValue();
-                me.getIntValue();
-                me.getIntValue();
+                me.ReadElementInt32();
+                me.ReadElementInt32();
+                me.ReadElementInt32();
+                me.ReadElementInt32();
                 width = j - 4;
                 i = 0 ;
                 while ( i < width  )
                 {
-                  if ( ShapeFileWithZ )
+                  if ( is3D )
                   {
-                    p1.X = me.getXValue();
-                    p1.Y = me.getYValue();
-                    p1.Z = me.getZValue();
+                    p1.X = me.ReadCoordinateX();
+                    p1.Y = me.ReadCoordinateY();
+                    p1.Z = me.ReadCoordinateZ();
                   }
                   else
                   {
-                    p1.X = me.getXValue();
-                    p1.Y = me.getYValue();
+                    p1.X = me.ReadCoordinateX();
+                    p1.Y = me.ReadCoordinateY();
                   }
-                  FColGeo[_layerIdx].currShape.AddPoint3D( p1 );
+                  cursorDgn[_layerIdx].currShape.AddPoint3D( p1 );
                   if ( ( FColFlat )
                       && ( FShapeCannotBeMultipart ) )
                   {
                     switch ( FColParts )
                     {
-                      case 14 : FColGeo[_layerIdx].currMultiShape.AddPoint3D( p1 ); break ;
-                      case 12 : FColGeo[_layerIdx].currMultiLine.AddPoint3D( p1 );
+                      case 14 : cursorDgn[_layerIdx].currMultiShape.AddPoint3D( p1 ); break ;
+                      case 12 : cursorDgn[_layerIdx].currMultiLine.AddPoint3D( p1 );
                                 break;
                     }
                   }
                   i++;
                 }
-                me.getIntValue();
-                me.getIntValue();
-                me.getIntValue();
-                me.getIntValue();
-                FColGeo[_layerIdx].currShape.Unlock() ;
+                me.ReadElementInt32();
+                me.ReadElementInt32();
+                me.ReadElementInt32();
+                me.ReadElementInt32();
+                cursorDgn[_layerIdx].currShape.Unlock() ;
                 if (FColFlat) FAuxShapeCounter--;
                 if ( ( FColFlat ) && (FAuxShapeCounter==0))
                 {
                   switch ( FColParts )
                   {
-                    case 14 : FColGeo[_layerIdx].currMultiShape.Unlock() ;
+                    case 14 : cursorDgn[_layerIdx].currMultiShape.Unlock() ;
                               break ;
-                    case 12 : FColGeo[_layerIdx].currMultiLine.Unlock() ;
+                    case 12 : cursorDgn[_layerIdx].currMultiLine.Unlock() ;
                               break ;
                   }
                 }
@@ -207,45 +204,45 @@ namespace LorlaRel.NDK
           }
           case 4 :
           {
-            if ( fldLevel != 0 )
+            if ( elementLevel != 0 )
             {
               me.validateVectorWithMask();
-              if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, FLevelMask ) )
+              if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, visibleLevels ) )
               {
-                me.setStartArc( _layerIdx, ref offset, paddr ) ;
+                me.createArcShape( _layerIdx, ref offset, paddr ) ;
                 i = me.getWordValue();
                 width = i;
                 i = 0 ;
                 while ( i < width  )
                 {
-                  p1.X = me.getXValue();
-                  p1.Y = me.getYValue();
-                  if ( ShapeFileWithZ )
-                    p1.Z = me.getZValue() ;
+                  p1.X = me.ReadCoordinateX();
+                  p1.Y = me.ReadCoordinateY();
+                  if ( is3D )
+                    p1.Z = me.ReadCoordinateZ() ;
                   else
                     p1.Z = 0;
-                  FColGeo[_layerIdx].currShape.AddPoint3D( p1 );
+                  cursorDgn[_layerIdx].currShape.AddPoint3D( p1 );
                   if ( ( FColFlat )
                       && ( FShapeCannotBeMultipart ) )
                   {
                     switch ( FColParts )
                     {
-                      case 14 : FColGeo[_layerIdx].currMultiShape.AddPoint3D( p1 ); break ;
-                      case 12 : FColGeo[_layerIdx].currMultiLine.AddPoint3D( p1 );
+                      case 14 : cursorDgn[_layerIdx].currMultiShape.AddPoint3D( p1 ); break ;
+                      case 12 : cursorDgn[_layerIdx].currMultiLine.AddPoint3D( p1 );
                                 break;
                     }
                   }
                   i++;
                 }
-                FColGeo[_layerIdx].currShape.Unlock() ;
+                cursorDgn[_layerIdx].currShape.Unlock() ;
                 if (FColFlat) FAuxShapeCounter--;
                 if ( ( FColFlat ) && (FAuxShapeCounter==0))
                 {
                   switch ( FColParts )
                   {
-                    case 14 : FColGeo[_layerIdx].currMultiShape.Unlock() ;
+                    case 14 : cursorDgn[_layerIdx].currMultiShape.Unlock() ;
                               break ;
-                    case 12 : FColGeo[_layerIdx].currMultiLine.Unlock() ;
+                    case 12 : cursorDgn[_layerIdx].currMultiLine.Unlock() ;
                               break ;
                   }
                 }
@@ -257,26 +254,26 @@ namespace LorlaRel.NDK
           }
           case 6 :
           {
-            if ( fldLevel != 0 )
+            if ( elementLevel != 0 )
             {
               me.validateVectorWithMask();
-              if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, FLevelMask ) )
+              if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, visibleLevels ) )
               {
-                me.setStartPolygon( _layerIdx, ref offset, paddr ) ;
+                me.createPolygonShape( _layerIdx, ref offset, paddr ) ;
                 cnt = me.getWordValue();
                 i = 0 ;
                 while ( i < cnt )
                 {
-                  p1.X = me.getXValue();
-                  p1.Y = me.getYValue();
-                  if ( ShapeFileWithZ )
-                    p1.Z = me.getZValue() ;
+                  p1.X = me.ReadCoordinateX();
+                  p1.Y = me.ReadCoordinateY();
+                  if ( is3D )
+                    p1.Z = me.ReadCoordinateZ() ;
                   else
                     p1.Z = 0;
-                  FColGeo[_layerIdx].currShape.AddPoint3D( p1 );
+                  cursorDgn[_layerIdx].currShape.AddPoint3D( p1 );
                   i++;
                 }
-                FColGeo[_layerIdx].currShape.Unlock() ;
+                cursorDgn[_layerIdx].currShape.Unlock() ;
                 decoded = true;
               }
             }
@@ -285,28 +282,28 @@ namespace LorlaRel.NDK
           }
           case 21 :
           {
-            if ( fldLevel != 0 )
+            if ( elementLevel != 0 )
             {
               me.validateVectorWithMask();
-              if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, FLevelMask ) )
+              if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, visibleLevels ) )
               {
-                me.setStartArc( _layerIdx, ref offset, paddr ) ;
+                me.createArcShape( _layerIdx, ref offset, paddr ) ;
                 cnt = me.getWordValue();
                 RTL.__Global.SetLength<DRAROVEL_Point3D>( ref pts, cnt ) ;
                 i = 0 ;
                 while ( i < cnt )
                 {
-                  p1.X = me.getXValue();
-                  p1.Y = me.getYValue();
-                  if ( ShapeFileWithZ )
-                    p1.Z = me.getZValue() ;
+                  p1.X = me.ReadCoordinateX();
+                  p1.Y = me.ReadCoordinateY();
+                  if ( is3D )
+                    p1.Z = me.ReadCoordinateZ() ;
                   else
                     p1.Z = 0;
                   pts[i] = p1 ;
                   i++;
                 }
-                me.addSplinePoints( pts, cnt * 4, _layerIdx ) ;
-                FColGeo[_layerIdx].currShape.Unlock() ;
+                me.addCurvePointsToCursor( pts, cnt * 4, _layerIdx ) ;
+                cursorDgn[_layerIdx].currShape.Unlock() ;
                 decoded = true;
               }
             }
@@ -315,46 +312,46 @@ namespace LorlaRel.NDK
           }
           case 5 :
           {
-            if ( fldLevel == 1 )
+            if ( elementLevel == 1 )
             {
-              if ( FColorTable != null )
-                j = FColorTable.Length ;
+              if ( colorTable != null )
+                j = colorTable.Length ;
               else
                 j = 0 ;
-              Buffer.BlockCopy( FElemBuffer, 34, FColorTable, 0, j ) ;
+              Buffer.BlockCopy( elementData, 34, colorTable, 0, j ) ;
             }
             checkRedundantData = false;
             break ;
           }
           case 15 :
           {
-            if ( fldLevel != 0 )
+            if ( elementLevel != 0 )
             {
               me.validateVectorWithMask();
-              if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, FLevelMask ) )
+              if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, visibleLevels ) )
               {
-                me.setStartArc( _layerIdx, ref offset, paddr ) ;
-                p2.X = me.getDoubleValue() * FResolution;
-                p2.Y = me.getDoubleValue() * FResolution;
-                if ( !ShapeFileWithZ )
+                me.createArcShape( _layerIdx, ref offset, paddr ) ;
+                p2.X = me.getDoubleValue() * coordinateScale;
+                p2.Y = me.getDoubleValue() * coordinateScale;
+                if ( !is3D )
                 {
-                  rot = RTL.__Global.DegToRad(me.getIntValue()*1.0/360000);
-                  p1.X = (me.getDoubleValue()-FOrigin.X) * FResolution;
-                  p1.Y = (me.getDoubleValue()-FOrigin.Y) * FResolution;
+                  rot = RTL.__Global.DegToRad(me.ReadElementInt32()*1.0/360000);
+                  p1.X = (me.getDoubleValue()-globalOrigin.X) * coordinateScale;
+                  p1.Y = (me.getDoubleValue()-globalOrigin.Y) * coordinateScale;
                 }
                 else
                 {
                   rot = 0;
-                  me.getIntValue() ;
-                  me.getIntValue() ;
-                  me.getIntValue() ;
-                  me.getIntValue() ;
-                  p1.X = (me.getDoubleValue()-FOrigin.X) * FResolution;
-                  p1.Y = (me.getDoubleValue()-FOrigin.Y) * FResolution;
-                  p1.Z = (me.getDoubleValue()-FOrigin.Z) * FResolution;
+                  me.ReadElementInt32() ;
+                  me.ReadElementInt32() ;
+                  me.ReadElementInt32() ;
+                  me.ReadElementInt32() ;
+                  p1.X = (me.getDoubleValue()-globalOrigin.X) * coordinateScale;
+                  p1.Y = (me.getDoubleValue()-globalOrigin.Y) * coordinateScale;
+                  p1.Z = (me.getDoubleValue()-globalOrigin.Z) * coordinateScale;
                 }
-                me.addEllipse( p1, p2, rot, 0, Math.PI*2, _layerIdx ) ;
-                FColGeo[_layerIdx].currShape.Unlock() ;
+                me.addArcPointsToCursor( p1, p2, rot, 0, Math.PI*2, _layerIdx ) ;
+                cursorDgn[_layerIdx].currShape.Unlock() ;
                 decoded = true;
               }
             }
@@ -363,14 +360,14 @@ namespace LorlaRel.NDK
           }
           case 16 :
           {
-            if ( fldLevel != 0 )
+            if ( elementLevel != 0 )
             {
               me.validateVectorWithMask();
-              if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, FLevelMask ) )
+              if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, visibleLevels ) )
               {
-                me.setStartArc( _layerIdx, ref offset, paddr );
-                startAngle = RTL.__Global.DegToRad(me.getIntValue()*1.0/360000);
-                i = me.getIntValue();
+                me.createArcShape( _layerIdx, ref offset, paddr );
+                startAngle = RTL.__Global.DegToRad(me.ReadElementInt32()*1.0/360000);
+                i = me.ReadElementInt32();
                 if ( i < 0 )
                 {
                   i = i & 0x7FFFFFFF;
@@ -381,28 +378,28 @@ namespace LorlaRel.NDK
                   sweepAngle = RTL.__Global.DegToRad(i*1.0/360000);
                 }
                 if ( i == 0 ) sweepAngle = Math.PI*2;
-                p2.X = me.getDoubleValue() * FResolution;
-                p2.Y = me.getDoubleValue() * FResolution;
-                if ( !ShapeFileWithZ )
+                p2.X = me.getDoubleValue() * coordinateScale;
+                p2.Y = me.getDoubleValue() * coordinateScale;
+                if ( !is3D )
                 {
-                  rot = RTL.__Global.DegToRad(me.getIntValue()*1.0/360000);
-                  p1.X = (me.getDoubleValue()-FOrigin.X) * FResolution;
-                  p1.Y = (me.getDoubleValue()-FOrigin.Y) * FResolution;
+                  rot = RTL.__Global.DegToRad(me.ReadElementInt32()*1.0/360000);
+                  p1.X = (me.getDoubleValue()-globalOrigin.X) * coordinateScale;
+                  p1.Y = (me.getDoubleValue()-globalOrigin.Y) * coordinateScale;
                 }
                 else
                 {
                   rot = 0;
-                  FTmp32[0] = me.getIntValue() ;
-                  FTmp32[1] = me.getIntValue() ;
-                  FTmp32[2] = me.getIntValue() ;
-                  FTmp32[3] = me.getIntValue() ;
-                  p1.X = (me.getDoubleValue()-FOrigin.X) * FResolution;
-                  p1.Y = (me.getDoubleValue()-FOrigin.Y) * FResolution;
-                  p1.Z = (me.getDoubleValue()-FOrigin.Z) * FResolution;
-                  lDecode3DRotation( true, ref rot ) ;
+                  quaternion[0] = me.ReadElementInt32() ;
+                  quaternion[1] = me.ReadElementInt32() ;
+                  quaternion[2] = me.ReadElementInt32() ;
+                  quaternion[3] = me.ReadElementInt32() ;
+                  p1.X = (me.getDoubleValue()-globalOrigin.X) * coordinateScale;
+                  p1.Y = (me.getDoubleValue()-globalOrigin.Y) * coordinateScale;
+                  p1.Z = (me.getDoubleValue()-globalOrigin.Z) * coordinateScale;
+                  GetQuaternionAngle( true, ref rot ) ;
                 }
-                me.addEllipse( p1, p2, rot, startAngle, startAngle+sweepAngle, _layerIdx ) ;
-                FColGeo[_layerIdx].currShape.Unlock() ;
+                me.addArcPointsToCursor( p1, p2, rot, startAngle, startAngle+sweepAngle, _layerIdx ) ;
+                cursorDgn[_layerIdx].currShape.Unlock() ;
                 decoded = true;
               }
             }
@@ -411,70 +408,70 @@ namespace LorlaRel.NDK
           }
           case 17 :
           {
-            if ( fldLevel != 0 )
+            if ( elementLevel != 0 )
             {
               me.validateVectorWithMask();
-              if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, FLevelMask ) )
+              if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, visibleLevels ) )
               {
-                me.setStartPoint( _layerIdx, ref offset, paddr ) ;
-                me.getByteValue() ;
-                just = me.getByteValue() ;
-                me.getIntValue() ;
-                me.getIntValue() ;
-                if ( ! ShapeFileWithZ )
+                me.createPointShape( _layerIdx, ref offset, paddr ) ;
+                me.ReadElementByte() ;
+                just = me.ReadElementByte() ;
+                me.ReadElementInt32() ;
+                me.ReadElementInt32() ;
+                if ( ! is3D )
                 {
-                  angle = me.getIntValue() / 360000 ;
+                  angle = me.ReadElementInt32() / 360000 ;
                 }
                 else
                 {
-                  FTmp32[0] = me.getIntValue() ;
-                  FTmp32[1] = me.getIntValue() ;
-                  FTmp32[2] = me.getIntValue() ;
-                  FTmp32[3] = me.getIntValue() ;
+                  quaternion[0] = me.ReadElementInt32() ;
+                  quaternion[1] = me.ReadElementInt32() ;
+                  quaternion[2] = me.ReadElementInt32() ;
+                  quaternion[3] = me.ReadElementInt32() ;
                   angle = 0 ;
                 }
                 if (!IgnoreShapeParams)
                 {
-                  prm = FColGeo[_layerIdx].currShape.Params ;
+                  prm = cursorDgn[_layerIdx].currShape.Params ;
                   prm.Marker.Size = 90 ;
-                  if (me.bitIn( fldColor, 16 ))
+                  if (me.IsNearBackground( fldColor, 16 ))
                   {
-                    prm.Labels.Color = me.cadColorToColor( fldColor ) ;
+                    prm.Labels.Color = me.GetPaletteColor( fldColor ) ;
                     prm.Labels.FontColor = __Global.ConvertColor(0);
                   }
                   else
                   {
-                    prm.Labels.Color = me.cadColorToColor( fldColor ) ;
-                    prm.Labels.FontColor = FColGeo[_layerIdx].currShape.Params.Labels.Color;
+                    prm.Labels.Color = me.GetPaletteColor( fldColor ) ;
+                    prm.Labels.FontColor = cursorDgn[_layerIdx].currShape.Params.Labels.Color;
                   }
-                  prm.Labels.Position = me.justToLabelPosition( just );
+                  prm.Labels.Position = me.justificationToLabelPosition( just );
                   prm.Labels.Alignment = DRAROVEL_LabelAlignment.gisLabelAlignmentLeftJustify;
                   prm.Labels.Rotate = -RTL.__Global.DegToRad( angle ) ;
-                  FColGeo[_layerIdx].currShape.SetField( FLD_ROTATION, -angle );
+                  cursorDgn[_layerIdx].currShape.SetField( FLD_ROTATION, -angle );
                 }
-                if ( ShapeFileWithZ )
-                  boltSize = 58;
+                if ( is3D )
+                  elementOffset = 58;
                 else
-                  boltSize = 46;
-                p1.X = me.getXValue();
-                p1.Y = me.getYValue();
-                p1.Z = me.getZValue();
+                  elementOffset = 46;
+                p1.X = me.ReadCoordinateX();
+                p1.Y = me.ReadCoordinateY();
+                p1.Z = me.ReadCoordinateZ();
                 if ( ! checkRedundantData )
                 {
-                  FColGeo[_layerIdx].currShape.AddPoint3D( p1 );
+                  cursorDgn[_layerIdx].currShape.AddPoint3D( p1 );
                 }
                 else
                 {
-                  FColGeo[_layerIdx].currShape.AddPoint3D( FLastPoint );
+                  cursorDgn[_layerIdx].currShape.AddPoint3D( FLastPoint );
                 }
-                j = me.getByteValue();
-                me.getByteValue();
+                j = me.ReadElementByte();
+                me.ReadElementByte();
                 if ( j != 0 )
                 {
-                  FColGeo[_layerIdx].currShape.SetField( FLD_TEXT, me.getStringValue( j ) );
-                  FColGeo[_layerIdx].currShape.Params.Marker.Size = 0;
+                  cursorDgn[_layerIdx].currShape.SetField( FLD_TEXT, me.getStringValue( j ) );
+                  cursorDgn[_layerIdx].currShape.Params.Marker.Size = 0;
                 }
-                FColGeo[_layerIdx].currShape.Unlock() ;
+                cursorDgn[_layerIdx].currShape.Unlock() ;
                 decoded = true;
               }
             }
@@ -484,20 +481,20 @@ namespace LorlaRel.NDK
           case 9 :
           {
             me.validateVectorWithMask() ;
-            boltSize = 1108;
-            FSubPerMaster = me.getIntValue() ;
-            boltSize = 1112;
-            FUorPerSub = me.getIntValue() ;
+            elementOffset = 1108;
+            FSubPerMaster = me.ReadElementInt32() ;
+            elementOffset = 1112;
+            FUorPerSub = me.ReadElementInt32() ;
             if ( ( FSubPerMaster != 0 ) && ( FUorPerSub != 0 ) )
             {
-              boltSize = 1116;
+              elementOffset = 1116;
               FMasterUnitName = me.getStringValue( 2 ) ;
               FSubUnitName = me.getStringValue( 2 ) ;
-              boltSize = 1236;
-              FOrigin.X = me.getDoubleValue();
-              FOrigin.Y = me.getDoubleValue();
-              FOrigin.Z = me.getDoubleValue() ;
-              FResolution = 1.0 / ( FUorPerSub * FSubPerMaster );
+              elementOffset = 1236;
+              globalOrigin.X = me.getDoubleValue();
+              globalOrigin.Y = me.getDoubleValue();
+              globalOrigin.Z = me.getDoubleValue() ;
+              coordinateScale = 1.0 / ( FUorPerSub * FSubPerMaster );
             }
             checkRedundantData = false;
             break ;
@@ -506,11 +503,11 @@ namespace LorlaRel.NDK
           {
             FShapeCannotBeMultipart = true;
             me.validateVectorWithMask() ;
-            if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, FLevelMask ) )
+            if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, visibleLevels ) )
             {
               FComplexSize = me.getWordValue();
               FAuxShapeCounter = me.getWordValue();
-              me.setStartMultiArc( _layerIdx, ref offset, paddr );
+              me.createMultiLineShape( _layerIdx, ref offset, paddr );
               FColParts = 12;
               FComplexFinished = false;
             }
@@ -525,11 +522,11 @@ namespace LorlaRel.NDK
           {
             FShapeCannotBeMultipart = true;
             me.validateVectorWithMask() ;
-            if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, FLevelMask ) )
+            if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, visibleLevels ) )
             {
               FComplexSize = me.getWordValue();
               FAuxShapeCounter = me.getWordValue();
-              me.setStartMultiPolygon( _layerIdx, ref offset, paddr);
+              me.createMultiPolygonShape( _layerIdx, ref offset, paddr);
               FColParts = 14;
               FComplexFinished = false;
             }
@@ -548,11 +545,11 @@ namespace LorlaRel.NDK
           }
         }
 
-        if ( FColGeo[_layerIdx].currShape != null )
+        if ( cursorDgn[_layerIdx].currShape != null )
         {
-          FColGeo[_layerIdx].currShape = me.getEdited( FColGeo[_layerIdx].currShape ) ;
-          shp = FColGeo[_layerIdx].currShape ;
-          shp.SetField( FLD_LEVEL, fldLevel ) ;
+          cursorDgn[_layerIdx].currShape = me.getEdited( cursorDgn[_layerIdx].currShape ) ;
+          shp = cursorDgn[_layerIdx].currShape ;
+          shp.SetField( FLD_LEVEL, elementLevel ) ;
           shp.SetField( FLD_COLOR, fldColor ) ;
           shp.SetField( FLD_GROUP, fldGroup + 1 ) ;
           shp.SetField( FLD_STYLE, fldStyle ) ;
@@ -565,10 +562,10 @@ namespace LorlaRel.NDK
           }
         }
 
-        if ( ( FColGeo[_layerIdx].currMultiShape != null ) && ( FAuxShapeCounter == 0 ) &&
+        if ( ( cursorDgn[_layerIdx].currMultiShape != null ) && ( FAuxShapeCounter == 0 ) &&
              FColFlat && FShapeCannotBeMultipart && ( FColParts == 14 ) )
         {
-          shp = FColGeo[_layerIdx].currMultiShape ;
+          shp = cursorDgn[_layerIdx].currMultiShape ;
           if ( FComplexLinkageCount > 0 )
             shp.SetField( FLD_COMPLEX_TAG, FComplexTag ) ;
           i = 0 ;
@@ -583,10 +580,10 @@ namespace LorlaRel.NDK
           FComplexLinkageCount = 0 ;
         }
 
-        if ( ( FColGeo[_layerIdx].currMultiLine != null ) && ( FAuxShapeCounter == 0 ) &&
+        if ( ( cursorDgn[_layerIdx].currMultiLine != null ) && ( FAuxShapeCounter == 0 ) &&
              FColFlat && FShapeCannotBeMultipart && ( FColParts == 12 ) )
         {
-          shp = FColGeo[_layerIdx].currMultiLine ;
+          shp = cursorDgn[_layerIdx].currMultiLine ;
           if ( FComplexLinkageCount > 0 )
             shp.SetField( FLD_COMPLEX_TAG, FComplexTag ) ;
           i = 0 ;

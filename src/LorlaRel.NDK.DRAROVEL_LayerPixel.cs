@@ -2,6 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 
 using LorlaRel.RTL;
+using static LorlaRel.RTL.__Global;
 using LorlaRel.NDK;
 
 namespace LorlaRel.NDK
@@ -547,7 +548,7 @@ namespace LorlaRel.NDK
                 if( Viewer.InIncrementalPaint && !IncrementalPaint  )
                     return result;
 
-                Viewer.Canvas.Brush.Color = ConvertColor( 32896 ) ;
+                Viewer.Canvas.Brush.Color = __Global.ConvertColor( 32896 ) ;
                 Viewer.Canvas.Brush.Style = DRAROVEL_BrushStyle.gisBsSolid ;
 
                 vExt = _extent;
@@ -558,7 +559,7 @@ namespace LorlaRel.NDK
                 Alive() ;
                 // The view is widened by one screen pixel's map size on each side, then clipped to
                 // the layer extent, so edge pixels that are only partly visible are still read.
-                scrExt = Viewer.ScreenToMapRect(MakeRect(-1, -1, 1, 1));
+                scrExt = Viewer.ScreenToMapRect(__Global.MakeRect(-1, -1, 1, 1));
                 vExt.XMin -= Abs(scrExt.XMax - scrExt.XMin);
                 vExt.XMax += Abs(scrExt.XMax - scrExt.XMin);
                 vExt.YMin -= Abs(scrExt.YMax - scrExt.YMin);
@@ -594,7 +595,7 @@ namespace LorlaRel.NDK
                 else
                     extZoom = setFileScale((vExt.XMax - vExt.XMin) * Viewer.Zoom, (tmpExt.XMax - tmpExt.XMin ));
 
-                if (!prepareViewRects(tmpExt, ref usedSrcExt, ref readpos, ref readline,
+                if (!calcImgRects(tmpExt, ref usedSrcExt, ref readpos, ref readline,
                     ref cdx, ref cdy, ref tmpRect, r1, r3, ref r2, ref r4, ref recParams, ref newRec, ref ar, ref ai,
                     ref cx, ref cy, ref currentRowNr))
                     return result;
@@ -664,7 +665,7 @@ namespace LorlaRel.NDK
                         physicalScrRight = Frac(recParams.YMin) * physicalScrTop;
                         // When magnifying vertically, the read starts at the integer row nearest
                         // the band top and the fractional remainder becomes a screen offset.
-                        r1 = Rect(r1.Left, (int)Trunc(GisDMin(Abs(recParams.YMin), Abs(recParams.YMax))), r1.Right, r1.Bottom);
+                        r1 = Rect(r1.Left, (int)Trunc(__Global.GisDMin(Abs(recParams.YMin), Abs(recParams.YMax))), r1.Right, r1.Bottom);
                         if (r1.Left > r1.Right)
                             r1 = Rect(r1.Left, r1.Top, r1.Left, r1.Bottom);
 

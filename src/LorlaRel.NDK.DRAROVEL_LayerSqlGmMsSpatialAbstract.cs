@@ -335,7 +335,7 @@ namespace LorlaRel.NDK
           for( int i = 0 ; i <= Fields.Count-1 ; i++) {
             // Column list and parameter list are built in the same order: uid, exportable fields,
             // blob geometry, native geometry. The two lists must stay aligned.
-            if( ( DRAROVEL_FieldInfoFlags.Exportable & FieldInfo(i).Flags ) == 0 ) continue ;
+            if( ( DRAROVEL_FieldFlags.gisFieldFlagsExportable & FieldInfo(i).Flags ) == 0 ) continue ;
 
             sbp.Append( ',' ) ;
             sbp.Append( safeName(FieldInfo(i).ExportName) ) ;
@@ -369,7 +369,7 @@ namespace LorlaRel.NDK
           sb.Append( ',' ) ;
 
           for( int i = 0 ; i <= Fields.Count-1 ; i++) {
-            if( ( DRAROVEL_FieldInfoFlags.Import & FieldInfo(i).Flags ) == 0 ) continue ;
+            if( ( DRAROVEL_FieldFlags.Import & FieldInfo(i).Flags ) == 0 ) continue ;
 
             sb.Append( FieldInfo(i).ExportName ) ;
             sb.Append( '=' ) ;
@@ -393,7 +393,7 @@ namespace LorlaRel.NDK
           if ( !_skipFields )
           {
             for( int i = 0 ; i <= Fields.Count-1 ; i++) {
-              if( ( DRAROVEL_FieldInfoFlags.Exportable & FieldInfo(i).Flags ) == 0 ) continue ;
+              if( ( DRAROVEL_FieldFlags.gisFieldFlagsExportable & FieldInfo(i).Flags ) == 0 ) continue ;
 
               if(!_shp.IsFieldModifiedEx( i )) continue ;
 
@@ -872,7 +872,7 @@ namespace LorlaRel.NDK
             DRAROVEL_SubDataType.gisSubDataTypeUnknown, 8);
 
           for( int i = 0 ; i <= Fields.Count-1 ; i++ ) {
-            if( ( DRAROVEL_FieldInfoFlags.Exportable & FieldInfo(i).Flags ) == 0 ) continue ;
+            if( ( DRAROVEL_FieldFlags.gisFieldFlagsExportable & FieldInfo(i).Flags ) == 0 ) continue ;
 
             userfield = safeParam(FieldInfo(i).ExportName);
             sizedata  = FieldInfo(i).Width;
@@ -924,7 +924,7 @@ namespace LorlaRel.NDK
           if ( !_skipFields )
           {
             for( int i = 0 ; i <= Fields.Count-1 ; i++ ) {
-              if( ( DRAROVEL_FieldInfoFlags.Exportable & FieldInfo(i).Flags ) == 0 ) continue ;
+              if( ( DRAROVEL_FieldFlags.gisFieldFlagsExportable & FieldInfo(i).Flags ) == 0 ) continue ;
 
               if(!_shp.IsFieldModifiedEx( i )) continue ;
 
@@ -1151,7 +1151,7 @@ namespace LorlaRel.NDK
                 for(i = 0 ; i <= Fields.Count-1 ; i++)
                 {
                   DRAROVEL_FieldInfo fld = FieldInfo(i);
-                  if( ( DRAROVEL_FieldInfoFlags.Exportable & fld.Flags ) == 0 ) continue ;
+                  if( ( DRAROVEL_FieldFlags.gisFieldFlagsExportable & fld.Flags ) == 0 ) continue ;
                   // Outside import only modified fields are sent; on import every exportable field
                   // is sent.
                   if( !_import && !_shp.IsFieldModifiedEx( i ) ) continue ;

@@ -211,12 +211,12 @@ namespace LorlaRel.NDK
             DRAROVEL_LayerSqlSdoTinAbstract lay = this ;
 
             userName = _Global.UpperCase(__Global.ParamString(
-                                                                     FSQLParameters.Values["USER_NAME"],
+                                                                     FSQLParameters.get_Values("USER_NAME"),
                                                                     ""
                                                                   )
                                  ) ;
             schemaName = _Global.UpperCase(__Global.ParamString(
-                                                                     FSQLParameters.Values["SCHEMA_NAME"],
+                                                                     FSQLParameters.get_Values("SCHEMA_NAME"),
                                                                     ""
                                                                   )
                                  ) ;
@@ -234,7 +234,7 @@ namespace LorlaRel.NDK
             FCurrTable = _Global.UpperCase( FCurrTable ) ;
             DRAROVEL_Tokenizer oSubTokens ;
             var confLine = __Global.ParamString(
-                               FSQLParameters.Values["SUB_TYPE"], lay.Name
+                               FSQLParameters.get_Values("SUB_TYPE"), lay.Name
                            ) ;
             oSubTokens = new DRAROVEL_Tokenizer() ;
             try {
@@ -451,21 +451,21 @@ namespace LorlaRel.NDK
                 }
                 if( sdoTin.tin_tot_dimensions == 3 ) {
                     dimension = 3 ;
-                    lay.SupportedDimensions = __Global.ConvertDimensionSet(new l.Set<DRAROVEL_DimensionType>(new DRAROVEL_DimensionType[]{ DRAROVEL_DimensionType.gisDimensionTypeZ }));
+                    lay.SupportedDimensions = __Global.ConvertDimensionSet(new Set<DRAROVEL_DimensionType>(new DRAROVEL_DimensionType[]{ DRAROVEL_DimensionType.gisDimensionTypeZ }));
                     lay.DefaultDimension = DRAROVEL_DimensionType.gisDimensionTypeZ ;
                 }
                 else if ( sdoTin.tin_tot_dimensions > 3 ) {
                     dimension = 3 ;
-                    lay.SupportedDimensions = __Global.ConvertDimensionSet(new l.Set<DRAROVEL_DimensionType>(new DRAROVEL_DimensionType[]{ DRAROVEL_DimensionType.gisDimensionTypeZM }));
+                    lay.SupportedDimensions = __Global.ConvertDimensionSet(new Set<DRAROVEL_DimensionType>(new DRAROVEL_DimensionType[]{ DRAROVEL_DimensionType.gisDimensionTypeZM }));
                     lay.DefaultDimension = DRAROVEL_DimensionType.gisDimensionTypeZM ;
                 }
                 else {
                     dimension = 2 ;
-                    lay.SupportedDimensions = __Global.ConvertDimensionSet(new l.Set<DRAROVEL_DimensionType>(new DRAROVEL_DimensionType[]{ DRAROVEL_DimensionType.gisDimensionType2D }));
+                    lay.SupportedDimensions = __Global.ConvertDimensionSet(new Set<DRAROVEL_DimensionType>(new DRAROVEL_DimensionType[]{ DRAROVEL_DimensionType.gisDimensionType2D }));
                     lay.DefaultDimension = DRAROVEL_DimensionType.gisDimensionType2D ;
                 }
 
-                lay.SupportedShapes = __Global.ConvertShapeSet(new l.Set<DRAROVEL_ShapeType>(new DRAROVEL_ShapeType[]{ DRAROVEL_ShapeType.gisShapeTypeMultiPatch }));
+                lay.SupportedShapes = __Global.ConvertShapeSet(new Set<DRAROVEL_ShapeType>(new DRAROVEL_ShapeType[]{ DRAROVEL_ShapeType.gisShapeTypeMultiPatch }));
 
                 oGisDb.sqlQueryOpen(
                     String.Format(
@@ -1021,8 +1021,8 @@ namespace LorlaRel.NDK
                 mem   = (MemoryStream)oGisDb.sqlQueryGetBlob( nodeColumn , _cursor );
                 mem_i = (MemoryStream)oGisDb.sqlQueryGetBlob( nodeNumsColumn  , _cursor );
                 try {
-                    databuff     = new DRAROVEL_Bytes( TMemoryStreamExtender.Memory( mem ), 0, (int)TStreamExtender.Size( mem ) );
-                    data_index   = new DRAROVEL_Bytes( TMemoryStreamExtender.Memory( mem_i ), 0, (int)TStreamExtender.Size( mem_i ) );
+                    databuff     = new DRAROVEL_Bytes( TStreamExtender.Memory( mem ), 0, (int)TStreamExtender.Size( mem ) );
+                    data_index   = new DRAROVEL_Bytes( TStreamExtender.Memory( mem_i ), 0, (int)TStreamExtender.Size( mem_i ) );
 
                     try {
                         tot_points = __Global.VarToInt32(oGisDb.sqlQueryGetField( "NPoints"   , _cursor ) );
@@ -1097,7 +1097,7 @@ namespace LorlaRel.NDK
 
                                 // search for the current point
                                 if (pnPoints.Find ( _Global.IntToStr(x) + "_" + _Global.IntToStr(y), ref node_num )){
-                                    p = tPoints[ (int)pnPoints.Objects[node_num] ];
+                                    p = tPoints[ (int)pnPoints.get_Objects(node_num) ];
                                 }
                                 // For 2D layers only X and Y go into the shape. Z is dropped even
                                 // when it was read.
@@ -1213,7 +1213,7 @@ namespace LorlaRel.NDK
             // set.
             FSubType = __Global.ConvertSubTypeSet(
                            __Global.ConvertSubTypeSet( FSubType ) +
-                           new l.Set<DRAROVEL_LayerSubType>( new DRAROVEL_LayerSubType[] {
+                           new Set<DRAROVEL_LayerSubType>( new DRAROVEL_LayerSubType[] {
                                DRAROVEL_LayerSubType.gisLayerSubTypeExportable,
                                DRAROVEL_LayerSubType.gisLayerSubTypeImportable
                            } )

@@ -2,6 +2,7 @@ namespace LorlaRel.NDK
 {
     using System;
     using System.Collections.Generic;
+    using LorlaRel.RTL;
 
     /// <summary>
     ///   General purpose list object (list of generic object).

@@ -24,6 +24,15 @@ namespace LorlaRel.NDK
             private string FOutlineStyleEx ;
 
             /// <summary>
+            /// Builds the line parameters; the field expressions are owned by this object.
+            /// </summary>
+            public DRAROVEL_ParamsLine() : base()
+            {
+                FWidthEx        = new DRAROVEL_ParamsField( this ) ;
+                FSymbolRotateEx = new DRAROVEL_ParamsField( this ) ;
+            }
+
+            /// <summary>
             /// Property Style setter.
             /// </summary>
             /// <param name="_value">

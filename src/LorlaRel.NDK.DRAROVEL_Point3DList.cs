@@ -40,11 +40,11 @@ namespace LorlaRel.NDK
         {
             // All four members X, Y, Z and M are copied; the T_Point3D wrapper at this index stays
             // the same object.
-            DRAROVEL_Point3D val = (base[_index] as T_Point3D).FValue;
-            val.X = _val.X;
-            val.Y = _val.Y;
-            val.Z = _val.Z;
-            val.M = _val.M;
+            T_Point3D val = base[_index] as T_Point3D;
+            val.FValue.X = _val.X;
+            val.FValue.Y = _val.Y;
+            val.FValue.Z = _val.Z;
+            val.FValue.M = _val.M;
         }
         #endregion//private functions
 

@@ -41,9 +41,9 @@ namespace LorlaRel.NDK
         {
             // Only X and Y are copied from the given point; the T_Point wrapper at this index
             // stays the same object.
-            DRAROVEL_Point __val = (base[_index] as T_Point).FValue;
-            __val.X = _val.X;
-            __val.Y = _val.Y;
+            T_Point __val = base[_index] as T_Point;
+            __val.FValue.X = _val.X;
+            __val.FValue.Y = _val.Y;
         }
         #endregion//private functions
 

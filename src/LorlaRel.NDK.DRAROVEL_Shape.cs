@@ -606,7 +606,7 @@ namespace LorlaRel.NDK
         {
           // Points are shifted before the new point is written, so the slot at (part + i3) is free
           // when the write happens.
-          self.movePointsForInsert(ref j, part, i3, _part, parts ) ;
+          self.editInsertPoint(ref j, part, i3, _part, parts ) ;
         }
         FPoints.WriteDouble( (part+i3)*sizeof(DRAROVEL_Point), _ptg.X ) ;
         FPoints.WriteDouble( (part+i3)*sizeof(DRAROVEL_Point)+8, _ptg.Y ) ;
@@ -654,7 +654,7 @@ namespace LorlaRel.NDK
         part = getPartOffset( _part ) ;
         if ( ( _part != parts ) || ( i3 != size ) )
         {
-          self.movePointsForInsert3D(ref j, part, i3, _part, parts);
+          self.editInsertPointZM(ref j, part, i3, _part, parts);
         }
         FPoints.WriteDouble( (part+i3)*sizeof(DRAROVEL_Point), _ptg.X ) ;
         FPoints.WriteDouble( (part+i3)*sizeof(DRAROVEL_Point)+8, _ptg.Y ) ;
@@ -700,7 +700,7 @@ namespace LorlaRel.NDK
         // Shifting is skipped only when the point removed is the last point of the last part.
         if ( ( _part != parts ) || ( i2 != size - 1 ) )
         {
-          self.movePointsForDelete(ref j, part, i2, _part, parts );
+          self.editDeletePoint(ref j, part, i2, _part, parts );
         }
         if ( _pos < 0 || ( _pos <= size - 1 ) )
         { // last point
@@ -743,7 +743,7 @@ namespace LorlaRel.NDK
         part = getPartOffset( _part ) ;
         if ( ( _part != parts ) || ( i2 != size - 1 ) )
         {
-          self.movePointsForDelete3D( ref j, part, i2, _part, parts ) ;
+          self.DeleteMultiPart( ref j, part, i2, parts, _part ) ;
         }
         if ( _pos < 0 || ( _pos <= size - 1 ) )
         { // last point
@@ -840,14 +840,14 @@ namespace LorlaRel.NDK
 
                     if (layer.rJoin.Reset)
                     {
-                        self.rewindJoin(true, ref len, ref dr, ref nf, ref  foreign, primary, ref  dt);
+                        self.findJoinRecord(true, ref len, ref dr, ref nf, ref  foreign, primary, ref  dt);
                     }
 
                     // The match works as a merge over primary keys in ascending order. If the key
                     // goes backwards, the source is rewound before the scan.
-                    if (self.compareJoinValues(layer.rJoin.Prev, primary) > 0)
+                    if (self.compareValues(layer.rJoin.Prev, primary) > 0)
                     {
-                        self.rewindJoin(false, ref  len, ref  dr, ref  nf, ref  foreign, primary, ref  dt);
+                        self.findJoinRecord(false, ref  len, ref  dr, ref  nf, ref  foreign, primary, ref  dt);
                     }
 
                     while (true)
@@ -858,7 +858,7 @@ namespace LorlaRel.NDK
                         foreign = __Global.ConvertNETFieldCP(dr, layer.rJoin.ForeignRowNET, layer.JoinCodePage, layer.OutCodePage);
                         // The scan stops at the first foreign value not less than the primary key;
                         // a greater value means there is no matching row.
-                        if (self.compareJoinValues(foreign, primary) >= 0) break;
+                        if (self.compareValues(foreign, primary) >= 0) break;
 
                         dr.Read();
                         nf = true;
@@ -868,7 +868,7 @@ namespace LorlaRel.NDK
 
                     // nf stays true when the source ran out without a candidate, and both that
                     // case and a mismatch count as no join.
-                    if (nf || (self.compareJoinValues(foreign, primary) != 0))
+                    if (nf || (self.compareValues(foreign, primary) != 0))
                     {
                         result = false;
                         layer.rJoin.LastUid = -1;
@@ -900,12 +900,12 @@ namespace LorlaRel.NDK
 
                     if (layer.rJoin.Reset)
                     {
-                        self.rewindJoin(true, ref  len, ref  dr, ref  nf, ref  foreign, primary, ref  dt);
+                        self.findJoinRecord(true, ref  len, ref  dr, ref  nf, ref  foreign, primary, ref  dt);
                     }
 
-                    if (self.compareJoinValues(layer.rJoin.Prev, primary) > 0)
+                    if (self.compareValues(layer.rJoin.Prev, primary) > 0)
                     {
-                      self.rewindJoin(false, ref  len, ref  dr, ref  nf, ref  foreign, primary, ref  dt);
+                      self.findJoinRecord(false, ref  len, ref  dr, ref  nf, ref  foreign, primary, ref  dt);
                     }
 
                     while (true)
@@ -917,7 +917,7 @@ namespace LorlaRel.NDK
                         nf = false;
 
                         foreign = __Global.ConvertNETFieldCP(dt.Rows[layer.rJoin.RowNET], layer.rJoin.ForeignColNET, layer.JoinCodePage, layer.OutCodePage);
-                        if (self.compareJoinValues(foreign, primary) >= 0) break;
+                        if (self.compareValues(foreign, primary) >= 0) break;
 
                         layer.rJoin.RowNET = layer.rJoin.RowNET + 1;
                         nf = true;
@@ -925,7 +925,7 @@ namespace LorlaRel.NDK
 
                     layer.rJoin.Prev = primary;
 
-                    if (nf || (self.compareJoinValues(foreign, primary) != 0))
+                    if (nf || (self.compareValues(foreign, primary) != 0))
                     {
                         result = false;
                         layer.rJoin.LastUid = -1;
@@ -946,7 +946,7 @@ namespace LorlaRel.NDK
         {
             ddb = true;
             
-              result=self.syncJoinADO(result,_cursor,ref  primary, ref  nf, ref  foreign, ref  len) ;
+              result=self.findJoinRecordEx(result,_cursor,ref  primary, ref  nf, ref  foreign, ref  len) ;
         }
         #endregion
 

@@ -34,7 +34,7 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
         {
           oshape = new DRAROVEL_ShapeArc( null, null, false, 0, null, _shpA.Dimension ) ;
           oshape.Lock( DRAROVEL_Lock.gisLockExtent ) ;
-          acl.assignShape(_shpA, oshape) ;
+          acl.appendShapeParts(_shpA, oshape) ;
           oshape.Unlock() ;
         }
 
@@ -58,7 +58,7 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
         {
           oshape = new DRAROVEL_ShapeArc( null, null, false, 0, null, _shpB.Dimension ) ;
           oshape.Lock( DRAROVEL_Lock.gisLockExtent ) ;
-          acl.assignShape(_shpB, oshape) ;
+          acl.appendShapeParts(_shpB, oshape) ;
           oshape.Unlock() ;
         }
 
@@ -77,7 +77,7 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
         {
           oshape = new DRAROVEL_ShapeArc( null, null, false, 0, null, _shpA.Dimension ) ;
           oshape.Lock( DRAROVEL_Lock.gisLockExtent ) ;
-          acl.assignShape(_shpA, oshape ) ;
+          acl.appendShapeParts(_shpA, oshape ) ;
           oshape.Unlock() ;
         }
 
@@ -155,10 +155,10 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
       oedgesList.Capacity = (contour1 as T_Contour).getVertexNo() +
                             (contour2 as T_Contour).getVertexNo() ;
 
-      acl.findLeftBottomContour( contour1 as T_Contour, ref oleastList, ref overtex )  ;
+      acl.setSharedEdgeSites( contour1 as T_Contour, ref oleastList, ref overtex )  ;
       // transfer contour to list
-      acl.composeEdges(contour1 as T_Contour, oedgesList) ;
-      acl.composeEdges(contour2 as T_Contour, oedgesList) ;
+      acl.buildEdges(contour1 as T_Contour, oedgesList) ;
+      acl.buildEdges(contour2 as T_Contour, oedgesList) ;
 
       switch (_operation)
       {
@@ -238,7 +238,7 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
               (oclonedVertex.NextEdge.CommonEdge == null) &&
               (!oclonedVertex.NextEdge.Marked))
           {
-            overtex = acl.findFirstNonMarkedEdge(oclonedVertex, od) ;
+            overtex = acl.findNextBreakVertex(oclonedVertex, od) ;
             // Stops when the search leads back to the twin vertex or to where this walk began,
             // which would otherwise produce a closed loop.
             if( overtex == oclonedVertex.CommonVertex)
@@ -253,7 +253,7 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
                 && (oclonedVertex.PrevEdge.CommonEdge == null)
                 && (!oclonedVertex.PrevEdge.Marked))
             {
-              overtex = acl.findLastNonMarkedEdge(oclonedVertex, od) ;
+              overtex = acl.findPrevBreakVertex(oclonedVertex, od) ;
               if (overtex == oclonedVertex.CommonVertex)
                 break;
               if (overtex == ocheckStart)
@@ -265,7 +265,7 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
           }
         }
 
-        acl.addVertex2List( overtex, direction, outputPart) ;
+        acl.traceContourPart( overtex, direction, outputPart) ;
         // A part is committed only once it holds at least two vertices; a single-vertex part is
         // reused for the next edge and freed at the end if still unfinished.
         if (outputPart.VerticesList.Count > 1)
@@ -340,7 +340,7 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
       {
         ptCount = _shpA.GetPartSize( part );
 
-        // isSet is reset per part so checkSkip4addPoint can start a new output part at the first
+        // isSet is reset per part so addVertexToShape can start a new output part at the first
         // kept point.
         isSet = true;
 
@@ -353,7 +353,7 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
           if(lb1)
           {
             if(_operation == DRAROVEL_TopologyCombineType.Intersection)
-              acl.checkSkip4addPoint( ref isSet, oshape, pointA ) ;
+              acl.addVertexToShape( ref isSet, oshape, pointA ) ;
           }
           else
           {
@@ -362,12 +362,12 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
             if(_operation == DRAROVEL_TopologyCombineType.Intersection)
             {
               if((contour1 as T_Contour).SnapToContour(pointA, FTolerance))
-                acl.checkSkip4addPoint(ref isSet, oshape, pointA);
+                acl.addVertexToShape(ref isSet, oshape, pointA);
             }
             else
             {
               if(!(contour1 as T_Contour).SnapToContour(pointA, FTolerance))
-                acl.checkSkip4addPoint(ref isSet, oshape, pointA);
+                acl.addVertexToShape(ref isSet, oshape, pointA);
             }
           }
         } // pt
@@ -441,12 +441,12 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
           if(_operation==DRAROVEL_TopologyCombineType.Intersection)
           {
             if ((contour1 as T_Contour).SnapToContour(pointA, FTolerance))
-              acl.checkSkip4addPoint(ref isSet, oshape, pointA);
+              acl.addVertexToShape(ref isSet, oshape, pointA);
           }
           else
           {
             if (!(contour1 as T_Contour).SnapToContour(pointA, FTolerance))
-              acl.checkSkip4addPoint(ref isSet, oshape, pointA);
+              acl.addVertexToShape(ref isSet, oshape, pointA);
           }
         } // pt
       } // part
@@ -545,13 +545,13 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
                 // point of the current shape is added only when it has no partner within tolerance
                 // or when scanning the first shape.
                 if (phere == 0)
-                  acl.checkSkip4addPoint(ref isSet, result, wPointA);
+                  acl.addPointToShape(ref isSet, result, wPointA);
                 else
                 if (dstMin < 0)
-                  acl.checkSkip4addPoint(ref isSet, result, wPointA);
+                  acl.addPointToShape(ref isSet, result, wPointA);
                 else
                 if (phere == 1)
-                  acl.checkSkip4addPoint(ref isSet, result, wPointA);
+                  acl.addPointToShape(ref isSet, result, wPointA);
                 break;
               case DRAROVEL_TopologyCombineType.Intersection:
                 if (dstMin >= 0)
@@ -559,18 +559,18 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
                   // The matched point of the other shape replaces the scanned point, so a
                   // tolerance match yields that shape's coordinates rather than this one's.
                   wPointA = wROOTPoint;
-                  acl.checkSkip4addPoint(ref isSet, result, wPointA);
+                  acl.addPointToShape(ref isSet, result, wPointA);
                 }
                 break;
               case DRAROVEL_TopologyCombineType.Difference:
                 if (dstMin < 0)
-                  acl.checkSkip4addPoint(ref isSet, result, wPointA);
+                  acl.addPointToShape(ref isSet, result, wPointA);
                 break;
               case DRAROVEL_TopologyCombineType.SymetricalDifference:
                 // With two passes, unmatched points of both shapes are kept and every pair within
                 // tolerance is dropped from both sides.
                 if (dstMin < 0)
-                  acl.checkSkip4addPoint(ref isSet, result, wPointA);
+                  acl.addPointToShape(ref isSet, result, wPointA);
                 break;
             }
           } //pt

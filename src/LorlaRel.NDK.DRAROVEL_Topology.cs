@@ -772,7 +772,7 @@ namespace LorlaRel.NDK
 			createEdgesAndDfnSite(contour1, contour2);
 			// check if terminated
 			if (doBreak == true) {
-				freeEdges();
+				freeListOfEdges();
 				contour1 = tmp_cnt1;
 				contour2 = tmp_cnt2;
 				return result;
@@ -782,7 +782,7 @@ namespace LorlaRel.NDK
 			if (doBreak == true) {
 				#region Actions
 
-				freeEdges();
+				freeListOfEdges();
 				contour1 = tmp_cnt1;
 				contour2 = tmp_cnt2;
 				return result;
@@ -895,7 +895,7 @@ namespace LorlaRel.NDK
 				cpart = (T_ContourPart)drarovel;
 			}
 
-			freeEdges();
+			freeListOfEdges();
 			if ((result as T_Contour).FPartsCount == 0)
 			{
 				drarovel = result;
@@ -948,7 +948,7 @@ namespace LorlaRel.NDK
 					DRAROVEL_ShapeArc forCopy = new DRAROVEL_ShapeArc(null, (DRAROVEL_Bytes)null, false, 0,
 					                                          null, _shpA.Dimension);
 					forCopy.Lock(DRAROVEL_Lock.gisLockExtent);
-					copyShape(_shpA, forCopy);
+					copyShapeParts(_shpA, forCopy);
 					forCopy.Unlock();
 					result = forCopy;
 				}

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing.Imaging;
 
 using LorlaRel.RTL;
-using LorlaRel.RDL;
 
 namespace LorlaRel.NDK
 {

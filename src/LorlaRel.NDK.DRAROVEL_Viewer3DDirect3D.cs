@@ -94,33 +94,33 @@ namespace LorlaRel.NDK
 
                     // Twelve triangles, two per face. The corner order in each call sets the
                     // winding, so swapping two corners flips that face for back-face culling.
-                    AddTriangle( cube_vert0, cube_vert3, cube_vert1 );
-                    AddTriangle( cube_vert1, cube_vert3, cube_vert2 );
-                    AddTriangle( cube_vert5, cube_vert6, cube_vert4 );
-                    AddTriangle( cube_vert4, cube_vert6, cube_vert7 );
-                    AddTriangle( cube_vert4, cube_vert0, cube_vert5 );
-                    AddTriangle( cube_vert5, cube_vert0, cube_vert1 );
-                    AddTriangle( cube_vert5, cube_vert1, cube_vert6 );
-                    AddTriangle( cube_vert6, cube_vert1, cube_vert2 );
-                    AddTriangle( cube_vert6, cube_vert2, cube_vert7 );
-                    AddTriangle( cube_vert7, cube_vert2, cube_vert3 );
-                    AddTriangle( cube_vert7, cube_vert3, cube_vert4 );
-                    AddTriangle( cube_vert4, cube_vert3, cube_vert0 );
+                    ogl_mpatch_3orT_colorVertex( cube_vert0, cube_vert3, cube_vert1 );
+                    ogl_mpatch_3orT_colorVertex( cube_vert1, cube_vert3, cube_vert2 );
+                    ogl_mpatch_3orT_colorVertex( cube_vert5, cube_vert6, cube_vert4 );
+                    ogl_mpatch_3orT_colorVertex( cube_vert4, cube_vert6, cube_vert7 );
+                    ogl_mpatch_3orT_colorVertex( cube_vert4, cube_vert0, cube_vert5 );
+                    ogl_mpatch_3orT_colorVertex( cube_vert5, cube_vert0, cube_vert1 );
+                    ogl_mpatch_3orT_colorVertex( cube_vert5, cube_vert1, cube_vert6 );
+                    ogl_mpatch_3orT_colorVertex( cube_vert6, cube_vert1, cube_vert2 );
+                    ogl_mpatch_3orT_colorVertex( cube_vert6, cube_vert2, cube_vert7 );
+                    ogl_mpatch_3orT_colorVertex( cube_vert7, cube_vert2, cube_vert3 );
+                    ogl_mpatch_3orT_colorVertex( cube_vert7, cube_vert3, cube_vert4 );
+                    ogl_mpatch_3orT_colorVertex( cube_vert4, cube_vert3, cube_vert0 );
 
                     // Corners 0 to 3 all sit at z1+r, so any of them gives the top of the box.
                     maxz = cube_vert1.P.Z;
                     break;
                 case LorlaRel.NDK.DRAROVEL_MarkerStyle.gisMarkerStyleCircle:
-                    maxz = CreateCircleMarkerVertices( x1, r, y1, z1,
+                    maxz = CreateSphereHorizontal( x1, r, y1, z1,
                                                        ref cube_vert0, ref cube_vert1,
                                                        ref cube_vert2, ref cube_vert3,
                                                        MarkerColor );
                     break;
                 case LorlaRel.NDK.DRAROVEL_MarkerStyle.gisMarkerStyleCross:
-                    maxz = CreateCrossMarkerVertices( true, pv, z1, r );
+                    maxz = CreateCylindricalArraySide( true, pv, z1, r );
                     break;
                 case LorlaRel.NDK.DRAROVEL_MarkerStyle.gisMarkerStyleDiagCross:
-                    maxz = CreateCrossMarkerVertices( false, pv, z1, r );
+                    maxz = CreateCylindricalArraySide( false, pv, z1, r );
                     break;
                 case LorlaRel.NDK.DRAROVEL_MarkerStyle.gisMarkerStyleTriangleUp:
                     // Regular tetrahedron with edge length about 2r; 0.40825, 0.2041 and 0.6124
@@ -144,17 +144,17 @@ namespace LorlaRel.NDK
                     cube_vert3.Color = (uint)MarkerColor;
                     // Each vertex gets a normal worked out from three corners of the solid, so
                     // smooth lighting follows the shape rather than a fixed axis.
-                    cube_vert0.N = ComputeNormal(cube_vert1.P, cube_vert2.P, cube_vert3.P);
-                    cube_vert1.N = ComputeNormal(cube_vert2.P, cube_vert0.P, cube_vert3.P);
-                    cube_vert2.N = ComputeNormal(cube_vert2.P, cube_vert3.P, cube_vert0.P);
-                    cube_vert3.N = ComputeNormal(cube_vert0.P, cube_vert1.P, cube_vert2.P);
+                    cube_vert0.N = CalcNormal(cube_vert1.P, cube_vert2.P, cube_vert3.P);
+                    cube_vert1.N = CalcNormal(cube_vert2.P, cube_vert0.P, cube_vert3.P);
+                    cube_vert2.N = CalcNormal(cube_vert2.P, cube_vert3.P, cube_vert0.P);
+                    cube_vert3.N = CalcNormal(cube_vert0.P, cube_vert1.P, cube_vert2.P);
 
                     // The winding here differs from the inverted tetrahedron below because that
                     // one is mirrored in Z. Keep the two orders paired with their vertex layouts.
-                    AddTriangle( cube_vert0, cube_vert2, cube_vert1 );
-                    AddTriangle( cube_vert1, cube_vert3, cube_vert0 );
-                    AddTriangle( cube_vert2, cube_vert3, cube_vert1 );
-                    AddTriangle( cube_vert0, cube_vert3, cube_vert2 );
+                    ogl_mpatch_3orT_colorVertex( cube_vert0, cube_vert2, cube_vert1 );
+                    ogl_mpatch_3orT_colorVertex( cube_vert1, cube_vert3, cube_vert0 );
+                    ogl_mpatch_3orT_colorVertex( cube_vert2, cube_vert3, cube_vert1 );
+                    ogl_mpatch_3orT_colorVertex( cube_vert0, cube_vert3, cube_vert2 );
 
                     // The apex is the highest point of the upward tetrahedron.
                     maxz = cube_vert3.P.Z;
@@ -178,15 +178,15 @@ namespace LorlaRel.NDK
                                                     ( (float)y1 ),
                                                     ( (float)( z1 - 0.6124 * ( 2 * r ) ) ) );
                     cube_vert3.Color = (uint)MarkerColor;
-                    cube_vert0.N = ComputeNormal(cube_vert1.P, cube_vert2.P, cube_vert3.P);
-                    cube_vert1.N = ComputeNormal(cube_vert2.P, cube_vert0.P, cube_vert3.P);
-                    cube_vert2.N = ComputeNormal(cube_vert2.P, cube_vert3.P, cube_vert0.P);
-                    cube_vert3.N = ComputeNormal(cube_vert0.P, cube_vert1.P, cube_vert2.P);
+                    cube_vert0.N = CalcNormal(cube_vert1.P, cube_vert2.P, cube_vert3.P);
+                    cube_vert1.N = CalcNormal(cube_vert2.P, cube_vert0.P, cube_vert3.P);
+                    cube_vert2.N = CalcNormal(cube_vert2.P, cube_vert3.P, cube_vert0.P);
+                    cube_vert3.N = CalcNormal(cube_vert0.P, cube_vert1.P, cube_vert2.P);
 
-                    AddTriangle( cube_vert1, cube_vert2, cube_vert0 );
-                    AddTriangle( cube_vert0, cube_vert3, cube_vert1 );
-                    AddTriangle( cube_vert1, cube_vert3, cube_vert2 );
-                    AddTriangle( cube_vert2, cube_vert3, cube_vert0 );
+                    ogl_mpatch_3orT_colorVertex( cube_vert1, cube_vert2, cube_vert0 );
+                    ogl_mpatch_3orT_colorVertex( cube_vert0, cube_vert3, cube_vert1 );
+                    ogl_mpatch_3orT_colorVertex( cube_vert1, cube_vert3, cube_vert2 );
+                    ogl_mpatch_3orT_colorVertex( cube_vert2, cube_vert3, cube_vert0 );
 
                     maxz = cube_vert0.P.Z;
                     break;
@@ -239,7 +239,7 @@ namespace LorlaRel.NDK
             heightRangeMax = -3.4e+38;
             
             if( curVLSize > 0 ) {
-                ComputeExtent();
+                CalculateHeightRange();
                 // In Subtractive and Additive modes, shape heights are offsets stacked on the
                 // terrain, so the positive maximum is added to the terrain top instead of compared
                 // with it. In None mode, shapes use absolute heights and are only compared.
@@ -326,7 +326,7 @@ namespace LorlaRel.NDK
             pos.X /= labelInfo.Length - 1 + 1;
             pos.Y /= labelInfo.Length - 1 + 1;
             pos.Z /= labelInfo.Length - 1 + 1;
-            pos = MapPointTo3DPoint( pos );
+            pos = gll_PC( pos );
 
             IDirect3DDevice9Extender.GetViewport( pD3DDevice, out viewport );
             v.X = (float)( viewport.Width / 2.0 );
@@ -356,7 +356,7 @@ namespace LorlaRel.NDK
             ratio /= windowWidth;
             pD3DDevice.BeginScene();
             if ( lightSwitch ) {
-                SwitchLightOn();
+                _setLightOn();
             }
             // Switches the stream to the textured vertex buffer with a matching FVF for the label
             // quads. Both are restored to the color-vertex buffer after the loop, which later
@@ -371,7 +371,7 @@ namespace LorlaRel.NDK
                                              TextureArgument.Texture );
             for ( i = 0; i <= ( labelInfo.Length - 1 ); i++ ) {
                 pos = __Global.GisPoint3D(labelInfo[i].Centroid.X, labelInfo[i].Centroid.Y, 0.0, 0.0);
-                pos = MapPointTo3DPoint( pos );
+                pos = gll_PC( pos );
                 pos.Z = labelInfo[i].LabelZ;
                 distanceToCamera = LorlaRel.RTL.__Global.Sqrt( ( ( ( pos.X - v3.X ) * ( pos.X - v3.X ) ) + ( ( pos.Y + v3.Y ) * ( pos.Y + v3.Y ) ) ) + ( ( pos.Z - v3.Z ) * ( pos.Z - v3.Z ) ) );
                 // Dividing by the reference distance makes a label twice as far away get twice the
@@ -386,7 +386,7 @@ namespace LorlaRel.NDK
             pD3DDevice.SetTexture(0, null);
 
             if ( lightSwitch ) {
-                SwitchLightOff();
+                _setLightOff();
             }
 
             pD3DDevice.EndScene();
@@ -422,7 +422,7 @@ namespace LorlaRel.NDK
             pc.Y = curProj.Y;
             pc.Z = 0.0;
             pc.M = 0.0;
-            pc = MapPointTo3DPoint( pc );
+            pc = gll_PC( pc );
             // Scene Y runs opposite to map Y.
             pc.Y = -pc.Y;
 
@@ -435,7 +435,7 @@ namespace LorlaRel.NDK
 
             // A nonzero result means the vertex buffer couldn't be obtained, and the label is
             // skipped without drawing.
-            if (GetBuffer(ref vertexDS) != 0)
+            if (lockTextureVB(ref vertexDS) != 0)
             {
                 return;
             }
@@ -489,7 +489,7 @@ namespace LorlaRel.NDK
                                     labelInfo[labelNo].LabelSize.Y );
             vert[3].Color = (uint)LorlaRel.D3D.__Global.D3DCOLOR_ARGB( 255, 255, 255, 255 );
 
-            FillBuffer(ref vertexDS, ref vert);
+            unlockTextureVB(ref vertexDS, ref vert);
             
             pD3DDevice.SetTexture(0, pdataTEX_v);
 

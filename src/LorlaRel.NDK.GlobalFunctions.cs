@@ -9,10 +9,6 @@ namespace LorlaRel.NDK
     {
         internal const int OCI_DURATION_INVALID = 65535; // duration for which a temporary object will exist
         /// <summary>
-        /// Two Pi value.
-        /// </summary>
-        public const double TWOPI = Math.PI * 2;
-        /// <summary>
         /// Retrieve DRAROVEL_Shape object from a serialized Bytes table.
         /// </summary>
         /// <param name="_ptr">      pointer</param>

@@ -14,7 +14,6 @@ namespace LorlaRel.NDK {
 	   {
 		#region ---------- Global ----------
 
-		internal static DRAROVEL_LayerECW Layer ;
 
 		 	/// <summary>
 		 	/// Plain WKB is the extended form with SRID 0, so no SRID field is written and the type

@@ -363,6 +363,27 @@ namespace LorlaRel.NDK
 		}
 
 		/// <summary>
+		/// Create the band _bandId (numbered from 1) of _dataset and read its properties.
+		/// </summary>
+		/// <param name="_dataset">
+		/// dataset of the band
+		/// </param>
+		/// <param name="_bandId">
+		/// band number
+		/// </param>
+		public DRAROVEL_GDALRasterBand( LorlaRel.NDK.DRAROVEL_GDALDataset _dataset, int _bandId )  : base( _dataset.Lib )
+		{
+			FId = _bandId;
+			// Without the library or a valid dataset the handle stays zero and the band reads no
+			// properties.
+			if (IsLibrary && _dataset.IsValid)
+			{
+				Handle = LorlaRel.NDK.DRAROVEL_GDALLib.GDALGetRasterBand(_dataset.Handle, _bandId);
+			}
+			readProperties();
+		}
+
+		/// <summary>
 		/// Reads color entry for the color table.
 		/// </summary>
 		/// <param name="_tabIndex">

@@ -8,19 +8,19 @@ namespace LorlaRel.NDK
     {
         override protected void doDestroy()
         {
-            object oo = ObjStream; LorlaRel.RTL.__Global.FreeObject(ref oo); ObjStream = (LorlaRel.RTL.DRAROVEL_MemoryStream)oo;
+            object oo = ObjStream; LorlaRel.RTL.__Global.FreeObject(ref oo); ObjStream = (DRAROVEL_MemoryStream)oo;
             base.doDestroy();
         }
         public T_CacheItem() :
             base()
         {
-            ObjStream = new LorlaRel.RTL.DRAROVEL_MemoryStream();
+            ObjStream = new DRAROVEL_MemoryStream();
             ScopePos = new System.Drawing.Point(0, 0);
         }
         public System.Int32 ScopeFactor;
         public System.Drawing.Point ScopePos;
         public System.Int32 ScopeBand;
-        public LorlaRel.RTL.DRAROVEL_MemoryStream ObjStream;
+        public DRAROVEL_MemoryStream ObjStream;
     }
 
     /// <summary>
@@ -28,7 +28,7 @@ namespace LorlaRel.NDK
     /// is the least recently used.
     /// </summary>
     [System.Runtime.InteropServices.StructLayoutAttribute(System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
-    internal class T_CacheList : LorlaRel.RTL.DRAROVEL_List
+    internal class T_CacheList : DRAROVEL_List
     {
         void _internalSetMaxSize(System.Int32 _value)
 		{
@@ -63,7 +63,7 @@ namespace LorlaRel.NDK
 			this.Insert( 0,  obj2 ) ;
 		}
     
-		public T_CacheList(LorlaRel.RTL.DRAROVEL_FileGeoraster _pixelStore)
+		public T_CacheList(DRAROVEL_FileGeoraster _pixelStore)
 		{
 		    fPixelStore = _pixelStore;
 		    // The size is two tiles' worth of 256-pixel blocks per screen, with at least 15. For a
@@ -176,7 +176,7 @@ namespace LorlaRel.NDK
 		}
     
         private System.Int32 fMaxSize;
-        private LorlaRel.RTL.DRAROVEL_FileGeoraster fPixelStore;
+        private DRAROVEL_FileGeoraster fPixelStore;
 
     }
 }

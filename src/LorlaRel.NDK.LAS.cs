@@ -578,9 +578,9 @@ namespace LorlaRel.NDK
           
           if ( ProjectionCitationGeoKey != null && ProjectionCitationGeoKey.Length > 5 && ProjectionCitationGeoKey.Length < 100 ) {
             citation = LorlaRel.RTL.__Global.StringReplace(ProjectionCitationGeoKey, "_MSTG_", "_of_", 
-                                              new HashSetTReplaceFlag(TReplaceFlag.rfReplaceAll));
+                                              new Set<TReplaceFlag>(TReplaceFlag.rfReplaceAll));
             citation = LorlaRel.RTL.__Global.StringReplace(citation, "Mstg.", "", 
-                                              new HashSetTReplaceFlag(TReplaceFlag.rfReplaceAll)) ; // after!
+                                              new Set<TReplaceFlag>(TReplaceFlag.rfReplaceAll)) ; // after!
           }
           else 
             citation = citation + "_" + geocs.WKT;
@@ -876,9 +876,9 @@ namespace LorlaRel.NDK
     {
       int ii = 0 ;
       string buf = pubHeaderBlk.GetInfo() +
-                   "--- VARIABLE LENGTH RECORD" + DRAROVEL_LineReader.CRLF;
+                   "--- VARIABLE LENGTH RECORD" + DRAROVEL_Utils.CRLF;
       if(VLRsList.Count > 0)
-        buf += "---------------------------" + DRAROVEL_LineReader.CRLF;
+        buf += "---------------------------" + DRAROVEL_Utils.CRLF;
       for(ii=0; ii<VLRsList.Count; ii++) {
         buf += (VLRsList[ii] as TLAS_VariableLengthRecord).GetInfo();
       }

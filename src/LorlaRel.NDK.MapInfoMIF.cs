@@ -645,8 +645,8 @@ namespace LorlaRel.NDK
                     WriteInt16((System.Int16)_pasHdrs[iSec].FVertices);
 
                 WriteInt16((System.Int16)_pasHdrs[iSec].FHoles);
-                WriteIntCoord(__Global.Point(_pasHdrs[iSec].FBoundingRect.XMin, _pasHdrs[iSec].FBoundingRect.YMin), _compres);
-                WriteIntCoord(__Global.Point(_pasHdrs[iSec].FBoundingRect.XMax, _pasHdrs[iSec].FBoundingRect.YMax), _compres);
+                WriteIntCoord(LorlaRel.RTL.__Global.Point(_pasHdrs[iSec].FBoundingRect.XMin, _pasHdrs[iSec].FBoundingRect.YMin), _compres);
+                WriteIntCoord(LorlaRel.RTL.__Global.Point(_pasHdrs[iSec].FBoundingRect.XMax, _pasHdrs[iSec].FBoundingRect.YMax), _compres);
                 WriteInt32(_pasHdrs[iSec].FDataOffset);
             }
         }

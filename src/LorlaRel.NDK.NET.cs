@@ -7,8 +7,6 @@ using System.Reflection;
 using System.Threading;
 using System.Runtime.InteropServices;
 using ADODB;
-using PdfSharp.Pdf;
-using PdfSharp.Drawing;
 using System.Windows.Media;
 using LorlaRel.RTL;
 using LorlaRel.NDK;
@@ -22,7 +20,6 @@ namespace LorlaRel.NDK
 	#region Globals
 	public static partial class __Global
 	{
-		public static string GIS_RS_ERR_UNSUPPORTED_PARSING;
 		public static string GIS_RS_ERR_UNSUPPORTEDGDO;
 		public static string GIS_RS_ERR_UNSUPPORTEDGML;
 

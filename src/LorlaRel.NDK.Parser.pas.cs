@@ -820,7 +820,7 @@ namespace LorlaRel.NDK
 							}
 						}
 					}
-					switch(__Global.GetVariantType(left)) {
+					switch((LorlaRel.RTL.TVariantType)__Global.GetVariantType(left)) {
 						case LorlaRel.RTL.TVariantType.vtBoolean:
 						case LorlaRel.RTL.TVariantType.vtChar:
 						case LorlaRel.RTL.TVariantType.vtWideChar:
@@ -852,6 +852,18 @@ namespace LorlaRel.NDK
 									break;
 							}
 							break;
+						// GetVariantType gives the exact kind of a number, so every numeric kind
+						// takes the numeric comparison.
+						case LorlaRel.RTL.TVariantType.vtSByte:
+						case LorlaRel.RTL.TVariantType.vtByte:
+						case LorlaRel.RTL.TVariantType.vtInt16:
+						case LorlaRel.RTL.TVariantType.vtUInt16:
+						case LorlaRel.RTL.TVariantType.vtInt32:
+						case LorlaRel.RTL.TVariantType.vtUInt32:
+						case LorlaRel.RTL.TVariantType.vtInt64:
+						case LorlaRel.RTL.TVariantType.vtUInt64:
+						case LorlaRel.RTL.TVariantType.vtSingle:
+						case LorlaRel.RTL.TVariantType.vtDecimal:
 						case LorlaRel.RTL.TVariantType.vtDouble:
 							leftNum = __Global.VarToDouble(left);
 							rightNum = __Global.VarToDouble(right);

@@ -69,7 +69,7 @@ namespace LorlaRel.NDK
             DLLHandle = LoadLibraryWithinHinstance(_path);
             // The handle is compared with 32, the same threshold as the old LoadLibrary error
             // codes, so any value below it counts as a failure.
-            if (DLLHandle >= 32)
+            if (DLLHandle.ToInt64() >= 32)
             {
                 DLLLoaded = true;
                 r = DLLLoaded;

@@ -33,8 +33,8 @@ namespace LorlaRel.NDK
         /// </summary>
         internal static DRAROVEL_Point3D mtrx_normalize(DRAROVEL_Point3D _pt)
         {
-            double length = LorlaRel.RTL.__Global.Sqrt(LorlaRel.RTL.__Global.Sqr(_pt.X) + LorlaRel.RTL.
-                            __Global.Sqr(_pt.Y) + LorlaRel.RTL.__Global.Sqr(_pt.Z));
+            double length = LorlaRel.RTL.__Global.Sqrt(LorlaRel.RTL.__Global.Sqr(_pt.X) +
+                            LorlaRel.RTL.__Global.Sqr(_pt.Y) + LorlaRel.RTL.__Global.Sqr(_pt.Z));
             DRAROVEL_Point3D result = new DRAROVEL_Point3D();
 
             result.X = _pt.X / length;

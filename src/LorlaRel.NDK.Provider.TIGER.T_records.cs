@@ -35,7 +35,7 @@ namespace LorlaRel.NDK
 		DRAROVEL_Stream _file
 		)
 		{					
-			if ( LorlaRel.NDK.GisCommon.getCommonKey( ) )
+			if ( GisCommon.getCommonKey( ) )
 			{
 			base.readLine(_file);
 			// Fields are read strictly in file order, because each read advances the position
@@ -88,7 +88,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_Shape _shp
 		)
 		{
-			if ( LorlaRel.NDK.GisCommon.getCommonKey( ) )
+			if ( GisCommon.getCommonKey( ) )
 			{
 			DRAROVEL_Point ptg;
 			
@@ -198,7 +198,7 @@ namespace LorlaRel.NDK
 		{					
 			// Unlike the other readers, this one returns when getCommonKey is true and reads only
 			// when it is false.
-			if ( LorlaRel.NDK.GisCommon.getCommonKey( ) ) return;
+			if ( GisCommon.getCommonKey( ) ) return;
 			base.readLine(_file);
 			RT = readChar();
 			VERSION = readInteger(4);
@@ -256,7 +256,7 @@ namespace LorlaRel.NDK
 		DRAROVEL_Stream _file
 		)
 		{
-			if ( !LorlaRel.NDK.GisCommon.getCommonKey( ) ) return;
+			if ( !GisCommon.getCommonKey( ) ) return;
 			base.readLine(_file);
 			// Field sets differ by release. TIGER2015 and TIGER2017 share one layout; TIGER2013
 			// ends after AITSCE with NAME and reads no CSACNECTA, CBSANECTA, COMMREG or RSC2.

@@ -389,32 +389,32 @@ namespace LorlaRel.NDK
       try
       {
         shape.ignoreSmartSize = true ;
-        if ( Viewer.Device == DRAROVEL_ViewerDevice.Printer )
+        if ( Viewer.Device == DRAROVEL_Device.gisDevicePrinter )
         {
           // Only for the Printer device does the copy alternate between the highlight and its
           // normal params, with a sleep after each draw. Any other device draws the highlight
           // once.
           for ( Int32 i = 1; i <= t; i++ )
           {
-            layerModifiedIndexOnly( shape ) ;
+            setHighlightStyle( shape ) ;
 
             shape.Draw() ;
             Delphi.__Global.Sleep( d ) ;
-            layerModifiedParamsOnly( shape ) ;
+            setSelectionStyle( shape ) ;
             shape.Draw() ;
             Delphi.__Global.Sleep( d ) ;
           }
         }
         else
         {
-          layerModifiedIndexOnly( shape ) ;
+          setHighlightStyle( shape ) ;
           shape.Draw() ;
         }
         shape.ignoreSmartSize = false ;
 
         // ext stays empty unless the device is Printer. In that case the copy's extent is
         // projected into viewer coordinates, so the area drawn over gets repainted.
-        if ( Viewer.Device == DRAROVEL_ViewerDevice.Printer )
+        if ( Viewer.Device == DRAROVEL_Device.gisDevicePrinter )
           ext = Viewer.CS.ExtentFromCS( Layer.CS, Viewer.RotatedExtent( Layer.transformExtent( true, shape.Extent ) ) );
       }
       finally
@@ -698,7 +698,7 @@ namespace LorlaRel.NDK
             if (!done && Layer.JoinADO != null)
             {
               string _fname = __Global.FromJoinFieldName(_name);
-              result = getFieldJoinPipe(_fname);
+              result = GetADOField(_fname);
             }
           }
         }

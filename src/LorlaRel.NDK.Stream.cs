@@ -1027,6 +1027,16 @@ namespace LorlaRel.NDK
 			__setValue( new System.IO.FileStream( _name, openMode, accessMode, shareMode ) );
 		}
 
+		/// <summary>
+		/// Open a file for reading (open mode 0: read, shared for reading and writing).
+		/// </summary>
+		/// <param name="_name">
+		/// File name.
+		/// </param>
+		public DRAROVEL_FileStream( string _name ) : this( _name, 0 )
+		{
+		}
+
 		#endregion
 
 		#region public

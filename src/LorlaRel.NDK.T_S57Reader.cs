@@ -1,5 +1,4 @@
 using LorlaRel.RTL;
-using LorlaRel.RTL.HashListEx;
 using System;
 
 namespace LorlaRel.NDK
@@ -28,6 +27,24 @@ namespace LorlaRel.NDK
 		private string sPath;
 		private int stateFeaPoi;
 		private int stateLndPnt;
+
+		/// <summary>
+		///   Reader of the S-57 file _path (its updates _path with the last character 1..9 are
+		///   applied too) for the converter _layer (a DRAROVEL_FileS57).
+		/// </summary>
+		public T_S57Reader( string _path, object _layer )
+		{
+			sModName = _path ;
+			sPath    = _path ;
+			oLyr     = _layer ;
+			oVC      = new DRAROVEL_HashList() ;
+			oVE      = new DRAROVEL_HashList() ;
+			oVF      = new DRAROVEL_HashList() ;
+			oVI      = new DRAROVEL_HashList() ;
+			poRecord = new DRAROVEL_ObjectList() ;
+			nClassCount = 1 ;
+			nWidth   = 1 ;
+		}
 		// ---------------------------------------------------------------- //
 
 		// ---------------------------------------------------------------- //
@@ -203,11 +220,11 @@ namespace LorlaRel.NDK
 			DRAROVEL_DDFSubfieldDefn poZCOORD ;
 
 			poXYFmt =
-				poField.FieldDefn.FindSubfieldDefn( "XYCOORDPFMT" ) ;
+				poField.FieldDefn.FindSubfieldDefn( "XCOO" ) ;
 			poYCOORD =
-				poField.FieldDefn.FindSubfieldDefn( "YCOORD" ) ;
+				poField.FieldDefn.FindSubfieldDefn( "YCOO" ) ;
 			poZCOORD =
-				poField.FieldDefn.FindSubfieldDefn( "ZCOORD" ) ;
+				poField.FieldDefn.FindSubfieldDefn( "VE3D" ) ;
 
 			int eSGopPnt ;
 			eSGopPnt =
@@ -382,10 +399,10 @@ namespace LorlaRel.NDK
 				if ( poField != null )
 				{
 					pofXCOORD =
-						poField.FieldDefn.FindSubfieldDefn( "XCOORD" ) ;
+						poField.FieldDefn.FindSubfieldDefn( "XCOO" ) ;
 
 					pofYCOORD =
-						poField.FieldDefn.FindSubfieldDefn( "YCOORD" ) ;
+						poField.FieldDefn.FindSubfieldDefn( "YCOO" ) ;
 
 					nPoints =
 						poField.GetRepeatCount( _poSRecord ) ;
@@ -837,9 +854,9 @@ namespace LorlaRel.NDK
 			if ( poField != null )
 			{
 				pofXCOORD =
-					poField.FieldDefn.FindSubfieldDefn( "XCOORD" ) ;
+					poField.FieldDefn.FindSubfieldDefn( "XCOO" ) ;
 				pofYCOORD =
-					poField.FieldDefn.FindSubfieldDefn( "YCOORD" ) ;
+					poField.FieldDefn.FindSubfieldDefn( "YCOO" ) ;
 
 				if (
 					(

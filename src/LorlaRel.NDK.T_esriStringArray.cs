@@ -9,7 +9,6 @@ namespace LorlaRel.NDK
   using System.Windows.Forms ;
   using System.Windows.Forms.Integration ;
 
-  using RemObjects.Elements.RTL;
 
   /// <summary>
   /// Plain list of strings. It adds nothing to List&lt;String&gt; and keeps its order and any

@@ -9,7 +9,6 @@ namespace LorlaRel.NDK
   using System.Windows.Forms ;
   using System.Windows.Forms.Integration ;
 
-  using RemObjects.Elements.RTL;
 
   /// <summary>
   /// List of untyped values. Entries may be boxed values, references or null, so callers must cast

@@ -237,7 +237,7 @@ namespace LorlaRel.NDK
                 pdataTEX_b = (SharpDX.Direct3D9.Texture) __tmpObj ;
             }
 
-            self.clearBuffers() ;
+            self.releaseMeshes() ;
             LorlaRel.RTL.__Global.SetLength( ref wTLBufT.TriLst, 0) ;
             LorlaRel.RTL.__Global.SetLength( ref vTLBufCR.TriLst, 0) ;
             LorlaRel.RTL.__Global.SetLength( ref vTLBufCW.TriLst, 0) ;
@@ -257,7 +257,7 @@ namespace LorlaRel.NDK
             LorlaRel.RTL.__Global.SetLength( ref meshTileInfoW, 0, 0);
             LorlaRel.RTL.__Global.SetLength( ref arVectPolyRoofC, 0, 0);
             LorlaRel.RTL.__Global.SetLength( ref arVectPolyRoofT, 0, 0);
-            self.freeVectorData();
+            self.freeObjects();
             LorlaRel.RTL.__Global.SetLength( ref transpInfo.TCT, 0 ) ;
             LorlaRel.RTL.__Global.SetLength( ref transpInfo.TTT, 0 ) ;
             LorlaRel.RTL.__Global.SetLength( ref transpInfo.MPC, 0 ) ;
@@ -363,20 +363,20 @@ namespace LorlaRel.NDK
 
             result = 0;
 
-            self.clearBuffers();
-            self.updateScreenExtent();
-            cutVectExtentV = self.getCutVectExtent();
+            self.releaseMeshes();
+            self.CalculatePositionOnGrid();
+            cutVectExtentV = self.CalcScrExtent();
 
-            self.screenToMap(false);
+            self.CalcWindowSize(false);
 
             if ( LorlaRel.RTL.__Global.Abs(scrExtent.XMin) + LorlaRel.RTL.__Global.Abs(scrExtent.XMax) < roughCoeff*200 ) { isRoughCoeff = true; }
              else { isRoughCoeff = false; }
 
-            mapExtent = self.getMapExtent();
+            mapExtent = self.AdjustGridExtent();
 
             traceExtent = mapExtent;
             vectExtent = mapExtent;
-            if ( mustAdjust == true ) { cutVectExtentV = self.adjustExtent(cutVectExtentV); }
+            if ( mustAdjust == true ) { cutVectExtentV = self.adjustExtentRatio(cutVectExtentV); }
 
             // Clamps the vector cut extent to exExtent so no vector work reaches past the exported
             // area.
@@ -387,7 +387,7 @@ namespace LorlaRel.NDK
 
             roughExtent = scrExtent;
 
-            self.calcNormExtent() ;
+            self.createNormExt() ;
             // Data is marked not ready while the buffers and textures are rebuilt, and ready again
             // only on the two success paths below. An early texture failure returns while it is
             // still not ready.
@@ -436,16 +436,16 @@ namespace LorlaRel.NDK
 
             // arGrid_r is cleared once and every DEM layer adds to it, while arGrid_w is cleared
             // for each layer because it holds only that layer's grid.
-            self.resetGrid(ref arGrid_r);
+            self.DeleteGrid(ref arGrid_r);
             if ( curDemSize > 0 ) {
                 k=0;
                 kEnd = curDemSize - 1;
                 if ( k <= kEnd ) {
                     kEnd ++;
                     do {
-                        self.resetGrid(ref arGrid_w);
+                        self.DeleteGrid(ref arGrid_w);
                         curDem[k].Lx.GetGrid(mapExtent, arGrid_w);
-                        self.addDemGrid( curDem[k].Lx, k) ;
+                        self.mergeDemGrid( curDem[k].Lx, k) ;
                         k++ ;
                     } while ( !( k == kEnd ) ) ;
                 }
@@ -456,7 +456,7 @@ namespace LorlaRel.NDK
             // Z range below it. A Z range of 100 to 500 gives -200.
             if ( firstScene == true ) {
                 rangeExtent = self.GetVisibleExtent3D();
-                self.setReferencePoint();
+                self.SetDefaultReferencePoint();
                 referencePointOffset = -(rangeExtent.ZMax-rangeExtent.ZMin)/2;
             }
 
@@ -467,8 +467,8 @@ namespace LorlaRel.NDK
                 return result;
             }
 
-            self.screenToMap(true);
-            mapExtent = self.getMapExtent();
+            self.CalcWindowSize(true);
+            mapExtent = self.AdjustGridExtent();
             detailExtent = scrExtent;
 
             if ( imageTexture == true ) {

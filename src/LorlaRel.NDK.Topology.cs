@@ -15,7 +15,7 @@ namespace LorlaRel.NDK
   /// <summary>
   ///   Topology operations for a pair of shapes.
   /// </summary>
-  public partial class DRAROVEL_Topology : LorlaRel.RTL.DRAROVEL_ObjectDisposable
+  public partial class DRAROVEL_Topology : LorlaRel.NDK.DRAROVEL_ObjectDisposable
   {
     #region private
     internal bool relatePointArc(
@@ -26,8 +26,8 @@ namespace LorlaRel.NDK
     {
       int f ;
       int idx;
-      LorlaRel.RTL.DRAROVEL_Point pt;
-      DRAROVEL_Topology.T_Vertex vtx = null;
+      LorlaRel.NDK.DRAROVEL_Point pt;
+      T_Vertex vtx = null;
       T_ContourPart part = null;
       int crossingsTop = 0;
       bool crossingsTopComputed ;
@@ -156,7 +156,7 @@ namespace LorlaRel.NDK
                                                                  pt
                                                                )
                        &&
-                       !UpointInternal(
+                       !CheckPointAtPartEnd(
                                   ref part,
                                   ref vtx,
                                   pt
@@ -184,7 +184,7 @@ namespace LorlaRel.NDK
                               0
                             );
                   if (
-                       UpointInternal(
+                       CheckPointAtPartEnd(
                              ref part,
                              ref vtx,
                              pt
@@ -235,7 +235,7 @@ namespace LorlaRel.NDK
                 // Crossing counts are computed once and reused by later cells.
                 if ( !crossingsTopComputed )
                 {
-                  computeCrossingsTop(
+                  CountOpenParts(
                     ref crossingsTop,
                     ref crossingsTopComputed,
                     ref part
@@ -272,7 +272,7 @@ namespace LorlaRel.NDK
                                                                  pt
                                                                )
                        &&
-                       !UpointInternal(
+                       !CheckPointAtPartEnd(
                                   ref part,
                                   ref vtx,
                                   pt
@@ -301,7 +301,7 @@ namespace LorlaRel.NDK
                               0
                             );
                   if (
-                       UpointInternal(
+                       CheckPointAtPartEnd(
                              ref part,
                              ref vtx,
                              pt
@@ -361,7 +361,7 @@ namespace LorlaRel.NDK
               case 8:
                 if ( !crossingsTopComputed )
                 {
-                  computeCrossingsTop(
+                  CountOpenParts(
                     ref crossingsTop,
                     ref crossingsTopComputed,
                     ref part
@@ -386,7 +386,7 @@ namespace LorlaRel.NDK
                               0
                             );
                   if (
-                       !UpointBoundary(
+                       !IsPointAtAllPartEnds(
                              ref part,
                              ref vtx,
                              pt
@@ -450,8 +450,8 @@ namespace LorlaRel.NDK
       int f ;
       int idx;
       int idx2;
-      LorlaRel.RTL.DRAROVEL_Point pt1;
-      LorlaRel.RTL.DRAROVEL_Point pt2;
+      LorlaRel.NDK.DRAROVEL_Point pt1;
+      LorlaRel.NDK.DRAROVEL_Point pt2;
 
       result = true ;
       done = false ;
@@ -889,9 +889,9 @@ namespace LorlaRel.NDK
       int phSrc;
       int pwSh2;
       LorlaRel.NDK.DRAROVEL_ShapeArc sh;
-      LorlaRel.RTL.DRAROVEL_Point ptDst;
-      LorlaRel.RTL.DRAROVEL_Point ptSrc;
-      LorlaRel.RTL.DRAROVEL_Extent ext;
+      LorlaRel.NDK.DRAROVEL_Point ptDst;
+      LorlaRel.NDK.DRAROVEL_Point ptSrc;
+      LorlaRel.NDK.DRAROVEL_Extent ext;
       object obj;
 
       result = false ;
@@ -1023,10 +1023,10 @@ namespace LorlaRel.NDK
         System.Collections.IList _shplist
         )
     {
-      LorlaRel.RTL.DRAROVEL_Point[] pfix;
+      LorlaRel.NDK.DRAROVEL_Point[] pfix;
       System.Collections.Generic.List<LorlaRel.NDK.DRAROVEL_ShapeArc> l;
-      LorlaRel.RTL.DRAROVEL_Point[] pt;
-      LorlaRel.RTL.DRAROVEL_Point pth;
+      LorlaRel.NDK.DRAROVEL_Point[] pt;
+      LorlaRel.NDK.DRAROVEL_Point pth;
       double[] d;
       DRAROVEL_ShapeArc shp;
       DRAROVEL_ShapeArc shpCopy;
@@ -1045,8 +1045,8 @@ namespace LorlaRel.NDK
       DRAROVEL_Line pp2;
       DRAROVEL_Line pp1;
       DRAROVEL_ShapeArc result;
-      LorlaRel.RTL.DRAROVEL_Extent ext;
-      LorlaRel.RTL.DRAROVEL_Extent ext2;
+      LorlaRel.NDK.DRAROVEL_Extent ext;
+      LorlaRel.NDK.DRAROVEL_Extent ext2;
       DRAROVEL_List[] conline;
       T_connection_point cline;
       int[] pcline;
@@ -1059,12 +1059,12 @@ namespace LorlaRel.NDK
 
       result = null;
 
-      pth = new LorlaRel.RTL.DRAROVEL_Point();
+      pth = new LorlaRel.NDK.DRAROVEL_Point();
       pp3 = new DRAROVEL_Line();
       pp2 = new DRAROVEL_Line();
       pp1 = new DRAROVEL_Line();
-      pt = new LorlaRel.RTL.DRAROVEL_Point[ 2 ] ;
-      pfix = new LorlaRel.RTL.DRAROVEL_Point[ 2 ] ;
+      pt = new LorlaRel.NDK.DRAROVEL_Point[ 2 ] ;
+      pfix = new LorlaRel.NDK.DRAROVEL_Point[ 2 ] ;
       d = new double[ 2 ];
       bFound = new bool[ 2 ];
       conline = new DRAROVEL_List[ 2 ];
@@ -1182,7 +1182,7 @@ namespace LorlaRel.NDK
 
                   // Records a vertex of the other line lying within FTolerance of this end,
                   // skipping duplicates so each vertex is listed once.
-                  if ((dst <= FTolerance) && !ipointOnList(conline[n],pp2.A))
+                  if ((dst <= FTolerance) && !incConnectionPoint(conline[n],pp2.A))
                   {
                     cline = new T_connection_point();
                     cline.cno = 1;
@@ -1204,7 +1204,7 @@ namespace LorlaRel.NDK
                                               pp1.A
                                             );
 
-                if ((dst <= FTolerance) && !ipointOnList(conline[n],pp2.B))
+                if ((dst <= FTolerance) && !incConnectionPoint(conline[n],pp2.B))
                 {
                   cline = new T_connection_point();
                   cline.cno = 1;
@@ -1331,7 +1331,7 @@ namespace LorlaRel.NDK
         {
           if ( conline[n].Count>0)
           {
-            cline = (T_connection_point)conline[n][ ipointOnLast(conline[n]) ];
+            cline = (T_connection_point)conline[n][ FindBestPath(conline[n]) ];
             pt[ n ] = cline.pt ;
             // A vertex at distance zero already coincides, so it alone does not mark the copy as
             // changed.

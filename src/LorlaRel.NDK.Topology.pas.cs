@@ -377,7 +377,7 @@ namespace LorlaRel.NDK
 						if ( !PtUsed[i] )
 							continue ;
 						
-						dist = pointAngle( P0, Pt[i] ) ;
+						dist = calculateAngle( P0, Pt[i] ) ;
 						if ( ( dist > mdist ) && ( dist < mindist ) ) {
 							Hend = i ;
 							mindist = dist ;
@@ -582,7 +582,7 @@ namespace LorlaRel.NDK
 				// Passed to the circle helpers as 2 * tabsteps, which is 18 for the default of 9.
 				size = 2 * tabsteps ;
 
-				prepareBufferCircle( 
+				makeTemplateDeg( 
 							radius , ptsBuffer , ref skalar , tabsteps , ref cxy , ref pxy , ref mxy , size
 						) ;
 
@@ -657,7 +657,7 @@ namespace LorlaRel.NDK
 									shpPol.Lock( DRAROVEL_Lock.gisLockExtent ) ;
 									shpPol.Reset() ;
 									shpPol.AddPart() ;
-									addBufferCircle( 
+									makeTemplateMultipart( 
 												shpPol , size , ptsBuffer, p
 										   ) ;
 									shpPol.Unlock() ;
@@ -681,7 +681,7 @@ namespace LorlaRel.NDK
 								shpPol.Lock( DRAROVEL_Lock.gisLockExtent ) ;
 								shpPol.Reset() ;
 								shpPol.AddPart() ;
-								addBufferCircle( 
+								makeTemplateMultipart( 
 											shpPol , size , ptsBuffer, Pf
 									   ) ;
 								shpPol.Unlock() ;
@@ -699,7 +699,7 @@ namespace LorlaRel.NDK
 							shpPol.AddPart() ;
 							// When the helper reports nothing to add, the item is skipped and the
 							// same working polygon is reset on the next pass.
-							if ( !addBufferSegment( 
+							if ( !beginAndEndCross( 
 									   Pf, p, ref cxy , ref pxy , ref mxy, size, ptsBuffer, ptsA,
 									   radius, shpPol
 								 ) )
@@ -1141,7 +1141,7 @@ namespace LorlaRel.NDK
 					// calls with the same pattern skip transposeMatrix.
 					if( _de9im != smatrixPrepared ) {
 						smatrixPrepared = _de9im ;
-						smatrixPreparedInv = transposeMatrix( _de9im ) ;
+						smatrixPreparedInv = MaskString( _de9im ) ;
 					}
 					de9im = smatrixPreparedInv;
 				}

@@ -7,12 +7,7 @@ namespace LorlaRel.NDK {
       using LorlaRel.NDK;
 
 
-    /// <summary>
-    /// StructLayout on a static class has no effect on instances, since none can be created; the
-    /// attribute only travels with the type's metadata.
-    /// </summary>
-    [StructLayout( LayoutKind.Auto , CharSet = CharSet.Auto )]
-    public static class __Global {
+    public static partial class __Global {
 
       /// <summary>
       /// Registers alternative names for a fixed batch of projected coordinate systems in the given

@@ -12,7 +12,7 @@ namespace LorlaRel.NDK
     /// already holds any of these keys, Add may throw partway and leave only the earlier pairs
     /// added.
     /// </summary>
-    static private void AddEsriNames ( T_esriNamesMap _names )
+    static private void AddEsriNames32751 ( T_esriNamesMap _names )
     {
       // When this check returns true the method adds nothing and _names keeps whatever it held
       // before.

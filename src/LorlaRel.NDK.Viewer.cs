@@ -137,7 +137,7 @@ public partial class DRAROVEL_Viewer : DRAROVEL_BaseControl {
 		// original cursor is restored once.
 		if ( hourglassState.Lock == 0 ) {
 			uint tick = LorlaRel.RTL.Windows.GetTickCount() ;
-			hourglassState.Handle = 0 ;
+			hourglassState.Handle = IntPtr.Zero ;
 			Control wnd = this.Parent ;
 			if ( wnd != null ) {
 				// Walks to the top-level parent so Handle ends as the outermost window's handle.
@@ -172,7 +172,7 @@ public partial class DRAROVEL_Viewer : DRAROVEL_BaseControl {
 			this.Cursor            = hourglassState.Cursor ;
 			hourglassState.Changed     = false ;
 			hourglassState.Interrupted = false ;
-			hourglassState.Handle      = 0 ;
+			hourglassState.Handle      = IntPtr.Zero ;
 		}
 	}
 
@@ -198,10 +198,10 @@ public partial class DRAROVEL_Viewer : DRAROVEL_BaseControl {
 		// Messages are pumped and Escape checked at most once per 2500 ms to keep long loops
 		// cheap.
 		if ( (hourglassState.Lock>0) && ((tick - hourglassState.EscTick) > (uint)2500) ) {
-			doProcessMessages() ;
+			handlePaintArrived() ;
 
 			hourglassState.EscTick = tick ;
-			if ( isEscapePressed() ) {
+			if ( hourglassStateEscPressed() ) {
 				Interrupt() ;
 			}
 		}
@@ -841,7 +841,7 @@ public partial class DRAROVEL_Viewer : DRAROVEL_BaseControl {
 		
 		if ( ( ProjectFile != null ) && _layer.IsPersistent ) {
 		   ProjectFile.SetLayer ( _layer );
-		   ProjectFile.SetSection( DRAROVEL_CfgSection.General ) ;
+		   ProjectFile.SetSection( 0 ) ;
 		   _layer.applyConfigProjection(ProjectFile);
 		}
 		  
@@ -1049,7 +1049,7 @@ public partial class DRAROVEL_Viewer : DRAROVEL_BaseControl {
 		System.Drawing.Color bclr;
 		bclr = this.BackColor;
 
-		if ( this.Device == DRAROVEL_Device.gisDeviceGDIEx ) {
+		if ( this.Device == DRAROVEL_Device.gisDeviceGhost ) {
 			FDeviceNonTransparent = this.Device;
 			this.Device = DRAROVEL_Device.gisDeviceTransparent;
 			FDeviceTransparent.LockTransparent(FDeviceGhost, _factorA, _factorB, bclr);

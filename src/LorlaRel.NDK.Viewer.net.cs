@@ -64,7 +64,7 @@ namespace LorlaRel.NDK
                     for ( i = 0; i <= Items.Count - 1; i++ ) {
                         layer = Items[i] as DRAROVEL_LayerAbstract;
                         layer.WriteConfig();
-                        if ( layer.ConfigFile is DRAROVEL_ConfigFile &&
+                        if ( layer.ConfigFile is DRAROVEL_Ini &&
                              layer.ConfigFile.MustSave &&
                              layer.UseConfig
                            ) {

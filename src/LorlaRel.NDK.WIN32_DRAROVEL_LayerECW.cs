@@ -125,8 +125,8 @@ namespace LorlaRel.NDK
 						if (layer.Viewer == null)
 							useCallBack = false;
 						else
-							if ((layer.Viewer.Device != DRAROVEL_ViewerOutputDevice.Desktop) &&
-								(layer.Viewer.Device != DRAROVEL_ViewerOutputDevice.Bmp))
+							if ((layer.Viewer.Device != DRAROVEL_Device.gisDeviceWindow) &&
+								(layer.Viewer.Device != DRAROVEL_Device.gisDeviceBitmap))
 							useCallBack = false;
 					}
 
@@ -145,7 +145,7 @@ namespace LorlaRel.NDK
 
 			try
 			{
-                string tmp = __Global.GisMetadata().Values[LorlaRel.NDK.DRAROVEL_GlobalMetadata.ECW_BUFFER_SIZE_DEFAULT];
+                string tmp = __Global.GisMetadata().get_Values(LorlaRel.NDK.DRAROVEL_GlobalMetadata.ECW_BUFFER_SIZE_DEFAULT);
                 uint bufSize = 0;
                 if (!__Global.IsStringEmpty(tmp))
                 {

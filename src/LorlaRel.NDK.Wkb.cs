@@ -3,12 +3,10 @@ using System.Text;
 using System.Windows.Controls;
 using System.Runtime.InteropServices;
 using LorlaRel.RTL;
-using LorlaRel.Runtime;
 namespace LorlaRel.NDK
 {
   public static partial class __Global
   {
-	internal const System.Int32 ID_SDESQL_MINY = 180;
 	internal const System.Double FUDGE_EXACT = 0.001;
 	private static System.UInt32 readUInt32 ( System.Boolean le , System.Byte [] vr , ref System.Int32 vr_off ) {
         System.UInt32 result ;
@@ -615,7 +613,7 @@ namespace LorlaRel.NDK
             System.String buf;
             bempty = false;
             sname = readToken(ref ipos, ilen, _ewkt);
-            if (ipos > StringLast(_ewkt)) Abort();
+            if (ipos > StringLast(_ewkt)) LorlaRel.RTL.__Global.Abort();
             switch (_ewkt[ipos])
             {
                 case '=':
@@ -646,7 +644,7 @@ namespace LorlaRel.NDK
         } //endif
 	}
 	private static void expectOpenBracket ( System.String _ewkt , ref System.Int32 ipos , System.Int32 ilen ) {
-		if( _ewkt[ ipos ] != '(' ) Abort() ;
+		if( _ewkt[ ipos ] != '(' ) LorlaRel.RTL.__Global.Abort() ;
 		ipos = ipos + 1 ;
 		skipSeparators( ref ipos , ilen , _ewkt ) ;
 	}

@@ -6,7 +6,6 @@ using LorlaRel.NDK;
 
 namespace LorlaRel.NDK
 {
-    [System.Runtime.InteropServices.StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)] 
     public static partial class __Global
     {
          /// <summary>

@@ -25,7 +25,7 @@ namespace LorlaRel.NDK
 			if (shape == null) {
 				return;
 			}
-			if (!KHDDKOAFBNDBBFNDOJMNOLINAJLCNBCOEHFI(ref first, ref last, null, bufIndex, uid, shapeIndex, tileIndex, shape, selected, selectionColor, ref color, transparency))
+			if (!_updateEBoldParams(ref first, ref last, null, bufIndex, uid, shapeIndex, tileIndex, shape, selected, selectionColor, ref color, transparency))
 			{
 				return;
 			}
@@ -60,7 +60,7 @@ namespace LorlaRel.NDK
 			if (shape == null) {
 				return;
 			}
-			if (!KHDDKOAFBNDBBFNDOJMNOLINAJLCNBCOEHFI(ref first, ref last, meshes, bufIndex, uid, shapeIndex, meshIndex, shape, selected, selectionColor, ref color, transparency))
+			if (!_updateEBoldParams(ref first, ref last, meshes, bufIndex, uid, shapeIndex, meshIndex, shape, selected, selectionColor, ref color, transparency))
 			{
 				return;
 			}
@@ -97,7 +97,7 @@ namespace LorlaRel.NDK
 			if (shape == null) {
 				return;
 			}
-			if (!KHDDKOAFBNDBBFNDOJMNOLINAJLCNBCOEHFI(ref first, ref last, meshes, bufIndex, uid, shapeIndex, meshIndex, shape, selected, selectionColor, ref color, transparency))
+			if (!_updateEBoldParams(ref first, ref last, meshes, bufIndex, uid, shapeIndex, meshIndex, shape, selected, selectionColor, ref color, transparency))
 			{
 				return;
 			}
@@ -128,7 +128,7 @@ namespace LorlaRel.NDK
 			if (shape == null) {
 				return;
 			}
-			if (!KHDDKOAFBNDBBFNDOJMNOLINAJLCNBCOEHFI(ref first, ref last, meshes, bufIndex, uid, shapeIndex, meshIndex, shape, selected, selectionColor, ref color, transparency))
+			if (!_updateEBoldParams(ref first, ref last, meshes, bufIndex, uid, shapeIndex, meshIndex, shape, selected, selectionColor, ref color, transparency))
 			{
 				return;
 			}
@@ -211,26 +211,26 @@ namespace LorlaRel.NDK
 				v0 = texVertices[0].P;
 				v1 = texVertices[1].P;
 				v2 = texVertices[2].P;
-				texVertices[0].N = EPDKGFPDGCNPBFKAJJOMEHDCOECIANOAEIOA(v0, v1, v2);
-				texVertices[1].N = EPDKGFPDGCNPBFKAJJOMEHDCOECIANOAEIOA(v1, v2, v0);
-				texVertices[2].N = EPDKGFPDGCNPBFKAJJOMEHDCOECIANOAEIOA(v2, v0, v1);
+				texVertices[0].N = CalcNormal(v0, v1, v2);
+				texVertices[1].N = CalcNormal(v1, v2, v0);
+				texVertices[2].N = CalcNormal(v2, v0, v1);
 			}
 			else
 			{
 				v0 = colVertices[0].P;
 				v1 = colVertices[1].P;
 				v2 = colVertices[2].P;
-				colVertices[0].N = EPDKGFPDGCNPBFKAJJOMEHDCOECIANOAEIOA(v0, v1, v2);
-				colVertices[1].N = EPDKGFPDGCNPBFKAJJOMEHDCOECIANOAEIOA(v1, v2, v0);
-				colVertices[2].N = EPDKGFPDGCNPBFKAJJOMEHDCOECIANOAEIOA(v2, v0, v1);
+				colVertices[0].N = CalcNormal(v0, v1, v2);
+				colVertices[1].N = CalcNormal(v1, v2, v0);
+				colVertices[2].N = CalcNormal(v2, v0, v1);
 			}
 			if (tinBmp)
 			{
-				NDCEGFBFKHNJOGADIABOFNPKNPBHADKKPKKM(texVertices[0], texVertices[1], texVertices[2]);
+				ogl_btv_3vertex(texVertices[0], texVertices[1], texVertices[2]);
 			}
 			else
 			{
-				JNIELLPAPMOJFOJOEADNEKFACFNOHIPEBODG(colVertices[0], colVertices[1], colVertices[2]);
+				ogl_btin_3orT_colorVertex(colVertices[0], colVertices[1], colVertices[2]);
 			}
 		}
 		
@@ -351,7 +351,7 @@ namespace LorlaRel.NDK
 				v2.P = vertices[i + 1].P;
 				v2.N = vertices[i + 1].N;
 				v2.Color = (uint)color;
-				CKNEHKKNOLFMJJFFBNAMBOPOFPKEENCJMKFB(v1, v2);
+				ogl_polyline_vertices(v1, v2);
 				i++; } while(i!=stop); }
 			v1.P = vertices[count - 1].P;
 			v1.N = vertices[count - 1].N;
@@ -359,7 +359,7 @@ namespace LorlaRel.NDK
 			v2.P = vertices[0].P;
 			v2.N = vertices[0].N;
 			v2.Color = (uint)color;
-			CKNEHKKNOLFMJJFFBNAMBOPOFPKEENCJMKFB(v1, v2);
+			ogl_polyline_vertices(v1, v2);
 		}
 		
 		/// <summary>
@@ -388,13 +388,13 @@ namespace LorlaRel.NDK
 				afterNext = VertexPosition(j + 2, vertices);
 				if (srcShpType == DRAROVEL_ShapeType.Polygon)
 				{
-					normal1 = EPDKGFPDGCNPBFKAJJOMEHDCOECIANOAEIOA(current, next, previous);
-					normal2 = EPDKGFPDGCNPBFKAJJOMEHDCOECIANOAEIOA(current, afterNext, next);
+					normal1 = CalcNormal(current, next, previous);
+					normal2 = CalcNormal(current, afterNext, next);
 				}
 				else
 				{
-					normal1 = EPDKGFPDGCNPBFKAJJOMEHDCOECIANOAEIOA(current, previous, next);
-					normal2 = EPDKGFPDGCNPBFKAJJOMEHDCOECIANOAEIOA(current, next, afterNext);
+					normal1 = CalcNormal(current, previous, next);
+					normal2 = CalcNormal(current, next, afterNext);
 				}
 				LorlaRel.D3D.__Global.D3DXVec3Add(out normal, normal1, normal2);
 				normal.X = (float)(normal.X / 2);
@@ -436,9 +436,9 @@ namespace LorlaRel.NDK
 			posC.X = vertexC.P.X;
 			posC.Y = vertexC.P.Y;
 			posC.Z = vertexC.P.Z;
-			vertexA.N = EPDKGFPDGCNPBFKAJJOMEHDCOECIANOAEIOA(posA, posB, posC);
-			vertexB.N = EPDKGFPDGCNPBFKAJJOMEHDCOECIANOAEIOA(posB, posC, posA);
-			vertexC.N = EPDKGFPDGCNPBFKAJJOMEHDCOECIANOAEIOA(posC, posA, posB);
+			vertexA.N = CalcNormal(posA, posB, posC);
+			vertexB.N = CalcNormal(posB, posC, posA);
+			vertexC.N = CalcNormal(posC, posA, posB);
 			if (!faceUp)
 			{
 				vertexA.N.X = -vertexA.N.X;
@@ -557,7 +557,7 @@ namespace LorlaRel.NDK
 			colB.P = vertexB.P;
 			colB.N = vertexB.N;
 			colB.Color = vertexB.Color;
-			CKNEHKKNOLFMJJFFBNAMBOPOFPKEENCJMKFB(colA, colB);
+			ogl_polyline_vertices(colA, colB);
 		}
 		
 		private void AddColorTriangle(T_textureVertex vertexA, T_textureVertex vertexB, T_textureVertex vertexC)
@@ -574,7 +574,7 @@ namespace LorlaRel.NDK
 			colC.P = vertexC.P;
 			colC.N = vertexC.N;
 			colC.Color = vertexC.Color;
-			JJBGMLEEEFIOLGLPLKPHNDJJJPJNLFNLPNMH(colA, colB, colC);
+			ogl_mpatch_3orT_colorVertex(colA, colB, colC);
 		}
 		
 		/// <summary>
@@ -637,7 +637,7 @@ namespace LorlaRel.NDK
 				}
 				if (useTexture)
 				{
-					KIBCHILAKKOHFEGDFKIFGGLINIGGCGGABJFN(vertexA, vertexB, vertexC, textureColor);
+					ogl_mpatch_3vertex_textured(vertexA, vertexB, vertexC, textureColor);
 				}
 				else
 				{
@@ -669,7 +669,7 @@ namespace LorlaRel.NDK
 				vertexC = vertices[j + 2];
 				if (useTexture)
 				{
-					KIBCHILAKKOHFEGDFKIFGGLINIGGCGGABJFN(vertexA, vertexB, vertexC, textureColor);
+					ogl_mpatch_3vertex_textured(vertexA, vertexB, vertexC, textureColor);
 				}
 				else
 				{

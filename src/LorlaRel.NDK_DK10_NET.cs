@@ -1,16 +1,14 @@
 using System;
 using System.Windows.Forms;
 using LorlaRel.RTL;
-using eRcOvOehnaOwWvffFI=ejPcHDdlodh07NoeFn.eRcFPtYr3upGjy7X7U;
-using eB5H6EOjMBqW3SU7iM=ejPcHDdlodh07NoeFn.eRUKE9oZtd5xlEE9Xg;
 namespace LorlaRel.NDK
 {
 [System.Runtime.InteropServices.StructLayout( System.Runtime.InteropServices.LayoutKind.Auto,CharSet=System.Runtime.InteropServices.CharSet.Auto)  ]
-internal class DRAROVEL_GDALObject : LorlaRel.RTL.DRAROVEL_ObjectDisposable
+internal class DRAROVEL_GDALObject : LorlaRel.NDK.DRAROVEL_ObjectDisposable
 {
     System.Runtime.InteropServices.HandleRef FHandle ;
     LorlaRel.NDK.DRAROVEL_GDALLib FLib ;
-    LorlaRel.RTL.DRAROVEL_StringList FMetadata ;
+    LorlaRel.NDK.DRAROVEL_StringList FMetadata ;
    protected  virtual  void readProperties ( )
   {
     LorlaRel.NDK.DRAROVEL_GDALObject ___t = this ;
@@ -139,7 +137,7 @@ internal class DRAROVEL_GDALObject : LorlaRel.RTL.DRAROVEL_ObjectDisposable
     LorlaRel.NDK.DRAROVEL_GDALObject ___t = this ;
     System.Object refobj0  = FMetadata  ;
     LorlaRel.RTL.__Global.FreeObject ( ref refobj0 )  ;
-    FMetadata = (LorlaRel.RTL.DRAROVEL_StringList)refobj0 ;
+    FMetadata = (LorlaRel.NDK.DRAROVEL_StringList)refobj0 ;
     ___t.Handle = System.IntPtr.Zero ;
     FLib = null ;
     base.doDestroy (   )  ;
@@ -152,7 +150,7 @@ internal class DRAROVEL_GDALObject : LorlaRel.RTL.DRAROVEL_ObjectDisposable
     ejPcHDdlodh07NoeFn.eRcFPtYr3upGjy7X7U.SLV0fFIsptsZtjvFft17 (  )  ;
     Handle = System.IntPtr.Zero ;
     FLib = _library ;
-    FMetadata = new LorlaRel.RTL.DRAROVEL_StringList ( )  ;
+    FMetadata = new LorlaRel.NDK.DRAROVEL_StringList ( )  ;
   }
   public  virtual  string GetInfo ( )
   {
@@ -212,7 +210,7 @@ public  string LastError
 }
   static DRAROVEL_GDALObject (   )
   {
-    if (  eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eCJXyQmvT ( System.Convert.ToBase64String (System.Type.GetTypeFromHandle ( eB5H6EOjMBqW3SU7iM.eRUKE9oZtd5xlEE9Xg.e53w34m968awCm9P85taUZe (33555604)).Assembly.GetName().GetPublicKeyToken())  , "SBe")  !=  "vA5LaYbFDZfzTEj7GGMPgvYjfF/P71XNgFF9MCQltCw="  ) 
+    if (  eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eCJXyQmvT ( System.Convert.ToBase64String (System.Type.GetTypeFromHandle ( typeof(DRAROVEL_GDALObject).TypeHandle).Assembly.GetName().GetPublicKeyToken())  , "SBe")  !=  "vA5LaYbFDZfzTEj7GGMPgvYjfF/P71XNgFF9MCQltCw="  ) 
      {
     while ( true )
       {
@@ -229,12 +227,12 @@ internal class DRAROVEL_GDALDataset : LorlaRel.NDK.DRAROVEL_GDALObject
 {
     int FXSize ;
     int FYSize ;
-    LorlaRel.RTL.DRAROVEL_ObjectList FBands ;
+    LorlaRel.NDK.DRAROVEL_ObjectList FBands ;
     int FBandCount ;
     string FProjection ;
     string FProjectionGC ;
-    LorlaRel.RTL.DRAROVEL_Point FOrigin ;
-    LorlaRel.RTL.DRAROVEL_Point FPixelSize ;
+    LorlaRel.NDK.DRAROVEL_Point FOrigin ;
+    LorlaRel.NDK.DRAROVEL_Point FPixelSize ;
     double FScaleX ;
     double FScaleY ;
     double FRotateX ;
@@ -349,7 +347,7 @@ internal class DRAROVEL_GDALDataset : LorlaRel.NDK.DRAROVEL_GDALObject
     LorlaRel.NDK.DRAROVEL_GDALDataset ___t = this ;
     System.Object refobj0  = FBands  ;
     LorlaRel.RTL.__Global.FreeObject ( ref refobj0 )  ;
-    FBands = (LorlaRel.RTL.DRAROVEL_ObjectList)refobj0 ;
+    FBands = (LorlaRel.NDK.DRAROVEL_ObjectList)refobj0 ;
     if (  FDriver != null  )
       {
       refobj0 = FDriver  ;
@@ -377,7 +375,7 @@ internal class DRAROVEL_GDALDataset : LorlaRel.NDK.DRAROVEL_GDALObject
     FAccess = _access  ;
     FFileName = _filename  ;
     FDriver = null  ;
-    FBands = new LorlaRel.RTL.DRAROVEL_ObjectList ( true )  ;
+    FBands = new LorlaRel.NDK.DRAROVEL_ObjectList ( true )  ;
   }
   public DRAROVEL_GDALDataset ( string _filename,LorlaRel.NDK.DRAROVEL_GDALDriver _driver,LorlaRel.NDK.DRAROVEL_GDALLib _library) : base(_library)
   {
@@ -386,7 +384,7 @@ internal class DRAROVEL_GDALDataset : LorlaRel.NDK.DRAROVEL_GDALObject
     FGCPTransform = new double[6]  ;
     FFileName = _filename  ;
     FDriver = _driver  ;
-    FBands = new LorlaRel.RTL.DRAROVEL_ObjectList ( true )  ;
+    FBands = new LorlaRel.NDK.DRAROVEL_ObjectList ( true )  ;
   }
   /// <summary>
   /// Wraps an existing native handle. GDALClose is called on it when this object is destroyed.
@@ -398,7 +396,7 @@ internal class DRAROVEL_GDALDataset : LorlaRel.NDK.DRAROVEL_GDALObject
     FGCPTransform = new double[6]  ;
     Handle = _handle ;
     FDriver = _driver  ;
-    FBands = new LorlaRel.RTL.DRAROVEL_ObjectList ( true )  ;
+    FBands = new LorlaRel.NDK.DRAROVEL_ObjectList ( true )  ;
   }
   /// <summary>
   /// Returns the first band whose Id equals _bandId, or null when there is no such band, including
@@ -462,8 +460,8 @@ internal class DRAROVEL_GDALDataset : LorlaRel.NDK.DRAROVEL_GDALObject
   }
   public  bool Build ( int _width,
                      int _height,
-                     LorlaRel.RTL.DRAROVEL_Extent _extent,
-                     LorlaRel.RTL.DRAROVEL_CSCoordinateSystem _cs )
+                     LorlaRel.NDK.DRAROVEL_Extent _extent,
+                     LorlaRel.NDK.DRAROVEL_CSCoordinateSystem _cs )
   {
     LorlaRel.NDK.DRAROVEL_GDALDataset ___t = this ;
     int X  ;
@@ -555,7 +553,7 @@ internal class DRAROVEL_GDALDataset : LorlaRel.NDK.DRAROVEL_GDALObject
   {
     LorlaRel.NDK.DRAROVEL_GDALDataset ___t = this ;
     int MSecs  ;
-    LorlaRel.RTL.DRAROVEL_StringList sw = new LorlaRel.RTL.DRAROVEL_StringList (  )  ;
+    LorlaRel.NDK.DRAROVEL_StringList sw = new LorlaRel.NDK.DRAROVEL_StringList (  )  ;
     try
 {
       // FDriver must be non-null here. Open and Build create it through readProperties when the
@@ -602,7 +600,7 @@ internal class DRAROVEL_GDALDataset : LorlaRel.NDK.DRAROVEL_GDALObject
 {
       System.Object refobj0  = sw  ;
       LorlaRel.RTL.__Global.FreeObject ( ref refobj0 )  ;
-      sw = (LorlaRel.RTL.DRAROVEL_StringList)refobj0 ;
+      sw = (LorlaRel.NDK.DRAROVEL_StringList)refobj0 ;
    }
   }
 public int XSize
@@ -641,13 +639,13 @@ public LorlaRel.NDK.DRAROVEL_GDALDriver Driver
     return FDriver ;
 }
 }
-public LorlaRel.RTL.DRAROVEL_Point Origin
+public LorlaRel.NDK.DRAROVEL_Point Origin
 {
   get {
     return FOrigin ;
 }
 }
-public LorlaRel.RTL.DRAROVEL_Point PixelSize
+public LorlaRel.NDK.DRAROVEL_Point PixelSize
 {
   get {
     return FPixelSize ;
@@ -679,7 +677,7 @@ public double RotateY
 }
   static DRAROVEL_GDALDataset (   )
   {
-    if (  eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eCJXyQmvT ( System.Convert.ToBase64String (System.Type.GetTypeFromHandle ( eB5H6EOjMBqW3SU7iM.eRUKE9oZtd5xlEE9Xg.e53w34m968awCm9P85taUZe (33555605)).Assembly.GetName().GetPublicKeyToken())  , "SCe")  !=  "VN6bAK9/oO8DtxWyPrRFz50lae1vy1t3C4z+LbO+cp0="  ) 
+    if (  eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eCJXyQmvT ( System.Convert.ToBase64String (System.Type.GetTypeFromHandle ( typeof(DRAROVEL_GDALDataset).TypeHandle).Assembly.GetName().GetPublicKeyToken())  , "SCe")  !=  "VN6bAK9/oO8DtxWyPrRFz50lae1vy1t3C4z+LbO+cp0="  ) 
      {
     while ( true )
       {

@@ -69,7 +69,7 @@ namespace LorlaRel.NDK
                 nLastFeatureId = 0;
                 poMAPFile = new T_MAPFile(// name
 
-                                          __Global.GetPathNoExt( _pszFname ) + "map",
+                                          __Global.GetPathNoExt( _pszFname ) + ".map",
                                           // owner
                                           this,
                                           DRAROVEL_StreamMode.gisStreamCreate,

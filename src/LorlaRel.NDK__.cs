@@ -6,14 +6,7 @@ namespace LorlaRel.NDK
 {
 	/// <exclude/>
 	public static partial class __Global {
-		/// <summary>
-		/// PG_ACLITEM and PG_INTERVAL are also passed as the last argument of two entries below.
-		/// Their values therefore affect the catalogue as well as any other code that uses them.
-		/// </summary>
-		internal const int PG_ACLITEM = 1033  ;
 		internal const int PG_INTERVAL = 1186  ;
-		/// <exclude/>
-		public const int CSPROJ_Krovak_North_Oriented = 1041  ;
 
 		/// <summary>
 		/// Adds a fixed batch of geographic coordinate systems to _cs, but only when the licensing

@@ -145,6 +145,59 @@ namespace LorlaRel.NDK
 
         #endregion GLOBALS
 
+        /// <summary>
+        /// Create the transformation: _a, _b, _c translations, _d, _e, _f rotations (radians,
+        /// coordinate frame sense), _g scale difference, _h, _i, _j evaluation point.
+        /// </summary>
+        public DRAROVEL_CSTransformMolodenskiBadekas(
+            int     _epsg       ,
+            string  _wkt        ,
+            int     _ellipsoid  ,
+            int     _number     ,
+            int     _area       ,
+            double  _a          ,
+            double  _b          ,
+            double  _c          ,
+            double  _d          ,
+            double  _e          ,
+            double  _f          ,
+            double  _g          ,
+            double  _h          ,
+            double  _i          ,
+            double  _j
+        )
+            : base ( _epsg, _wkt, _ellipsoid, _number, _area,
+                     _a, _b, _c, _d, _e, _f, _g, _h, _i, _j
+            )
+        {
+            FMethod        = 9636 ;
+            fTranslationX  = _a ;
+            fTranslationY  = _b ;
+            fTranslationZ  = _c ;
+            fRotationX     = _d ;
+            fRotationY     = _e ;
+            fRotationZ     = _f ;
+            fScale         = 1 + _g ;
+            fOriginX       = _h ;
+            fOriginY       = _i ;
+            fOriginZ       = _j ;
+
+            // R = [1 rz -ry; -rz 1 rx; ry -rx 1] held by columns, as _ToWGS3D reads it
+            fRotationMatrix = new double[ 3, 3 ] ;
+            fRotationMatrix[ 0, 0 ] = 1 ;
+            fRotationMatrix[ 0, 1 ] = -fRotationZ ;
+            fRotationMatrix[ 0, 2 ] = fRotationY ;
+            fRotationMatrix[ 1, 0 ] = fRotationZ ;
+            fRotationMatrix[ 1, 1 ] = 1 ;
+            fRotationMatrix[ 1, 2 ] = -fRotationX ;
+            fRotationMatrix[ 2, 0 ] = -fRotationY ;
+            fRotationMatrix[ 2, 1 ] = fRotationX ;
+            fRotationMatrix[ 2, 2 ] = 1 ;
+
+            fInvScale          = 1 / fScale ;
+            fInvRotationMatrix = __Global.invMatrix( fRotationMatrix ) ;
+        }
+
         override public void Assign( object _source )
         {
             base.Assign( _source ) ;

@@ -31,12 +31,76 @@ namespace LorlaRel.NDK
 	}
 
 	/// <summary>
-	/// ErrNo, RefString and RefCode are public fields, not passed to any constructor, so they are
-	/// set after construction and stay 0 or null unless the thrower fills them in.
+	/// RefString and RefCode are given to the constructor (a file name or other reference, and a
+	/// number such as a position or code); ErrNo is not passed to any constructor, so it stays 0
+	/// unless the thrower fills it in.
 	/// </summary>
 	[StructLayout( LayoutKind.Auto, CharSet = CharSet.Auto )]
 	public class EGIS_Exception : Exception
 	{
+		/// <summary>
+		/// The message text takes the reference for its first "%s" and the code for its first
+		/// "%d". A reference or a non-zero code that has no place in the text is added after it,
+		/// as "message" CRLF "reference (code)".
+		/// </summary>
+		private static string buildMessage( string _message, string _ref, int _code )
+		{
+			string msg  = _message ?? "" ;
+			string tail = "" ;
+			int    i ;
+
+			_ref = _ref ?? "" ;
+			i = msg.IndexOf( "%s", StringComparison.Ordinal ) ;
+			if ( i >= 0 )
+				msg = msg.Substring( 0, i ) + _ref + msg.Substring( i + 2 ) ;
+			else if ( _ref.Length > 0 )
+				tail = _ref ;
+
+			i = msg.IndexOf( "%d", StringComparison.Ordinal ) ;
+			if ( i >= 0 )
+				msg = msg.Substring( 0, i ) + _code.ToString( System.Globalization.CultureInfo.InvariantCulture ) + msg.Substring( i + 2 ) ;
+			else if ( _code != 0 )
+				tail = ( tail.Length > 0 ? tail + " " : "" ) + "(" + _code.ToString( System.Globalization.CultureInfo.InvariantCulture ) + ")" ;
+
+			if ( tail.Length > 0 )
+				msg = msg + "\r\n" + tail ;
+			return msg ;
+		}
+
+		/// <summary>
+		/// Create an exception with a message only.
+		/// </summary>
+		/// <param name="_message">message text</param>
+		public EGIS_Exception( string _message )
+			: this( _message, "", 0, null )
+		{
+		}
+
+		/// <summary>
+		/// Create an exception.
+		/// </summary>
+		/// <param name="_message">message text</param>
+		/// <param name="_ref">reference (file name, object name...)</param>
+		/// <param name="_code">reference code (position, code...)</param>
+		public EGIS_Exception( string _message, string _ref, int _code )
+			: this( _message, _ref, _code, null )
+		{
+		}
+
+		/// <summary>
+		/// Create an exception caused by another one.
+		/// </summary>
+		/// <param name="_message">message text</param>
+		/// <param name="_ref">reference (file name, object name...)</param>
+		/// <param name="_code">reference code (position, code...)</param>
+		/// <param name="_inner">exception which caused this one</param>
+		public EGIS_Exception( string _message, string _ref, int _code, Exception _inner )
+			: base( buildMessage( _message, _ref, _code ), _inner )
+		{
+			RefString = _ref ;
+			RefCode   = _code ;
+		}
+
 		/// <summary>
 		/// Exceptio code.
 		/// </summary>

@@ -32,8 +32,8 @@ namespace LorlaRel.NDK
     /// Both converters are chosen once per closed type T in the static constructor, so every
     /// instance and operator shares them.
     /// </summary>
-    private static SetFunc<T,int> fConvertFrom ;
-    private static SetFunc<int,T> fConvertTo   ;
+    private static LorlaRel.RTL.SetFunc<T,int> fConvertFrom ;
+    private static LorlaRel.RTL.SetFunc<int,T> fConvertTo   ;
 
     /// <summary>
     /// Member n is bit n % 8 of byte n / 8; for example 11 is bit 3 of byte 1. Bytes beyond the

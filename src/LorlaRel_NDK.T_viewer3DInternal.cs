@@ -4,7 +4,6 @@ using System.IO;
 using System.Runtime.InteropServices;
 
 using LorlaRel.RTL;
-using LorlaRel.OPL;
 
 using LorlaRel.D3D;
 
@@ -471,7 +470,7 @@ namespace LorlaRel.NDK
 
 
           // Records the new buffer in the selection info with kind 5. The wall tile path uses 6.
-          addBufferInfo( 5, 0, 0 );
+          _addMeshTile( 5, 0, 0 );
 
          return m1;
         }
@@ -544,7 +543,7 @@ namespace LorlaRel.NDK
           if ( m1 != 0 ) { handleMeshError( ); return m1; }
           hRet = meshWallTiles[I].DrawSubset( 0 ); m1 = hRet.Code;
 
-        addBufferInfo( 6, 0, 0 );
+        _addMeshTile( 6, 0, 0 );
          return m1;
         }
 

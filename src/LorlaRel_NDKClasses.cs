@@ -32,6 +32,31 @@ namespace LorlaRel.NDK
 			base.doDestroy();
 		}
 		
+		/// <summary>
+		/// Line symbol of a dash pattern such as "&lt;10 5 2 5&gt;": the numbers between '&lt;' and
+		/// '&gt;' (separated by blanks or commas) become arStyle, positive values in twips and
+		/// negative values in multiples of the line size (see __Global.drawLine_Continues).
+		/// </summary>
+		public DRAROVEL_SymbolLine(string _name)
+		: base()
+		{
+			FName = _name;
+			FIsFileBased = false;
+			// A line has no height of its own, so Prepare keeps the given size.
+			symHeight = 1;
+
+			string text = _name ?? "";
+			int open = text.IndexOf('<');
+			if (open < 0)
+				return;
+			int close = text.IndexOf('>', open + 1);
+			if (close < 0)
+				close = text.Length;
+			string pattern = text.Substring(open + 1, close - open - 1);
+			foreach (string item in pattern.Split(new char[] { ' ', ',', '\t' }, System.StringSplitOptions.RemoveEmptyEntries))
+				parseCommandString(item);
+		}
+
 		public override void Draw(int _x, int _y)
 		{}
 

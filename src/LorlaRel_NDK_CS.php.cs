@@ -16,9 +16,6 @@ namespace LorlaRel.NDK
     using System.Security.Cryptography;
     using System.Security.Permissions;
 
-	using LorlaRel.NDK.UTF;
-
-        [StructLayout(LayoutKind.Auto, CharSet=CharSet.Auto)]
     public static partial class __Global
 	{
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using LorlaRel.RTL;
 using TDateTime = System.DateTime;
-using LorlaRel.RTL.XML;
 
 
 namespace LorlaRel.NDK

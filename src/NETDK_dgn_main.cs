@@ -221,7 +221,7 @@ void addSpline(
     }
 
     for (ip = 0; ip <= (i - 1)  ; ip++) {
-        addSplineShape(pp[ip]);
+        addPoint(pp[ip]);
     }
 }
 
@@ -242,29 +242,29 @@ void startFindCursor(
     ///  @param  from    search from position
     ///  @param  to      search to position
 
-    LBEBJCFOKEBNHKFMPAPOIOKNAJLDEJNIDHGK++ ;
-    if ((LBEBJCFOKEBNHKFMPAPOIOKNAJLDEJNIDHGK % 512) == 0)
+    currentShapeUid++ ;
+    if ((currentShapeUid % 512) == 0)
     {
       // Bookmark slot itm covers shapes from itm*512 onward. Both arrays are grown together, so
       // they always keep the same length.
-      int itm = LBEBJCFOKEBNHKFMPAPOIOKNAJLDEJNIDHGK / 512 ;
+      int itm = currentShapeUid / 512 ;
       int sz  = itm + 1 ;
-      int[] bookmarks = AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].arBookmarkPos ;
+      int[] bookmarks = cursorDgn[_cursor].arBookmarkPos ;
       int len = ( bookmarks != null ) ? bookmarks.Length : 0 ;
 
       if( sz > len - 1 ) {
-          LorlaRel.RTL.__Global.SetLength(ref AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].arBookmarkPos, itm + 1) ;
-          LorlaRel.RTL.__Global.SetLength(ref AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].arBookmarkUid, itm + 1) ;
+          LorlaRel.RTL.__Global.SetLength(ref cursorDgn[_cursor].arBookmarkPos, itm + 1) ;
+          LorlaRel.RTL.__Global.SetLength(ref cursorDgn[_cursor].arBookmarkUid, itm + 1) ;
       }
 
       // Depending on this flag, the bookmark comes either from the current reader state or from
       // the caller's range.
-      if( GAKBALHBGHBBCBCLDGAOAPAPHHDNFABCOACL ) {
-        AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].arBookmarkPos[itm] = NNAFHOOGDCIPHCGDOAIHMABEBCDMGOOBNNEM ;
-        AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].arBookmarkUid[itm] = KJOJKNPBKCLDLHCMCCHJAKNNDONNJHNNKBLC ;
+      if( inComplexElement ) {
+        cursorDgn[_cursor].arBookmarkPos[itm] = complexPosition ;
+        cursorDgn[_cursor].arBookmarkUid[itm] = complexUid ;
       } else {
-        AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].arBookmarkPos[itm] = _toa ;
-        AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].arBookmarkUid[itm] = _from ;
+        cursorDgn[_cursor].arBookmarkPos[itm] = _toa ;
+        cursorDgn[_cursor].arBookmarkUid[itm] = _from ;
       }
     }
 }
@@ -281,42 +281,42 @@ void createArcShape(
     startFindCursor(_cursor, ref _from, _toa);
 
     // The Z dimension is requested only when this flag is set; otherwise the shape is built 2D.
-    if( GLGKOADOEPAEOFMEDDPDACNAHMPIJNFANLOC ) {
-      AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currArc.Recreate(null, null, false, LBEBJCFOKEBNHKFMPAPOIOKNAJLDEJNIDHGK, this,
+    if( is3D ) {
+      cursorDgn[_cursor].currArc.Recreate(null, null, false, currentShapeUid, this,
                                               DRAROVEL_DimensionType.gisDimensionTypeZ);
     } else
-      AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currArc.Recreate(null, null, false,
-                                        LBEBJCFOKEBNHKFMPAPOIOKNAJLDEJNIDHGK, this);
+      cursorDgn[_cursor].currArc.Recreate(null, null, false,
+                                        currentShapeUid, this);
     // currShape aliases the reused arc object, so code that works on currShape acts on this arc.
-    AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape = AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currArc;
+    cursorDgn[_cursor].currShape = cursorDgn[_cursor].currArc;
 
     // The shape is locked before its params and parts are changed, and Reset/AddPart run last so
     // that it starts with exactly one empty part.
-    AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape.Lock(DRAROVEL_Lock.gisLockInternal);
+    cursorDgn[_cursor].currShape.Lock(DRAROVEL_Lock.gisLockInternal);
     if(!IgnoreShapeParams)
       {
-      DRAROVEL_ParamsLine ls = AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape.Params.Line;
+      DRAROVEL_ParamsLine ls = cursorDgn[_cursor].currShape.Params.Line;
       ls.SmartSize = 0 ;
-      ls.Width = getLineWeight(NIOBELGODPDGCOEBLMGHIIHMPFCEEHGDJBPL);
-      ls.Style = getLineStyle(HPCBKJAACJKNHGDLBBDFPAGPFBDKDIHCPEIJ);
+      ls.Width = lineWidthToTwips(fldWeight);
+      ls.Style = lineStyleToPenStyle(fldStyle);
       // For this level value the line is drawn black with the level colour as outline. An outline
       // width is set only when the two colours differ, so the outline shows.
-      if( IsStringEqual(DIFADMALMMKAMKPPGNIDEACGDCLDJHKIMEKO, 8) )
+      if( IsNearBackground(fldColor, 8) )
       {
         ls.Color = System.Drawing.Color.Black ;
-        ls.OutlineColor = getLevelColor(DIFADMALMMKAMKPPGNIDEACGDCLDJHKIMEKO);
+        ls.OutlineColor = GetPaletteColor(fldColor);
 
-        if( AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape.Params.Line.Color != 
-            AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape.Params.Line.OutlineColor )
+        if( cursorDgn[_cursor].currShape.Params.Line.Color != 
+            cursorDgn[_cursor].currShape.Params.Line.OutlineColor )
         {
             ls.OutlineWidth = 1 ;
         }
       }
       else
-        ls.Color = getLevelColor(DIFADMALMMKAMKPPGNIDEACGDCLDJHKIMEKO);
+        ls.Color = GetPaletteColor(fldColor);
       }
-    AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape.Reset();
-    AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape.AddPart();
+    cursorDgn[_cursor].currShape.Reset();
+    cursorDgn[_cursor].currShape.AddPart();
 }
 
 void createPointShape(
@@ -330,17 +330,17 @@ void createPointShape(
 
     startFindCursor(_cursor, ref _from, _toa);
 
-    if( GLGKOADOEPAEOFMEDDPDACNAHMPIJNFANLOC ) {
-       AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currPoint.Recreate(null, null, false, LBEBJCFOKEBNHKFMPAPOIOKNAJLDEJNIDHGK, this,
+    if( is3D ) {
+       cursorDgn[_cursor].currPoint.Recreate(null, null, false, currentShapeUid, this,
                                           DRAROVEL_DimensionType.gisDimensionTypeZ );
     } else
-       AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currPoint.Recreate(null, null, false, LBEBJCFOKEBNHKFMPAPOIOKNAJLDEJNIDHGK, this );
-    AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape = AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currPoint;
+       cursorDgn[_cursor].currPoint.Recreate(null, null, false, currentShapeUid, this );
+    cursorDgn[_cursor].currShape = cursorDgn[_cursor].currPoint;
 
-    AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape.Lock(DRAROVEL_Lock.gisLockInternal);
+    cursorDgn[_cursor].currShape.Lock(DRAROVEL_Lock.gisLockInternal);
     if(!IgnoreShapeParams)
       {
-      DRAROVEL_ParamsSectionVector pm = AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape.Params;
+      DRAROVEL_ParamsSectionVector pm = cursorDgn[_cursor].currShape.Params;
       pm.Marker.SmartSize = 0;
       // Markers and labels get fixed sizes; the label text comes from the "Text" field.
       pm.Marker.Size = 90;
@@ -351,8 +351,8 @@ void createPointShape(
 
       pm.Labels.Pattern = DRAROVEL_BrushStyle.gisBsClear ;
       }
-    AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape.Reset();
-    AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape.AddPart();
+    cursorDgn[_cursor].currShape.Reset();
+    cursorDgn[_cursor].currShape.AddPart();
 }
 
 void createPolygonShape(
@@ -366,34 +366,34 @@ void createPolygonShape(
 
     startFindCursor(_cursor, ref _from, _toa);
 
-    if( GLGKOADOEPAEOFMEDDPDACNAHMPIJNFANLOC ) {
-       AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currPolygon.Recreate(null, null, false, LBEBJCFOKEBNHKFMPAPOIOKNAJLDEJNIDHGK, this, DRAROVEL_DimensionType.gisDimensionTypeZ );
+    if( is3D ) {
+       cursorDgn[_cursor].currPolygon.Recreate(null, null, false, currentShapeUid, this, DRAROVEL_DimensionType.gisDimensionTypeZ );
     } else
-       AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currPolygon.Recreate(null, null, false, LBEBJCFOKEBNHKFMPAPOIOKNAJLDEJNIDHGK, this );
-    AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape = AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currPolygon;
+       cursorDgn[_cursor].currPolygon.Recreate(null, null, false, currentShapeUid, this );
+    cursorDgn[_cursor].currShape = cursorDgn[_cursor].currPolygon;
 
-    AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape.Lock(DRAROVEL_Lock.gisLockInternal);
+    cursorDgn[_cursor].currShape.Lock(DRAROVEL_Lock.gisLockInternal);
     if(!IgnoreShapeParams)
       {
-      DRAROVEL_ParamsArea ar = AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape.Params.Area;
+      DRAROVEL_ParamsArea ar = cursorDgn[_cursor].currShape.Params.Area;
       ar.SmartSize = 0 ;
-      ar.OutlineColor = getLevelColor(DIFADMALMMKAMKPPGNIDEACGDCLDJHKIMEKO);
-      ar.OutlineWidth = getLineWeight(NIOBELGODPDGCOEBLMGHIIHMPFCEEHGDJBPL);
-      ar.OutlineStyle = getLineStyle(HPCBKJAACJKNHGDLBBDFPAGPFBDKDIHCPEIJ);
+      ar.OutlineColor = GetPaletteColor(fldColor);
+      ar.OutlineWidth = lineWidthToTwips(fldWeight);
+      ar.OutlineStyle = lineStyleToPenStyle(fldStyle);
 
       // A zero fill value gives an outline-only area. Any other value fills it solid with the
       // level colour.
-      if(FFBLEEDLCJIJIMCFBJPBBOOEAENHJFLNMBEL == 0 )
+      if(elementFill == 0 )
         ar.Pattern = DRAROVEL_BrushStyle.gisBsClear ;
       else
       {
         ar.Pattern = DRAROVEL_BrushStyle.gisBsSolid;
-        ar.Color = getLevelColor(DIFADMALMMKAMKPPGNIDEACGDCLDJHKIMEKO);
+        ar.Color = GetPaletteColor(fldColor);
       }
       }
 
-    AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape.Reset();
-    AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currShape.AddPart();
+    cursorDgn[_cursor].currShape.Reset();
+    cursorDgn[_cursor].currShape.AddPart();
 }
 
 void createMultiLineShape(
@@ -407,37 +407,37 @@ void createMultiLineShape(
 
     startFindCursor(_cursor, ref _from, _toa);
 
-    if( GLGKOADOEPAEOFMEDDPDACNAHMPIJNFANLOC ) {
-       AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currMultiLine.Recreate(null, null, false, LBEBJCFOKEBNHKFMPAPOIOKNAJLDEJNIDHGK, this,
+    if( is3D ) {
+       cursorDgn[_cursor].currMultiLine.Recreate(null, null, false, currentShapeUid, this,
                                          DRAROVEL_DimensionType.gisDimensionTypeZ );
     } else
-       AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currMultiLine.Recreate(null, null, false, LBEBJCFOKEBNHKFMPAPOIOKNAJLDEJNIDHGK, this );
+       cursorDgn[_cursor].currMultiLine.Recreate(null, null, false, currentShapeUid, this );
     // Unlike the single-part builders, this one does not set currShape; it works only on
     // currMultiLine.
-    AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currMultiLine.Lock(DRAROVEL_Lock.gisLockInternal);
+    cursorDgn[_cursor].currMultiLine.Lock(DRAROVEL_Lock.gisLockInternal);
 
     if(!IgnoreShapeParams)
       {
-      DRAROVEL_ParamsLine ls = AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currMultiLine.Params.Line;
+      DRAROVEL_ParamsLine ls = cursorDgn[_cursor].currMultiLine.Params.Line;
       ls.SmartSize = 0 ;
-      ls.Width = getLineWeight(NIOBELGODPDGCOEBLMGHIIHMPFCEEHGDJBPL);
-      ls.Style = getLineStyle(HPCBKJAACJKNHGDLBBDFPAGPFBDKDIHCPEIJ);
-      if( IsStringEqual(DIFADMALMMKAMKPPGNIDEACGDCLDJHKIMEKO, 8) )
+      ls.Width = lineWidthToTwips(fldWeight);
+      ls.Style = lineStyleToPenStyle(fldStyle);
+      if( IsNearBackground(fldColor, 8) )
       {
         ls.Color = System.Drawing.Color.Black ;
-        ls.OutlineColor = getLevelColor(DIFADMALMMKAMKPPGNIDEACGDCLDJHKIMEKO);
-        if( AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currMultiLine.Params.Line.Color != 
-            AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currMultiLine.Params.Line.OutlineColor )
+        ls.OutlineColor = GetPaletteColor(fldColor);
+        if( cursorDgn[_cursor].currMultiLine.Params.Line.Color != 
+            cursorDgn[_cursor].currMultiLine.Params.Line.OutlineColor )
         {
             ls.OutlineWidth = 1 ;
         }
       }
       else
-        ls.Color = getLevelColor(DIFADMALMMKAMKPPGNIDEACGDCLDJHKIMEKO);
+        ls.Color = GetPaletteColor(fldColor);
       }
 
-    AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currMultiLine.Reset();
-    AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currMultiLine.AddPart();
+    cursorDgn[_cursor].currMultiLine.Reset();
+    cursorDgn[_cursor].currMultiLine.AddPart();
 }
 
 void createMultiPolygonShape(int _cursor, ref int _from, int _toa)
@@ -448,33 +448,33 @@ void createMultiPolygonShape(int _cursor, ref int _from, int _toa)
 
     startFindCursor(_cursor, ref _from, _toa);
 
-    if( GLGKOADOEPAEOFMEDDPDACNAHMPIJNFANLOC ) {
-      AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currMultiShape.Recreate(null, null, false, LBEBJCFOKEBNHKFMPAPOIOKNAJLDEJNIDHGK, this,
+    if( is3D ) {
+      cursorDgn[_cursor].currMultiShape.Recreate(null, null, false, currentShapeUid, this,
                                          DRAROVEL_DimensionType.gisDimensionTypeZ );
     } else
-      AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currMultiShape.Recreate(null, null, false, LBEBJCFOKEBNHKFMPAPOIOKNAJLDEJNIDHGK, this );
+      cursorDgn[_cursor].currMultiShape.Recreate(null, null, false, currentShapeUid, this );
     // As with the multi-line builder, currShape is left unchanged here.
-    AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currMultiShape.Lock(DRAROVEL_Lock.gisLockInternal);
+    cursorDgn[_cursor].currMultiShape.Lock(DRAROVEL_Lock.gisLockInternal);
 
     if(!IgnoreShapeParams)
       {
-      DRAROVEL_ParamsArea ar = AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currMultiShape.Params.Area;
+      DRAROVEL_ParamsArea ar = cursorDgn[_cursor].currMultiShape.Params.Area;
       ar.SmartSize = 0 ;
-      ar.OutlineColor = getLevelColor(DIFADMALMMKAMKPPGNIDEACGDCLDJHKIMEKO);
-      ar.OutlineWidth = getLineWeight(NIOBELGODPDGCOEBLMGHIIHMPFCEEHGDJBPL);
-      ar.OutlineStyle = getLineStyle(HPCBKJAACJKNHGDLBBDFPAGPFBDKDIHCPEIJ);
+      ar.OutlineColor = GetPaletteColor(fldColor);
+      ar.OutlineWidth = lineWidthToTwips(fldWeight);
+      ar.OutlineStyle = lineStyleToPenStyle(fldStyle);
 
-      if(FFBLEEDLCJIJIMCFBJPBBOOEAENHJFLNMBEL == 0 )
+      if(elementFill == 0 )
         ar.Pattern = DRAROVEL_BrushStyle.gisBsClear ;
       else
       {
         ar.Pattern = DRAROVEL_BrushStyle.gisBsSolid;
-        ar.Color = getLevelColor(DIFADMALMMKAMKPPGNIDEACGDCLDJHKIMEKO);
+        ar.Color = GetPaletteColor(fldColor);
       }
       }
 
-    AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currMultiShape.Reset();
-    AMGAFGICECFNEPMCANACNCHFCLEJIDBGFEOD[_cursor].currMultiShape.AddPart();
+    cursorDgn[_cursor].currMultiShape.Reset();
+    cursorDgn[_cursor].currMultiShape.AddPart();
 }
 
 void handleCellMapping(
@@ -501,20 +501,20 @@ void handleCellMapping(
                 rawSRMStream.Position = 0;
                 en.Position = 16 ;  // omit some header
                 // A stream of 16 bytes or fewer gives no payload, and then decompression and
-                // addCell are skipped.
+                // readAllElements are skipped.
                 rawSrmLength = (int) (TStreamExtender.Size(en) - en.Position) ;
                 TStreamExtender.CopyFrom(rawSRMStream, en, TStreamExtender.Size(en)-en.Position) ;
                 try{
                 if(  rawSrmLength > 0 ) {
-                    GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM = _storageFile.DecompressStream(rawSRMStream) as DRAROVEL_MemoryStream ;
-                    addCell();
+                    elementStream = _storageFile.DecompressStream(rawSRMStream) as DRAROVEL_MemoryStream ;
+                    readAllElements();
                 }
                 }finally{
-                    // The decompressed stream is freed after every cell, even when addCell throws,
+                    // The decompressed stream is freed after every cell, even when readAllElements throws,
                     // so no decompressed data is carried into the next cell.
-                    obj = GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM ;
+                    obj = elementStream ;
                     __Global.FreeObject(ref obj) ;
-                    GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM = (DRAROVEL_MemoryStream)obj ;
+                    elementStream = (DRAROVEL_MemoryStream)obj ;
                 }
             } finally{
                 obj = en ;
@@ -540,17 +540,17 @@ void readRootCell(
     System.IO.Stream rawSRMStream = _storageFile.ReadRootModelHeader() ;
     try
     {
-        // processCell reads from this field, so it must be set before the call. The finally block
-        // frees the field and the raw stream even if processCell fails.
-        GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM = _storageFile.DecompressStream(rawSRMStream)
+        // readAllElements reads from this field, so it must be set before the call. The finally block
+        // frees the field and the raw stream even if readAllElements fails.
+        elementStream = _storageFile.DecompressStream(rawSRMStream)
                            as DRAROVEL_MemoryStream ;
-        processCell();
+        readAllElements();
     }
     finally
     {
-        object obj = GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM ;
+        object obj = elementStream ;
         __Global.FreeObject(ref obj) ;
-        GOOFPDCMAALMOAMKKOLLODIJCFNMBGBKANPM = (DRAROVEL_MemoryStream)obj ;
+        elementStream = (DRAROVEL_MemoryStream)obj ;
         obj = rawSRMStream ;
         __Global.FreeObject(ref obj) ;
         rawSRMStream = (System.IO.Stream)obj ;
@@ -571,20 +571,20 @@ void addExtents(
 
     DRAROVEL_Extent  fe = new DRAROVEL_Extent();
 
-    if( CKHAJDMOBCAHLKLKNOLJCOHOGDGMBMIHEODH ) {
+    if( isCellLibrary ) {
        return ;
     }
-    if ( FKGMPPHBFCFLBNPJCMBJILCGKBLDDPKIIEDF < 32 )
+    if ( elementSize < 32 )
        return ;
-    // The read position is reset so that the getX/getY/getZ calls read the low corner and then the
+    // The read position is reset so that the ReadIntCoordinateX/ReadIntCoordinateY/ReadIntCoordinateZ calls read the low corner and then the
     // high corner in order. The Z values are read only to move past them.
-    OOLAIFOINCABCHAKAJEBBOKNEODENFCDOMDP = 0 ;
-    fe.XMin = getX(true);
-    fe.YMin = getY(true);
-    getZ(true);
-    fe.XMax = getX(true);
-    fe.YMax = getY(true);
-    getZ(true);
+    elementOffset = 0 ;
+    fe.XMin = ReadIntCoordinateX(true);
+    fe.YMin = ReadIntCoordinateY(true);
+    ReadIntCoordinateZ(true);
+    fe.XMax = ReadIntCoordinateX(true);
+    fe.YMax = ReadIntCoordinateY(true);
+    ReadIntCoordinateZ(true);
     rtn = __Global.GisMaxExtent( fe, rtn ) ;
 }
 

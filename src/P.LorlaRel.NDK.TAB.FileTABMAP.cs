@@ -291,7 +291,7 @@ namespace LorlaRel.NDK
 		/// </summary>
 		public DRAROVEL_RecordTAB_MAP ReadRecord(int _cursor)
 		{
-			fCursorState[_cursor].currRecord.RecordType = (int)(ReadByte());
+			fCursorState[_cursor].currRecord.RecordType = (byte)(ReadByte());
 			// Setting a new record resets the centre, so compressed coordinates are relative to
 			// zero until ReadCenter is called.
 			fCursorState[_cursor].currRecord.RecordNumber = (int)(ReadLongword());

@@ -15,6 +15,29 @@ namespace LorlaRel.NDK
 
 		#endregion
 
+        /// <summary>
+        /// Centred on 165W, 10S with the Lee coefficients for the Pacific Ocean.
+        /// </summary>
+        public DRAROVEL_CSProjLeeOblatedStereographic(int _epsg, string _wkt)
+            : base(_epsg, _wkt)
+        {
+            FSubtype = DRAROVEL_CSProjType.gisProjectionTypeAzimuthalModified;
+            FParametersSet = DRAROVEL_CSProjParameter.gppFalseEasting |
+                                          DRAROVEL_CSProjParameter.gppFalseNorthing;
+            FIsRevertible = true;
+            FIsEllipsoid = false;
+            FIsSpheroid = true;
+            FDescription = "";
+            Q_zcoeff = new DRAROVEL_Complex[] {
+                __Global.GisComplex(0.721316, 0),
+                __Global.GisComplex(0, 0),
+                __Global.GisComplex(-0.0088162, -0.00617325)
+            };
+            FParameters.CentralMeridian = RTL.__Global.DegToRad(-165.0);
+            FParameters.LatitudeOfOrigin = RTL.__Global.DegToRad(-10.0);
+            datumChanged();
+        }
+
         public override DRAROVEL_CSProjAbstract CreateCopy()
         {
             DRAROVEL_CSProjAbstract lres = new DRAROVEL_CSProjLeeOblatedStereographic(EPSG, WKT);
@@ -116,6 +139,31 @@ namespace LorlaRel.NDK
             setValidity(FParameters.CentralMeridian, 0.785223630472249, FParameters.LatitudeOfOrigin, 0.785223630472249);
         }
         #endregion
+
+        /// <summary>
+        /// Centred on 96W, 39N with the coefficients for the 48 United States.
+        /// </summary>
+        public DRAROVEL_CSProjGS48(int _epsg, string _wkt)
+            : base(_epsg, _wkt)
+        {
+            FSubtype = DRAROVEL_CSProjType.gisProjectionTypeAzimuthalModified;
+            FParametersSet = DRAROVEL_CSProjParameter.gppFalseEasting |
+                                          DRAROVEL_CSProjParameter.gppFalseNorthing;
+            FIsRevertible = true;
+            FIsEllipsoid = false;
+            FIsSpheroid = true;
+            FDescription = "";
+            Q_zcoeff = new DRAROVEL_Complex[] {
+                __Global.GisComplex(0.98879, 0),
+                __Global.GisComplex(0, 0),
+                __Global.GisComplex(-0.050909, 0),
+                __Global.GisComplex(0, 0),
+                __Global.GisComplex(0.075528, 0)
+            };
+            FParameters.CentralMeridian = RTL.__Global.DegToRad(-96.0);
+            FParameters.LatitudeOfOrigin = RTL.__Global.DegToRad(39.0);
+            datumChanged();
+        }
 
         /// <inheritdoc/>
         public override DRAROVEL_CSProjAbstract CreateCopy()
@@ -524,6 +572,39 @@ namespace LorlaRel.NDK
         }
         #endregion
 
+        /// <summary>
+        /// The coefficients follow from the bounding parallel p = pi/2 (see setup).
+        /// </summary>
+        public DRAROVEL_CSProjMollweide(int _epsg, string _wkt)
+            : base(_epsg, _wkt)
+        {
+            FSubtype = DRAROVEL_CSProjType.gisProjectionTypePseudoCylindrical;
+            FParametersSet = DRAROVEL_CSProjParameter.gppCentralMeridian |
+                             DRAROVEL_CSProjParameter.gppFalseEasting |
+                             DRAROVEL_CSProjParameter.gppFalseNorthing;
+            FIsRevertible = true;
+            FIsEllipsoid = false;
+            FIsSpheroid = true;
+            FDescription = "";
+            setup(Math.PI / 2);
+            datumChanged();
+        }
+
+        /// <summary>
+        /// Coefficients of the Mollweide family for the parallel p bounding the equal-area
+        /// ellipse: p = pi/2 gives Mollweide, p = pi/3 Wagner IV.
+        /// </summary>
+        protected void setup(double _p)
+        {
+            double p2 = _p + _p;
+            double sp = Math.Sin(_p);
+            double r  = Math.Sqrt(2 * Math.PI * sp / (p2 + Math.Sin(p2)));
+
+            Q_C_x = 2 * r / Math.PI;
+            Q_C_y = r / sp;
+            Q_C_p = p2 + Math.Sin(p2);
+        }
+
         public override DRAROVEL_CSProjAbstract CreateCopy()
         {
             DRAROVEL_CSProjAbstract lres = new DRAROVEL_CSProjMollweide(EPSG, WKT);
@@ -639,6 +720,16 @@ namespace LorlaRel.NDK
             setValidity(FParameters.CentralMeridian, 3.141418120664594, 0, 1.570621793869697);
         }
         #endregion
+
+        /// <summary>
+        /// Mollweide formulas for the bounding parallel p = pi/3.
+        /// </summary>
+        public DRAROVEL_CSProjWagner_IV(int _epsg, string _wkt)
+            : base(_epsg, _wkt)
+        {
+            setup(Math.PI / 3);
+            datumChanged();
+        }
 
         public override DRAROVEL_CSProjAbstract CreateCopy()
         {

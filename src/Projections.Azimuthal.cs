@@ -54,20 +54,20 @@ namespace LorlaRel.NDK
             // by sign, |phi0| below 1e-10 selects equatorial, and anything else is oblique. Only
             // the oblique case caches sin and cos of phi0, so the other modes must never read
             // Q_sinph0 or Q_cosph0.
-            if ( __Global.Abs( ( __Global.Abs( P_phi0 ) ) - Math.PI / 2 ) < 1e-10 )
+            if ( LorlaRel.RTL.__Global.Abs( ( LorlaRel.RTL.__Global.Abs( P_phi0 ) ) - Math.PI / 2 ) < 1e-10 )
             {
                 if (P_phi0 < 0)
                     this.Q_mode = GIS_CSPROJ_gnom_equit_south;
                 else
                     this.Q_mode = GIS_CSPROJ_gnom_equit_north;
             }
-            else if (__Global.Abs(P_phi0) < 1e-10)
+            else if (LorlaRel.RTL.__Global.Abs(P_phi0) < 1e-10)
                 this.Q_mode = GIS_CSPROJ_gnom_equit;
             else
             {
                 this.Q_mode = GIS_CSPROJ_gnom_obliq;
-                this.Q_sinph0 = __Global.Sin(P_phi0);
-                this.Q_cosph0 = __Global.Cos(P_phi0);
+                this.Q_sinph0 = LorlaRel.RTL.__Global.Sin(P_phi0);
+                this.Q_cosph0 = LorlaRel.RTL.__Global.Cos(P_phi0);
             }
 
             // The validity extent is the central meridian and latitude of origin, each plus or
@@ -121,9 +121,9 @@ namespace LorlaRel.NDK
                 double x, y;
 
                 projectPre(_coords, ref lam, ref phi);
-                __Global.SinCos(phi, ref sinphi, ref cosphi);
+                LorlaRel.RTL.__Global.SinCos(phi, ref sinphi, ref cosphi);
 
-                cosLam = __Global.Cos(lam);
+                cosLam = LorlaRel.RTL.__Global.Cos(lam);
 
                 switch (Q_mode)
                 {
@@ -163,7 +163,7 @@ namespace LorlaRel.NDK
                 // centre, and both planar axes are scaled by it; on the equator at lam = 0.5 this
                 // is 1/cos(0.5) = 1.1395, and x = 1.1395 * sin(0.5) = 0.5463 = tan(0.5).
                 y = 1.0 / y;
-                x = y * cosphi * __Global.Sin(lam);
+                x = y * cosphi * LorlaRel.RTL.__Global.Sin(lam);
 
                 // The second switch has no default branch, so a mode outside the four constants
                 // would keep y = 1/denominator; datumChanged always sets one of the four.
@@ -202,19 +202,19 @@ namespace LorlaRel.NDK
 
                 unprojectPre(_coords, ref x, ref y);
 
-                rh = __Global.Hypot(x, y);
+                rh = LorlaRel.RTL.__Global.Hypot(x, y);
                 // For the gnomonic projection, rh = tan(c), so arctan(rh) gives the angular
                 // distance c from the centre; phi holds c until the mode switch turns it into a
                 // latitude.
-                phi = __Global.ArcTan(rh);
+                phi = LorlaRel.RTL.__Global.ArcTan(rh);
 
-                sinz = __Global.Sin(phi);
-                cosz = __Global.Sqrt(1.0 - sinz * sinz);
+                sinz = LorlaRel.RTL.__Global.Sin(phi);
+                cosz = LorlaRel.RTL.__Global.Sqrt(1.0 - sinz * sinz);
 
                 // At the centre point, rh = 0 would divide by zero in the oblique and equatorial
                 // formulas, so the latitude of origin with zero longitude offset is returned
                 // directly.
-                if (__Global.Abs(rh) <= 1e-10)
+                if (LorlaRel.RTL.__Global.Abs(rh) <= 1e-10)
                 {
                     phi = P_phi0;
                     lam = 0.0;
@@ -228,7 +228,7 @@ namespace LorlaRel.NDK
 
                             // Rounding can push the sine slightly past plus or minus 1, and ArcSin
                             // would then fail, so the value is clamped to a pole instead.
-                            if (__Global.Abs(phi) >= 1)
+                            if (LorlaRel.RTL.__Global.Abs(phi) >= 1)
                             {
                                 if (phi > 0 )
                                     phi = Math.PI / 2;
@@ -236,16 +236,16 @@ namespace LorlaRel.NDK
                                     phi = -Math.PI / 2;
                             }
                             else
-                                phi = __Global.ArcSin(phi);
+                                phi = LorlaRel.RTL.__Global.ArcSin(phi);
 
-                            y = (cosz - Q_sinph0 * __Global.Sin(phi)) * rh;
+                            y = (cosz - Q_sinph0 * LorlaRel.RTL.__Global.Sin(phi)) * rh;
                             x = x * sinz * Q_cosph0;
                             break;
 
                         case GIS_CSPROJ_gnom_equit:
                             phi = y * sinz / rh;
 
-                            if (__Global.Abs(phi) >= 1)
+                            if (LorlaRel.RTL.__Global.Abs(phi) >= 1)
                             {
                                 if (phi > 0)
                                     phi = Math.PI / 2;
@@ -253,7 +253,7 @@ namespace LorlaRel.NDK
                                     phi = -Math.PI / 2;
                             }
                             else
-                                phi = __Global.ArcSin(phi);
+                                phi = LorlaRel.RTL.__Global.ArcSin(phi);
 
                             y = cosz * rh;
                             x *= sinz;
@@ -271,7 +271,7 @@ namespace LorlaRel.NDK
 
                     // ArcTan2(x, y) takes the easting-like term first, so lam is measured from the
                     // projected north direction as the code expects.
-                    lam = __Global.ArcTan2(x, y);
+                    lam = LorlaRel.RTL.__Global.ArcTan2(x, y);
                 }
 
                 unprojectPost(ref _coords, lam, phi);
@@ -410,18 +410,18 @@ namespace LorlaRel.NDK
         {
             base.datumChanged();
 
-            double dummy = __Global.Abs(P_phi0);
+            double dummy = LorlaRel.RTL.__Global.Abs(P_phi0);
 
             // The same tolerance rules as in the gnomonic projection pick among pole, equator and
             // oblique modes.
-            if (__Global.Abs(dummy - Math.PI / 2) < 1e-10)
+            if (LorlaRel.RTL.__Global.Abs(dummy - Math.PI / 2) < 1e-10)
             {
                 if (P_phi0 < 0)
                     this.Q_mode = GIS_CSPROJ_laea_S_POLE;
                 else
                     this.Q_mode = GIS_CSPROJ_laea_N_POLE;
             }
-            else if (__Global.Abs(dummy) < 1e-10)
+            else if (LorlaRel.RTL.__Global.Abs(dummy) < 1e-10)
                 this.Q_mode = GIS_CSPROJ_laea_EQUIT;
             else
                 this.Q_mode = GIS_CSPROJ_laea_OBLIQ;
@@ -463,14 +463,14 @@ namespace LorlaRel.NDK
                     case GIS_CSPROJ_laea_OBLIQ:
                         
                         this.Q_rq   = Math.Sqrt(0.5 * this.Q_qp);
-                        double sinphi = __Global.Sin(P_phi0);
+                        double sinphi = LorlaRel.RTL.__Global.Sin(P_phi0);
                         this.Q_sinb1 = this.utQsfn(sinphi,P_e,P_one_es)/this.Q_qp;
                         this.Q_cosb1 = Math.Sqrt(1.0 - this.Q_sinb1 * this.Q_sinb1);
                         // Q_dd rescales the authalic sphere so that scale along the meridian at
                         // the centre is true. Q_xmf ends as rq*dd and Q_ymf as rq/dd, and the
                         // order of the three assignments below matters because Q_xmf is reused
                         // before it is scaled.
-                        this.Q_dd = Math.Cos(P_phi0)/(__Global.Sqrt(1.0 - P_es * sinphi * sinphi) * this.Q_rq *  Q_cosb1);
+                        this.Q_dd = Math.Cos(P_phi0)/(LorlaRel.RTL.__Global.Sqrt(1.0 - P_es * sinphi * sinphi) * this.Q_rq *  Q_cosb1);
                     
                         this.Q_xmf = this.Q_rq;
                         this.Q_ymf = this.Q_xmf / this.Q_dd;
@@ -483,8 +483,8 @@ namespace LorlaRel.NDK
             {
                 if (this.Q_mode == GIS_CSPROJ_laea_OBLIQ )
                 {
-                    this.Q_sinph0 = __Global.Sin(P_phi0);
-                    this.Q_cosph0 = __Global.Cos(P_phi0);
+                    this.Q_sinph0 = LorlaRel.RTL.__Global.Sin(P_phi0);
+                    this.Q_cosph0 = LorlaRel.RTL.__Global.Cos(P_phi0);
                 }
             }
 
@@ -568,16 +568,16 @@ namespace LorlaRel.NDK
 
                 if (P_es != 0)
                 {
-                    coslam = __Global.Cos(lam);
-                    sinlam = __Global.Sin(lam);
+                    coslam = LorlaRel.RTL.__Global.Cos(lam);
+                    sinlam = LorlaRel.RTL.__Global.Sin(lam);
 
-                    sinphi = __Global.Sin(phi);
+                    sinphi = LorlaRel.RTL.__Global.Sin(phi);
 
                     q = utQsfn(sinphi, P_e, P_one_es);
                     if (Q_mode == GIS_CSPROJ_laea_OBLIQ || Q_mode == GIS_CSPROJ_laea_EQUIT)
                     {
                         sinb = q/Q_qp;
-                        cosb = __Global.Sqrt(1.0 - sinb * sinb);
+                        cosb = LorlaRel.RTL.__Global.Sqrt(1.0 - sinb * sinb);
                     }
                     else
                     {
@@ -610,7 +610,7 @@ namespace LorlaRel.NDK
                             break;
                     }
 
-                    if (__Global.Abs(dummy) < 1e-10 )
+                    if (LorlaRel.RTL.__Global.Abs(dummy) < 1e-10 )
                     {
                         FError = 100;
                         projectPost(ref _coords, 0, 0);
@@ -619,14 +619,14 @@ namespace LorlaRel.NDK
                     switch (Q_mode)
                     { 
                         case GIS_CSPROJ_laea_OBLIQ:
-                            dummy = __Global.Sqrt(2.0 / dummy);
+                            dummy = LorlaRel.RTL.__Global.Sqrt(2.0 / dummy);
                             y = Q_ymf * dummy * (Q_cosb1 * sinb - Q_sinb1 * cosb * coslam);
                             x = Q_xmf * dummy * cosb * sinlam;
                             break;
                         case GIS_CSPROJ_laea_EQUIT:
                             // The equatorial case recomputes the same square root from cosb and
                             // coslam instead of reusing dummy; the two values are equal.
-                            dummy = __Global.Sqrt(2.0 / (1.0 + cosb * coslam));
+                            dummy = LorlaRel.RTL.__Global.Sqrt(2.0 / (1.0 + cosb * coslam));
                             y = dummy * sinb * Q_ymf;
                             x = Q_xmf * dummy * cosb * sinlam;
                             break;
@@ -637,7 +637,7 @@ namespace LorlaRel.NDK
                             // a negative number.
                             if (q > 0.0)
                             {
-                                dummy = __Global.Sqrt(q);
+                                dummy = LorlaRel.RTL.__Global.Sqrt(q);
                                 x = dummy * sinlam;
                                 if (Q_mode == GIS_CSPROJ_laea_S_POLE)
                                     y = coslam * dummy;
@@ -658,9 +658,9 @@ namespace LorlaRel.NDK
                 }
                 else
                 {
-                    __Global.SinCos(phi, ref sinphi, ref cosphi);
+                    LorlaRel.RTL.__Global.SinCos(phi, ref sinphi, ref cosphi);
 
-                    coslam = __Global.Cos(lam);
+                    coslam = LorlaRel.RTL.__Global.Cos(lam);
 
                     switch(Q_mode)
                     {
@@ -672,8 +672,8 @@ namespace LorlaRel.NDK
                                 projectPost(ref _coords, 0, 0);
                                 return;
                             }
-                            y = __Global.Sqrt(2.0 / y);
-                            x = y * cosphi * __Global.Sin(lam);
+                            y = LorlaRel.RTL.__Global.Sqrt(2.0 / y);
+                            x = y * cosphi * LorlaRel.RTL.__Global.Sin(lam);
                             y = y * (Q_cosph0 * sinphi - Q_sinph0 * cosphi * coslam);
                             break;
                         case GIS_CSPROJ_laea_EQUIT:
@@ -686,8 +686,8 @@ namespace LorlaRel.NDK
                             }
                             else
                             {
-                                y = __Global.Sqrt(2.0 / y);
-                                x = y * cosphi * __Global.Sin(lam);
+                                y = LorlaRel.RTL.__Global.Sqrt(2.0 / y);
+                                x = y * cosphi * LorlaRel.RTL.__Global.Sin(lam);
                                 y *= sinphi;
                             }
 
@@ -699,7 +699,7 @@ namespace LorlaRel.NDK
 
                             // For the spherical pole modes, phi = -phi0 is the opposite pole, so
                             // it is rejected here.
-                            if (__Global.Abs( phi + P_phi0) < 1e-10)
+                            if (LorlaRel.RTL.__Global.Abs( phi + P_phi0) < 1e-10)
                             {
                                 FError = 100;
                                 projectPost(ref _coords, 0, 0);
@@ -711,11 +711,11 @@ namespace LorlaRel.NDK
                             // example, phi = 0 in north mode gives 2 * sin(pi/4) = 1.4142.
                             y = Math.PI / 4 - phi * 0.5;
                             if (Q_mode == GIS_CSPROJ_laea_S_POLE)
-                                y = 2.0 * __Global.Cos(y);
+                                y = 2.0 * LorlaRel.RTL.__Global.Cos(y);
                             else
-                                y = 2.0 * __Global.Sin(y);
+                                y = 2.0 * LorlaRel.RTL.__Global.Sin(y);
 
-                            x = y * __Global.Sin(lam);
+                            x = y * LorlaRel.RTL.__Global.Sin(lam);
                             y *= coslam;
 
                             break;
@@ -752,7 +752,7 @@ namespace LorlaRel.NDK
                             // on the authalic sphere.
                             x /= Q_dd;
                             y /= Q_dd;
-                            rh = __Global.Hypot(x, y);
+                            rh = LorlaRel.RTL.__Global.Hypot(x, y);
 
                             if (rh < 1e-10)
                             {
@@ -774,9 +774,9 @@ namespace LorlaRel.NDK
                                 return;
                             }
 
-                            sinz = 2.0 * __Global.ArcSin(sinz);
-                            cosz = __Global.Cos(sinz);
-                            sinz = __Global.Sin(sinz);
+                            sinz = 2.0 * LorlaRel.RTL.__Global.ArcSin(sinz);
+                            cosz = LorlaRel.RTL.__Global.Cos(sinz);
+                            sinz = LorlaRel.RTL.__Global.Sin(sinz);
                             x *= sinz;
                             if (Q_mode == GIS_CSPROJ_laea_OBLIQ)
                             {
@@ -819,14 +819,14 @@ namespace LorlaRel.NDK
                             break;
                     }
 
-                    lam = __Global.ArcTan2(x, y);
+                    lam = LorlaRel.RTL.__Global.ArcTan2(x, y);
                     // The authalic latitude is converted back to geodetic latitude through the
                     // series coefficients in Q_apa, which were built in datumChanged.
-                    phi = this.utAuthlat( __Global.ArcSin( phi), Q_apa);
+                    phi = this.utAuthlat( LorlaRel.RTL.__Global.ArcSin( phi), Q_apa);
                 }
                 else
                 {
-                    rh = __Global.Hypot(x, y);
+                    rh = LorlaRel.RTL.__Global.Hypot(x, y);
                     phi = rh * 0.5 ;
 
                     // On the unit sphere, the whole map lies within radius 2; any point beyond
@@ -839,10 +839,10 @@ namespace LorlaRel.NDK
                         return;
                     }
 
-                    phi = 2.0 * __Global.ArcSin(phi);
+                    phi = 2.0 * LorlaRel.RTL.__Global.ArcSin(phi);
                     if (Q_mode == GIS_CSPROJ_laea_OBLIQ || Q_mode == GIS_CSPROJ_laea_EQUIT)
                     {
-                        __Global.SinCos(phi, ref sinz, ref cosz);
+                        LorlaRel.RTL.__Global.SinCos(phi, ref sinz, ref cosz);
                     }
                     else
                     {
@@ -853,22 +853,22 @@ namespace LorlaRel.NDK
                     switch (Q_mode)
                     {
                         case GIS_CSPROJ_laea_EQUIT:
-                            if (__Global.Abs(rh) <= 1e-10)
+                            if (LorlaRel.RTL.__Global.Abs(rh) <= 1e-10)
                                 phi = 0.0;
                             else
-                                phi = __Global.ArcSin( y * sinz / rh);
+                                phi = LorlaRel.RTL.__Global.ArcSin( y * sinz / rh);
 
                             x *= sinz;
                             y = cosz * rh;
                             break;
                         case GIS_CSPROJ_laea_OBLIQ:
-                            if (__Global.Abs(rh) <= 1e-10)
+                            if (LorlaRel.RTL.__Global.Abs(rh) <= 1e-10)
                                 phi = P_phi0;
                             else
-                                phi = __Global.ArcSin( cosz * Q_sinph0 + y * sinz * Q_cosph0 / rh);
+                                phi = LorlaRel.RTL.__Global.ArcSin( cosz * Q_sinph0 + y * sinz * Q_cosph0 / rh);
 
                             x = x * sinz * Q_cosph0;
-                            y = (cosz - __Global.Sin(phi) * Q_sinph0) * rh;
+                            y = (cosz - LorlaRel.RTL.__Global.Sin(phi) * Q_sinph0) * rh;
                             break;
 
                         case GIS_CSPROJ_laea_N_POLE:
@@ -888,7 +888,7 @@ namespace LorlaRel.NDK
                     if (y == 0.0 && (Q_mode == GIS_CSPROJ_laea_EQUIT || Q_mode == GIS_CSPROJ_laea_OBLIQ))
                         lam = 0.0;
                     else
-                        lam = __Global.ArcTan2(x, y);
+                        lam = LorlaRel.RTL.__Global.ArcTan2(x, y);
                 }
 
                 unprojectPost( ref _coords, lam, phi);

@@ -718,7 +718,7 @@ namespace LorlaRel.NDK
 		LorlaRel.NDK.DRAROVEL_SDTSRawPolygon poly ;
 
 		for ( i=0, numi = _transfer.LayerCount-1; i <= numi; i++ )  { 
-		  if (  _transfer.GetLayerType( i ) != DRAROVEL_SDTSTHFTypeCode.Line  ) 
+		  if (  _transfer.GetLayerType( i ) != DRAROVEL_SDTSLayerType.LT_LINE  ) 
 			continue ;
 
 		  lineReader = _transfer.GetLayerIndexedReader(i) as LorlaRel.NDK.DRAROVEL_SDTSLineReader;

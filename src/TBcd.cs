@@ -1,7 +1,6 @@
 namespace LorlaRel.NDK
 {
 	using LorlaRel.RTL;
-	using LorlaRel.RTL.DB;
 	
 	internal struct TBcd
 	{

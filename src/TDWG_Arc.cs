@@ -2,8 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using System.Diagnostics.CodeAnalysis;
 using LorlaRel.RTL;
-using LorlaRel.Controls;
-using LorlaRel.DCL;
 using LorlaRel.NDK;
 
 namespace LorlaRel.NDK

@@ -1,8 +1,5 @@
 using System;
 using LorlaRel.RTL;
-using LorlaRel.RDL;
-using LorlaRel.Core;
-using LorlaRel.RTL.ZLib;
 
 namespace LorlaRel.NDK
 {

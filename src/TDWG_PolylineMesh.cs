@@ -76,7 +76,7 @@ namespace LorlaRel.NDK
 			{
 			  for (var j = 0; j < nvertex; j++)
 			  {
-				obj = vertex[j].obj;
+				obj = (TDWG_Object)vertex[j].obj;
 				vert = (TDWG_VertexMesh)(obj);
 
 				// The array grows by one element per vertex, so its length always equals the
@@ -88,7 +88,7 @@ namespace LorlaRel.NDK
 			}
 			else
 			{
-				obj = first.obj;
+				obj = (TDWG_Object)first.obj;
 				while(true)
 				{
 					if (obj == null) break;

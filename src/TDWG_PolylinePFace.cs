@@ -86,7 +86,7 @@ namespace LorlaRel.NDK {
 				{
 					for (j = 0; j <= nvertices - 1; j++)
 					{
-						obj = vertices[j].obj;
+						obj = (TDWG_Object)vertices[j].obj;
 						if (obj is TDWG_VertexPFace)
 						{
 							vert = (TDWG_VertexPFace)obj;
@@ -116,7 +116,7 @@ namespace LorlaRel.NDK {
 				}
 				else
 				{
-					obj = first.obj;
+					obj = (TDWG_Object)first.obj;
 					while(true)
 					{
 						if (obj == null) break;

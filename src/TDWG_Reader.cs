@@ -1568,7 +1568,7 @@ namespace LorlaRel.NDK
 			object         lastObj ;
 			TDWG_ObjectRef oref ;
 
-			dwgObjectHandleRefs.Sort( new TListSortCompare( __Global.doSortRef ) ) ;
+			dwgObjectHandleRefs.Sort( new LorlaRel.RTL.TListSortCompare( __Global.doSortRef ) ) ;
 
 			lastRef = 0 ;
 			lastObj = null ;
@@ -1765,7 +1765,8 @@ namespace LorlaRel.NDK
 				// decrypt section header
 				mask = 0x4164536B ^ address ;
 				for( j = 0 ; j <= 7 ; j++ )
-					hdr.long_data[j] = hdr.long_data[j] ^ mask ;
+					hdr.long_data[j] = BitConverter.ToUInt32( hdr.char_data, j * 4 ) ^ mask ;
+				Buffer.BlockCopy( hdr.long_data, 0, hdr.char_data, 0, 32 ) ;
 
 				hdr.FillFields() ;
 				decompressR2004Section( ref buf, (uint) i * info.maxDecompSize, hdr.fields.data_size ) ;

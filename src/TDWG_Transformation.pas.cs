@@ -1,9 +1,6 @@
 using System;
 using System.Windows.Forms;
 using LorlaRel.RTL;
-using LorlaRel.RDL;
-using LorlaRel.Core;
-using LorlaRel.Core.Streams;
 
 namespace LorlaRel.NDK
 {

@@ -35,13 +35,13 @@ internal class TLAS_PointDataRecordFormat10 : TLAS_PointDataRecordFormat8
   public override string GetInfo()
   {
     // Output order follows the read order, after all base lines.
-    string res = base.GetInfo() + __Global.Format("WavePacketDescriptorIndex: {0:G}\r\n", new object[] { WavePacketDescriptorIndex });
-    res = res + __Global.Format("Byteoffsettowaveformdata: {0:G}\r\n", new object[] { Byteoffsettowaveformdata });
-    res = res + __Global.Format("Waveformpacketsizeinbytes: {0:G}\r\n", new object[] { Waveformpacketsizeinbytes });
-    res = res + __Global.Format("ReturnPointWaveformLocation: {0:G}\r\n", new object[] { ReturnPointWaveformLocation });
-    res = res + __Global.Format("Xt: {0:G}\r\n", new object[] { Xt });
-    res = res + __Global.Format("Yt: {0:G}\r\n", new object[] { Yt });
-    res = res + __Global.Format("Zt: {0:G}\r\n", new object[] { Zt });
+    string res = base.GetInfo() + LorlaRel.RTL.__Global.Format("WavePacketDescriptorIndex: {0:G}\r\n", new object[] { WavePacketDescriptorIndex });
+    res = res + LorlaRel.RTL.__Global.Format("Byteoffsettowaveformdata: {0:G}\r\n", new object[] { Byteoffsettowaveformdata });
+    res = res + LorlaRel.RTL.__Global.Format("Waveformpacketsizeinbytes: {0:G}\r\n", new object[] { Waveformpacketsizeinbytes });
+    res = res + LorlaRel.RTL.__Global.Format("ReturnPointWaveformLocation: {0:G}\r\n", new object[] { ReturnPointWaveformLocation });
+    res = res + LorlaRel.RTL.__Global.Format("Xt: {0:G}\r\n", new object[] { Xt });
+    res = res + LorlaRel.RTL.__Global.Format("Yt: {0:G}\r\n", new object[] { Yt });
+    res = res + LorlaRel.RTL.__Global.Format("Zt: {0:G}\r\n", new object[] { Zt });
     return res;
   }
 }

@@ -37,13 +37,13 @@ internal class TLAS_PointDataRecordFormat5 : TLAS_PointDataRecordFormat3
   public override string GetInfo()
   {
     // Lines are appended after the base text, so the output follows the read order.
-    string res = base.GetInfo() + __Global.Format("WavePacketDescriptorIndex: {0:G}\r\n", new object[] { WavePacketDescriptorIndex });
-    res = res + __Global.Format("Byteoffsettowaveformdata: {0:G}\r\n", new object[] { Byteoffsettowaveformdata });
-    res = res + __Global.Format("Waveformpacketsizeinbytes: {0:G}\r\n", new object[] { Waveformpacketsizeinbytes });
-    res = res + __Global.Format("ReturnPointWaveformLocation: {0:G}\r\n", new object[] { ReturnPointWaveformLocation });
-    res = res + __Global.Format("Xt: {0:G}\r\n", new object[] { Xt });
-    res = res + __Global.Format("Yt: {0:G}\r\n", new object[] { Yt });
-    res = res + __Global.Format("Zt: {0:G}\r\n", new object[] { Zt });
+    string res = base.GetInfo() + LorlaRel.RTL.__Global.Format("WavePacketDescriptorIndex: {0:G}\r\n", new object[] { WavePacketDescriptorIndex });
+    res = res + LorlaRel.RTL.__Global.Format("Byteoffsettowaveformdata: {0:G}\r\n", new object[] { Byteoffsettowaveformdata });
+    res = res + LorlaRel.RTL.__Global.Format("Waveformpacketsizeinbytes: {0:G}\r\n", new object[] { Waveformpacketsizeinbytes });
+    res = res + LorlaRel.RTL.__Global.Format("ReturnPointWaveformLocation: {0:G}\r\n", new object[] { ReturnPointWaveformLocation });
+    res = res + LorlaRel.RTL.__Global.Format("Xt: {0:G}\r\n", new object[] { Xt });
+    res = res + LorlaRel.RTL.__Global.Format("Yt: {0:G}\r\n", new object[] { Yt });
+    res = res + LorlaRel.RTL.__Global.Format("Zt: {0:G}\r\n", new object[] { Zt });
     return res;
   }
 }

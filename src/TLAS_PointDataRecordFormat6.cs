@@ -41,17 +41,17 @@ internal class TLAS_PointDataRecordFormat6 : TLAS_PointDataRecordFormat
   {
     // These lines print the masked bits without shifting them down, so the values differ from what
     // the getters return.
-    string res = base.GetInfo() + __Global.Format("ReturnNumber: {0:G}\r\n", new object[] { Flags & 15 });
-    res = res + __Global.Format("NumberOfReturns: {0:G}\r\n", new object[] { Flags & 240 });
-    res = res + __Global.Format("ClassificationFlag: {0:G}\r\n", new object[] { Flags & 3840 });
-    res = res + __Global.Format("ScannerChannel: {0:G}\r\n", new object[] { Flags & 12288 });
-    res = res + __Global.Format("ScanDirectionFlag: {0:G}\r\n", new object[] { Flags & 16384 });
-    res = res + __Global.Format("EdgeOfFlightLine: {0:G}\r\n", new object[] { Flags & 0x8000 });
-    res = res + __Global.Format("Classification: {0:G}\r\n", new object[] { Classification });
-    res = res + __Global.Format("UserData: {0:G}\r\n", new object[] { UserData });
-    res = res + __Global.Format("ScanAngle: {0:G}\r\n", new object[] { ScanAngle });
-    res = res + __Global.Format("PointSourceID: {0:G}\r\n", new object[] { PointSourceID });
-    res = res + __Global.Format("GPSTime: {0:G}\r\n", new object[] { GPSTime });
+    string res = base.GetInfo() + LorlaRel.RTL.__Global.Format("ReturnNumber: {0:G}\r\n", new object[] { Flags & 15 });
+    res = res + LorlaRel.RTL.__Global.Format("NumberOfReturns: {0:G}\r\n", new object[] { Flags & 240 });
+    res = res + LorlaRel.RTL.__Global.Format("ClassificationFlag: {0:G}\r\n", new object[] { Flags & 3840 });
+    res = res + LorlaRel.RTL.__Global.Format("ScannerChannel: {0:G}\r\n", new object[] { Flags & 12288 });
+    res = res + LorlaRel.RTL.__Global.Format("ScanDirectionFlag: {0:G}\r\n", new object[] { Flags & 16384 });
+    res = res + LorlaRel.RTL.__Global.Format("EdgeOfFlightLine: {0:G}\r\n", new object[] { Flags & 0x8000 });
+    res = res + LorlaRel.RTL.__Global.Format("Classification: {0:G}\r\n", new object[] { Classification });
+    res = res + LorlaRel.RTL.__Global.Format("UserData: {0:G}\r\n", new object[] { UserData });
+    res = res + LorlaRel.RTL.__Global.Format("ScanAngle: {0:G}\r\n", new object[] { ScanAngle });
+    res = res + LorlaRel.RTL.__Global.Format("PointSourceID: {0:G}\r\n", new object[] { PointSourceID });
+    res = res + LorlaRel.RTL.__Global.Format("GPSTime: {0:G}\r\n", new object[] { GPSTime });
     return res;
   }
 

@@ -32,9 +32,9 @@ internal class TLAS_PointDataRecordFormat7 : TLAS_PointDataRecordFormat6
 
   public override string GetInfo()
   {
-    string res = base.GetInfo() + __Global.Format("Red: {0:G}\r\n", new object[] { Red });
-    res = res + __Global.Format("Green: {0:G}\r\n", new object[] { Green });
-    res = res + __Global.Format("Blue: {0:G}\r\n", new object[] { Blue });
+    string res = base.GetInfo() + LorlaRel.RTL.__Global.Format("Red: {0:G}\r\n", new object[] { Red });
+    res = res + LorlaRel.RTL.__Global.Format("Green: {0:G}\r\n", new object[] { Green });
+    res = res + LorlaRel.RTL.__Global.Format("Blue: {0:G}\r\n", new object[] { Blue });
     return res;
   }
 }

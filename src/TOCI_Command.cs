@@ -9,7 +9,7 @@ using ADODB;
 namespace LorlaRel.NDK
 {
 	[StructLayout( LayoutKind.Auto, CharSet = CharSet.Auto )]
-	 internal class TOCI_Command : DRAROVEL_ObjectDisposable
+	 internal partial class TOCI_Command : DRAROVEL_ObjectDisposable
     {
         protected internal TOCI_Connection FConnection;
         protected internal System.IntPtr hStmt;       // statement handle
@@ -418,30 +418,30 @@ namespace LorlaRel.NDK
 
             switch ( _param.FDataType )
             {
-                case TDataType.dtUnknown : _param.FOCIDataType = TDataType.dtUnknown;
+                case DRAROVEL_DataType.gisDataTypeUnknown : _param.FOCIDataType = TDataType.dtUnknown;
                     break;
-                case TDataType.dtString : if ( this.FConnection.FIsUnicode == true )
+                case DRAROVEL_DataType.String : if ( this.FConnection.FIsUnicode == true )
                                                 _param.FOCIDataType = TDataType.dtWideString;
                                             else
                                                  _param.FOCIDataType = TDataType.dtString;
                     break;
-                case TDataType.dtBoolean : _param.FOCIDataType = TDataType.dtBoolean;
+                case DRAROVEL_DataType.Boolean : _param.FOCIDataType = TDataType.dtBoolean;
                     break;
-                case TDataType.dtInt16  :  _param.FOCIDataType = TDataType.dtInt16;
+                case DRAROVEL_DataType.SmallInt  :  _param.FOCIDataType = TDataType.dtInt16;
                     break;
-                case TDataType.dtInt32  :  _param.FOCIDataType = TDataType.dtInt32;
+                case DRAROVEL_DataType.Integer  :  _param.FOCIDataType = TDataType.dtInt32;
                     break;
-                case TDataType.dtInt64  :  _param.FOCIDataType = TDataType.dtInt64;
+                case DRAROVEL_DataType.LargeInt  :  _param.FOCIDataType = TDataType.dtInt64;
                     break;
-                case TDataType.dtFloat  :  _param.FOCIDataType = TDataType.dtFloat;
+                case DRAROVEL_DataType.Float  :  _param.FOCIDataType = TDataType.dtFloat;
                     break;
-                case TDataType.dtDateTime  :  _param.FOCIDataType = TDataType.dtDateTime;
+                case DRAROVEL_DataType.DateTime  :  _param.FOCIDataType = TDataType.dtDateTime;
                     break;
-                case TDataType.dtOraClob  :  _param.FOCIDataType = TDataType.dtOraClob;
+                case DRAROVEL_DataType.gisDataTypeMemo  :  _param.FOCIDataType = TDataType.dtOraClob;
                     break;
-                case TDataType.dtOraBlob  :  _param.FOCIDataType = TDataType.dtOraBlob;
+                case DRAROVEL_DataType.Blob  :  _param.FOCIDataType = TDataType.dtOraBlob;
                     break;
-                case TDataType.dtObject   :  _param.FOCIDataType = TDataType.dtObject;
+                case DRAROVEL_DataType.gisDataTypeObject   :  _param.FOCIDataType = TDataType.dtObject;
                     break;
             }
 

@@ -54,7 +54,8 @@ namespace LorlaRel.NDK
                     FValueSize = 7;
                     break;
                     case TDataType.dtInt64:
-                    FValueSize = 4;
+                    // SetLargeInt writes an OCINumber (22 bytes) into the slot.
+                    FValueSize = 22;
                     break;
                     case TDataType.dtWideString:
                     if (FBufferSize < 1)

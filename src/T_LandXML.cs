@@ -3,7 +3,7 @@ namespace LorlaRel.NDK  {
 	using System ;
 	using LorlaRel.RTL ;
     using LorlaRel.NDK ;
-    using l		 = LorlaRel.NDK.GisInternals;
+    using l = LorlaRel.RTL;
 
 	/// <summary>
 	/// Helper class for LandXML import purpose. Allow to import an external LandXML file into DRAROVEL_LayerVector .

@@ -35,9 +35,9 @@ namespace LorlaRel.NDK {
                 fProvider.ObjectType = (int)T_OsmDB.eRecordName._DATA;
                 fProvider.ObjectId = _id;
                 fProvider.Db.sqlTableAppend((int)T_OsmDB.eRecordName._DATA, "N");
-                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._DATA, "NODEID", _id);
-                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._DATA, "LAT", _lat);
-                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._DATA, "LON", _lon);
+                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._DATA, "NODEID", _id, -1);
+                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._DATA, "LAT", _lat, -1);
+                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._DATA, "LON", _lon, -1);
                 fProvider.Db.sqlTablePost((int)T_OsmDB.eRecordName._DATA);
             } else if (_strlocalname == "way") {
                 _id = LorlaRel.RTL.__Global.StrToInt64(_oattributes.GetValueFromQName("id"));
@@ -48,7 +48,7 @@ namespace LorlaRel.NDK {
                 fProvider.ObjectType = (int)T_OsmDB.eRecordName._INDEX;
 
                 fProvider.Db.sqlTableAppend((int)T_OsmDB.eRecordName._INDEX, "W");
-                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._INDEX, "WAYID", _id);
+                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._INDEX, "WAYID", _id, -1);
             } else if (_strlocalname == "nd") {
                 _id = LorlaRel.RTL.__Global.StrToInt64(_oattributes.GetValueFromQName("ref"));
 
@@ -59,9 +59,9 @@ namespace LorlaRel.NDK {
                 fProvider.LastId = _id;
 
                 fProvider.Db.sqlTableAppend((int)T_OsmDB.eRecordName._EDGE, "E");
-                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._EDGE, "ID", fProvider.ObjectId);
-                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._EDGE, "POSID", fProvider.PosId);
-                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._EDGE, "DATAID", _id);
+                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._EDGE, "ID", fProvider.ObjectId, -1);
+                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._EDGE, "POSID", fProvider.PosId, -1);
+                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._EDGE, "DATAID", _id, -1);
                 fProvider.Db.sqlTablePost((int)T_OsmDB.eRecordName._EDGE);
                 // PosId gives each way point its order within the way, starting at 1: the third nd
                 // of a way gets POSID 3.
@@ -74,7 +74,7 @@ namespace LorlaRel.NDK {
                 fProvider.ObjectType = (int)T_OsmDB.eRecordName._NODE;
 
                 fProvider.Db.sqlTableAppend((int)T_OsmDB.eRecordName._NODE, "R");
-                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._NODE, "RELID", _id);
+                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._NODE, "RELID", _id, -1);
             } else if (_strlocalname == "member") {
                 _id = LorlaRel.RTL.__Global.StrToInt64(_oattributes.GetValueFromQName("ref"));
                 String _stype = _oattributes.GetValueFromQName("type");
@@ -92,11 +92,11 @@ namespace LorlaRel.NDK {
 
                 fProvider.Db.sqlTableAppend((int)T_OsmDB.eRecordName._NODEREF, "F");
 
-                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._NODEREF, "ID", fProvider.ObjectId);
-                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._NODEREF, "POSID", fProvider.PosId);
-                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._NODEREF, "TYPE", _val);
-                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._NODEREF, "REF", _id);
-                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._NODEREF, "ROLE", _srole);
+                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._NODEREF, "ID", fProvider.ObjectId, -1);
+                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._NODEREF, "POSID", fProvider.PosId, -1);
+                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._NODEREF, "TYPE", _val, -1);
+                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._NODEREF, "REF", _id, -1);
+                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._NODEREF, "ROLE", _srole, -1);
                 fProvider.Db.sqlTablePost((int)T_OsmDB.eRecordName._NODEREF);
 
                 fProvider.PosId += 1;
@@ -105,12 +105,12 @@ namespace LorlaRel.NDK {
                 String _sval = _oattributes.GetValueFromQName("v");
 
                 fProvider.Db.sqlTableAppend((int)T_OsmDB.eRecordName._TAGS, "T");
-                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._TAGS, "ID", fProvider.ObjectId);
+                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._TAGS, "ID", fProvider.ObjectId, -1);
                 // The tag row takes the id and type of the element that opened most recently, so
                 // tags nested in a way or relation are attached to it.
-                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._TAGS, "TYPE", fProvider.ObjectType);
-                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._TAGS, "KEY", _skey);
-                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._TAGS, "VAL", _sval);
+                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._TAGS, "TYPE", fProvider.ObjectType, -1);
+                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._TAGS, "KEY", _skey, -1);
+                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._TAGS, "VAL", _sval, -1);
                 fProvider.Db.sqlTablePost((int)T_OsmDB.eRecordName._TAGS);
                 // Only tags met while a relation is open update RelType. RelType is not reset when
                 // a relation starts, so a relation without a "type" tag is saved with the previous
@@ -132,15 +132,15 @@ namespace LorlaRel.NDK {
                 // A way is closed when its first and last nd refs match. With no nd children
                 // FirstId stays -1 while LastId keeps the value from an earlier way.
                 if (fProvider.FirstId == fProvider.LastId)
-                    fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._INDEX, "ISLOOP", 1);
+                    fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._INDEX, "ISLOOP", 1, -1);
                 else
-                    fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._INDEX, "ISLOOP", 0);
+                    fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._INDEX, "ISLOOP", 0, -1);
                 fProvider.Db.sqlTablePost((int)T_OsmDB.eRecordName._INDEX);
                 // Reset so the first nd of the next way is taken as its FirstId.
                 fProvider.FirstId = -1;
             } else if (_strlocalname == "relation") {
                 // The relation row is posted only now because its type comes from a child tag.
-                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._NODE, "TYPE", fProvider.RelType);
+                fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._NODE, "TYPE", fProvider.RelType, -1);
                 fProvider.Db.sqlTablePost((int)T_OsmDB.eRecordName._NODE);
             }
         }

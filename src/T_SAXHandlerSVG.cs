@@ -176,6 +176,22 @@ namespace LorlaRel.NDK
             }
         }
 
+        /// <summary>
+        /// The text with its line breaks and tabs turned into spaces.
+        /// </summary>
+        private static string RemoveWhitesFast( string _text )
+        {
+            if ( _text == null )
+                return "";
+            char[] chars = _text.ToCharArray();
+            for ( int i = 0; i < chars.Length; i++ )
+            {
+                if ( ( chars[i] == '\r' ) || ( chars[i] == '\n' ) || ( chars[i] == '\t' ) )
+                    chars[i] = ' ';
+            }
+            return new string( chars );
+        }
+
     #region Constructors
         /// <summary>
         /// Constructor.

@@ -1,24 +1,4 @@
-extern alias FMX;
-extern alias GENXML;
-extern alias GENPDF;
-extern alias GENDRAWING;
-using GLOBALS  =   FMX::LorlaRel.Runtime.Globals;  using  VCL.LorlaRel.Runtime;
-using OLDMANAGEDINTERFACE  =   GENDRAWING::System.Drawing.Imaging.ImageLockMode;
-using OLDDRAWINGBITMAPFORMAT  =   GENDRAWING::System.Drawing.Imaging.PixelFormat;
-using OLDDRAWINGBITMAPDATA  =   GENDRAWING::System.Drawing.Imaging.BitmapData;
-using CLASSPDFDOCUMENT  =   GENPDF::PdfSharp.Pdf.PdfDocument;
-using CLASSPDFPAGE  =   GENPDF::PdfSharp.Pdf.PdfPage;
-using CLASSPDFIMAGE  =   GENPDF::PdfSharp.Pdf.PdfImage;
-using CLASSPDFXOBJECTDICTIONARY  =   GENPDF::PdfSharp.Pdf.Advanced.PdfXObjectDictionary;
-using CLASSPDFDICTIONARY  =   GENPDF::PdfSharp.Pdf.PdfDictionary;
-using CLASSPDFREFERENCE  =   GENPDF::PdfSharp.Pdf.PdfReference;
-using CLASSPDFSTREAM  =   GENPDF::PdfSharp.Pdf.PdfStream;
-using CLASSPDFNAME  =   GENPDF::PdfSharp.Pdf.PdfName;
-using CLASSPDFRECTANGLE  =   GENPDF::PdfSharp.Pdf.PdfRectangle;
-using CLASSPDFARRAY  =   GENPDF::PdfSharp.Pdf.PdfArray;
-using CLASSPDFINTEGER  =   GENPDF::PdfSharp.Pdf.PdfInteger;
-using GEOMETRYDRAWING  =   GENDRAWING::System.Drawing;
-using GEOMETRYIMAGING  =   GENDRAWING::System.Drawing.Imaging;
+using GLOBALS  =   LorlaRel.NDK.__Global;
 
 using System.Windows.Forms;
 using System.Data;

@@ -56,7 +56,7 @@ namespace LorlaRel.NDK {
 		protected internal string getRasterBandTable() {
 			string result;
 			
-				result = __Global.Format(getCmd(13 ), strSchema, rasterColumnId);
+				result = LorlaRel.RTL.__Global.Format(getCmd(13 ), strSchema, rasterColumnId);
 			
 			return result;
 		}
@@ -73,7 +73,7 @@ namespace LorlaRel.NDK {
 		protected internal string getRasterBlockTable() {
 			string result;
 			
-				result = __Global.Format(getCmd(14 ), strSchema, rasterColumnId);
+				result = LorlaRel.RTL.__Global.Format(getCmd(14 ), strSchema, rasterColumnId);
 			
 			return result;
 		}
@@ -90,7 +90,7 @@ namespace LorlaRel.NDK {
 		protected internal string getRasterBandAuxiliaryTable() {
 			string result;
 			
-				result = __Global.Format(getCmd(15 ), strSchema, rasterColumnId);
+				result = LorlaRel.RTL.__Global.Format(getCmd(15 ), strSchema, rasterColumnId);
 			
 			return result;
 		}
@@ -103,7 +103,7 @@ namespace LorlaRel.NDK {
 			int i;
 			
 				int compr = 0;
-				oGisDB.sqlQueryOpen(__Global.Format(getCmd(4 ), RasterTable, RasterBandTable, RasterId), 0);
+				oGisDB.sqlQueryOpen(LorlaRel.RTL.__Global.Format(getCmd(4 ), RasterTable, RasterBandTable, RasterId), 0);
 				while(!oGisDB.sqlQueryEof(0)){
 					band = new T_SDERasterBand();
 					FRasterBandList.Add((Object)band);
@@ -260,7 +260,7 @@ namespace LorlaRel.NDK {
 					    // Auxiliary entries: type 2 is statistics, 3 the colormap, 4 a transform.
 					    // Other types are ignored, and a later row of the same type replaces an
 					    // earlier one.
-					    oGisDB.sqlQueryOpen(__Global.Format(getCmd(6 ), RasterBandAuxiliaryTable, band.Id), 0);
+					    oGisDB.sqlQueryOpen(LorlaRel.RTL.__Global.Format(getCmd(6 ), RasterBandAuxiliaryTable, band.Id), 0);
 					    while(!oGisDB.sqlQueryEof(0)){
 					        object entry = oGisDB.sqlQueryGetGeomVAR( "entry", "", 0, false);
 					        switch(__Global.VarToInt32(oGisDB.sqlQueryGetField( "auxtype", 0))){
@@ -282,10 +282,10 @@ namespace LorlaRel.NDK {
 				// description never stops the layer from opening.
 				try{
 					if(rasterColumnMask == 0){
-						oGisDB.sqlQueryOpen(__Global.Format(getCmd(9 ), strSchema, rasterTableName, __Global.Format("rid={0} ", this.FRasterId)), 0);
+						oGisDB.sqlQueryOpen(LorlaRel.RTL.__Global.Format(getCmd(9 ), strSchema, rasterTableName, LorlaRel.RTL.__Global.Format("rid={0} ", this.FRasterId)), 0);
 						while(!oGisDB.sqlQueryEof(0)){
 							object tmp = oGisDB.sqlQueryGetField("description", 0);
-							if (!__Global.VarIsNull(tmp)){
+							if (!LorlaRel.RTL.__Global.VarIsNull(tmp)){
 								FCaption = __Global.VarToString(tmp);
 							}
 							oGisDB.sqlQueryMoveNext(0);
@@ -337,7 +337,7 @@ namespace LorlaRel.NDK {
 						// the requested block column or row.
 						int xoff = (int)(Math.Round(FBlockOffset.X / Math.Pow(2, _level)) + _XOffset);
 						int yoff = (int)(Math.Round(FBlockOffset.Y / Math.Pow(2, _level)) + _YOffset);
-						oGisDB.sqlQueryOpen(__Global.Format(getCmd(7 ), RasterBlockTable, band.Id, _level, yoff, xoff), 0);
+						oGisDB.sqlQueryOpen(LorlaRel.RTL.__Global.Format(getCmd(7 ), RasterBlockTable, band.Id, _level, yoff, xoff), 0);
 						if(!oGisDB.sqlQueryEof(0)){
 							blob = oGisDB.sqlQueryGetGeomVAR("data", "", 0, false);
 							blobTmp = blob as byte[];
@@ -350,7 +350,7 @@ namespace LorlaRel.NDK {
 									band.ResizeBuffer(outLen);
 									FBlockBufferSize = outLen;
 									{
-										__Global.GisCopyMemory(blobTmp, FDataOffset, band.CellBuffer, 0, outLen);
+										LorlaRel.RTL.__Global.GisCopyMemory(blobTmp, FDataOffset, band.CellBuffer, 0, outLen);
 									}
 								break;
 								case DRAROVEL_CompressionType.gisCompressionTypeJPEG:
@@ -567,14 +567,14 @@ namespace LorlaRel.NDK {
 					switch(numEntries){
 						case 0 :
 							for (i = 0; i <= colorsNo - 1 && (tPtr + 1)  < (FBandR.Colormap != null ? ((Array)FBandR.Colormap).Length: 0); i++) {
-							    _colors.bmiColors[i] = __Global.RGB(FBandR.Colormap[ ptr + 2], FBandR.Colormap[ ptr + 1], FBandR.Colormap[ ptr]);
+							    _colors.bmiColors[i] = LorlaRel.RTL.__Global.RGB(FBandR.Colormap[ ptr + 2], FBandR.Colormap[ ptr + 1], FBandR.Colormap[ ptr]);
 							    ptr += 3;
 							    tPtr += 3;
 							}
 						break;
 						case 1 :
 							for (i = 0; i <= colorsNo - 1 && (tPtr + 1)  < (FBandR.Colormap != null ? ((Array)FBandR.Colormap).Length: 0); i++) {
-							    _colors.bmiColors[i] = __Global.RGB(FBandR.Colormap[ ptr + 4], FBandR.Colormap[ ptr + 2], FBandR.Colormap[ ptr]);
+							    _colors.bmiColors[i] = LorlaRel.RTL.__Global.RGB(FBandR.Colormap[ ptr + 4], FBandR.Colormap[ ptr + 2], FBandR.Colormap[ ptr]);
 							    ptr += 6;
 							    tPtr += 6;
 							}
@@ -585,14 +585,14 @@ namespace LorlaRel.NDK {
 					switch(numEntries){
 						case 0 :
 							for (i = 0; i <= colorsNo - 1 && (tPtr + 1) < (FBandR.Colormap != null ? ((Array)FBandR.Colormap).Length: 0); i++) {
-							    _colors.bmiColors[i] = __Global.RGB(FBandR.Colormap[ ptr + 2], FBandR.Colormap[ ptr + 1], FBandR.Colormap[ ptr]);
+							    _colors.bmiColors[i] = LorlaRel.RTL.__Global.RGB(FBandR.Colormap[ ptr + 2], FBandR.Colormap[ ptr + 1], FBandR.Colormap[ ptr]);
 							    ptr += 4;
 							    tPtr += 4;
 							}
 						break;
 						case 1 :
 							for (i = 0; i <= colorsNo - 1 && (tPtr + 1) < (FBandR.Colormap != null ? ((Array)FBandR.Colormap).Length: 0); i++) {
-							    _colors.bmiColors[i] = __Global.RGB(FBandR.Colormap[ ptr + 4], FBandR.Colormap[ ptr + 2], FBandR.Colormap[ ptr]);
+							    _colors.bmiColors[i] = LorlaRel.RTL.__Global.RGB(FBandR.Colormap[ ptr + 4], FBandR.Colormap[ ptr + 2], FBandR.Colormap[ ptr]);
 							    ptr += 8;
 							    tPtr += 8;
 							}
@@ -684,7 +684,7 @@ namespace LorlaRel.NDK {
 				// gridCol is allocated once using the FCellHeight in place at that moment, which
 				// is taken before the lines below set it to this block's row count.
 				if (IsGridImage && (gridCol == null)){
-					__Global.SetLength(ref gridCol, FCellHeight, 2);
+					LorlaRel.RTL.__Global.SetLength(ref gridCol, FCellHeight, 2);
 				}
 				FCellWidth = ColumnBlockSize;
 				FCellHeight = RowBlockSize;
@@ -969,8 +969,8 @@ namespace LorlaRel.NDK {
 						}
 						else if (FCellSize == 1){
 							colorsNo = 2;
-							bitmapInfo.bmiColors[0] = __Global.RGB(255, 255, 255);
-							bitmapInfo.bmiColors[1] = __Global.RGB(0, 0, 0);
+							bitmapInfo.bmiColors[0] = LorlaRel.RTL.__Global.RGB(255, 255, 255);
+							bitmapInfo.bmiColors[1] = LorlaRel.RTL.__Global.RGB(0, 0, 0);
 						}
 					} else {
 					    intBitCount = realBitCount;
@@ -978,9 +978,9 @@ namespace LorlaRel.NDK {
 					}
 					if (__Global.IsStringEmpty(FFileInfo)){
 						if (IsGrid) {
-							FFileInfo = __Global.Format( __Global._rsrc(ref __Global.GIS_RS_LAY_RASTERINF )  , RasterColumns, RasterRows, ColumnBlockSize, RowBlockSize, RasterBands, CellSize, (int)CompressionType);
+							FFileInfo = LorlaRel.RTL.__Global.Format( __Global._rsrc(ref __Global.GIS_RS_LAY_RASTERINF )  , RasterColumns, RasterRows, ColumnBlockSize, RowBlockSize, RasterBands, CellSize, (int)CompressionType);
 						} else {
-							FFileInfo = __Global.Format( __Global._rsrc(ref __Global.GIS_RS_LAY_RASTERINFC )  , RasterColumns, RasterRows, ColumnBlockSize, RowBlockSize, RasterBands, CellSize, (int)CompressionType);
+							FFileInfo = LorlaRel.RTL.__Global.Format( __Global._rsrc(ref __Global.GIS_RS_LAY_RASTERINFC )  , RasterColumns, RasterRows, ColumnBlockSize, RowBlockSize, RasterBands, CellSize, (int)CompressionType);
 						}
 					}
 					setUpInternal2();
@@ -1018,9 +1018,9 @@ namespace LorlaRel.NDK {
 				}
 				catch(Exception E){
 					if (__Global.IsStringEmpty(Path)) {
-						throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_LAYERSQLERROR), __Global.Format("{0}; {1}", rasterTableName, E.Message), 0);
+						throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_LAYERSQLERROR), LorlaRel.RTL.__Global.Format("{0}; {1}", rasterTableName, E.Message), 0);
 					}
-					throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_LAYERSQLERROR), __Global.Format("{0}; {1}", __Global.GetSafeSQLPath(Path), E.Message), 0);
+					throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_LAYERSQLERROR), LorlaRel.RTL.__Global.Format("{0}; {1}", __Global.GetSafeSQLPath(Path), E.Message), 0);
 				}
 			
 		}
@@ -1227,7 +1227,7 @@ namespace LorlaRel.NDK {
 			FRasterBandList = new DRAROVEL_ObjectList();
 			FCacheMode = true;
 			FCacheList = new T_SDECacheList(this);
-			FScopePos = __Global.Point(0, 0);
+			FScopePos = LorlaRel.RTL.__Global.Point(0, 0);
 		}
 		
 		/// <summary>
@@ -1746,7 +1746,7 @@ namespace LorlaRel.NDK {
 		/// </summary>
 		private void decodeBandFlags(int flags, int types, ref int maxLevel, ref int interpolation, ref int hasColormap, ref int hasStatistics, ref int hasProjection, ref int compression, ref int cellBits, ref int dataOffset) {
 			
-				maxLevel = __Global.HiWord((uint)flags);
+				maxLevel = LorlaRel.RTL.__Global.HiWord((uint)flags);
 				interpolation = flags & 3;
 				if ((flags & 0x2000) == 0x2000){
 					hasColormap = 1;
@@ -1767,7 +1767,7 @@ namespace LorlaRel.NDK {
 					hasProjection = 0;
 				}
 				compression = (ushort)types >> 10;
-				cellBits = __Global.HiWord((uint)types);
+				cellBits = LorlaRel.RTL.__Global.HiWord((uint)types);
 				// The shared data offset is always 4, so every blob, colormap and statistics entry
 				// is read past a fixed 4-byte prefix; it is written once per band but holds the
 				// same value for all of them.

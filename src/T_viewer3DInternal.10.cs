@@ -7,7 +7,6 @@ using System;
 //----------------------------------------------------------------------------
 using SharpDX;
 using SharpDX.Direct3D9;
-using Global = LorlaRel.RTL.__Global;
 #endregion
 
 namespace LorlaRel.NDK
@@ -62,7 +61,7 @@ namespace LorlaRel.NDK
 			basementType = vShpV.Basement;
 
 			// Maps a transparency percentage onto 0..255, so 50 gives Trunc(127.5) = 127.
-			rangeTrans = (uint)Global.Trunc( (double)currentVL.Transparency / (double)100 * 255 );
+			rangeTrans = (uint)LorlaRel.RTL.__Global.Trunc( (double)currentVL.Transparency / (double)100 * 255 );
 
 			// Reset for each shape to about the float maximum, so the first vertex always replaces
 			// it. minBasement tracks the lowest base vertex and minBasement1 the lowest top
@@ -122,11 +121,11 @@ namespace LorlaRel.NDK
 
 			for( I = 0; I <= vShpV.GetNumParts() - 1; I++ )
 			{
-				result = (int)prelCalculateAndLock( ref vStream );
+				result = (int)lockColorVB( ref vStream );
 				if( 0 != result ) return false;
 	
 				prismVBSize = 2 * vShpV.GetPartSize( I );
-				Global.SetLength( ref pVBv, prismVBSize );
+				LorlaRel.RTL.__Global.SetLength( ref pVBv, prismVBSize );
 				prSize = 0;
 				for( JJ = 0; JJ <= vShpV.GetPartSize( I ) - 1; JJ++ )
 				{
@@ -165,21 +164,21 @@ namespace LorlaRel.NDK
 					int jj,ii;
 					// jj counts from the opposite side, so px = 0 gives demFrameSize. That index
 					// fails the bounds test, and the point falls back to defaultZ.
-					jj = (int)( demFrameSize - Global.Trunc( px * demFrameSize ) );
+					jj = (int)( demFrameSize - LorlaRel.RTL.__Global.Trunc( px * demFrameSize ) );
 					ii = (int)( py * demFrameSize );
 					// The last row and column are excluded as well as negative indices. A point
 					// outside the sampled frame gets defaultZ instead of a terrain height.
 					if( ( ii < 0 || ii >= demFrameSize - 1 || jj < 0 || jj >= demFrameSize - 1 ) )
 						pVBv[prSize].P.Z = (float)defaultZ;
 					else
-						pVBv[prSize].P.Z = (float)reLF( jj, ii );
+						pVBv[prSize].P.Z = (float)GETDemElevation( jj, ii );
 			
 					// AboveDem adds the Z offset to the terrain height. AboveZero ignores the
 					// terrain and measures from zLevel. OnDem keeps the terrain height as it is.
-					if( groundType == DRAROVEL_3DGroundType.AboveDem )
+					if( groundType == DRAROVEL_3DGroundType.gis3DGroundTypeAboveDem )
 						pVBv[prSize].P.Z = (float)(pVBv[prSize].P.Z + projFactor * ptg.Z / zUnit);
 					else
-						if( groundType == DRAROVEL_3DGroundType.AboveZero)
+						if( groundType == DRAROVEL_3DGroundType.gis3DGroundTypeAboveZero)
 						pVBv[prSize].P.Z = (float)(projFactor * (ptg.Z - zLevel) / zUnit);
 				
 					if( pVBv[prSize].P.Z < minBasement )
@@ -188,7 +187,7 @@ namespace LorlaRel.NDK
 			
 					pVBv[prSize].Color = (uint)ig;
 					if( JJ >= 1 )
-						total += Math.Sqrt( Global.Sqr( pVBv[prSize].P.X - pVBv[prSize - 2].P.X ) + Global.Sqr( pVBv[prSize].P.Y - pVBv[prSize - 2].P.Y ) );
+						total += Math.Sqrt( LorlaRel.RTL.__Global.Sqr( pVBv[prSize].P.X - pVBv[prSize - 2].P.X ) + LorlaRel.RTL.__Global.Sqr( pVBv[prSize].P.Y - pVBv[prSize - 2].P.Y ) );
 					prSize++;
 
 					// The top vertex shares X/Y with its base. Its height is the base plus M, so M
@@ -217,15 +216,15 @@ namespace LorlaRel.NDK
 				}
 
 				if( !toAdd )
-					swapVector( prSize, pVBv );
-				addToDem( prSize, ref pVBv );
+					reverseVertexOrder( prSize, pVBv );
+				BuildvBufferSurfNormals( prSize, ref pVBv );
 
 				if( basementType == DRAROVEL_3DBasementType.PFullBox )
 				{
 				// The full-box basement is drawn only for terrain-based ground types, down to the
 				// lowest recorded base.
-				if( groundType == DRAROVEL_3DGroundType.OnDem || groundType == DRAROVEL_3DGroundType.AboveDem )
-						Paint( 0, PrimitiveType.TriangleStrip, ref pVBv, ref pVB1v, 0, prSize, minBasement, minBasement1 );
+				if( groundType == DRAROVEL_3DGroundType.gis3DGroundTypeOnDem || groundType == DRAROVEL_3DGroundType.gis3DGroundTypeAboveDem )
+						AdjustBasement( 0, PrimitiveType.TriangleStrip, ref pVBv, ref pVB1v, 0, prSize, minBasement, minBasement1 );
 				}
 
 				// Each part overwrites these, so the label heights come from the first point of
@@ -236,10 +235,10 @@ namespace LorlaRel.NDK
 				// Roof vertices are collected per part. The roof itself is drawn once, after all
 				// parts.
 				if( srcShpType == DRAROVEL_ShapeType.gisShapeTypePolygon && !noRoof )
-					putPolyRoof( I, pVBv, prSize, true );
+					MergeVertices( I, pVBv, prSize, true );
 
 				
-				if( addVertices( ref vStream, ref pVBv ) != 0 )
+				if( unlockColorVB( ref vStream, ref pVBv ) != 0 )
 					return false;
 
 				if( !anoPolygon )
@@ -248,30 +247,30 @@ namespace LorlaRel.NDK
 					{
 						if( !ouBmp )
 						{
-							SetBasementMap( FreeBasementMap.MapSlice1W, vShpV.Uid, I );
-							vertexFill( false, pVBv, prSize - 2 );
+							_addMeshTile( FreeBasementMap.MapSlice1W, vShpV.Uid, I );
+							addColorTriangleStrip( false, pVBv, prSize - 2 );
 						}
 						else
 						{
-							SetBasementMap( FreeBasementMap.MapSlice1B, vShpV.Uid, I );
-							paintPerim( vShpV, false, pVBv,
+							_addMeshTile( FreeBasementMap.MapSlice1B, vShpV.Uid, I );
+							DrawTexturedShape( vShpV, false, pVBv,
 								PrimitiveType.TriangleStrip, prSize, total );
 						}					
 					}
 				}
 
 				if( vectorEdges )
-					paintQuad( prSize, ref pVBv );
+					DrawEdges( prSize, ref pVBv );
 			}
 
 			if( !noRoof )
 			{
 				if( !arBmp )
-					SetBasementMap( FreeBasementMap.MapRoofC, vShpV.Uid, 0 );
+					_addMeshTile( FreeBasementMap.MapRoofC, vShpV.Uid, 0 );
 				else
-					SetBasementMap( FreeBasementMap.MapRoofB, vShpV.Uid, 0 );
+					_addMeshTile( FreeBasementMap.MapRoofB, vShpV.Uid, 0 );
 
-				if( !VECTFill( co, price, vShpV, true ) )
+				if( !DrawPolyRoof( co, price, vShpV, true ) )
 					return false;
 			}
 
@@ -328,7 +327,7 @@ namespace LorlaRel.NDK
 			T_shapeObject shpV = shp as T_shapeObject;
 			groundType = shpV.Ground;
 			basementType = shpV.Basement;
-			rangeTrans = (uint)Global.Trunc( (double)currentVL.Transparency / (double)100 * 255 );
+			rangeTrans = (uint)LorlaRel.RTL.__Global.Trunc( (double)currentVL.Transparency / (double)100 * 255 );
 
 			minBasement = 3.4e+38;
 			minBasement1 = 3.4e+38;
@@ -339,7 +338,7 @@ namespace LorlaRel.NDK
 			double myScale;
 			// Gives roughly world units per screen pixel at the camera distance. A wider-than-tall
 			// screen scales it up further.
-			myScale = dRadius * Global.Tan( Global.DegToRad( cameraHalfViewAngle ) ) / windowHeight;
+			myScale = dRadius * LorlaRel.RTL.__Global.Tan( LorlaRel.RTL.__Global.DegToRad( cameraHalfViewAngle ) ) / windowHeight;
 
 			if( scrRatio > 1)
 				myScale *= scrRatio;
@@ -385,7 +384,7 @@ namespace LorlaRel.NDK
 			for( I = 0; I <= shpV.GetNumParts() - 1; I++ )
 			{
 				NP = I;
-				result = (int)prelCalculateAndLock( ref vStream );
+				result = (int)lockColorVB( ref vStream );
 				if( 0 != result ) return false;
 
 				// An outline needs 2 * prSize + 2 vertices, where prSize is 2 * points. For 5
@@ -395,10 +394,10 @@ namespace LorlaRel.NDK
 				else
 					prismVBSize = 2 * shpV.GetPartSize( I );
 
-				Global.SetLength( ref pVBv, prismVBSize );
+				LorlaRel.RTL.__Global.SetLength( ref pVBv, prismVBSize );
 				prSize = 0;
 				joinflag = false;
-				midPrSize = (int)Global.Trunc( shpV.GetPartSize( I ) / 2 );
+				midPrSize = (int)LorlaRel.RTL.__Global.Trunc( shpV.GetPartSize( I ) / 2 );
 
 				for( SP = 0; SP <= shpV.GetPartSize( I ) - 1; SP++ )
 				{
@@ -423,17 +422,17 @@ namespace LorlaRel.NDK
 
 			#region calculate elevation
 					int jj,ii;
-					jj = (int)( demFrameSize - Global.Trunc( px * demFrameSize ) );
+					jj = (int)( demFrameSize - LorlaRel.RTL.__Global.Trunc( px * demFrameSize ) );
 					ii = (int)( py * demFrameSize );
 					if( ( ii < 0 || ii >= demFrameSize - 1 || jj < 0 || jj >= demFrameSize - 1 ))
 						pVBv[prSize].P.Z = (float)defaultZ;
 					else
-						pVBv[prSize].P.Z =  (float)reLF( jj, ii );
+						pVBv[prSize].P.Z =  (float)GETDemElevation( jj, ii );
 			
-					if( groundType == DRAROVEL_3DGroundType.AboveDem )
+					if( groundType == DRAROVEL_3DGroundType.gis3DGroundTypeAboveDem )
 						pVBv[prSize].P.Z = (float)(pVBv[prSize].P.Z + projFactor * ptg.Z / zUnit);
 					else
-					if( groundType == DRAROVEL_3DGroundType.AboveZero )
+					if( groundType == DRAROVEL_3DGroundType.gis3DGroundTypeAboveZero )
 						pVBv[prSize].P.Z = (float)(projFactor * ( ptg.Z - zLevel) / zUnit);
 				
 					if( pVBv[prSize].P.Z < minBasement )
@@ -442,7 +441,7 @@ namespace LorlaRel.NDK
 
 					pVBv[prSize].Color = (uint)co;
 					if( SP >= 1 )
-						total += Math.Sqrt( Global.Sqr( pVBv[prSize].P.X - pVBv[prSize - 2].P.X ) + Global.Sqr( pVBv[prSize].P.Y - pVBv[prSize - 2].P.Y ) );
+						total += Math.Sqrt( LorlaRel.RTL.__Global.Sqr( pVBv[prSize].P.X - pVBv[prSize - 2].P.X ) + LorlaRel.RTL.__Global.Sqr( pVBv[prSize].P.Y - pVBv[prSize - 2].P.Y ) );
 
 					prSize++;
 					pVBv[prSize].P.Z = (float)(pVBv[prSize - 1].P.Z + ptg.M * mFactor / zUnit);
@@ -470,10 +469,10 @@ namespace LorlaRel.NDK
 				// marker's screen size.
 				if( prSize1 > 1 && anoPolygon && noWall )
 				{
-					if( addVertices( ref vStream, ref pVBv ) != 0 )
+					if( unlockColorVB( ref vStream, ref pVBv ) != 0 )
 						return false;
 
-					SetBasementMap( FreeBasementMap.MapMulti, shpV.Uid, NP );
+					_addMeshTile( FreeBasementMap.MapMulti, shpV.Uid, NP );
 
 					paintMarker( shpV.Uid, NP, prSize, pVBv, (uint)ig,
 						shpV.Size );
@@ -505,44 +504,44 @@ namespace LorlaRel.NDK
 						// as a lit line of points.
 						if( hasHeight )
 						{
-							addToDem( prSize, ref pVBv );
+							BuildvBufferSurfNormals( prSize, ref pVBv );
 							if( basementType == DRAROVEL_3DBasementType.PFullBox )
 							{
-								if( groundType == DRAROVEL_3DGroundType.OnDem || groundType == DRAROVEL_3DGroundType.AboveDem )
-									Paint( 0, PrimitiveType.TriangleStrip, ref pVBv, ref pVB1v, 0, prSize, minBasement, minBasement1 );
+								if( groundType == DRAROVEL_3DGroundType.gis3DGroundTypeOnDem || groundType == DRAROVEL_3DGroundType.gis3DGroundTypeAboveDem )
+									AdjustBasement( 0, PrimitiveType.TriangleStrip, ref pVBv, ref pVB1v, 0, prSize, minBasement, minBasement1 );
 							}
 
-							if( addVertices( ref vStream, ref pVBv ) != 0 )
+							if( unlockColorVB( ref vStream, ref pVBv ) != 0 )
 								return false;
 
 							if( prSize > 1 && !noWall )
 							{
 								if( !ouBmp )
 								{
-									SetBasementMap( FreeBasementMap.MapSlice1W, shpV.Uid, NP );
-									vertexFill( false, pVBv, prSize - 2 );
+									_addMeshTile( FreeBasementMap.MapSlice1W, shpV.Uid, NP );
+									addColorTriangleStrip( false, pVBv, prSize - 2 );
 								}
 								else
 								{
-									SetBasementMap( FreeBasementMap.MapSlice1B, shpV.Uid, NP );
-									oldImgH = paintPerim( shpV, false, pVBv,
+									_addMeshTile( FreeBasementMap.MapSlice1B, shpV.Uid, NP );
+									oldImgH = DrawTexturedShape( shpV, false, pVBv,
 										PrimitiveType.TriangleStrip, prSize, total );
 								}
 							}
 
 							if( vectorEdges )
-								paintQuad( prSize, ref pVBv );
+								DrawEdges( prSize, ref pVBv );
 						}
 						else
 						{
 							//if lightSwitch is set to false no further lighting calculations are needed
 							if( lightSwitch )
-								EnableLights();
+								_setLightOn();
 
 							if( basementType == DRAROVEL_3DBasementType.PFullBox )
 							{
-								if( groundType == DRAROVEL_3DGroundType.OnDem || groundType == DRAROVEL_3DGroundType.AboveDem )
-									Paint( 0, PrimitiveType.TriangleStrip, ref pVBv, ref pVB1v, 0, prSize, minBasement, minBasement1 );
+								if( groundType == DRAROVEL_3DGroundType.gis3DGroundTypeOnDem || groundType == DRAROVEL_3DGroundType.gis3DGroundTypeAboveDem )
+									AdjustBasement( 0, PrimitiveType.TriangleStrip, ref pVBv, ref pVB1v, 0, prSize, minBasement, minBasement1 );
 							}
 
 							if( prSize > 1 && !noRoof )
@@ -550,56 +549,56 @@ namespace LorlaRel.NDK
 								for( i = 0; i <= prSize - 1; i++ )
 									pVBv[i].Color = (uint)ig;
 
-								if( addVertices( ref vStream, ref pVBv ) != 0 )
+								if( unlockColorVB( ref vStream, ref pVBv ) != 0 )
 									return false;
-								SetBasementMap( FreeBasementMap.Map1D, shpV.Uid, NP );
-								PointFill( pVBv, prSize - 1 );
+								_addMeshTile( FreeBasementMap.Map1D, shpV.Uid, NP );
+								addAlternateLines( pVBv, prSize - 1 );
 							}
 
 							if( lightSwitch )
-								DisableLights();
+								_setLightOff();
 						}
 					}
 					else
 					{
-						addToDem( prSize, ref pVBv );
+						BuildvBufferSurfNormals( prSize, ref pVBv );
 
 						if( basementType == DRAROVEL_3DBasementType.PFullBox )
 						{
-							if( groundType == DRAROVEL_3DGroundType.OnDem || groundType == DRAROVEL_3DGroundType.AboveDem )
-								Paint( 0, PrimitiveType.TriangleStrip, ref pVBv, ref pVB1v, 0, prSize, minBasement, minBasement1 );
+							if( groundType == DRAROVEL_3DGroundType.gis3DGroundTypeOnDem || groundType == DRAROVEL_3DGroundType.gis3DGroundTypeAboveDem )
+								AdjustBasement( 0, PrimitiveType.TriangleStrip, ref pVBv, ref pVB1v, 0, prSize, minBasement, minBasement1 );
 						}
 
-						if( addVertices( ref vStream, ref pVBv ) != 0 )
+						if( unlockColorVB( ref vStream, ref pVBv ) != 0 )
 							return false;
 
 						if( prSize > 1 && !anoPolygon && !noWall )
 						{
 							if( !ouBmp )
 							{
-								SetBasementMap( FreeBasementMap.MapSlice1W, shpV.Uid, NP );
-								vertexFill( false, pVBv, prSize - 2 );
+								_addMeshTile( FreeBasementMap.MapSlice1W, shpV.Uid, NP );
+								addColorTriangleStrip( false, pVBv, prSize - 2 );
 							}
 							else
 							{
-								SetBasementMap( FreeBasementMap.MapSlice1B, shpV.Uid, NP );
-								paintPerim( shpV, false, pVBv, PrimitiveType.TriangleStrip, prSize, total );
+								_addMeshTile( FreeBasementMap.MapSlice1B, shpV.Uid, NP );
+								DrawTexturedShape( shpV, false, pVBv, PrimitiveType.TriangleStrip, prSize, total );
 							}
 						}
 
 						if( vectorEdges )
-							paintQuad( prSize, ref pVBv );
+							DrawEdges( prSize, ref pVBv );
 					}
 					// joinflag is set only when the line was widened, so the rounded roof is drawn
 					// only for outlines.
 					if( joinflag && !noRoof )
 					{
 						if( !arBmp )
-							SetBasementMap( FreeBasementMap.MapRoofC, shpV.Uid, NP );
+							_addMeshTile( FreeBasementMap.MapRoofC, shpV.Uid, NP );
 						else
-							SetBasementMap( FreeBasementMap.MapRoofB, shpV.Uid, NP );
+							_addMeshTile( FreeBasementMap.MapRoofB, shpV.Uid, NP );
 
-						paintRoundLine( prSize1, ref pVBv, ref pVB1v,
+						DrawRoofStrip( prSize1, ref pVBv, ref pVB1v,
 							ig, ref joinflag, ref shpType, shpV );
 					}
 				}
@@ -630,7 +629,7 @@ namespace LorlaRel.NDK
 			{
 				v1 = pVBv[i];
 				v2 = pVBv[i + 2];
-				halfLen = Math.Sqrt( Global.Sqr( v1.P.X - v2.P.X ) + Global.Sqr( v1.P.Y - v2.P.Y ) + Global.Sqr( v1.P.Z - v2.P.Z ) ) / 2;
+				halfLen = Math.Sqrt( LorlaRel.RTL.__Global.Sqr( v1.P.X - v2.P.X ) + LorlaRel.RTL.__Global.Sqr( v1.P.Y - v2.P.Y ) + LorlaRel.RTL.__Global.Sqr( v1.P.Z - v2.P.Z ) ) / 2;
 				center = __Global.GisPoint3D( ( v1.P.X + v2.P.X ) / 2, ( v1.P.Y + v2.P.Y ) / 2, ( v1.P.Z + v2.P.Z ) / 2 );
 				dx = v2.P.X - v1.P.X;
 				dz = v2.P.Z - v1.P.Z;
@@ -639,11 +638,11 @@ namespace LorlaRel.NDK
 				if( dx == 0 )
 					angleY = -Math.PI / 2;
 				else
-					angleY = Global.ArcTan( dz / dx );
+					angleY = LorlaRel.RTL.__Global.ArcTan( dz / dx );
 
-				angleZ = markerRotation( v1, center, angleY );
-				paintHalfSphere( __Global.GisPoint3D( -halfLen, 0, 0 ), radius, segments, segments, true, center, angleY, angleZ, color );
-				paintHalfSphere( __Global.GisPoint3D( halfLen, 0, 0 ), radius, segments, segments, false, center, angleY, angleZ, color );
+				angleZ = elevationAngle( v1, center, angleY );
+				CreateSphereVertical( __Global.GisPoint3D( -halfLen, 0, 0 ), radius, segments, segments, true, center, angleY, angleZ, color );
+				CreateSphereVertical( __Global.GisPoint3D( halfLen, 0, 0 ), radius, segments, segments, false, center, angleY, angleZ, color );
 				i += 2;
 			}
 			while( i + 2 < prSize );
@@ -679,7 +678,7 @@ namespace LorlaRel.NDK
 			vShpV = shp as T_shapeObject;
 			groundType = vShpV.Ground;
 			basementType = vShpV.Basement;
-			rangeTrans = (uint)Global.Trunc( (double)currentVL.Transparency / (double)100 * 255 );
+			rangeTrans = (uint)LorlaRel.RTL.__Global.Trunc( (double)currentVL.Transparency / (double)100 * 255 );
 
 			minBasement = 3.4e+38;
 			minBasement1 = 3.4e+38;
@@ -690,7 +689,7 @@ namespace LorlaRel.NDK
 			pricePerMeter = 1;
 			total = 0;
 
-			myScale = dRadius * Global.Tan( Global.DegToRad( cameraHalfViewAngle ) ) / windowHeight;
+			myScale = dRadius * LorlaRel.RTL.__Global.Tan( LorlaRel.RTL.__Global.DegToRad( cameraHalfViewAngle ) ) / windowHeight;
 			if( scrRatio > 1 )
 				myScale *= scrRatio;
 
@@ -736,13 +735,13 @@ namespace LorlaRel.NDK
 			{
 				for( JA = 0; JA <= vShpV.GetPartSize( IA ) - 1; JA++ )
 				{
-					result = (int)prelCalculateAndLock( ref vStream );
+					result = (int)lockColorVB( ref vStream );
 					if( 0 != result ) return false;
 
 					// Fixed room for one point's pair plus the marker geometry that OriMultipoint
 					// writes.
 					prismVBSize = 26;
-					Global.SetLength( ref pVBv, prismVBSize );
+					LorlaRel.RTL.__Global.SetLength( ref pVBv, prismVBSize );
 					prSize = 0;
 
 					(polyRoof as T_Triangulate).InitVariables();
@@ -762,17 +761,17 @@ namespace LorlaRel.NDK
 
 				#region calculate elevation
 					int jj,ii;
-					jj = (int)( demFrameSize - Global.Trunc( px * demFrameSize ) );
+					jj = (int)( demFrameSize - LorlaRel.RTL.__Global.Trunc( px * demFrameSize ) );
 					ii = (int)( py * demFrameSize );
 					if( ( ii < 0 || ii >= demFrameSize - 1 || jj < 0 || jj >= demFrameSize - 1 ) )
 						pVBv[prSize].P.Z = defaultZ;
 					else
-						pVBv[prSize].P.Z = (float)reLF( jj, ii );
+						pVBv[prSize].P.Z = (float)GETDemElevation( jj, ii );
 			
-					if( groundType == DRAROVEL_3DGroundType.AboveDem )
+					if( groundType == DRAROVEL_3DGroundType.gis3DGroundTypeAboveDem )
 						pVBv[prSize].P.Z = (float)(pVBv[prSize].P.Z + projFactor * ptg.Z / zUnit);
 					else
-						if( groundType == DRAROVEL_3DGroundType.AboveZero )
+						if( groundType == DRAROVEL_3DGroundType.gis3DGroundTypeAboveZero )
 						pVBv[prSize].P.Z = (float)(projFactor * (ptg.Z - zLevel)/ zUnit);
 
 					if( pVBv[prSize].P.Z < minBasement )
@@ -805,19 +804,19 @@ namespace LorlaRel.NDK
 						pVBv[prSize - 1].Color = (uint)ig;
 						pVBv[prSize].Color = (uint)ig;
 
-						if( addVertices( ref vStream, ref pVBv ) != 0 )
+						if( unlockColorVB( ref vStream, ref pVBv ) != 0 )
 							return false;
 						// A point with no M height is drawn as a point. One with height is drawn
 						// as a vertical segment from base to top.
 						if( ptg.M == 0 )
 						{
-							SetBasementMap( FreeBasementMap.MapZeroV, vShpV.Uid, IA );
-							oriG( pVBv[prSize - 1] );
+							_addMeshTile( FreeBasementMap.MapZeroV, vShpV.Uid, IA );
+							ogl_ptv( pVBv[prSize - 1] );
 						}
 						else
 						{
-							SetBasementMap( FreeBasementMap.Map1D, vShpV.Uid, IA );
-							hValue( pVBv[prSize - 1], pVBv[prSize] );
+							_addMeshTile( FreeBasementMap.Map1D, vShpV.Uid, IA );
+							ogl_polyline_vertices( pVBv[prSize - 1], pVBv[prSize] );
 						}
 						vShpV.LabelZ = oldImgH;
 						vShpV.LabelB = oldImgB;
@@ -831,19 +830,19 @@ namespace LorlaRel.NDK
 						{
 							pVBv[0].P.Z = (float)( pVBv[0].P.Z - myScale * vShpV.Size / 2);
 							pVBv[1].P.Z = (float)( pVBv[1].P.Z + myScale * vShpV.Size / 2);
-							prSize = OriMultipoint(vShpV.Size, vShpV.MarkerStyle, ref pVBv, myScale, ig);
-							addToDem( prSize, ref pVBv );
+							prSize = AddMarkerPoints(vShpV.Size, vShpV.MarkerStyle, ref pVBv, myScale, ig);
+							BuildvBufferSurfNormals( prSize, ref pVBv );
 						}
 
-						SetBasementMap( FreeBasementMap.MapMulti, vShpV.Uid, IA );
-						oldImgH = multipoint2D( vShpV.Size, vShpV.MarkerStyle, ref pVBv, myScale, ig );
+						_addMeshTile( FreeBasementMap.MapMulti, vShpV.Uid, IA );
+						oldImgH = CreateMarkerVertices( vShpV.Size, vShpV.MarkerStyle, ref pVBv, myScale, ig );
 						
-						if( addVertices( ref vStream, ref pVBv ) != 0 )
+						if( unlockColorVB( ref vStream, ref pVBv ) != 0 )
 							return false;
 					}
 					else
 					{
-						prSize = OriMultipoint(vShpV.Size, vShpV.MarkerStyle, ref pVBv, myScale, co);
+						prSize = AddMarkerPoints(vShpV.Size, vShpV.MarkerStyle, ref pVBv, myScale, co);
 						DRAROVEL_ShapeType localType = DRAROVEL_ShapeType.gisShapeTypePolygon;
 						// Only top vertices (odd indices) feed the roof. The loop stops at prSize
 						// - 3, so the final top vertex is not added.
@@ -853,15 +852,15 @@ namespace LorlaRel.NDK
 							if( i >= prSize - 3 )
 								break;
 						}
-						addToDem( prSize, ref pVBv );
+						BuildvBufferSurfNormals( prSize, ref pVBv );
 
 						if( basementType == DRAROVEL_3DBasementType.PFullBox )
 						{
-							if( groundType == DRAROVEL_3DGroundType.OnDem || groundType == DRAROVEL_3DGroundType.AboveDem )
-								Paint( 0, PrimitiveType.TriangleStrip, ref pVBv, ref pVB1v, 0, prSize, minBasement, minBasement1 );
+							if( groundType == DRAROVEL_3DGroundType.gis3DGroundTypeOnDem || groundType == DRAROVEL_3DGroundType.gis3DGroundTypeAboveDem )
+								AdjustBasement( 0, PrimitiveType.TriangleStrip, ref pVBv, ref pVB1v, 0, prSize, minBasement, minBasement1 );
 						}
 
-						if( addVertices( ref vStream, ref pVBv ) != 0 )
+						if( unlockColorVB( ref vStream, ref pVBv ) != 0 )
 							return false;
 
 						if( prSize > 1 )
@@ -870,30 +869,30 @@ namespace LorlaRel.NDK
 							{
 								if( !ouBmp )
 								{
-									SetBasementMap( FreeBasementMap.MapSlice1W, vShpV.Uid, IA );
-									vertexFill( false, pVBv, prSize - 2 );
+									_addMeshTile( FreeBasementMap.MapSlice1W, vShpV.Uid, IA );
+									addColorTriangleStrip( false, pVBv, prSize - 2 );
 								}
 								else
 								{
-									SetBasementMap( FreeBasementMap.MapSlice1B, vShpV.Uid, IA );
-									paintPerim( vShpV, false, pVBv, PrimitiveType.TriangleStrip, prSize, 0 );
+									_addMeshTile( FreeBasementMap.MapSlice1B, vShpV.Uid, IA );
+									DrawTexturedShape( vShpV, false, pVBv, PrimitiveType.TriangleStrip, prSize, 0 );
 								}
 							}
 						}
 
 						if( vectorEdges )
-							paintQuad( prSize, ref pVBv );
+							DrawEdges( prSize, ref pVBv );
 
 						// localType is always polygon here, so only noRoof decides whether a roof
 						// is drawn.
 						if( ( localType == DRAROVEL_ShapeType.gisShapeTypePolygon ) && !noRoof )
 						{
 							if( !arBmp )
-								SetBasementMap( FreeBasementMap.MapRoofC, vShpV.Uid, IA );
+								_addMeshTile( FreeBasementMap.MapRoofC, vShpV.Uid, IA );
 							else
-								SetBasementMap( FreeBasementMap.MapRoofB, vShpV.Uid, IA );
+								_addMeshTile( FreeBasementMap.MapRoofB, vShpV.Uid, IA );
 
-							if( !VECTFill( ig, pricePerMeter, vShpV, true ) )
+							if( !DrawPolyRoof( ig, pricePerMeter, vShpV, true ) )
 								return false;
 						}
 					}

@@ -116,11 +116,11 @@ namespace LorlaRel.NDK
     A.X = P0.P.X; A.Y = P0.P.Y; A.Z = P0.P.Z;
     B.X = P1.P.X; B.Y = P1.P.Y; B.Z = P1.P.Z;
     C.X = P2.P.X; C.Y = P2.P.Y; C.Z = P2.P.Z;
-    P0.N = _vertexNormal( A, B, C );
+    P0.N = CalcNormal( A, B, C );
 
-    P1.N = _vertexNormal( B, C, A );
+    P1.N = CalcNormal( B, C, A );
 
-    P2.N = _vertexNormal( C, A, B );
+    P2.N = CalcNormal( C, A, B );
 
     // Without triRotate all three normals are flipped, which reverses the face the lighting treats
     // as front.
@@ -151,7 +151,7 @@ namespace LorlaRel.NDK
       return result;
     }
 
-    DRAROVEL_Shape shp = currentVL.FindFirst();
+    DRAROVEL_Shape shp = currentVL.FindFirst( __Global.GisWholeWorld() );
     if( shp != null && shp.ShapeType != DRAROVEL_ShapeType.MultiPatch ) {
       result = false;
       return result;
@@ -204,8 +204,8 @@ namespace LorlaRel.NDK
     switch( _type )
     {
       case T_typeOfMesh.VECTCW :
-        _AddMeshTileToPosition(
-          _meshTilePosition( _type ),
+        addBufSelInfo(
+          getBufSelInfoIndex( _type ),
           meshVectTilesCounterCW,
           vTLBufCW.NumPoints,
           _type,
@@ -214,8 +214,8 @@ namespace LorlaRel.NDK
         );
         break;
       case T_typeOfMesh.VECTCR :
-        _AddMeshTileToPosition(
-          _meshTilePosition( _type ),
+        addBufSelInfo(
+          getBufSelInfoIndex( _type ),
           meshVectTilesCounterCR,
           vTLBufCR.NumPoints,
           _type,
@@ -224,8 +224,8 @@ namespace LorlaRel.NDK
         );
         break;
       case T_typeOfMesh.VECTTW :
-        _AddMeshTileToPosition(
-          _meshTilePosition( _type ),
+        addBufSelInfo(
+          getBufSelInfoIndex( _type ),
           meshVectTilesCounterTW,
           vTLBufTW.NumPoints,
           _type,
@@ -234,8 +234,8 @@ namespace LorlaRel.NDK
         );
         break;
       case T_typeOfMesh.VECTTR :
-        _AddMeshTileToPosition(
-          _meshTilePosition( _type ),
+        addBufSelInfo(
+          getBufSelInfoIndex( _type ),
           meshVectTilesCounterTR,
           vTLBufTR.NumPoints,
           _type,
@@ -246,8 +246,8 @@ namespace LorlaRel.NDK
       // DEM and WALL take the last mesh in their arrays, so at least one mesh of that kind must
       // already exist or the index is -1.
       case T_typeOfMesh.DEM :
-        _AddMeshTileToPosition(
-          _meshTilePosition( _type ), 
+        addBufSelInfo(
+          getBufSelInfoIndex( _type ), 
           (meshDemTilesCounter-1),
           LorlaRel.D3D.ID3DXMeshExtender.GetNumVertices( meshDemTiles[meshDemTilesCounter-1] ), 
           _type, 
@@ -256,8 +256,8 @@ namespace LorlaRel.NDK
         ); 
         break;
       case T_typeOfMesh.WALL :
-        _AddMeshTileToPosition(
-          _meshTilePosition( _type ),
+        addBufSelInfo(
+          getBufSelInfoIndex( _type ),
           (meshWallTilesCounter-1),
           LorlaRel.D3D.ID3DXMeshExtender.GetNumVertices( meshWallTiles[meshWallTilesCounter-1] ), 
           _type,
@@ -266,8 +266,8 @@ namespace LorlaRel.NDK
         ); 
         break;
       case T_typeOfMesh.TINC :
-        _AddMeshTileToPosition(
-          _meshTilePosition( _type ),
+        addBufSelInfo(
+          getBufSelInfoIndex( _type ),
           meshTinTilesCounterC,
           tinBufC.NumPoints,
           _type,
@@ -276,8 +276,8 @@ namespace LorlaRel.NDK
         ); 
         break;
       case T_typeOfMesh.TINT :
-        _AddMeshTileToPosition(
-          _meshTilePosition( _type ),
+        addBufSelInfo(
+          getBufSelInfoIndex( _type ),
           meshTinTilesCounterT,
           tinBufT.NumPoints,
           _type,
@@ -286,8 +286,8 @@ namespace LorlaRel.NDK
         );
         break;
       case T_typeOfMesh.MPATCHC :
-        _AddMeshTileToPosition(
-          _meshTilePosition( _type ),
+        addBufSelInfo(
+          getBufSelInfoIndex( _type ),
           meshMPatchTilesCounterC,
           mpatchBufC.NumPoints,
           _type,
@@ -296,8 +296,8 @@ namespace LorlaRel.NDK
         );
         break;
       case T_typeOfMesh.MPATCHT :
-        _AddMeshTileToPosition(
-          _meshTilePosition( _type ),
+        addBufSelInfo(
+          getBufSelInfoIndex( _type ),
           meshMPatchTilesCounterT,
           mpatchBufT.NumPoints,
           _type,
@@ -306,8 +306,8 @@ namespace LorlaRel.NDK
         ); 
         break;
       case T_typeOfMesh.LINE :
-        _AddMeshTileToPosition(
-            _meshTilePosition(_type),
+        addBufSelInfo(
+            getBufSelInfoIndex(_type),
             meshLineTilesCounter,
             wPLBuf.NumPoints,
             _type,
@@ -317,8 +317,8 @@ namespace LorlaRel.NDK
           break;
       // Points are counted by objects, not by points as the other buffers are.
       case T_typeOfMesh.POINT :
-        _AddMeshTileToPosition(
-          _meshTilePosition( _type ),
+        addBufSelInfo(
+          getBufSelInfoIndex( _type ),
           meshPointTilesCounter,
           wPBuf.NumObjects, 
           _type, 
@@ -351,21 +351,21 @@ namespace LorlaRel.NDK
       Double lY = _p.Y;
       Double lZ = _p.Z;
 
-      q = _rotateZ(
+      q = rotatePointZ(
             cosN, lX, sinN, lY, lZ
           );
       lX = q.X;
       lY = q.Y;
       lZ = q.Z;
 
-      q = _rotateY(
+      q = rotatePointY(
             cosL, lX, sinL, lZ, lY
           );
       lX = q.X;
       lY = q.Y;
       lZ = q.Z;
 
-      q = _rotateX(
+      q = rotatePointX(
             lX, cosM, lY, sinM, lZ
           );
 
@@ -481,7 +481,7 @@ namespace LorlaRel.NDK
   /// </summary>
   protected override void doDestroy()
   {
-    _releaseDeviceObjects();
+    internalDestroy();
 
     { Object __obj = polyRoof;
       __Global.FreeObject(ref __obj);
@@ -510,7 +510,7 @@ namespace LorlaRel.NDK
     polyRoof = null;
     oTimer = new System.Windows.Forms.Timer();
     oTimer.Interval = 100;
-    oTimer.Tick += new EventHandler( _timerTick ) ;
+    oTimer.Tick += new EventHandler( doOnTimer ) ;
     oTimer.Enabled = false ;
     inPaint = false ;
     oTextureHelper = new T_textureHelper();
@@ -810,7 +810,7 @@ namespace LorlaRel.NDK
       ) ;
     // Vertex buffers are created against the new device, so this must come after CreateDevice
     // succeeds.
-    if( _createVertexBuffers() != 0 )
+    if( createVertexBuffer() != 0 )
       throw new EGIS_Exception (
         __Global._rsrc(ref __Global.GIS_RS_ERR_3D_FAIL),
         __Global._rsrc(ref __Global.GIS_RS_ERR_3D_VTBUF),

@@ -5,7 +5,6 @@ using SharpDX.Direct3D;
 using SharpDX.Direct3D9;
 using LorlaRel.RTL;
 using LorlaRel.NDK;
-using LorlaRel.NDK.LicenseProvider ;
 using LorlaRel.NDK.WPF;
 using LorlaRel.D3D;
 using static LorlaRel.RTL.__Global;
@@ -170,7 +169,7 @@ namespace LorlaRel.NDK
                 isolineColor   = (int)RGB(249,  170,    6);
                 edgesColor     = (int)RGB(  0,    0,  0);
 
-                GetActualHeightRange();
+                CalculateHeightRange();
                 if (!noDem)
                 {
                     if ( zLevelMax == zLevelMin )
@@ -198,7 +197,7 @@ namespace LorlaRel.NDK
                 BasePlane.BackgroundColor  = (int)RGB( 60,    60,   60 ) ;
                 BasePlane.GridColor        = (int)RGB(255,   255,  255 ) ;
 
-                GetMapSize();
+                computeZUnit();
 
                 grdRatio = ( gridsExt.YMax - gridsExt.YMin ) / ( gridsExt.XMax - gridsExt.XMin ) ;
                 scrRatio = 1.0 * windowHeight / windowWidth ;
@@ -241,7 +240,7 @@ namespace LorlaRel.NDK
 
                 imgFrameSize = vertexBufferSize ;
                 
-                InitBeforeScene() ;
+                AdjustExtents() ;
 
                 xMin = xxMin ;
                 xMax = xxMax ;
@@ -281,7 +280,7 @@ namespace LorlaRel.NDK
 
                 SetLength(ref arGrid_r, demFrameSize, demFrameSize);
                 SetLength(ref arGrid_w, demFrameSize, demFrameSize);
-                FillIn_D(ref arGrid_r);
+                DeleteGrid(ref arGrid_r);
 
                 arBitmap    = new Bitmap(imgFrameSize, imgFrameSize, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
                 arBitmap_w  = new Bitmap(16, 256, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
@@ -335,7 +334,7 @@ namespace LorlaRel.NDK
 				Color _bordercolor = oGIS.BackColor;
 				borderColor = _bordercolor;
 
-				LookAtOffset(_visibleextent, 
+				PrepareFrame2Dxy_points(_visibleextent, 
 							 ref dTurn , 
 							 ref dFly  , 
 							 ref dtmpscale );
@@ -377,13 +376,13 @@ namespace LorlaRel.NDK
 
 				defaultZ      = (float)(zScaleFactor * (zMin - zLevel) / zUnit);
 
-				InitCrGrid()   ;
+				_resetCutLevels()   ;
 				InitFonts()    ;
-				InitMaterials();
+				initMaterial();
 
 				cameraPosition.Y = 180;
 
-				InitLights();
+				initLight();
 
 				// Triangle list buffers are preallocated. Each subset array holds one entry per
 				// triangle, which is 58248 / 3 + 1.
@@ -565,10 +564,10 @@ namespace LorlaRel.NDK
 
 						scrRatio = 1.0 * windowHeight / windowWidth;
 
-                        dRslt = ReInit() ;
+                        dRslt = initD3D() ;
                         if ( dRslt != 0 )
                         {
-                            GetLostDevice();
+                            internalDestroy();
                             Lock();
                             throw new EGIS_Exception( __Global._rsrc( ref __Global.GIS_RS_ERR_3D_FAIL ), "Device error", 1 ) ;
                         }
@@ -602,10 +601,10 @@ namespace LorlaRel.NDK
 
 					demTransparency = 255 ;
 					curDemTransp    = 255 ;
-					SetCameraPosition();
-					SetViewFrustrum();
+					updateCamera();
+					refreshScene();
 
-					RenderActiveExtent( bTrace );
+					UpdateEyeLevel( bTrace );
 
 					sglIgnoreAbove = (float)(zScaleFactor * (dIgnoreAbove - zLevel) / zUnit);
 					sglIgnoreBelow = (float)(zScaleFactor * (dIgnoreBelow - zLevel) / zUnit);
@@ -618,7 +617,7 @@ namespace LorlaRel.NDK
 						return result;
 					}
 
-					dRslt = LoadAllTextures();
+					dRslt = fillInternalsForExport();
 					if ( dRslt != 0 )
 					{
 						result = dRslt;
@@ -667,9 +666,9 @@ namespace LorlaRel.NDK
 					timeStart = (uint)Windows.GetTickCount();
 					dFrameRate = timeStart;
 
-					SetObjectsExtent();
+					ComputeInitialBoundingExtent();
 
-					LoadVisTexAndBuffers();
+					CreateWallBitmap();
 
 					lod = 0 ;
 					do
@@ -710,13 +709,13 @@ namespace LorlaRel.NDK
 						if ( bArrow )
 						{
 							pD3DDevice.BeginScene();
-							BaseVideoPaintArrow( true );
+							DrawLines( true );
 							pD3DDevice.EndScene();
 						}
 					}
 
 					if ( demTransparency != 255 )
-						SetupDemTransparency();
+						SetDiffuseAlphaBlend();
 
 					lockReadingData = 1 ;
 
@@ -726,15 +725,15 @@ namespace LorlaRel.NDK
 					{
 						if ( preciseSwitch )
 						{
-							if ( ActiveExtentIsVisible() )
+							if ( Enable_Decimation() )
 							{
-								PrepareVisualObjects();
-								dRslt = TriangulateStrip( (uint)idx, false) ;
+								createNormExt();
+								dRslt = RenderVertices( (uint)idx, false) ;
 								// meshDemDetailIndex records the tile counter between the rough
 								// pass (false) and the detail pass (true). This marks where the
 								// detail tiles start.
 								meshDemDetailIndex = meshDemTilesCounter ;
-								dRslt = TriangulateStrip( (uint)idx, true) ;
+								dRslt = RenderVertices( (uint)idx, true) ;
 								demMeshExists = true ;
 								TriangulateVisualObjects();
 							}
@@ -757,7 +756,7 @@ namespace LorlaRel.NDK
 								xMax = detailExtent.XMax ;
 								yMax = detailExtent.YMax ;
 
-								dRslt = TriangulateStrip( (uint)idx, true) ;
+								dRslt = RenderVertices( (uint)idx, true) ;
 								meshDemDetailIndex = meshDemTilesCounter ;
 								demMeshExists = true ;
 
@@ -771,7 +770,7 @@ namespace LorlaRel.NDK
 							xMax1 = 0 ;
 							yMin1 = 0 ;
 							yMax1 = 0 ;
-							dRslt = TriangulateStrip( (uint)idx, false) ;
+							dRslt = RenderVertices( (uint)idx, false) ;
 							meshDemDetailIndex = meshDemTilesCounter ;
 							demMeshExists = true ;
 							TriangulateVisualObjects();
@@ -779,7 +778,7 @@ namespace LorlaRel.NDK
 					}
 					else
 					{
-						TriangulateStrip( (uint)idx, false) ;
+						RenderVertices( (uint)idx, false) ;
 					}
 
 					// Turns off the alpha blending that SetupDemTransparency enabled, so later
@@ -802,7 +801,7 @@ namespace LorlaRel.NDK
 						if ( bArrow )
 						{
 							pD3DDevice.BeginScene();
-							BaseVideoPaintArrow( true );
+							DrawLines( true );
 							pD3DDevice.EndScene();
 						}
 					}
@@ -815,14 +814,14 @@ namespace LorlaRel.NDK
 					if ( Flood.Active )
 					{
 						pD3DDevice.BeginScene();
-						BaseVideoPaintArrow( false );
+						DrawLines( false );
 						pD3DDevice.EndScene();
 					}
 
 					SetArrowPosition();
 
 					timeStart = (uint)Windows.GetTickCount();
-					Present();
+					renderScene();
 					timeEnd = (uint)Windows.GetTickCount();
 
 					// dFrameRate holds the tick at which texture and buffer loading began, so the

@@ -10,7 +10,6 @@ using System;
 using System.IO;
 using LorlaRel.NDK;
 using LorlaRel.RTL;
-using LorlaRel.VPLDK10;
 using SD_I = System.Int32;   // VCL: int              // FPC: Int32      System.Int32
 using SD_U = System.UInt32;  // VCL: unsigned         // FPC: UInt32     System.UInt32
 using SD_B = System.Byte;    // VCL: unsigned char    // FPC: System.Byte
@@ -66,7 +65,7 @@ namespace LorlaRel.NDK
 
                     timeStart = (long)(ulong)LorlaRel.RTL.Windows.GetTickCount();
 
-                    self.setupCamera();
+                    self.refreshScene();
 
                     updateVector = true;
 
@@ -100,8 +99,8 @@ namespace LorlaRel.NDK
                         (transpPrior == global::LorlaRel.NDK.DRAROVEL_Viewer3DTransparencyPriority.gis3DTransparencyPriorityDem))
                     {
                         timeStart = (long)(ulong)LorlaRel.RTL.Windows.GetTickCount();
-                        if (self.prepareVectorLayers() != 0) { RERenderOrg_Result = -1; return RERenderOrg_Result; }
-                        self.drawVectorLayers() ;
+                        if (self.DrawVectorsCached() != 0) { RERenderOrg_Result = -1; return RERenderOrg_Result; }
+                        self.DrawLabels() ;
                     }
 
                     timeStart = (long)(ulong)LorlaRel.RTL.Windows.GetTickCount();
@@ -110,25 +109,25 @@ namespace LorlaRel.NDK
                     // again after the mesh is drawn.
                     if (demTransparency != 255)
                     {
-                        self.enableDemBlending();
+                        self.SetDiffuseAlphaBlend();
                     }
 
                     // In precise mode, the detail mesh is built as a separate pass, and
                     // meshDemDetailIndex records where the rough tiles end.
                     if (preciseSwitch)
                     {
-                        if (self.isDetailExtentInside()) {
-                            self.prepareDetailWindow() ;
-                            BitReR = self.buildDemMesh(
+                        if (self.Enable_Decimation()) {
+                            self.createNormExt() ;
+                            BitReR = self.RenderVertices(
                                 (uint)(maxFrame), false
                             );
                             meshDemDetailIndex = meshDemTilesCounter;
 
-                            BitReR = self.buildDemMesh(
+                            BitReR = self.RenderVertices(
                                 (uint)(maxFrame), true
                             );
                             demMeshExists = true;
-                            self.drawDemMesh( );
+                            self.TriangulateVisualObjects( );
                         }
                         else {
                             // While the detail mesh is built over the whole frame, roughCoeff is
@@ -144,25 +143,25 @@ namespace LorlaRel.NDK
                             YMin = detailExtent.YMin;
                             xMax = detailExtent.XMax;
                             yMax = detailExtent.YMax;
-                            BitReR = self.buildDemMesh(
+                            BitReR = self.RenderVertices(
                                 (uint)(maxFrame), true
                             );
                             meshDemDetailIndex = meshDemTilesCounter;
                             demMeshExists = true;
                             roughCoeff = sclZ;
                         }
-                        self.drawDemMesh( );
+                        self.TriangulateVisualObjects( );
                     }
                     else {
                         // Without precise mode, the secondary extent is zeroed so that only the
                         // rough mesh is built.
                         xMin1 = 0; xMax1 = 0; yMin1 = 0; yMax1 = 0;
-                        BitReR = self.buildDemMesh(
+                        BitReR = self.RenderVertices(
                             (uint)(maxFrame), false
                         );
                         meshDemDetailIndex = meshDemTilesCounter;
                         demMeshExists = true;
-                        self.drawDemMesh( );
+                        self.TriangulateVisualObjects( );
                     }
 
                     if (demTransparency != 255)
@@ -175,9 +174,9 @@ namespace LorlaRel.NDK
                         (transpPrior == DRAROVEL_Viewer3DTransparencyPriority.gis3DTransparencyPriorityVector))
                     {
                         timeStart = (long)(ulong)LorlaRel.RTL.Windows.GetTickCount();
-                        if (self.prepareVectorLayers() != 0) { RERenderOrg_Result = -1; return RERenderOrg_Result; }
+                        if (self.DrawVectorsCached() != 0) { RERenderOrg_Result = -1; return RERenderOrg_Result; }
 
-                        self.drawVectorLayers();
+                        self.DrawLabels();
                     }
 
                     bArrow = false;
@@ -187,13 +186,13 @@ namespace LorlaRel.NDK
                     {
                         pD3DDevice.BeginScene();
 
-                        self.drawFlood(false);
+                        self.DrawLines(false);
                         pD3DDevice.EndScene();
                     }
 
                     timeStart = (long)(ulong)LorlaRel.RTL.Windows.GetTickCount();
 
-                    self.finishFrame();
+                    self.renderScene();
 
                     lod = lodOrg;
                     lodStep = (int)LorlaRel.RTL.__Global.Trunc( LorlaRel.RTL.__Global.Power( 2, lod * 1.0 ) );
@@ -350,7 +349,7 @@ namespace LorlaRel.NDK
                     winRect = __Global.MakeRectEx(l, k, i, j) ;
 
                     RetVal = LorlaRel.D3D.__Global.D3DXLoadSurfaceFromSurface(
-                        sSurface, (SharpDX.Rectangle)winRect, snapSurface, SharpDX.Direct3D9.Filter.None, 0
+                        sSurface, new SharpDX.Rectangle(winRect.X, winRect.Y, winRect.Width, winRect.Height), snapSurface, SharpDX.Direct3D9.Filter.None, 0
                     );
                     if (RetVal != 0)
                     {
@@ -614,7 +613,7 @@ namespace LorlaRel.NDK
             spinX = self.normalizeAngle(spinX);
             // Tilt never goes below 0, and in oblique restriction it is capped at 90.
             if (spinX < 0   ) spinX = 0;
-            if (viewRestriction == global::LorlaRel.NDK.DRAROVEL_Viewer3DRestriction.gis3DRestrictionObliqued)
+            if (viewRestriction == global::LorlaRel.NDK.DRAROVEL_Viewer3DViewRestriction.gis3DRestrictionObliqued)
                 if ( spinX > 90 ) spinX = 90;
 
             if (_delta.Y != 0)
@@ -681,7 +680,7 @@ namespace LorlaRel.NDK
             // set only after that call.
             if ( _value == 0 ) return;
 
-            self.rescaleZ(_value / zFactor);
+            self.ScaleZ(_value / zFactor);
             zFactor = _value;
         }
 
@@ -715,7 +714,7 @@ namespace LorlaRel.NDK
             // replaced.
             if ( _value == 0 ) return;
 
-            self.rescaleM(_value / mFactor);
+            self.scaleVectorHeights(_value / mFactor);
             mFactor = _value;
         }
 
@@ -910,7 +909,7 @@ namespace LorlaRel.NDK
             GetOriginPoint_Result.Y = dFly;
             GetOriginPoint_Result.Z = 0;
             GetOriginPoint_Result.M = 0;
-            GetOriginPoint_Result = self.viewerToMap(GetOriginPoint_Result);
+            GetOriginPoint_Result = self.gll_PCinv(GetOriginPoint_Result);
 
             // This inverts the Z scaling used in rendering. With a zero scale, the height falls
             // back to zLevel.
@@ -989,12 +988,12 @@ namespace LorlaRel.NDK
                     );
                 }
                 self.storeZoomPoint(pw1);
-                self.updateZoomPoint( );
+                self.AdaptMouseToViewer( );
             }
 
             // In oblique restriction the tilt is clamped to 0-90. Internally spinX is stored as 90
             // minus the camera elevation, while cameraPosition keeps the elevation as given.
-            if (viewRestriction == global::LorlaRel.NDK.DRAROVEL_Viewer3DRestriction.gis3DRestrictionObliqued)
+            if (viewRestriction == global::LorlaRel.NDK.DRAROVEL_Viewer3DViewRestriction.gis3DRestrictionObliqued)
             {
                 spinX = LorlaRel.RTL.__Global.RadToDeg( _value.X );
                 if (spinX > 90) spinX = 90;

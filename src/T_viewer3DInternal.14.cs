@@ -83,8 +83,8 @@ namespace LorlaRel.NDK
 
 			// The ray is built here only to let Intersection supply a reference hit point; ptgf
 			// and useCalcH carry that point into every later mesh test.
-			Ray( _pt, out vPickRayOrig, out vPickRayDir ) ;
-			if( Intersection( ref minVectZ, ref minSpaceZ, ref minWallZ, ref mi,
+			computePickRay( _pt, out vPickRayOrig, out vPickRayDir ) ;
+			if( intersectGround( ref minVectZ, ref minSpaceZ, ref minWallZ, ref mi,
 				 ref imin, ref index, ref minMPatchZ, ref _ptg ) )
 			 {
 				ptgf.X=(float)_ptg.X;
@@ -107,192 +107,192 @@ namespace LorlaRel.NDK
 			_ptg.M=0;
 			// The ray is rebuilt after all outputs are reset, so the mesh tests below start from
 			// the same ray with cleared hit state (index, imin = -1, mi = 1E10).
-			Ray( _pt, out vPickRayOrig, out vPickRayDir ) ;
+			computePickRay( _pt, out vPickRayOrig, out vPickRayDir ) ;
 			k=0; index=-1; imin=-1;
 			mi=tMin; ma=mi; dist=tMin;
 			// Each stage is preceded by this call so that the start, stop and type values passed
 			// on describe the result of the previous stage; dropping one would analyze a stage
 			// against stale bounds.
-			GetSelObjStartStopNum(index, ref so, imin, ref eo, mi,
+			_prepareSelForBuffer(index, ref so, imin, ref eo, mi,
 				 ref zst, k, ref to);
 			// surface vectors
-			if( RayTriangleTestC( meshVectTilesCounterCW,
+			if( _getColorVertexes( meshVectTilesCounterCW,
 				 meshVectTilesCW, vTLBufCW, ref millis,
 				 ref data8c, ref ptvert8c, ref minVectZ, ref minSpaceZ, ref minWallZ,
 				 ref dist, ref mi, ref imin, ref index, ref minMPatchZ, ref _ptg, tMin,
 				 ptgf, prec, useCalcH) )
-			{ if(ma>mi) {IntersectTriangleAnalyze(1, _layer, ref k,
+			{ if(ma>mi) {_pickPoint(1, _layer, ref k,
 					 ref mi, ref ma, ref lla, so, ref index, eo, ref imin,
 					 zst, to, ref nlp, ref _shp, ref _part) ;}
 			else
-			{ SetIntersectedObjAfterAnalyze(so, ref index, eo, ref imin,
+			{ _prepareSelForBuffer1(so, ref index, eo, ref imin,
 					 zst, ref mi, to, ref k) ;}
 			}
-			GetSelObjStartStopNum(index, ref so, imin, ref eo, mi,
+			_prepareSelForBuffer(index, ref so, imin, ref eo, mi,
 				 ref zst, k, ref to);
-			if( RayTriangleTestC( meshVectTilesCounterCR,
+			if( _getColorVertexes( meshVectTilesCounterCR,
 				 meshVectTilesCR, vTLBufCR, ref millis,
 				 ref data8c, ref ptvert8c, ref minVectZ, ref minSpaceZ, ref minWallZ,
 				 ref dist, ref mi, ref imin, ref index, ref minMPatchZ, ref _ptg, tMin,
 				 ptgf, prec, useCalcH) )
-			{ if(ma>mi) {IntersectTriangleAnalyze(2, _layer, ref k,
+			{ if(ma>mi) {_pickPoint(2, _layer, ref k,
 					 ref mi, ref ma, ref lla, so, ref index, eo, ref imin,
 					 zst, to, ref nlp, ref _shp, ref _part) ;}
 			else
-			{ SetIntersectedObjAfterAnalyze(so, ref index, eo, ref imin,
+			{ _prepareSelForBuffer1(so, ref index, eo, ref imin,
 					 zst, ref mi, to, ref k) ;}
 			}
-			GetSelObjStartStopNum(index, ref so, imin, ref eo, mi,
+			_prepareSelForBuffer(index, ref so, imin, ref eo, mi,
 				 ref zst, k, ref to);
-			if( RayTriangleTestT( meshVectTilesCounterTW,
+			if( _getColorTextureVertexes( meshVectTilesCounterTW,
 				 meshVectTilesTW, vTLBufTW, ref millis,
 				 ref data8 , ref ptvert8 , ref minVectZ, ref minSpaceZ, ref minWallZ,
 				 ref dist, ref mi, ref imin, ref index, ref minMPatchZ, ref _ptg, tMin,
 				 ptgf, prec, useCalcH) )
-			{ if(ma>mi) {IntersectTriangleAnalyze(3, _layer, ref k,
+			{ if(ma>mi) {_pickPoint(3, _layer, ref k,
 					 ref mi, ref ma, ref lla, so, ref index, eo, ref imin,
 					 zst, to, ref nlp, ref _shp, ref _part) ;}
 			else
-			{ SetIntersectedObjAfterAnalyze(so, ref index, eo, ref imin,
+			{ _prepareSelForBuffer1(so, ref index, eo, ref imin,
 					 zst, ref mi, to, ref k) ;}
 			}
-			GetSelObjStartStopNum(index, ref so, imin, ref eo, mi,
+			_prepareSelForBuffer(index, ref so, imin, ref eo, mi,
 				 ref zst, k, ref to);
-			if( RayTriangleTestT( meshVectTilesCounterTR,
+			if( _getColorTextureVertexes( meshVectTilesCounterTR,
 				 meshVectTilesTR, vTLBufTR, ref millis,
 				 ref data8 , ref ptvert8 , ref minVectZ, ref minSpaceZ, ref minWallZ,
 				 ref dist, ref mi, ref imin, ref index, ref minMPatchZ, ref _ptg, tMin,
 				 ptgf, prec, useCalcH) )
-			{ if(ma>mi) {IntersectTriangleAnalyze(4, _layer, ref k,
+			{ if(ma>mi) {_pickPoint(4, _layer, ref k,
 					 ref mi, ref ma, ref lla, so, ref index, eo, ref imin,
 					 zst, to, ref nlp, ref _shp, ref _part) ;}
 			else
-			{ SetIntersectedObjAfterAnalyze(so, ref index, eo, ref imin,
+			{ _prepareSelForBuffer1(so, ref index, eo, ref imin,
 					 zst, ref mi, to, ref k) ;}
 			}
-			GetSelObjStartStopNum(index, ref so, imin, ref eo, mi,
+			_prepareSelForBuffer(index, ref so, imin, ref eo, mi,
 				 ref zst, k, ref to);
 			// DEM tiles
-			if( RayTriangleTest( meshDemTilesCounter, meshDemTiles,
+			if( _getColorTextureVertexes( meshDemTilesCounter, meshDemTiles,
 				 ref millis, ref data8 , ref ptvert8 , ref minVectZ,
 				 ref minSpaceZ, ref minWallZ, ref dist, ref mi, ref imin,
 				 ref index, ref minMPatchZ, ref _ptg, tMin, ptgf, prec, useCalcH) )
-			{ if(ma>mi) {IntersectTriangleAnalyze(5, _layer, ref k,
+			{ if(ma>mi) {_pickPoint(5, _layer, ref k,
 					 ref mi, ref ma, ref lla, so, ref index, eo, ref imin,
 					 zst, to, ref nlp, ref _shp, ref _part) ;}
 			else
-			{ SetIntersectedObjAfterAnalyze(so, ref index, eo, ref imin,
+			{ _prepareSelForBuffer1(so, ref index, eo, ref imin,
 					 zst, ref mi, to, ref k) ;}
 			}
-			GetSelObjStartStopNum(index, ref so, imin, ref eo, mi,
+			_prepareSelForBuffer(index, ref so, imin, ref eo, mi,
 				 ref zst, k, ref to);
-			if( RayTriangleTestT1( meshWallTilesCounter, meshWallTiles,
+			if( _getColorTextureVertexes1( meshWallTilesCounter, meshWallTiles,
 				 wTLBufT, ref millis, ref data8 , ref ptvert8 , ref minVectZ,
 				 ref minSpaceZ, ref minWallZ, ref dist, ref mi, ref imin,
 				 ref index, ref minMPatchZ, ref _ptg, tMin, ptgf, prec, useCalcH) )
-			{ if(ma>mi) {IntersectTriangleAnalyze(6, _layer, ref k,
+			{ if(ma>mi) {_pickPoint(6, _layer, ref k,
 					 ref mi, ref ma, ref lla, so, ref index, eo, ref imin,
 					 zst, to, ref nlp, ref _shp, ref _part) ;}
 			else
-			{ SetIntersectedObjAfterAnalyze(so, ref index, eo, ref imin,
+			{ _prepareSelForBuffer1(so, ref index, eo, ref imin,
 					 zst, ref mi, to, ref k) ;}
 			}
-			GetSelObjStartStopNum(index, ref so, imin, ref eo, mi,
+			_prepareSelForBuffer(index, ref so, imin, ref eo, mi,
 				 ref zst, k, ref to);
-			if( RayTriangleTestC( meshTinTilesCounterC, meshTinTilesC,
+			if( _getColorVertexes( meshTinTilesCounterC, meshTinTilesC,
 				 tinBufC, ref millis, ref data8c, ref ptvert8c, ref minVectZ,
 				 ref minSpaceZ, ref minWallZ, ref dist, ref mi, ref imin,
 				 ref index, ref minMPatchZ, ref _ptg, tMin, ptgf, prec, useCalcH) )
-			{ if(ma>mi) {IntersectTriangleAnalyze(7, _layer, ref k,
+			{ if(ma>mi) {_pickPoint(7, _layer, ref k,
 					 ref mi, ref ma, ref lla, so, ref index, eo, ref imin,
 					 zst, to, ref nlp, ref _shp, ref _part) ;}
 			else
-			{ SetIntersectedObjAfterAnalyze(so, ref index, eo, ref imin,
+			{ _prepareSelForBuffer1(so, ref index, eo, ref imin,
 					 zst, ref mi, to, ref k) ;}
 			}
-			GetSelObjStartStopNum(index, ref so, imin, ref eo, mi,
+			_prepareSelForBuffer(index, ref so, imin, ref eo, mi,
 				 ref zst, k, ref to);
-			if( RayTriangleTestT1( meshTinTilesCounterT, meshTinTilesT,
+			if( _getColorTextureVertexes1( meshTinTilesCounterT, meshTinTilesT,
 				 tinBufT, ref millis, ref data8 , ref ptvert8 , ref minVectZ,
 				 ref minSpaceZ, ref minWallZ, ref dist, ref mi, ref imin,
 				 ref index, ref minMPatchZ, ref _ptg, tMin, ptgf, prec, useCalcH) )
-			{ if(ma>mi) {IntersectTriangleAnalyze(8, _layer, ref k,
+			{ if(ma>mi) {_pickPoint(8, _layer, ref k,
 					 ref mi, ref ma, ref lla, so, ref index, eo, ref imin,
 					 zst, to, ref nlp, ref _shp, ref _part) ;}
 			else
-			{ SetIntersectedObjAfterAnalyze(so, ref index, eo, ref imin,
+			{ _prepareSelForBuffer1(so, ref index, eo, ref imin,
 					 zst, ref mi, to, ref k) ;}
 			}
-			GetSelObjStartStopNum(index, ref so, imin, ref eo, mi,
+			_prepareSelForBuffer(index, ref so, imin, ref eo, mi,
 				 ref zst, k, ref to);
-			if( RayTriangleTestC( meshMPatchTilesCounterC,
+			if( _getColorVertexes( meshMPatchTilesCounterC,
 				 meshMPatchTilesC, mpatchBufC, ref millis, ref data8c, ref ptvert8c,
 				 ref minVectZ, ref minSpaceZ, ref minWallZ, ref dist, ref mi,
 				 ref imin, ref index, ref minMPatchZ, ref _ptg, tMin, ptgf, prec, useCalcH) )
-			{ if(ma>mi) {IntersectTriangleAnalyze(9, _layer, ref k,
+			{ if(ma>mi) {_pickPoint(9, _layer, ref k,
 					 ref mi, ref ma, ref lla, so, ref index, eo, ref imin,
 					 zst, to, ref nlp, ref _shp, ref _part) ;}
 			else
-			{ SetIntersectedObjAfterAnalyze(so, ref index, eo, ref imin,
+			{ _prepareSelForBuffer1(so, ref index, eo, ref imin,
 					 zst, ref mi, to, ref k) ;}
 			}
-			GetSelObjStartStopNum(index, ref so, imin, ref eo, mi,
+			_prepareSelForBuffer(index, ref so, imin, ref eo, mi,
 				 ref zst, k, ref to);
-			if( RayTriangleTestT( meshMPatchTilesCounterT,
+			if( _getColorTextureVertexes( meshMPatchTilesCounterT,
 				 meshMPatchTilesT, mpatchBufT, ref millis, ref data8
 				 ,ref ptvert8 , ref minVectZ, ref minSpaceZ, ref minWallZ, ref dist,
 				 ref mi, ref imin, ref index, ref minMPatchZ, ref _ptg, tMin, ptgf, prec, useCalcH) )
-			{ if(ma>mi) {IntersectTriangleAnalyze(10, _layer,
+			{ if(ma>mi) {_pickPoint(10, _layer,
 					 ref k, ref mi, ref ma, ref lla, so, ref index, eo,
 					 ref imin, zst, to, ref nlp, ref _shp, ref _part) ;}
 			else
-			{ SetIntersectedObjAfterAnalyze(so, ref index, eo, ref imin,
+			{ _prepareSelForBuffer1(so, ref index, eo, ref imin,
 					 zst, ref mi, to, ref k) ;}
 			}
-			GetSelObjStartStopNum(index, ref so, imin, ref eo, mi,
+			_prepareSelForBuffer(index, ref so, imin, ref eo, mi,
 				 ref zst, k, ref to);
 			// Lines and points take part only when _mode is true; otherwise only surface and wall
 			// meshes compete for the nearest hit.
-			if( _mode && RayLineTest( meshLineTilesCounter, meshLineTiles,
+			if( _mode && _getLines( meshLineTilesCounter, meshLineTiles,
 					 ptgf, ref minWallZ, ref mi, ref imin, ref index, ref _ptg,
 					 prec, useCalcH) )
-			{ if(ma>mi) {IntersectTriangleAnalyze(11, _layer, ref k,
+			{ if(ma>mi) {_pickPoint(11, _layer, ref k,
 					 ref mi, ref ma, ref lla, so, ref index, eo, ref imin,
 					 zst, to, ref nlp, ref _shp, ref _part) ;}
 			else
-			{ SetIntersectedObjAfterAnalyze(so, ref index, eo, ref imin,
+			{ _prepareSelForBuffer1(so, ref index, eo, ref imin,
 					 zst, ref mi, to, ref k) ;}
 			}
-			GetSelObjStartStopNum(index, ref so, imin, ref eo, mi,
+			_prepareSelForBuffer(index, ref so, imin, ref eo, mi,
 				 ref zst, k, ref to);
-			if( _mode && RayPointTest( meshPointTilesCounter,
+			if( _mode && _getPoints( meshPointTilesCounter,
 					 meshPointTiles, ptgf, ref minWallZ, ref mi, ref imin,
 					 ref index, ref _ptg, prec, useCalcH) )
-			{ if(ma>mi) {IntersectTriangleAnalyze(12, _layer,
+			{ if(ma>mi) {_pickPoint(12, _layer,
 					 ref k, ref mi, ref ma, ref lla, so, ref index, eo,
 					 ref imin, zst, to, ref nlp, ref _shp, ref _part) ;}
 			else
-			{ SetIntersectedObjAfterAnalyze(so, ref index, eo, ref imin,
+			{ _prepareSelForBuffer1(so, ref index, eo, ref imin,
 					 zst, ref mi, to, ref k) ;}
 			}
-			GetSelObjStartStopNum(index, ref so, imin, ref eo, mi,
+			_prepareSelForBuffer(index, ref so, imin, ref eo, mi,
 				 ref zst, k, ref to);
 			// fill structures
-			if( TerrainSelect( _layer, k, ref minVectZ, ref minSpaceZ,
+			if( _pickPositionLayer( _layer, k, ref minVectZ, ref minSpaceZ,
 					 ref minWallZ, ref mi, ref imin, ref index, ref minMPatchZ, ref _ptg ) )
 			{
 				// When the rotation point is being changed, the hit only moves the rotation centre
 				// and the call reports false, leaving _layer, _shp and _part as cleared above.
 				if( ChangeRotationPoint )
 				 {  cntRes = false;
-					ChangedPointRotation( _ptg ) ;
+					_doubleClickProc( _ptg ) ;
 					return cntRes ;
 				}
 				mousePos3D=_ptg;
 				// M holds the straight distance from the ray origin to the hit, measured before
 				// the point is transformed out of Direct3D space.
 				_ptg.M=RTL.__Global.Sqrt(RTL.__Global.Sqr(vPickRayOrig.X-_ptg.X)+RTL.__Global.Sqr(vPickRayOrig.Y-_ptg.Y)+RTL.__Global.Sqr(vPickRayOrig.Z-_ptg.Z));
-				_ptg = cntTransforPt3dD3dToPt3dw_5(_ptg);
+				_ptg = _convPointTo_XYZ_withModification(_ptg);
 				// A terrain hit is reported as a point only, with no layer or shape.
 				_layer=null;
 				_shp=null;
@@ -304,12 +304,12 @@ namespace LorlaRel.NDK
 			{
 				if( ChangeRotationPoint )
 				 {  cntRes = false;
-					ChangedPointRotation( _ptg ) ;
+					_doubleClickProc( _ptg ) ;
 					return cntRes ;
 				}
 				mousePos3D=_ptg;
 				_ptg.M=RTL.__Global.Sqrt(RTL.__Global.Sqr(vPickRayOrig.X-_ptg.X)+RTL.__Global.Sqr(vPickRayOrig.Y-_ptg.Y)+RTL.__Global.Sqr(vPickRayOrig.Z-_ptg.Z));
-				_ptg = cntTransforPt3dD3dToPt3dw_5(_ptg);
+				_ptg = _convPointTo_XYZ_withModification(_ptg);
 				// Without _mode the picked point itself is the result, even if no layer is found.
 				if( !_mode )
 				{
@@ -318,7 +318,7 @@ namespace LorlaRel.NDK
 				}
 				// _layer is written only on success; otherwise it keeps the caller's value while
 				// the result stays false.
-				if( LayerSelect(k, ref nlp, index, ref lla, ref _shp, ref _part, imin) )
+				if( _pickLayer(k, ref nlp, index, ref lla, ref _shp, ref _part, imin) )
 				{
 					_layer = lla;
 					cntRes = true;
@@ -383,76 +383,76 @@ namespace LorlaRel.NDK
 						{
 							case 1:
 							{
-								__self.MarkSelShapeC( ref meshVectTilesCW, ref
+								__self.ColorizeColorMeshShape( ref meshVectTilesCW, ref
 									vTLBufCW, shp, bi, ref selCounter, ref data8c, ref ptvert8c, ref
 									bufCounter, k, _part, _shpid, _mode, _color, ty );
 							}
 							break;
 							case 2:
 							{
-								__self.MarkSelShapeC( ref meshVectTilesCR, ref
+								__self.ColorizeColorMeshShape( ref meshVectTilesCR, ref
 									vTLBufCR, shp, bi, ref selCounter, ref data8c, ref ptvert8c, ref
 									bufCounter, k, _part, _shpid, _mode, _color, ty );
 							}
 							break;
 							case 3:
 							{
-								__self.MarkSelShapeT( ref meshVectTilesTW, ref
+								__self.ColorizeTextureMeshShape2( ref meshVectTilesTW, ref
 									vTLBufTW, shp, bi, ref selCounter, ref data8, ref ptvert8, ref
 									bufCounter, k, _part, _shpid, _mode, _color, ty );
 							}
 							break;
 							case 4:
 							{
-								__self.MarkSelShapeT( ref meshVectTilesTR, ref
+								__self.ColorizeTextureMeshShape2( ref meshVectTilesTR, ref
 									vTLBufTR, shp, bi, ref selCounter, ref data8, ref ptvert8, ref
 									bufCounter, k, _part, _shpid, _mode, _color, ty );
 							}
 							break;
 							case 6:
 							{
-								__self.MarkSelShapeT1( ref meshWallTiles, ref
+								__self.ColorizeTextureMeshShape1( ref meshWallTiles, ref
 									wTLBufT, shp, bi, ref selCounter, ref data8, ref ptvert8, ref
 									bufCounter, k, _part, _shpid, _mode, _color, ty );
 							}
 							break;
 							case 7:
 							{
-								__self.MarkSelShapeC( ref meshTinTilesC, ref
+								__self.ColorizeColorMeshShape( ref meshTinTilesC, ref
 									tinBufC, shp, bi, ref selCounter, ref data8c, ref ptvert8c, ref
 									bufCounter, k, _part, _shpid, _mode, _color, ty );
 							}
 							break;
 							case 8:
 							{
-								__self.MarkSelShapeT1( ref meshTinTilesT, ref
+								__self.ColorizeTextureMeshShape1( ref meshTinTilesT, ref
 									tinBufT, shp, bi, ref selCounter, ref data8, ref ptvert8, ref
 									bufCounter, k, _part, _shpid, _mode, _color, ty );
 							}
 							break;
 							case 9:
 							{
-								__self.MarkSelShapeC( ref meshMPatchTilesC, ref
+								__self.ColorizeColorMeshShape( ref meshMPatchTilesC, ref
 									mpatchBufC, shp, bi, ref selCounter, ref data8c, ref ptvert8c, ref
 									bufCounter, k, _part, _shpid, _mode, _color, ty );
 							}
 							break;
 							case 10:
 							{
-								__self.MarkSelShapeT( ref meshMPatchTilesT, ref
+								__self.ColorizeTextureMeshShape2( ref meshMPatchTilesT, ref
 									mpatchBufT, shp, bi, ref selCounter, ref data8, ref ptvert8, ref
 									bufCounter, k, _part, _shpid, _mode, _color, ty );
 							}
 							break;
 							case 11:
 							{
-								__self.MarkSelLine( ref meshLineTiles,  shp, k,
+								__self._updateEBoldColors( ref meshLineTiles,  shp, k,
 									bi, ref bufCounter, _part, _shpid, _mode, _color, ty );
 							}
 							break;
 							case 12:
 							{
-								__self.MarkSelPoint( ref meshPointTiles,  shp, k,
+								__self._updateEBoldColors( ref meshPointTiles,  shp, k,
 									bi, ref bufCounter, _part, _shpid, _mode, _color, ty );
 							}
 							break;
@@ -541,7 +541,7 @@ namespace LorlaRel.NDK
 				vb = ( SharpDX.Direct3D9.VertexBuffer )varildx ;
 			}
 			// Light is restored only when lighting is switched on.
-			if( lightSwitch )__self.RestoreLight();
+			if( lightSwitch )__self._setLightOn();
 		}
 
 		// DrawBasement
@@ -563,14 +563,14 @@ namespace LorlaRel.NDK
 				// in transformation mode view point of observer was changed
 				if( spinX==90 || ( spinX<=90 && vPickRayOrig.Z<=0 ) || ( spinX>90 && vPickRayOrig.Z>=0 ) )
 				{
-					__self.Getmaxmin(ref dist, ref minPt) ;
+					__self.centerOnReferencePoint(ref dist, ref minPt) ;
 					return ;
 				}
-				minPt = __self.GetMinPoint3D();
+				minPt = __self.getEyePlanePoint();
 				// An eye below the lowest scene point also falls back to the full extent.
 				if(vPickRayOrig.Z<(float)minPt.Z)
 				{
-					__self.Getmaxmin(ref dist, ref minPt) ;
+					__self.centerOnReferencePoint(ref dist, ref minPt) ;
 					return ;
 				}
 				// The camera is re-centred on the nearest scene point: turn and fly are offsets
@@ -586,7 +586,7 @@ namespace LorlaRel.NDK
 				// normalised Y extent.
 				if((dFly>normExt.YMin && dFly<normExt.YMax))
 				{
-					__self.NormExtent();
+					__self.UpdateNormExt();
 					__self.SetCameraPosition(__self.GetCameraPosition());
 				}
 				__self.Draw();
@@ -629,11 +629,11 @@ namespace LorlaRel.NDK
 			d1=(double)(a.P.X);
 			ny=(double)(a.P.Y);
 			nz=(double)(a.P.Z);
-			vert=(LorlaRel.NDK.T_colorVertex)(__self.cntDRotationZMatrix5(cosb, d1, sinb, ny, nz));
+			vert=(LorlaRel.NDK.T_colorVertex)(__self.rotateVertexZ(cosb, d1, sinb, ny, nz));
 			d1=(double)(vert.P.X);
 			ny=(double)(vert.P.Y);
 			nz=(double)(vert.P.Z);
-			vert=(LorlaRel.NDK.T_colorVertex)(__self.cntD3dRotationYMatrix5(cosa, d1, sina, nz, ny));
+			vert=(LorlaRel.NDK.T_colorVertex)(__self.rotateVertexY(cosa, d1, sina, nz, ny));
 			vert.P.X=(float)(vert.P.X+d.X);
 			vert.P.Y=(float)(vert.P.Y+d.Y);
 			vert.P.Z=(float)(vert.P.Z+d.Z);

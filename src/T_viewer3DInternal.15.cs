@@ -34,7 +34,7 @@ namespace LorlaRel.NDK
 				{
 					// The mesh index and the first-vertex index of the triangle are passed along
 					// so that the hit can identify which mesh and triangle it came from.
-					if( _getEndPointVectorTriangle( triangles.TriLst[ j ].P, triangles.TriLst[ j + 1 ].P, triangles.TriLst[ j + 2 ].P, i, j, ref xf1, ref yf1, ref zf1, ref xf2, ref yf2, ref side, ref check_clipping, ref min_dist_since, ref pt3D, fr_x, P, max_dist_since, is_grid ) )
+					if( intersectTriangleEx( triangles.TriLst[ j ].P, triangles.TriLst[ j + 1 ].P, triangles.TriLst[ j + 2 ].P, i, j, ref xf1, ref yf1, ref zf1, ref xf2, ref yf2, ref side, ref check_clipping, ref min_dist_since, ref pt3D, fr_x, P, max_dist_since, is_grid ) )
 						Result = true;
 					j += 3;
 				} while( j < out_numVerty );
@@ -72,7 +72,7 @@ namespace LorlaRel.NDK
 				int j = 0;
 				do
 				{
-					if( _getEndPointVectorTriangle( triangles.TriLst[ j ].P, triangles.TriLst[ j + 1 ].P, triangles.TriLst[ j + 2 ].P, i, j, ref xf1, ref yf1, ref zf1, ref xf2, ref yf2, ref side, ref check_clipping, ref min_dist_since, ref pt3D, fr_x, P, max_dist_since, is_grid ) )
+					if( intersectTriangleEx( triangles.TriLst[ j ].P, triangles.TriLst[ j + 1 ].P, triangles.TriLst[ j + 2 ].P, i, j, ref xf1, ref yf1, ref zf1, ref xf2, ref yf2, ref side, ref check_clipping, ref min_dist_since, ref pt3D, fr_x, P, max_dist_since, is_grid ) )
 						Result = true;
 					j += 3;
 				} while( j < out_numVerty );
@@ -110,7 +110,7 @@ namespace LorlaRel.NDK
 					SharpDX.Vector3 P1 = ppv[ j + 1 ].P;
 					SharpDX.Vector3 P2 = ppv[ j + 2 ].P;
 
-					if( _getEndPointVectorTriangle( P0, P1, P2, i, j, ref xf1, ref yf1, ref zf1, ref xf2, ref yf2, ref side, ref check_clipping, ref min_dist_since, ref pt3D, fr_x, P, max_dist_since, is_grid ) )
+					if( intersectTriangleEx( P0, P1, P2, i, j, ref xf1, ref yf1, ref zf1, ref xf2, ref yf2, ref side, ref check_clipping, ref min_dist_since, ref pt3D, fr_x, P, max_dist_since, is_grid ) )
 						Result = true;
 					++j;
 				} while( j < out_numVerty - 3 );
@@ -151,7 +151,7 @@ namespace LorlaRel.NDK
 				// buffer.
 				do
 				{
-					if( _getEndPointVectorTriangle( triangles.TriLst[ j ].P, triangles.TriLst[ j + 1 ].P, triangles.TriLst[ j + 2 ].P, i, j, ref xf1, ref yf1, ref zf1, ref xf2, ref yf2, ref side, ref check_clipping, ref min_dist_since, ref pt3D, fr_x, P, max_dist_since, is_grid ) )
+					if( intersectTriangleEx( triangles.TriLst[ j ].P, triangles.TriLst[ j + 1 ].P, triangles.TriLst[ j + 2 ].P, i, j, ref xf1, ref yf1, ref zf1, ref xf2, ref yf2, ref side, ref check_clipping, ref min_dist_since, ref pt3D, fr_x, P, max_dist_since, is_grid ) )
 						Result = true;
 					j += 3;
 				} while( j < out_numVerty );
@@ -201,7 +201,7 @@ namespace LorlaRel.NDK
 							// Because the test uses <=, a later vertex at exactly the same
 							// distance replaces the earlier hit. far_dist shrinks with every
 							// accepted hit, so the nearest vertex is the one that remains.
-							if( ( IntersectTriangle( vPickRayOrig, P, p1, ref dist, max_dist_since, is_grid ) ) && ( dist <= far_dist ) )
+							if( ( checkEdgeDistance( vPickRayOrig, P, p1, ref dist, max_dist_since, is_grid ) ) && ( dist <= far_dist ) )
 							{
 								far_dist = dist;
 								idxParam = k;
@@ -213,7 +213,7 @@ namespace LorlaRel.NDK
 								queryresult_intersection.M = far_dist;
 								Result = true;
 							}
-							if( ( IntersectTriangle( vPickRayOrig, P, s1, ref dist, max_dist_since, is_grid ) ) && ( dist <= far_dist ) )
+							if( ( checkEdgeDistance( vPickRayOrig, P, s1, ref dist, max_dist_since, is_grid ) ) && ( dist <= far_dist ) )
 							{
 								far_dist = dist;
 								idxParam = k;
@@ -270,7 +270,7 @@ namespace LorlaRel.NDK
 						do
 						{
 							p1 = new SharpDX.Vector3( vtList[ i ].Buffer[ k ].P.X, vtList[ i ].Buffer[ k ].P.Y, vtList[ i ].Buffer[ k ].P.Z );
-							if( ( IntersectTriangle( vPickRayOrig, P, p1, ref dist, max_dist_since, is_grid ) ) && ( dist <= far_dist ) )
+							if( ( checkEdgeDistance( vPickRayOrig, P, p1, ref dist, max_dist_since, is_grid ) ) && ( dist <= far_dist ) )
 							{
 								far_dist = dist;
 								idxParam = k;
@@ -423,7 +423,7 @@ namespace LorlaRel.NDK
 		     p =  new SharpDX.Vector3( (float)( -zz - 100 ), (float)( -zz - 100 ), hh );
 			p1 = new SharpDX.Vector3( (float)( +zz + 100 ), (float)( -zz - 100 ), hh );
 			s2 = new SharpDX.Vector3( (float)( -zz - 100 ), (float)(  zz + 100 ), hh );
-			if( _getEndPointVectorTriangle( p, p1, s2, -1, -1, ref px, ref py, ref pz, ref far_dist, ref uid, ref part, ref far_dist_exval, ref queryresult_intersection ) )
+			if( intersectTriangleEx( p, p1, s2, -1, -1, ref px, ref py, ref pz, ref far_dist, ref uid, ref part, ref far_dist_exval, ref queryresult_intersection ) )
 			{
 				Result = true;
 				return Result;
@@ -433,7 +433,7 @@ namespace LorlaRel.NDK
 		     p  =  new SharpDX.Vector3( (float)( zz + 100 ), (float)( -zz - 100 ), hh );
 			s2 =  new SharpDX.Vector3( (float)( -zz - 100 ), (float)( zz + 100 ), hh );
 			p1 =  new SharpDX.Vector3( (float)( zz + 100 ), (float)( zz + 100 ), hh );
-			if( _getEndPointVectorTriangle( p, s2, p1, -1, -1, ref px, ref py, ref pz, ref far_dist, ref uid, ref part, ref far_dist_exval, ref queryresult_intersection ) )
+			if( intersectTriangleEx( p, s2, p1, -1, -1, ref px, ref py, ref pz, ref far_dist, ref uid, ref part, ref far_dist_exval, ref queryresult_intersection ) )
 				Result = true;
 
 			return Result;
@@ -549,10 +549,10 @@ namespace LorlaRel.NDK
 				tt = 1;
 			else
 				tt = 0;
-			pr2 = _screenToModel( LorlaRel.RTL.__Global.Point( (int)( LorlaRel.RTL.__Global.Trunc((double)windowWidth/2) + t ),
+			pr2 = screenToMap3D( LorlaRel.RTL.__Global.Point( (int)( LorlaRel.RTL.__Global.Trunc((double)windowWidth/2) + t ),
                 (int)( LorlaRel.RTL.__Global.Trunc((double)windowHeight/2) + tt ) ) );
 		   		  
-			pr = _screenToModel(  LorlaRel.RTL.__Global.Point( (int)LorlaRel.RTL.__Global.Trunc( (double)windowWidth / 2 ),
+			pr = screenToMap3D(  LorlaRel.RTL.__Global.Point( (int)LorlaRel.RTL.__Global.Trunc( (double)windowWidth / 2 ),
 				 (int)LorlaRel.RTL.__Global.Trunc(  (double)windowHeight / 2 ) ) );
 
 			dx = ( pr2.X - pr.X ) / 2;
@@ -565,7 +565,7 @@ namespace LorlaRel.NDK
 			// When the view is not straight down (spinX other than 90), the centre point is taken
 			// from MirrorPointUpDown instead.
 			if( spinX != 90 )
-				pr = MirrorPointUpDown();
+				pr = getGroundCenterPoint();
 
 			a = ptg;
 			a.X = ( ptg.X - pr.X );
@@ -591,7 +591,7 @@ namespace LorlaRel.NDK
 			zxz = LorlaRel.RTL.__Global.DegToRad( spinX );
 			zyz = LorlaRel.RTL.__Global.DegToRad( spinY );
 			zz = LorlaRel.RTL.__Global.DegToRad( spinZ );
-			vEyeT = GPI_RotateVectorAroundZYX( vEyeT2, zxz, zyz, zz, a1 );
+			vEyeT = _rotatePoint( vEyeT2, zxz, zyz, zz, a1 );
 
 			vEyeT.X = vEyeT.X + pr.X;
 			vEyeT.Y = vEyeT.Y + pr.Y;

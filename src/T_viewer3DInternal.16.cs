@@ -122,25 +122,25 @@ namespace LorlaRel.NDK
 
                     // Normals are computed for the first triangle (V0, V2, V1) only, because the
                     // second triangle below overwrites V1 and V2 normals with its own.
-                    V0.N = VerticesNormal( V2.P, V0.P, V1.P ) ;
-                    V1.N = VerticesNormal( V0.P, V1.P, V2.P ) ;
-                    V2.N = VerticesNormal( V1.P, V2.P, V0.P ) ;
+                    V0.N = CalcNormal( V2.P, V0.P, V1.P ) ;
+                    V1.N = CalcNormal( V0.P, V1.P, V2.P ) ;
+                    V2.N = CalcNormal( V1.P, V2.P, V0.P ) ;
 
-                    // Vertices pass through TransformVertex (offset and scale) after the normals
+                    // Vertices pass through cntTransforVertexD3dToD3d_5 (offset and scale) after the normals
                     // are taken from the untransformed positions.
-                    SetVertexLighting( TransformVertex( V0, aOffsetX, aOffsetY, aScale ),
-                                       TransformVertex( V2, aOffsetX, aOffsetY, aScale ),
-                                       TransformVertex( V1, aOffsetX, aOffsetY, aScale ) ) ;
+                    ogl_mpatch_3orT_colorVertex( cntTransforVertexD3dToD3d_5( V0, aOffsetX, aOffsetY, aScale ),
+                                       cntTransforVertexD3dToD3d_5( V2, aOffsetX, aOffsetY, aScale ),
+                                       cntTransforVertexD3dToD3d_5( V1, aOffsetX, aOffsetY, aScale ) ) ;
 
                     // The second half of the quad uses V1, V2 and V3, so each quad is lit as two
                     // independently shaded triangles.
-                    V1.N = VerticesNormal( V2.P, V1.P, V3.P ) ;
-                    V2.N = VerticesNormal( V3.P, V2.P, V1.P ) ;
-                    V3.N = VerticesNormal( V1.P, V3.P, V2.P ) ;
+                    V1.N = CalcNormal( V2.P, V1.P, V3.P ) ;
+                    V2.N = CalcNormal( V3.P, V2.P, V1.P ) ;
+                    V3.N = CalcNormal( V1.P, V3.P, V2.P ) ;
 
-                    SetVertexLighting( TransformVertex( V1, aOffsetX, aOffsetY, aScale ),
-                                       TransformVertex( V2, aOffsetX, aOffsetY, aScale ),
-                                       TransformVertex( V3, aOffsetX, aOffsetY, aScale ) ) ;
+                    ogl_mpatch_3orT_colorVertex( cntTransforVertexD3dToD3d_5( V1, aOffsetX, aOffsetY, aScale ),
+                                       cntTransforVertexD3dToD3d_5( V2, aOffsetX, aOffsetY, aScale ),
+                                       cntTransforVertexD3dToD3d_5( V3, aOffsetX, aOffsetY, aScale ) ) ;
 
                     aH = aH + aAngleH ;
 
@@ -157,12 +157,12 @@ namespace LorlaRel.NDK
                 // side.
                 VTemp = V3 ;
                 VTemp.P.X = -VTemp.P.X ;
-                V3.N = VerticesNormal( V2.P, V3.P, VTemp.P ) ;
-                V2.N = VerticesNormal( VTemp.P, V2.P, V3.P ) ;
-                VTemp.N = VerticesNormal( V3.P, VTemp.P, V2.P ) ;
-                SetVertexLighting( TransformVertex( V3,    aOffsetX, aOffsetY, aScale ),
-                                   TransformVertex( V2,    aOffsetX, aOffsetY, aScale ),
-                                   TransformVertex( VTemp, aOffsetX, aOffsetY, aScale ) ) ;
+                V3.N = CalcNormal( V2.P, V3.P, VTemp.P ) ;
+                V2.N = CalcNormal( VTemp.P, V2.P, V3.P ) ;
+                VTemp.N = CalcNormal( V3.P, VTemp.P, V2.P ) ;
+                ogl_mpatch_3orT_colorVertex( cntTransforVertexD3dToD3d_5( V3,    aOffsetX, aOffsetY, aScale ),
+                                   cntTransforVertexD3dToD3d_5( V2,    aOffsetX, aOffsetY, aScale ),
+                                   cntTransforVertexD3dToD3d_5( VTemp, aOffsetX, aOffsetY, aScale ) ) ;
 
                 // The mirrored vertex becomes V3 so the next closing triangle is built from the
                 // mirrored point.
@@ -172,12 +172,12 @@ namespace LorlaRel.NDK
                 // The mirror is taken from V2's current X. V3 has already been replaced by the
                 // first mirrored vertex at this point.
                 VTemp.P.X = -V2.P.X ;
-                V3.N = VerticesNormal( V2.P, V3.P, VTemp.P );
-                V2.N = VerticesNormal( VTemp.P, V2.P, V3.P );
-                VTemp.N = VerticesNormal( V3.P, VTemp.P, V2.P );
-                SetVertexLighting( TransformVertex( V3,    aOffsetX, aOffsetY, aScale ),
-                                   TransformVertex( V2,    aOffsetX, aOffsetY, aScale ),
-                                   TransformVertex( VTemp, aOffsetX, aOffsetY, aScale ) ) ;
+                V3.N = CalcNormal( V2.P, V3.P, VTemp.P );
+                V2.N = CalcNormal( VTemp.P, V2.P, V3.P );
+                VTemp.N = CalcNormal( V3.P, VTemp.P, V2.P );
+                ogl_mpatch_3orT_colorVertex( cntTransforVertexD3dToD3d_5( V3,    aOffsetX, aOffsetY, aScale ),
+                                   cntTransforVertexD3dToD3d_5( V2,    aOffsetX, aOffsetY, aScale ),
+                                   cntTransforVertexD3dToD3d_5( VTemp, aOffsetX, aOffsetY, aScale ) ) ;
 
                 sV = sV + aAngleV;
             }
@@ -271,13 +271,13 @@ namespace LorlaRel.NDK
 
                     // All four normals are computed before lighting because both triangles read V1
                     // and V2.
-                    V0.N = VerticesNormal( V2.P, V0.P, V1.P );
-                    V1.N = VerticesNormal( V0.P, V1.P, V3.P );
-                    V2.N = VerticesNormal( V3.P, V2.P, V0.P );
-                    V3.N = VerticesNormal( V1.P, V3.P, V2.P );
+                    V0.N = CalcNormal( V2.P, V0.P, V1.P );
+                    V1.N = CalcNormal( V0.P, V1.P, V3.P );
+                    V2.N = CalcNormal( V3.P, V2.P, V0.P );
+                    V3.N = CalcNormal( V1.P, V3.P, V2.P );
 
-                    SetVertexLighting( V0, V2, V1 );
-                    SetVertexLighting( V1, V2, V3 );
+                    ogl_mpatch_3orT_colorVertex( V0, V2, V1 );
+                    ogl_mpatch_3orT_colorVertex( V1, V2, V3 );
 
                     aH = aH + 30;
 
@@ -320,8 +320,8 @@ namespace LorlaRel.NDK
             {
                 // Each step lights two triangles of one side quad. The strip advances by two
                 // vertices per quad.
-                SetVertexLighting( V[I+0], V[I+1], V[I+2] );
-                SetVertexLighting( V[I+2], V[I+1], V[I+3] );
+                ogl_mpatch_3orT_colorVertex( V[I+0], V[I+1], V[I+2] );
+                ogl_mpatch_3orT_colorVertex( V[I+2], V[I+1], V[I+3] );
                 I = I + 2;
             }
             while ( I < 24 ) ;
@@ -331,7 +331,7 @@ namespace LorlaRel.NDK
             // the 12-sided cap is cut into triangles.
             if ( !boundPly )
             {
-                V[1].N = VerticesNormal(V[3].P, V[1].P, V[23].P);
+                V[1].N = CalcNormal(V[3].P, V[1].P, V[23].P);
                 I = 3 ;
                 do
                 {
@@ -342,13 +342,13 @@ namespace LorlaRel.NDK
                 }
                 while ( I <= 23 ) ;
 
-                SetVertexLighting( V[3], V[1], V[23] ) ;
-                SetVertexLighting( V[3], V[23], V[21] );
-                SetVertexLighting( V[5], V[19], V[7] );
-                SetVertexLighting( V[7], V[19], V[17] );
-                SetVertexLighting( V[11], V[9], V[15] );
-                SetVertexLighting( V[11], V[15], V[13] );
-                V[0].N = VerticesNormal( V[22].P, V[0].P, V[2].P ) ;
+                ogl_mpatch_3orT_colorVertex( V[3], V[1], V[23] ) ;
+                ogl_mpatch_3orT_colorVertex( V[3], V[23], V[21] );
+                ogl_mpatch_3orT_colorVertex( V[5], V[19], V[7] );
+                ogl_mpatch_3orT_colorVertex( V[7], V[19], V[17] );
+                ogl_mpatch_3orT_colorVertex( V[11], V[9], V[15] );
+                ogl_mpatch_3orT_colorVertex( V[11], V[15], V[13] );
+                V[0].N = CalcNormal( V[22].P, V[0].P, V[2].P ) ;
                 I = 2 ;
                 do
                 {
@@ -357,16 +357,16 @@ namespace LorlaRel.NDK
                 }
                 while ( I <= 22 ) ;
 
-                SetVertexLighting( V[22], V[0], V[2] );
-                SetVertexLighting( V[20], V[22], V[2] );
-                SetVertexLighting( V[6], V[18], V[4] );
-                SetVertexLighting( V[16], V[18], V[6] );
-                SetVertexLighting( V[14], V[8], V[10] );
-                SetVertexLighting( V[12], V[14], V[10] );
+                ogl_mpatch_3orT_colorVertex( V[22], V[0], V[2] );
+                ogl_mpatch_3orT_colorVertex( V[20], V[22], V[2] );
+                ogl_mpatch_3orT_colorVertex( V[6], V[18], V[4] );
+                ogl_mpatch_3orT_colorVertex( V[16], V[18], V[6] );
+                ogl_mpatch_3orT_colorVertex( V[14], V[8], V[10] );
+                ogl_mpatch_3orT_colorVertex( V[12], V[14], V[10] );
             }
             else
             {
-                V[1].N = VerticesNormal(V[3].P, V[1].P, V[5].P );
+                V[1].N = CalcNormal(V[3].P, V[1].P, V[5].P );
                 I = 3 ;
                 do
                 {
@@ -375,13 +375,13 @@ namespace LorlaRel.NDK
                 }
                 while ( I <= 23 ) ;
 
-                SetVertexLighting( V[3], V[1], V[5] );
-                SetVertexLighting( V[5], V[1], V[23] );
-                SetVertexLighting( V[7], V[21], V[9] );
-                SetVertexLighting( V[9], V[21], V[19] );
-                SetVertexLighting( V[11], V[17], V[13] );
-                SetVertexLighting( V[13], V[17], V[15] );
-                V[0].N = VerticesNormal( V[4].P, V[0].P, V[2].P );
+                ogl_mpatch_3orT_colorVertex( V[3], V[1], V[5] );
+                ogl_mpatch_3orT_colorVertex( V[5], V[1], V[23] );
+                ogl_mpatch_3orT_colorVertex( V[7], V[21], V[9] );
+                ogl_mpatch_3orT_colorVertex( V[9], V[21], V[19] );
+                ogl_mpatch_3orT_colorVertex( V[11], V[17], V[13] );
+                ogl_mpatch_3orT_colorVertex( V[13], V[17], V[15] );
+                V[0].N = CalcNormal( V[4].P, V[0].P, V[2].P );
                 I = 2 ;
                 do
                 {
@@ -390,13 +390,13 @@ namespace LorlaRel.NDK
                 }
                 while ( I <= 22 ) ;
 
-                SetVertexLighting( V[4], V[0], V[2] );
-                SetVertexLighting( V[22], V[0], V[4] );
-                SetVertexLighting( V[8], V[20], V[6] );
-                SetVertexLighting( V[18], V[20], V[8] );
+                ogl_mpatch_3orT_colorVertex( V[4], V[0], V[2] );
+                ogl_mpatch_3orT_colorVertex( V[22], V[0], V[4] );
+                ogl_mpatch_3orT_colorVertex( V[8], V[20], V[6] );
+                ogl_mpatch_3orT_colorVertex( V[18], V[20], V[8] );
 
-                SetVertexLighting( V[12], V[16], V[10] );
-                SetVertexLighting( V[14], V[16], V[12] );
+                ogl_mpatch_3orT_colorVertex( V[12], V[16], V[10] );
+                ogl_mpatch_3orT_colorVertex( V[14], V[16], V[12] );
             }
 
             float result = (float)(aOriginZ + aHeight ) ;
@@ -423,7 +423,7 @@ namespace LorlaRel.NDK
             // DrawShape is called per shape in the cut extent. A false result means the
             // enumeration was stopped.
             if ( !aLayer.ForEach( cutVectExtentL, "", null, "", true, oGIS.ScaleAsFloat,
-                                  new DRAROVEL_ForEachShape( DrawShape ) ) )
+                                  new DRAROVEL_ForEachShape( _shp => { bool abort = false; processShape( _shp, ref abort ); return !abort; } ) ) )
             {
                 // Failure is raised only if some shapes were already drawn. With shpNo zero the
                 // layer falls through and is saved with empty content.
@@ -444,13 +444,13 @@ namespace LorlaRel.NDK
 
             // Every buffer kind is saved even when the layer produced none of it.
             SaveMultiPatchBuffer() ;
-            SaveColorTriangleBuffer( true,  ref vTLBufCR ) ;
-            SaveColorTriangleBuffer( false, ref vTLBufCW ) ;
-            SaveTextureTriangleBuffer( true,  ref vTLBufTR ) ;
-            SaveTextureTriangleBuffer( false, ref vTLBufTW ) ;
-            SaveLineBuffer() ;
-            SavePointBuffer() ;
-            SaveOutlineBuffer() ;
+            CreateMergedVectTriangleList( true,  ref vTLBufCR ) ;
+            CreateMergedVectTriangleList( false, ref vTLBufCW ) ;
+            CreateMergedVectTriangleList2( true,  ref vTLBufTR ) ;
+            CreateMergedVectTriangleList2( false, ref vTLBufTW ) ;
+            DefinePoints() ;
+            DefinePoints2d() ;
+            AddRoofArrays() ;
             SaveLabelBuffer() ;
         }
 

@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Windows;
 using System.Windows.Controls;
 using System.IO;
-using System.Drawing.Drawing2D;
 using LorlaRel.D3D;
 using SharpDX.Direct3D9;
 using System.Runtime;
@@ -27,7 +26,7 @@ using System.Runtime;
 				{
 					if( transpInfo.MPC[i] != 255 )
 					{
-						setAlphaBlending() ;
+						SetDiffuseAlphaBlend() ;
 					}
 					else
 					{
@@ -36,7 +35,7 @@ using System.Runtime;
 					meshMPatchTilesC[i].DrawSubset( 0 ) ;
 					// Subset 1 is always drawn with blending on, whatever the patch transparency,
 					// so blending is re-enabled here after subset 0.
-					setAlphaBlending() ;
+					SetDiffuseAlphaBlend() ;
 					meshMPatchTilesC[i].DrawSubset( 1 ) ;
 
 					// Blending is switched off after each patch so the next iteration starts from
@@ -65,7 +64,7 @@ using System.Runtime;
 				{
 					if( transpInfo.MPT[i] != 255 )
 					{
-						setAlphaBlending() ;
+						SetDiffuseAlphaBlend() ;
 					}
 					else
 					{
@@ -94,7 +93,7 @@ using System.Runtime;
 								pD3DDevice.SetTextureStageState( 0, TextureStage.AlphaArg1, (int)TextureArgument.Texture ) ;
 								break ;
 							default			: 
-								setAlphaBlending() ;								
+								SetDiffuseAlphaBlend() ;								
 								break ;
 						}
 
@@ -134,7 +133,7 @@ using System.Runtime;
 
 					if( transpInfo.LT[i] != 255 )
 					{
-						setAlphaBlending() ;
+						SetDiffuseAlphaBlend() ;
 					}
 					else
 					{
@@ -173,7 +172,7 @@ using System.Runtime;
 
 					if( transpInfo.PT[i] != 255 )
 					{
-						setAlphaBlending() ;
+						SetDiffuseAlphaBlend() ;
 					}
 					else
 					{
@@ -208,7 +207,7 @@ using System.Runtime;
 					int j = 0;
 					if( transpInfo.PCTR[i] != 255 )
 					{
-						setAlphaBlending() ;
+						SetDiffuseAlphaBlend() ;
 						j = 1;
 					}
 					else
@@ -237,7 +236,7 @@ using System.Runtime;
 					int j = 0;
 					if( transpInfo.PCTW[i] != 255 )
 					{
-						setAlphaBlending() ;
+						SetDiffuseAlphaBlend() ;
 						j = 1;
 					}
 					else
@@ -266,7 +265,7 @@ using System.Runtime;
 				{
 					if( transpInfo.PTTR[i] != 255 )
 					{
-						setAlphaBlending() ;
+						SetDiffuseAlphaBlend() ;
 					}
 					else
 					{
@@ -299,7 +298,7 @@ using System.Runtime;
 				{
 					if( transpInfo.PTTW[i] != 255 )
 					{
-						setAlphaBlending() ;
+						SetDiffuseAlphaBlend() ;
 					}
 					else
 					{
@@ -486,7 +485,7 @@ using System.Runtime;
 			try
 			{
 				
-				b.releaseResources();
+				b.releaseMeshes();
 
 				object a = polyRoof;
 				__Global.FreeObject( ref a );

@@ -307,9 +307,9 @@ namespace LorlaRel.NDK
         private Vector3 D3DXVector3Get( int data_x, int data_y )
         {
             var result = default( Vector3 );
-            result.X = (float)GetWorldX( data_x );
-            result.Y = (float)GetWorldY( data_y );
-            result.Z = (float)ZScale( data_x, data_y );
+            result.X = (float)DemElevationX( data_x );
+            result.Y = (float)DemElevationY( data_y );
+            result.Z = (float)GETDemElevation( data_x, data_y );
             return result;
         }
 
@@ -481,7 +481,7 @@ namespace LorlaRel.NDK
 
                 // Triangle strips swap the argument order so both kinds of source shape give
                 // normals facing the same side.
-                if ( ( (int)(srcShpType) == (int)(DRAROVEL_ShapeType.TriangleStrip) ) ) {
+                if ( ( (int)(srcShpType) == (int)(DRAROVEL_ShapeType.gisShapeTypePolygon) ) ) {
                     n = _this.CalcNormal( p0, p2, p1 ) ;
                     p4 = _this.CalcNormal( p0, p3, p2 ) ;
                 } else {
@@ -542,7 +542,7 @@ namespace LorlaRel.NDK
                 {
                     cols = (int)( firstRow + i );
                     trebaEndRow = true;
-                    Result = _this.LockVertexBuffer( ref vbData ) ;
+                    Result = _this.lockTextureVB( ref vbData ) ;
                     if ( Result != 0 ) {
                         return Result ;
                     }
@@ -570,9 +570,9 @@ namespace LorlaRel.NDK
 
                     vertices[vCnt].P = _this.D3DXVector3Get(xdm, ydm);
                     vertices[vCnt].N = _this.GetNormalVector(xdm, ydm);
-                    _this.DRAROVEL_Viewer3D_SetWith( ref vertices, vCnt, xdm, ydm, vertices[vCnt].P.Z);
+                    _this.SetDemTexel( ref vertices, vCnt, xdm, ydm, vertices[vCnt].P.Z);
                     if (Wnd)
-                        _this.DRAROVEL_Viewer3D_SetWindetWnd( ref vertices, vCnt, xdm, ydm);
+                        _this.SetImgTexel( ref vertices, vCnt, xdm, ydm);
                     vCnt++;
 
                     do
@@ -584,16 +584,16 @@ namespace LorlaRel.NDK
 
                         vertices[vCnt].P = _this.D3DXVector3Get( xdm,ydm ) ;
                         vertices[vCnt].N = _this.GetNormalVector( xdm,ydm ) ;
-                        _this.DRAROVEL_Viewer3D_SetWith( ref vertices, vCnt, xdm, ydm, vertices[vCnt].P.Z);
+                        _this.SetDemTexel( ref vertices, vCnt, xdm, ydm, vertices[vCnt].P.Z);
                         if (Wnd)
-                            _this.DRAROVEL_Viewer3D_SetWindetWnd( ref vertices, vCnt, xdm, ydm);
+                            _this.SetImgTexel( ref vertices, vCnt, xdm, ydm);
                         vCnt++;
 
                         // Once the first two vertices exist, a row entirely outside the extent in
                         // Y is flushed as is and filling stops.
                         if ( vCnt == 2 ) {
                             if ( ( ( vertices[1].P.Y ) >= (float)normExt.YMax ) || ( ( vertices[0].P.Y ) < (float)normExt.YMin ) ) {
-                                Result = _this.FlushVertexBuffer(ref vbData, ref vertices ) ;
+                                Result = _this.unlockTextureVB(ref vbData, ref vertices ) ;
                                 return Result ;
                             }
                         }
@@ -611,9 +611,9 @@ namespace LorlaRel.NDK
 
                         vertices[vCnt].P = _this.D3DXVector3Get( xdm,ydm ) ;
                         vertices[vCnt].N = _this.GetNormalVector( xdm,ydm );
-                        _this.DRAROVEL_Viewer3D_SetWith( ref vertices, vCnt, xdm, ydm, vertices[vCnt].P.Z);
+                        _this.SetDemTexel( ref vertices, vCnt, xdm, ydm, vertices[vCnt].P.Z);
                         if (Wnd)
-                            _this.DRAROVEL_Viewer3D_SetWindetWnd( ref vertices, vCnt, xdm, ydm);
+                            _this.SetImgTexel( ref vertices, vCnt, xdm, ydm);
 
                         // Without Wnd, each vertex inside the xMin1..xMax1 / yMin1..yMax1 box is
                         // tested. Those inside widen detWnd to include their column and row.
@@ -633,9 +633,9 @@ namespace LorlaRel.NDK
                                     }
                                     if ( ttemp_endRow == 2 )
                                     {
-                                        _this.FlushVertexBuffer(ref vbData, ref vertices );
-                                        _this.ClearVertexArray(ref vertices, vCnt, true );
-                                        _this.LockVertexBuffer(ref vbData );
+                                        _this.unlockTextureVB(ref vbData, ref vertices );
+                                        _this.DrawStripV1(ref vertices, vCnt, true );
+                                        _this.lockTextureVB(ref vbData );
                                         trebaEndRow = false;
                                     }
                                     if ( ( firstRowFound ) && ( ttemp_endRow >= 2 ) )
@@ -663,7 +663,7 @@ namespace LorlaRel.NDK
                                 }
                                 else
                                 {
-                                    if ( ( firstRowFound ) && ( _this.GetWorldX( xdm + lodStep ) < xMax1 ) )
+                                    if ( ( firstRowFound ) && ( _this.DemElevationX( xdm + lodStep ) < xMax1 ) )
                                     {
                                         vCnt = -1;
                                     }
@@ -707,9 +707,9 @@ namespace LorlaRel.NDK
                     ydm = (int)LorlaRel.RTL.__Global.Trunc(( ydata + rght ) * 1.0 / demFrameSize);
                     vertices[vCnt].P = _this.D3DXVector3Get( xdm,ydm ) ;
                     vertices[vCnt].N = _this.GetNormalVector( xdm,ydm );
-                    _this.DRAROVEL_Viewer3D_SetWith( ref vertices, vCnt, xdm, ydm, vertices[vCnt].P.Z);
+                    _this.SetDemTexel( ref vertices, vCnt, xdm, ydm, vertices[vCnt].P.Z);
                     if (Wnd)
-                        _this.DRAROVEL_Viewer3D_SetWindetWnd( ref vertices, vCnt, xdm, ydm);
+                        _this.SetImgTexel( ref vertices, vCnt, xdm, ydm);
                     lastY = ydata;
                     vCnt++;
 
@@ -721,9 +721,9 @@ namespace LorlaRel.NDK
                         ydm = (int)LorlaRel.RTL.__Global.Trunc( (ydata + rght) * 1.0 / demFrameSize );
                         vertices[vCnt].P =_this.D3DXVector3Get( xdm,ydm ) ;
                         vertices[vCnt].N = _this.GetNormalVector( xdm,ydm ) ;
-                        _this.DRAROVEL_Viewer3D_SetWith( ref vertices, vCnt, xdm, ydm, vertices[vCnt].P.Z);
+                        _this.SetDemTexel( ref vertices, vCnt, xdm, ydm, vertices[vCnt].P.Z);
                         if (Wnd)
-                            _this.DRAROVEL_Viewer3D_SetWindetWnd( ref vertices, vCnt, xdm, ydm);
+                            _this.SetImgTexel( ref vertices, vCnt, xdm, ydm);
                         vCnt++;
 
                         ydata = demFrameSize - 1;
@@ -731,13 +731,13 @@ namespace LorlaRel.NDK
                         ydm = (int)LorlaRel.RTL.__Global.Trunc(( ydata + rght ) * 1.0 / demFrameSize);
                         vertices[vCnt].P = _this.D3DXVector3Get( xdm,ydm ) ;
                         vertices[vCnt].N = _this.GetNormalVector( xdm,ydm ) ;
-                        _this.DRAROVEL_Viewer3D_SetWith( ref vertices, vCnt, xdm, ydm, vertices[vCnt].P.Z);
+                        _this.SetDemTexel( ref vertices, vCnt, xdm, ydm, vertices[vCnt].P.Z);
                         if (Wnd)
-                            _this.DRAROVEL_Viewer3D_SetWindetWnd( ref vertices, vCnt, xdm, ydm);
+                            _this.SetImgTexel( ref vertices, vCnt, xdm, ydm);
                         vCnt++;
                     }
-                    Result = _this.FlushVertexBuffer(ref vbData, ref vertices ) ;
-                    _this.ClearVertexArray(ref vertices, vCnt, true );
+                    Result = _this.unlockTextureVB(ref vbData, ref vertices ) ;
+                    _this.DrawStripV1(ref vertices, vCnt, true );
                 }
             }
 
@@ -769,13 +769,13 @@ namespace LorlaRel.NDK
                 if ( j2 <= i1 ) {
                     i1++ ;
                     do {
-                        if ( ( _this.CheckVertexNormal( j2, 1, vertices ) )
-                                   && ( _this.CheckVertexNormal( j2, 2, vertices ) ) ) {
+                        if ( ( _this.isTriangleVisible( j2, 1, vertices ) )
+                                   && ( _this.isTriangleVisible( j2, 2, vertices ) ) ) {
                             NCnts = true;
                             cstart++;
                         } else {
                             if ( NCnts ) {
-                                _this.ProcessNormalRange( ref vertices, startr, cstart );
+                                _this.addDemMeshTile( ref vertices, startr, cstart );
                                 NCnts = false;
                                 cstart = 0;
                             }
@@ -785,7 +785,7 @@ namespace LorlaRel.NDK
                     } while ( j2 != i1 );
                 }
                 if ( cstart > 0 ) {
-                    _this.ProcessNormalRange( ref vertices, startr, cstart );
+                    _this.addDemMeshTile( ref vertices, startr, cstart );
                 }
             }
         }

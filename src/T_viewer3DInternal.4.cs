@@ -24,7 +24,7 @@ namespace LorlaRel.NDK
           {               
             // Without elevation data there is no clipping or wall handling; the strip is drawn
             // from index 0 with n - 2 as its count.
-            DrawNormalStripV1( ref col, 0, n - 2 ) ;
+            addDemMeshTile( ref col, 0, n - 2 ) ;
             return ;
           }
 
@@ -43,7 +43,7 @@ namespace LorlaRel.NDK
           {
               // Wire wall mode skips edge fixing and batching, so the strip is drawn straight
               // away.
-              DrawNormalStripV1(ref col, n1);
+              DRAROVEL_Viewer3D_NormalXBuffer(ref col, n1);
               return;
           }
 
@@ -63,7 +63,7 @@ namespace LorlaRel.NDK
             // The distance to the left edge is compared with the width of one cell (col[2] -
             // col[0]), so the fix only runs on the strip that crosses XMin.
             if ( d <= size )
-              FixVertexExtent_Xmin( ref col ) ;
+              ProjectLeftWall( ref col ) ;
 
             // check X max side
             n1 = n - 2 ;
@@ -71,7 +71,7 @@ namespace LorlaRel.NDK
             // same value is used for all four sides.
             d = Math.Abs( col[n1].P.X - scrExt.XMax ) ;
             if ( d <= size )
-              FixVertexExtent_Xmax( ref col, n1 ) ;
+              ProjectRightWall( ref col, n1 ) ;
 
 
             // check Y min side
@@ -90,7 +90,7 @@ namespace LorlaRel.NDK
               // done forces a flush of the buffered triangles below, so clipped pieces are drawn
               // in this call.
               done = true ;
-              FixVertexExtent_Ymin( ref col, n1 ) ;
+              ProjectRowWalls( ref col, n1 ) ;
             }
 
             // check Y max side
@@ -101,18 +101,18 @@ namespace LorlaRel.NDK
             if ( ( col[0].P.Y > (float)scrExt.YMax && d < size ) || ( d == 0 ) )
             {
               done = true ;
-              FixVertexExtent_Ymax( ref col, n1 ) ;
+              ProjectColumnWalls( ref col, n1 ) ;
             }
 
           }
 
           if ( drawStrip )
-            DrawNormalStripV1( ref col, n1 ) ;
+            DRAROVEL_Viewer3D_NormalXBuffer( ref col, n1 ) ;
 
           // The triangle buffer is flushed after a Y clip or once it holds more than half of
           // demFrameSize objects. Example: demFrameSize 256 flushes above 128.
           if ( ( done ) || ( wTLBufT.NumObjects > demFrameSize / 2 ) )
-            DrawCurrentTL() ;
+            DefineWall_Ex() ;
         }
 
         /// <summary>
@@ -139,16 +139,16 @@ namespace LorlaRel.NDK
           v.Tv              = 0 ;	 // bottom texture y
 
           a.Tu = 0.5F ;
-          a.Tv = GetElevationTextureV( a.P.Z ) ; // elevation based
+          a.Tv = LevelToZ( a.P.Z ) ; // elevation based
 
           b.Tu = 0.5F ;
-          b.Tv = GetElevationTextureV( b.P.Z ) ; // elevation based
+          b.Tv = LevelToZ( b.P.Z ) ; // elevation based
 
 
           // Only Full wall mode applies the multi-texture mapping; other modes keep the single
           // elevation-based coordinates set above.
           if ( demWall == DRAROVEL_Viewer3DDemWall.Full )
-            MultipleTextureV1( ref a, ref b, ref v ) ;
+            CorrectUVT( ref a, ref b, ref v ) ;
 
           switch ( side )
           {
@@ -157,20 +157,20 @@ namespace LorlaRel.NDK
             case 0 :
               // Sides 0 and 2 use the same winding, and sides 1 and 3 use the reverse. Vertex
               // order must match DrawSingleTriangle, or back-face culling hides the wall.
-              SetNormals( ref v, ref  b, ref  a ) ;
-              DrawSingleTriangle( v, b, a ) ;
+              DRAROVEL_Viewer3D_SetVertexN3d( ref v, ref  b, ref  a ) ;
+              ogl_tv_3vertex( v, b, a ) ;
             break ;
             case 1 :
-              SetNormals( ref  a, ref  b, ref v ) ;
-              DrawSingleTriangle( a, b, v ) ;
+              DRAROVEL_Viewer3D_SetVertexN3d( ref  a, ref  b, ref v ) ;
+              ogl_tv_3vertex( a, b, v ) ;
             break ;
             case 2 :
-              SetNormals( ref  v, ref b, ref a ) ;
-              DrawSingleTriangle( v, b, a ) ;
+              DRAROVEL_Viewer3D_SetVertexN3d( ref  v, ref b, ref a ) ;
+              ogl_tv_3vertex( v, b, a ) ;
             break ;
             case 3 :
-              SetNormals( ref  a, ref b, ref v ) ;
-              DrawSingleTriangle( a, b, v ) ;
+              DRAROVEL_Viewer3D_SetVertexN3d( ref  a, ref b, ref v ) ;
+              ogl_tv_3vertex( a, b, v ) ;
             break ;
           }
 
@@ -186,20 +186,20 @@ namespace LorlaRel.NDK
             // we are constructing triangles for each visible side of the DEM
             // order of vertices are depended in which direction are our surface normals look
             case 0 :
-              SetNormals( ref  v, ref a, ref b ) ;
-              DrawSingleTriangle( v, a, b ) ;
+              DRAROVEL_Viewer3D_SetVertexN3d( ref  v, ref a, ref b ) ;
+              ogl_tv_3vertex( v, a, b ) ;
             break ;
             case 1 :
-              SetNormals( ref  b, ref a, ref v ) ;
-              DrawSingleTriangle( b, a, v ) ;
+              DRAROVEL_Viewer3D_SetVertexN3d( ref  b, ref a, ref v ) ;
+              ogl_tv_3vertex( b, a, v ) ;
             break ;
             case 2 :
-              SetNormals( ref  v, ref a, ref b ) ;
-              DrawSingleTriangle( v, a, b ) ;
+              DRAROVEL_Viewer3D_SetVertexN3d( ref  v, ref a, ref b ) ;
+              ogl_tv_3vertex( v, a, b ) ;
             break ;
             case 3 :
-              SetNormals( ref   b, ref a, ref v ) ;
-              DrawSingleTriangle( b, a, v ) ;
+              DRAROVEL_Viewer3D_SetVertexN3d( ref   b, ref a, ref v ) ;
+              ogl_tv_3vertex( b, a, v ) ;
             break ;
           }
         }
@@ -236,7 +236,7 @@ namespace LorlaRel.NDK
                 // its own side of the cell first.
                 if ( b % 2 == 0 )
                 {
-                  p = GetDemVertex( lowerX, lowerY - lodStep ) ;
+                  p = D3DXVector3Get( lowerX, lowerY - lodStep ) ;
                   if ( p.Z != defaultZ )
                   {
                     col[b].Tu = GetVertexTextureU( lowerX ) ;
@@ -247,7 +247,7 @@ namespace LorlaRel.NDK
                   if ( !done )
                   // right-bottom pixel
                   {
-                    p = GetDemVertex( lowerX + lodStep, lowerY ) ;
+                    p = D3DXVector3Get( lowerX + lodStep, lowerY ) ;
                     if ( p.Z != defaultZ )
                     {
                       col[b].Tu = GetVertexTextureU( lowerX + lodStep ) ;
@@ -261,7 +261,7 @@ namespace LorlaRel.NDK
                   if ( ( !done ) && ( lowerX >= lodStep ) )
                   // left-bottom pixel
                   {
-                    p = GetDemVertex( lowerX - lodStep, lowerY ) ;
+                    p = D3DXVector3Get( lowerX - lodStep, lowerY ) ;
                     if ( p.Z != defaultZ )
                     {
                       col[b].Tu = GetVertexTextureU( lowerX - lodStep ) ;
@@ -273,7 +273,7 @@ namespace LorlaRel.NDK
                   if ( ( !done ) && ( lowerX >= lodStep ) && ( lowerY >= lodStep ) )
                   // left-top pixel
                   {
-                    p = GetDemVertex( lowerX - lodStep, lowerY - lodStep ) ;
+                    p = D3DXVector3Get( lowerX - lodStep, lowerY - lodStep ) ;
                     if ( p.Z != defaultZ )
                     {
                       col[b].Tu = GetVertexTextureU( lowerX - lodStep ) ;
@@ -295,7 +295,7 @@ namespace LorlaRel.NDK
                 // (mirror attempt)
                 // --------------------
                 {
-                  p = GetDemVertex( lowerX, lowerY + lodStep ) ;
+                  p = D3DXVector3Get( lowerX, lowerY + lodStep ) ;
                   if ( p.Z != defaultZ )
                   {
                     col[b].Tu = GetVertexTextureU( lowerX ) ;
@@ -306,7 +306,7 @@ namespace LorlaRel.NDK
                   if ( !done )
                   {
                     // right-bottom pixel
-                    p = GetDemVertex( lowerX + lodStep, lowerY ) ;
+                    p = D3DXVector3Get( lowerX + lodStep, lowerY ) ;
                     if ( p.Z != defaultZ )
                     {
                       col[b].Tu = GetVertexTextureU( lowerX + lodStep ) ;
@@ -318,7 +318,7 @@ namespace LorlaRel.NDK
                   if ( !done )
                   // right-right-bottom pixel
                   {
-                    p = GetDemVertex( lowerX + lodStep, lowerY + lodStep ) ;
+                    p = D3DXVector3Get( lowerX + lodStep, lowerY + lodStep ) ;
                     if ( p.Z != defaultZ )
                     {
                       col[b].Tu = GetVertexTextureU( lowerX + lodStep ) ;
@@ -330,7 +330,7 @@ namespace LorlaRel.NDK
                   if ( ( !done ) && ( lowerX >= lodStep ) )
                   // left-top pixel
                   {
-                    p = GetDemVertex( lowerX - lodStep, lowerY ) ;
+                    p = D3DXVector3Get( lowerX - lodStep, lowerY ) ;
                     if ( p.Z != defaultZ )
                     {
                       col[b].Tu = GetVertexTextureU( lowerX - lodStep ) ;
@@ -771,7 +771,7 @@ namespace LorlaRel.NDK
               {
                   // The ray is cast onto the z=0 plane given by three points. If it misses, the
                   // midpoint of camera and target is used.
-                  if (IntersectionPlane(
+                  if (_intersectPlane(
                       new SharpDX.Vector3((float)cameraPositionEx.X, (float)cameraPositionEx.Y, (float)cameraPositionEx.Z),
                       new SharpDX.Vector3((float)(-dTurn - dX), (float)(dFly - dY), 0f),
                       new SharpDX.Vector3(20f, 0f, 0f),
@@ -793,7 +793,7 @@ namespace LorlaRel.NDK
               }
               else
               {
-                  if (IntersectionPlane(
+                  if (_intersectPlane(
                       new SharpDX.Vector3( (float)cameraPositionEx.X, (float)cameraPositionEx.Y, (float)cameraPositionEx.Z ),
                       new SharpDX.Vector3( (float)( -dTurn ), (float)dFly, 0 ),
                       new SharpDX.Vector3( 20, 0, 0 ), new SharpDX.Vector3( 0, 20, 0 ), new SharpDX.Vector3( -20, -20, 0 ), out p1, out pDist
@@ -964,9 +964,9 @@ namespace LorlaRel.NDK
           }
 
           if ( lightSwitch )
-            InitializeStandardVLightning() ;
+            _setLightOn() ;
           else
-            InitializeFullBrightVLightning() ;
+            _setLightOff() ;
 
           firstRowFound = false;
           // The row state is reset so the first FillDemRow starts a new strip.
@@ -977,11 +977,11 @@ namespace LorlaRel.NDK
           {
             // 2. draw all terrain frames
             if ( demMeshExists )
-              IntializeFullMesh() ;
+              drawDemMeshes() ;
             else
               for ( line = frame_top ; line <= bottom ; line++ )
               {
-                FillDemRow( line, isDetail ) ;
+                FillCells( line, isDetail ) ;
 
                 // The loop stops early when HourglassShake reports an interruption; EndScene still
                 // runs.
@@ -1030,7 +1030,7 @@ namespace LorlaRel.NDK
         {
         case DRAROVEL_MarkerStyle.Box:
 
-           result = AddMarkerBox(
+           result = testMarkerEx1(
             x,
             y,
             z,
@@ -1044,7 +1044,7 @@ namespace LorlaRel.NDK
 
         case DRAROVEL_MarkerStyle.Circle:
 
-           result = AddMarkerCircle(
+           result = testMarkerEx4(
             x,
             y,
             z,
@@ -1058,7 +1058,7 @@ namespace LorlaRel.NDK
 
         case DRAROVEL_MarkerStyle.Cross:
 
-         result = AddMarkerCross(
+         result = testMarkerEx7(
             x,
             y,
             z,
@@ -1072,7 +1072,7 @@ namespace LorlaRel.NDK
 
         case DRAROVEL_MarkerStyle.DiagCross:
 
-         result = AddMarkerDiagCross(
+         result = testMarkerEx8(
             x,
             y,
             z,
@@ -1086,7 +1086,7 @@ namespace LorlaRel.NDK
 
         case DRAROVEL_MarkerStyle.TriangleUp:
 
-         result = AddMarkerTriangleUp(
+         result = testMarkerEx3(
             x,
             y,
             z,
@@ -1100,7 +1100,7 @@ namespace LorlaRel.NDK
 
         case DRAROVEL_MarkerStyle.TriangleDown:
 
-         result = AddMarkerTriangleDown(
+         result = testMarkerEx2(
             x,
             y,
             z,
@@ -1114,7 +1114,7 @@ namespace LorlaRel.NDK
 
         case DRAROVEL_MarkerStyle.TriangleLeft:
 
-         result = AddMarkerTriangleLeft(
+         result = testMarkerEx5(
             x,
             y,
             z,
@@ -1128,7 +1128,7 @@ namespace LorlaRel.NDK
 
         case DRAROVEL_MarkerStyle.TriangleRight:
 
-         result = AddMarkerTriangleRight(
+         result = testMarkerEx6(
             x,
             y,
             z,

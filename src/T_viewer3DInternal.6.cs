@@ -59,11 +59,11 @@ namespace LorlaRel.NDK
 				this.pD3DDevice.SetTexture( 0, null );
 				if ( this.lightSwitch )
 				{
-					this.LPEHGMAPNIGJIFJNBCKGBFLPHNIJEFLNAMLH();
+					this._setLightOn();
 				}
 				else
 				{
-					this.JOIMFKJDOADLLCHNLEEECMCHCPNKKFHNFJGC();
+					this._setLightOff();
 				}
 				if ( this.curVLListSize != this.curVLSize &&
 					this.shpNo != 0 )
@@ -91,9 +91,9 @@ namespace LorlaRel.NDK
 					b = (byte)LorlaRel.RTL.__Global.GetBValue( (uint)this.edgesColor );
 					this.edColor = LorlaRel.D3D.__Global.D3DCOLOR_ARGB( (int)Al, r, g, b );
 
-					this.KHNBJOGKEBPLGCEKPLFHFJMGBEJLPGBPINPB();
+					this.SetLayerTransparency();
 	  
-					if ( (View3DMode)lv.View3D.Mode == View3DMode.Area )
+					if ( lv.View3D.Mode == DRAROVEL_3DLayerType.gis3DLayerTypeDem )
 					{
 						this.tinBmp = false;
 						lBmp = (System.Drawing.Bitmap)this.currentVL.Params.Area.Bitmap;
@@ -110,7 +110,7 @@ namespace LorlaRel.NDK
 							}
 							if ( Al != 255 )                  
 							{
-								this.DGDKAACBDEMHFNDGECBEGAHGPFCLHHKBGNLK();
+								this.SetDiffuseAlphaBlend();
 							}
 						}
 						// Area shapes are enumerated again only on a re-render request or the
@@ -118,7 +118,7 @@ namespace LorlaRel.NDK
 						if ( ( curRe || this.firstScene ) )
 						{
 							if ( !lv.ForEach( this.cutVectExtentL, "", null, "", true, this.oGIS.ScaleAsFloat, 
-								new DRAROVEL_ForEachShape( this.ALGKMOFJKOACNPMPJGGCLBONFHHHKDJBLFAP ) ) )
+								new DRAROVEL_ForEachShape( _shp => { bool abort = false; this.process_ogl_tins( _shp, ref abort ); return !abort; } ) ) )
 							{
 								// A failed enumeration is raised only if some shapes were already
 								// processed; with none, the layer is passed over silently.
@@ -138,7 +138,7 @@ namespace LorlaRel.NDK
 							if ( this.tinBmp )
 							{
 								this.curTxt = lBmp;                    
-								this.KJMFDMLLPFPACLKJFIJPAFJOFJDMDMKMGMGB();      
+								this.DefineTIN_Surface();      
                                 
 								this.pD3DDevice.SetStreamSource( 0, this.cdataVB, 0,
 									System.Runtime.InteropServices.Marshal.SizeOf( typeof( T_colorVertex ) ) );
@@ -148,7 +148,7 @@ namespace LorlaRel.NDK
 							}
 							else
 							{
-								this.FPIFNHECNIAHCJNGKPFLMBBFENFHJFIHIIPL();
+								this.DefineTIN_Contours();
 							}
 						}
 						else
@@ -157,16 +157,16 @@ namespace LorlaRel.NDK
 							{
 								this.curTxt = lBmp;
 							}
-							this.KMENLFHICBKMODFJGCADHGEGCODGDGJNLLKF();
+							this.drawTinMeshes();
 						}   
 					}
-					if ( ( (View3DMode)lv.View3D.Mode == View3DMode.Volume ) && ( this.reRenderCall ) )
+					if ( ( lv.View3D.Mode == DRAROVEL_3DLayerType.gis3DLayerTypeShapes ) && ( this.reRenderCall ) )
 					{  
 						__Global.LabelsReg(  ).Reset();
 						( (T_textureHelper)this.oTextureHelper ).Clear();             
-						this.shpIsTin = this.CHBFINJPGHHEIIMCMAFGFGFHAEAILJCDJFJK();
+						this.shpIsTin = this._isMultiPatchLayer();
 						if ( !lv.ForEach( this.cutVectExtentL, "", null, "", true, this.oGIS.ScaleAsFloat,
-							new DRAROVEL_ForEachShape( this.LJOIMBHDLHCCMCJEDMOFMAINNBDPCPFKFLPI ) ) )
+							new DRAROVEL_ForEachShape( _shp => { bool abort = false; this.processShape( _shp, ref abort ); return !abort; } ) ) )
 						{
 							if ( this.shpNo > 0 )
 							{
@@ -187,15 +187,15 @@ namespace LorlaRel.NDK
 							// layer's index.
 							this.curVLlist[pVIcounter] = this.shpNo;
 						}    
-						this.MFGOELODODOJGBLNDGPJLLAAFJAGFGICHJCF();
-						this.OJBBMHNFPNIFEMDAGCDGKAEJKLHEPIMNDEKG( true, ref this.vTLBufCR );
-						this.OJBBMHNFPNIFEMDAGCDGKAEJKLHEPIMNDEKG( false, ref this.vTLBufCW );
-						this.BEPPPANFFPJBFADIMPNADBJNPFLHIONMNADM( true, ref this.vTLBufTR );
-						this.BEPPPANFFPJBFADIMPNADBJNPFLHIONMNADM( false, ref this.vTLBufTW );
-						this.EMJEODEHHOEENGGKGLLAFCPBPIKIHCHIOBBC();
-						this.FBKFOJAAHHEBHBIPKHOABLHAMMJLBBKICBJC();    	
-						this.BONJGKLMLDPHDKOLODCKJIHNEHPFHLAEIBNM();
-						this.MEILOCEKNNOJHDCLGHIOMFAOAAEPPGHEGFEG();
+						this.SaveMultiPatchBuffer();
+						this.CreateMergedVectTriangleList( true, ref this.vTLBufCR );
+						this.CreateMergedVectTriangleList( false, ref this.vTLBufCW );
+						this.CreateMergedVectTriangleList2( true, ref this.vTLBufTR );
+						this.CreateMergedVectTriangleList2( false, ref this.vTLBufTW );
+						this.DefinePoints();
+						this.DefinePoints2d();    	
+						this.AddRoofArrays();
+						this.SaveLabelBuffer();
 					}   	 
 				} 
 
@@ -203,12 +203,12 @@ namespace LorlaRel.NDK
 				// that layer only.
 				if ( Al != 255 )                  
 				{
-					this.DGDKAACBDEMHFNDGECBEGAHGPFCLHHKBGNLK();
+					this.SetDiffuseAlphaBlend();
 				}
-				this.FAPLIGALDDGHDOPIEHEBBFMEFNJCFMIJNCCN();
-				this.BHPMKLMFDJKGOFBIEMLDBBFCCDKEDBODDEJH();
-				this.LCDHCMJGFCLGCNMFNDJIMBJCCJCCIJDDHNHP();
-				this.ICDFOPECGILCPJNCPJEDAKGEEDFGLIAOEOEH();
+				this.renderVectTiles();
+				this.renderMPatchTiles();
+				this.renderLineTiles();
+				this.renderPointTiles();
 				// The saved zUnit is put back after all layers, undoing per-layer changes.
 				this.zUnit = zUnit1;
 
@@ -224,7 +224,7 @@ namespace LorlaRel.NDK
 			{
 				// Any failure is reported with the name of the layer being drawn at the time; the
 				// method then returns 0.
-				this.IPPNIBELHAKEFKFKJFKDDBEIPDFMCGODGMNI( currentVL.Name, e );
+				this.doPaintException( currentVL.Name, e );
 			}      
 			return vlIndexIn;
 		}
@@ -269,7 +269,7 @@ namespace LorlaRel.NDK
 						{
 							if ( ( Object )vl == ( Object )this.arVectorTilesInfo[i].Layer )
 							{
-                                this.HFMCAKGAPMEAFMDGCAFFABDMBAKCJHCCKKNI(i);
+                                this.ReleaseVectorTile(i);
 								this.arVectorTilesInfo[i].ToDraw = true;
 							}
 						}
@@ -285,15 +285,15 @@ namespace LorlaRel.NDK
 			zUnit1 = this.zUnit;
 			if ( this.lightSwitch )
 			{
-				this.LPEHGMAPNIGJIFJNBCKGBFLPHNIJEFLNAMLH();
+				this._setLightOn();
 			}
 			else
 			{
-				this.JOIMFKJDOADLLCHNLEEECMCHCPNKKFHNFJGC();
+				this._setLightOff();
 			}
 			this.pixSize = this.GetPixelSize().X;
 			this.currentVL = null;
-			this.CNPMNLECFPJAGONNDJJPCHCPBNHMPCCJBCLM();
+			this._freeLabels();
 			for ( pVIcounter = 0; pVIcounter < this.vectorTilesInfoCounter; pVIcounter++ )
 			{
 				// Per-layer setup runs only when the layer changes between tile records, so
@@ -315,7 +315,7 @@ namespace LorlaRel.NDK
 							b = (byte)LorlaRel.RTL.__Global.GetBValue( (uint)this.edgesColor );
 							this.edColor = LorlaRel.D3D.__Global.D3DCOLOR_ARGB( (int)Al, r, g, b );
 
-							this.KHNBJOGKEBPLGCEKPLFHFJMGBEJLPGBPINPB();
+							this.SetLayerTransparency();
 							break;
 						}
 					}
@@ -323,7 +323,7 @@ namespace LorlaRel.NDK
 					// curVLSize, and lv keeps its earlier value.
 					if ( this.arVectorTilesInfo[pVIcounter].ToDraw )
 					{
-						this.FCMKHMDEKCHLAFMLKCPHNMOKKGJCPLGFJLOL( lv, zUnit1, j );
+						this.DrawVectorLayer( lv, zUnit1, j );
 					}
 				}
 			}       
@@ -338,10 +338,10 @@ namespace LorlaRel.NDK
             LorlaRel.D3D.IDirect3DDevice9Extender.SetFVF( this.pD3DDevice, SharpDX.Direct3D9.VertexFormat.Position | SharpDX.Direct3D9.VertexFormat.Normal | SharpDX.Direct3D9.VertexFormat.Diffuse ); 
 			this.pD3DDevice.SetTexture( 0, null );
 
-			this.FAPLIGALDDGHDOPIEHEBBFMEFNJCFMIJNCCN();
-			this.BHPMKLMFDJKGOFBIEMLDBBFCCDKEDBODDEJH();
-			this.LCDHCMJGFCLGCNMFNDJIMBJCCJCCIJDDHNHP();
-			this.ICDFOPECGILCPJNCPJEDAKGEEDFGLIAOEOEH();
+			this.renderVectTiles();
+			this.renderMPatchTiles();
+			this.renderLineTiles();
+			this.renderPointTiles();
 
 			if ( ( this.currentVL != null ) && ( this.currentVL.Transparency != 100 ) )
 			{
@@ -399,7 +399,7 @@ namespace LorlaRel.NDK
 			{
 				this.prismVBSize = 58248;
 			}
-			if ( this.IOHLPHBGBEBPMMALAAEINBHNEICIHCDMJAOK(ref pV2) != 0 )
+			if ( this.lockColorVB(ref pV2) != 0 )
 			{
 				return result;
 			} 
@@ -420,7 +420,7 @@ namespace LorlaRel.NDK
 				pData[l + 1].Color = (uint)color;
 				pData[l + 2].Color = (uint)color;
 
-				this.ODFDKKJHFKIGIFDGBPNDIJGABFKAENMDFHOE(ref pData[l], ref pData[l + 1], ref pData[l + 2], invert);
+				this._setTriangleNormals(ref pData[l], ref pData[l + 1], ref pData[l + 2], invert);
 
 				if ( this.srcShpType != DRAROVEL_ShapeType.gisShapeTypeMultiPatch )
 				{
@@ -432,11 +432,11 @@ namespace LorlaRel.NDK
 				( (T_Triangulate)this.polyRoof ).GetTriangleM( j, ref x, ref y, ref z );
 				if ( this.arBmp )
 				{
-					this.NBDCBJNFKHHFCEJECCBBDNIPJHPKNDFMAGLL(ref this.arVectPolyRoofCounterT, ref this.arVectPolyRoofT, x, y, z); 
+					this.AddRoofVertex(ref this.arVectPolyRoofCounterT, ref this.arVectPolyRoofT, x, y, z); 
 				}
 				else
 				{
-					this.NBDCBJNFKHHFCEJECCBBDNIPJHPKNDFMAGLL(ref this.arVectPolyRoofCounterC, ref this.arVectPolyRoofC, x, y, z);
+					this.AddRoofVertex(ref this.arVectPolyRoofCounterC, ref this.arVectPolyRoofC, x, y, z);
 				}
 				l = l + 3;
 				k = k + 1;
@@ -445,21 +445,21 @@ namespace LorlaRel.NDK
 				// buffer is locked for the rest.
 				if ( l >= 58248 )
 				{
-					if ( this.IAPOOLOKDABMHDKOOFIIEPJKOAEEBCIPANBO(ref pV2, ref pData) != 0 )
+					if ( this.unlockColorVB(ref pV2, ref pData) != 0 )
 					{
 						return result;
 					} 
 					if ( this.arBmp )
 					{
-						this.AGKEMCLDHJNILCOBDKIACLHKAFJMJFPBJHIJ(shp, true, pData, PrimitiveType.TriangleList, k, 0);
+						this.DrawTexturedShape(shp, true, pData, PrimitiveType.TriangleList, k, 0);
 					} 
 					else
 					{
-						this.MIGGFBEKMGDOFBFNIIMKAOEPLJBDGDHCFJKD(true, pData, k);
+						this.addColorTriangleList(true, pData, k);
 					} 
 					k = 0;
 					l = 0;
-					if ( this.IOHLPHBGBEBPMMALAAEINBHNEICIHCDMJAOK(ref pV2) != 0 )
+					if ( this.lockColorVB(ref pV2) != 0 )
 					{
 						return result;
 					} 
@@ -467,17 +467,17 @@ namespace LorlaRel.NDK
 				}
 			}
 
-			if ( this.IAPOOLOKDABMHDKOOFIIEPJKOAEEBCIPANBO(ref pV2, ref pData) != 0 )
+			if ( this.unlockColorVB(ref pV2, ref pData) != 0 )
 			{
 				return result;
 			} 
 			if ( this.arBmp )
 			{
-				this.AGKEMCLDHJNILCOBDKIACLHKAFJMJFPBJHIJ(shp, true, pData, PrimitiveType.TriangleList, k, 0);
+				this.DrawTexturedShape(shp, true, pData, PrimitiveType.TriangleList, k, 0);
 			}
 			else
 			{
-				this.MIGGFBEKMGDOFBFNIIMKAOEPLJBDGDHCFJKD(true, pData, k);
+				this.addColorTriangleList(true, pData, k);
 			}
 			return result;
 		}
@@ -501,7 +501,7 @@ namespace LorlaRel.NDK
 			T_colorVertex[] pData = null;
 			SharpDX.DataStream pV2 = null;
 
-			if ( this.IOHLPHBGBEBPMMALAAEINBHNEICIHCDMJAOK(ref pV2) != 0 )
+			if ( this.lockColorVB(ref pV2) != 0 )
 			{
 				return;
 			}
@@ -551,13 +551,13 @@ namespace LorlaRel.NDK
 				{
 					if ( this.arBmp )
 					{
-						this.NBDCBJNFKHHFCEJECCBBDNIPJHPKNDFMAGLL( ref this.arVectPolyRoofCounterT, ref this.arVectPolyRoofT, z1, z2, z3 );
-						this.NBDCBJNFKHHFCEJECCBBDNIPJHPKNDFMAGLL( ref this.arVectPolyRoofCounterT, ref this.arVectPolyRoofT, z2, z3, z4 );
+						this.AddRoofVertex( ref this.arVectPolyRoofCounterT, ref this.arVectPolyRoofT, z1, z2, z3 );
+						this.AddRoofVertex( ref this.arVectPolyRoofCounterT, ref this.arVectPolyRoofT, z2, z3, z4 );
 					}
 					else
 					{
-						this.NBDCBJNFKHHFCEJECCBBDNIPJHPKNDFMAGLL( ref this.arVectPolyRoofCounterC, ref this.arVectPolyRoofC, z1, z2, z3 );
-						this.NBDCBJNFKHHFCEJECCBBDNIPJHPKNDFMAGLL( ref this.arVectPolyRoofCounterC, ref this.arVectPolyRoofC, z2, z3, z4 ); 
+						this.AddRoofVertex( ref this.arVectPolyRoofCounterC, ref this.arVectPolyRoofC, z1, z2, z3 );
+						this.AddRoofVertex( ref this.arVectPolyRoofCounterC, ref this.arVectPolyRoofC, z2, z3, z4 ); 
 					}
 					z1 = z3;
 					z2 = z4;
@@ -566,19 +566,19 @@ namespace LorlaRel.NDK
 				i = i - 2;
 				k = k + 2;
 			}
-			this.PDNFLFLDBMHIMDNOOCDHNLDOMDDHPNMHEGKG( vCount, ref pData );
-			if ( this.IAPOOLOKDABMHDKOOFIIEPJKOAEEBCIPANBO(ref pV2, ref pData) != 0 )
+			this.BuildvBufferSurfNormals( vCount, ref pData );
+			if ( this.unlockColorVB(ref pV2, ref pData) != 0 )
 			{
 				return;
 			}
 			if ( this.arBmp )
 			{
-				this.AGKEMCLDHJNILCOBDKIACLHKAFJMJFPBJHIJ(shp, true, pData, PrimitiveType.TriangleStrip, vCount, 0);
+				this.DrawTexturedShape(shp, true, pData, PrimitiveType.TriangleStrip, vCount, 0);
 			}
 			else
 			{
 				// A strip of n vertices forms n - 2 triangles.
-				this.HMOFHJMFDEBINGEHADGPDOLGJDENFLGPPNNL(true, pData, vCount - 2);
+				this.addColorTriangleStrip(true, pData, vCount - 2);
 			}
 			firstPart = false;
 			// After the roof strip, callers see the shape treated as an arc and no longer as the
@@ -605,9 +605,9 @@ namespace LorlaRel.NDK
 			// Lighting is switched for the outline and switched back at the end.
 			if ( this.lightSwitch )
 			{
-				this.JOIMFKJDOADLLCHNLEEECMCHCPNKKFHNFJGC();
+				this._setLightOff();
 			}
-			if ( this.IOHLPHBGBEBPMMALAAEINBHNEICIHCDMJAOK(ref pV2) != 0 )
+			if ( this.lockColorVB(ref pV2) != 0 )
 			{
 				return;
 			}
@@ -626,16 +626,16 @@ namespace LorlaRel.NDK
 			// 58248 points.
 			if ( ( ( this.wPLBuf.NumPoints + ( 4 * j ) ) + 1 ) > 58248 )
 			{
-				this.EMJEODEHHOEENGGKGLLAFCPBPIKIHCHIOBBC();
+				this.DefinePoints();
 			}
 
-			if ( this.IAPOOLOKDABMHDKOOFIIEPJKOAEEBCIPANBO(ref pV2, ref pData) != 0 )
+			if ( this.unlockColorVB(ref pV2, ref pData) != 0 )
 			{
 				return;
 			}
-			this.IIFEEDJPJCMFEHMFBPCBBHOAPPHEMLNMBIAA(pData, j);
+			this.addLineList(pData, j);
 
-			if ( this.IOHLPHBGBEBPMMALAAEINBHNEICIHCDMJAOK(ref pV2) != 0 )
+			if ( this.lockColorVB(ref pV2) != 0 )
 			{
 				return;
 			}
@@ -655,17 +655,17 @@ namespace LorlaRel.NDK
 				}
 			}
 
-			if ( this.IAPOOLOKDABMHDKOOFIIEPJKOAEEBCIPANBO(ref pV2, ref pData) != 0 )
+			if ( this.unlockColorVB(ref pV2, ref pData) != 0 )
 			{
 				return;
 			}
 
 			// j points make j - 1 line segments.
-			this.MCBGBMADECEPKODGKIKEBANEHKBLNFHBKHCL(pData, j - 1);
+			this.addLineStrip(pData, j - 1);
 
 			if ( this.lightSwitch )
 			{
-				this.LPEHGMAPNIGJIFJNBCKGBFLPHNIJEFLNAMLH();
+				this._setLightOn();
 			}
 		}     
  

@@ -64,7 +64,7 @@ namespace LorlaRel.NDK {
          }
          
          if ( stT == DRAROVEL_ShapeType.gisShapeTypeMultiPatch ) {
-         if ( !isShapeATin(shp) ) {
+         if ( !allPartsHaveThreePoints(shp) ) {
                  isLabel = false ;
                  return ;
          }
@@ -76,7 +76,7 @@ namespace LorlaRel.NDK {
       }
             
          if ( !shpIsTin && bVectorSimplification ) {
-            if ( ( stT != DRAROVEL_ShapeType.gisShapeTypeMultiPoint ) && ( stT != DRAROVEL_ShapeType.gisShapeTypePoint ) && ( ! adjustSmartSize(shp.Extent , ref isz) ) ) return ;
+            if ( ( stT != DRAROVEL_ShapeType.gisShapeTypeMultiPoint ) && ( stT != DRAROVEL_ShapeType.gisShapeTypePoint ) && ( ! CheckForSmart(shp.Extent , ref isz) ) ) return ;
          }
          
          DRAROVEL_Shape shpTIS;
@@ -111,7 +111,7 @@ namespace LorlaRel.NDK {
       isz = iVectorSmartSize;
       
       if((( stT == DRAROVEL_ShapeType.gisShapeTypeArc) || (stT == DRAROVEL_ShapeType.gisShapeTypeMultiPatch)) && bVectorSimplification ) 
-         shpS = smartLine( shpTIS ) ;
+         shpS = SimplifyShapeForView( shpTIS ) ;
       else
          shpS = shpTIS ;
       
@@ -151,8 +151,8 @@ namespace LorlaRel.NDK {
          
          if ( labelMode ) {
                 ptg = shp.PointOnShape() ;
-            if ( isPointInBoundingRect( ptg , cutVectExtentV ) ) 
-                  create_text_image( pointToText( ptg ), shp , wShpObj ) ;
+            if ( isPointInExtent( ptg , cutVectExtentV ) ) 
+                  DrawLabelMetafile( mapToScreen3D( ptg ), shp , wShpObj ) ;
          }
          
          switch( stT ) {
@@ -185,7 +185,7 @@ namespace LorlaRel.NDK {
             case DRAROVEL_ShapeType.gisShapeTypeArc : {
                wShpObj.Color = prms.Line.Color;
                wShpObj.OutlineColor = prms.Line.OutlineColor;
-               wShpObj.Size = convToArcWidth(prms.Line.Width);
+               wShpObj.Size = sizeToPixels(prms.Line.Width);
                if ( prms.Line.Pattern == DRAROVEL_BrushStyle.gisBsClear )     wShpObj.ShowCeiling = false;
                else   wShpObj.ShowCeiling = true;
                if ( prms.Line.OutlinePattern == DRAROVEL_BrushStyle.gisBsClear )  wShpObj.ShowWalls = false;
@@ -199,7 +199,7 @@ namespace LorlaRel.NDK {
             case DRAROVEL_ShapeType.gisShapeTypeMultiPoint : {
                wShpObj.Color = prms.Marker.Color;
                wShpObj.OutlineColor = prms.Marker.OutlineColor;
-               wShpObj.Size = convToArcWidth(prms.Marker.Size);
+               wShpObj.Size = sizeToPixels(prms.Marker.Size);
                wShpObj.MarkerStyle = prms.Marker.Style;
                if ( prms.Marker.Pattern == DRAROVEL_BrushStyle.gisBsClear )  wShpObj.ShowCeiling = false;
                else  wShpObj.ShowCeiling = true;
@@ -214,7 +214,7 @@ namespace LorlaRel.NDK {
             case DRAROVEL_ShapeType.gisShapeTypePoint : {
                wShpObj.Color = prms.Marker.Color;
                wShpObj.OutlineColor = prms.Marker.OutlineColor;
-               wShpObj.Size = convToArcWidth(prms.Marker.Size);
+               wShpObj.Size = sizeToPixels(prms.Marker.Size);
                wShpObj.MarkerStyle = prms.Marker.Style;
                if ( prms.Marker.Pattern == DRAROVEL_BrushStyle.gisBsClear )  wShpObj.ShowCeiling = false;
                else wShpObj.ShowCeiling = true;
@@ -228,9 +228,9 @@ namespace LorlaRel.NDK {
             }
          }
       
-         if ( stT == DRAROVEL_ShapeType.gisShapeTypeText )  {
+         if ( stT == DRAROVEL_ShapeType.gisShapeTypeMultiPatch )  {
             
-            if ( ! calculate_Z( shp , ref m , ref iu) ) isLabel = true ;
+            if ( ! DrawMultiPatch( shp , ref m , ref iu) ) isLabel = true ;
       
             
             wShpObj.LabelZ = m ;
@@ -238,7 +238,7 @@ namespace LorlaRel.NDK {
          } else {
             
             
-            get_shape_range( shpS , ref wShpObj ) ;
+            copyShapeProjected( shpS , ref wShpObj ) ;
             verify_range( wShpObj , ref isLabel ) ;
          
          }
@@ -276,19 +276,19 @@ namespace LorlaRel.NDK {
          
          switch( wShpObj.ShapeType ) {
             case DRAROVEL_ShapeType.gisShapeTypePolygon : {
-               if ( ! verify_polygon( wShpObj ) ) isLabel = true ;
+               if ( ! drawVectorModel( wShpObj ) ) isLabel = true ;
                break ;
             }
             case DRAROVEL_ShapeType.gisShapeTypeArc : {
-               if ( ! verify_arc( wShpObj ) ) isLabel = true ;
+               if ( ! drawDotModel( wShpObj ) ) isLabel = true ;
                break ;
             }
             case DRAROVEL_ShapeType.gisShapeTypePoint : {
-               if ( ! verify_point( wShpObj ) ) isLabel = true ;
+               if ( ! drawPolyModel( wShpObj ) ) isLabel = true ;
                break ;
             }
             case DRAROVEL_ShapeType.gisShapeTypeMultiPoint : {
-               if ( ! verify_point( wShpObj ) ) isLabel = true ;
+               if ( ! drawPolyModel( wShpObj ) ) isLabel = true ;
                break ;
             }
          }
@@ -383,7 +383,7 @@ namespace LorlaRel.NDK {
                   }
                }
                
-               adjust_ogl_tin( vrtst, ref a, ref p, ref d , vrts);
+               AddTinTriangle( vrtst, ref a, ref p, ref d , vrts);
             }
 
             shp.Unlock() ;
@@ -410,7 +410,7 @@ namespace LorlaRel.NDK {
          c1 = v1;
          c2 = v2;
          c3 = v3;
-            ogl_flush_alp_buff( cA, ref buf ) ;
+            CreateMergedVectTriangleList( cA, ref buf ) ;
             buf.TriLst[buf.NumPoints] = c1;
              buf.NumPoints ++ ;
              buf.TriLst[buf.NumPoints] = c2;
@@ -427,7 +427,7 @@ namespace LorlaRel.NDK {
         private void addTex3DS_3vertex(bool cA, ref T_triangleListBuffer2 buf, T_textureVertex v1, T_textureVertex v2, T_textureVertex v3)
         {
          if ( buf.NumPoints + 3 < 58248 ) {
-            setR3DS(  cA );
+            UpdateMeshSubset(  cA );
              buf.TriLst[buf.NumPoints] = v1;
              buf.NumPoints ++ ;
              buf.TriLst[buf.NumPoints] = v2;
@@ -443,13 +443,13 @@ namespace LorlaRel.NDK {
             c1 = v1;
             c2 = v2;
             c3 = v3;
-            flushR3DS( cA , ref buf );
+            CreateMergedVectTriangleList2( cA , ref buf );
             curMeshSubset = -1 ;
             lastMeshSubsetR = -1 ;
             lastMeshSubsetW = -1 ;
             curMeshTexR = null ;
             curMeshTexW = null ;
-            setR3DS(  cA );
+            UpdateMeshSubset(  cA );
              buf.TriLst[buf.NumPoints] = c1;
              buf.NumPoints ++ ;
              buf.TriLst[buf.NumPoints] = c2;
@@ -479,7 +479,7 @@ namespace LorlaRel.NDK {
             c1 = v1;
          c2 = v2;
          c3 = v3;
-            ogl_flush_tin_tex() ;
+            DefineWall_Ex() ;
          wTLBufT.TriLst[wTLBufT.NumPoints] = c1;
             wTLBufT.NumPoints ++ ;
          wTLBufT.TriLst[wTLBufT.NumPoints] = c2;
@@ -509,7 +509,7 @@ namespace LorlaRel.NDK {
          c1 = v1;
          c2 = v2;
          c3 = v3;
-            ogl_flush_btin_tex() ;
+            DefineTIN_Surface() ;
          tinBufT.TriLst[tinBufT.NumPoints] = c1;
             tinBufT.NumPoints ++ ;
          tinBufT.TriLst[tinBufT.NumPoints] = c2;
@@ -539,7 +539,7 @@ namespace LorlaRel.NDK {
          c1 = v1;
          c2 = v2;
          c3 = v3;
-            ogl_flush_btin() ;
+            DefineTIN_Contours() ;
          tinBufC.TriLst[tinBufC.NumPoints] = c1;
             tinBufC.NumPoints ++ ;
          tinBufC.TriLst[tinBufC.NumPoints] = c2;
@@ -569,7 +569,7 @@ namespace LorlaRel.NDK {
          c1 = v1;
          c2 = v2;
          c3 = v3;
-            ogl_flush_mpatch() ;
+            DefineMPatchC() ;
          mpatchBufC.TriLst[mpatchBufC.NumPoints] = c1;
             mpatchBufC.NumPoints ++ ;
          mpatchBufC.TriLst[mpatchBufC.NumPoints] = c2;
@@ -600,7 +600,7 @@ namespace LorlaRel.NDK {
             c1 = v1;
          c2 = v2;
          c3 = v3;
-            ogl_flush_mpatch_textured() ;
+            DefineMPatchT() ;
          mpatchBufT.TriLst[mpatchBufT.NumPoints] = c1;
             mpatchBufT.NumPoints ++ ;
          mpatchBufT.TriLst[mpatchBufT.NumPoints] = c2;
@@ -624,7 +624,7 @@ namespace LorlaRel.NDK {
          else {
             T_colorVertex  c;
             c = v;
-            ogl_flush_pb() ;
+            DefinePoints2d() ;
             wPBuf.PntLst[wPBuf.NumObjects] = c;
             wPBuf.NumObjects ++ ;
          }
@@ -646,7 +646,7 @@ namespace LorlaRel.NDK {
          T_colorVertex  c1, c2;
          c1 = v1;
          c2 = v2;
-         ogl_flush_plb() ;
+         DefinePoints() ;
          wPLBuf.PntLst[wPLBuf.NumPoints] = c1;
          wPLBuf.NumPoints ++ ;
          wPLBuf.PntLst[wPLBuf.NumPoints] = c2;

@@ -37,7 +37,7 @@ namespace LorlaRel.NDK
                 tmpV2.Tu = 0;
                 tmpV2.Tv = 0;
 
-                ReverseVertex( ref tmpV , ref tmpV2, 0);
+                Draw3DWallVertex( ref tmpV , ref tmpV2, 0);
             }
             else if ((arVerts[0].P.Z != defaultZ)
                 && (arVerts[1].P.Z == defaultZ))
@@ -64,10 +64,10 @@ namespace LorlaRel.NDK
                     // The upper wall part is added only in Texture mode. The plain wall rectangle
                     // and its drawing happen in every mode.
                     if (demWall == DRAROVEL_Viewer3DDemWall.Texture)
-                        AddUpWallRect(ref tmpV3, ref tmpV2, ref tmpV);
+                        CorrectUVT(ref tmpV3, ref tmpV2, ref tmpV);
 
-                    AddWallRect(ref tmpV3, ref tmpV2, ref tmpV);
-                    DrawWall(tmpV3, tmpV2, tmpV);
+                    DRAROVEL_Viewer3D_SetVertexN3d(ref tmpV3, ref tmpV2, ref tmpV);
+                    ogl_tv_3vertex(tmpV3, tmpV2, tmpV);
                 }
             }
             else if ((arVerts[0].P.Z == defaultZ)
@@ -90,10 +90,10 @@ namespace LorlaRel.NDK
                 if ((arVerts[0].P.Y < (float)normExt.YMax) && (xS < xD))
                 {
                     if (demWall == DRAROVEL_Viewer3DDemWall.Texture)
-                        AddUpWallRect(ref tmpV3, ref tmpV2, ref tmpV);
+                        CorrectUVT(ref tmpV3, ref tmpV2, ref tmpV);
 
-                    AddWallRect(ref tmpV3, ref tmpV2, ref tmpV);
-                    DrawWall(tmpV3, tmpV2, tmpV);
+                    DRAROVEL_Viewer3D_SetVertexN3d(ref tmpV3, ref tmpV2, ref tmpV);
+                    ogl_tv_3vertex(tmpV3, tmpV2, tmpV);
                 }
             }
         }
@@ -123,7 +123,7 @@ namespace LorlaRel.NDK
                 tmpV2.Tu = 0;
                 tmpV2.Tv = 0;
                 // Mode 1 selects the right-edge handling in ReverseVertex.
-                ReverseVertex( ref tmpV , ref tmpV2, 1);
+                Draw3DWallVertex( ref tmpV , ref tmpV2, 1);
             }
             else if ((arVerts[i].P.Z != defaultZ)
                 && (arVerts[i+1].P.Z == defaultZ))
@@ -144,12 +144,12 @@ namespace LorlaRel.NDK
                 if ((arVerts[i+1].P.Y > (float)normExt.YMin) && (xS < xD))
                 {
                     if (demWall == DRAROVEL_Viewer3DDemWall.Texture)
-                        AddUpWallRect(ref tmpV3, ref tmpV2, ref tmpV);
+                        CorrectUVT(ref tmpV3, ref tmpV2, ref tmpV);
 
                     // Here the vertices are passed in the order base, top, far. The order differs
                     // from the left wall, so the triangle winding differs as well.
-                    AddWallRect(ref tmpV, ref tmpV2, ref tmpV3);
-                    DrawWall(tmpV, tmpV2, tmpV3);
+                    DRAROVEL_Viewer3D_SetVertexN3d(ref tmpV, ref tmpV2, ref tmpV3);
+                    ogl_tv_3vertex(tmpV, tmpV2, tmpV3);
                 }
             }
             else if ((arVerts[i].P.Z == defaultZ)
@@ -170,10 +170,10 @@ namespace LorlaRel.NDK
                 if ((arVerts[i].P.Y < (float)normExt.YMax) && (xS < xD))
                 {
                     if (demWall == DRAROVEL_Viewer3DDemWall.Texture)
-                        AddUpWallRect(ref tmpV3, ref tmpV2, ref tmpV);
+                        CorrectUVT(ref tmpV3, ref tmpV2, ref tmpV);
 
-                    AddWallRect(ref tmpV, ref tmpV2, ref tmpV3);
-                    DrawWall(tmpV, tmpV2, tmpV3);
+                    DRAROVEL_Viewer3D_SetVertexN3d(ref tmpV, ref tmpV2, ref tmpV3);
+                    ogl_tv_3vertex(tmpV, tmpV2, tmpV3);
                 }
             }
         }
@@ -214,10 +214,10 @@ namespace LorlaRel.NDK
                         tmpV3.Tv = LevelToZ(tmpV3.P.Z);
 
                         if (demWall == DRAROVEL_Viewer3DDemWall.Texture)
-                            AddUpWallRect(ref tmpV3, ref tmpV2, ref tmpV);
+                            CorrectUVT(ref tmpV3, ref tmpV2, ref tmpV);
 
-                        AddWallRect(ref tmpV3, ref tmpV2, ref tmpV);
-                        DrawWall(tmpV3, tmpV2, tmpV);
+                        DRAROVEL_Viewer3D_SetVertexN3d(ref tmpV3, ref tmpV2, ref tmpV);
+                        ogl_tv_3vertex(tmpV3, tmpV2, tmpV);
                     }
                     else if ((arVerts[j-2].P.Z != defaultZ)
                         && (arVerts[j].P.Z != defaultZ))
@@ -228,7 +228,7 @@ namespace LorlaRel.NDK
                         tmpV2 = arVerts[j];
                         tmpV2.Tu = 0;
                         tmpV2.Tv = 0;
-                        ReverseVertex( ref tmpV , ref tmpV2, 2);
+                        Draw3DWallVertex( ref tmpV , ref tmpV2, 2);
                     }
                     else if ((arVerts[j-2].P.Z != defaultZ)
                         && (arVerts[j].P.Z == defaultZ))
@@ -245,10 +245,10 @@ namespace LorlaRel.NDK
                         tmpV3.Tv = LevelToZ(tmpV3.P.Z);
 
                         if (demWall == DRAROVEL_Viewer3DDemWall.Texture)
-                            AddUpWallRect(ref tmpV3, ref tmpV2, ref tmpV);
+                            CorrectUVT(ref tmpV3, ref tmpV2, ref tmpV);
 
-                        AddWallRect(ref tmpV3, ref tmpV2, ref tmpV);
-                        DrawWall(tmpV3, tmpV2, tmpV);
+                        DRAROVEL_Viewer3D_SetVertexN3d(ref tmpV3, ref tmpV2, ref tmpV);
+                        ogl_tv_3vertex(tmpV3, tmpV2, tmpV);
                     }
                 }
                 else if ((arVerts[j-1].P.Z != defaultZ)
@@ -262,7 +262,7 @@ namespace LorlaRel.NDK
                     tmpV2 = arVerts[j+1];
                     tmpV2.Tu = 0;
                     tmpV2.Tv = 0;
-                    ReverseVertex( ref tmpV , ref tmpV2, 2);
+                    Draw3DWallVertex( ref tmpV , ref tmpV2, 2);
                     drawStrip = true;
                 }
                 else if ((arVerts[j-1].P.Z == defaultZ )
@@ -280,10 +280,10 @@ namespace LorlaRel.NDK
                     tmpV3.Tv = LevelToZ(tmpV3.P.Z);
 
                     if (demWall == DRAROVEL_Viewer3DDemWall.Texture)
-                        AddUpWallRect(ref tmpV3, ref tmpV2, ref tmpV);
+                        CorrectUVT(ref tmpV3, ref tmpV2, ref tmpV);
 
-                    AddWallRect(ref tmpV3, ref tmpV2, ref tmpV);
-                    DrawWall(tmpV3, tmpV2, tmpV);
+                    DRAROVEL_Viewer3D_SetVertexN3d(ref tmpV3, ref tmpV2, ref tmpV);
+                    ogl_tv_3vertex(tmpV3, tmpV2, tmpV);
                     drawStrip = true;
                 }
                 else if ((arVerts[j-1].P.Z != defaultZ )
@@ -301,10 +301,10 @@ namespace LorlaRel.NDK
                     tmpV3.Tv = LevelToZ(tmpV3.P.Z);
 
                     if (demWall == DRAROVEL_Viewer3DDemWall.Texture)
-                        AddUpWallRect(ref tmpV3, ref tmpV2, ref tmpV);
+                        CorrectUVT(ref tmpV3, ref tmpV2, ref tmpV);
 
-                    AddWallRect(ref tmpV, ref tmpV2, ref tmpV3);
-                    DrawWall(tmpV, tmpV2, tmpV3);
+                    DRAROVEL_Viewer3D_SetVertexN3d(ref tmpV, ref tmpV2, ref tmpV3);
+                    ogl_tv_3vertex(tmpV, tmpV2, tmpV3);
                     drawStrip = true;
                 }
             }
@@ -345,10 +345,10 @@ namespace LorlaRel.NDK
                         // Column walls pass the vertices in the order base, top, far. The order
                         // differs from the row walls, so the winding differs as well.
                         if (demWall == DRAROVEL_Viewer3DDemWall.Texture)
-                            AddUpWallRect(ref tmpV2, ref tmpV3, ref tmpV);
+                            CorrectUVT(ref tmpV2, ref tmpV3, ref tmpV);
 
-                        AddWallRect(ref tmpV2, ref tmpV3, ref tmpV);
-                        DrawWall(tmpV2, tmpV3, tmpV);
+                        DRAROVEL_Viewer3D_SetVertexN3d(ref tmpV2, ref tmpV3, ref tmpV);
+                        ogl_tv_3vertex(tmpV2, tmpV3, tmpV);
                     }
                     else if ((arVerts[j-1].P.Z != defaultZ)
                         && (arVerts[j+1].P.Z == defaultZ))
@@ -365,10 +365,10 @@ namespace LorlaRel.NDK
                         tmpV3.Tv = LevelToZ(tmpV3.P.Z);
 
                         if (demWall == DRAROVEL_Viewer3DDemWall.Texture)
-                            AddUpWallRect(ref tmpV2, ref tmpV3, ref tmpV);
+                            CorrectUVT(ref tmpV2, ref tmpV3, ref tmpV);
 
-                        AddWallRect(ref tmpV2, ref tmpV3, ref tmpV);
-                        DrawWall(tmpV2, tmpV3, tmpV);
+                        DRAROVEL_Viewer3D_SetVertexN3d(ref tmpV2, ref tmpV3, ref tmpV);
+                        ogl_tv_3vertex(tmpV2, tmpV3, tmpV);
                     }
                     else if ((arVerts[j-1].P.Z != defaultZ)
                         && (arVerts[j+1].P.Z != defaultZ))
@@ -377,7 +377,7 @@ namespace LorlaRel.NDK
                         // copies are not reset, unlike in the row case.
                         tmpV = arVerts[j-1];
                         tmpV2 = arVerts[j+1];
-                        ReverseVertex( ref tmpV , ref tmpV2, 3);
+                        Draw3DWallVertex( ref tmpV , ref tmpV2, 3);
                     }
                 }
                 else if ((arVerts[j-2].P.Z != defaultZ)
@@ -385,7 +385,7 @@ namespace LorlaRel.NDK
                 {
                     tmpV = arVerts[j-2];
                     tmpV2 = arVerts[j];
-                    ReverseVertex( ref tmpV , ref tmpV2, 3);
+                    Draw3DWallVertex( ref tmpV , ref tmpV2, 3);
                     drawStrip = true;
                 }
                 else if ((arVerts[j-2].P.Z == defaultZ)
@@ -403,10 +403,10 @@ namespace LorlaRel.NDK
                     tmpV3.Tv = LevelToZ(tmpV3.P.Z);
 
                     if (demWall == DRAROVEL_Viewer3DDemWall.Texture)
-                        AddUpWallRect(ref tmpV2, ref tmpV3, ref tmpV);
+                        CorrectUVT(ref tmpV2, ref tmpV3, ref tmpV);
 
-                    AddWallRect(ref tmpV2, ref tmpV3, ref tmpV);
-                    DrawWall(tmpV2, tmpV3, tmpV);
+                    DRAROVEL_Viewer3D_SetVertexN3d(ref tmpV2, ref tmpV3, ref tmpV);
+                    ogl_tv_3vertex(tmpV2, tmpV3, tmpV);
                     drawStrip = true;
                 }
                 else if ((arVerts[j-2].P.Z != defaultZ)
@@ -424,10 +424,10 @@ namespace LorlaRel.NDK
                     tmpV3.Tv = LevelToZ(tmpV3.P.Z);
 
                     if (demWall == DRAROVEL_Viewer3DDemWall.Texture)
-                        AddUpWallRect(ref tmpV2, ref tmpV3, ref tmpV);
+                        CorrectUVT(ref tmpV2, ref tmpV3, ref tmpV);
 
-                    AddWallRect(ref tmpV2, ref tmpV3, ref tmpV);
-                    DrawWall(tmpV2, tmpV3, tmpV);
+                    DRAROVEL_Viewer3D_SetVertexN3d(ref tmpV2, ref tmpV3, ref tmpV);
+                    ogl_tv_3vertex(tmpV2, tmpV3, tmpV);
                     drawStrip = true;
                 }
             }
@@ -481,7 +481,7 @@ namespace LorlaRel.NDK
             if (mode == false)
             {
                 if (referenceMode != DRAROVEL_Viewer3DReferenceLevelMode.Fixed)
-                    ApplyReferenceMode(referenceMode, origOffset);
+                    SetReferenceLevel(referenceMode, origOffset);
 
                 return;
             }
@@ -510,7 +510,7 @@ namespace LorlaRel.NDK
             if ((pr < 0) || (pr >= (demFrameSize-1)) || (pc < 0) || (pc >= (demFrameSize-1)))
                 dem = (double)defaultZ;
             else
-                dem = GetDemValue(pc, pr);
+                dem = GETDemElevation(pc, pr);
 
             // In Fixed mode a no-data sample keeps the previous zEyeTo. Other modes always take
             // the sample, even when it is defaultZ.
@@ -585,7 +585,7 @@ namespace LorlaRel.NDK
                 preciseSwitch = true;
             #endregion IMAGE AVAILABLE
 
-            PrepareExtents();
+            computeZUnit();
             // PrepareExtents runs first because defaultZ is derived from the levels in force after
             // it.
             defaultZ = (float)((zScaleFactor * (zMin - zLevel)) / zUnit);
@@ -639,7 +639,7 @@ namespace LorlaRel.NDK
             if (adjust && !l.Active)
                 return;
 
-            if (l.View3D.Mode != DRAROVEL_Viewer3DMode.Dem)
+            if (l.View3D.Mode != DRAROVEL_3DLayerType.gis3DLayerTypeDem)
             {
                 noImg = false;
                 return;
@@ -668,7 +668,7 @@ namespace LorlaRel.NDK
                 zLevelMax = tmpZ;
 
             zLevelMin = zLevel;
-            AdjustDemExtent(lx);
+            adjustIgnoreLevels(lx);
 
             // The cut level is the larger of dIgnoreBelow and dCutBelow. The lower bound is raised
             // to it only when the range actually spans it.
@@ -680,7 +680,7 @@ namespace LorlaRel.NDK
             if ((zLevel < zSFactor) && (zLevelMax >= zSFactor))
                 zLevel = zSFactor;
 
-            UpdateDemRange(zLevelMax - zLevel);
+            setHeightRange(zLevelMax - zLevel);
 
             // The smallest DEM cell size over all layers is kept, so the finest DEM sets the grid
             // density.
@@ -699,7 +699,7 @@ namespace LorlaRel.NDK
                 curDemSize++;
                 LorlaRel.RTL.__Global.SetLength(ref curDem, curDemSize);
                 curDem[curDemSize-1].Lx = lx;
-                curDem[curDemSize-1].Zu = zUnit / GetUnitsFactor(lx.CS);
+                curDem[curDemSize-1].Zu = zUnit / getCSUnitFactor(lx.CS);
                 curDem[curDemSize-1].Shd = lx.Params.Pixel.GridShadow;
             }
 
@@ -736,7 +736,7 @@ namespace LorlaRel.NDK
 
             // A Draped project is read as a single vector layer. Otherwise its items are read one
             // by one, and nested projects recurse.
-            if (l.View3D.Mode != DRAROVEL_Viewer3DMode.Draped)
+            if (l.View3D.Mode != DRAROVEL_3DLayerType.gis3DLayerTypeOff)
             {
                 for (int i=0; i <= lx.Items.Count-1; i++)
                 {
@@ -776,7 +776,7 @@ namespace LorlaRel.NDK
             if (adjust && !l.Active)
                 return;
 
-            if (l.View3D.Mode != DRAROVEL_Viewer3DMode.Draped)
+            if (l.View3D.Mode != DRAROVEL_3DLayerType.gis3DLayerTypeOff)
             {
                 for (int i=0; i <= lxl.LayersCount-1; i++)
                 {
@@ -812,7 +812,7 @@ namespace LorlaRel.NDK
             if (adjust && !l.Active)
                 return;
 
-            if (l.View3D.Mode == DRAROVEL_Viewer3DMode.Draped)
+            if (l.View3D.Mode == DRAROVEL_3DLayerType.gis3DLayerTypeOff)
                 noImg = false;
             else
             {
@@ -824,7 +824,7 @@ namespace LorlaRel.NDK
                     // Fx is the ratio of the layer's projected unit factor to the viewer's
                     // projected unit factor. It is 1 when the layer is not projected, and it stays
                     // the bare layer factor when only the viewer is unprojected.
-                    curVL[curVLSize-1].Zu = zUnit / GetUnitsFactor((l as DRAROVEL_LayerVector).CS);
+                    curVL[curVLSize-1].Zu = zUnit / getCSUnitFactor((l as DRAROVEL_LayerVector).CS);
                     if (l.CS is DRAROVEL_CSProjectedCoordinateSystem)
                     {
                         p = l.CS as DRAROVEL_CSProjectedCoordinateSystem;

@@ -124,7 +124,7 @@ namespace LorlaRel.NDK
             else
                 pdataTEX_v = ((T_textureHelper)oTextureHelper).Get(eleS.OutlineTexture);
 
-            int rr = this.LockTextureBuffer(ref ds);
+            int rr = this.lockTextureVB(ref ds);
             if (rr != 0)
             {
                 int z = rr;
@@ -173,7 +173,7 @@ namespace LorlaRel.NDK
                             break;
                         }
                 }
-                ext = this.GetVerticesExtent(c, x);
+                ext = this.getVerticesExtent(c, x);
                 for (y = 0; y <= x - 1; y++)
                 {
                     s[y].P = c[y].P;
@@ -216,7 +216,7 @@ namespace LorlaRel.NDK
             else
             {
                 if (!texMode)
-                    vV = this.GetVerticesZRange(c, e);
+                    vV = this.getVerticesZRange(c, e);
 
                 // Outlines are drawn as strips of e - 2 triangles. Even vertices walk along the
                 // line, and each odd vertex is the matching vertex above or below and copies its
@@ -268,7 +268,7 @@ namespace LorlaRel.NDK
                 }
             }
 
-            this.UnlockTextureBuffer(ref ds, ref s);
+            this.unlockTextureVB(ref ds, ref s);
             pD3DDevice.SetStreamSource(0, pdataVB, 0, Marshal.SizeOf(typeof(T_textureVertex)));
             pD3DDevice.SetFVF(VertexFormat.Position | VertexFormat.Normal | VertexFormat.Diffuse | VertexFormat.Texture1);
             pD3DDevice.SetTexture(0, pdataTEX_v);
@@ -282,12 +282,12 @@ namespace LorlaRel.NDK
             {
                 case PrimitiveType.TriangleStrip:
                     {
-                        this.DrawTexturedTriangleStrip(b, s, x);
+                        this.addTextureTriangleStrip(b, s, x);
                         break;
                     }
                 case PrimitiveType.TriangleList:
                     {
-                        this.DrawTexturedTriangleList(b, s, x);
+                        this.addTextureTriangleList(b, s, x);
                         break;
                     }
             }
@@ -457,7 +457,7 @@ namespace LorlaRel.NDK
                             // Interior points are kept only when IsPointDistant reports them far
                             // enough from the last kept point. The first and last points of each
                             // part are always kept.
-                            bSkipp = this.IsPointDistant(ptEndForced, ptEnd);
+                            bSkipp = this.IsSegmentLongEnough(ptEndForced, ptEnd);
 
                         }
 
@@ -531,7 +531,7 @@ namespace LorlaRel.NDK
             }
 
             pThis.SetReferencePoint(referencePointMode, referencePointOffset);
-            pThis.UpdateExtent3D();
+            pThis.ComputeInitialBoundingExtent();
             pThis.UpdateScaleFactors();
             wasReferenceSet = true;
             // The base plane sits 1% of the Z range below the minimum, so a range of 100..200 puts
@@ -540,7 +540,7 @@ namespace LorlaRel.NDK
             BasePlane.Level = rangeExtent.ZMin - 0.01 * (rangeExtent.ZMax - rangeExtent.ZMin);
             if (BasePlane.Level == rangeExtent.ZMin)
                 BasePlane.Level = BasePlane.Level - zUnit;
-            pThis.UpdateBasePlane();
+            pThis._createBasePlaneTexture();
 
         }
 
@@ -559,7 +559,7 @@ namespace LorlaRel.NDK
                 // ForEach returning false stops the scan of the remaining layers. currentVL is
                 // switched per layer because ShapeHeightRange projects through it.
                 if (!t.ForEach(cutVectExtentL, "", null, "", true, oGIS.ScaleAsFloat,
-                    new DRAROVEL_ForEachShape(this.ShapeHeightRange)))
+                    new DRAROVEL_ForEachShape(_shp => { bool abort = false; this.ShapeHeightRange(_shp, ref abort); return !abort; })))
                 {
                     return;
                 }
@@ -617,10 +617,10 @@ namespace LorlaRel.NDK
             groundType = a.Params.Ground;
             // Shapes above the DEM add only their relative extrusion height, measured from 0.
             // Others add their absolute Z range.
-            if (groundType == DRAROVEL_3DGroundType.gisGroundAboveDem)
-                pThis.UpdateHeightRange(0, LorlaRel.RTL.__Global.Abs(pt[0].Z - z));
+            if (groundType == DRAROVEL_3DGroundType.gis3DGroundTypeAboveDem)
+                pThis.getHeightRange(0, LorlaRel.RTL.__Global.Abs(pt[0].Z - z));
             else
-                pThis.UpdateHeightRange(pt[0].Z, z) ;
+                pThis.getHeightRange(pt[0].Z, z) ;
 
             if (a.PointsZMax != 0)
                 pt[0].Z = a.PointsZMax;
@@ -644,10 +644,10 @@ namespace LorlaRel.NDK
             pt[0].Z = pt[0].Z * a.Params.ScaleZ + a.Params.FalseZ;
             z = pt[0].Z + mFactor * (pt[0].M * a.Params.ScaleM + a.Params.FalseM) ;
             groundType = a.Params.Ground;
-            if (groundType == DRAROVEL_3DGroundType.gisGroundAboveDem)
-                pThis.UpdateHeightRange(0, LorlaRel.RTL.__Global.Abs(pt[0].Z - z));
+            if (groundType == DRAROVEL_3DGroundType.gis3DGroundTypeAboveDem)
+                pThis.getHeightRange(0, LorlaRel.RTL.__Global.Abs(pt[0].Z - z));
             else
-                pThis.UpdateHeightRange(pt[0].Z, z) ;
+                pThis.getHeightRange(pt[0].Z, z) ;
 
             a.Unlock();
         }
@@ -746,14 +746,14 @@ namespace LorlaRel.NDK
             {
                 if (mult)
                 {
-                    pThis.PreparePartDescriptor(j1, ref objtexture, ref colFrameT, ref alpha, ref bHasDesc, ref bRevCoord, ref bm, ref bHasTextur, a, ref pDesc, ref objMtrl, ref tcoord, ref bgCol, ref frame, ref colFrame);
+                    pThis.prepareMPatchMaterial(j1, ref objtexture, ref colFrameT, ref alpha, ref bHasDesc, ref bRevCoord, ref bm, ref bHasTextur, a, ref pDesc, ref objMtrl, ref tcoord, ref bgCol, ref frame, ref colFrame);
                 }
                 // Part identifier kind 10 marks textured parts and 9 marks untextured ones. The
                 // kind is recorded before drawing so the part can be told apart later.
                 if (bHasTextur)
-                    pThis.SetPartIdentifier(10, a.Uid, j1);
+                    pThis._addMeshTile(10, a.Uid, j1);
                 else
-                    pThis.SetPartIdentifier(9, a.Uid, j1);
+                    pThis._addMeshTile(9, a.Uid, j1);
 
                 t = a.GetPartType(j1);
                 int n = a.GetPartSize(j1);
@@ -794,7 +794,7 @@ namespace LorlaRel.NDK
                         }
                         ptStart = ptEnd;
                     }
-                    s[k] = pThis.ShapePointToVertex(ptEnd, a, bgCol);
+                    s[k] = pThis.MakeTextureVertex(ptEnd, a, bgCol);
 
                     if (mult)
                     {
@@ -859,7 +859,7 @@ namespace LorlaRel.NDK
                         sum_x = sum_x + ptEnd.X * ptTmp.Z - ptTmp.X * ptEnd.Z;
                         sum_z = sum_z + ptEnd.Y * ptTmp.Z - ptTmp.Y * ptEnd.Z;
                     }
-                    pThis.CalculatePartNormal(t, sum_y, ref z_sum, ref cnt, sum_x, sum_z);
+                    pThis.selectNormalComponent(t, sum_y, ref z_sum, ref cnt, sum_x, sum_z);
                 }
                 switch (t)
                 {
@@ -867,37 +867,37 @@ namespace LorlaRel.NDK
                         {
                             // A strip or fan of n vertices holds n - 2 triangles, so a 6-point
                             // strip draws 4.
-                            pThis.DrawTriangleStripPart(a.GetPartSize(j1) - 2, bInner, ref s, bHasTextur, colFrame, a, mult, bm, frame);
+                            pThis.DrawWalls(a.GetPartSize(j1) - 2, bInner, ref s, bHasTextur, colFrame, a, mult, bm, frame);
                             break;
                         }
                     case DRAROVEL_PartType.gisPartTypeTriangleFan:
                         {
-                            pThis.DrawTriangleFanPart(a.GetPartSize(j1) - 2, s, bInner, a, bHasTextur, colFrame, mult, bm, frame);
+                            pThis.addTriangleFan(a.GetPartSize(j1) - 2, s, bInner, a, bHasTextur, colFrame, mult, bm, frame);
                             break;
                         }
                     case DRAROVEL_PartType.gisPartTypeOuterRing:
                         {
-                            pThis.DrawOuterRingPart(a.GetPartSize(j1), ref inner, z_sum, j1, nParts, a, ref bFirst, s, cnt, mult, bm, frame, bgCol, bInner, bHasTextur, colFrame);
+                            pThis.processOuterRing(a.GetPartSize(j1), ref inner, z_sum, j1, nParts, a, ref bFirst, s, cnt, mult, bm, frame, bgCol, bInner, bHasTextur, colFrame);
                             break;
                         }
                     case DRAROVEL_PartType.gisPartTypeInnerRing:
                         {
-                            pThis.DrawInnerRingPart(a.GetPartSize(j1), ref inner, j1, nParts, a, bFirst, s, cnt, mult, bm, frame, bgCol, bInner, bHasTextur, colFrame);
+                            pThis.processInnerRing(a.GetPartSize(j1), ref inner, j1, nParts, a, bFirst, s, cnt, mult, bm, frame, bgCol, bInner, bHasTextur, colFrame);
                             break;
                         }
                     case DRAROVEL_PartType.gisPartTypeFirstRing:
                         {
-                            pThis.DrawFirstRingPart(a.GetPartSize(j1), z_sum, j1, nParts, a, ref bFirst, s, cnt, mult, bm, frame, bgCol, bInner, bHasTextur, colFrame);
+                            pThis.processFirstRing(a.GetPartSize(j1), z_sum, j1, nParts, a, ref bFirst, s, cnt, mult, bm, frame, bgCol, bInner, bHasTextur, colFrame);
                             break;
                         }
                     case DRAROVEL_PartType.gisPartTypeRing:
                         {
-                            pThis.DrawRingPart(a.GetPartSize(j1), j1, a, bFirst, z_sum, s, cnt, bgCol, bInner, bHasTextur, colFrame, mult, bm, frame);
+                            pThis.processRing(a.GetPartSize(j1), j1, a, bFirst, z_sum, s, cnt, bgCol, bInner, bHasTextur, colFrame, mult, bm, frame);
                             break;
                         }
                     case DRAROVEL_PartType.gisPartTypeTriangle:
                         {
-                            pThis.DrawTrianglePart(a.GetPartSize(j1), s, bgCol, bInner, a, bHasTextur, colFrame, mult, bm, frame);
+                            pThis.addTriangles(a.GetPartSize(j1), s, bgCol, bInner, a, bHasTextur, colFrame, mult, bm, frame);
                             break;
                         }
                 }
@@ -909,7 +909,7 @@ namespace LorlaRel.NDK
             // passed back through both b and c. It is computed after Unlock because
             // ShapePointToVertex applies the full vertex transform.
             ptEnd = __Global.GisPoint3D(a.Centroid().X, a.Centroid().Y, a.PointsZMax);
-            b = pThis.ShapePointToVertex(ptEnd, a, bgCol).P.Z;
+            b = pThis.MakeTextureVertex(ptEnd, a, bgCol).P.Z;
 
             c = b;
             

@@ -35,17 +35,17 @@ internal partial class T_viewer3DInternal : DRAROVEL_BaseObjectDisposable
 				// follows the current triangle rather than being averaged.
 				if (!shapeHasNormals || shape.Layer.IgnoreShapeParams) 
 				{
-					center.N = computeNormal( center.P, v1.P, v2.P );
-					v1.N = computeNormal( v1.P, v2.P, center.P );
-					v2.N = computeNormal( v2.P, center.P, v1.P );
+					center.N = CalcNormal( center.P, v1.P, v2.P );
+					v1.N = CalcNormal( v1.P, v2.P, center.P );
+					v2.N = CalcNormal( v2.P, center.P, v1.P );
 				}
 				if (textured) 
 				{
-					addTexturedTriangle( center, v1, v2, subset );
+					ogl_mpatch_3vertex_textured( center, v1, v2, subset );
 				} 
 				else
 				{
-					addColoredTriangle( center, v1, v2 );
+					AddColorTriangle( center, v1, v2 );
 				}
 				next++ ;
 				if (vectorEdges && ( shape.Layer.IgnoreShapeParams || !useMaterialEdges || hasEdgeColor )) 
@@ -55,9 +55,9 @@ internal partial class T_viewer3DInternal : DRAROVEL_BaseObjectDisposable
 					center.Color = (uint)( edgeColor );
 					v1.Color = (uint)( edgeColor );
 					v2.Color = (uint)( edgeColor );
-					addEdge( center, v1 );
-					addEdge( v1, v2 );
-					addEdge( v2, center );
+					AddEdgeLine( center, v1 );
+					AddEdgeLine( v1, v2 );
+					AddEdgeLine( v2, center );
 				}
 			}
 		}
@@ -72,7 +72,7 @@ internal partial class T_viewer3DInternal : DRAROVEL_BaseObjectDisposable
 			int lastIndex;
 			// A ring whose last point repeats the first drops that duplicate from the
 			// triangulation input.
-			if (isRingClosed( numPoints, vertices )) 
+			if (IsRingClosed( numPoints, vertices )) 
 			{
 				lastIndex = numPoints - 2;
 			} 
@@ -81,8 +81,8 @@ internal partial class T_viewer3DInternal : DRAROVEL_BaseObjectDisposable
 				lastIndex = numPoints - 1;
 			}
 			(polyRoof as T_Triangulate).InitVariables();
-			addRingPoints( 0, lastIndex, orientation, color, vertices );
-			addRingEdges( numPoints, shape, useMaterialEdges, hasEdgeColor, vertices, edgeColor );
+			AddRoofContour( 0, lastIndex, orientation, color, vertices );
+			DrawPolygonEdges( numPoints, shape, useMaterialEdges, hasEdgeColor, vertices, edgeColor );
 			int nextPart = partNo + 1;
 			// If inner rings follow, triangulation is deferred and the outer orientation is stored
 			// for them. The last inner ring triangulates the whole polygon.
@@ -98,7 +98,7 @@ internal partial class T_viewer3DInternal : DRAROVEL_BaseObjectDisposable
 				}
 				return;
 			}
-			triangulateRing( ( orientation < 0d ), color, subset, textured, shape, extraFlag, extraValue );
+			TriangulateRoof( ( orientation < 0d ), color, subset, textured, shape, extraFlag, extraValue );
 		}
 
 		private void processInnerRing(int numPoints, ref int ringCounter, int partNo, int numParts, DRAROVEL_Shape shape, bool outerPositive, T_textureVertex[] vertices, int color, bool useMaterialEdges, bool hasEdgeColor, int edgeColor, int subset, bool textured, bool extraFlag, int extraValue
@@ -110,7 +110,7 @@ internal partial class T_viewer3DInternal : DRAROVEL_BaseObjectDisposable
 			// Hole numbering starts at 1. The outer ring's call resets the counter to 0.
 			ringCounter = ringCounter + 1;
 			int lastIndex;
-			if (isRingClosed( numPoints, vertices )) 
+			if (IsRingClosed( numPoints, vertices )) 
 			{
 				lastIndex = numPoints - 2;
 			} 
@@ -122,13 +122,13 @@ internal partial class T_viewer3DInternal : DRAROVEL_BaseObjectDisposable
 			// Further holes follow, so the points are only accumulated.
 			if (nextPart < numParts && shape.GetPartType( partNo + 1 ) == DRAROVEL_PartType.gisPartTypeInnerRing) 
 			{
-				addHolePoints( ringCounter, lastIndex, outerPositive, color, vertices );
-				addRingEdges( numPoints, shape, useMaterialEdges, hasEdgeColor, vertices, edgeColor );
+				AddRoofContourOrdered( ringCounter, lastIndex, outerPositive, color, vertices );
+				DrawPolygonEdges( numPoints, shape, useMaterialEdges, hasEdgeColor, vertices, edgeColor );
 				return;
 			}
-			addHolePoints( ringCounter, lastIndex, outerPositive, color, vertices );
-			triangulateRing( ! outerPositive, color, subset, textured, shape, extraFlag, extraValue );
-			addRingEdges( numPoints, shape, useMaterialEdges, hasEdgeColor, vertices, edgeColor );
+			AddRoofContourOrdered( ringCounter, lastIndex, outerPositive, color, vertices );
+			TriangulateRoof( ! outerPositive, color, subset, textured, shape, extraFlag, extraValue );
+			DrawPolygonEdges( numPoints, shape, useMaterialEdges, hasEdgeColor, vertices, edgeColor );
 		}
 
 		private void processFirstRing(int numPoints, double orientation, int partNo, int numParts, DRAROVEL_Shape shape, ref bool firstPositive, T_textureVertex[] vertices, int color, bool useMaterialEdges, bool hasEdgeColor, int edgeColor, int subset, bool textured, bool extraFlag, int extraValue
@@ -138,7 +138,7 @@ internal partial class T_viewer3DInternal : DRAROVEL_BaseObjectDisposable
 				return; 
 			}
 			int lastIndex;
-			if (isRingClosed( numPoints, vertices )) 
+			if (IsRingClosed( numPoints, vertices )) 
 			{
 				lastIndex = numPoints - 2;
 			} 
@@ -147,8 +147,8 @@ internal partial class T_viewer3DInternal : DRAROVEL_BaseObjectDisposable
 				lastIndex = numPoints - 1;
 			}
 			(polyRoof as T_Triangulate).InitVariables();
-			addRingPoints( 0, lastIndex, orientation, color, vertices );
-			addRingEdges( numPoints, shape, useMaterialEdges, hasEdgeColor, vertices, edgeColor );
+			AddRoofContour( 0, lastIndex, orientation, color, vertices );
+			DrawPolygonEdges( numPoints, shape, useMaterialEdges, hasEdgeColor, vertices, edgeColor );
 			int nextPart = partNo + 1;
 			// A following plain ring is treated as the hole of this first ring, so triangulation
 			// waits for it.
@@ -164,7 +164,7 @@ internal partial class T_viewer3DInternal : DRAROVEL_BaseObjectDisposable
 				}
 				return;
 			}
-			triangulateRing( ( orientation < 0d ), color, subset, textured, shape, extraFlag, extraValue );
+			TriangulateRoof( ( orientation < 0d ), color, subset, textured, shape, extraFlag, extraValue );
 		}
 
 		private void processRing(int numPoints, int partNo, DRAROVEL_Shape shape, bool firstPositive, double orientation, T_textureVertex[] vertices, int color, int subset, bool textured, bool extraFlag, int extraValue, bool useMaterialEdges, bool hasEdgeColor, int edgeColor
@@ -174,7 +174,7 @@ internal partial class T_viewer3DInternal : DRAROVEL_BaseObjectDisposable
 				return; 
 			}
 			int lastIndex;
-			if (isRingClosed( numPoints, vertices )) 
+			if (IsRingClosed( numPoints, vertices )) 
 			{
 				lastIndex = numPoints - 2;
 			} 
@@ -186,15 +186,15 @@ internal partial class T_viewer3DInternal : DRAROVEL_BaseObjectDisposable
 			// ring's orientation. Any other ring is triangulated on its own.
 			if (partNo > 0 && shape.GetPartType( partNo - 1 ) == DRAROVEL_PartType.gisPartTypeFirstRing) 
 			{
-				addHolePoints( 1, lastIndex, firstPositive, color, vertices );
-				triangulateRing( ! firstPositive, color, subset, textured, shape, extraFlag, extraValue );
-				addRingEdges( numPoints, shape, useMaterialEdges, hasEdgeColor, vertices, edgeColor );
+				AddRoofContourOrdered( 1, lastIndex, firstPositive, color, vertices );
+				TriangulateRoof( ! firstPositive, color, subset, textured, shape, extraFlag, extraValue );
+				DrawPolygonEdges( numPoints, shape, useMaterialEdges, hasEdgeColor, vertices, edgeColor );
 				return;
 			}
 			(polyRoof as T_Triangulate).InitVariables();
-			addRingPoints( 0, lastIndex, orientation, color, vertices );
-			triangulateRing( ( orientation < 0d ), color, subset, textured, shape, extraFlag, extraValue );
-			addRingEdges( numPoints, shape, useMaterialEdges, hasEdgeColor, vertices, edgeColor );
+			AddRoofContour( 0, lastIndex, orientation, color, vertices );
+			TriangulateRoof( ( orientation < 0d ), color, subset, textured, shape, extraFlag, extraValue );
+			DrawPolygonEdges( numPoints, shape, useMaterialEdges, hasEdgeColor, vertices, edgeColor );
 		}
 
 		private void addTriangles(int numPoints, T_textureVertex[] vertices, int color, bool shapeHasNormals, DRAROVEL_Shape shape, bool textured, int subset, bool useMaterialEdges, bool hasEdgeColor, int edgeColor
@@ -221,29 +221,29 @@ internal partial class T_viewer3DInternal : DRAROVEL_BaseObjectDisposable
 				{
 					if (bLightVector) 
 					{
-						computeTriangleNormals( ref v0, ref v1, ref v2, true );
+						ComputeTriangleNormals( ref v0, ref v1, ref v2, true );
 					} 
 					else
 					{
-						computeTriangleNormals( ref v0, ref v1, ref v2, false );
+						ComputeTriangleNormals( ref v0, ref v1, ref v2, false );
 					}
 				}
 				if (textured) 
 				{
-					addTexturedTriangle( v0, v1, v2, subset );
+					ogl_mpatch_3vertex_textured( v0, v1, v2, subset );
 				} 
 				else
 				{
-					addColoredTriangle( v0, v1, v2 );
+					AddColorTriangle( v0, v1, v2 );
 				}
 				if (vectorEdges && ( shape.Layer.IgnoreShapeParams || !useMaterialEdges || hasEdgeColor )) 
 				{
 					v0.Color = (uint)( edgeColor );
 					v1.Color = (uint)( edgeColor );
 					v2.Color = (uint)( edgeColor );
-					addEdge( v0, v1 );
-					addEdge( v1, v2 );
-					addEdge( v2, v0 );
+					AddEdgeLine( v0, v1 );
+					AddEdgeLine( v1, v2 );
+					AddEdgeLine( v2, v0 );
 				}
 			}
 		}

@@ -359,7 +359,7 @@ namespace LorlaRel.NDK
 				v3 = _vertices[i+2] ;
 				// Reversed triangles go to vTLBufCR and the rest to vTLBufCW, so each winding has
 				// its own buffer.
-				addColorTriangle( _reversed,
+				add3DS_3orT_colorVertex( _reversed,
 					ref ( _reversed ? ref vTLBufCR : ref vTLBufCW),
 					v1, v2, v3 ) ;
 			}
@@ -387,7 +387,7 @@ namespace LorlaRel.NDK
 				v1 = _vertices[idx] ;
 				v2 = _vertices[idx+1] ;
 				v3 = _vertices[idx+2] ;
-				addColorTriangle( _reversed,
+				add3DS_3orT_colorVertex( _reversed,
 					ref ( _reversed ? ref vTLBufCR : ref vTLBufCW),
 					v1, v2, v3 ) ;
 				idx += 3 ;
@@ -415,7 +415,7 @@ namespace LorlaRel.NDK
 				v1 = _vertices[i] ;
 				v2 = _vertices[i+1] ;
 				v3 = _vertices[i+2] ;
-				addTextureTriangle( _reversed,
+				addTex3DS_3vertex( _reversed,
 					ref ( _reversed ? ref vTLBufTR : ref vTLBufTW),
 					v1, v2, v3 ) ;
 			}
@@ -443,7 +443,7 @@ namespace LorlaRel.NDK
 				v1 = _vertices[idx] ;
 				v2 = _vertices[idx+1] ;
 				v3 = _vertices[idx+2] ;
-				addTextureTriangle( _reversed,
+				addTex3DS_3vertex( _reversed,
 					ref ( _reversed ? ref vTLBufTR : ref vTLBufTW),
 					v1, v2, v3 ) ;
 				idx += 3 ;
@@ -469,7 +469,7 @@ namespace LorlaRel.NDK
 				 idx  = i * 2 ;
 				v1 = _vertices[idx] ;
 				v2 = _vertices[idx+1] ;
-				addLine( v1, v2 ) ;
+				ogl_polyline_vertices( v1, v2 ) ;
 			}
 		}
 
@@ -490,7 +490,7 @@ namespace LorlaRel.NDK
 			{
 				v1 = _vertices[i] ;
 				v2 = _vertices[i+1] ;
-				addLine( v1, v2 ) ;
+				ogl_polyline_vertices( v1, v2 ) ;
 			}
 		}
 
@@ -513,7 +513,7 @@ namespace LorlaRel.NDK
 			{
 				v1 = _vertices[i] ;
 				v2 = _vertices[i+2] ;
-				addLine( v1, v2 ) ;
+				ogl_polyline_vertices( v1, v2 ) ;
 				i += 2 ;
 			} while( !( i + 2 > _count - 1 ) ) ;
 		}
@@ -992,7 +992,7 @@ namespace LorlaRel.NDK
 						// A value of 255 marks an opaque tile, so blending is turned off for it;
 						// any other value turns transparency blending on before drawing.
 						if ( transpInfo.TCT[ i ] != 255 )
-							setTransparencyBlending(
+							SetDiffuseAlphaBlend(
 								) ;
 						else
 							pD3DDevice.SetRenderState(
@@ -1023,7 +1023,7 @@ namespace LorlaRel.NDK
 					do
 					{
 						if ( transpInfo.TTT[ i ] != 255 )
-							setTransparencyBlending(
+							SetDiffuseAlphaBlend(
 								) ;
 						else
 							pD3DDevice.SetRenderState(

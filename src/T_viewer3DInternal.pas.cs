@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using LorlaRel.NDK;
-using LorlaRel.Utils;
 
 using LorlaRel.D3D;
 using LorlaRel.RTL;

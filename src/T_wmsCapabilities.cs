@@ -9,9 +9,9 @@ using l = LorlaRel.RTL;
 using LorlaRel.RTL;
 using LorlaRel.NDK;
 using static LorlaRel.RTL.__Global;
-using static LorlaRel.NDK.__Global;
 
 namespace LorlaRel.NDK {
+using static LorlaRel.NDK.__Global;
 	[StructLayout(LayoutKind.Auto, CharSet=CharSet.Auto)]
 	internal class T_wmsCapabilities : DRAROVEL_ObjectDisposable
 	{
@@ -684,7 +684,7 @@ namespace LorlaRel.NDK {
 			else
 				query = "1.1.1";
 			if (IsStringEmpty(layer))
-			   layer = "REQUEST";
+			   layer = "GetCapabilities";
 			// The LAYERS parameter doubles as a request selector here: the method goes on only
 			// when it is empty or equals GetCapabilities.
 			if (UpperCase(layer) != "GETCAPABILITIES")
@@ -809,7 +809,8 @@ namespace LorlaRel.NDK {
 				ext = _extent;
 		   query = this.formUrl( Format(
 			   "%sVERSION=%s&REQUEST=GetMap&BBOX=%s,%s,%s,%s&FORMAT=%s&WIDTH=%d&HEIGHT=%d&%s=%s&TRANSPARENT=TRUE&STYLES=%s&%sLAYERS=%s",
-			   new object[] { _version,
+			   new object[] { this.sPredefinedParams,
+							  _version,
 							  DotFloatToStr( ext.XMin ),
 							  DotFloatToStr( ext.YMin ),
 							  DotFloatToStr( ext.XMax ),

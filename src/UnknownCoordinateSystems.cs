@@ -1160,106 +1160,106 @@ public class DRAROVEL_CSProjectedCoordinateSystemList : DRAROVEL_CSAbstractList 
         // Only parameters flagged in the system's parameter set are compared; unflagged values in
         // _params are ignored, including NaN ones from EmptyParams. Angles use a 1e-7 tolerance,
         // while false easting and northing use 0.01 because they are linear distances.
-        if ((DRAROVEL_CSProjectionParamsSet.ppsCentralMeridian &
+        if ((DRAROVEL_CSProjParameter.gppCentralMeridian &
              _cs.ProjectionParamsSet) != 0 )
         {  result = result && (System.Math.Abs(_cs.ProjectionParams.CentralMeridian -
                                         Lon0 - _params.CentralMeridian) < 1e-7);
         }
 
-        if ((DRAROVEL_CSProjectionParamsSet.ppsLatitudeOfOrigin &
+        if ((DRAROVEL_CSProjParameter.gppLatitudeOfOrigin &
              _cs.ProjectionParamsSet) != 0 )
         {  result = result && (System.Math.Abs(_cs.ProjectionParams.LatitudeOfOrigin -
                                         _params.LatitudeOfOrigin) < 1e-7);
         }
 
-        if ((DRAROVEL_CSProjectionParamsSet.ppsFalseEasting &
+        if ((DRAROVEL_CSProjParameter.gppFalseEasting &
              _cs.ProjectionParamsSet) != 0 )
         {  result = result && (System.Math.Abs(_cs.ProjectionParams.FalseEasting -
                                                 _params.FalseEasting) < 0.01);
         }
 
-        if ((DRAROVEL_CSProjectionParamsSet.ppsFalseNorthing &
+        if ((DRAROVEL_CSProjParameter.gppFalseNorthing &
              _cs.ProjectionParamsSet) != 0 )
         {  result = result && (System.Math.Abs(_cs.ProjectionParams.FalseNorthing -
                                             _params.FalseNorthing) < 0.01);
         }
 
-        if ((DRAROVEL_CSProjectionParamsSet.ppsStandardParallel_1 &
+        if ((DRAROVEL_CSProjParameter.gppStandardParallel_1 &
             _cs.ProjectionParamsSet) != 0 )
         {  result = result && (System.Math.Abs(_cs.ProjectionParams.StandardParallel_1 -
                                             _params.StandardParallel_1) < 1e-7);
         }
 
-        if ((DRAROVEL_CSProjectionParamsSet.ppsStandardParallel_2 &
+        if ((DRAROVEL_CSProjParameter.gppStandardParallel_2 &
            _cs.ProjectionParamsSet) != 0 )
         {  result = result && (System.Math.Abs(_cs.ProjectionParams.StandardParallel_2 -
             _params.StandardParallel_2) < 1e-7);
         }
 
-        if ((DRAROVEL_CSProjectionParamsSet.ppsPseudoStandardParallel_1 &
+        if ((DRAROVEL_CSProjParameter.gppPseudoStandardParallel_1 &
              _cs.ProjectionParamsSet) != 0 )
         {  result = result && (System.Math.Abs(_cs.ProjectionParams.PseudoStandardParallel_1 -
                                             _params.PseudoStandardParallel_1) < 1e-7);
         }
 
         // Zone is an integer in both places, so the 1e-7 tolerance amounts to an exact match.
-        if ((DRAROVEL_CSProjectionParamsSet.ppsZone &
+        if ((DRAROVEL_CSProjParameter.gppZone &
               _cs.ProjectionParamsSet) != 0 )
         {  result = result && (System.Math.Abs((double)_cs.ProjectionParams.Zone -
                                             _params.Zone) < 1e-7);
         }
 
-        if ((DRAROVEL_CSProjectionParamsSet.ppsScaleFactor &
+        if ((DRAROVEL_CSProjParameter.gppScaleFactor &
           _cs.ProjectionParamsSet) != 0 )
         {  result = result && (System.Math.Abs(_cs.ProjectionParams.ScaleFactor -
                                             _params.ScaleFactor) < 1e-7);
         }
 
-        if ((DRAROVEL_CSProjectionParamsSet.ppsLongitudeOfCenter &
+        if ((DRAROVEL_CSProjParameter.gppLongitudeOfCenter &
              _cs.ProjectionParamsSet) != 0 )
         {  result = result && (System.Math.Abs(_cs.ProjectionParams.LongitudeOfCenter -
                                                  Lon0 - _params.LongitudeOfCenter) < 1e-7);
         }
 
-      if ((DRAROVEL_CSProjectionParamsSet.ppsLatitudeOfCenter &
+      if ((DRAROVEL_CSProjParameter.gppLatitudeOfCenter &
             _cs.ProjectionParamsSet) != 0 )
       { result = result && (System.Math.Abs(_cs.ProjectionParams.LatitudeOfCenter -
                                             _params.LatitudeOfCenter) < 1e-7);
       }
 
-      if ((DRAROVEL_CSProjectionParamsSet.ppsAzimuth &
+      if ((DRAROVEL_CSProjParameter.gppAzimuth &
            _cs.ProjectionParamsSet) != 0 )
       { result = result && (System.Math.Abs(_cs.ProjectionParams.Azimuth -
                                             _params.Azimuth) < 1e-7);
       }
 
-      if ((DRAROVEL_CSProjectionParamsSet.ppsLongitudeOfPoint_1 &
+      if ((DRAROVEL_CSProjParameter.gppLongitudeOfPoint_1 &
              _cs.ProjectionParamsSet) != 0 )
       {  result = result && (System.Math.Abs(_cs.ProjectionParams.LongitudeOfPoint_1 -
                                             Lon0 - _params.LongitudeOfPoint_1) < 1e-7);
       }
 
-            if ((DRAROVEL_CSProjectionParamsSet.ppsLatitudeOfPoint_1 & _cs.ProjectionParamsSet) != 0 ) {
+            if ((DRAROVEL_CSProjParameter.gppLatitudeOfPoint_1 & _cs.ProjectionParamsSet) != 0 ) {
                 result = result && ( System.Math.Abs( _cs.ProjectionParams.LatitudeOfPoint_1 - _params.LatitudeOfPoint_1 ) < 1e-7 );
             }
 
-            if ((DRAROVEL_CSProjectionParamsSet.ppsLongitudeOfPoint_2 & _cs.ProjectionParamsSet) != 0 ) {
+            if ((DRAROVEL_CSProjParameter.gppLongitudeOfPoint_2 & _cs.ProjectionParamsSet) != 0 ) {
                 result = result && ( System.Math.Abs( _cs.ProjectionParams.LongitudeOfPoint_2 - Lon0 - _params.LongitudeOfPoint_2 ) < 1e-7 );
             }
 
-            if ((DRAROVEL_CSProjectionParamsSet.ppsLatitudeOfPoint_2 & _cs.ProjectionParamsSet) != 0 ) {
+            if ((DRAROVEL_CSProjParameter.gppLatitudeOfPoint_2 & _cs.ProjectionParamsSet) != 0 ) {
                 result = result && ( System.Math.Abs( _cs.ProjectionParams.LatitudeOfPoint_2 - _params.LatitudeOfPoint_2 ) < 1e-7 );
             }
 
-            if ((DRAROVEL_CSProjectionParamsSet.ppsXScale     & _cs.ProjectionParamsSet) != 0 ) {
+            if ((DRAROVEL_CSProjParameter.gppXScale     & _cs.ProjectionParamsSet) != 0 ) {
                 result = result && ( System.Math.Abs( _cs.ProjectionParams.XScale            - _params.XScale            ) < 1e-7 );
             }
 
-            if ((DRAROVEL_CSProjectionParamsSet.ppsYScale     & _cs.ProjectionParamsSet) != 0 ) {
+            if ((DRAROVEL_CSProjParameter.gppYScale     & _cs.ProjectionParamsSet) != 0 ) {
                 result = result && ( System.Math.Abs( _cs.ProjectionParams.YScale            - _params.YScale            ) < 1e-7 );
             }
 
-            if ((DRAROVEL_CSProjectionParamsSet.ppsXYRotation & _cs.ProjectionParamsSet) != 0 ) {
+            if ((DRAROVEL_CSProjParameter.gppXYPlaneRotation & _cs.ProjectionParamsSet) != 0 ) {
                 result = result && ( System.Math.Abs( _cs.ProjectionParams.XYPlaneRotation    - _params.XYPlaneRotation    ) < 1e-7 );
             }
 
@@ -1406,6 +1406,21 @@ internal class T_esriGeocsMap : T_esriNamesMap
     public override void InitEx()
     {
         __Global.Init_EsriGeographicCoordinateSystemList( this );
+    }
+}
+
+/// <summary>
+///   List that contain projected coordinate systems which names are different then
+///   in other GIS software but the coordinate systems are fully compatibile with
+///   other GIS software. This class is used in those interoperability functions
+///   which use WKT string describing object (ab initio or import metadata description).
+/// </summary>
+[System.Runtime.InteropServices.StructLayout (System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
+internal class T_esriProjcsMap : T_esriNamesMap
+{
+    public override void InitEx()
+    {
+        __Global.Init_EsriProjectedCoordinateSystemList( this );
     }
 }
 

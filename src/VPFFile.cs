@@ -24,7 +24,7 @@ namespace LorlaRel.NDK
         private VPFInputStream d_varIndex;
         private void doFile() {
             byte[] buf = null;
-            __Global.SetLength(ref buf, 4);
+            LorlaRel.RTL.__Global.SetLength(ref buf, 4);
 
             d_file.ReadBytesCnt(ref buf, 4);
             d_INTEL = readByte();
@@ -111,10 +111,10 @@ namespace LorlaRel.NDK
                     "", 0
                 );
             }
-            string size = __Global.Trim(readName(VPFFile_rsrc.GIS_RS_VF_COLSIZE));
+            string size = LorlaRel.RTL.__Global.Trim(readName(VPFFile_rsrc.GIS_RS_VF_COLSIZE));
             if (size == VPFFile_rsrc.GIS_RS_VF_VARSIZE)
                 size = VPFFile_rsrc.GIS_RS_VF_UNDEF;
-            int num1 = __Global.StrToInt(size);
+            int num1 = LorlaRel.RTL.__Global.StrToInt(size);
             char index = readByte();
             val = readByte();
             if (val != ',') {
@@ -139,7 +139,7 @@ namespace LorlaRel.NDK
 
             try {
                 char p = readByte();
-                if (__Global.Pos(new string(p, 1), separators) >= __Global.StringFirst()) {
+                if (LorlaRel.RTL.__Global.Pos(new string(p, 1), separators) >= __Global.StringFirst()) {
                     if (p == ':')
                         gotoBack(1);
 
@@ -147,7 +147,7 @@ namespace LorlaRel.NDK
                 } else {
                     while (true)
                     {
-                        if (__Global.Pos(new string(p, 1), separators) >= __Global.StringFirst())
+                        if (LorlaRel.RTL.__Global.Pos(new string(p, 1), separators) >= __Global.StringFirst())
                             break;
 
                         result.Append(p);
@@ -168,7 +168,7 @@ namespace LorlaRel.NDK
 
         private byte[] read(int size) {
             byte[] buf = null;
-            __Global.SetLength(ref buf, size);
+            LorlaRel.RTL.__Global.SetLength(ref buf, size);
 
             d_file.ReadBytesCnt(ref buf, size);
             if (d_INTEL == 'L')
@@ -184,7 +184,7 @@ namespace LorlaRel.NDK
             d_file.Read(ref val, 1);
             int size = TripletId.calculateDataSize(val);
             byte[] b = null;
-            __Global.SetLength(ref b, size + 1);
+            LorlaRel.RTL.__Global.SetLength(ref b, size + 1);
 
             b[0] = val;
             if (size > 0)
@@ -207,7 +207,7 @@ namespace LorlaRel.NDK
                     case 'D':
                         {
                             int size = dim * DataUtils.getDataTypeSize(type);
-                            __Global.SetLength(ref b, size);
+                            LorlaRel.RTL.__Global.SetLength(ref b, size);
 
                             if (size > 0)
                             {
@@ -215,7 +215,7 @@ namespace LorlaRel.NDK
                                 val = new FieldValue(name, __Global.VarToString(DataUtils.decodeData(b, type)), DRAROVEL_FieldType.gisFieldTypeString);
                             }
                             else
-                                val = new FieldValue(name, __Global.NullVar(), DRAROVEL_FieldType.gisFieldTypeString);
+                                val = new FieldValue(name, LorlaRel.RTL.__Global.NullVar(), DRAROVEL_FieldType.gisFieldTypeString);
                         }
                         break;
                     case 'F':
@@ -231,7 +231,7 @@ namespace LorlaRel.NDK
                         val = new FieldValue(name, readInt(), DRAROVEL_FieldType.gisFieldTypeNumber);
                         break;
                     case 'X':
-                        val = new FieldValue(name, __Global.NullVar(), DRAROVEL_FieldType.gisFieldTypeString);
+                        val = new FieldValue(name, LorlaRel.RTL.__Global.NullVar(), DRAROVEL_FieldType.gisFieldTypeString);
                         break;
                     case 'K':
                         val = new FieldValue(name, this.readTriplet());
@@ -312,13 +312,13 @@ namespace LorlaRel.NDK
 
             string result = "";
 
-            path = __Global.ExtractFileName(d_path);
-            if (__Global.LowerCase(path) == (VPFFile_rsrc.GIS_RS_VF_VDT).ToLower()) {
-                result = __Global.GetPathDirSep(__Global.ExtractFileDir(d_path))
+            path = LorlaRel.RTL.__Global.ExtractFileName(d_path);
+            if (LorlaRel.RTL.__Global.LowerCase(path) == (VPFFile_rsrc.GIS_RS_VF_VDT).ToLower()) {
+                result = __Global.GetPathDirSep(LorlaRel.RTL.__Global.ExtractFileDir(d_path))
                     + VPFFile_rsrc.GIS_RS_VF_VDX;
             } else {
-                result = __Global.GetPathDirSep(__Global.ExtractFileDir(d_path))
-                    + __Global.Copy(path, __Global.StringFirst(), (path != null ? path.Length : 0) - 1)
+                result = __Global.GetPathDirSep(LorlaRel.RTL.__Global.ExtractFileDir(d_path))
+                    + LorlaRel.RTL.__Global.Copy(path, __Global.StringFirst(), (path != null ? path.Length : 0) - 1)
                     + VPFFile_rsrc.GIS_RS_VF_VIDX;
             }
             return result;

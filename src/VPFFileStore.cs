@@ -526,6 +526,28 @@ namespace LorlaRel.NDK {
             parentClass = _featureClass;
             fACCCode    = "" ;
             type        = LorlaRel.RTL.__Global.UpperCase( _featureClass.TypeName );
+            tableName   = _featureClass.TableName ;
+            description = _featureClass.TypeName ;
+            shapeType   = _featureClass.ShapeType ;
+        }
+
+        /**
+         * Create an instance from a row of the value description table.
+         * <param name="_featureClass">Feature class that the type belongs to </param>
+         * <param name="_row">row with the table, the feature code (value) and its description</param>
+         */
+        public VPFFeatureType(
+            VPFFeatureClass _featureClass,
+            SimpleFeature   _row
+        )
+        {
+            // One type for each feature code of the class: its name carries the code.
+            parentClass = _featureClass;
+            fACCCode    = LorlaRel.RTL.__Global.Trim( _row.GetValue( "value" ).AsString ) ;
+            type        = LorlaRel.RTL.__Global.UpperCase( _featureClass.TypeName ) + "_" + fACCCode ;
+            tableName   = LorlaRel.RTL.__Global.Trim( _row.GetValue( __Global.FTYPE_FTYPE_FIELD ).AsString ) ;
+            description = LorlaRel.RTL.__Global.Trim( _row.GetValue( "description" ).AsString ) ;
+            shapeType   = _featureClass.ShapeType ;
         }
 
         /**

@@ -80,7 +80,7 @@ namespace LorlaRel.NDK
               double lam, x1, t, bt, ct, ft, ep1, x2, az;
               double x = 0, y = 0;
 
-              projectPre(_coords, out x, out y);
+              projectPre(_coords, ref x, ref y);
 
               ep1 = Math.Abs(y / HALFPI);
               // The ratio of latitude to a half pi may pass 1 by up to 1e-10 through rounding.
@@ -165,7 +165,7 @@ namespace LorlaRel.NDK
               double x = 0;
               double y = 0;
 
-              unprojectPre(_coords, out x, out y);
+              unprojectPre(_coords, ref x, ref y);
 
               x2 = x * x;
               ay = Math.Abs(y);
@@ -402,7 +402,7 @@ namespace LorlaRel.NDK
                 double  a1, x2, s, d;
                 double x = 0, y =0;
 
-                projectPre(_coords, out x, out y);
+                projectPre(_coords, ref x, ref y);
 
                 // s is |y| * 2/pi, so it is 1 at either pole. d = sqrt(1 - s^2) is clamped at
                 // zero, which keeps a latitude a hair past a pole from producing NaN.
@@ -743,7 +743,7 @@ namespace LorlaRel.NDK
                 double x = 0;
                 double y = 0;
 
-                projectPre(_coords, out x, out y);
+                projectPre(_coords, ref x, ref y);
 
                 // On the equator the longitude maps straight through. On the central meridian, or
                 // at a pole, the point stays on the vertical axis with the northing equal to
@@ -945,7 +945,7 @@ namespace LorlaRel.NDK
               double       x = 0d;
               double       y = 0d;
 
-              projectPre(_coords, out x, out y );
+              projectPre(_coords, ref x, ref y );
 
               // The latitude is first replaced by an auxiliary angle. The easting is then scaled
               // by the cosine of that auxiliary angle, not of the input latitude. Reordering these
@@ -968,7 +968,7 @@ namespace LorlaRel.NDK
               double  x1 = 0d;
               double  y1 = 0d;
 
-              unprojectPre(_coords, out x1, out y1);
+              unprojectPre(_coords, ref x1, ref y1);
 
               // This inverts the three forward steps in reverse order: first the northing scale,
               // then the easting with the same auxiliary cosine, and finally the auxiliary angle

@@ -16,7 +16,7 @@ namespace LorlaRel.NDK
          {
             {
                CreateMergedVectTriangleList_result = default(int);
-               CreateMergedVectTriangleList_result = this.FreeD3DVertexBufferDynamic(ref meshVectTilesCounterCR, ref meshVectTilesCR, ref vTLBufCR, vTLBufCR.NumObjects);
+               CreateMergedVectTriangleList_result = this.addColorMeshTile(ref meshVectTilesCounterCR, ref meshVectTilesCR, ref vTLBufCR, vTLBufCR.NumObjects);
                if (CreateMergedVectTriangleList_result != 0)
                {
                   {
@@ -37,14 +37,14 @@ namespace LorlaRel.NDK
                      LorlaRel.RTL.__Global.SetLength(ref transpInfo.PCTR, meshVectTilesCounterCR);
                      transpInfo.PCTR[meshVectTilesCounterCR - 1] = (uint)(int)LorlaRel.RTL.__Global.Trunc(System.Convert.ToDouble(this.currentVL.Transparency) / (double)100 * 255);
                   }
-                  this.MarkChangedMesh(2, meshVectTilesCounterCR - 1);
+                  this._addVectorTileInfo(2, meshVectTilesCounterCR - 1);
                }
             }
          }
          else
          {
-            CreateMergedVectTriangleList_result = this.FreeD3DVertexBufferDynamic(ref meshVectTilesCounterCW, ref meshVectTilesCW, ref vTLBufCW, vTLBufCW.NumObjects);
-            { if (CreateMergedVectTriangleList_result != 0) { if (CreateMergedVectTriangleList_result == unchecked((int)0x8007000E)) { throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_3D_FAIL), _rtl.Windows.Error_Api.GetLastError(), 4); } else { throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_3D_FAIL), _rtl.Windows.Error_Api.GetLastError(), 4); } } else { { LorlaRel.RTL.__Global.SetLength(ref transpInfo.PCTW, meshVectTilesCounterCW); transpInfo.PCTW[meshVectTilesCounterCW - 1] = (uint)(int)LorlaRel.RTL.__Global.Trunc(System.Convert.ToDouble(this.currentVL.Transparency) / (double)100 * 255); } this.MarkChangedMesh(1, meshVectTilesCounterCW - 1); } }
+            CreateMergedVectTriangleList_result = this.addColorMeshTile(ref meshVectTilesCounterCW, ref meshVectTilesCW, ref vTLBufCW, vTLBufCW.NumObjects);
+            { if (CreateMergedVectTriangleList_result != 0) { if (CreateMergedVectTriangleList_result == unchecked((int)0x8007000E)) { throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_3D_FAIL), _rtl.Windows.Error_Api.GetLastError(), 4); } else { throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_3D_FAIL), _rtl.Windows.Error_Api.GetLastError(), 4); } } else { { LorlaRel.RTL.__Global.SetLength(ref transpInfo.PCTW, meshVectTilesCounterCW); transpInfo.PCTW[meshVectTilesCounterCW - 1] = (uint)(int)LorlaRel.RTL.__Global.Trunc(System.Convert.ToDouble(this.currentVL.Transparency) / (double)100 * 255); } this._addVectorTileInfo(1, meshVectTilesCounterCW - 1); } }
          }
          // The buffer counts are cleared only after a successful upload, so the next batch starts
          // empty.
@@ -65,17 +65,17 @@ namespace LorlaRel.NDK
          if (isAsphalt)
          {
             // The return code is ignored here, unlike the colour-vertex path.
-            this.FreeD3DVertexBufferDynamic2(ref meshVectTilesCounterTR, ref meshVectTilesTR, ref vTLBufTR, vTLBufTR.NumObjects);
+            this.CreateTriangleMesh(ref meshVectTilesCounterTR, ref meshVectTilesTR, ref vTLBufTR, vTLBufTR.NumObjects);
             {
                LorlaRel.RTL.__Global.SetLength(ref transpInfo.PTTR, meshVectTilesCounterTR);
                transpInfo.PTTR[meshVectTilesCounterTR - 1] = (uint)(int)LorlaRel.RTL.__Global.Trunc(System.Convert.ToDouble(this.currentVL.Transparency) / (double)100 * 255);
             }
-            this.MarkChangedMesh(4, meshVectTilesCounterTR - 1);
+            this._addVectorTileInfo(4, meshVectTilesCounterTR - 1);
          }
          else
          {
-            this.FreeD3DVertexBufferDynamic2(ref meshVectTilesCounterTW, ref meshVectTilesTW, ref vTLBufTW, vTLBufTW.NumObjects);
-            { LorlaRel.RTL.__Global.SetLength(ref transpInfo.PTTW, meshVectTilesCounterTW); transpInfo.PTTW[meshVectTilesCounterTW - 1] = (uint)(int)LorlaRel.RTL.__Global.Trunc(System.Convert.ToDouble(this.currentVL.Transparency) / (double)100 * 255); } this.MarkChangedMesh(3, meshVectTilesCounterTW - 1);
+            this.CreateTriangleMesh(ref meshVectTilesCounterTW, ref meshVectTilesTW, ref vTLBufTW, vTLBufTW.NumObjects);
+            { LorlaRel.RTL.__Global.SetLength(ref transpInfo.PTTW, meshVectTilesCounterTW); transpInfo.PTTW[meshVectTilesCounterTW - 1] = (uint)(int)LorlaRel.RTL.__Global.Trunc(System.Convert.ToDouble(this.currentVL.Transparency) / (double)100 * 255); } this._addVectorTileInfo(3, meshVectTilesCounterTW - 1);
          }
          vTLBuf.NumPoints = 0;
          vTLBuf.NumObjects = 0;
@@ -87,7 +87,7 @@ namespace LorlaRel.NDK
       {
          int DefineWall_Ex_result = 0;
          // A packed DEM wall draws no separate wall mesh, so the buffered wall is thrown away.
-         if ((int)demWall == (int)DRAROVEL_Viewer3DDemWallCode.Packed)
+         if ((int)demWall == (int)DRAROVEL_Viewer3DDemWall.gis3DDemWallInvisible)
          {
             {
                wTLBufT.NumObjects = 0;
@@ -107,7 +107,7 @@ namespace LorlaRel.NDK
                pD3DDevice.SetTexture(0, pdataTEX_w);
             }
          }
-         DefineWall_Ex_result = this.FreeD3DVertexBufferWall(wTLBufT.NumObjects);
+         DefineWall_Ex_result = this.addWallMeshTile(wTLBufT.NumObjects);
          { if (DefineWall_Ex_result != 0) { if (DefineWall_Ex_result == unchecked((int)0x8007000E)) { throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_3D_FAIL), _rtl.Windows.Error_Api.GetLastError(), 5); } else { throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_3D_FAIL), _rtl.Windows.Error_Api.GetLastError(), 5); } } else { } }
          wTLBufT.NumPoints = 0;
          wTLBufT.NumObjects = 0;
@@ -145,12 +145,12 @@ namespace LorlaRel.NDK
                pD3DDevice.SetTexture(0, pdataTEX_t);
             }
          }
-         this.SetTextureTransform(8, 0, 0);
-         DefineTIN_Surface_result = this.FreeD3DVertexBufferTinSurface(tinBufT.NumObjects);
+         this._addMeshTile(8, 0, 0);
+         DefineTIN_Surface_result = this.addTinMeshTileT(tinBufT.NumObjects);
          { if (DefineTIN_Surface_result != 0) { if (DefineTIN_Surface_result == unchecked((int)0x8007000E)) { throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_3D_FAIL), _rtl.Windows.Error_Api.GetLastError(), 6); } else { throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_3D_FAIL), _rtl.Windows.Error_Api.GetLastError(), 6); } } else { } }
          tinBufT.NumPoints = 0;
          tinBufT.NumObjects = 0;
-         MarkChangedMesh(8, meshTinTilesCounterT - 1);
+         _addVectorTileInfo(8, meshTinTilesCounterT - 1);
          DefineTIN_Surface_result = 0;
          return DefineTIN_Surface_result;
       } // DefineTIN_Surface
@@ -163,12 +163,12 @@ namespace LorlaRel.NDK
             DefineTIN_Contours_result = 0;
             return DefineTIN_Contours_result;
          }
-         this.SetTextureTransform(7, 0, 0);
-         DefineTIN_Contours_result = this.FreeD3DVertexBufferTinContours(tinBufC.NumObjects);
+         this._addMeshTile(7, 0, 0);
+         DefineTIN_Contours_result = this.addTinMeshTileC(tinBufC.NumObjects);
          { if (DefineTIN_Contours_result != 0) { if (DefineTIN_Contours_result == unchecked((int)0x8007000E)) { throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_3D_FAIL), _rtl.Windows.Error_Api.GetLastError(), 7); } else { throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_3D_FAIL), _rtl.Windows.Error_Api.GetLastError(), 7); } } else { } }
          tinBufC.NumPoints = 0;
          tinBufC.NumObjects = 0;
-         MarkChangedMesh(7, meshTinTilesCounterC - 1);
+         _addVectorTileInfo(7, meshTinTilesCounterC - 1);
          DefineTIN_Contours_result = 0;
          return DefineTIN_Contours_result;
       } // DefineTIN_Contours
@@ -181,10 +181,10 @@ namespace LorlaRel.NDK
             DefineMPatchC_result = 0;
             return DefineMPatchC_result;
          }
-         DefineMPatchC_result = this.FreeD3DVertexBufferDynamic(ref meshMPatchTilesCounterC, ref meshMPatchTilesC, ref mpatchBufC, mpatchBufC.NumObjects);
+         DefineMPatchC_result = this.addColorMeshTile(ref meshMPatchTilesCounterC, ref meshMPatchTilesC, ref mpatchBufC, mpatchBufC.NumObjects);
          { if (DefineMPatchC_result != 0) { if (DefineMPatchC_result == unchecked((int)0x8007000E)) { throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_3D_FAIL), _rtl.Windows.Error_Api.GetLastError(), 1); } else { throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_3D_FAIL), _rtl.Windows.Error_Api.GetLastError(), 1); } } else { mpatchBufC.NumPoints = 0; } }
          mpatchBufC.NumObjects = 0;
-         { LorlaRel.RTL.__Global.SetLength(ref transpInfo.MPC, meshMPatchTilesCounterC); transpInfo.MPC[meshMPatchTilesCounterC - 1] = (uint)(int)LorlaRel.RTL.__Global.Trunc(System.Convert.ToDouble(this.currentVL.Transparency) / (double)100 * 255); } this.MarkChangedMesh(9, meshMPatchTilesCounterC - 1);
+         { LorlaRel.RTL.__Global.SetLength(ref transpInfo.MPC, meshMPatchTilesCounterC); transpInfo.MPC[meshMPatchTilesCounterC - 1] = (uint)(int)LorlaRel.RTL.__Global.Trunc(System.Convert.ToDouble(this.currentVL.Transparency) / (double)100 * 255); } this._addVectorTileInfo(9, meshMPatchTilesCounterC - 1);
          DefineMPatchC_result = 0;
          return DefineMPatchC_result;
       } // DefineMPatchC
@@ -197,9 +197,9 @@ namespace LorlaRel.NDK
             DefineMPatchT_result = 0;
             return DefineMPatchT_result;
          }
-         DefineMPatchT_result = this.FreeD3DVertexBufferDynamic2(ref meshMPatchTilesCounterT, ref meshMPatchTilesT, ref mpatchBufT, mpatchBufT.NumObjects);
+         DefineMPatchT_result = this.CreateTriangleMesh(ref meshMPatchTilesCounterT, ref meshMPatchTilesT, ref mpatchBufT, mpatchBufT.NumObjects);
          { if (DefineMPatchT_result != 0) { if (DefineMPatchT_result == unchecked((int)0x8007000E)) { throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_3D_FAIL), _rtl.Windows.Error_Api.GetLastError(), 2); } else { throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_3D_FAIL), _rtl.Windows.Error_Api.GetLastError(), 2); } } else { mpatchBufT.NumPoints = 0; mpatchBufT.NumObjects = 0; } }
-         { LorlaRel.RTL.__Global.SetLength(ref transpInfo.MPT, meshMPatchTilesCounterT); transpInfo.MPT[meshMPatchTilesCounterT - 1] = (uint)(int)LorlaRel.RTL.__Global.Trunc(System.Convert.ToDouble(this.currentVL.Transparency) / (double)100 * 255); } mpatchSubsetCounter = (int)-1;this.MarkChangedMesh(10, meshMPatchTilesCounterT - 1);
+         { LorlaRel.RTL.__Global.SetLength(ref transpInfo.MPT, meshMPatchTilesCounterT); transpInfo.MPT[meshMPatchTilesCounterT - 1] = (uint)(int)LorlaRel.RTL.__Global.Trunc(System.Convert.ToDouble(this.currentVL.Transparency) / (double)100 * 255); } mpatchSubsetCounter = (int)-1;this._addVectorTileInfo(10, meshMPatchTilesCounterT - 1);
          DefineMPatchT_result = 0;
          return DefineMPatchT_result;
       } // DefineMPatchT
@@ -212,7 +212,7 @@ namespace LorlaRel.NDK
             DefinePoints_result = 0;
             return DefinePoints_result;
          }
-         DefinePoints_result = this.FreeD3DVertexBufferPoints(wPLBuf.NumObjects);
+         DefinePoints_result = this.RegisterLineTile(wPLBuf.NumObjects);
          { if (DefinePoints_result != 0) { if (DefinePoints_result == unchecked((int)0x8007000E)) { throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_3D_FAIL), _rtl.Windows.Error_Api.GetLastError(), 8); } else { throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_3D_FAIL), _rtl.Windows.Error_Api.GetLastError(), 8); } } else { } }
          wPLBuf.NumPoints = 0;
          wPLBuf.NumObjects = 0;
@@ -228,7 +228,7 @@ namespace LorlaRel.NDK
             DefinePoints2d_result = 0;
             return DefinePoints2d_result;
          }
-         DefinePoints2d_result = this.FreeD3DVertexBufferPoints2d(wPBuf.NumObjects);
+         DefinePoints2d_result = this.RegisterPointTile(wPBuf.NumObjects);
          { if (DefinePoints2d_result != 0) { if (DefinePoints2d_result == unchecked((int)0x8007000E)) { throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_3D_FAIL), _rtl.Windows.Error_Api.GetLastError(), 9); } else { throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_3D_FAIL), _rtl.Windows.Error_Api.GetLastError(), 9); } } else { } }
          // NumPoints is not reset here, unlike the other point buffer.
          wPBuf.NumObjects = 0;
@@ -274,7 +274,7 @@ namespace LorlaRel.NDK
                l = l * scrRatio;
             }
             l = System.Convert.ToDouble(this.vectorCoeff) * this.detailCoeff * l;
-            if (referenceMode == DRAROVEL_Viewer3DReferenceMode.RM_World)
+            if (referenceMode == DRAROVEL_Viewer3DReferenceLevelMode.gis3DReferenceLevelAboveDem)
             {
                o.X = (int)LorlaRel.RTL.__Global.Trunc((double)0.5 * this.windowWidth);
                // The reference pixel is centred across the window and shifted down by a quarter of
@@ -282,7 +282,7 @@ namespace LorlaRel.NDK
                // tilt it stays at the centre.
                o.Y = (int)LorlaRel.RTL.__Global.Trunc((0.5 + 0.25 * LorlaRel.RTL.__Global.Cos(LorlaRel.RTL.__Global.DegToRad(90 - this.spinX))) * this.windowHeight);
 
-               DRAROVEL_Point pt = this.PixelToWorld(o);
+               DRAROVEL_Point pt = this.screenToMap3D(o);
                // Y is negated because scene Y runs opposite to map Y.
                this.scrExtent = __Global.GisExtent(pt.X - l, -pt.Y - l, pt.X + l, -pt.Y + l);
             }
@@ -523,11 +523,11 @@ namespace LorlaRel.NDK
                   // height is first put back into raw grid units through FalseZ and ScaleZ. ScaleZ
                   // was checked for zero above, so this division cannot fail.
                   iz = Lx.MapGridValue(Lx.Params, (System.Convert.ToSingle((ptRow.Z - Lx.Params.FalseZ) / Lx.Params.ScaleZ)));
-                  pWPixel.R = (byte)(int)this.GetRValue((uint)iz);
-                  pWPixel.G = (byte)(int)this.GetGValue((uint)iz);
-                  pWPixel.B = (byte)(int)this.GetBValue((uint)iz);
+                  pWPixel.R = (byte)(int)this.GetRGBColor((uint)iz);
+                  pWPixel.G = (byte)(int)this.GetGColor((uint)iz);
+                  pWPixel.B = (byte)(int)this.GetBColor((uint)iz);
                   iz = (int)this.solidWallColor;
-                  pKPixel.R = (byte)LorlaRel.RTL.__Global.GetRValue((uint)iz); pKPixel.G = (byte)LorlaRel.RTL.__Global.GetGValue((uint)iz); pKPixel.B = (byte)LorlaRel.RTL.__Global.GetBValue((uint)iz);
+                  pKPixel.R = (byte)this.GetRGBColor((uint)iz); pKPixel.G = (byte)this.GetGColor((uint)iz); pKPixel.B = (byte)this.GetBColor((uint)iz);
                   iz = (int)this.isolineColor;
                   if (isolineGap != 0)
                   {
@@ -538,7 +538,7 @@ namespace LorlaRel.NDK
                      {
                         if (lexFlg)
                         {
-                           { pWPixel.R = (byte)(int)LorlaRel.RTL.__Global.GetRValue((uint)iz); pWPixel.G = (byte)(int)LorlaRel.RTL.__Global.GetGValue((uint)iz); pWPixel.B = (byte)(int)LorlaRel.RTL.__Global.GetBValue((uint)iz); }
+                           { pWPixel.R = (byte)(int)this.GetRGBColor((uint)iz); pWPixel.G = (byte)(int)this.GetGColor((uint)iz); pWPixel.B = (byte)(int)this.GetBColor((uint)iz); }
                            pKPixel = pWPixel;
                            lexFlg = !lexFlg;
                         }
@@ -551,7 +551,7 @@ namespace LorlaRel.NDK
                            {
                               lexFlg = true;
                            }
-                           { pWPixel.R = (byte)(int)LorlaRel.RTL.__Global.GetRValue((uint)iz); pWPixel.G = (byte)(int)LorlaRel.RTL.__Global.GetGValue((uint)iz); pWPixel.B = (byte)(int)LorlaRel.RTL.__Global.GetBValue((uint)iz); }
+                           { pWPixel.R = (byte)(int)this.GetRGBColor((uint)iz); pWPixel.G = (byte)(int)this.GetGColor((uint)iz); pWPixel.B = (byte)(int)this.GetBColor((uint)iz); }
                            pKPixel = pWPixel;
                            curz = curz + isolineGap;
                         }

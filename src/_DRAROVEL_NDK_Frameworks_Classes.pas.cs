@@ -14,7 +14,6 @@ namespace LorlaRel.NDK
 		internal static DRAROVEL_CSGeographicCoordinateSystemList cs_GeographicCoordinateSystemList;
 		internal static DRAROVEL_CSProjectedCoordinateSystemList cs_ProjectedCoordinateSystemList;
 		internal static DRAROVEL_CSUnknownCoordinateSystem cs_UnknownCoordinateSystem;
-		public static readonly l.Set<Byte> WordDelimiters;
 		public static readonly Byte[][] sentinels;
 		public static System.IO.Stream DecompressDeflateStream(System.IO.Stream _source)
 		{
@@ -123,19 +122,26 @@ namespace LorlaRel.NDK
 				new DRAROVEL_CSUnknownCoordinateSystem( 0, "Unknown" ) ;
 			return cs_UnknownCoordinateSystem;
 		}
+
+		// The numbered table parts of the maker's build stand in no file of the first commit
+		// under these names; their tables do, as private members of this class (__Global
+		// pieces). Each part holds one run of 100 entries in code order (the last part of a list
+		// fewer), and part N is the N-th run. A part whose table is absent from the first commit
+		// is marked so below and has no call.
+
 		internal static void Init_ESRIDatumList(T_esriNamesMap _cs)
 		{
-			Init_ESRIDatumList1(_cs);
-			Init_ESRIDatumList2(_cs);
-			Init_ESRIDatumList3(_cs);
+			// Part1: datums 6001..6213 - absent from the first commit.
+			fillEsriNames( _cs ) ;                     // Part2: 6214..6668
+			_fillKnownCS( _cs ) ;                      // Part3: 6670..6903
 		}
 		internal static void Init_EsriGeographicCoordinateSystemList(T_esriNamesMap _cs)
 		{
-			Init_EsriGeographicCoordinateSystemList1(_cs);
-			Init_EsriGeographicCoordinateSystemList2(_cs);
-			Init_EsriGeographicCoordinateSystemList3(_cs);
-			Init_EsriGeographicCoordinateSystemList4(_cs);
-			Init_EsriGeographicCoordinateSystemList5(_cs);
+			_EsriNamesMap( _cs ) ;                     // Part1: 3819..4171
+			fillEpsgNames( _cs ) ;                     // Part2: 4172..4276
+			_fillKnownCSEsri( _cs ) ;                  // Part3: 4277..4661
+			AddEsriNames4662( _cs ) ;                  // Part4: 4662..4763
+			AddEsriNames4764( _cs ) ;                  // Part5: 4764..
 		}
 		internal static void Init_EsriProjectedCoordinateSystemList(T_esriNamesMap _cs)
 		{
@@ -143,38 +149,38 @@ namespace LorlaRel.NDK
 			LorlaRel.RTL.DRAROVEL_Utils.GisException( LorlaRel.RTL.DRAROVEL_Utils.Gis_MsgRTLLicenseNotSupported );
 #else
 			
-			Init_EsriProjectedCoordinateSystemList1(_cs);
-			Init_EsriProjectedCoordinateSystemList2(_cs);
-			Init_EsriProjectedCoordinateSystemList3(_cs);
-			Init_EsriProjectedCoordinateSystemList4(_cs);
-			Init_EsriProjectedCoordinateSystemList5(_cs);
-			Init_EsriProjectedCoordinateSystemList6(_cs);
-			Init_EsriProjectedCoordinateSystemList7(_cs);
-			Init_EsriProjectedCoordinateSystemList8(_cs);
-			Init_EsriProjectedCoordinateSystemList9(_cs);
-			Init_EsriProjectedCoordinateSystemList10(_cs);
-			Init_EsriProjectedCoordinateSystemList11(_cs);
-			Init_EsriProjectedCoordinateSystemList12(_cs);
-			Init_EsriProjectedCoordinateSystemList13(_cs);
-			Init_EsriProjectedCoordinateSystemList14(_cs);
-			Init_EsriProjectedCoordinateSystemList15(_cs);
-			Init_EsriProjectedCoordinateSystemList16(_cs);
-			Init_EsriProjectedCoordinateSystemList17(_cs);
-			Init_EsriProjectedCoordinateSystemList18(_cs);
-			Init_EsriProjectedCoordinateSystemList19(_cs);
-			Init_EsriProjectedCoordinateSystemList20(_cs);
-			Init_EsriProjectedCoordinateSystemList21(_cs);
-			Init_EsriProjectedCoordinateSystemList22(_cs);
-			Init_EsriProjectedCoordinateSystemList23(_cs);
-			Init_EsriProjectedCoordinateSystemList24(_cs);
-			Init_EsriProjectedCoordinateSystemList25(_cs);
-			Init_EsriProjectedCoordinateSystemList26(_cs);
-			Init_EsriProjectedCoordinateSystemList27(_cs);
-			Init_EsriProjectedCoordinateSystemList28(_cs);
-			Init_EsriProjectedCoordinateSystemList29(_cs);
-			Init_EsriProjectedCoordinateSystemList30(_cs);
-			Init_EsriProjectedCoordinateSystemList31(_cs);
-			Init_EsriProjectedCoordinateSystemList32(_cs);
+			_OgcNamesMap( _cs ) ;                      // Part1: 2007..2130
+			jh( _cs ) ;                                // Part2: 2131..2252
+			AddPgTypeNames( _cs ) ;                    // Part3: 2253..2367
+			AddEsriNames2368( _cs ) ;                  // Part4: 2368..2527
+			AddEsriNames2528( _cs ) ;                  // Part5: 2528..2628
+			AddMoreEsriNames( _cs ) ;                  // Part6: 2629..2729
+			lg( _cs ) ;                                // Part7: 2730..2829
+			lm( _cs ) ;                                // Part8: 2830..2932
+			lq( _cs ) ;                                // Part9: 2933..3064
+			Add_IDs_ESRI( _cs ) ;                      // Part10: 3065..3175
+			_cs_esri( _cs ) ;                          // Part11: 3176..3373
+			mc( _cs ) ;                                // Part12: 3374..3482
+			// Part13: 3483..3582 - absent from the first commit.
+			mj( _cs ) ;                                // Part14: 3583..3682
+			__Tmp002( _cs ) ;                          // Part15: 3683..3793
+			// Part16: 3794..4094 - absent from the first commit.
+			ms( _cs ) ;                                // Part17: 4095..4537
+			FillEsriNames( _cs ) ;                     // Part18: 4538..5357
+			AddEsriNames5361( _cs ) ;                  // Part19: 5361..20022
+			AddEsriNames20023( _cs ) ;                 // Part20: 20023..21422
+			ne( _cs ) ;                                // Part21: 21423..23849
+			nh( _cs ) ;                                // Part22: 23850..25884
+			Load_ESRI( _cs ) ;                         // Part23: 25932..26799
+			nn( _cs ) ;                                // Part24: 26801..26967
+			callNDK( _cs ) ;                           // Part25: 26968..28403
+			nt( _cs ) ;                                // Part26: 28404..29739
+			AddEsriNames( _cs ) ;                      // Part27: 29849..31987
+			AddEsriNames31988( _cs ) ;                 // Part28: 31988..32117
+			od( _cs ) ;                                // Part29: 32118..32236
+			fill_T_esriNamesMap( _cs ) ;               // Part30: 32237..32616
+			// Part31: 32617..32750 - absent from the first commit.
+			AddEsriNames32751( _cs ) ;                 // Part32: 32751..32766
 #endif
 		}
 		internal static T_esriNamesMap esriDatumMapList()
@@ -201,25 +207,26 @@ namespace LorlaRel.NDK
 
 		internal static void Init_CSGeographicCoordinateSystemList(DRAROVEL_CSGeographicCoordinateSystemList _cs)
 		{
-			Init_CSGeographicCoordinateSystemListPart1(_cs);
-			Init_CSGeographicCoordinateSystemListPart2(_cs);
-			Init_CSGeographicCoordinateSystemListPart3(_cs);
-			Init_CSGeographicCoordinateSystemListPart4(_cs);
-			Init_CSGeographicCoordinateSystemListPart5(_cs);
+			addGeographicSystemsSde( _cs ) ;                    // Part1: 3819..4167
+			gisCS( _cs ) ;                                      // Part2: 4168..4271
+			AddGeographicCoordinateSystems4272To4643( _cs ) ;   // Part3: 4272..4643
+			kk( _cs ) ;                                         // Part4: 4644..4753
+			kt( _cs ) ;                                         // Part5: 4754..
 		}
 		internal static void Init_CSGeographicCoordinateSystemList2(DRAROVEL_CSGeographicCoordinateSystemList _cs)
 		{
-			Init_CSGeographicCoordinateSystemList201(_cs);
+			// 201: the ESRI systems 37001.. (on the ESRI datums 906xxx of Init_CSDatumListEx).
+			addGeographicSystemsEsri( _cs ) ;
 		}
 		internal static void Init_CSGeographicCoordinateSystemList3(DRAROVEL_CSGeographicCoordinateSystemList _cs)
 		{
-			Init_CSGeographicCoordinateSystemList301(_cs);
-			Init_CSGeographicCoordinateSystemList302(_cs);
+			// 301: absent from the first commit (oq holds 75 entries, so it closes the run).
+			oq( _cs ) ;                                         // 302: aliases of 4612..5561
 		}
 		internal static void Init_CSGeographicCoordinateSystemListEx(DRAROVEL_CSGeographicCoordinateSystemList _cs)
 		{
-			Init_CSGeographicCoordinateSystemList4101(_cs);
-			Init_CSGeographicCoordinateSystemList4102(_cs);
+			_registerAlisesA( _cs ) ;                           // 4101
+			_registerAlisesB( _cs ) ;                           // 4102
 		}
 		internal static void Init_CSProjectedCoordinateSystemList(DRAROVEL_CSProjectedCoordinateSystemList _cs)
 		{
@@ -227,54 +234,15 @@ namespace LorlaRel.NDK
 			LorlaRel.RTL.DRAROVEL_Utils.GisException( LorlaRel.RTL.DRAROVEL_Utils.Gis_MsgRTLLicenseNotSupported );
 #else
 			
-			Init_CSProjectedCoordinateSystemListPart1( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart2( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart3( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart4( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart5( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart6( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart7( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart8( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart9( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart10( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart11( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart12( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart13( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart14( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart15( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart16( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart17( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart18( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart19( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart20( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart21( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart22( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart23( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart24( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart25( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart26( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart27( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart28( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart29( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart30( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart31( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart32( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart33( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart34( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart35( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart36( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart37( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart38( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart39( _cs ) ;
-			Init_CSProjectedCoordinateSystemListPart40( _cs ) ;
+			// Part1..Part40 hold the projected systems in code order; the first commit has the
+			// tables of two runs only, every other part is absent from it.
+			addProjectedSystems4541To4872( _cs ) ;              // 4541..4872
+			pc( _cs ) ;                                         // 32426..32605
 #endif
 		}
 		internal static void Init_CSProjectedCoordinateSystemList2(DRAROVEL_CSProjectedCoordinateSystemList _cs)
 		{
-			Init_CSProjectedCoordinateSystemList201( _cs ) ;
-			Init_CSProjectedCoordinateSystemList202( _cs ) ;
-			Init_CSProjectedCoordinateSystemList203( _cs ) ;
-			Init_CSProjectedCoordinateSystemList204( _cs ) ;
+			// 201..204: absent from the first commit.
 		}
 		internal static void Init_CSProjectedCoordinateSystemList3(DRAROVEL_CSProjectedCoordinateSystemList _cs)
 		{
@@ -282,41 +250,42 @@ namespace LorlaRel.NDK
 			LorlaRel.RTL.DRAROVEL_Utils.GisException( LorlaRel.RTL.DRAROVEL_Utils.Gis_MsgRTLLicenseNotSupported );
 #else
 			
-			Init_CSProjectedCoordinateSystemList301( _cs ) ;
-			Init_CSProjectedCoordinateSystemList302( _cs ) ;
-			Init_CSProjectedCoordinateSystemList303( _cs ) ;
-			Init_CSProjectedCoordinateSystemList304( _cs ) ;
-			Init_CSProjectedCoordinateSystemList305( _cs ) ;
-			Init_CSProjectedCoordinateSystemList306( _cs ) ;
-			Init_CSProjectedCoordinateSystemList307( _cs ) ;
-			Init_CSProjectedCoordinateSystemList308( _cs ) ;
-			Init_CSProjectedCoordinateSystemList309( _cs ) ;
-			Init_CSProjectedCoordinateSystemList310( _cs ) ;
-			Init_CSProjectedCoordinateSystemList311( _cs ) ;
-			Init_CSProjectedCoordinateSystemList312( _cs ) ;
-			Init_CSProjectedCoordinateSystemList313( _cs ) ;
-			Init_CSProjectedCoordinateSystemList314( _cs ) ;
-			Init_CSProjectedCoordinateSystemList315( _cs ) ;
-			Init_CSProjectedCoordinateSystemList316( _cs ) ;
-			Init_CSProjectedCoordinateSystemList317( _cs ) ;
-			Init_CSProjectedCoordinateSystemList318( _cs ) ;
-			Init_CSProjectedCoordinateSystemList319( _cs ) ;
-			Init_CSProjectedCoordinateSystemList320( _cs ) ;
-			Init_CSProjectedCoordinateSystemList321( _cs ) ;
-			Init_CSProjectedCoordinateSystemList322( _cs ) ;
-			Init_CSProjectedCoordinateSystemList323( _cs ) ;
-			Init_CSProjectedCoordinateSystemList324( _cs ) ;
-			Init_CSProjectedCoordinateSystemList325( _cs ) ;
-			Init_CSProjectedCoordinateSystemList326( _cs ) ;
-			Init_CSProjectedCoordinateSystemList327( _cs ) ;
-			Init_CSProjectedCoordinateSystemList328( _cs ) ;
-			Init_CSProjectedCoordinateSystemList329( _cs ) ;
+			// Aliases, in the code order of the systems they name.
+			AddProjectedCsAliases2007( _cs ) ;                  // 301: 2007..2139
+			os( _cs ) ;                                         // 302: 2140..2274
+			// 303: 2275..2391 - absent from the first commit.
+			_generatedMethod_27( _cs ) ;                        // 304: 2392..2552
+			create_projections( _cs ) ;                         // 305: 2553..2653
+			// 306: 2654..2756 - absent from the first commit.
+			AddProjectedAliases( _cs ) ;                        // 307: 2757..2856
+			__constr1( _cs ) ;                                  // 308: 2857..2967
+			pl( _cs ) ;                                         // 309: 2968..3115
+			AddProjectedCsAliases3116( _cs ) ;                  // 310: 3116..3373
+			pn( _cs ) ;                                         // 311: 3374..3489
+			AddProjectedAliases3490( _cs ) ;                    // 312: 3490..3589
+			pp( _cs ) ;                                         // 313: 3590..3689
+			AddProjectedCsAliases( _cs ) ;                      // 314: 3690..3825
+			pr( _cs ) ;                                         // 315: 3826..4434
+			pu( _cs ) ;                                         // 316: 4437..5116
+			pv( _cs ) ;                                         // 317: 5117..5650
+			pw( _cs ) ;                                         // 318: 5651..20355
+			px( _cs ) ;                                         // 319: 20356..23843
+			py( _cs ) ;                                         // 320: 23844..26714
+			__initProjectedCoordinateSystems( _cs ) ;           // 321: 26715..26869
+			qa( _cs ) ;                                         // 322: 26870..26996
+			AddEpsgAliasesFrom26997( _cs ) ;                    // 323: 26997..28472
+			AddProjectedSystemAliases( _cs ) ;                  // 324: 28600..31600
+			AddProjectedCsAliases31700( _cs ) ;                 // 325: 31700..32114
+			RegisterStandardProjection( _cs ) ;                 // 326: 32115..32233
+			SetupUtmAutoAliases( _cs ) ;                        // 327: 32234..32613
+			__VectorClassList_AddWKR( _cs ) ;                   // 328: 32614..32747
+			__VectorClassList_BuildAliases_EPSG_7_10_Part12( _cs ) ; // 329: 32748..32766
 #endif
 		}
 		internal static void Init_CSProjectedCoordinateSystemListEx(DRAROVEL_CSProjectedCoordinateSystemList _cs)
 		{
-			Init_CSProjectedCoordinateSystemList5001(_cs);
-			Init_CSProjectedCoordinateSystemList5002(_cs);
+			// 5001: absent from the first commit.
+			addProjectedAliases( _cs ) ;                        // 5002: web map codes of 3785
 		}
 
 		internal static Int32 SearchBuf(byte[] Buf, Int32 BufLen, Int32 SelStart, Int32 SelLength, String SearchString, TStringSearchOptions Options = TStringSearchOptions.soDown )
@@ -368,7 +337,7 @@ namespace LorlaRel.NDK
 					if ( ((int)(Options) & (int)(TStringSearchOptions.soWholeWordsOnly))
 					== (int)(TStringSearchOptions.soWholeWordsOnly) )
 						if ( (result != SelStart) )
-							if ( !FindNextWordStart( ref result, ref CmplLen, NextStep, Buf ) )
+							if ( !__IsWordBreak( ref result, ref CmplLen, NextStep, Buf ) )
 								break;
 					I = 0;
 					while ( ConvTable[Buf[result + I]] == (byte)Cmpl[I] )
@@ -379,7 +348,7 @@ namespace LorlaRel.NDK
 							if ( ((int)(Options) & (int)(TStringSearchOptions.soWholeWordsOnly))
 							!= (int)(TStringSearchOptions.soWholeWordsOnly)
 								|| CmplLen == (0)
-								|| l.Set<Byte>.op_In( Buf[result + I], WordDelimiters ) )
+								|| LorlaRel.RTL.Set<Byte>.op_In( Buf[result + I], WordDelimiters ) )
 								return result;
 							break;
 						}
@@ -422,7 +391,7 @@ namespace LorlaRel.NDK
 			if ( doc.NodeName != "LorlaRel_definition" )
 				return result;
 			
-			LoadFieldXML( doc, layer ) ;
+			ToXml__DRAROVEL_LayerVector_DRAROVEL_FieldRules_1( doc, layer ) ;
 			
 			result = true ;
 			
@@ -438,7 +407,7 @@ namespace LorlaRel.NDK
 			try {
 			xmldoc.Active = true;
 			IXMLNode root = xmldoc.AddChild( "LorlaRel_definition" );
-			if ( SaveFieldXML( root, layer ) )
+			if ( ToXml_DRAROVEL_FieldRules( root, layer ) )
 				xmldoc.SaveToFile( _path ) ;
 			else if ( LorlaRel.RTL.__Global.FileExists( _path ) )
 				LorlaRel.RTL.__Global.DeleteFile( _path ) ;

@@ -7,8 +7,6 @@ namespace LorlaRel.NDK
 {
 	public static partial class __Global
 	{
-		public static DRAROVEL_ObjectList lstRegisteredLayers;
-
 		//---------------------------------------------------------------------------
 		// local function for RegisterLayer
 

@@ -8,15 +8,13 @@ namespace LorlaRel.NDK
 {
 	public static partial class __Global
 	{
-        /// <summary>
-        /// Interpretation code that marks an element of type 0 as graphic text rather than
-        /// geometry.
-        /// </summary>
-        internal const int SDESDO_INTERP_GRAPHIC_TEXT = 6001;
 
-        internal static DRAROVEL_LayerECW Layer;
 
-        private static readonly byte[] el;
+        // Corners of the box of an optimized 3D rectangle (poly[0..7] in f_fSdeInitShapeHelper)
+        // taken five at a time: the six faces as closed rings, each turning outwards (top, bottom,
+        // +X, -X, +Y, -Y).
+        private static readonly byte[] el = { 0, 1, 2, 3, 0,  7, 6, 5, 4, 7,  0, 3, 4, 5, 0,
+                                              1, 6, 7, 2, 1,  0, 5, 6, 1, 0,  2, 7, 4, 3, 2 };
 
         /// <summary>
         /// Finds the index of the first segment that belongs to figure _iFigure by walking the
@@ -103,7 +101,7 @@ namespace LorlaRel.NDK
             else
                 iFigure = f_fSDE_SHAPE_FIGURE_OFFSET(_iShape, shapepos, _buf);
 
-            DRAROVEL_Shape result = new DRAROVEL_ShapeArc(dim: dim);
+            DRAROVEL_Shape result = new DRAROVEL_ShapeArc(_dim: dim);
             try {
                 // The shape is locked while points are added and always unlocked in finally, even
                 // if a read fails.
@@ -199,7 +197,7 @@ namespace LorlaRel.NDK
             int shapepos, byte[] _buf, int figurepos, bool is3d, int numpoints, bool _reverse, bool hasz, bool hasm, int pointpos,
             int pointsize, int zvaluepos, int mvaluepos, int numseg, int segpos)
         {
-            DRAROVEL_Shape result = new DRAROVEL_ShapePolygon(dim: dim);
+            DRAROVEL_Shape result = new DRAROVEL_ShapePolygon(_dim: dim);
             try {
                 result.Lock(DRAROVEL_Lock.gisLockInternal);
 
@@ -274,7 +272,7 @@ namespace LorlaRel.NDK
             int figurepos, bool _reverse, bool hasz, bool hasm, int pointpos, int pointsize, int zvaluepos,
             int mvaluepos, int numseg, int segpos)
         {
-            DRAROVEL_Shape result = new DRAROVEL_ShapeComplex(dim: dim);
+            DRAROVEL_Shape result = new DRAROVEL_ShapeComplex(_dim: dim);
             try {
                 result.Lock(DRAROVEL_Lock.gisLockInternal);
 
@@ -882,22 +880,22 @@ namespace LorlaRel.NDK
                         // Exactly two ordinates make a single point; anything else of type 1 is
                         // decoded as a multipoint.
                         if (numsegm == 2)
-                            shp = new DRAROVEL_ShapePoint(dim:_shp.Dimension);
+                            shp = new DRAROVEL_ShapePoint(_dim: _shp.Dimension);
                         else
-                            shp = new DRAROVEL_ShapeMultiPoint(dim: _shp.Dimension);
+                            shp = new DRAROVEL_ShapeMultiPoint(_dim: _shp.Dimension);
                         break;
                     // Type 0 elements, which are also used for graphic text, are given an arc
                     // shape to carry the decoded content.
                     case 0:
                     case 2:
                     case 4:
-                        shp = new DRAROVEL_ShapeArc(dim: _shp.Dimension);
+                        shp = new DRAROVEL_ShapeArc(_dim: _shp.Dimension);
                         break;
                     case 1003:
                     case 2003:
                     case 1005:
                     case 2005:
-                        shp = new DRAROVEL_ShapePolygon(dim: _shp.Dimension);
+                        shp = new DRAROVEL_ShapePolygon(_dim: _shp.Dimension);
                         break;
                     // Element types without a shape here are skipped and only their triplet is
                     // stepped over.

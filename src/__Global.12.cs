@@ -30,7 +30,6 @@ namespace LorlaRel.NDK
         //**** RSRC *************************
 
         //PostgreSql types
-        internal const int PG_ACLITEM = 1033;
         internal const int PG_DATE = 1082;
         internal const int PG_TIME = 1083;
         internal const int PG_TIMESTAMP = 1114;
@@ -39,8 +38,6 @@ namespace LorlaRel.NDK
         /// Projection identifiers. Their values are also used as area codes in _areas_general.
         /// </summary>
         public const int CSPROJ_Equidistant_Cylindrical = 1028;
-        public const int CSPROJ_Equidistant_Cylindrical_Spherical = 1029;
-        public const int CSPROJ_Krovak_North_Oriented = 1041;
 
         /// <summary>
         /// Each Add takes a code, a display name, the semi-major axis in metres and the inverse

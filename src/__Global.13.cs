@@ -12,31 +12,8 @@ namespace LorlaRel.NDK
     /// <summary>
     ///   Global stuff here.
     /// </summary>
-    [StructLayout(LayoutKind.Auto, CharSet=CharSet.Auto)] public static class __Global
+    public static partial class __Global
     {
-        /// <summary>
-        /// This value doubles as the datum ID added in defineCS1 and its alias target, so it has to
-        /// stay 1033. Changing it moves that entry out of the 1032–1034 Kertau run and re-points
-        /// the EPSG:3417 alias with it.
-        /// </summary>
-        internal const int PG_ACLITEM                                   = 1033;
-        /// <summary>
-        /// Together with the next constant, this is the first ID of the 6001–6013 planetary block
-        /// in defineCS1. Any change here shifts which ID the first two planetary entries register
-        /// under.
-        /// </summary>
-        internal const int SDESDO_INTERP_GRAPHIC_TEXT                   = 6001;
-        internal const int SDESDO_INTERP_RASTER_POLYGON                 = 6002;
-        /// <summary>
-        /// This is used as a datum ID in defineCS1, not only as a projection code. Its value 1029
-        /// sits in the 1024–1048 numbered range, and the EPSG:54043 alias follows it.
-        /// </summary>
-        public  const int CSPROJ_Equidistant_Cylindrical_Spherical      = 1029;
-        /// <summary>
-        /// This is used as the datum ID for the S-JTSK (Ferro) entry and its EPSG:5244 alias, so
-        /// the value must not collide with another ID passed to Add.
-        /// </summary>
-        public  const int CSPROJ_Krovak_North_Oriented                  = 1041;
 
         /// <summary>
         /// Registers the numbered regional and planetary datums. Each Add takes an ID, a display

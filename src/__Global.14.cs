@@ -3,12 +3,6 @@ namespace LorlaRel.NDK
 
    public static partial class __Global
    {
-      /// <summary>
-      /// Although named as a library version, this constant is used only as the code key for
-      /// "Popular_Visualisation_CRS" in the first table, so changing it moves that entry to a
-      /// different code.
-      /// </summary>
-      internal const int MRSID_LIBVERSION = 4045;
 
       /// <summary>
       /// Fills the first table with datum, ellipsoid and geographic system names keyed by numeric

@@ -3,13 +3,8 @@ namespace LorlaRel.NDK
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
 
-    [StructLayout(LayoutKind.Auto, CharSet=CharSet.Auto)]
-    public static class __Global
+    public static partial class __Global
     {
-        /// <summary>
-        /// EPSG code 4326 in hex.
-        /// </summary>
-        public const int GIS_EPSG_WGS84 = 0x10e6;
 
         /// <summary>
         /// Registers the fixed table in call order. Coded entries pass an empty third argument and

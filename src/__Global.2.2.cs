@@ -2,13 +2,6 @@ namespace LorlaRel.NDK
 {
     public static partial class __Global
     {
-        /// <summary>
-        /// These two constants serve only as datum numbers passed to AddAlias, the same as the
-        /// literal numbers on the other lines. Their values 6001 and 6002 are what get registered,
-        /// so renumbering them changes which datum the first two definitions resolve to.
-        /// </summary>
-        internal const int SDESDO_INTERP_GRAPHIC_TEXT                       = 6001;
-        internal const int SDESDO_INTERP_RASTER_POLYGON                     = 6002;
 
         /// <summary>
         /// Registers each coordinate-system text as an alias of a numbered datum in the given list.

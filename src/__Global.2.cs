@@ -1,4 +1,5 @@
 using System;
+using LorlaRel.RTL;
 
 namespace LorlaRel.NDK
 {
@@ -59,8 +60,13 @@ namespace LorlaRel.NDK
     /// </summary>
     public static LorlaRel.RTL.TDictionary<string, int> lstCommonLayers ;
 
-        [System.Runtime.InteropServices.DllImport( "kernel32.dll", EntryPoint = "FillMemory" )]
-        internal static extern void FillMemory(IntPtr Destination, uint Length, byte Fill);
+        // Written in managed code (kernel32 FillMemory is Windows only), so it works on every
+        // platform.
+        internal static void FillMemory(IntPtr Destination, uint Length, byte Fill)
+        {
+            for (uint i = 0; i < Length; i++)
+                System.Runtime.InteropServices.Marshal.WriteByte(Destination, (int)i, Fill);
+        }
 
         /// <summary>
         /// Convert String into DRAROVEL_3DGroundType.
@@ -345,7 +351,7 @@ namespace LorlaRel.NDK
               
             	  // The GIS_LOCALIZED_NOT_UNICODE entry names a code page. When it is present,
             	  // every line is converted from that code page before use.
-            	  var sCP = o[ LorlaRel.NDK.__Global.GIS_LOCALIZED_NOT_UNICODE ];
+            	  var sCP = o.get_Values( LorlaRel.NDK.__Global.GIS_LOCALIZED_NOT_UNICODE );
               	if ( !( IsStringEmpty( sCP ) ) )
 					  {
 					  	// A non-numeric value here throws and is swallowed below. Lines converted
@@ -568,7 +574,7 @@ namespace LorlaRel.NDK
                     if ( Set<LorlaRel.NDK.DRAROVEL_FileType>.op_In( LorlaRel.NDK.DRAROVEL_FileType.gisFileTypeAll, _mode ) ||
                          Set<LorlaRel.NDK.DRAROVEL_FileType>.op_In( LorlaRel.NDK.DRAROVEL_FileType.gisFileTypeVector, _mode ) )
                     {
-                        FillLayers(LorlaRel.NDK.DRAROVEL_RegisteredLayerType.gisRegisteredLayerTypeVector,
+                        CollectFileFilters(LorlaRel.NDK.DRAROVEL_RegisteredLayerType.gisRegisteredLayerTypeVector,
                                    LorlaRel.NDK.DRAROVEL_RegisteredOperationType.gisRegisteredOperationTypeRead,
                                    LorlaRel.NDK.DRAROVEL_FileType.gisFileTypeVector,
                                    sFF, ref layer, sa, sb, sp, sv, sx, sg, sAll, sCommon);
@@ -576,7 +582,7 @@ namespace LorlaRel.NDK
                     if ( Set<LorlaRel.NDK.DRAROVEL_FileType>.op_In( LorlaRel.NDK.DRAROVEL_FileType.gisFileTypeAll, _mode ) ||
                          Set<LorlaRel.NDK.DRAROVEL_FileType>.op_In( LorlaRel.NDK.DRAROVEL_FileType.gisFileTypeGrid, _mode ) )
                     {
-                        FillLayers(LorlaRel.NDK.DRAROVEL_RegisteredLayerType.gisRegisteredLayerTypeGrid,
+                        CollectFileFilters(LorlaRel.NDK.DRAROVEL_RegisteredLayerType.gisRegisteredLayerTypeGrid,
                                    LorlaRel.NDK.DRAROVEL_RegisteredOperationType.gisRegisteredOperationTypeRead,
                                    LorlaRel.NDK.DRAROVEL_FileType.gisFileTypeGrid,
                                    sFF, ref layer, sa, sb, sp, sv, sx, sg, sAll, sCommon);
@@ -584,7 +590,7 @@ namespace LorlaRel.NDK
                     if ( Set<LorlaRel.NDK.DRAROVEL_FileType>.op_In( LorlaRel.NDK.DRAROVEL_FileType.gisFileTypeAll, _mode ) ||
                          Set<LorlaRel.NDK.DRAROVEL_FileType>.op_In( LorlaRel.NDK.DRAROVEL_FileType.gisFileTypePixel, _mode ) )
                     {
-                        FillLayers(LorlaRel.NDK.DRAROVEL_RegisteredLayerType.gisRegisteredLayerTypePixel,
+                        CollectFileFilters(LorlaRel.NDK.DRAROVEL_RegisteredLayerType.gisRegisteredLayerTypePixel,
                                    LorlaRel.NDK.DRAROVEL_RegisteredOperationType.gisRegisteredOperationTypeRead,
                                    LorlaRel.NDK.DRAROVEL_FileType.gisFileTypePixel,
                                    sFF, ref layer, sa, sb, sp, sv, sx, sg, sAll, sCommon);
@@ -600,36 +606,36 @@ namespace LorlaRel.NDK
                         // Headers are inserted at index 0 in reverse order. The final order is
                         // common files, all files, project, vector, grid, pixel, then the
                         // individual formats.
-                        sa.Insert(0, LorlaRel.RTL.__Global.Format(RTL.CRLFString + "%s" + RTL.CRLFString + "%s" + RTL.CRLFString,
+                        sa.Insert(0, LorlaRel.RTL.__Global.Format(LorlaRel.RTL.__Global.CRLF + "%s" + LorlaRel.RTL.__Global.CRLF + "%s" + LorlaRel.RTL.__Global.CRLF,
                                   new object[] { _rsrc(ref LorlaRel.NDK.__Global.GIS_RS_GENERAL_ALLPIXEL), sx.DelimitedText() }));
                     }
 
                     if (Set<LorlaRel.NDK.DRAROVEL_FileType>.op_In(LorlaRel.NDK.DRAROVEL_FileType.gisFileTypeAll, _mode) ||
                         Set<LorlaRel.NDK.DRAROVEL_FileType>.op_In(LorlaRel.NDK.DRAROVEL_FileType.gisFileTypeGrid, _mode))
                     {
-                        sa.Insert(0, LorlaRel.RTL.__Global.Format(RTL.CRLFString + "%s" + RTL.CRLFString + "%s" + RTL.CRLFString,
+                        sa.Insert(0, LorlaRel.RTL.__Global.Format(LorlaRel.RTL.__Global.CRLF + "%s" + LorlaRel.RTL.__Global.CRLF + "%s" + LorlaRel.RTL.__Global.CRLF,
                                   new object[] { _rsrc(ref LorlaRel.NDK.__Global.GIS_RS_GENERAL_ALLGRID), sg.DelimitedText() }));
                     }
 
                     if (Set<LorlaRel.NDK.DRAROVEL_FileType>.op_In(LorlaRel.NDK.DRAROVEL_FileType.gisFileTypeAll, _mode) ||
                         Set<LorlaRel.NDK.DRAROVEL_FileType>.op_In(LorlaRel.NDK.DRAROVEL_FileType.gisFileTypeVector, _mode))
                     {
-                        sa.Insert(0, LorlaRel.RTL.__Global.Format(RTL.CRLFString + "%s" + RTL.CRLFString + "%s" + RTL.CRLFString,
+                        sa.Insert(0, LorlaRel.RTL.__Global.Format(LorlaRel.RTL.__Global.CRLF + "%s" + LorlaRel.RTL.__Global.CRLF + "%s" + LorlaRel.RTL.__Global.CRLF,
                                   new object[] { _rsrc(ref LorlaRel.NDK.__Global.GIS_RS_GENERAL_ALLVECTOR), sv.DelimitedText() }));
                     }
 
                     if (Set<LorlaRel.NDK.DRAROVEL_FileType>.op_In(LorlaRel.NDK.DRAROVEL_FileType.gisFileTypeAll, _mode) ||
                         Set<LorlaRel.NDK.DRAROVEL_FileType>.op_In(LorlaRel.NDK.DRAROVEL_FileType.gisFileTypeProject, _mode))
                     {
-                        sa.Insert(0, LorlaRel.RTL.__Global.Format(RTL.CRLFString + "%s" + RTL.CRLFString + "%s" + RTL.CRLFString,
+                        sa.Insert(0, LorlaRel.RTL.__Global.Format(LorlaRel.RTL.__Global.CRLF + "%s" + LorlaRel.RTL.__Global.CRLF + "%s" + LorlaRel.RTL.__Global.CRLF,
                                   new object[] { _rsrc(ref LorlaRel.NDK.__Global.GIS_RS_GENERAL_ALLPROJECT), sp.DelimitedText() }));
                     }
 
                     // The all-files entry is always present in an open filter, whatever _mode
                     // contains.
-                    sa.Insert(0, LorlaRel.RTL.__Global.Format(RTL.CRLFString + "%s" + RTL.CRLFString + "%s" + RTL.CRLFString,
+                    sa.Insert(0, LorlaRel.RTL.__Global.Format(LorlaRel.RTL.__Global.CRLF + "%s" + LorlaRel.RTL.__Global.CRLF + "%s" + LorlaRel.RTL.__Global.CRLF,
                               new object[] { _rsrc(ref LorlaRel.NDK.__Global.GIS_RS_GENERAL_ALLFILES), "*.*" }));
-                    sa.Insert(0, LorlaRel.RTL.__Global.Format(RTL.CRLFString + "%s" + RTL.CRLFString + "%s" + RTL.CRLFString,
+                    sa.Insert(0, LorlaRel.RTL.__Global.Format(LorlaRel.RTL.__Global.CRLF + "%s" + LorlaRel.RTL.__Global.CRLF + "%s" + LorlaRel.RTL.__Global.CRLF,
                               new object[] { _rsrc(ref LorlaRel.NDK.__Global.GIS_RS_GENERAL_COMMONFILES), sCommon.DelimitedText() }));
                 }
                 else
@@ -647,7 +653,7 @@ namespace LorlaRel.NDK
                     if ( Set<LorlaRel.NDK.DRAROVEL_FileType>.op_In( LorlaRel.NDK.DRAROVEL_FileType.gisFileTypeAll, _mode ) ||
                          Set<LorlaRel.NDK.DRAROVEL_FileType>.op_In( LorlaRel.NDK.DRAROVEL_FileType.gisFileTypeVector, _mode ) )
                     {
-                        FillLayers(LorlaRel.NDK.DRAROVEL_RegisteredLayerType.gisRegisteredLayerTypeVector,
+                        CollectFileFilters(LorlaRel.NDK.DRAROVEL_RegisteredLayerType.gisRegisteredLayerTypeVector,
                                    LorlaRel.NDK.DRAROVEL_RegisteredOperationType.gisRegisteredOperationTypeWrite,
                                    LorlaRel.NDK.DRAROVEL_FileType.gisFileTypeVector,
                                    sFF, ref layer, sa, sb, sp, sv, sx, sg, sAll, sCommon);
@@ -655,7 +661,7 @@ namespace LorlaRel.NDK
                     if ( Set<LorlaRel.NDK.DRAROVEL_FileType>.op_In( LorlaRel.NDK.DRAROVEL_FileType.gisFileTypeAll, _mode ) ||
                          Set<LorlaRel.NDK.DRAROVEL_FileType>.op_In( LorlaRel.NDK.DRAROVEL_FileType.gisFileTypeGrid, _mode ) )
                     {
-                        FillLayers(LorlaRel.NDK.DRAROVEL_RegisteredLayerType.gisRegisteredLayerTypeGrid,
+                        CollectFileFilters(LorlaRel.NDK.DRAROVEL_RegisteredLayerType.gisRegisteredLayerTypeGrid,
                                    LorlaRel.NDK.DRAROVEL_RegisteredOperationType.gisRegisteredOperationTypeWrite,
                                    LorlaRel.NDK.DRAROVEL_FileType.gisFileTypeGrid,
                                    sFF, ref layer, sa, sb, sp, sv, sx, sg, sAll, sCommon);
@@ -663,7 +669,7 @@ namespace LorlaRel.NDK
                     if ( Set<LorlaRel.NDK.DRAROVEL_FileType>.op_In( LorlaRel.NDK.DRAROVEL_FileType.gisFileTypeAll, _mode ) ||
                          Set<LorlaRel.NDK.DRAROVEL_FileType>.op_In( LorlaRel.NDK.DRAROVEL_FileType.gisFileTypePixel, _mode ) )
                     {
-                        FillLayers(LorlaRel.NDK.DRAROVEL_RegisteredLayerType.gisRegisteredLayerTypePixel,
+                        CollectFileFilters(LorlaRel.NDK.DRAROVEL_RegisteredLayerType.gisRegisteredLayerTypePixel,
                                    LorlaRel.NDK.DRAROVEL_RegisteredOperationType.gisRegisteredOperationTypeWrite,
                                    LorlaRel.NDK.DRAROVEL_FileType.gisFileTypePixel,
                                    sFF, ref layer, sa, sb, sp, sv, sx, sg, sAll, sCommon);
@@ -747,7 +753,7 @@ namespace LorlaRel.NDK
         {
             // A single file type is wrapped into a one-element set and handled like the set
             // overload.
-            return GisSupportedFiles(RTL.Include<LorlaRel.NDK.DRAROVEL_FileType>(new Set<LorlaRel.NDK.DRAROVEL_FileType>(), _mode), _save, _fileformats);
+            return GisSupportedFiles(new Set<LorlaRel.NDK.DRAROVEL_FileType>().Include(_mode), _save, _fileformats);
         }
 
         /// <summary>
@@ -1228,7 +1234,7 @@ namespace LorlaRel.NDK
                 layer.FormatType = _formatType;
                 // The single operation value is converted to the set form used by every registered
                 // entry.
-                layer.Operations = GisTranslateOperationSet(_operations);
+                layer.Operations = OperationsToSet(_operations);
                 layer.Priority = _priority;
                 layer.Common = _common;
 

@@ -7,8 +7,7 @@ namespace LorlaRel.NDK
 
     using LorlaRel.NDK;
 
-    [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-    public static class __Global
+    public static partial class __Global
     {
         internal const int PG_TIMETZ = 1266;
 

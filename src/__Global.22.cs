@@ -7,15 +7,6 @@ namespace LorlaRel.NDK
    /// </summary>
    public static partial class __Global
    {
-      /// <summary>
-      /// Named so the WGS 84 code can be used elsewhere without repeating the literal. The same
-      /// constant is the key for "WGS_1984" below, so the two always agree.
-      /// </summary>
-      public const int GIS_EPSG_WGS84 = 4326 ;
-      /// <summary>
-      /// Same as GIS_EPSG_WGS84, for WGS 72. It is used as the key for "WGS_1972".
-      /// </summary>
-      public const int GIS_EPSG_WGS72 = 4322 ;
 
       /// <summary>
       /// Fills the first names table; keys are numeric codes and values are the names shown for

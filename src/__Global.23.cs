@@ -9,10 +9,6 @@ namespace LorlaRel.NDK
    {
        #region constants
 
-       /*<summary>
-          Core GIS EPSG constant.
-       </summary>*/
-       public const int GIS_EPSG_WGS84 = 4326;
 
        /*<summary>
           Core GIS EPSG constant.

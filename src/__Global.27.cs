@@ -2,16 +2,6 @@ namespace LorlaRel.NDK
 {
     public static partial class __Global
     {
-        /// <summary>
-        /// Used as a code in _registerAlisesB and returned for the WGS 84 aliases, so it must stay
-        /// 4326.
-        /// </summary>
-        public const int GIS_EPSG_WGS84 = 4326;
-        /// <summary>
-        /// Used in both alias batches, so it must stay 4322 for those names to resolve to WGS 72.
-        /// </summary>
-        public const int GIS_EPSG_WGS72 = 4322;
-        internal const int MRSID_LIBVERSION = 4045;
 
         /// <summary>
         /// Register a custom aliases for the GCS.

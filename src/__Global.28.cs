@@ -12,7 +12,7 @@ namespace LorlaRel.NDK
         /// and the numeric code last. The codes rise from 2007 to 2139, but not every code in that
         /// span appears.
         /// </summary>
-        private static void AddProjectedCsAliases(DRAROVEL_CSProjectedCoordinateSystemList _cs)
+        private static void AddProjectedCsAliases2007(DRAROVEL_CSProjectedCoordinateSystemList _cs)
         {
             // When eIyZVkxnm(15716) returns true, the empty branch runs and the list is left
             // exactly as it came in. No alias is added, so a later lookup of any of these names
@@ -141,7 +141,7 @@ namespace LorlaRel.NDK
         
         /// <summary>
         /// Fills the area-of-use list, adding one named area under each numeric code. The code is
-        /// the first argument here, not the last as in AddProjectedCsAliases. The codes run from
+        /// the first argument here, not the last as in AddProjectedCsAliases2007. The codes run from
         /// 1324 to 1423 with no gaps: 100 entries in rising order.
         /// </summary>
         private static void AddCsAreas(DRAROVEL_CSAreaList _cs)

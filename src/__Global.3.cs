@@ -12,24 +12,26 @@ namespace LorlaRel.NDK
     public static partial class __Global
     {
         public static string GIS_RS_ERR_GEOMETRY;
-        public static string GIS_RS_ERR_UNSUPPORTEDWKT;
 
-        [System.Runtime.InteropServices.DllImport("oci.dll",
-          CharSet = System.Runtime.InteropServices.CharSet.Ansi,
-          CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl,
-          SetLastError = true,
-          EntryPoint = "OCIErrorGet")]
-        internal static extern int OCIErrorGet(
+        // OCIErrorGet goes through the OCI entry point loaded by DRAROVEL_DbOci (OCIErrorGetProc),
+        // so the OCI client library is found by its name on every system.
+        internal static int OCIErrorGet(
             System.IntPtr hndlp,        //dvoid *hndlp,
             uint recordno,              //ub4  recordno,               
             System.IntPtr sqlstate,     //text *sqlstate,
             ref int errcodep,           //sb4 *errcodep,
             System.IntPtr bufp,         //text *bufp,
             uint bufsiz,                //ub4  bufsiz,
-            uint htype);                //ub4  htype   
+            uint htype)                 //ub4  htype   
+        {
+            return ociProc<T_OCIErrorGet>(OCIErrorGetProc, "OCIErrorGet")(hndlp, recordno, sqlstate, ref errcodep, bufp, bufsiz, htype);
+        }
         #region PtrToStringOCI
-        [System.Runtime.InteropServices.DllImport("kernel32.dll")]
-        internal static extern void CopyMemory(System.IntPtr Dest, System.IntPtr Source, uint Count);
+        // kernel32 exports no CopyMemory (it is a macro for RtlMoveMemory): the copy is done here.
+        internal static unsafe void CopyMemory(System.IntPtr Dest, System.IntPtr Source, uint Count)
+        {
+            Buffer.MemoryCopy((void*)Source, (void*)Dest, Count, Count);
+        }
 
         internal static string PtrToStringOCI(IntPtr _p,
                               bool _unicode)
@@ -154,14 +156,14 @@ namespace LorlaRel.NDK
                     }
                 }
 
-                throw new EGIS_Exception(_rsrc(GisOperationOci),
+                throw new EGIS_Exception(_rsrc(ref GIS_RS_ERR_SERVER_ERROR),
                                          errMsg,
                                          errcode);
             }
             else
             {
-                throw new EGIS_Exception(_rsrc(GisOperationFailure),
-                                         _rsrc(Unknown),
+                throw new EGIS_Exception(_rsrc(ref GIS_RS_ERR_SERVER_ERROR),
+                                         "OCI",
                                          _res);
 
             }
@@ -351,8 +353,8 @@ namespace LorlaRel.NDK
             // Both strings are always parsed. If either one is numeric, both are compared as
             // integers, so a non-numeric item falls back to 0. "abc" and "0" therefore compare
             // equal, and "abc" sorts before "5".
-            bool ok1 = tryStrToInt(((T_stringsItem)_item1).FString, ref i1);
-            bool ok2 = tryStrToInt(((T_stringsItem)_item2).FString, ref i2);
+            bool ok1 = LorlaRel.RTL.__Global.TryStrToInt(((T_stringsItem)_item1).FString, out i1);
+            bool ok2 = LorlaRel.RTL.__Global.TryStrToInt(((T_stringsItem)_item2).FString, out i2);
             if (ok1 || ok2)
             {
                 if (i1 < i2)
@@ -1190,9 +1192,9 @@ namespace LorlaRel.NDK
                     result.Lock(DRAROVEL_Lock.gisLockInternal);
                     result.AddPart();
                     if (zmFlag)
-                        result.AddPoint3D(getInternalCoord(0, _reverse, zFlag, mFlag, xsOff, ptsz, _buf, zsOff, msOff));
+                        result.AddPoint3D(f_fSDE_GETPOINT(0, _reverse, zFlag, mFlag, xsOff, ptsz, _buf, zsOff, msOff));
                     else
-                        result.AddPoint(getInternalCoordPx(0, _reverse, xsOff, ptsz, _buf));
+                        result.AddPoint(f_SDE_GETPT(0, _reverse, xsOff, ptsz, _buf));
                 }
                 finally
                 {
@@ -1215,13 +1217,13 @@ namespace LorlaRel.NDK
                     result.AddPart();
                     if (zmFlag)
                     {
-                        result.AddPoint3D(getInternalCoord(0, _reverse, zFlag, mFlag, xsOff, ptsz, _buf, zsOff, msOff));
-                        result.AddPoint3D(getInternalCoord(1, _reverse, zFlag, mFlag, xsOff, ptsz, _buf, zsOff, msOff));
+                        result.AddPoint3D(f_fSDE_GETPOINT(0, _reverse, zFlag, mFlag, xsOff, ptsz, _buf, zsOff, msOff));
+                        result.AddPoint3D(f_fSDE_GETPOINT(1, _reverse, zFlag, mFlag, xsOff, ptsz, _buf, zsOff, msOff));
                     }
                     else
                     {
-                        result.AddPoint(getInternalCoordPx(0, _reverse, xsOff, ptsz, _buf));
-                        result.AddPoint(getInternalCoordPx(1, _reverse, xsOff, ptsz, _buf));
+                        result.AddPoint(f_SDE_GETPT(0, _reverse, xsOff, ptsz, _buf));
+                        result.AddPoint(f_SDE_GETPT(1, _reverse, xsOff, ptsz, _buf));
                     }
                 }
                 finally
@@ -1287,10 +1289,10 @@ namespace LorlaRel.NDK
 
                 // The first shape record must be the root, with parent -1. Anything else is
                 // treated as a corrupt buffer.
-                if (getShapeParent(0, iNum, _buf) != -1)
+                if (f_fSDE_SHAPE_SUB_ELEMENT(0, iNum, _buf) != -1)
                     throw new EGIS_Exception(_rsrc(ref GIS_RS_ERR_GEOMETRY), "", 0);
 
-                gtype = getShapeType(0, iNum, _buf);
+                gtype = f_fSDE_SHAPE_TYPE(0, iNum, _buf);
 
                 // The type codes follow the serialized shape table. Codes above 11 or below 1 are
                 // rejected as unsupported with the code reported.
@@ -1299,56 +1301,56 @@ namespace LorlaRel.NDK
 
                     case 1:     // point
 
-                        result = getPoint(0, iM, srs, dim, zmFlag, iNum, _buf, offst, _reverse, zFlag, mFlag, xsOff, ptsz, zsOff, msOff);
+                        result = f_SdePointShapeCompile(0, iM, srs, dim, zmFlag, iNum, _buf, offst, _reverse, zFlag, mFlag, xsOff, ptsz, zsOff, msOff);
                         break;
 
                     case 2:     // line
 
-                        result = getLine(0, -1, dim, zmFlag, iNum, _buf, iM, srs, offst, _reverse, zFlag, mFlag, xsOff, ptsz, zsOff, msOff);
+                        result = f_SdeShapeCompile(0, -1, dim, zmFlag, iNum, _buf, iM, srs, offst, _reverse, zFlag, mFlag, xsOff, ptsz, zsOff, msOff);
                         break;
 
                     case 3:     // polygon
 
-                        result = getPolygon(0, dim, zmFlag, nPoints, iM, iNum, _buf, offst, srs, _reverse, zFlag, mFlag, xsOff, ptsz, zsOff, msOff);
+                        result = f_SdePolygonShapeCompile(0, dim, zmFlag, nPoints, iM, iNum, _buf, offst, srs, _reverse, zFlag, mFlag, xsOff, ptsz, zsOff, msOff);
                         break;
 
                     case 4:     // multi-point
 
-                        result = getMultiPoint(0, dim, zmFlag, iNum, _buf, iM, srs, offst, _reverse, zFlag, mFlag, xsOff, ptsz, zsOff, msOff);
+                        result = f_SdeMultiPointShapeCompile(0, dim, zmFlag, iNum, _buf, iM, srs, offst, _reverse, zFlag, mFlag, xsOff, ptsz, zsOff, msOff);
                         break;
 
                     case 5:     // multi-line
 
-                        result = getMultiLine(0, dim, nPoints, zmFlag, iNum, _buf, iM, srs, offst, _reverse, zFlag, mFlag, xsOff, ptsz, zsOff, msOff);
+                        result = f_SdeArcPolylineShapeCompile(0, dim, nPoints, zmFlag, iNum, _buf, iM, srs, offst, _reverse, zFlag, mFlag, xsOff, ptsz, zsOff, msOff);
                         break;
 
                     case 6:     // multi-polygon
 
-                        result = getMultiPolygon(0, dim, nPoints, zmFlag, iNum, _buf, iM, offst, srs, _reverse, zFlag, mFlag, xsOff, ptsz, zsOff, msOff);
+                        result = f_SdeMultiPolygonShapeCompile(0, dim, nPoints, zmFlag, iNum, _buf, iM, offst, srs, _reverse, zFlag, mFlag, xsOff, ptsz, zsOff, msOff);
                         break;
 
                     case 7:     // collection
 
-                        result = getCollection(0, dim, nPoints, iNum, _buf, iM, srs, zmFlag, offst, _reverse, zFlag, mFlag, xsOff, ptsz, zsOff, msOff, nSegments, pos);
+                        result = f_fSDE_FIGURE_COMPLEX(0, dim, nPoints, iNum, _buf, iM, srs, zmFlag, offst, _reverse, zFlag, mFlag, xsOff, ptsz, zsOff, msOff, nSegments, pos);
                         break;
 
                     case 8:     // circular string
 
-                        result = getCircularString(0, -1, dim, zmFlag, iNum, _buf, iM, srs, offst, _reverse, zFlag, mFlag, xsOff, ptsz, zsOff, msOff);
+                        result = f_SdeArcShapeCompile(0, -1, dim, zmFlag, iNum, _buf, iM, srs, offst, _reverse, zFlag, mFlag, xsOff, ptsz, zsOff, msOff);
                         break;
 
                     case 9:     // compound curve
 
-                        result = getCompoundCurve(0, -1, dim, nSegments, zmFlag, iNum, _buf, iM, srs, offst, pos, _reverse, zFlag, mFlag, xsOff, ptsz, zsOff, msOff);
+                        result = f_fSDE_FIGURE_COLLECT(0, -1, dim, nSegments, zmFlag, iNum, _buf, iM, srs, offst, pos, _reverse, zFlag, mFlag, xsOff, ptsz, zsOff, msOff);
                         break;
 
                     case 10:    // curved polygon
 
-                        result = getCurvedPolygon(0, dim, nPoints, iM, iNum, _buf, offst, zmFlag, srs, _reverse, zFlag, mFlag, xsOff, ptsz, zsOff, msOff, nSegments, pos);
+                        result = f_fSDE_FIGURE_SIMPLE_POLY(0, dim, nPoints, iM, iNum, _buf, offst, zmFlag, srs, _reverse, zFlag, mFlag, xsOff, ptsz, zsOff, msOff, nSegments, pos);
                         break;
 
                     case 11:    // triangle
-                        result = getTriangle(0);
+                        result = f_fSDE_FIGURE_NULL(0);
                         break;
 
                     default:
@@ -1365,7 +1367,7 @@ namespace LorlaRel.NDK
             try
             {
                 gb.SetSrid(_srid);
-                sql_append(_buffer, gb);
+                f_fEncodeSdeShape(_buffer, gb);
 
                 // The builder's result is repaired with MakeValid when SQL Server reports it
                 // invalid, so invalid input rings still export rather than fail.

@@ -8,7 +8,6 @@ namespace LorlaRel.NDK
   {
     // --------------------------------------------------------------------------
     #region private constants
-    internal const int PRINTER_TILE_SIZE = 2700;
     #endregion ---------------------------------------------------------------
     #region Bridge
 

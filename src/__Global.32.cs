@@ -10,7 +10,6 @@ namespace LorlaRel.NDK
   using System.Windows.Forms ;
   using System.Windows.Forms.Integration ;
 
-  using RemObjects.Elements.RTL;
 
   /// <summary>
   ///   Globally used utilities.
@@ -27,7 +26,7 @@ namespace LorlaRel.NDK
      {
        // When resource 15824 is suppressed, the map is left untouched and none of the codes below
        // are added.
-       if ( LorlaRel.NDK.StringResources.Table.IsSuppressed( 15824 ) ) return ;
+       if ( StringResources.Table.IsSuppressed( 15824 ) ) return ;
     // Codes 2730 to 2829 run without gaps. Any of them already in the map makes Add throw partway
     // through, leaving only the earlier entries added.
     _cs.Add( 2730, "Logging" ) ;
@@ -128,17 +127,17 @@ namespace LorlaRel.NDK
 	_cs.Add( 2818, "esriVersion109SP1" ) ;
 	// The last eleven names come from the string resource table instead of literals. Each lookup
 	// happens while the map is being filled, so a failing lookup stops the fill at that code.
-	_cs.Add( 2819, LorlaRel.NDK.StringResources.Table.GetString( 1021354 ) ) ;
-	_cs.Add( 2820, LorlaRel.NDK.StringResources.Table.GetString( 1021444 ) ) ;
-	_cs.Add( 2821, LorlaRel.NDK.StringResources.Table.GetString( 1021540 ) ) ;
-	_cs.Add( 2822, LorlaRel.NDK.StringResources.Table.GetString( 1021642 ) ) ;
-	_cs.Add( 2823, LorlaRel.NDK.StringResources.Table.GetString( 1021738 ) ) ;
-	_cs.Add( 2824, LorlaRel.NDK.StringResources.Table.GetString( 1021838 ) ) ;
-	_cs.Add( 2825, LorlaRel.NDK.StringResources.Table.GetString( 1021932 ) ) ;
-	_cs.Add( 2826, LorlaRel.NDK.StringResources.Table.GetString( 1022036 ) ) ;
-	_cs.Add( 2827, LorlaRel.NDK.StringResources.Table.GetString( 1022146 ) ) ;
-	_cs.Add( 2828, LorlaRel.NDK.StringResources.Table.GetString( 1022250 ) ) ;
-	_cs.Add( 2829, LorlaRel.NDK.StringResources.Table.GetString( 1022350 ) ) ;
+	_cs.Add( 2819, StringResources.Table.GetString( 1021354 ) ) ;
+	_cs.Add( 2820, StringResources.Table.GetString( 1021444 ) ) ;
+	_cs.Add( 2821, StringResources.Table.GetString( 1021540 ) ) ;
+	_cs.Add( 2822, StringResources.Table.GetString( 1021642 ) ) ;
+	_cs.Add( 2823, StringResources.Table.GetString( 1021738 ) ) ;
+	_cs.Add( 2824, StringResources.Table.GetString( 1021838 ) ) ;
+	_cs.Add( 2825, StringResources.Table.GetString( 1021932 ) ) ;
+	_cs.Add( 2826, StringResources.Table.GetString( 1022036 ) ) ;
+	_cs.Add( 2827, StringResources.Table.GetString( 1022146 ) ) ;
+	_cs.Add( 2828, StringResources.Table.GetString( 1022250 ) ) ;
+	_cs.Add( 2829, StringResources.Table.GetString( 1022350 ) ) ;
       }
     #endregion
   }

@@ -9,8 +9,7 @@ namespace LorlaRel.NDK
     /// <summary>
     ///   Global elements of the framework.
     /// </summary>
-    [StructLayout( LayoutKind.Auto, CharSet = CharSet.Auto )]
-    public static class __Global
+    public static partial class __Global
     {
         /// <summary>
         /// The lq table uses this value as the key for the entry that falls between 2949 and 2951.

@@ -7,9 +7,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Controls;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
-using PdfSharp.Pdf;
-using PdfSharp.Pdf.IO;
-using PdfSharp.Drawing;
 
 
 namespace LorlaRel.NDK
@@ -19,8 +16,7 @@ namespace LorlaRel.NDK
 /// in by the caller. It keeps no state of its own, so the same list or map can be filled from here
 /// and from other sources.
 /// </summary>
-[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
-public static class __Global
+public static partial class __Global
 {
 	/// <summary>
 	/// Top code of the 12-bit range: 4095 is 2^12 - 1. The names map reuses it as a key, so

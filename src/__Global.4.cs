@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using RemObjects.Elements.System;
+using LorlaRel.RTL;
 
 namespace LorlaRel.NDK
 {
@@ -14,8 +14,6 @@ namespace LorlaRel.NDK
 
 			internal const int PG_POINT = 600;
 			internal const int PG_FLOAT4 = 700;
-			internal const int PG_REGPROCEDURE = 2202;
-			internal const int PG_REGOPER = 2203;
 			public const int GIS_HTTP_NOTFOUND = 404;
 			
 			internal const int GIS_DXF_CADE = 1001;
@@ -813,8 +811,8 @@ namespace LorlaRel.NDK
 		/// True if set is true subset of _set2
 		/// </returns>
 		public static bool GisInSubTypeSet(
-			l.Set<DRAROVEL_LayerSubType> _set1 ,
-			l.Set<DRAROVEL_LayerSubType> _set2
+			Set<DRAROVEL_LayerSubType> _set1 ,
+			Set<DRAROVEL_LayerSubType> _set2
 		)
 		{
 			// The union equals _set2 exactly when every member of _set1 is already in _set2. An
@@ -827,6 +825,7 @@ namespace LorlaRel.NDK
 
 		#endregion
 
+
 		#region ConvertSubTypeSet
 
 		/// <summary>
@@ -838,18 +837,15 @@ namespace LorlaRel.NDK
 		/// <returns>
 		/// subtype flags
 		/// </returns>
-		public static DRAROVEL_LayerSubType ConvertSubTypeSet( l.Set<DRAROVEL_LayerSubType> _value )
+		public static DRAROVEL_LayerSubType ConvertSubTypeSet( Set<DRAROVEL_LayerSubType> _value )
 		{
 			// The result starts with no flags. Each subtype found in the set adds its flag with a
-			// bitwise OR, so the three checks can be done in any order.
+			// bitwise OR; a flag value is also the ordinal of its set member, so every member
+			// (Persistent ... Rom, Grid, Storage) is carried.
 			DRAROVEL_LayerSubType result = default( DRAROVEL_LayerSubType );
-			// A one-element set is used to test membership. Segment corresponds to the ARC flag.
-			if ( GisInSubTypeSet( new l.Set<DRAROVEL_LayerSubType>( DRAROVEL_LayerSubType.Segment ), _value) )
-			   result = result | DRAROVEL_LayerSubType.GIS_LAYER_SUBTYPE_ARC;
-			if ( GisInSubTypeSet( new l.Set<DRAROVEL_LayerSubType>( DRAROVEL_LayerSubType.Bezier ), _value) )
-			   result = result | DRAROVEL_LayerSubType.GIS_LAYER_SUBTYPE_BEZIER;
-			if ( GisInSubTypeSet( new l.Set<DRAROVEL_LayerSubType>( DRAROVEL_LayerSubType.Rom ), _value) )
-			   result = result | DRAROVEL_LayerSubType.GIS_LAYER_SUBTYPE_RECORDS_ORIGIN_MARKER;
+			if ( _value != null )
+				foreach ( DRAROVEL_LayerSubType st in _value )
+				   result = result | st;
 			return result;
 		}
 
@@ -866,26 +862,20 @@ namespace LorlaRel.NDK
 		/// <returns>
 		/// Set of subtypes
 		/// </returns>
-		public static l.Set<DRAROVEL_LayerSubType> ConvertSubTypeSet( DRAROVEL_LayerSubType _value )
+		public static Set<DRAROVEL_LayerSubType> ConvertSubTypeSet( DRAROVEL_LayerSubType _value )
 		{
-			l.Set<DRAROVEL_LayerSubType> result = default( l.Set<DRAROVEL_LayerSubType> );
+			Set<DRAROVEL_LayerSubType> result = default( Set<DRAROVEL_LayerSubType> );
 			// The result starts as an empty set, so a value with no recognised flags returns an
 			// empty set rather than a default set.
-			result = new l.Set<DRAROVEL_LayerSubType>( new DRAROVEL_LayerSubType[]{ } ) ;
-			// A flag counts only when all of its bits are set in _value. Bits belonging to other
-			// flags are ignored.
-			if ( ( (DRAROVEL_LayerSubType.GIS_LAYER_SUBTYPE_ARC & _value) ==
-				(DRAROVEL_LayerSubType.GIS_LAYER_SUBTYPE_ARC) ) ) {
-					result += new l.Set<DRAROVEL_LayerSubType>( DRAROVEL_LayerSubType.Segment);
-				}
-			if ( ( (DRAROVEL_LayerSubType.GIS_LAYER_SUBTYPE_BEZIER & _value) ==
-				(DRAROVEL_LayerSubType.GIS_LAYER_SUBTYPE_BEZIER) ) ) {
-					result += new l.Set<DRAROVEL_LayerSubType>( DRAROVEL_LayerSubType.Bezier);
-				}
-			if ( ( (DRAROVEL_LayerSubType.GIS_LAYER_SUBTYPE_RECORDS_ORIGIN_MARKER & _value) ==
-				(DRAROVEL_LayerSubType.GIS_LAYER_SUBTYPE_RECORDS_ORIGIN_MARKER) ) ) {
-					result += new l.Set<DRAROVEL_LayerSubType>( DRAROVEL_LayerSubType.Rom);
-				}
+			result = new Set<DRAROVEL_LayerSubType>( new DRAROVEL_LayerSubType[]{ } ) ;
+			// Every single-bit flag set in _value is added (a flag value is also the ordinal of its
+			// set member; the sets hold ordinals below 1048576, bit 20).
+			for ( int bit = 0; bit < 20; bit++ )
+			{
+				DRAROVEL_LayerSubType st = (DRAROVEL_LayerSubType)( 1 << bit );
+				if ( ( st & _value ) == st )
+					result += new Set<DRAROVEL_LayerSubType>( st );
+			}
 			return result;
 		}
 
@@ -907,8 +897,8 @@ namespace LorlaRel.NDK
 		/// True if set is true subset of _set2
 		/// </returns>
 		public static bool GisInFieldFlagsSet(
-			l.Set<DRAROVEL_FieldFlags> _set1 ,
-			l.Set<DRAROVEL_FieldFlags> _set2
+			Set<DRAROVEL_FieldFlags> _set1 ,
+			Set<DRAROVEL_FieldFlags> _set2
 		)
 		{
 			// This uses the same union test as GisInSubTypeSet. It is true when _set1 is empty or
@@ -937,8 +927,8 @@ namespace LorlaRel.NDK
 		/// True if set is true subset of _set2
 		/// </returns>
 		public static bool GisInShapeSet(
-			l.Set<DRAROVEL_ShapeType> _set1 ,
-			l.Set<DRAROVEL_ShapeType> _set2
+			Set<DRAROVEL_ShapeType> _set1 ,
+			Set<DRAROVEL_ShapeType> _set2
 		)
 		{
 			// This uses the same union test as GisInSubTypeSet, applied to shape types.

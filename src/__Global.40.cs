@@ -8,7 +8,6 @@ namespace LorlaRel.NDK
     /// <summary>
     /// Class containing a list of global variables
     /// </summary>
-    [StructLayout( LayoutKind.Auto, CharSet = CharSet.Auto )]
     public static partial class __Global
     {
         /// <summary>

@@ -4,11 +4,6 @@ namespace LorlaRel.NDK
 {
 	public static partial class __Global
 	{
-		/// <summary>
-		/// Code 2950 is registered through this constant in AddEpsgAreas2900, so changing its value
-		/// moves that area entry to another code and leaves 2950 without one.
-		/// </summary>
-		internal const Int32 PG_UUID = 2950;
 
 		/// <summary>
 		/// Adds area names for coordinate system codes 2900 to 2999.

@@ -3,7 +3,6 @@ namespace LorlaRel.NDK
     /// <summary>
     ///   Utility class.
     /// </summary>
-    [System.Runtime.InteropServices.StructLayout( System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto )]
     static public partial class __Global
     {
         /// <summary>

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using LorlaRel.Utils;
 #if CF
 using MessageBoxButtons = System.Windows.Forms.MessageBoxButtons;
 using MessageBoxIcon    = System.Windows.Forms.MessageBoxIcon;
@@ -27,7 +26,6 @@ namespace LorlaRel.NDK
 	{
 		#region Private
 
-		internal const int FIRST_REC_OFFSET = 3428 ;
 
 		private static void callCS(  DRAROVEL_CSAreaList    _cs  )
 		{

@@ -4,12 +4,8 @@ using LorlaRel.NDK;
 
 namespace LorlaRel.NDK
 {
-  public static class __Global
+  public static partial class __Global
   {
-    /// <summary>
-    /// This value matches a key added in nt, which maps it to "SAD_1969_UTM_Zone_19N".
-    /// </summary>
-    internal const int GIS_DGNLT_RIS = 29179;
 
     /// <summary>
     /// Fills the area name list with codes 3500 to 3599, one entry per code in ascending order with
@@ -19,9 +15,9 @@ namespace LorlaRel.NDK
     /// </summary>
     static void ns( DRAROVEL_CSAreaList _cs )
     {
-      // On Cocoa the method returns before adding anything, so the list passed in stays exactly as
+      // On macOS (Cocoa) the method returns before adding anything, so the list passed in stays exactly as
       // it was. Callers on that platform must cope with lookups in this range finding nothing.
-      if ( RemObjects.Elements.System.__PlatformInformation.OS == RemObjects.Elements.System.OS.Cocoa )
+      if ( System.Environment.OSVersion.Platform == System.PlatformID.MacOSX )
       {
           return;
       }
@@ -140,7 +136,7 @@ namespace LorlaRel.NDK
 
       // Same platform guard as in the area list: on Cocoa the map is left unchanged, so no vendor
       // name can be found for these codes there.
-      if (RemObjects.Elements.System.__PlatformInformation.OS == RemObjects.Elements.System.OS.Cocoa)
+      if (System.Environment.OSVersion.Platform == System.PlatformID.MacOSX)
       {
           return;
       }

@@ -141,7 +141,7 @@ namespace LorlaRel.NDK
       /// As with the area names, entries are only added, never removed, and a call with the gate
       /// disabled leaves the table as it was given.
       /// </summary>
-      private static void AddEsriNames(global::LorlaRel.NDK.T_esriNamesMap __result)
+      private static void AddEsriNames31988(global::LorlaRel.NDK.T_esriNamesMap __result)
       {
         if (!StringVault.Decoder.IsDisabled(16108)) {
           // The codes here are not contiguous. After 32003 the list jumps to 32005, and further

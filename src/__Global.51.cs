@@ -5,18 +5,6 @@ namespace LorlaRel.NDK
   static public partial class __Global
   {
     /// <summary>
-    /// PostgreSQL OID values. For internal use only.
-    /// </summary>
-    internal const Int32 PG_REGOPERATOR               =  2204;
-    /// <summary>
-    /// PostgreSQL OID values. For internal use only.
-    /// </summary>
-    internal const Int32 PG_REGCLASS                  =  2205;
-    /// <summary>
-    /// PostgreSQL OID values. For internal use only.
-    /// </summary>
-    internal const Int32 PG_REGTYPE                   =  2206;
-    /// <summary>
     /// Registers alternate codes for geographic coordinate systems. Each call maps the "EPSG:"
     /// string in its second argument onto the numeric code in its third, so a lookup by that string
     /// resolves to the entry for the number. The first argument is -1 in every call here.

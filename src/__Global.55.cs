@@ -2,11 +2,6 @@ namespace LorlaRel.NDK
 {
 	public static partial class __Global
 	{
-		/// <summary>
-		/// Holds the code 2950 and is passed in its place in the alias sequence below. Changing
-		/// this value also changes which definition that alias resolves to.
-		/// </summary>
-		internal const int PG_UUID = 2950;
 
 		/// <summary>
 		/// Add EPSG code aliases to the list.

@@ -2,13 +2,6 @@ namespace LorlaRel.NDK
 {
     public static partial class __Global
     {
-        /// <summary>
-        /// Shared by name with the 3428 registration in pn. Editing this value changes which code
-        /// that entry registers and the text of its path alias, but not the literal aliases beside
-        /// it.
-        /// </summary>
-        internal const int
-            FIRST_REC_OFFSET = 3428;
 
 
         /// <summary>

@@ -1,8 +1,7 @@
 namespace LorlaRel.NDK {
     using System.Runtime.InteropServices;
 
-[StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-public static class __Global {
+public static partial class __Global {
   /// <summary>
   /// Registers one alias for each projected coordinate system code from 3490 through 3589, one
   /// hundred calls in ascending code order. Each call passes -1 as the first argument and a decoded

@@ -3,8 +3,7 @@ namespace LorlaRel.NDK
    using System.Runtime.InteropServices;
 
    /// <summary>Common gobal functions.</summary>
-   [ StructLayout ( LayoutKind.Auto, CharSet = CharSet.Auto ) ]
-   public static class __Global
+   public static partial class __Global
    {
       /// <summary>
       /// Registers alternative names for projected systems, each tied to a numeric code. Every call

@@ -5,9 +5,8 @@ using PNAMESPACE = LorlaRel.NDK.__Global;
 
 namespace LorlaRel.NDK
 {
-	public partial class __Global // GisEditorJSON
+	public static partial class __Global // GisEditorJSON
 	{
-		internal static DRAROVEL_LayerECW Layer;
 
 		/// <summary>
 		/// Writes a polygon as a GDO blob: a 20-byte header of five dwords, where the last dword is
@@ -158,7 +157,7 @@ namespace LorlaRel.NDK
 							// pos3 jumps past the outer ring block (its 20-byte header plus size)
 							// so the second block can be written in the same pass as the outer
 							// ring, while pos2 fills the first block.
-							Obdatec.Inc( ref pos3,  20 + (int)size );
+							pos3 += 20 + (int)size;
 
 							tmp = 265486277;
 							write_dword( ref bytes, ref pos2, tmp );
@@ -379,13 +378,13 @@ namespace LorlaRel.NDK
 				for ( j = 0; j <= _shp.GetPartSize( ( int )i ) - 1; j++ )
 				{
 					ptg = _shp.GetPoint3D( i, j );
-					// XY and Z both emit only X and Y. M and XYZ emit three values. ZM emits four.
+					// XY emits only X and Y. M and XYZ (the same value as Z) emit three values. ZM
+					// emits four.
 					// Any other dimension emits no coordinates but still gets the comma
 					// separators.
 					switch( _shp.Dimension )
 					{
 						case DRAROVEL_DimensionType.gisDimensionTypeXY:
-						case DRAROVEL_DimensionType.gisDimensionTypeZ:
 							subshp += Obdatec.Format( "[{0}, {1}]", new object[]{
 								PNAMESPACE.DotFloatToStr(ptg.X), PNAMESPACE.DotFloatToStr(ptg.Y) }
 							);
@@ -480,7 +479,6 @@ namespace LorlaRel.NDK
 				switch ( _shp.Dimension )
 				{
 					case DRAROVEL_DimensionType.gisDimensionTypeXY:
-					case DRAROVEL_DimensionType.gisDimensionTypeZ:
 						def = Obdatec.Format( def, new object[] { "", "" } ); // do not translate
 						break;
 					case DRAROVEL_DimensionType.gisDimensionTypeM:
@@ -565,7 +563,6 @@ namespace LorlaRel.NDK
 				switch ( _shp.Dimension )
 				{
 					case DRAROVEL_DimensionType.gisDimensionTypeXY:
-					case DRAROVEL_DimensionType.gisDimensionTypeZ:
 						def = Obdatec.Format( def, new object[] { "" } ); // do not translate
 						break;
 					case DRAROVEL_DimensionType.gisDimensionTypeM:

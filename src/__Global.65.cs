@@ -2,8 +2,6 @@ namespace LorlaRel.NDK {
 	using System.Windows;
 
 	using LorlaRel.RTL;
-	using LorlaRel.Utils;
-	using LorlaRel.Lookup;
 
 	/// <summary>
 	/// General routines.
@@ -14,7 +12,7 @@ namespace LorlaRel.NDK {
         /// Bytes that separate words for __IsWordBreak. It is tested with __In once per scanned
         /// byte, in both scan phases.
         /// </summary>
-        public static readonly Set<byte> WordDelimiters;
+        public static readonly Set<byte> WordDelimiters = wordDelimiters();
 
         /// <summary>
         /// Registers the OGC URN names of projected systems 32614 to 32747 as aliases of the same

@@ -4,14 +4,13 @@ using System.Data.SqlTypes;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Security;
+using LorlaRel.RTL;
 
 namespace LorlaRel.NDK
 {
-	[StructLayout(LayoutKind.Auto,CharSet = CharSet.Auto)]
 	public static partial class __Global {
 
 		internal const int ID_SDESQL_DATABASE_NAME  = 172;
-		public const double HALFPI = Math.PI / 2;
 		internal static IntPtr DLLHandle;
 
 		[DllImport("kernel32.dll", SetLastError = true)]

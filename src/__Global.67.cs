@@ -3,7 +3,6 @@ using System.Data.OleDb;
 using System.Media;
 
 using LorlaRel.RTL;
-using LorlaRel.Utils;
 using static LorlaRel.RTL.__Global;
 
 namespace LorlaRel.NDK
@@ -50,10 +49,10 @@ namespace LorlaRel.NDK
                     z = 0;
                     m = 0;
                     // set of ')' and ','
-                    if(!CharInSet(_ewkt[_pos], new l.Set<Char>( new Byte[] {0, 0, 0, 0, 0, 18})))
+                    if(!CharInSet(_ewkt[_pos], new LorlaRel.RTL.Set<Char>( new Byte[] {0, 0, 0, 0, 0, 18})))
                         z = ParseDouble(ref _pos, _len, _ewkt);
 
-                    if(!CharInSet(_ewkt[_pos], new l.Set<Char>( new Byte[] {0, 0, 0, 0, 0, 18})))
+                    if(!CharInSet(_ewkt[_pos], new LorlaRel.RTL.Set<Char>( new Byte[] {0, 0, 0, 0, 0, 18})))
                         m = ParseDouble(ref _pos, _len, _ewkt);
 
                     result.Add( GisPoint3D( x, y, z, m ));
@@ -274,7 +273,7 @@ namespace LorlaRel.NDK
                     {
                         // DecodeText may update bempty and sname for the member it reads.
                         DecodeText(ref bempty, ref sname, ref _pos, _ewkt, _len);
-                        if(sname == _rtl.String.LINESTRING)
+                        if(sname == _rtl.String(@"LINESTRING"))
                         {
                             ls = ParseLineString(ref _pos, _len, _ewkt);
                             result.Add(ls);
@@ -354,7 +353,7 @@ namespace LorlaRel.NDK
                 else
                 {
                     DecodeText(ref bempty, ref sname, ref _pos, _ewkt, _len);
-                    if(sname == _rtl.String.LINESTRING)
+                    if(sname == _rtl.String(@"LINESTRING"))
                     {
                         rpl = ParseLineString(ref _pos, _len, _ewkt);
                         try
@@ -370,7 +369,7 @@ namespace LorlaRel.NDK
                         }
                     }
                     else
-                        if(sname == _rtl.String.MULTILINESTRING)
+                        if(sname == _rtl.String(@"MULTILINESTRING"))
                         {
                             childPointList = ParseMultiLineString(ref _pos, _len, _ewkt, ref  sname, ref  bempty);
                             try
@@ -387,7 +386,7 @@ namespace LorlaRel.NDK
                             }
                         }
                         else
-                            if(sname == _rtl.String.POLYGON)
+                            if(sname == _rtl.String(@"POLYGON"))
                             {
                                 ParseMultiPolygon(_shp, ref  bempty, ref  _pos, _len, _ewkt, ref  sname);
                                 // This steps past one more character after the nested polygon has
@@ -458,10 +457,6 @@ namespace LorlaRel.NDK
                     }
                     break;
                 }
-                // For gisDimensionType3D only x and y are read, so any third value is left unread.
-                case DRAROVEL_DimensionType.gisDimensionType3D:
-                    _shp.AddPointUnconditional(GisPoint(x, y));
-                    break;
                 case DRAROVEL_DimensionType.gisDimensionTypeZ:
                 {
                     z = ParseDouble(ref _pos, _len, _ewkt);

@@ -7,13 +7,6 @@ namespace LorlaRel.NDK
 	using System.Windows.Forms;
 	using System.Drawing.Drawing2D;
 	using LorlaRel.RTL;
-	#if GIS_XDK10
-	using LorlaRel.DK.CS;
-	#else
-	using LorlaRel.DK.CS;
-	using LorlaRel.DK.Forms;
-	using LorlaRel.DK.MVC;
-	#endif
 
 	#region Global
 	public static partial class __Global

@@ -237,7 +237,7 @@ namespace LorlaRel.NDK
 		)
 		{
 			DRAROVEL_DimensionType result = DRAROVEL_DimensionType.gisDimensionTypeUnknown;
-			if ( JSONObjectGetType( _obj ) == JSONObjectType.jsonArray) {
+			if ( JSONObjectGetType( _obj ) == DRAROVEL_JSONType.gisGeoJSONTypeArray) {
 				switch (_obj.AsArray.Count) {
 					case 2:
 						result = DRAROVEL_DimensionType.gisDimensionType2D;
@@ -265,7 +265,7 @@ namespace LorlaRel.NDK
 			var count = 0;
 			var pnt = new DRAROVEL_Point3D() ;
 			// A non-array value adds nothing to the shape.
-			if ( JSONObjectGetType( _obj ) == JSONObjectType.jsonArray) {
+			if ( JSONObjectGetType( _obj ) == DRAROVEL_JSONType.gisGeoJSONTypeArray) {
 			   count = _obj.AsArray.Count;
 			   // With fewer than two entries the point keeps its default coordinates but is still
 			   // added. Z and M are filled only when a third or fourth entry exists.
@@ -339,7 +339,7 @@ namespace LorlaRel.NDK
 			{
 			if ( JSONObjectFindFirst( DRAROVEL_LayerJSONKeys.Coordinates, _obj, ref _coordinates ) )  {
 				// An empty coordinates array yields null rather than an empty shape.
-				if ((JSONObjectGetType(_coordinates.val) == JSONObjectType.jsonArray)
+				if ((JSONObjectGetType(_coordinates.val) == DRAROVEL_JSONType.gisGeoJSONTypeArray)
 					&& (_coordinates.val.AsArray.Count > 0))  {
 						// Dimension is taken from the first position only, and every later point
 						// is read with that shape dimension.
@@ -391,7 +391,7 @@ namespace LorlaRel.NDK
 					// The single part is added before the array check, so non-array coordinates
 					// give an arc with one empty part.
 					result.AddPart();
-					if ( JSONObjectGetType( _coordinates.val ) == JSONObjectType.jsonArray) {
+					if ( JSONObjectGetType( _coordinates.val ) == DRAROVEL_JSONType.gisGeoJSONTypeArray) {
 						for (i = 0; i <= _coordinates.val.AsArray.Count - 1; ++ i ) {
 							 AddPoint_GeoJSON(_coordinates.val.AsArray[i] as DRAROVEL_JSONObject,result);
 						}
@@ -427,7 +427,7 @@ namespace LorlaRel.NDK
 			if ( JSONObjectFindFirst( DRAROVEL_LayerJSONKeys.Coordinates, _obj, ref _coordinates ) )  {
 			   // The outer array and its first ring must both be non-empty; otherwise the result
 			   // is null.
-			   if ((JSONObjectGetType(_coordinates.val) == JSONObjectType.jsonArray)
+			   if ((JSONObjectGetType(_coordinates.val) == DRAROVEL_JSONType.gisGeoJSONTypeArray)
 				   && (_coordinates.val.AsArray.Count > 0)
 				   	&& ((_coordinates.val.AsArray[0] as DRAROVEL_JSONObject).AsArray.Count > 0))  {
 					   // Dimension comes from the first position of the first ring.
@@ -472,7 +472,7 @@ namespace LorlaRel.NDK
 			try
 			{
 			if ( JSONObjectFindFirst( DRAROVEL_LayerJSONKeys.Coordinates, _obj, ref _coordinates ) )  {
-			   if ((JSONObjectGetType(_coordinates.val) == JSONObjectType.jsonArray)
+			   if ((JSONObjectGetType(_coordinates.val) == DRAROVEL_JSONType.gisGeoJSONTypeArray)
 				   && (_coordinates.val.AsArray.Count > 0)
 				   && ((_coordinates.val.AsArray[0] as DRAROVEL_JSONObject).AsArray.Count > 0))  {
 						// Dimension comes from the first position of the first line; each line
@@ -519,16 +519,16 @@ namespace LorlaRel.NDK
 			try
 			{
 			if ( JSONObjectFindFirst( DRAROVEL_LayerJSONKeys.Coordinates, _obj, ref _coordinates ) )  {
-			   if ( JSONObjectGetType(_coordinates.val) == JSONObjectType.jsonArray)  {
+			   if ( JSONObjectGetType(_coordinates.val) == DRAROVEL_JSONType.gisGeoJSONTypeArray)  {
 				   // ZM stays in place unless the probe below finds a position array and replaces
 				   // it.
 				   dim = DRAROVEL_DimensionType.gisDimensionTypeZM;
 					for (program_i = 0; program_i <= LorlaRel.RTL.__Global.Min(0,_coordinates.val.AsArray.Count - 1); ++ program_i) {
 						part = _coordinates.val.AsArray[program_i] as DRAROVEL_JSONObject;
-						if ( JSONObjectGetType( part ) == JSONObjectType.jsonArray) {
+						if ( JSONObjectGetType( part ) == DRAROVEL_JSONType.gisGeoJSONTypeArray) {
 							for (program_j = 0; program_j <= LorlaRel.RTL.__Global.Min(0,part.AsArray.Count - 1); ++ program_j) {
 								subpart = part.AsArray[program_j] as DRAROVEL_JSONObject;
-								if ( JSONObjectGetType( subpart ) == JSONObjectType.jsonArray) {
+								if ( JSONObjectGetType( subpart ) == DRAROVEL_JSONType.gisGeoJSONTypeArray) {
 									  for (program_k = 0; program_k <= LorlaRel.RTL.__Global.Min(0,subpart.AsArray.Count - 1); ++ program_k) {
 										  dim = DimensionType_GeoJSON(subpart.AsArray[program_k] as DRAROVEL_JSONObject);
 									  }
@@ -544,13 +544,13 @@ namespace LorlaRel.NDK
 					   result.Lock(DRAROVEL_Lock.gisLockProjection);
 						for (program_i = 0; program_i <= _coordinates.val.AsArray.Count - 1; ++ program_i) {
 							part = _coordinates.val.AsArray[program_i] as DRAROVEL_JSONObject;
-							 if ( JSONObjectGetType( part ) == JSONObjectType.jsonArray) {
+							 if ( JSONObjectGetType( part ) == DRAROVEL_JSONType.gisGeoJSONTypeArray) {
 								for (program_j = 0; program_j <= part.AsArray.Count - 1; ++ program_j) {
 									subpart = part.AsArray[program_j] as DRAROVEL_JSONObject;
 									// Every ring of every polygon becomes a separate part of one
 									// shape. A non-array ring still adds an empty part.
 									result.AddPart();
-									if ( JSONObjectGetType( subpart ) == JSONObjectType.jsonArray) {
+									if ( JSONObjectGetType( subpart ) == DRAROVEL_JSONType.gisGeoJSONTypeArray) {
 										for (program_k = 0; program_k <= subpart.AsArray.Count - 1; ++ program_k) {
 											AddPoint_GeoJSON(subpart.AsArray[program_k] as DRAROVEL_JSONObject,result);
 										}
@@ -643,7 +643,7 @@ namespace LorlaRel.NDK
 			try
 			{
 				if ( JSONObjectFindFirst( DRAROVEL_LayerJSONKeys.Geometries, _obj, ref _type ) )  {
-				   if (JSONObjectGetType(_type.val) == JSONObjectType.jsonArray) {
+				   if (JSONObjectGetType(_type.val) == DRAROVEL_JSONType.gisGeoJSONTypeArray) {
 					   for (i = 0; i <= _type.val.AsArray.Count - 1; ++ i) {
 						   ((DRAROVEL_ShapeComplex)result).AddShape(geometry_geoJSONToGeometry(_type.val.AsArray[i] as DRAROVEL_JSONObject, _source, _ptr, _mapped, _uid, _layer));
 					   }

@@ -19,16 +19,10 @@ namespace LorlaRel.NDK
 		/// Message for a projection which cannot be solved.
 		/// </summary>
 		public static string GIS_RS_ERR_PRJ_NOTSOLVABLE ;
-		/// <summary>
-		/// Two times Pi.
-		/// </summary>
-		public const double TWOPI = 2  *  Math.PI ;
 
 #pragma warning disable 1591
 
-		internal static DRAROVEL_LayerECW Layer ;
 
-		internal const  int  EWKB_SRID_FLAG  =  536870912 ;
 
 		#region "GisExportMultiPatchToVAR"
 		/// <summary>

@@ -11,30 +11,12 @@ namespace LorlaRel.NDK
 	using DateTime                   = System.DateTime ;
 	using Guid                       = System.Guid ;
 	using WPF_IValueConverter            = System.Windows.Data.IValueConverter ;
-	using DOC_IValueConverter			  = LorlaRel.NDK.WPF.DOC.IValueConverter ;
-	using FRM_DateTimePicker		  = LorlaRel.NDK.ReqAdditional.DateTimePicker ;
-	using MessageBox          	  = LorlaRel.RTL.DRAROVEL_Message ;
-	using Monitor             	  = LorlaRel.RTL.DRAROVEL_Monitor ;
-	using NotifyPropertyChanged	  = LorlaRel.RTL.DRAROVEL_NotifyPropertyChanged ;
 	using Path                	  = System.IO.Path ;
-	using Render              	  = LorlaRel.RTL.DRAROVEL_Render ;
-	using Vector              	  = LorlaRel.RTL.DRAROVEL_Vector ;
-	using HPDF_Page			  = LorlaRel.PDF.HPDF_Page_Ex ;
-    using WPF_ModeNone              = LorlaRel.NDK.WPF.CONTROL.DRAROVEL_ViewerWndBase.DRAROVEL_WPFModeNone ;
-	using WPF_ModeEmbedded          = LorlaRel.NDK.WPF.CONTROL.DRAROVEL_ViewerWndBase.DRAROVEL_WPFModeEmbedded ;
-	using GisContainerPosition		  = LorlaRel.NDK.WPF.CONTROL.DRAROVEL_PanelBase.DRAROVEL_ControlPosition ;
-	using Unit						  = LorlaRel.NDK.DRAROVEL_Unit ;
 	using IXMLNode					  = LorlaRel.RTL.IXMLNode ;
-	using LorlaRel.NDK.WPF.CONTROL;
-	using LorlaRel.NDK.WPF.CONTROL__HLPFRM;
 	using System.Windows.Controls.Primitives;
 	using System.Windows.Shapes;
      public static partial class __Global
     {
-         /// <summary>
-         /// Full turn in radians, 2π, used to bring negative angles into range.
-         /// </summary>
-         public const double TWOPI = 6.283185307179586 ;
 
          /// <summary>
          /// Recursively turns one geometry XML node into a new shape, or returns null when the node

@@ -1,11 +1,6 @@
 using LorlaRel.RTL;
-using LorlaRel.GUI;
-using LorlaRel.Utils;
-using LorlaRel.JSON;
 using System;
-using LorlaRel.DXGraphics;
 using System.Data.Odbc;
-using LorlaRel.GEO;
 
 namespace LorlaRel.NDK
 {

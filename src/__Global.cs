@@ -26,7 +26,6 @@ namespace LorlaRel.NDK
         internal static DRAROVEL_SymbolList   oSymbolList ;
         internal static System.Drawing.Point[] symbolBuffer;
         internal static TPatrolRead      oPatrolRead ;
-        internal const int OCI_DURATION_INVALID = 65535;
         internal const int SDE_STORAGE_NORMALIZED_TYPE = 8388608;
 
       #endregion

@@ -8,11 +8,7 @@ namespace NDK
 	using System.Runtime.InteropServices;
 
 	using System.Data.Common;
-	using ADODB;
-	using ADOX;
-	using DAO;
 
-	using Microsoft.SqlServer.Types;
 
 	using LorlaRel.RTL;
 	
@@ -774,8 +770,8 @@ namespace NDK
 					tmp = (double)( i ) / _scale - (double)( _dstidx ) / _scale ;
 					left = (int)LorlaRel.RTL.__Global.Trunc( tmp ) - 1 ;
 					upper = (int)LorlaRel.RTL.__Global.Trunc( tmp ) + 1 ;
-					this.prepareGridInterpolation( left, upper, gridInterpolate, tmp, right );
-					intValue =  interpolateGridValue( left, upper, right, _srcbuffer, gridInterpolate );
+					this.calcContribs( left, upper, gridInterpolate, tmp, right );
+					intValue =  cjiSinc( left, upper, right, _srcbuffer, gridInterpolate );
 					if ( intValue != NoDataValue )
 						_dstbuffer[i] = intValue ;
 				}
@@ -921,7 +917,7 @@ namespace NDK
 						// bitmap on a little-endian machine.
 						if ( ( impBmp == null ) &&
 							 ( realBitCount == 24 ) &&
-							 TRuntimeInfo.IsLittleEndian
+							 BitConverter.IsLittleEndian
 						   )
 							this.makeLineSafe( lineBuffer, 0, byteWidth );
 					}

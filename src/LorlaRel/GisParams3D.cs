@@ -33,6 +33,17 @@ namespace LorlaRel
 			internal DRAROVEL_BrushStyle FOutlinePattern;
 			#endregion // internal
 
+			/// <summary>
+			/// Builds the parameters with their field expressions; the expressions are owned by
+			/// this object and freed with it.
+			/// </summary>
+			public DRAROVEL_ParamsFeature() : base()
+			{
+				FColorEx        = new DRAROVEL_ParamsField( this ) ;
+				FOutlineWidthEx = new DRAROVEL_ParamsField( this ) ;
+				FOutlineColorEx = new DRAROVEL_ParamsField( this ) ;
+			}
+
 			#region internal methods
 
 			#region ShowLegend

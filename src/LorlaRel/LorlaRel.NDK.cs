@@ -1,7 +1,6 @@
 namespace LorlaRel {
 namespace NDK {
-[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
-public static class __Global {
+public static partial class __Global {
 /// <summary>
 /// Registers alternative names for projected coordinate systems in _cs, so each system can also be
 /// found by those names. Each call passes -1 as the first argument, the alias text as the second

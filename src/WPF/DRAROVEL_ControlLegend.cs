@@ -25,7 +25,7 @@ namespace LorlaRel.NDK.WPF
         private IGIS_ViewerWnd viewer;
         /// <summary>
         /// Set and cleared only by the ShowDialog add and remove accessors. It decides whether
-        /// HostShowDialog raises the routed event or opens the built-in dialog.
+        /// HostShowDialog raises the routed event or does nothing (no built-in dialog in this build).
         /// </summary>
         private bool show_dialog_event_set;
 
@@ -517,15 +517,15 @@ namespace LorlaRel.NDK.WPF
         /// </summary>
         public event DRAROVEL_LayerRoutedEventHandler ShowDialog
         {
-            // Adding any handler switches HostShowDialog from the built-in properties dialog to
-            // raising ShowDialogEvent.
+            // Adding any handler switches HostShowDialog from doing nothing to raising
+            // ShowDialogEvent.
             add
             {
                 AddHandler( ShowDialogEvent, value );
                 show_dialog_event_set = true;
             }
-            // Removing any handler clears the flag, even if other handlers are still added, so the
-            // built-in dialog comes back after the first removal.
+            // Removing any handler clears the flag, even if other handlers are still added, so
+            // HostShowDialog does nothing again after the first removal.
             remove
             {
                 RemoveHandler( ShowDialogEvent, value );
@@ -797,13 +797,11 @@ namespace LorlaRel.NDK.WPF
         /// </summary>
         private void HostShowDialog( Object sender, DRAROVEL_LayerEventArgs _e )
         {
-            // When no handler has been added through ShowDialog, the built-in layer properties
-            // dialog is shown for the currently selected layer (GIS_Layer), and no routed event is
-            // raised.
+            // When no handler has been added through ShowDialog, nothing is shown and no routed
+            // event is raised: the built-in layer properties dialog (the WinForms legend form) is
+            // not in this build.
             if ( !show_dialog_event_set )
             {
-                // if not subscribed use internal implementation
-                DRAROVEL_Utils.GisShowLayerProperties( GIS_Layer, control );
                 return ;
             }
 

@@ -18,47 +18,6 @@ namespace LorlaRel.NDK.WPF
   #region LorlaRel_MouseEvent
 
     /// <summary>
-    /// Class DRAROVEL_ControlScaleRoutedEventArgs
-    /// </summary>
-    public class DRAROVEL_ControlScaleRoutedEventArgs : RoutedEventArgs
-    {
-        /// <summary>
-        /// PointA
-        /// </summary>
-        public System.Drawing.Point  PointA ;
-        /// <summary>
-        /// PointB
-        /// </summary>
-        public System.Drawing.Point  PointB ;
-        /// <summary>
-        /// Distance
-        /// </summary>
-        public double  Distance ;
-        /// <summary>
-        /// Units
-        /// </summary>
-        public DRAROVEL_CSUnits Units ;
-
-        /// <summary>
-        /// Constructor
-        /// </summary>
-        /// <param name="_PointA">_PointA</param>
-        /// <param name="_PointB">_PointB</param>
-        /// <param name="_distance">_distance</param>
-        /// <param name="_units">_units</param>
-        public DRAROVEL_ControlScaleRoutedEventArgs(
-          System.Drawing.Point _PointA ,
-          System.Drawing.Point _PointB ,
-          double  _distance ,
-          DRAROVEL_CSUnits _units )
-        {
-          PointA = _PointA ;
-          PointB = _PointB ;
-          Distance = _distance ;
-          Units = _units ;
-        }
-    }
-    /// <summary>
     /// Type of a delegate which captures routed events of Scale control.
     /// </summary>
     /// <annotations>

@@ -49,10 +49,10 @@ namespace LorlaRel.NDK.WPF {
             // whatever cursor was showing. This setter raises no ModeChange event; that comes only
             // from doModeChange.
             switch( mode ) {
-                case DRAROVEL_ViewerMode.Zoom:
+                case DRAROVEL_ViewerMode.gisZoom:
                     viewer.Cursor = fCursorForZoom;
                     break;
-                case DRAROVEL_ViewerMode.Pan:
+                case DRAROVEL_ViewerMode.gisDrag:
                     viewer.Cursor = fCursorForPan;
                     break;
                 case DRAROVEL_ViewerMode.ZoomIn:
@@ -61,7 +61,7 @@ namespace LorlaRel.NDK.WPF {
                 case DRAROVEL_ViewerMode.ZoomOut:
                     viewer.Cursor = fCursorForZoomOut;
                     break;
-                case DRAROVEL_ViewerMode.Select:
+                case DRAROVEL_ViewerMode.gisSelect:
                     viewer.Cursor = fCursorForSelect;
                     break;
                 case DRAROVEL_ViewerMode.Info:

@@ -923,7 +923,7 @@ namespace LorlaRel.NDK.WPF
         /// <summary>
         /// Determines behavior of the mouse buttonns.
         /// </summary>
-        [DefaultValue(DRAROVEL_ViewerMode.Select)]
+        [DefaultValue(DRAROVEL_ViewerMode.gisSelect)]
         public DRAROVEL_ViewerMode Mode
         {
             get

@@ -10,7 +10,7 @@ namespace LorlaRel.NDK.WinForms {
   /// <summary>
   /// Manipulation component for DRAROVEL_Viewer3D.
   /// </summary>
-  [System.Drawing.ToolboxBitmap(typeof(LorlaRel.NDK.WinForms.DRAROVEL_Viewer),
+  [System.Drawing.ToolboxBitmap(typeof(LorlaRel.NDK.DRAROVEL_Viewer),
                                  "Glyphs.DRAROVEL_Control3D.icon.bmp")]
   [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
   public class DRAROVEL_Control3D

@@ -17,7 +17,7 @@ namespace LorlaRel.NDK.WinForms
     /// <include file='doc/drarovel_controlattributesex.xml' path='LorlaRel/NDK/DRAROVEL_ControlAttributesEx/*'/>
     [ToolboxBitmapAttribute(typeof(DRAROVEL_Viewer), "Glyphs.DRAROVEL_ControlAttributesEx.icon.bmp")]
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-    public class DRAROVEL_ControlAttributesEx : Panel
+    public partial class DRAROVEL_ControlAttributesEx : Panel
     {
         private System.ComponentModel.Container components;
         private bool readOnly;

@@ -7,7 +7,7 @@ using LorlaRel.NDK.WinForms ;
 namespace LorlaRel.NDK.WinForms
 {
     #region DRAROVEL_ControlCSSystem
-    public class DRAROVEL_ControlCSSystem : System.Windows.Forms.Form
+    public partial class DRAROVEL_ControlCSSystem : System.Windows.Forms.Form
     {
         private System.ComponentModel.Container components = null;
         private System.Windows.Forms.Button btnProjected;

@@ -11,7 +11,7 @@ namespace LorlaRel.NDK.WinForms {
 	/// Control Coordinate System Setup Unit.
 	/// </summary>
 	[StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-	internal class DRAROVEL_ControlCSSystemSetup :
+	internal partial class DRAROVEL_ControlCSSystemSetup :
 						 System.Windows.Forms.Form
 	{
 		/// <summary>
@@ -1451,13 +1451,13 @@ namespace LorlaRel.NDK.WinForms {
 
 		private void cbGeoNameTextChanged( object sender, EventArgs e )
 		{
-			edGeoName.Text    = Global.NAME_UND ;
+			edGeoName.Text    = LorlaRel.NDK.__Global.NAME_UND ;
 			edGeoName.Enabled = true ;
 		}
 
 		private void cbPrjNameTextChanged( object sender, EventArgs e )
 		{
-			edPrjName.Text    = Global.NAME_UND ;
+			edPrjName.Text    = LorlaRel.NDK.__Global.NAME_UND ;
 			edPrjName.Enabled = true ;
 		}
 

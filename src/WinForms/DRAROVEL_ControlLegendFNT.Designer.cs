@@ -7,7 +7,7 @@ using LorlaRel.NDK;
 
 namespace LorlaRel.NDK.WinForms
 {
-	internal class DRAROVEL_ControlLegendFNT : System.Windows.Forms.Form
+	internal partial class DRAROVEL_ControlLegendFNT : System.Windows.Forms.Form
 	{
 		private System.ComponentModel.Container components;
 

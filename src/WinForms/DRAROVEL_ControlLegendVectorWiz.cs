@@ -514,8 +514,8 @@ namespace LorlaRel.NDK.WinForms
         btnHelp.Text = LorlaRel.NDK.__Global._rsrc (ref LorlaRel.NDK.__Global.GIS_RS_BTN_HELP);
         btnCancel.Text = LorlaRel.NDK.__Global._rsrc (ref LorlaRel.NDK.__Global.GIS_RS_BTN_CANCEL);
         btnApply.Text = LorlaRel.NDK.__Global._rsrc (ref LorlaRel.NDK.__Global.GIS_RS_BTN_APPLY);
-        btnNext.Text = __Global.PrepareLabel(LorlaRel.NDK.__Global._rsrc (ref LorlaRel.NDK.__Global.GIS_RS_BTN_NEXT));
-        btnPrevious.Text = __Global.PrepareLabel(LorlaRel.NDK.__Global._rsrc (ref LorlaRel.NDK.__Global.GIS_RS_BTN_PREVIOUS));
+        btnNext.Text = LorlaRel.NDK.__Global.PrepareLabel(LorlaRel.NDK.__Global._rsrc (ref LorlaRel.NDK.__Global.GIS_RS_BTN_NEXT));
+        btnPrevious.Text = LorlaRel.NDK.__Global.PrepareLabel(LorlaRel.NDK.__Global._rsrc (ref LorlaRel.NDK.__Global.GIS_RS_BTN_PREVIOUS));
         lblFormula1.Text = LorlaRel.NDK.__Global._rsrc (ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_WIZARD_FORMULA);
         rdbUnique.Text = LorlaRel.NDK.__Global._rsrc (ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_WIZARD_RDBUNIQUE);
         rdbContinous.Text = LorlaRel.NDK.__Global._rsrc (ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_WIZARD_RDBCONTINOUS);

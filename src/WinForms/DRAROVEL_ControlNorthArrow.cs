@@ -112,9 +112,9 @@ namespace LorlaRel.NDK.WinForms
         private bool canTransparentDraw()
         {
             // A transparent draw needs all of these: a visible, non-printing control, a non-empty
-            // viewer on a GDI or GDI+ device, and no forced refresh pending.
+            // viewer painting its window, and no forced refresh pending.
             return ( FTransparent &&  !FPrinting && Visible && GIS_Viewer != null &&
-                     !GIS_Viewer.IsEmpty && (GIS_Viewer.Device == DRAROVEL_Device.GDI || GIS_Viewer.Device == DRAROVEL_Device.GDIPlus) &&
+                     !GIS_Viewer.IsEmpty && GIS_Viewer.Device == DRAROVEL_Device.gisDeviceWindow &&
                      !FTransparentForceRefresh
                    ) ;
         }
@@ -129,8 +129,7 @@ namespace LorlaRel.NDK.WinForms
             if ( GIS_Viewer == null || GIS_Viewer.IsEmpty ) return;
 
             DRAROVEL_Device lDevice = GIS_Viewer.Device;
-            if ( lDevice != DRAROVEL_Device.GDIPlus &&
-                 lDevice != DRAROVEL_Device.GDI
+            if ( lDevice != DRAROVEL_Device.gisDeviceWindow
                ) return;
 
             // With a transparent overlay the control draws onto the viewer's own surface passed as

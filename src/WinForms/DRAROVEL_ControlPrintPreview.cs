@@ -250,7 +250,7 @@ namespace LorlaRel.NDK.WinForms
   [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto,
               CharSet = System.Runtime.InteropServices.CharSet.Auto)]
   [ToolboxBitmap(typeof(DRAROVEL_Viewer), "Glyphs.DRAROVEL_ControlPrintPreview.icon.bmp")]
-  public  class DRAROVEL_ControlPrintPreview : System.Windows.Forms.Panel
+  public  partial class DRAROVEL_ControlPrintPreview : System.Windows.Forms.Panel
   {
     private DRAROVEL_Viewer      viewer_ ;
     private bool  islast_ ;

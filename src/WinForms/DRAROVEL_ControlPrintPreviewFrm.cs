@@ -14,7 +14,7 @@ namespace LorlaRel.NDK.WinForms
 	using LorlaRel.NDK;
 
 	[StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-	internal class DRAROVEL_ControlPrintPreviewFrm : Form
+	internal partial class DRAROVEL_ControlPrintPreviewFrm : Form
 	{
 		private System.ComponentModel.IContainer components;
 		private ImageList ilButtons;
@@ -166,7 +166,7 @@ namespace LorlaRel.NDK.WinForms
 			Location = new System.Drawing.Point(230, 200);
 			Name = "DRAROVEL_ControlPrintPreviewFrm";
 			ShowInTaskbar = false;
-			Text = GIS_RESOURCES.RS_PRINT_WINDOW;
+			Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_PREVIEW_DLG );
 			tbToolbar.ResumeLayout(false);
 			tbToolbar.PerformLayout();
 			((System.ComponentModel.ISupportInitialize)(this.pnBottomBarPreview)).EndInit();
@@ -260,8 +260,8 @@ namespace LorlaRel.NDK.WinForms
 			// The minimum margins come from the printer's hard margins, rounded to whole units, so
 			// the dialog rejects left and top margins the device cannot print.
 			dkPageSetupDialog.MinMargins =
-				new Margins((int)__Global.Round(currPrintDoc.DefaultPageSettings.HardMarginX), 0,
-							(int)__Global.Round(currPrintDoc.DefaultPageSettings.HardMarginY), 0) ;
+				new Margins((int)LorlaRel.RTL.__Global.Round(currPrintDoc.DefaultPageSettings.HardMarginX), 0,
+							(int)LorlaRel.RTL.__Global.Round(currPrintDoc.DefaultPageSettings.HardMarginY), 0) ;
 
 			if(dkPageSetupDialog.ShowDialog() == DialogResult.OK)
 			{

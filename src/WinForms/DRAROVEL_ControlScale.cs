@@ -14,7 +14,7 @@ namespace LorlaRel.NDK.WinForms
 	/// <summary>
 	/// GIS Scale control.
 	/// </summary>
-	[ToolboxBitmap(typeof(LorlaRel.NDK.WinForms.DRAROVEL_Viewer), "Glyphs.DRAROVEL_ControlScale.icon.bmp")]
+	[ToolboxBitmap(typeof(LorlaRel.NDK.DRAROVEL_Viewer), "Glyphs.DRAROVEL_ControlScale.icon.bmp")]
 	[StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
 	public class DRAROVEL_ControlScale : System.Windows.Forms.Panel, LorlaRel.NDK.IGIS_Subscribe
 	{
@@ -23,7 +23,7 @@ namespace LorlaRel.NDK.WinForms
 		bool FVisible;
 		bool FTransparent;
 		Bitmap FBitmap;
-		LorlaRel.NDK.WinForms.DRAROVEL_Viewer FGIS_Viewer;
+		LorlaRel.NDK.DRAROVEL_Viewer FGIS_Viewer;
 		Color FTextColor;
 		int FDividers;
 		Color FDividerColor1;
@@ -48,7 +48,7 @@ namespace LorlaRel.NDK.WinForms
 		#endregion //Private
 
 		#region Private function headers
-		protected void setGIS_Viewer(LorlaRel.NDK.WinForms.DRAROVEL_Viewer _value ) {
+		protected void setGIS_Viewer(LorlaRel.NDK.DRAROVEL_Viewer _value ) {
 			if ( FGIS_Viewer == _value )
 				return;
 
@@ -154,7 +154,7 @@ namespace LorlaRel.NDK.WinForms
 
 		/// <summary>
 		/// True only when the scale should be painted over the viewer's own surface: transparent,
-		/// not printing, visible, a non-empty map on screen or camera, and no full-extent operation
+		/// not printing, visible, a non-empty map on screen or on a bitmap, and no full-extent operation
 		/// in progress.
 		/// </summary>
 		private bool isMapForDraw() {
@@ -163,8 +163,8 @@ namespace LorlaRel.NDK.WinForms
 					 ( this.Visible ) &&
 					 ( GIS_Viewer != null ) &&
 					 ( ! GIS_Viewer.IsEmpty) &&
-					 ( ( LorlaRel.NDK.DRAROVEL_Device.Display == GIS_Viewer.Device ) ||
-					   (LorlaRel.NDK.DRAROVEL_Device.Camera == GIS_Viewer.Device) ) &&
+					 ( ( LorlaRel.NDK.DRAROVEL_Device.gisDeviceWindow == GIS_Viewer.Device ) ||
+					   (LorlaRel.NDK.DRAROVEL_Device.gisDeviceBitmap == GIS_Viewer.Device) ) &&
 					 !bIsInsideZoom
 				   ) ;
 		}
@@ -174,8 +174,8 @@ namespace LorlaRel.NDK.WinForms
 				return;
 
 			switch ( GIS_Viewer.Device ) {
-			case DRAROVEL_Device.Display:
-			case DRAROVEL_Device.Camera :
+			case DRAROVEL_Device.gisDeviceWindow:
+			case DRAROVEL_Device.gisDeviceBitmap :
 				// Uses the viewer's graphics passed with the notification when overlaying the map;
 				// otherwise paints into this control's own window.
 				if ( ( this.isMapForDraw() ) &&
@@ -184,7 +184,7 @@ namespace LorlaRel.NDK.WinForms
 					OnPaint( new PaintEventArgs( _data as System.Drawing.Graphics, this.ClientRectangle ) ) ;
 				else
 					OnPaint( new PaintEventArgs( this.CreateGraphics(), this.ClientRectangle ) ) ;
-				// Zoom and viewport are cached after each repaint on screen or camera devices.
+				// Zoom and viewport are cached after each repaint on the window or bitmap devices.
 				FLastKnownZoom     = GIS_Viewer.Zoom;
 				FLastKnownViewport = GIS_Viewer.Viewport;
 				break;

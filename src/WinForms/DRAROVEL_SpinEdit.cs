@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace LorlaRel.NDK.WinForms
 {
 	[System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto, CharSet = System.Runtime.InteropServices.CharSet.Auto)]
-	internal class DRAROVEL_SpinEdit :
+	internal partial class DRAROVEL_SpinEdit :
 		Panel
 	{
 		private DRAROVEL_SpinEditMode FMode;
@@ -894,7 +894,7 @@ namespace LorlaRel.NDK.WinForms
 					{
 						case DRAROVEL_SpinEditMode.spinUNITS:
 						{
-							if ((LorlaRel.NDK.__Global.CharInSet(ch, new l.Set<char>(new byte[]{0, 0, 0, 0, 0, 0, 0, 0, 2, 0, 0, 4, 254, 255, 255, 7}))) && (ch != 'e'))
+							if ((LorlaRel.NDK.__Global.CharInSet(ch, new LorlaRel.RTL.Set<char>(new byte[]{0, 0, 0, 0, 0, 0, 0, 0, 2, 0, 0, 4, 254, 255, 255, 7}))) && (ch != 'e'))
 							{
 								// The length of 4096 just takes the rest of the text. In units
 								// mode the suffix includes the character that was found.
@@ -905,7 +905,7 @@ namespace LorlaRel.NDK.WinForms
 						}
 						case DRAROVEL_SpinEditMode.spinSCALE:
 						{
-							if (LorlaRel.NDK.__Global.CharInSet(ch, new l.Set<char>(new byte[]{0, 0, 0, 0, 0, 128, 0, 4})))
+							if (LorlaRel.NDK.__Global.CharInSet(ch, new LorlaRel.RTL.Set<char>(new byte[]{0, 0, 0, 0, 0, 128, 0, 4})))
 							{
 								// In scale mode the separator itself is skipped, so "1:5000"
 								// leaves "5000" as the denominator.
@@ -1062,20 +1062,20 @@ namespace LorlaRel.NDK.WinForms
 
 			// A rejected character is replaced with '\0' rather than dropped. The base handler
 			// still sees a key press, just with no character.
-			if ((FPrecision <= 0) && (LorlaRel.NDK.__Global.CharInSet(c, new l.Set<char>(new byte[]{0, 0, 0, 0, 0, 80}))))
+			if ((FPrecision <= 0) && (LorlaRel.NDK.__Global.CharInSet(c, new LorlaRel.RTL.Set<char>(new byte[]{0, 0, 0, 0, 0, 80}))))
 			{
 				c = '\u0000';
 			}
 			else if (ths.Mode == DRAROVEL_SpinEditMode.spinSCALE)
 			{
-				if (!(LorlaRel.NDK.__Global.CharInSet(c, new l.Set<char>(new byte[]{0, 1, 0, 0, 0, 128, 255, 7}))))
+				if (!(LorlaRel.NDK.__Global.CharInSet(c, new LorlaRel.RTL.Set<char>(new byte[]{0, 1, 0, 0, 0, 128, 255, 7}))))
 				{
 					c = '\u0000';
 				}
 			}
 			else
 			{
-				if (!(LorlaRel.NDK.__Global.CharInSet(c, new l.Set<char>(new byte[]{0, 1, 0, 0, 0, 112, 255, 3}))))
+				if (!(LorlaRel.NDK.__Global.CharInSet(c, new LorlaRel.RTL.Set<char>(new byte[]{0, 1, 0, 0, 0, 112, 255, 3}))))
 				{
 					c = '\u0000';
 				}

@@ -5,7 +5,6 @@ namespace LorlaRel.NDK.WinForms {
     using System.ComponentModel ;
     using System.Windows.Forms ;
 
-    using VCL = LorlaRel.VCL ;
     using LorlaRel.NDK ;
     using RTL = LorlaRel.RTL ;
 

@@ -24,7 +24,7 @@ namespace LorlaRel.NDK.WinForms
     /// Control designed for special 3D GIS visualizations.
     /// </summary>
     [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-    public class DRAROVEL_Viewer3D : DRAROVEL_BaseObjectDisposable
+    public partial class DRAROVEL_Viewer3D : DRAROVEL_BaseObjectDisposable
     {
         /// <summary>
         /// Destroy a DRAROVEL_Viewer3D instance known as a Destructor

@@ -695,7 +695,7 @@ namespace LorlaRel.NDK.WinForms {
 							// Touch is ignored in 3D, on non-platform devices, during paint and
 							// with no layers. The message then goes on unhandled.
 							if ( View3D ) return result ;
-							if ( Device != DRAROVEL_DeviceType.Platform ) return result ;
+							if ( Device != DRAROVEL_Device.gisDeviceWindow ) return result ;
 							if ( InPaint ) return result ;
 							if ( IsEmpty ) return result ;
 
@@ -1162,7 +1162,7 @@ namespace LorlaRel.NDK.WinForms {
 						protected void msgLButtonDown(
 							ref TWMMouse _msg
 						) {
-							if ( Device != DRAROVEL_DeviceType.Platform ) return ;
+							if ( Device != DRAROVEL_Device.gisDeviceWindow ) return ;
 							if ( InPaint ) return ;
 							if ( FModeMouseButton == MouseButtons.Left )
 								msgButtonDown( ref _msg ) ;
@@ -1174,7 +1174,7 @@ namespace LorlaRel.NDK.WinForms {
 						protected void msgMButtonDown(
 							ref TWMMouse _msg
 						) {
-							if ( Device != DRAROVEL_DeviceType.Platform ) return ;
+							if ( Device != DRAROVEL_Device.gisDeviceWindow ) return ;
 							if ( InPaint ) return ;
 							if ( FModeMouseButton == MouseButtons.Middle )
 								msgButtonDown( ref _msg ) ;
@@ -1186,7 +1186,7 @@ namespace LorlaRel.NDK.WinForms {
 						protected void msgRButtonDown(
 							ref TWMMouse _msg
 						) {
-							if ( Device != DRAROVEL_DeviceType.Platform ) return ;
+							if ( Device != DRAROVEL_Device.gisDeviceWindow ) return ;
 							if ( InPaint ) return ;
 							if ( FModeMouseButton == MouseButtons.Right )
 								msgButtonDown( ref _msg ) ;
@@ -1376,7 +1376,7 @@ namespace LorlaRel.NDK.WinForms {
 						protected void msgLButtonUp(
 							ref TWMMouse _msg
 						) {
-							if ( Device != DRAROVEL_DeviceType.Platform ) return ;
+							if ( Device != DRAROVEL_Device.gisDeviceWindow ) return ;
 							if ( InPaint ) return ;
 							if ( FModeMouseButton == MouseButtons.Left )
 								msgButtonUp( ref _msg ) ;
@@ -1388,7 +1388,7 @@ namespace LorlaRel.NDK.WinForms {
 						protected void msgMButtonUp(
 							ref TWMMouse _msg
 						) {
-							if ( Device != DRAROVEL_DeviceType.Platform ) return ;
+							if ( Device != DRAROVEL_Device.gisDeviceWindow ) return ;
 							if ( InPaint ) return ;
 							if ( FModeMouseButton == MouseButtons.Middle )
 								msgButtonUp( ref _msg ) ;
@@ -1404,7 +1404,7 @@ namespace LorlaRel.NDK.WinForms {
 							// block, whatever path is taken.
 							ContextMenu menu = ContextMenu ;
 							try {
-								if ( Device != DRAROVEL_DeviceType.Platform ) return ;
+								if ( Device != DRAROVEL_Device.gisDeviceWindow ) return ;
 								if ( InPaint ) return ;
 								if ( FModeMouseButton == MouseButtons.Right ) {
 									msgButtonUp( ref _msg ) ;
@@ -1430,7 +1430,7 @@ namespace LorlaRel.NDK.WinForms {
 							System.Drawing.Point p1, p2 ;
 							Random rnd ;
 
-							if ( Device != DRAROVEL_DeviceType.Platform ) return ;
+							if ( Device != DRAROVEL_Device.gisDeviceWindow ) return ;
 							if ( InPaint ) return ;
 
 							if ( View3D ) {
@@ -1645,8 +1645,8 @@ namespace LorlaRel.NDK.WinForms {
 								skip = LorlaRel.RTL.__Global.GetTickCount() - FMaxIncrementalTicks < 600u ;
 							if ( skip ) return ;
 
-							// No repaint happens for the Vcl device.
-							if ( Device == DRAROVEL_DeviceType.Vcl ) return ;
+							// No repaint happens while printing to an external device context.
+							if ( Device == DRAROVEL_Device.gisDeviceDC ) return ;
 
 							FIncrementalPainter.Enabled = false ;
 							FMaxIncrementalTicks = LorlaRel.RTL.__Global.GetTickCount() ;
@@ -1767,10 +1767,10 @@ protected override void OnPaint(
 PaintEventArgs _e
 ) {
 try {
-// Nothing is painted while locked, for the Vcl device, or when either side is 3 px or less.
+// Nothing is painted while locked, while printing to an external device context, or when either side is 3 px or less.
 if (this.IsLocked) return;
 
-if (Device == DRAROVEL_DeviceType.Vcl) return;
+if (Device == DRAROVEL_Device.gisDeviceDC) return;
 
 if (this.View3D) {
 FViewer3D.Paint();
@@ -1838,7 +1838,7 @@ MouseEventArgs _e
 // While a pinch is active, mouse messages are ignored.
 if (fMultiTouchCreate ) return;
 base.OnMouseDown( _e ) ;
-if ( Device != DRAROVEL_DeviceType.Platform ) return ;
+if ( Device != DRAROVEL_Device.gisDeviceWindow ) return ;
 
 if (InPaint) return ;
 
@@ -1906,7 +1906,7 @@ fTouchDraged = false ;
 return ;
 }
 try {
-if ( Device != DRAROVEL_DeviceType.Platform ) return ;
+if ( Device != DRAROVEL_Device.gisDeviceWindow ) return ;
 
 if (InPaint ) return ;
 
@@ -1975,7 +1975,7 @@ fTouchDraged = false ;
 return ;
 }
 try {
-if ( Device != DRAROVEL_DeviceType.Platform ) return ;
+if ( Device != DRAROVEL_Device.gisDeviceWindow ) return ;
 
 if (InPaint ) return ;
 
@@ -2161,7 +2161,7 @@ ScrollEventArgs _e
 		public override void Update() {
 			// In 3D, Update refreshes the 3D view instead of the 2D map, but only on the platform
 			// device.
-			if (this.View3D && (Device == DRAROVEL_DeviceType.Platform)) {
+			if (this.View3D && (Device == DRAROVEL_Device.gisDeviceWindow)) {
 				Viewer3D.Update();
 			} else {
 			base.Update();
@@ -2291,7 +2291,7 @@ ScrollEventArgs _e
 			int     i, sc ;
 			double  s, zu, zm ;
 
-			if ( Device != DRAROVEL_DeviceType.Platform  ) return ;
+			if ( Device != DRAROVEL_Device.gisDeviceWindow  ) return ;
 
  HourglassPrepare();
 			try {

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using LorlaRel.RTL.SharpExt;
 
 namespace LorlaRel.NDK.WinForms
 {
@@ -10,7 +9,7 @@ namespace LorlaRel.NDK.WinForms
     /// Specialized control to allow select fields and field transformations for controls.
     /// </summary>
     [ToolboxItem(false)]
-    internal class DRAROVEL_FieldButton : Button
+    internal partial class DRAROVEL_FieldButton : Button
     {
         #region Variables
         private Panel fieldPanel;
@@ -182,7 +181,7 @@ namespace LorlaRel.NDK.WinForms
 
             this._native = _native;
             // The label shows the field name, formatted through the localized LabelProps message.
-            label.Text = String.Format(RTL.Messages.GisFmt(Messages.LabelProps),
+            label.Text = String.Format(RTL.Messages.GisFmt(RTL.Messages.LabelProps),
                                        _field.Field
                                       );
             // With a field set, the panel moves to the button's parent and hides the bound

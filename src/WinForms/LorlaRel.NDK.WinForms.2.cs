@@ -9,7 +9,7 @@ namespace LorlaRel.NDK.WinForms
 	/// <summary>
 	/// List which help with displaying coorindate system in WinForms combo box.
 	/// Normally should not be used directly.</summary>
-	internal class DRAROVEL_CSAbstractListHelper
+	internal partial class DRAROVEL_CSAbstractListHelper
 	{
 		bool           fShowUnitsLinear 	        = true ;
 		bool           fShowUnitsAngular		= true ;

@@ -13,7 +13,7 @@ namespace LorlaRel.NDK.WinForms
   #region DRAROVEL_GpsNmea
 
    [StructLayout(LayoutKind.Auto, CharSet = CharSet.Auto)]
-   [ToolboxBitmapAttribute(typeof(LorlaRel.NDK.WinForms.DRAROVEL_Viewer),"Glyphs.DRAROVEL_GpsNmea.icon.bmp")]
+   [ToolboxBitmapAttribute(typeof(LorlaRel.NDK.DRAROVEL_Viewer),"Glyphs.DRAROVEL_GpsNmea.icon.bmp")]
    public class DRAROVEL_GpsNmea : System.Windows.Forms.Panel
    {
       #region private

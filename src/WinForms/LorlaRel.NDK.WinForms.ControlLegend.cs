@@ -85,7 +85,7 @@ namespace LorlaRel.NDK.WinForms
             if (oMetafile != null) iHeight = oMetafile.Height;
 
             DRAROVEL_ControlLegend pprnt = pLayer.pParent;
-            DRAROVEL_CanvasAbstract canvas = pprnt.oCanvas ;
+            DRAROVEL_GDI canvas = pprnt.oCanvas ;
             canvas.Font.Assign(pprnt.FontSubtitle );
             canvas.Font.Color = pprnt.FontSubtitleColor;
 
@@ -112,7 +112,7 @@ namespace LorlaRel.NDK.WinForms
             System.Drawing.Rectangle rect = System.Drawing.Rectangle.Empty,
                                 rect2 = System.Drawing.Rectangle.Empty;
             DRAROVEL_ControlLegend pprnt = pLayer.pParent;
-            DRAROVEL_CanvasAbstract canvas = pprnt.oCanvas ;
+            DRAROVEL_GDI canvas = pprnt.oCanvas ;
             canvas.Font.Assign(pprnt.FontSubtitle );
             canvas.Font.Color = pprnt.FontSubtitleColor;
             if (pLayer.Layer != null)

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using LorlaRel.NDK;
 using LorlaRel.RTL;
-using LorlaRel.RTL.Native;
 using RTL = LorlaRel.RTL;
 
 namespace LorlaRel.NDK.WinForms
@@ -18,7 +17,7 @@ namespace LorlaRel.NDK.WinForms
 	/// Scrollable panel presenting attributes of a shape.
 	/// </summary>
 	[StructLayout(LayoutKind .Auto, CharSet  = CharSet.Auto)]
-	internal class T_ScrollBox : System.Windows.Forms.Panel
+	internal partial class T_ScrollBox : System.Windows.Forms.Panel
 	{
 		/// <summary>
 		/// Set by the Initiate methods and cleared by ClearFields; every lookup by control name
@@ -177,10 +176,10 @@ namespace LorlaRel.NDK.WinForms
 			   switch( (Int32)_field.FieldType )
 			   {
 
-				  case (Int32)LorlaRel.RTL.DRAROVEL_FieldType.String :
+				  case (Int32)LorlaRel.NDK.DRAROVEL_FieldType.String :
 					 ok = true;
 					 break ;
-				  case (Int32)LorlaRel.RTL.DRAROVEL_FieldType.Float :
+				  case (Int32)LorlaRel.NDK.DRAROVEL_FieldType.Float :
 					 val = LorlaRel.NDK.__Global.DotStrToFloat(
 								  _value
 						 );
@@ -220,7 +219,7 @@ namespace LorlaRel.NDK.WinForms
 					 }
 					 ok = true;
 					 break ;
-				  case (Int32)LorlaRel.RTL.DRAROVEL_FieldType.Number :
+				  case (Int32)LorlaRel.NDK.DRAROVEL_FieldType.Number :
 					 val = LorlaRel.NDK.__Global.DotStrToFloat(
 								  _value
 						 );
@@ -232,7 +231,7 @@ namespace LorlaRel.NDK.WinForms
 
 					 ok = true;
 					 break ;
-				  case (Int32)LorlaRel.RTL.DRAROVEL_FieldType.Boolean :
+				  case (Int32)LorlaRel.NDK.DRAROVEL_FieldType.Boolean :
  
 					 // Only the first character counts, case-insensitive: T, 1 or Y for true and
 					 // F, 0 or N for false. An empty or null value, or any other first letter,
@@ -253,7 +252,7 @@ namespace LorlaRel.NDK.WinForms
 								 break ;
 						 }
 					 break ;
-				  case (Int32)LorlaRel.RTL.DRAROVEL_FieldType.Date :
+				  case (Int32)LorlaRel.NDK.DRAROVEL_FieldType.Date :
 					 res = RTL.__Global.VarAsType(
 									  _value ,
 				   (Int32)LorlaRel.RTL.DRAROVEL_VarType.DateTime
@@ -266,22 +265,22 @@ namespace LorlaRel.NDK.WinForms
 			{
 			   switch( (Int32)_field.FieldType )
 			   {
-				  case (Int32)LorlaRel.RTL.DRAROVEL_FieldType.Float :
+				  case (Int32)LorlaRel.NDK.DRAROVEL_FieldType.Float :
 					 fmt = LorlaRel.NDK.__Global._rsrc(
 										ref LorlaRel.NDK.__Global.GIS_RS_ATTR_INVALID_FLOAT
 											 );
 					 break ;
-				  case (Int32)LorlaRel.RTL.DRAROVEL_FieldType.Number :
+				  case (Int32)LorlaRel.NDK.DRAROVEL_FieldType.Number :
 					 fmt = LorlaRel.NDK.__Global._rsrc(
 										ref LorlaRel.NDK.__Global.GIS_RS_ATTR_INVALID_NUMERIC
 											 );
 					 break ;
-				  case (Int32)LorlaRel.RTL.DRAROVEL_FieldType.Boolean :
+				  case (Int32)LorlaRel.NDK.DRAROVEL_FieldType.Boolean :
 					 fmt = LorlaRel.NDK.__Global._rsrc(
 										ref LorlaRel.NDK.__Global.GIS_RS_ATTR_INVALID_LOGICAL
 											 );
 					 break ;
-				  case (Int32)LorlaRel.RTL.DRAROVEL_FieldType.Date :
+				  case (Int32)LorlaRel.NDK.DRAROVEL_FieldType.Date :
 					 fmt = LorlaRel.NDK.__Global._rsrc(
 										ref LorlaRel.NDK.__Global.GIS_RS_ATTR_INVALID_DATE
 											 );
@@ -932,10 +931,10 @@ namespace LorlaRel.NDK.WinForms
 							// Enum fields get a multiline box. Dictionary fields are skipped
 							// entirely when the rule definition is honoured.
 							if (rule.Values.Mode ==
-							   DRAROVEL_FieldValueMode.Enum)
+							   DRAROVEL_FieldValuesMode.gisFieldValuesMode_MultiLine)
 								addReadOnlyField( idx, fld, rule, true, ref i ) ;
 							else if(rule.Values.Mode !=
-							   DRAROVEL_FieldValueMode.Dictionary)
+							   DRAROVEL_FieldValuesMode.gisFieldValuesMode_Hidden)
 								addReadOnlyField( idx, fld, rule, false, ref i);
 						}
 						else {
@@ -1047,7 +1046,7 @@ namespace LorlaRel.NDK.WinForms
 						// An editable Dictionary field gets no control.
 						if(fld.ReadOnly) {
 							if(rule.Values.Mode ==
-							   DRAROVEL_FieldValueMode.Enum)
+							   DRAROVEL_FieldValuesMode.gisFieldValuesMode_MultiLine)
 								addReadOnlyField( idx, fld, rule, true, ref i ) ;
 							else
 								addReadOnlyField( idx, fld, rule, false, ref i);
@@ -1055,17 +1054,17 @@ namespace LorlaRel.NDK.WinForms
 						else
 						{
 							if(rule.Values.Mode !=
-							   DRAROVEL_FieldValueMode.Dictionary)
+							   DRAROVEL_FieldValuesMode.gisFieldValuesMode_Hidden)
 							{
 								// The order of checks matters. Enum gets a multiline edit box,
 								// Classic gets a combo, and only after those does a Boolean get a
 								// checkbox.
 								if(rule.Values.Mode ==
-								   DRAROVEL_FieldValueMode.Enum)
+								   DRAROVEL_FieldValuesMode.gisFieldValuesMode_MultiLine)
 									addEditField( idx, fld, rule, true, ref i ) ;
 								else
 								if(rule.Values.Mode ==
-								   DRAROVEL_FieldValueMode.Classic)
+								   DRAROVEL_FieldValuesMode.gisFieldValuesMode_SelectList)
 									addComboField( idx, fld, rule, ref i);
 								else
 								if(fld.FieldType == DRAROVEL_FieldType.Boolean)
@@ -1522,7 +1521,7 @@ namespace LorlaRel.NDK.WinForms
 		private void setColor(Color _color,Control _control){_control.BackColor=_color;}private
 		 void setText(string _text,Control _control){_control.Text=_text;}static T_ScrollBox()
 		{
-			if( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eCJXyQmvT( Convert.ToBase64String( Type.GetTypeFromHandle( eB5H6EOjMBqW3SU7iM.eRUKE9oZtd5xlEE9Xg.e53w34m968awCm9P85taUZe ( (Int32)33555539 ) ).
+			if( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eCJXyQmvT( Convert.ToBase64String( Type.GetTypeFromHandle( typeof( T_ScrollBox ).TypeHandle ).
 			Assembly.GetName().GetPublicKeyToken() ), "RGe" ) != "09xrZk+TCtHmU082dUkPYeutByTOMPWvkEysb6ziYxw=" )
 				while( true )
 				eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.ce4DmfsmSrOT856tDgfrkMb();

@@ -477,7 +477,7 @@ namespace LorlaRel.RTL
 				{
 					// A string argument looks up a node by name; anything else is cast to an int
 					// index. Attribute lists always go by index.
-					if ( __Global.VarType( _ion ) == VariantType.String )
+					if ( __Global.VarType( _ion ) == VarType.String )
 						res = self.FindNode( _ion as String );
 					else
 						res = new IXMLNode( FNodeList.Item((int)_ion) );

@@ -1,0 +1,127 @@
+using System;
+using System.Text;
+
+namespace LorlaRel.NDK
+{
+    /// <summary>
+    ///   Helpers of the SQL text scanners of __Global.66.cs (ReplaceToken, CopyIdentifier,
+    ///   MatchTokenInList and their number, quote, operator and character readers). Each scanner
+    ///   family reads _command from the position query_pos (0-based, see StringFirst): a peek at
+    ///   the current character, a read that moves past it, an end test, and an output that
+    ///   either appends to the result or drops the text (the skipping readers). Also the last
+    ///   index of a text and the word readers of ReadWord.
+    /// </summary>
+    public static partial class __Global
+    {
+        #region peek: current character
+
+        private static char peekChar( string _command, int _pos )
+        {
+            return _command[_pos];
+        }
+
+        /// <summary>Character at _pos (ReplaceToken family).</summary>
+        private static char rp( string _command, int _pos ) { return peekChar( _command, _pos ); }
+
+        /// <summary>Character at _pos (CopyIdentifier family).</summary>
+        private static char rq( string _command, int _pos ) { return peekChar( _command, _pos ); }
+
+        /// <summary>Character at _pos (MatchTokenInList family).</summary>
+        private static char rr( string _command, int _pos ) { return peekChar( _command, _pos ); }
+
+        #endregion
+
+        #region read: current character, then move past it
+
+        private static char readChar( ref int _pos, string _command )
+        {
+            return _command[_pos++];
+        }
+
+        /// <summary>Character at _pos; _pos moves to the next one (ReplaceToken family).</summary>
+        private static char rs( ref int _pos, string _command ) { return readChar( ref _pos, _command ); }
+
+        /// <summary>Character at _pos; _pos moves to the next one (CopyIdentifier family).</summary>
+        private static char rt( ref int _pos, string _command ) { return readChar( ref _pos, _command ); }
+
+        /// <summary>Character at _pos; _pos moves to the next one (MatchTokenInList family).</summary>
+        private static char ru( ref int _pos, string _command ) { return readChar( ref _pos, _command ); }
+
+        #endregion
+
+        #region end of the text
+
+        private static bool atEnd( int _pos, string _command )
+        {
+            return ( _command == null ) || ( _pos > StringLast( _command ) );
+        }
+
+        /// <summary>True once _pos is past the last character (ReplaceToken family).</summary>
+        private static bool rm( int _pos, string _command ) { return atEnd( _pos, _command ); }
+
+        /// <summary>True once _pos is past the last character (CopyIdentifier family).</summary>
+        private static bool rn( int _pos, string _command ) { return atEnd( _pos, _command ); }
+
+        /// <summary>True once _pos is past the last character (MatchTokenInList family).</summary>
+        private static bool ro( int _pos, string _command ) { return atEnd( _pos, _command ); }
+
+        #endregion
+
+        #region output
+
+        /// <summary>Appends _text to the result (ReplaceToken family).</summary>
+        private static void ri( string _text, StringBuilder _res ) { _res.Append( _text ); }
+
+        /// <summary>Appends _text to the result (CopyIdentifier family).</summary>
+        private static void rj( string _text, StringBuilder _res ) { _res.Append( _text ); }
+
+        /// <summary>
+        ///   Output of the MatchTokenInList family, which only tests the tokens: the text that
+        ///   was read past is dropped.
+        /// </summary>
+        private static void rk( string _text ) { }
+
+        #endregion
+
+        #region others
+
+        /// <summary>Index of the last character of _s (see StringLast).</summary>
+        private static int rf( string _s ) { return StringLast( _s ); }
+
+        /// <summary>16-bit word, little endian, at _off of _buf; _off moves past it.</summary>
+        private static ushort th( byte[] _buf, ref int _off )
+        {
+            return tj( true, _buf, ref _off );
+        }
+
+        /// <summary>16-bit word, big endian, at _off of _buf; _off moves past it.</summary>
+        private static ushort ti( byte[] _buf, ref int _off )
+        {
+            return tj( false, _buf, ref _off );
+        }
+
+        #endregion
+
+        #region word delimiters
+
+        /// <summary>
+        ///   Bytes that separate words (Delphi StrUtils WordDelimiters): every byte but the
+        ///   digits and the ASCII letters.
+        /// </summary>
+        private static LorlaRel.RTL.Set<byte> wordDelimiters()
+        {
+            byte[] mask = new byte[32];
+            for ( int b = 0; b < 256; b++ )
+            {
+                char c = (char)b;
+                bool word = ( ( c >= '0' ) && ( c <= '9' ) ) || ( ( c >= 'A' ) && ( c <= 'Z' ) ) ||
+                            ( ( c >= 'a' ) && ( c <= 'z' ) );
+                if ( !word )
+                    mask[b / 8] |= (byte)( 1 << ( b % 8 ) );
+            }
+            return new LorlaRel.RTL.Set<byte>( mask );
+        }
+
+        #endregion
+    }
+}
