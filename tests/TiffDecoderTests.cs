@@ -116,6 +116,8 @@ namespace LorlaRel.NDK.Tests
                     dec.LZWDecodeLine( i, -1 ) ;
                     Assert.Equal( data.Skip( 300 * i ).Take( 300 ).ToArray(), row( dec, 300 ) ) ;
                 }
+                dec.LZWDecodeLine( 2, -1 ) ;         // an earlier row starts the code stream again
+                Assert.Equal( data.Skip( 600 ).Take( 300 ).ToArray(), row( dec, 300 ) ) ;
                 dec.DecodeState.TiffStream.Dispose() ;
             }
             File.Delete( path ) ;
@@ -161,6 +163,8 @@ namespace LorlaRel.NDK.Tests
                     dec.ZLIBDecodeLine( i, -1 ) ;
                     Assert.Equal( data.Skip( 12 * i ).Take( 12 ).ToArray(), row( dec, 12 ) ) ;
                 }
+                dec.ZLIBDecodeLine( 0, -1 ) ;        // an earlier row inflates the strip again
+                Assert.Equal( data.Take( 12 ).ToArray(), row( dec, 12 ) ) ;
                 dec.DecodeState.TiffStream.Dispose() ;
             }
             File.Delete( path ) ;
