@@ -278,8 +278,10 @@ namespace LorlaRel.NDK.WinForms
              // onMessage clears FMessage and the second character then finds it empty.
              case '\n' :
              case '\r' :
-                   if( FMessage.Count > 0 )
+                   if( FMessage.Count > 0 ) {
+                       FMessage[ FMessage.Count - 1 ] = FRegMessage.ToString() ;
                        onMessage() ;
+                   }
                    return ;
 
              // '*' is treated as a field separator, so the checksum after it becomes the last
@@ -417,7 +419,7 @@ namespace LorlaRel.NDK.WinForms
             // For this sentence, fields 3 to 14 are counted as satellite slots, so each non-empty
             // slot adds one to the satellite count. Sixteen fields are required so that index 15
             // exists.
-            if( msg == Gis.NMEA_GPGGA ) {
+            if( msg == Gis.NMEA_GPGSA ) {
                if( FMessage.Count < 16 ) return ;
 
                wp = 0 ;
@@ -437,7 +439,7 @@ namespace LorlaRel.NDK.WinForms
                FSatellites = wp ;
                FSatVal = Rtl.Format( Gis._rsrc( ref Gis.GIS_RS_GPS_SATS_CNT ), new Object[]{ FSatellites } ) ;
 
-               // Once an RMC-style sentence has been seen, FAmended stays true until the port is
+               // Once a GGA sentence has been seen, FAmended stays true until the port is
                // reopened. After that, precision comes only from that sentence, which keeps the
                // two sources from fighting over the value.
                if( ! FAmended ) {
@@ -457,7 +459,7 @@ namespace LorlaRel.NDK.WinForms
                }
                dt = true ;
             }
-            else if( msg == Gis.NMEA_GPRMC ) {
+            else if( msg == Gis.NMEA_GPGGA ) {
                if( FMessage.Count < 10 ) return ;
 
                FAmended = true ;
@@ -489,10 +491,10 @@ namespace LorlaRel.NDK.WinForms
                try { // Latitude
                    pos = FMessage[2] as String ;
                    if( Gis.IsStringEmpty( pos ) ) Rtl.Abort() ;
-                   // Latitude is split two characters before the degree sign: the part before is
-                   // whole degrees and the rest is minutes. For example, "52°13.5" gives 52 +
+                   // Latitude is split two characters before the decimal point: the part before is
+                   // whole degrees and the rest is minutes. For example, "5213.5" gives 52 +
                    // 13.5/60 degrees, stored in radians.
-                   wp = Rtl.Pos( "°", pos ) ;
+                   wp = Rtl.Pos( ".", pos ) ;
                    i1 = Rtl.Copy( pos, Gis.StringFirst(), wp - 2 - Gis.StringFirst() ) ;
                    i2 = Rtl.Copy( pos, wp - 2, 255 ) ;
 
@@ -510,7 +512,7 @@ namespace LorlaRel.NDK.WinForms
                try { // Longitude
                    pos = FMessage[4] as String ;
                    if( Gis.IsStringEmpty( pos ) ) Rtl.Abort() ;
-                   wp = Rtl.Pos( "°", pos ) ;
+                   wp = Rtl.Pos( ".", pos ) ;
                    i1 = Rtl.Copy( pos, Gis.StringFirst(), wp - 2 - Gis.StringFirst() ) ;
                    i2 = Rtl.Copy( pos, wp - 2, 255 ) ;
 
@@ -562,7 +564,7 @@ namespace LorlaRel.NDK.WinForms
 
                dt = true ;
             }
-            else if( msg == Gis.NMEA_GPVTG ) {
+            else if( msg == Gis.NMEA_GPRMC ) {
                if( FMessage.Count < 7 ) return ;
 
                try { // Speed
@@ -590,8 +592,8 @@ namespace LorlaRel.NDK.WinForms
                    FCourseVal = Gis._rsrc( ref Gis.GIS_RS_GPS_UNDEFINED ) ;
                }
 
-               // This sentence supplies time, date and position only until an RMC-style sentence
-               // has been seen.
+               // This sentence supplies time, date and position only until a GGA sentence has
+               // been seen.
                if( ! FAmended ) {
                    try { // Time
                        pos = FMessage[1] as String ;
@@ -626,7 +628,7 @@ namespace LorlaRel.NDK.WinForms
                    try { // Latitude
                        pos = FMessage[3] as String ;
                        if( Gis.IsStringEmpty( pos ) ) Rtl.Abort() ;
-                       wp = Rtl.Pos( "°", pos ) ;
+                       wp = Rtl.Pos( ".", pos ) ;
                        i1 = Rtl.Copy( pos, Gis.StringFirst(), wp - 2 - Gis.StringFirst() ) ;
                        i2 = Rtl.Copy( pos, wp - 2, 255 ) ;
 
@@ -643,7 +645,7 @@ namespace LorlaRel.NDK.WinForms
                    try { // Longitude
                        pos = FMessage[5] as String ;
                        if( Gis.IsStringEmpty( pos ) ) Rtl.Abort() ;
-                       wp = Rtl.Pos( "°", pos ) ;
+                       wp = Rtl.Pos( ".", pos ) ;
                        i1 = Rtl.Copy( pos, Gis.StringFirst(), wp - 2 - Gis.StringFirst() ) ;
                        i2 = Rtl.Copy( pos, wp - 2, 255 ) ;
 

@@ -189,6 +189,11 @@ namespace LorlaRel.NDK
         #region GPS
 
         /// <summary>
+        ///   Name field of the NMEA sentence "GNSS DOP and Active Satellites".
+        /// </summary>
+        public const string NMEA_GPGSA = "$GPGSA";
+
+        /// <summary>
         ///   Name field of the NMEA sentence "Global Positioning System Fix Data".
         /// </summary>
         public const string NMEA_GPGGA = "$GPGGA";
@@ -197,11 +202,6 @@ namespace LorlaRel.NDK
         ///   Name field of the NMEA sentence "Recommended Minimum Specific GNSS Data".
         /// </summary>
         public const string NMEA_GPRMC = "$GPRMC";
-
-        /// <summary>
-        ///   Name field of the NMEA sentence "Course Over Ground and Ground Speed".
-        /// </summary>
-        public const string NMEA_GPVTG = "$GPVTG";
 
         #endregion
 
