@@ -390,6 +390,16 @@ namespace LorlaRel.NDK
 
         r = __Global.MakeRectEx( left, top, left + w, top + h ) ;
 
+        // A LabelPos handler of the layer gets the position, the anchor and the box, and may move
+        // the anchor; the box moves with it.
+        if ( ( Layer != null ) && ( Layer.FOnLabelPos != null ) )
+        {
+          DRAROVEL_ShapePosEventArgs ea = new DRAROVEL_ShapePosEventArgs( this, pos, anchor, r ) ;
+          Layer.FOnLabelPos( Layer, ea ) ;
+          r.Offset( ea.Point.X - anchor.X, ea.Point.Y - anchor.Y ) ;
+          anchor = ea.Point ;
+        }
+
         // The allocator keeps labels apart: the box corners must register in the labels area.
         if ( ( Layer != null ) && Layer.Params.Labels.Allocator )
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 using Xunit;
 using LorlaRel.NDK.WinForms;
 
@@ -81,6 +82,51 @@ namespace LorlaRel.NDK.Tests
                 Assert.Equal( -1, gps.Speed );
                 Assert.Equal( 360, gps.Course );
             }
+        }
+    }
+
+    // The key events of the scale bar and the north arrow: the Ex handlers run first, and a key
+    // they handle goes no further.
+    public class ScaleAndNorthArrowKeyTests
+    {
+        sealed class Scale : DRAROVEL_ControlScale
+        {
+            public void Press( Keys _key ) { OnKeyDown( new KeyEventArgs( _key ) ); OnKeyPress( new KeyPressEventArgs( 'a' ) ); OnKeyUp( new KeyEventArgs( _key ) ); }
+        }
+
+        sealed class Arrow : DRAROVEL_ControlNorthArrow
+        {
+            public void Press( Keys _key ) { OnKeyDown( new KeyEventArgs( _key ) ); OnKeyPress( new KeyPressEventArgs( 'a' ) ); OnKeyUp( new KeyEventArgs( _key ) ); }
+        }
+
+        [Fact]
+        public void TheScaleBarRaisesItsKeyEventsAndAHandledKeyGoesNoFurther()
+        {
+            string seen = "";
+            using ( var c = new Scale() ) {
+                c.KeyDownEx  += ( s, e ) => { seen += "D"; e.Handled = true; };
+                c.KeyPressEx += ( s, e ) => seen += e.KeyChar;
+                c.KeyUpEx    += ( s, e ) => seen += "U";
+                c.KeyDown    += ( s, e ) => seen += "d";
+                c.KeyUp      += ( s, e ) => seen += "u";
+                c.Press( Keys.A );
+            }
+            Assert.Equal( "DaUu", seen );
+        }
+
+        [Fact]
+        public void TheNorthArrowRaisesItsKeyEventsAndAHandledKeyGoesNoFurther()
+        {
+            string seen = "";
+            using ( var c = new Arrow() ) {
+                c.KeyDownEx  += ( s, e ) => { seen += "D"; e.Handled = true; };
+                c.KeyPressEx += ( s, e ) => seen += e.KeyChar;
+                c.KeyUpEx    += ( s, e ) => seen += "U";
+                c.KeyDown    += ( s, e ) => seen += "d";
+                c.KeyUp      += ( s, e ) => seen += "u";
+                c.Press( Keys.A );
+            }
+            Assert.Equal( "DaUu", seen );
         }
     }
 }

@@ -401,6 +401,33 @@ namespace LorlaRel.NDK.WinForms
             }
         }
 
+        protected override void OnKeyDown( KeyEventArgs _e )
+        {
+            if ( FOnKeyDown != null ) {
+                FOnKeyDown( this, _e ) ;
+                if ( _e.Handled ) return ;
+            }
+            base.OnKeyDown( _e ) ;
+        }
+
+        protected override void OnKeyPress( KeyPressEventArgs _e )
+        {
+            if ( FOnKeyPress != null ) {
+                FOnKeyPress( this, _e ) ;
+                if ( _e.Handled ) return ;
+            }
+            base.OnKeyPress( _e ) ;
+        }
+
+        protected override void OnKeyUp( KeyEventArgs _e )
+        {
+            if ( FOnKeyUp != null ) {
+                FOnKeyUp( this, _e ) ;
+                if ( _e.Handled ) return ;
+            }
+            base.OnKeyUp( _e ) ;
+        }
+
         /// <summary>
         /// Draw NorthArrow.
         /// </summary>

@@ -329,6 +329,11 @@ namespace LorlaRel.NDK.WinForms
 					_canvas.DrawText( std, ref mrect,
 						2, 0.0, LorlaRel.RTL.__Global.Point(0, 0),
 						_canvas.Pen.Color != _canvas.Font.Color, true);
+
+					if ( ( FOnPrepare != null ) && ( !FTransparent ) )
+						FOnPrepare( this, new DRAROVEL_ControlScaleEventArgs(
+										new DRAROVEL_Point( l1, taxis ), new DRAROVEL_Point( l1 + Width, taxis ),
+										factor, auto.Description ) ) ;
 				}
 				finally {
 					// Clip and font are restored even on the early returns above, so the caller's
@@ -496,6 +501,33 @@ namespace LorlaRel.NDK.WinForms
 						gdi = (DRAROVEL_GDI)fV ;
 				}
 			}
+		}
+
+		protected override void OnKeyDown( KeyEventArgs _e )
+		{
+			if ( FOnKeyDown != null ) {
+				FOnKeyDown( this, _e ) ;
+				if ( _e.Handled ) return ;
+			}
+			base.OnKeyDown( _e ) ;
+		}
+
+		protected override void OnKeyPress( KeyPressEventArgs _e )
+		{
+			if ( FOnKeyPress != null ) {
+				FOnKeyPress( this, _e ) ;
+				if ( _e.Handled ) return ;
+			}
+			base.OnKeyPress( _e ) ;
+		}
+
+		protected override void OnKeyUp( KeyEventArgs _e )
+		{
+			if ( FOnKeyUp != null ) {
+				FOnKeyUp( this, _e ) ;
+				if ( _e.Handled ) return ;
+			}
+			base.OnKeyUp( _e ) ;
 		}
 		#endregion
 
