@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 
 using LorlaRel.NDK;
 using LorlaRel.RTL;
-using LorlaRel.DataSources;
 
 namespace LorlaRel.NDK
 {
@@ -30,7 +29,7 @@ namespace LorlaRel.NDK
 			try {
 				// A missing or unparsable value throws, and the catch below then marks it as a
 				// default with true. The same pattern is used for every value below.
-				falseX = __Global.DotStrToFloat(FSQLParameters.Values[(int)DRAROVEL_SQLSubFieldsType.SS_FALSE_X]);
+				falseX = __Global.DotStrToFloat(FSQLParameters.get_ValueFromIndex((int)DRAROVEL_SQLSubFieldsType.SS_FALSE_X));
 				_initFalseX = false;
 			}
 			catch ( Exception _ex)
@@ -41,7 +40,7 @@ namespace LorlaRel.NDK
 
 			try
 			{
-				falseY = __Global.DotStrToFloat(FSQLParameters.Values[(int)DRAROVEL_SQLSubFieldsType.SS_FALSE_Y]);
+				falseY = __Global.DotStrToFloat(FSQLParameters.get_ValueFromIndex((int)DRAROVEL_SQLSubFieldsType.SS_FALSE_Y));
 				_initFalseY = false;
 			}
 			catch ( Exception _ex)
@@ -52,7 +51,7 @@ namespace LorlaRel.NDK
 
 			try
 			{
-				scaleXY = __Global.DotStrToFloat(FSQLParameters.Values[(int)DRAROVEL_SQLSubFieldsType.SS_SCALE_XY]);
+				scaleXY = __Global.DotStrToFloat(FSQLParameters.get_ValueFromIndex((int)DRAROVEL_SQLSubFieldsType.SS_SCALE_XY));
 				_initScaleXY = false;
 			}
 			catch ( Exception _ex)
@@ -63,7 +62,7 @@ namespace LorlaRel.NDK
 
 			try
 			{
-				falseZ = __Global.DotStrToFloat(FSQLParameters.Values[(int)DRAROVEL_SQLSubFieldsType.SS_FALSE_Z]);
+				falseZ = __Global.DotStrToFloat(FSQLParameters.get_ValueFromIndex((int)DRAROVEL_SQLSubFieldsType.SS_FALSE_Z));
 				_initFalseZ = false;
 			}
 			catch ( Exception _ex)
@@ -74,7 +73,7 @@ namespace LorlaRel.NDK
 			
 			try
 			{
-				scaleZ = __Global.DotStrToFloat(FSQLParameters.Values[(int)DRAROVEL_SQLSubFieldsType.SS_SCALE_Z]);
+				scaleZ = __Global.DotStrToFloat(FSQLParameters.get_ValueFromIndex((int)DRAROVEL_SQLSubFieldsType.SS_SCALE_Z));
 				_initScaleZ = false;
 			}
 			catch ( Exception _ex)
@@ -85,7 +84,7 @@ namespace LorlaRel.NDK
 
 			try
 			{
-				falseM = __Global.DotStrToFloat(FSQLParameters.Values[(int)DRAROVEL_SQLSubFieldsType.SS_FALSE_M]);
+				falseM = __Global.DotStrToFloat(FSQLParameters.get_ValueFromIndex((int)DRAROVEL_SQLSubFieldsType.SS_FALSE_M));
 				_initFalseM = false;
 			}
 			catch ( Exception _ex)
@@ -96,7 +95,7 @@ namespace LorlaRel.NDK
 
 			try
 			{
-				scaleM = __Global.DotStrToFloat(FSQLParameters.Values[(int)DRAROVEL_SQLSubFieldsType.SS_SCALE_M]);
+				scaleM = __Global.DotStrToFloat(FSQLParameters.get_ValueFromIndex((int)DRAROVEL_SQLSubFieldsType.SS_SCALE_M));
 				_initScaleM = false;
 			}
 			catch ( Exception _ex)
@@ -107,7 +106,7 @@ namespace LorlaRel.NDK
 
 			try
 			{
-				idxGridSize1 = __Global.DotStrToFloat(FSQLParameters.Values[(int)DRAROVEL_SQLSubFieldsType.SS_INDEX]);
+				idxGridSize1 = __Global.DotStrToFloat(FSQLParameters.get_ValueFromIndex((int)DRAROVEL_SQLSubFieldsType.SS_INDEX));
 				// A non-positive grid 1 falls back to 1000. The later divisions by this value rely
 				// on it never being zero.
 				if (idxGridSize1 <= 0) idxGridSize1 = 1000.0d;
@@ -121,7 +120,7 @@ namespace LorlaRel.NDK
 			{
 				// ST_GEOMETRY documentation
 				// This value must be greater than zero or equal to zero.
-				idxGridSize2 = __Global.DotStrToFloat(FSQLParameters.Values[(int)DRAROVEL_SQLSubFieldsType.SS_INDEX2]);
+				idxGridSize2 = __Global.DotStrToFloat(FSQLParameters.get_ValueFromIndex((int)DRAROVEL_SQLSubFieldsType.SS_INDEX2));
 				if (idxGridSize2 < 0) idxGridSize2 = 0.0d;
 				// ST_GEOMETRY documentation
 				// If the value for index_grid_2 is greater than 0, it must be greater than or equal to three times the index_grid_1 value. If it is not, a multi-resolution index is not created
@@ -134,7 +133,7 @@ namespace LorlaRel.NDK
 			
 			try
 			{
-				idxGridSize3 = __Global.DotStrToFloat(FSQLParameters.Values[(int)DRAROVEL_SQLSubFieldsType.SS_INDEX3]);
+				idxGridSize3 = __Global.DotStrToFloat(FSQLParameters.get_ValueFromIndex((int)DRAROVEL_SQLSubFieldsType.SS_INDEX3));
 				if (idxGridSize3 < 0) idxGridSize3 = 0.0d;
 				// ST_GEOMETRY documentation
     			// If the value for index_grid_3 is greater than 0, it must be greater than or equal to three times the
@@ -212,7 +211,7 @@ namespace LorlaRel.NDK
 			}
 
 			if ( initScaleXY == true )
-				this.scaleXY = calcScaleXY( _layer.Extent.XMax, _layer.Extent.YMax );
+				this.scaleXY = getScaleXY( _layer.Extent.XMax, _layer.Extent.YMax );
 
 			if (isNewVersion)
 			{
@@ -288,7 +287,7 @@ namespace LorlaRel.NDK
 							falseZ = ZMin - (ZMax - ZMin) * 0.1;
 
 						if ( initScaleZ == true )
-							scaleZ = calcScale( ZMax, falseZ );
+							scaleZ = getScale( ZMax, falseZ );
 					}
 					else
 					{
@@ -302,7 +301,7 @@ namespace LorlaRel.NDK
 							falseM = MMin - (MMax - MMin) * 0.1;
 
 						if ( initScaleM == true )
-							scaleM = calcScale( MMax, falseM );
+							scaleM = getScale( MMax, falseM );
 					}
 					else
 					{

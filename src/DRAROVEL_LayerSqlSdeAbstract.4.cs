@@ -1,9 +1,13 @@
 using System;
 using System.Data.Common;
 using System.Security;
+using LorlaRel.RTL;
+using static LorlaRel.RTL.__Global;
 
 namespace LorlaRel.NDK
 {
+    using static LorlaRel.NDK.__Global;
+
     #region DRAROVEL_LayerSqlSdeAbstract
     public abstract partial class DRAROVEL_LayerSqlSdeAbstract : DRAROVEL_LayerVectorSqlAbstract
     {
@@ -37,9 +41,9 @@ namespace LorlaRel.NDK
                 catch (Exception ex)
                 {
                     throw new EGIS_Exception(
-                        _rsrc(GIS_RS_ERR_LAYERSQLERROR),
+                        _rsrc(ref GIS_RS_ERR_LAYERSQLERROR),
                         Format(
-                            _rsrc(GIS_RS_ERR_CONNECTION),
+                            _rsrc(ref GIS_RS_ERR_CONNECTION),
                             new object[] { Table, ex.Message }
                             ),
                         0
@@ -64,7 +68,7 @@ namespace LorlaRel.NDK
                     oGisDb.sqlQueryClose(0);
 
                     throw new EGIS_Exception(
-                          _rsrc(GIS_RS_ERR_LAYERNOEXIST),
+                          _rsrc(ref GIS_RS_ERR_LAYERNOEXIST),
                           Table,
                           0
                       );
@@ -247,7 +251,7 @@ namespace LorlaRel.NDK
                             oGisDb.sqlQueryClose(0);
 
                             throw new EGIS_Exception(
-                                   _rsrc(GIS_RS_ERR_UNTESTED),
+                                   _rsrc(ref GIS_RS_ERR_UNTESTED),
                                    "",
                                    0
                                );

@@ -424,7 +424,7 @@ namespace LorlaRel.NDK
 															 /*4*/getCmd( 210 ),
 															 /*5*/"F",
 															 /*6*/16391,
-															 /*7*/formatDateTime(LorlaRel.RTL.__Global.Now()),
+															 /*7*/dateToUnixTime(LorlaRel.RTL.__Global.Now()),
 															 /*8*/geomStorageClass,
 															 /*9*/1,
 															 /*10*/"C"
@@ -441,7 +441,7 @@ namespace LorlaRel.NDK
 															 /*4*/getCmd( 210 ),
 															 /*5*/"F",
 															 /*6*/16391,
-															 /*7*/formatDateTime(LorlaRel.RTL.__Global.Now()),
+															 /*7*/dateToUnixTime(LorlaRel.RTL.__Global.Now()),
 															 /*8*/geomStorageClass,
 															 /*9*/1,
 															 /*10*/"C"
@@ -460,7 +460,7 @@ namespace LorlaRel.NDK
 													 /*4*/"",
 													 /*5*/"TABLE",
 													 /*6*/4,
-													 /*7*/formatDateTime( LorlaRel.RTL.__Global.Now() ),
+													 /*7*/dateToUnixTime( LorlaRel.RTL.__Global.Now() ),
 													 /*8*/geomStorageClass,
 													 /*9*/1,
 													 /*10*/"F"
@@ -477,7 +477,7 @@ namespace LorlaRel.NDK
 													 /*4*/"",
 													 /*5*/"TABLE",
 													 /*6*/4,
-													 /*7*/formatDateTime( LorlaRel.RTL.__Global.Now() ),
+													 /*7*/dateToUnixTime( LorlaRel.RTL.__Global.Now() ),
 													 /*8*/geomStorageClass,
 													 /*9*/1,
 													 /*10*/"F"
@@ -553,7 +553,7 @@ namespace LorlaRel.NDK
 													/*11*/__Global.DotFloatToStr(-9.999e35),
 													/*12*/__Global.DotFloatToStr(9.999e35 ),
 													/*13*/__Global.DotFloatToStr(-9.999e35),
-													/*14*/formatDateTime(LorlaRel.RTL.__Global.Now()),
+													/*14*/dateToUnixTime(LorlaRel.RTL.__Global.Now()),
 													/*15*/geomStorageClass,
 													/*16*/1,
 													/*17*/srId,
@@ -611,7 +611,7 @@ namespace LorlaRel.NDK
 												 /*4*/getCmd( 210 ),
 												 /*5*/"enabled_minus",
 												 /*6*/aut_srid,
-												 /*7*/formatDateTime(LorlaRel.RTL.__Global.Now()),
+												 /*7*/dateToUnixTime(LorlaRel.RTL.__Global.Now()),
 												 /*8*/geomStorageClass,
 												 /*9*/1,
 												 /*10*/"XY"
@@ -628,7 +628,7 @@ namespace LorlaRel.NDK
 											 /*4*/"",
 											 /*5*/"DRAROVEL_Out",
 											 /*6*/4,
-											 /*7*/formatDateTime(LorlaRel.RTL.__Global.Now()),
+											 /*7*/dateToUnixTime(LorlaRel.RTL.__Global.Now()),
 											 /*8*/geomStorageClass,
 											 /*9*/1,
 											 /*10*/"F"
@@ -675,7 +675,7 @@ namespace LorlaRel.NDK
 												  /*11*/__Global.DotFloatToStr(-9.999e35),
 												  /*12*/__Global.DotFloatToStr(9.999e35 ),
 												  /*13*/__Global.DotFloatToStr(-9.999e35),
-												  /*14*/formatDateTime(LorlaRel.RTL.__Global.Now()),
+												  /*14*/dateToUnixTime(LorlaRel.RTL.__Global.Now()),
 												  /*15*/geomStorageClass,
 												  /*16*/1,
 												  /*17*/srId,

@@ -58,7 +58,7 @@ namespace LorlaRel.NDK
 
                         result.Lock(DRAROVEL_Lock.gisLockInternal);
                         try {
-                            this.readPointFromSCB( result, ref pBuf, oTotalLength, ref ioCur ) ;
+                            this.decodeSinglePoint_1_2( result, ref pBuf, oTotalLength, ref ioCur ) ;
                         }
                         finally {
                             result.Unlock();
@@ -83,7 +83,7 @@ namespace LorlaRel.NDK
 
                         result.Lock(DRAROVEL_Lock.gisLockInternal);
                         try {
-                            this.readMultiPointFromSCB( result, _points, ref pBuf, oTotalLength, ref ioCur ) ;
+                            this.decodePolyLine_1_2( result, _points, ref pBuf, oTotalLength, ref ioCur ) ;
                         }
                         finally {
                             result.Unlock();
@@ -108,7 +108,7 @@ namespace LorlaRel.NDK
 
                         result.Lock(DRAROVEL_Lock.gisLockInternal);
                         try {
-                            this.readPartsFromSCB( _points, result, ref pBuf, oTotalLength, ref ioCur ) ;
+                            this.decodePolygon_1_2( _points, result, ref pBuf, oTotalLength, ref ioCur ) ;
                         }
                         finally {
                             result.Unlock();
@@ -133,7 +133,7 @@ namespace LorlaRel.NDK
 
                         result.Lock(DRAROVEL_Lock.gisLockInternal);
                         try {
-                            this.readPartsFromSCB( _points, result, ref pBuf, oTotalLength, ref ioCur ) ;
+                            this.decodePolygon_1_2( _points, result, ref pBuf, oTotalLength, ref ioCur ) ;
                         }
                         finally {
                             result.Unlock();
@@ -243,23 +243,23 @@ namespace LorlaRel.NDK
               // The new format skips 4 bytes and then writes a version byte; the old format skips
               // all 5 bytes. Both layouts put the dimension byte at offset 5.
               if (isNewVersion) {
-              this.skipSCB( ref ioLen, 4, ref ioLenTot ) ; /* _gid_sdo_ptr */
+              this.addSmallInt( ref ioLen, 4, ref ioLenTot ) ; /* _gid_sdo_ptr */
               Byte iVer = 1 ;
-              this.writeByteToSCB( ref oSCB, ref ioLen, iVer, 1, ref ioLenTot ) ; /* _versionID */
+              this.assignByte( ref oSCB, ref ioLen, iVer, 1, ref ioLenTot ) ; /* _versionID */
               } else {
-              this.skipSCB( ref ioLen, 5, ref ioLenTot ) ; /* _gid_sdo_ptr */
+              this.addSmallInt( ref ioLen, 5, ref ioLenTot ) ; /* _gid_sdo_ptr */
               }
-              this.writeByteToSCB( ref oSCB, ref ioLen, ioDim, 1, ref ioLenTot ) ; /* iDimType */
+              this.assignByte( ref oSCB, ref ioLen, ioDim, 1, ref ioLenTot ) ; /* iDimType */
               // The shape type bytes are skipped, not written, so they keep whatever value the new
               // array was created with.
-              this.skipSCB( ref ioLen, 2, ref ioLenTot ) ; /* _shpType */
+              this.addSmallInt( ref ioLen, 2, ref ioLenTot ) ; /* _shpType */
               #endregion
 
               #region Shape update
               switch ( oShape.ShapeType ) {
                 case DRAROVEL_ShapeType.gisShapeTypePoint :
                   {
-                    this.writePointToSCB( oShape, ref oSCB, ref ioLen, ref ioLenTot ) ;
+                    this.EncodeShape_Point( oShape, ref oSCB, ref ioLen, ref ioLenTot ) ;
                   }
                   break ;
                 case DRAROVEL_ShapeType.gisShapeTypeMultiPoint :
@@ -269,12 +269,12 @@ namespace LorlaRel.NDK
                   break ;
                 case DRAROVEL_ShapeType.gisShapeTypeArc :
                   {
-                    this.writePartsToSCB( oShape, ref oSCB, ref ioLen, ref ioLenTot ) ;
+                    this.EncodeShape_Arc( oShape, ref oSCB, ref ioLen, ref ioLenTot ) ;
                   }
                   break ;
                 case DRAROVEL_ShapeType.gisShapeTypePolygon :
                   {
-                    this.writePartsToSCB( oShape, ref oSCB, ref ioLen, ref ioLenTot ) ;
+                    this.EncodeShape_Polygon( oShape, ref oSCB, ref ioLen, ref ioLenTot ) ;
                   }
                   break ;
                 default :
@@ -287,7 +287,7 @@ namespace LorlaRel.NDK
               // the length back is not counted in the body length.
               ioLenPart = ioLenTot - 8;
               ioLenTot = 0;
-              this.writeLengthToSCB( ref oSCB, ref ioMetadata, ref ioLenPart, ref ioLenTot ) ; /* total shape size */
+              this.encodeInteger_1( ref oSCB, ref ioMetadata, ref ioLenPart, ref ioLenTot ) ; /* total shape size */
               #endregion
 
             }

@@ -382,7 +382,7 @@ namespace LorlaRel.NDK {
                                     nameColumnGeometry,
                                     getFullExtentCmd(),
                                     getSRID(),
-                                    getMBR(MyExtent, MyExtent),
+                                    assemblyExtentAsText(MyExtent, MyExtent),
                                     StGeometryFilter,
                               OracleText
                                         }), _cursor
@@ -395,7 +395,7 @@ namespace LorlaRel.NDK {
                                     nameColumnGeometry,
                                     getFullExtentCmd(),
                                     getSRID(),
-                                    getMBR(MyExtent, MyExtent),
+                                    assemblyExtentAsText(MyExtent, MyExtent),
                                     OracleText
                                 }), _cursor
                                  );
@@ -484,7 +484,7 @@ namespace LorlaRel.NDK {
                                     nameColumnGeometry                            ,
                                     getFullExtentCmd()                          ,
                                     getSRID()                                       ,
-                                    getMBR(MyExtent, MyExtent)                      ,
+                                    assemblyExtentAsText(MyExtent, MyExtent)                      ,
                                     StGeometryFilter,
                                     OracleText
                     }), _cursor
@@ -498,7 +498,7 @@ namespace LorlaRel.NDK {
                                     nameColumnGeometry                             ,
                                     getFullExtentCmd()                             ,
                                     getSRID()                                       ,
-                                    getMBR(MyExtent, MyExtent)                      ,
+                                    assemblyExtentAsText(MyExtent, MyExtent)                      ,
                                     OracleText
                     }), _cursor
                                    );

@@ -564,6 +564,8 @@ namespace LorlaRel.NDK {
                                                                   // the method before this line runs. The list is then
                                                                   // initialized and partly filled, but never
                                                                   // finalized.
+                                                                  // The named commands take the slots after 253.
+                                                                  addNamedCommands();
                                                                   finalizeCommandList();
                                                                   }
                                                                   }

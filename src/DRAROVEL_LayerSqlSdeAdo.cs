@@ -193,8 +193,8 @@ namespace LorlaRel.NDK
                             finally
                             {
                                 // The writer and stream are released even when decoding throws.
-                                blobGeomBinaryWriter.Free() ;
-                                blobGeomStream.Free() ;
+                                blobGeomBinaryWriter.Dispose() ;
+                                blobGeomStream.Dispose() ;
                             }
                         }
                     }
@@ -225,8 +225,8 @@ namespace LorlaRel.NDK
                             }
                             finally
                             {
-                                blobGeomBinaryWriter.Free() ;
-                                blobGeomStream.Free() ;
+                                blobGeomBinaryWriter.Dispose() ;
+                                blobGeomStream.Dispose() ;
                             }
                         }
                     }

@@ -73,8 +73,8 @@ namespace LorlaRel.NDK
 		/// </summary>
 		private void EncodePoint(ref long extX, ref long extY, ref byte[] arrData_, ref int index_, ref long bits ) {
 			DRAROVEL_LayerSqlSdeAbstract self = this ;
-            self.EncodeValue ( ref arrData_, ref index_, ref ( extX  ), ref ( bits  )) ;
-            self.EncodeValue ( ref arrData_, ref index_, ref ( extY  ), ref ( bits  )) ;
+            self.encodeInteger_1 ( ref arrData_, ref index_, ref ( extX  ), ref ( bits  )) ;
+            self.encodeInteger_1 ( ref arrData_, ref index_, ref ( extY  ), ref ( bits  )) ;
    		}
 
 		/// <summary>
@@ -93,12 +93,12 @@ namespace LorlaRel.NDK
 
                 if( shp_.PointsZ != null ) { 
 					var extZ_ = LorlaRel.RTL.__Global.Round(( pt.Z - falseZ )*scaleZ) ;
-                    self.EncodeValue ( ref ( arrData_ ), ref ( index_ ) , ref ( extZ_ ), ref ( bits ) )  ;
+                    self.encodeInteger_1 ( ref ( arrData_ ), ref ( index_ ) , ref ( extZ_ ), ref ( bits ) )  ;
                 }
 
                 if( shp_.PointsM != null ) { 
 					var extM_ = LorlaRel.RTL.__Global.Round(( pt.M - falseM )*scaleM) ;
-                    self.EncodeValue ( ref ( arrData_ ), ref ( index_ ) , ref ( extM_ ), ref ( bits ) )  ;
+                    self.encodeInteger_1 ( ref ( arrData_ ), ref ( index_ ) , ref ( extM_ ), ref ( bits ) )  ;
 
                 }
             }
@@ -112,7 +112,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_LayerSqlSdeAbstract self = this ;
             {
 				DRAROVEL_Point3D prevPt = __Global.GisPoint3D(0, 0, 0) ;
-				DRAROVEL_Point3D pt = ( DRAROVEL_Point3D ) null ;
+				DRAROVEL_Point3D pt = default( DRAROVEL_Point3D ) ;
 				Int32 i = 0 ;
 				long curX, curY, curZ, curM ;
 				// An empty shape writes nothing here, since the loop runs while i is at most
@@ -153,7 +153,7 @@ namespace LorlaRel.NDK
 
 						 prevPt = __Global.GisPoint3D(pt.X, pt.Y, pt.Z) ;
 						var extZ = curZ ;
-                        self.EncodeValue ( ref ( arrData_ ), ref ( index_ ) , ref ( extZ ), ref ( bits ) )  ;
+                        self.encodeInteger_1 ( ref ( arrData_ ), ref ( index_ ) , ref ( extZ ), ref ( bits ) )  ;
 					}
 				}
 				if( shp_.PointsM != null ) {
@@ -173,7 +173,7 @@ namespace LorlaRel.NDK
 						 // loops create the base without M and only M deltas read prevPt.M.
 						 prevPt = __Global.GisPoint3D(pt.X, pt.Y, pt.Z, pt.M) ;
 						var extM = curM ;
-                        self.EncodeValue ( ref ( arrData_ ), ref ( index_ ) , ref ( extM ), ref ( bits ) )  ;
+                        self.encodeInteger_1 ( ref ( arrData_ ), ref ( index_ ) , ref ( extM ), ref ( bits ) )  ;
 					}
 				}
             }
@@ -182,8 +182,8 @@ namespace LorlaRel.NDK
 		private void EncodeShape_Polygon(DRAROVEL_Shape shp_, ref byte[] arrData_, ref int index_, ref long bits ) {
 			DRAROVEL_LayerSqlSdeAbstract self = this ;
 			{
-				DRAROVEL_Point3D prevPt = ( DRAROVEL_Point3D ) null ;
-				DRAROVEL_Point3D pt = ( DRAROVEL_Point3D ) null ;
+				DRAROVEL_Point3D prevPt = default( DRAROVEL_Point3D ) ;
+				DRAROVEL_Point3D pt = default( DRAROVEL_Point3D ) ;
 				Int32 i = 0 ;
 				long curX, curY, curZ, curM ;
 				for( i=0;
@@ -236,7 +236,7 @@ namespace LorlaRel.NDK
 
 							 prevPt = __Global.GisPoint3D(pt.X, pt.Y, pt.Z) ;
 							var extZ =  curZ ;
-                            self.EncodeValue ( ref ( arrData_ ), ref ( index_ ) , ref ( extZ ), ref ( bits ) )  ;
+                            self.encodeInteger_1 ( ref ( arrData_ ), ref ( index_ ) , ref ( extZ ), ref ( bits ) )  ;
 						}
 					}
 				}
@@ -259,7 +259,7 @@ namespace LorlaRel.NDK
 							 }
 							 prevPt = __Global.GisPoint3D(pt.X, pt.Y, pt.Z, pt.M) ;
 							var extM =  curM ;
-                            self.EncodeValue ( ref ( arrData_ ), ref ( index_ ) , ref ( extM ), ref ( bits ) )  ;
+                            self.encodeInteger_1 ( ref ( arrData_ ), ref ( index_ ) , ref ( extM ), ref ( bits ) )  ;
 						}
 					}
 				}

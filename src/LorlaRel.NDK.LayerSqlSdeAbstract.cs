@@ -92,7 +92,7 @@ namespace LorlaRel.NDK
                             {
                             }
 
-                            sqlTableDropField(fldName);
+                            alterRegistration(fldName);
 
                             continue;
                         }
@@ -119,7 +119,7 @@ namespace LorlaRel.NDK
                                         // branch taken: 5 string, 7 date, 1 boolean, 2 integer, 4
                                         // decimal. Keep these paired with the add command used.
                                         shapeType = 5;
-                                        fldMacroAlterArcGisDescr(fldName, shapeType, fld);
+                                        alterFieldEx(fldName, shapeType, fld);
                                     }
                                     catch (Exception)
                                     {
@@ -146,21 +146,21 @@ namespace LorlaRel.NDK
                                         oGisDb.sqlExec(LorlaRel.RTL.__Global.Format(getCmd(DRAROVEL_LayerSqlGisCmdType.FieldAddText),
                                             nameTable, fldName, fld.NewWidth));
                                         shapeType = 5;
-                                        fldMacroAddArcGisDescr(fldName, fld.FieldType,
+                                        addFieldEx(fldName, fld.FieldType,
                                             shapeType, fld, ref precision, ref scale, ref arcGisLen, ref arcGisDescr);
                                         break;
                                     case (int)(DRAROVEL_FieldType.gisFieldTypeDate):
                                         oGisDb.sqlExec(LorlaRel.RTL.__Global.Format(getCmd(DRAROVEL_LayerSqlGisCmdType.FieldAddDate),
                                             nameTable, fldName));
                                         shapeType = 7;
-                                        fldMacroAddArcGisDescr(fldName, fld.FieldType,
+                                        addFieldEx(fldName, fld.FieldType,
                                             shapeType, fld, ref precision, ref scale, ref arcGisLen, ref arcGisDescr);
                                         break;
                                     case (int)(DRAROVEL_FieldType.gisFieldTypeBoolean):
                                         oGisDb.sqlExec(LorlaRel.RTL.__Global.Format(getCmd(DRAROVEL_LayerSqlGisCmdType.FieldAddBool),
                                             nameTable, fldName));
                                         shapeType = 1;
-                                        fldMacroAddArcGisDescr(fldName, fld.FieldType,
+                                        addFieldEx(fldName, fld.FieldType,
                                             shapeType, fld, ref precision, ref scale, ref arcGisLen, ref arcGisDescr);
                                         break;
                                     case (int)(DRAROVEL_FieldType.gisFieldTypeNumber):
@@ -172,7 +172,7 @@ namespace LorlaRel.NDK
                                             oGisDb.sqlExec(LorlaRel.RTL.__Global.Format(getCmd(DRAROVEL_LayerSqlGisCmdType.FieldAddInteger),
                                                 nameTable, fldName));
                                             shapeType = 2;
-                                            fldMacroAddArcGisDescr(fldName, DRAROVEL_FieldType.gisFieldTypeNumber,
+                                            addFieldEx(fldName, DRAROVEL_FieldType.gisFieldTypeNumber,
                                                 shapeType, fld, ref precision, ref scale, ref arcGisLen, ref arcGisDescr);
                                         }
                                         else
@@ -182,7 +182,7 @@ namespace LorlaRel.NDK
                                             oGisDb.sqlExec(LorlaRel.RTL.__Global.Format(getCmd(DRAROVEL_LayerSqlGisCmdType.FieldAddSmallNum),
                                                 nameTable, fldName, precision, scale));
                                             shapeType = 4;
-                                            fldMacroAddArcGisDescr(fldName, DRAROVEL_FieldType.gisFieldTypeFloat,
+                                            addFieldEx(fldName, DRAROVEL_FieldType.gisFieldTypeFloat,
                                                 shapeType, fld, ref precision, ref scale, ref arcGisLen, ref arcGisDescr);
                                         }
                                         break;
@@ -192,7 +192,7 @@ namespace LorlaRel.NDK
                                         oGisDb.sqlExec(LorlaRel.RTL.__Global.Format(getCmd(DRAROVEL_LayerSqlGisCmdType.FieldAddSmallNum),
                                             nameTable, fldName, precision, scale));
                                         shapeType = 4;
-                                        fldMacroAddArcGisDescr(fldName, DRAROVEL_FieldType.gisFieldTypeFloat,
+                                        addFieldEx(fldName, DRAROVEL_FieldType.gisFieldTypeFloat,
                                                 shapeType, fld, ref precision, ref scale, ref arcGisLen, ref arcGisDescr);
                                         break;
                                     default:

@@ -1,10 +1,12 @@
+using static LorlaRel.RTL.__Global;
+
 namespace LorlaRel.NDK
 {
     using System;
     using System.Windows.Forms;
     using LorlaRel.RTL;
+    using static LorlaRel.NDK.__Global;
 
-    using RDATA = LorlaRel.RTL.DRAROVEL_RendererAbstract.DRAROVEL_RendererAbstractCallbackData;
 
     #pragma warning disable 1591
 
