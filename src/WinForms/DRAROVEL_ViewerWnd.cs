@@ -2119,6 +2119,38 @@ ScrollEventArgs _e
 }
 
 		/// <summary>
+		/// Class creator.
+		/// </summary>
+		public DRAROVEL_ViewerWnd() : base() {
+			// The defaults that the properties declare. AfterVisibleExtentChanged is held back
+			// only while a gesture runs.
+			FModeMouseButton = MouseButtons.Left ;
+			FMinZoomSize = -5 ;
+			FStateVisibleExtent.HandleEvents = true ;
+
+			FIncrementalPainter = new Timer() ;
+			FIncrementalPainter.Tick += new EventHandler(this.eventTimerIncremental);
+			FZoomPainter = new Timer() ;
+			FZoomPainter.Tick += new EventHandler(this.eventTimerZoomBy);
+
+			// The bars stay hidden until ScrollBars shows them.
+			FHScrollBar = new HScrollBar() ;
+			FHScrollBar.Dock = DockStyle.Bottom ;
+			FHScrollBar.Visible = false ;
+			FHScrollBar.Scroll += new ScrollEventHandler(this.eventScroll);
+			Controls.Add( FHScrollBar ) ;
+			FVScrollBar = new VScrollBar() ;
+			FVScrollBar.Dock = DockStyle.Right ;
+			FVScrollBar.Visible = false ;
+			FVScrollBar.Scroll += new ScrollEventHandler(this.eventScroll);
+			Controls.Add( FVScrollBar ) ;
+
+			Editor.Change += new EventHandler(this.msgEditorChanged);
+
+			base.ExtentChange += new EventHandler(this.msgExtentChanged);
+		}
+
+		/// <summary>
 		/// Free the instance.
 		/// </summary>
 		protected override void doDestroy() {
