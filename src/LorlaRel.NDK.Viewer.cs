@@ -402,9 +402,9 @@ public partial class DRAROVEL_Viewer : DRAROVEL_BaseControl {
 
 			DRAROVEL_IniProject prj ;
 
-			// Only the .ttkproj extension is read as an ini project; any other path is opened as a
-			// single layer.
-			if ( LorlaRel.RTL.__Global.CompareText( __Global.GetFileExt(_path), ".ttkproj" ) == 0 )  
+			// Only the project extension (GIS_EXTENSION_PRJ) is read as an ini project; any other
+			// path is opened as a single layer.
+			if ( LorlaRel.RTL.__Global.CompareText( __Global.GetFileExt(_path), DRAROVEL_Utils.GIS_EXTENSION_PRJ ) == 0 )  
 				prj = new DRAROVEL_IniProject(null, _path);
 			else 
 				prj = null ;
