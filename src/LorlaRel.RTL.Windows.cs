@@ -6,6 +6,7 @@
 //  - the GDI calls are emulated on System.Drawing: a device context is the HDC that
 //    Graphics.GetHdc gives (Mono's native graphics, which Graphics.FromHdc opens again), its
 //    current position, selected pen and brush, background mode and drawing mode are kept here,
+//    a drawing mode other than copying works on the pixels of the Graphics' cairo surface,
 //    pens and brushes are descriptions kept under handles of this class, and regions are
 //    System.Drawing regions whose native handle (as Region.GetHrgn gives it) is the handle;
 //  - window calls go to the WinForms control of the handle.
@@ -120,6 +121,23 @@ namespace LorlaRel.RTL
       [DllImport( "dl" )] public static extern IntPtr dlsym( IntPtr handle, string name );
       [DllImport( "dl" )] public static extern int dlclose( IntPtr handle );
       [DllImport( "dl" )] public static extern IntPtr dlerror();
+    }
+
+    /// <summary>
+    ///   cairo, which draws for Mono's libgdiplus: there an HDC is the libgdiplus graphics,
+    ///   whose cairo context follows its first field (the backend).
+    /// </summary>
+    private static class Cairo
+    {
+      [DllImport( "libcairo.so.2" )] public static extern IntPtr cairo_get_target( IntPtr cr );
+      [DllImport( "libcairo.so.2" )] public static extern void cairo_surface_flush( IntPtr surface );
+      [DllImport( "libcairo.so.2" )] public static extern void cairo_surface_mark_dirty( IntPtr surface );
+      [DllImport( "libcairo.so.2" )] public static extern IntPtr cairo_surface_map_to_image( IntPtr surface, IntPtr extents );
+      [DllImport( "libcairo.so.2" )] public static extern void cairo_surface_unmap_image( IntPtr surface, IntPtr image );
+      [DllImport( "libcairo.so.2" )] public static extern IntPtr cairo_image_surface_get_data( IntPtr surface );
+      [DllImport( "libcairo.so.2" )] public static extern int cairo_image_surface_get_width( IntPtr surface );
+      [DllImport( "libcairo.so.2" )] public static extern int cairo_image_surface_get_height( IntPtr surface );
+      [DllImport( "libcairo.so.2" )] public static extern int cairo_image_surface_get_stride( IntPtr surface );
     }
 
     [StructLayout( LayoutKind.Sequential )]
@@ -494,8 +512,7 @@ namespace LorlaRel.RTL
     }
 
     /// <summary>
-    ///   System.Drawing pen of the pen selected in _state, null for PS_NULL. GDI+ has no raster
-    ///   operations, so drawing modes other than R2_COPYPEN draw as R2_COPYPEN.
+    ///   System.Drawing pen of the pen selected in _state, null for PS_NULL.
     /// </summary>
     private static Pen drawingPen( DcState _state )
     {
@@ -538,6 +555,76 @@ namespace LorlaRel.RTL
         }
       }
       return new SolidBrush( colorOf( b.Color ) );
+    }
+
+    /// <summary>
+    ///   Result of the drawing mode _rop2 (R2_BLACK 1 .. R2_WHITE 16) for the pen bits _pen
+    ///   over the screen bits _dest: bit 2 * P + D of _rop2 - 1 is the result of pen bit P and
+    ///   screen bit D.
+    /// </summary>
+    private static uint rop2( int _rop2, uint _pen, uint _dest )
+    {
+      uint f = (uint)( _rop2 - 1 ), res = 0;
+      if ( ( f & 1 ) != 0 ) res |= ~_pen & ~_dest;
+      if ( ( f & 2 ) != 0 ) res |= ~_pen & _dest;
+      if ( ( f & 4 ) != 0 ) res |= _pen & ~_dest;
+      if ( ( f & 8 ) != 0 ) res |= _pen & _dest;
+      return res;
+    }
+
+    /// <summary>
+    ///   Draws by _draw on _dc in the drawing mode of _state. R2_COPYPEN draws on _dc itself.
+    ///   Any other mode draws the figure, which lies within _bounds, on a clear mask, and each
+    ///   pixel that the mask covers becomes the mode's result of the figure's colour and the
+    ///   pixel's colour (its alpha stays), so that a R2_NOTXORPEN figure drawn twice leaves the
+    ///   pixels as they were.
+    /// </summary>
+    private static void drawInMode( IntPtr _dc, DcState _state, Rectangle _bounds, Action<Graphics> _draw )
+    {
+      if ( _state.Rop2 == 13 )
+      {
+        using ( Graphics g = Graphics.FromHdc( _dc ) )
+          _draw( g );
+        return;
+      }
+      IntPtr surface = Cairo.cairo_get_target( Marshal.ReadIntPtr( _dc, IntPtr.Size ) );
+      Cairo.cairo_surface_flush( surface );
+      IntPtr image = Cairo.cairo_surface_map_to_image( surface, IntPtr.Zero );
+      try
+      {
+        Rectangle r = Rectangle.Intersect( _bounds, new Rectangle( 0, 0, Cairo.cairo_image_surface_get_width( image ),
+                                                                   Cairo.cairo_image_surface_get_height( image ) ) );
+        if ( r.Width <= 0 || r.Height <= 0 ) return;
+        IntPtr data = Cairo.cairo_image_surface_get_data( image );
+        int stride = Cairo.cairo_image_surface_get_stride( image );
+        using ( var mask = new Bitmap( r.Width, r.Height, PixelFormat.Format32bppArgb ) )
+        {
+          using ( Graphics g = Graphics.FromImage( mask ) )
+          {
+            g.TranslateTransform( -r.X, -r.Y );
+            _draw( g );
+          }
+          BitmapData md = mask.LockBits( new Rectangle( 0, 0, r.Width, r.Height ), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb );
+          try
+          {
+            for ( int y = 0; y < r.Height; y++ )
+              for ( int x = 0; x < r.Width; x++ )
+              {
+                uint p = (uint)Marshal.ReadInt32( md.Scan0, y * md.Stride + 4 * x );
+                if ( ( p >> 24 ) == 0 ) continue;
+                int at = ( r.Y + y ) * stride + 4 * ( r.X + x );
+                uint d = (uint)Marshal.ReadInt32( data, at );
+                Marshal.WriteInt32( data, at, (int)( ( d & 0xFF000000 ) | ( rop2( _state.Rop2, p, d ) & 0xFFFFFF ) ) );
+              }
+          }
+          finally { mask.UnlockBits( md ); }
+        }
+      }
+      finally
+      {
+        Cairo.cairo_surface_unmap_image( surface, image );
+        Cairo.cairo_surface_mark_dirty( surface );
+      }
     }
 
     #endregion
@@ -652,8 +739,9 @@ namespace LorlaRel.RTL
       using ( Pen pen = drawingPen( s ) )
       {
         if ( pen == null ) return true;
-        using ( Graphics g = Graphics.FromHdc( _dc ) )
-          g.DrawLine( pen, from.X, from.Y, _x, _y );
+        Rectangle box = Rectangle.FromLTRB( Math.Min( from.X, _x ), Math.Min( from.Y, _y ), Math.Max( from.X, _x ) + 1, Math.Max( from.Y, _y ) + 1 );
+        box.Inflate( (int)pen.Width + 1, (int)pen.Width + 1 );
+        drawInMode( _dc, s, box, g => g.DrawLine( pen, from.X, from.Y, _x, _y ) );
       }
       return true;
     }
@@ -668,12 +756,16 @@ namespace LorlaRel.RTL
       DcState s = dcState( _dc );
       int w = _right - _left - 1, h = _bottom - _top - 1;
       if ( w < 0 || h < 0 ) return true;
-      using ( Graphics g = Graphics.FromHdc( _dc ) )
+      Rectangle box = new Rectangle( _left, _top, w + 1, h + 1 );
+      using ( Pen pen = drawingPen( s ) )
       {
-        using ( Brush brush = drawingBrush( s ) )
-          if ( brush != null ) g.FillEllipse( brush, _left, _top, w, h );
-        using ( Pen pen = drawingPen( s ) )
+        if ( pen != null ) box.Inflate( (int)pen.Width + 1, (int)pen.Width + 1 );
+        drawInMode( _dc, s, box, g =>
+        {
+          using ( Brush brush = drawingBrush( s ) )
+            if ( brush != null ) g.FillEllipse( brush, _left, _top, w, h );
           if ( pen != null ) g.DrawEllipse( pen, _left, _top, w, h );
+        } );
       }
       return true;
     }
