@@ -98,6 +98,7 @@ namespace LorlaRel.NDK
                 new T_builtInDriver( "DRAROVEL_LayerSqlLibpq", "", vec, db, all ),
                 new T_builtInDriver( "DRAROVEL_LayerSqlPgisLibpq", "", vec, db, all ),
                 new T_builtInDriver( "DRAROVEL_LayerSqlPgisAdo", "", vec, db, all ),
+                new T_builtInDriver( "DRAROVEL_LayerSqlPgisAdoNet", "", vec, db, all ),
                 new T_builtInDriver( "DRAROVEL_LayerSqlOci", "", vec, db, all ),
                 new T_builtInDriver( "DRAROVEL_LayerSqlOgisOci", "", vec, db, all ),
                 new T_builtInDriver( "DRAROVEL_LayerSqlGmMsSpatialAdoNet", "", vec, db, all ),
@@ -107,7 +108,11 @@ namespace LorlaRel.NDK
                 new T_builtInDriver( "DRAROVEL_LayerSqlSdeOci", "", vec, db, all ),
                 new T_builtInDriver( "DRAROVEL_LayerSqlSdoPcOci", "", vec, db, r ),
                 new T_builtInDriver( "DRAROVEL_LayerSqlSdoTinOci", "", vec, db, r ),
-                new T_builtInDriver( "DRAROVEL_LayerPixelStoreLibpq2", "", pix, db, r )
+                new T_builtInDriver( "DRAROVEL_LayerPixelStoreLibpq2", "", pix, db, r ),
+                new T_builtInDriver( "DRAROVEL_LayerGeorasterOci", "", pix, db, r ),
+                new T_builtInDriver( "DRAROVEL_LayerSDERasterAdo", "", pix, db, r ),
+                new T_builtInDriver( "DRAROVEL_LayerSDERasterAdoNet", "", pix, db, r ),
+                new T_builtInDriver( "DRAROVEL_LayerSDERasterOci", "", pix, db, r )
             };
         }
 
