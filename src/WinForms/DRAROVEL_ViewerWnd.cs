@@ -2133,16 +2133,19 @@ ScrollEventArgs _e
 			FZoomPainter = new Timer() ;
 			FZoomPainter.Tick += new EventHandler(this.eventTimerZoomBy);
 
-			// The bars stay hidden until ScrollBars shows them.
+			// The bars stay hidden until ScrollBars shows them. They are placed at the bottom and
+			// right edges, whose places getClientRectangle reads once any bar is on.
 			FHScrollBar = new HScrollBar() ;
-			FHScrollBar.Dock = DockStyle.Bottom ;
-			FHScrollBar.Visible = false ;
-			FHScrollBar.Scroll += new ScrollEventHandler(this.eventScroll);
-			Controls.Add( FHScrollBar ) ;
 			FVScrollBar = new VScrollBar() ;
-			FVScrollBar.Dock = DockStyle.Right ;
+			FHScrollBar.SetBounds( 0, ClientSize.Height - FHScrollBar.Height, ClientSize.Width - FVScrollBar.Width, FHScrollBar.Height ) ;
+			FVScrollBar.SetBounds( ClientSize.Width - FVScrollBar.Width, 0, FVScrollBar.Width, ClientSize.Height - FHScrollBar.Height ) ;
+			FHScrollBar.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Bottom ;
+			FVScrollBar.Anchor = AnchorStyles.Top | AnchorStyles.Right | AnchorStyles.Bottom ;
+			FHScrollBar.Visible = false ;
 			FVScrollBar.Visible = false ;
+			FHScrollBar.Scroll += new ScrollEventHandler(this.eventScroll);
 			FVScrollBar.Scroll += new ScrollEventHandler(this.eventScroll);
+			Controls.Add( FHScrollBar ) ;
 			Controls.Add( FVScrollBar ) ;
 
 			Editor.Change += new EventHandler(this.msgEditorChanged);
