@@ -576,7 +576,7 @@ namespace LorlaRel.RTL
     ///   Draws by _draw on _dc in the drawing mode of _state. R2_COPYPEN draws on _dc itself.
     ///   Any other mode draws the figure, which lies within _bounds, on a clear mask, and each
     ///   pixel that the mask covers becomes the mode's result of the figure's colour and the
-    ///   pixel's colour (its alpha stays), so that a R2_NOTXORPEN figure drawn twice leaves the
+    ///   pixel's colour (its alpha stays), so that an R2_NOTXORPEN figure drawn twice leaves the
     ///   pixels as they were.
     /// </summary>
     private static void drawInMode( IntPtr _dc, DcState _state, Rectangle _bounds, Action<Graphics> _draw )
