@@ -2119,6 +2119,41 @@ ScrollEventArgs _e
 }
 
 		/// <summary>
+		/// Class creator.
+		/// </summary>
+		public DRAROVEL_ViewerWnd() : base() {
+			// The defaults that the properties declare. AfterVisibleExtentChanged is held back
+			// only while a gesture runs.
+			FModeMouseButton = MouseButtons.Left ;
+			FMinZoomSize = -5 ;
+			FStateVisibleExtent.HandleEvents = true ;
+
+			FIncrementalPainter = new Timer() ;
+			FIncrementalPainter.Tick += new EventHandler(this.eventTimerIncremental);
+			FZoomPainter = new Timer() ;
+			FZoomPainter.Tick += new EventHandler(this.eventTimerZoomBy);
+
+			// The bars stay hidden until ScrollBars shows them. They are placed at the bottom and
+			// right edges, whose places getClientRectangle reads once any bar is on.
+			FHScrollBar = new HScrollBar() ;
+			FVScrollBar = new VScrollBar() ;
+			FHScrollBar.SetBounds( 0, ClientSize.Height - FHScrollBar.Height, ClientSize.Width - FVScrollBar.Width, FHScrollBar.Height ) ;
+			FVScrollBar.SetBounds( ClientSize.Width - FVScrollBar.Width, 0, FVScrollBar.Width, ClientSize.Height - FHScrollBar.Height ) ;
+			FHScrollBar.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Bottom ;
+			FVScrollBar.Anchor = AnchorStyles.Top | AnchorStyles.Right | AnchorStyles.Bottom ;
+			FHScrollBar.Visible = false ;
+			FVScrollBar.Visible = false ;
+			FHScrollBar.Scroll += new ScrollEventHandler(this.eventScroll);
+			FVScrollBar.Scroll += new ScrollEventHandler(this.eventScroll);
+			Controls.Add( FHScrollBar ) ;
+			Controls.Add( FVScrollBar ) ;
+
+			Editor.Change += new EventHandler(this.msgEditorChanged);
+
+			base.ExtentChange += new EventHandler(this.msgExtentChanged);
+		}
+
+		/// <summary>
 		/// Free the instance.
 		/// </summary>
 		protected override void doDestroy() {
