@@ -101,6 +101,57 @@ namespace LorlaRel.NDK.WPF
 
         #endregion // Fields
 
+        #region Constructors
+
+        /// <summary>
+        /// Registers the routed events of the legend.
+        /// </summary>
+        static DRAROVEL_ControlLegend( )
+        {
+            MouseDoubleClickAltEvent = EventManager.RegisterRoutedEvent( "MouseDoubleClickAlt", RoutingStrategy.Bubble, typeof( HostMouseButtonEventHandler ), typeof( DRAROVEL_ControlLegend ) );
+            MouseDownAltEvent = EventManager.RegisterRoutedEvent( "MouseDownAlt", RoutingStrategy.Bubble, typeof( HostMouseButtonEventHandler ), typeof( DRAROVEL_ControlLegend ) );
+            MouseMoveAltEvent = EventManager.RegisterRoutedEvent( "MouseMoveAlt", RoutingStrategy.Bubble, typeof( HostMouseEventHandler ), typeof( DRAROVEL_ControlLegend ) );
+            MouseUpAltEvent = EventManager.RegisterRoutedEvent( "MouseUpAlt", RoutingStrategy.Bubble, typeof( HostMouseButtonEventHandler ), typeof( DRAROVEL_ControlLegend ) );
+            MouseWheelAltEvent = EventManager.RegisterRoutedEvent( "MouseWheelAlt", RoutingStrategy.Bubble, typeof( HostMouseWheelEventHandler ), typeof( DRAROVEL_ControlLegend ) );
+            KeyDownExEvent = EventManager.RegisterRoutedEvent( "KeyDownEx", RoutingStrategy.Bubble, typeof( KeyRoutedEventHandler ), typeof( DRAROVEL_ControlLegend ) );
+            KeyPressExEvent = EventManager.RegisterRoutedEvent( "KeyPressEx", RoutingStrategy.Bubble, typeof( KeyPressRoutedEventHandler ), typeof( DRAROVEL_ControlLegend ) );
+            KeyUpExEvent = EventManager.RegisterRoutedEvent( "KeyUpEx", RoutingStrategy.Bubble, typeof( KeyRoutedEventHandler ), typeof( DRAROVEL_ControlLegend ) );
+            HelpEvent = EventManager.RegisterRoutedEvent( "Help", RoutingStrategy.Bubble, typeof( DRAROVEL_HelpRoutedEventHandler ), typeof( DRAROVEL_ControlLegend ) );
+            LayerParamsChangeEvent = EventManager.RegisterRoutedEvent( "LayerParamsChange", RoutingStrategy.Bubble, typeof( DRAROVEL_LayerRoutedEventHandler ), typeof( DRAROVEL_ControlLegend ) );
+            LayerActiveChangeEvent = EventManager.RegisterRoutedEvent( "LayerActiveChange", RoutingStrategy.Bubble, typeof( DRAROVEL_LayerRoutedEventHandler ), typeof( DRAROVEL_ControlLegend ) );
+            LayerSelectEvent = EventManager.RegisterRoutedEvent( "LayerSelect", RoutingStrategy.Bubble, typeof( DRAROVEL_LayerRoutedEventHandler ), typeof( DRAROVEL_ControlLegend ) );
+            OrderChangeEvent = EventManager.RegisterRoutedEvent( "OrderChange", RoutingStrategy.Bubble, typeof( RoutedEventHandler ), typeof( DRAROVEL_ControlLegend ) );
+            ShowDialogEvent = EventManager.RegisterRoutedEvent( "ShowDialog", RoutingStrategy.Bubble, typeof( DRAROVEL_LayerRoutedEventHandler ), typeof( DRAROVEL_ControlLegend ) );
+        }
+
+        /// <summary>
+        /// Creates the legend: the WinForms legend in Host, its events raised as the routed events.
+        /// </summary>
+        public DRAROVEL_ControlLegend( )
+        {
+            // InitializeComponent creates Host from the XAML; the WinForms legend goes into it.
+            InitializeComponent( );
+            control = new LorlaRel.NDK.WinForms.DRAROVEL_ControlLegend( );
+            Host.Child = control;
+            control.BorderStyle = WF.BorderStyle.None;
+            control.MouseDoubleClick += HostDoubleClick;
+            control.MouseDown += HostMouseDown;
+            control.MouseMove += HostMouseMove;
+            control.MouseUp += HostMouseUp;
+            control.MouseWheel += HostMouseWheel;
+            control.MouseEnter += HostMouseEnter;
+            control.MouseLeave += HostMouseLeave;
+            control.KeyDown += HostKeyDown;
+            control.KeyPress += HostKeyPress;
+            control.KeyUp += HostKeyUp;
+            control.LayerParamsChange += HostLayerParamsChange;
+            control.LayerActiveChange += HostLayerActiveChange;
+            control.LayerSelect += HostLayerSelect;
+            control.OrderChange += HostOrderChange;
+        }
+
+        #endregion // Constructors
+
         #region Properties
 
         /// <summary>

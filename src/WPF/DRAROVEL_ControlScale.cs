@@ -268,6 +268,29 @@ namespace LorlaRel.NDK.WPF
 
     #endregion Methods
 
+    ///<summary>
+    /// Creates the control: the WinForms scale in Host, its events raised as the routed events.
+    ///</summary>
+    public DRAROVEL_ControlScale()
+    {
+      // InitializeComponent creates Host from the XAML; the WinForms scale goes into it.
+      InitializeComponent();
+      fControlScale = new core.WinForms.DRAROVEL_ControlScale();
+      Host.Child = fControlScale;
+      fControlScale.BorderStyle = System.Windows.Forms.BorderStyle.None;
+      fControlScale.MouseDoubleClick += ev_MouseDoubleClickAlt;
+      fControlScale.MouseDown += ev_MouseDownAlt;
+      fControlScale.MouseEnter += ev_MouseEnter;
+      fControlScale.MouseLeave += ev_MouseLeave;
+      fControlScale.MouseMove += ev_MouseMoveAlt;
+      fControlScale.MouseUp += ev_MouseUp;
+      fControlScale.MouseWheel += ev_MouseWhell;
+      fControlScale.Prepare += ev_Prepare;
+      fControlScale.KeyDownEx += ev_KeyDownEx;
+      fControlScale.KeyPressEx += ev_KeyPressEx;
+      fControlScale.KeyUpEx += ev_KeyUpEx;
+    }
+
     #region Events forwarding
 
     private void ev_MouseDoubleClickAlt(Object _sender, MouseEventArgs _event)

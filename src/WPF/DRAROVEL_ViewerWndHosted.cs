@@ -42,6 +42,89 @@ namespace LorlaRel.NDK.WPF
 
         #endregion routed events
 
+        #region constructors
+
+        /// <summary>
+        ///   Registers the routed events of the WPF viewer.
+        /// </summary>
+        static DRAROVEL_ViewerWndHosted()
+        {
+            MouseDoubleClickAltEvent = System.Windows.EventManager.RegisterRoutedEvent( "MouseDoubleClickAlt", System.Windows.RoutingStrategy.Bubble, typeof( HostMouseButtonEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            MouseDownAltEvent = System.Windows.EventManager.RegisterRoutedEvent( "MouseDownAlt", System.Windows.RoutingStrategy.Bubble, typeof( HostMouseButtonEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            MouseMoveAltEvent = System.Windows.EventManager.RegisterRoutedEvent( "MouseMoveAlt", System.Windows.RoutingStrategy.Bubble, typeof( HostMouseEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            MouseUpAltEvent = System.Windows.EventManager.RegisterRoutedEvent( "MouseUpAlt", System.Windows.RoutingStrategy.Bubble, typeof( HostMouseButtonEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            MouseWheelAltEvent = System.Windows.EventManager.RegisterRoutedEvent( "MouseWheelAlt", System.Windows.RoutingStrategy.Bubble, typeof( HostMouseWheelEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            ExtentChangeEvent = System.Windows.EventManager.RegisterRoutedEvent( "ExtentChange", System.Windows.RoutingStrategy.Bubble, typeof( System.Windows.RoutedEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            ZoomChangeEvent = System.Windows.EventManager.RegisterRoutedEvent( "ZoomChange", System.Windows.RoutingStrategy.Bubble, typeof( System.Windows.RoutedEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            VisibleExtentChangeEvent = System.Windows.EventManager.RegisterRoutedEvent( "VisibleExtentChange", System.Windows.RoutingStrategy.Bubble, typeof( System.Windows.RoutedEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            PaintExceptionEvent = System.Windows.EventManager.RegisterRoutedEvent( "PaintException", System.Windows.RoutingStrategy.Bubble, typeof( DRAROVEL_PaintExceptionRoutedEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            BeforePaintEvent = System.Windows.EventManager.RegisterRoutedEvent( "BeforePaint", System.Windows.RoutingStrategy.Bubble, typeof( PaintRoutedEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            AfterPaintEvent = System.Windows.EventManager.RegisterRoutedEvent( "AfterPaint", System.Windows.RoutingStrategy.Bubble, typeof( PaintRoutedEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            PaintEvent = System.Windows.EventManager.RegisterRoutedEvent( "Paint", System.Windows.RoutingStrategy.Bubble, typeof( PaintRoutedEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            BeforePrintEvent = System.Windows.EventManager.RegisterRoutedEvent( "BeforePrint", System.Windows.RoutingStrategy.Bubble, typeof( DRAROVEL_PrintRoutedEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            AfterPrintEvent = System.Windows.EventManager.RegisterRoutedEvent( "AfterPrint", System.Windows.RoutingStrategy.Bubble, typeof( DRAROVEL_PrintRoutedEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            PrintPageEvent = System.Windows.EventManager.RegisterRoutedEvent( "PrintPage", System.Windows.RoutingStrategy.Bubble, typeof( DRAROVEL_PrintPageRoutedEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            BusyEvent = System.Windows.EventManager.RegisterRoutedEvent( "Busy", System.Windows.RoutingStrategy.Bubble, typeof( DRAROVEL_BusyRoutedEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            LayerAddEvent = System.Windows.EventManager.RegisterRoutedEvent( "LayerAdd", System.Windows.RoutingStrategy.Bubble, typeof( DRAROVEL_LayerRoutedEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            LayerDeleteEvent = System.Windows.EventManager.RegisterRoutedEvent( "LayerDelete", System.Windows.RoutingStrategy.Bubble, typeof( DRAROVEL_LayerRoutedEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            EditorSnapPointEvent = System.Windows.EventManager.RegisterRoutedEvent( "EditorSnapPoint", System.Windows.RoutingStrategy.Bubble, typeof( DRAROVEL_EditorSnapPointRoutedEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            PasswordEvent = System.Windows.EventManager.RegisterRoutedEvent( "Password", System.Windows.RoutingStrategy.Bubble, typeof( DRAROVEL_TemplateProducerRoutedEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            ProjectOpenEvent = System.Windows.EventManager.RegisterRoutedEvent( "ProjectOpen", System.Windows.RoutingStrategy.Bubble, typeof( System.Windows.RoutedEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            ProjectCloseEvent = System.Windows.EventManager.RegisterRoutedEvent( "ProjectClose", System.Windows.RoutingStrategy.Bubble, typeof( System.Windows.RoutedEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            KeyDownExEvent = System.Windows.EventManager.RegisterRoutedEvent( "KeyDownEx", System.Windows.RoutingStrategy.Bubble, typeof( KeyRoutedEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            KeyPressExEvent = System.Windows.EventManager.RegisterRoutedEvent( "KeyPressEx", System.Windows.RoutingStrategy.Bubble, typeof( KeyPressRoutedEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            KeyUpExEvent = System.Windows.EventManager.RegisterRoutedEvent( "KeyUpEx", System.Windows.RoutingStrategy.Bubble, typeof( KeyRoutedEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            ResizeEvent = System.Windows.EventManager.RegisterRoutedEvent( "Resize", System.Windows.RoutingStrategy.Bubble, typeof( System.Windows.RoutedEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            EditorChangeEvent = System.Windows.EventManager.RegisterRoutedEvent( "EditorChange", System.Windows.RoutingStrategy.Bubble, typeof( System.Windows.RoutedEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            ModeChangeEvent = System.Windows.EventManager.RegisterRoutedEvent( "ModeChange", System.Windows.RoutingStrategy.Bubble, typeof( System.Windows.RoutedEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+            AfterVisibleExtentChangedEvent = System.Windows.EventManager.RegisterRoutedEvent( "AfterVisibleExtentChanged", System.Windows.RoutingStrategy.Bubble, typeof( System.Windows.RoutedEventHandler ), typeof( DRAROVEL_ViewerWndHosted ) ) ;
+        }
+
+        /// <summary>
+        ///   Creates the WPF viewer: the WinForms viewer in Host, its events raised as the routed
+        ///   events above.
+        /// </summary>
+        public DRAROVEL_ViewerWndHosted()
+        {
+            // InitializeComponent creates Host from the XAML; the WinForms viewer goes into it.
+            InitializeComponent() ;
+            viewerWnd = new WinForms.DRAROVEL_ViewerWnd() ;
+            Host.Child = viewerWnd ;
+            viewerWnd.MouseDoubleClick += doMouseDoubleClick ;
+            viewerWnd.MouseDown += doMouseDown ;
+            viewerWnd.MouseMove += doMouseMove ;
+            viewerWnd.MouseUp += doMouseUp ;
+            viewerWnd.MouseWheel += doMouseWheel ;
+            viewerWnd.MouseEnter += doMouseEnter ;
+            viewerWnd.MouseLeave += doMouseLeave ;
+            viewerWnd.ExtentChange += doExtentChange ;
+            viewerWnd.ZoomChange += doZoomChange ;
+            viewerWnd.VisibleExtentChange += doVisibleExtentChange ;
+            viewerWnd.PaintException += doPaintException ;
+            viewerWnd.BeforePaint += doBeforePaint ;
+            viewerWnd.AfterPaint += doAfterPaint ;
+            viewerWnd.Paint += doPaint ;
+            viewerWnd.BeforePrint += doBeforePrint ;
+            viewerWnd.AfterPrint += doAfterPrint ;
+            viewerWnd.PrintPage += doPrintPage ;
+            viewerWnd.Busy += doBusy ;
+            viewerWnd.LayerAdd += doLayerAdd ;
+            viewerWnd.LayerDelete += doLayerDelete ;
+            viewerWnd.EditorSnapPoint += doEditorSnapPoint ;
+            viewerWnd.Password += doPassword ;
+            viewerWnd.ProjectOpen += doProjectOpen ;
+            viewerWnd.ProjectClose += doProjectClose ;
+            viewerWnd.KeyDownEx += doKeyDown ;
+            viewerWnd.KeyPressEx += doKeyPress ;
+            viewerWnd.KeyUpEx += doKeyUp ;
+            viewerWnd.Resize += doResize ;
+            viewerWnd.EditorChange += doEditorChange ;
+            viewerWnd.ModeChange += doModeChange ;
+            viewerWnd.AfterVisibleExtentChanged += doAfterVisibleExtentChanged ;
+        }
+
+        #endregion constructors
+
         #region internal methods
 
         /// <summary>
