@@ -15,7 +15,7 @@ namespace LorlaRel.NDK.WPF
         #region Public
 
         /// <inheritdoc/>
-        public LorlaRel.NDK.WinForms.DRAROVEL_ControlAttributes API
+        public LorlaRel.NDK.WinForms.DRAROVEL_ControlAttributesEx API
         {
             get
             {
@@ -132,11 +132,11 @@ namespace LorlaRel.NDK.WPF
         {
             get
             {
-                return __fwrap.FieldNameColumnSize;
+                return __fwrap.FieldNameColumnWidth;
             }
             set
             {
-                __fwrap.FieldNameColumnSize = value;
+                __fwrap.FieldNameColumnWidth = value;
             }
         }
         #endregion FieldNameColumnSize
@@ -159,7 +159,7 @@ namespace LorlaRel.NDK.WPF
         /// <summary>
         /// Null until the constructor assigns it; no member checks for null.
         /// </summary>
-        internal LorlaRel.NDK.WinForms.DRAROVEL_ControlAttributes __fwrap = null;
+        internal LorlaRel.NDK.WinForms.DRAROVEL_ControlAttributesEx __fwrap = null;
 
         #region Events
 
@@ -205,7 +205,7 @@ namespace LorlaRel.NDK.WPF
                 // Runs on every construction, but WPF throws when the same event name is
                 // registered twice for one owner type. The exception is swallowed, so HelpEvent
                 // keeps the first registration and later instances share it.
-                HelpEvent = System.Windows.EventManager.RegisterRoutedEvent(LorlaRel.NDK.WF.Extensions.StrContinue(42741), System.Windows.RoutingStrategy.Bubble, typeof(DRAROVEL_HelpRoutedEventHandler), typeof(DRAROVEL_ControlAttributes));
+                HelpEvent = System.Windows.EventManager.RegisterRoutedEvent(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(42741), System.Windows.RoutingStrategy.Bubble, typeof(DRAROVEL_HelpRoutedEventHandler), typeof(DRAROVEL_ControlAttributes));
             }
             catch (Exception)
             {
@@ -215,7 +215,7 @@ namespace LorlaRel.NDK.WPF
             InitializeComponent();
             // Every property and method dereferences __fwrap, so it must be set before the
             // constructor returns.
-            __fwrap = new LorlaRel.NDK.WinForms.DRAROVEL_ControlAttributes();
+            __fwrap = new LorlaRel.NDK.WinForms.DRAROVEL_ControlAttributesEx();
             Host.Child = __fwrap;
             // The grid draws no border of its own inside the host.
             __fwrap.BorderStyle = System.Windows.Forms.BorderStyle.None;

@@ -26,4 +26,25 @@ namespace LorlaRel.NDK.WPF
     public interface IGIS_ControlScale
     {
     }
+
+    /// <summary>
+    ///   The WPF north arrow control (DRAROVEL_ControlNorthArrow).
+    /// </summary>
+    public interface IGIS_ControlNorthArrow
+    {
+    }
+
+    /// <summary>
+    ///   The WPF print preview control (DRAROVEL_ControlPrintPreview).
+    /// </summary>
+    public interface IGIS_ControlPrintPreview
+    {
+    }
+
+    /// <summary>
+    ///   The WPF attributes control (DRAROVEL_ControlAttributes).
+    /// </summary>
+    public interface IGIS_ControlAttributes
+    {
+    }
 }
