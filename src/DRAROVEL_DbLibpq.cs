@@ -506,7 +506,7 @@ namespace LorlaRel.NDK
 				int    oLen   = 0 ;
 				if(__Global.AssignedPtr( fStmt[ _cursor ].fStmtRS ) )
 				{
-					if(fStmt[ _cursor ].oldQuery == _query)
+					if((fStmt[ _cursor ].oldQuery == _query) && !hasQueryParams(_cursor))
 					{
 						bool reused = true;
 						try
@@ -529,10 +529,12 @@ namespace LorlaRel.NDK
 				if (FOnSQLExecute != null)
 					FOnSQLExecute(_query);
 				
+				string query = _query;
+				IntPtr[] values = bindQueryParams(takeQueryParams(_cursor), ref query);
 				if ((fInternalConnection as TPgConnection).UnicodeUsed)
-					oQuery = MakePointerFromStr(FUnicodedString(_query), ref oLen, false);
+					oQuery = MakePointerFromStr(FUnicodedString(query), ref oLen, false);
 				else
-					oQuery = MakePointerFromStr(_query, ref oLen, false);
+					oQuery = MakePointerFromStr(query, ref oLen, false);
 
 				try
 				{
@@ -540,9 +542,9 @@ namespace LorlaRel.NDK
 									__Global.PQexecParams(
 											((TPgConnection)fInternalConnection).PGConn,       
 											oQuery,
-											0,
+											values.Length,
 											null,
-											null,
+											values,
 											null,
 											null,
 											1 // as binary
@@ -554,6 +556,8 @@ namespace LorlaRel.NDK
 				finally
 				{
 					FreeMemory( oQuery );
+					foreach (IntPtr v in values)
+						FreeMemory( v );
 				}        
 
 				// if something wrong ( don't accept command and tuples)
@@ -575,6 +579,38 @@ namespace LorlaRel.NDK
 					fStmt[ _cursor ].oldQuery      = _query ;
 
 					sqlGetStructure(_cursor);
+			}
+
+			/// <inheritdoc/>
+			protected override bool supportsQueryParams
+			{
+				get { return true; }
+			}
+
+			/// <summary>
+			///   Puts $1, $2, ... where _query names the values of sqlQuerySetParam (longer names
+			///   first, so that no name is taken for the start of a longer one) and gives their
+			///   texts for PQexecParams (zero for NULL); a value that the query does not name is
+			///   left out.
+			/// </summary>
+			private IntPtr[] bindQueryParams(System.Collections.Generic.List<T_queryParam> _params, ref string _query)
+			{
+				System.Collections.Generic.List<IntPtr> values = new System.Collections.Generic.List<IntPtr>();
+				int oLen = 0;
+				_params.Sort((a, b) => b.Name.Length - a.Name.Length);
+				foreach (T_queryParam qp in _params)
+				{
+					if (_query.IndexOf(qp.Name, StringComparison.Ordinal) < 0)
+						continue;
+					_query = _query.Replace(qp.Name, "$" + (values.Count + 1).ToString());
+					if ((qp.Value == null) || (qp.Value is DBNull))
+						values.Add(IntPtr.Zero);
+					else if ((fInternalConnection as TPgConnection).UnicodeUsed)
+						values.Add(MakePointerFromStr(FUnicodedString(Convert.ToString(qp.Value, System.Globalization.CultureInfo.InvariantCulture)), ref oLen, false));
+					else
+						values.Add(MakePointerFromStr(Convert.ToString(qp.Value, System.Globalization.CultureInfo.InvariantCulture), ref oLen, false));
+				}
+				return values.ToArray();
 			}
 
 			/// <summary>

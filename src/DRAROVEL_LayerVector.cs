@@ -1279,35 +1279,15 @@ namespace LorlaRel.NDK
         }
 
         /// <summary>
-        /// Shape with a given uid read through a cursor; null if there is no such shape.
+        /// Shape with a given uid held by the layer itself (its shapes, or the edited ones of a
+        /// storage layer, which reads the others through its own cursor); null if there is none.
         /// </summary>
         public virtual DRAROVEL_Shape GetShape(int _uid, int _cursor)
         {
             if (_uid <= 0)
                 return null;
 
-            DRAROVEL_Shape shp = findInItems(_uid);
-            if (shp != null)
-                return shp;
-
-            // A storage layer is searched through a cursor of its own.
-            int cur = cursorOpen();
-            try
-            {
-                cursorFirst(cur, false, __Global.GisWholeWorld(), "", null, "", false);
-                while (!cursorEof(cur))
-                {
-                    DRAROVEL_Shape s = cursorShape(cur);
-                    if ((s != null) && (s.Uid == _uid))
-                        return s.MakeEditable() as DRAROVEL_Shape ?? s;
-                    cursorNext(cur);
-                }
-            }
-            finally
-            {
-                cursorClose(cur);
-            }
-            return null;
+            return findInItems(_uid);
         }
 
         /// <summary>

@@ -7,6 +7,9 @@ dotnet build tests/LorlaRel.NDK.Tests.csproj -c Release -nologo -v:q || { echo "
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 out=tests/bin/Release/net48
 export MONO_IOMAP=all
+# the PostgreSQL of the libpq test; libpq finds it through these variables
+export PGHOST=127.0.0.1 PGPORT=54329 PGUSER=ndk PGDATABASE=postgres
+bash tests/pgserver.sh || echo "tests/pgserver.sh: PostgreSQL did not start"
 xvfb-run -a mono "$runner" "$out/LorlaRel.NDK.Tests.dll" -noshadow -noappdomain -xml "$out/results.xml" | grep -v "^\s*$" | tail -40
 python3 - "$out/results.xml" <<'PY'
 import sys, xml.etree.ElementTree as ET
