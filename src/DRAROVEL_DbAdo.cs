@@ -19,11 +19,11 @@ namespace LorlaRel.NDK
         public const string GIS_INI_LAYERSQL_CONNECTOR_ADO = "ADO";
 
         /// <summary>
-        ///   Storage name by which the ArcSDE raster layers recognise their SQL paths
-        ///   (PreRecognize( path, SQL_GEOUID_GENERIC_ALL, engine )). The maker's text is not in
-        ///   the sources, so the name stands as its own value.
+        ///   Storage name by which the Informix layer and the ArcSDE raster layers recognise
+        ///   their SQL paths (PreRecognize( path, SQL_GEOUID_GENERIC_ALL, engine )): the dialect
+        ///   that DRAROVEL_DbAbstract.PreRecognize gives a path of no other dialect.
         /// </summary>
-        public const string SQL_GEOUID_GENERIC_ALL = "SQL_GEOUID_GENERIC_ALL";
+        public const string SQL_GEOUID_GENERIC_ALL = "INFORMIX";
 
         private const string SQL_PARAMETER_USER     = "User";
         private const string SQL_PARAMETER_PASSWORD = "Password";

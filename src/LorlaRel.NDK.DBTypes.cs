@@ -16,11 +16,5 @@ namespace LorlaRel.NDK
     ///   column, the only storage that DRAROVEL_LayerSqlIfxAbstract connects to.
     /// </summary>
     public const string SQL_CREATE_GENERIC_WITH_WKS = "CLOB" ;
-
-    /// <summary>
-    ///   Storage name by which the layer recognises its SQL paths; the same as
-    ///   DRAROVEL_DbAdo.SQL_GEOUID_GENERIC_ALL.
-    /// </summary>
-    public const string SQL_GEOUID_GENERIC_ALL = DRAROVEL_DbAdo.SQL_GEOUID_GENERIC_ALL ;
   }
 }
