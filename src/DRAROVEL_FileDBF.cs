@@ -247,7 +247,8 @@ namespace LorlaRel.NDK
 					// The code-page byte is mapped to a Windows or DOS code page, and unknown
 					// bytes give 0. Several bytes share one page, and WriteHeader writes back a
 					// single byte per page. For example, 0x57 reads as 1252 and is written back as
-					// 0x03.
+					// 0x03. A table read without a layer keeps no code page.
+					if( FLayer != null )
 					switch( (FHeader as T_FileHeader).CodePage )				
 					{
 						case 0x01:
