@@ -1392,11 +1392,11 @@ namespace LorlaRel.NDK
         }
 
         /// <summary>
-        /// Save the data; the abstract layer has only the modification flag to clear.
+        /// Save the data; the abstract layer has nothing to write. The modification flag stays:
+        /// a driver asks MustSave after this base and clears it when it has written its data.
         /// </summary>
         public virtual void SaveData()
         {
-            FIsModified = false;
         }
 
         /// <summary>

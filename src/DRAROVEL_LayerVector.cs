@@ -1499,7 +1499,8 @@ namespace LorlaRel.NDK
 
         /// <summary>
         /// Save the data. An in-memory layer keeps its shapes (they are its data): deleted
-        /// shapes are removed, field changes are applied and the layer is no longer modified.
+        /// shapes are removed and field changes are applied; the modification flag stays for
+        /// the driver that writes the layer.
         /// </summary>
         public override void SaveData()
         {

@@ -936,12 +936,11 @@ namespace LorlaRel.NDK
         /// <summary>
         /// Save the data. The SQL layers write the shapes edited in memory (deleted ones
         /// included) themselves after calling this base, so unlike the in-memory layer nothing
-        /// is dropped from Items nor from the field structure here; only the modification flag
-        /// of the layer is cleared.
+        /// is dropped from Items nor from the field structure here; they clear the modification
+        /// flag when they have written them.
         /// </summary>
         public override void SaveData()
         {
-            FIsModified = false;
         }
 
         /// <summary>
