@@ -781,25 +781,11 @@ namespace LorlaRel.NDK
         }
 
         /// <summary>
-        /// Write the field structure to a ".fld" file next to the layer (one field a line:
-        /// name, type, width, decimals); nothing is written for a layer without path.
+        /// Write the field structure to a ".fld" file next to the layer; the vector layer
+        /// writes none (the CSV layer, which forms one, overrides this).
         /// </summary>
         public virtual void ExportStructureToFLD()
         {
-            if (__Global.IsStringEmpty(Path))
-                return;
-            string path = System.IO.Path.ChangeExtension(Path, ".fld");
-            using (StreamWriter w = new StreamWriter(path, false))
-            {
-                for (int i = 0; i < Fields.Count; i++)
-                {
-                    DRAROVEL_FieldInfo fld = FieldInfo(i);
-                    if ((fld == null) || fld.Deleted || fld.Temporary)
-                        continue;
-                    w.WriteLine(LorlaRel.RTL.__Global.Format("%s,%s,%d,%d",
-                        new object[] { fld.NewName, fld.FieldType.ToString(), fld.NewWidth, fld.NewDecimal }));
-                }
-            }
         }
 
         /// <summary>

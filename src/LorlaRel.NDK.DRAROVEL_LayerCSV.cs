@@ -1007,6 +1007,28 @@ namespace LorlaRel.NDK
         if ( MustSave() )
           ImportLayer( this, DRAROVEL_Utils.GisWholeWorld(), DRAROVEL_ShapeType.gisShapeTypeUnknown, "", false );
       }
+
+      /// <summary>
+      /// Writes the field structure to a ".fld" file next to the layer (one field a line: name,
+      /// type, width, decimals); nothing is written for a layer without path.
+      /// </summary>
+      public override void ExportStructureToFLD(
+      )
+      {
+        if ( __Global.IsStringEmpty( Path ) )
+          return ;
+        using ( System.IO.StreamWriter w = new System.IO.StreamWriter( System.IO.Path.ChangeExtension( Path, ".fld" ), false ) )
+        {
+          for ( int i = 0 ; i < Fields.Count ; i++ )
+          {
+            DRAROVEL_FieldInfo fld = FieldInfo( i ) ;
+            if ( ( fld == null ) || fld.Deleted || fld.Temporary )
+              continue ;
+            w.WriteLine( LorlaRel.RTL.__Global.Format( "%s,%s,%d,%d",
+              new object[] { fld.NewName, fld.FieldType.ToString(), fld.NewWidth, fld.NewDecimal } ) ) ;
+          }
+        }
+      }
       #endregion LorlaRel interface
 
       #region LorlaRelInternals
