@@ -80,11 +80,11 @@ namespace LorlaRel.NDK
 
         #region field names
 
-        private const string FLD_ENTITY       = "Entity" ;
-        private const string FLD_HANDLE       = "Handle" ;
-        private const string FLD_LAYER        = "Layer" ;
-        private const string FLD_ELEV         = "Z" ;
-        private const string FLD_WIDTH        = "Width" ;
+        // entity, handle, layer and elevation: the names that ReadArc gives them by hidden texts
+        private static string FLD_ENTITY { get { return LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl( 482370 ) ; } }
+        private static string FLD_HANDLE { get { return LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl( 482400 ) ; } }
+        private static string FLD_LAYER  { get { return LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl( 482430 ) ; } }
+        private static string FLD_ELEV   { get { return LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl( 482452 ) ; } }
         private const string FLD_LABEL_TEXT   = "Text" ;
         private const string FLD_LABEL_ANGLE  = "Angle" ;
         private const string FLD_LABEL_HEIGHT = "Height" ;
@@ -205,11 +205,6 @@ namespace LorlaRel.NDK
             SubLayers = null ;
 
             // the fields named in plain by the entity readers
-            addDxfField( FLD_ENTITY      , DRAROVEL_FieldType.gisFieldTypeString, 1 , 0 ) ;
-            addDxfField( FLD_HANDLE      , DRAROVEL_FieldType.gisFieldTypeString, 1 , 0 ) ;
-            addDxfField( FLD_LAYER       , DRAROVEL_FieldType.gisFieldTypeString, 1 , 0 ) ;
-            addDxfField( FLD_ELEV        , DRAROVEL_FieldType.gisFieldTypeFloat , 18, 6 ) ;
-            addDxfField( FLD_WIDTH       , DRAROVEL_FieldType.gisFieldTypeFloat , 18, 6 ) ;
             addDxfField( FLD_LABEL_TEXT  , DRAROVEL_FieldType.gisFieldTypeString, 1 , 0 ) ;
             addDxfField( FLD_LABEL_ANGLE , DRAROVEL_FieldType.gisFieldTypeFloat , 18, 6 ) ;
             addDxfField( FLD_LABEL_HEIGHT, DRAROVEL_FieldType.gisFieldTypeFloat , 18, 6 ) ;
