@@ -80,9 +80,6 @@ namespace LorlaRel.NDK
 
 		// Uid of the last shape of the file; -1 until GetLastUid computed it.
 		private int lastUid ;
-		// Bookmark of the complex header that is being read (file position and uid).
-		private int complexPosition ;
-		private int complexUid ;
 		// Number of elements read (version 8).
 		private int elementNumber ;
 		// Only the header elements (colour table, levels, settings) are read (version 8).
@@ -105,10 +102,10 @@ namespace LorlaRel.NDK
 		private int complexLength ;
 		private int cellLength ;
 		// Complex element being read (version 7): 12 chain, 14 shape; finished when all its
-		// parts are read.
+		// parts are read. Its parts are collected into one shape (FColFlat).
 		private int FColParts ;
 		private bool FComplexFinished ;
-		private bool FColFlat ;
+		private bool FColFlat = true ;
 		private bool FShapeCannotBeMultipart ;
 		private int FAuxShapeCounter ;
 		private int FComplexSize ;
@@ -134,6 +131,7 @@ namespace LorlaRel.NDK
 		private int fldGroup ;
 		// The point of a cell header stands for the next text.
 		private bool checkRedundantData ;
+		// Bookmark of the cell being read (file position and uid), for the shapes inside it.
 		private int FCellPos ;
 		private int FCellOffset ;
 		private DRAROVEL_Point3D FLastPoint ;

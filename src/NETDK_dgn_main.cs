@@ -260,8 +260,8 @@ void startFindCursor(
       // Depending on this flag, the bookmark comes either from the current reader state or from
       // the caller's range.
       if( inComplexElement ) {
-        cursorDgn[_cursor].arBookmarkPos[itm] = complexPosition ;
-        cursorDgn[_cursor].arBookmarkUid[itm] = complexUid ;
+        cursorDgn[_cursor].arBookmarkPos[itm] = FCellPos ;
+        cursorDgn[_cursor].arBookmarkUid[itm] = FCellOffset ;
       } else {
         cursorDgn[_cursor].arBookmarkPos[itm] = _toa ;
         cursorDgn[_cursor].arBookmarkUid[itm] = _from ;
