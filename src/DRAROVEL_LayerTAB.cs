@@ -502,6 +502,25 @@ namespace LorlaRel.NDK
         }
 
         /// <summary>
+        /// Give row _uid its attributes from the .DAT, in _shp, or for a row without object (or
+        /// with one of no geometry of its own) in an empty complex shape, which a save writes
+        /// back as a row without object.
+        /// </summary>
+        private void readRow( int _uid, DRAROVEL_Shape _shp )
+        {
+            if ( _shp == null )
+            {
+                _shp = newShape( DRAROVEL_ShapeType.gisShapeTypeComplex );
+                _shp.Unlock();
+            }
+            if ( fileDAT != null )
+            {
+                for ( int i = 0; i < Fields.Count; i++ )
+                    _shp.SetField( FieldInfo( i ).Name, fileDAT.GetField( _uid, null, i ) );
+            }
+        }
+
+        /// <summary>
         /// Read the table: fields and charset from the .TAB, objects from the .MAP through the
         /// .ID, attributes from the .DAT.
         /// </summary>
@@ -556,7 +575,12 @@ namespace LorlaRel.NDK
             string mapPath = siblingPath( ".map" );
             string idPath  = siblingPath( ".id" );
             if ( !__Global.SafeFileExists( mapPath ) || !__Global.SafeFileExists( idPath ) )
-                return; // a table without geometry
+            {
+                // a table without geometry: no row has an object
+                for ( int uid = 1; ( fileDAT != null ) && ( uid <= fileDAT.RecordsCount ); uid++ )
+                    readRow( uid, null );
+                return;
+            }
 
             fileMAP = new DRAROVEL_FileTAB_MAP( mapPath, false );
             fileID  = new DRAROVEL_FileTAB_ID( idPath, false );
@@ -578,18 +602,7 @@ namespace LorlaRel.NDK
             for ( int uid = 1; uid <= last; uid++ )
             {
                 int offset = fileID.ReadRecord( uid, CURSOR ).Offset;
-                if ( offset <= 0 )
-                    continue; // a row without object
-
-                DRAROVEL_Shape shp = readObject( offset );
-                if ( shp == null )
-                    continue;
-
-                if ( fileDAT != null )
-                {
-                    for ( int i = 0; i < Fields.Count; i++ )
-                        shp.SetField( FieldInfo( i ).Name, fileDAT.GetField( uid, null, i ) );
-                }
+                readRow( uid, offset > 0 ? readObject( offset ) : null );
 
                 if ( ( uid % 100 == 1 ) && ( Viewer != null ) )
                 {
