@@ -41,5 +41,20 @@ namespace LorlaRel.NDK.Tests
             }
             finally { db.sqlDisconnect(); }
         }
+
+        [Fact]
+        public void NameThatStartsAnotherAndValueNotNamedAreBoundRight()
+        {
+            DRAROVEL_DbLibpq db = connect();
+            try {
+                db.sqlQuerySetParam( 0, "u", 1 );
+                db.sqlQuerySetParam( 0, "u2", 3 );
+                db.sqlQuerySetParam( 0, "unused", "x" );
+                db.sqlQueryOpen( "SELECT count(*)::int4 AS n FROM ndk_rows WHERE uid IN (" +
+                                 db.safeParam( "u" ) + ", " + db.safeParam( "u2" ) + ")", 0 );
+                Assert.Equal( 2, db.sqlQueryGetField( "n", 0 ) );
+            }
+            finally { db.sqlDisconnect(); }
+        }
     }
 }
