@@ -781,25 +781,11 @@ namespace LorlaRel.NDK
         }
 
         /// <summary>
-        /// Write the field structure to a ".fld" file next to the layer (one field a line:
-        /// name, type, width, decimals); nothing is written for a layer without path.
+        /// Write the field structure to a ".fld" file next to the layer; the vector layer
+        /// writes none (the CSV layer, which forms one, overrides this).
         /// </summary>
         public virtual void ExportStructureToFLD()
         {
-            if (__Global.IsStringEmpty(Path))
-                return;
-            string path = System.IO.Path.ChangeExtension(Path, ".fld");
-            using (StreamWriter w = new StreamWriter(path, false))
-            {
-                for (int i = 0; i < Fields.Count; i++)
-                {
-                    DRAROVEL_FieldInfo fld = FieldInfo(i);
-                    if ((fld == null) || fld.Deleted || fld.Temporary)
-                        continue;
-                    w.WriteLine(LorlaRel.RTL.__Global.Format("%s,%s,%d,%d",
-                        new object[] { fld.NewName, fld.FieldType.ToString(), fld.NewWidth, fld.NewDecimal }));
-                }
-            }
         }
 
         /// <summary>
@@ -1279,35 +1265,15 @@ namespace LorlaRel.NDK
         }
 
         /// <summary>
-        /// Shape with a given uid read through a cursor; null if there is no such shape.
+        /// Shape with a given uid held by the layer itself (its shapes, or the edited ones of a
+        /// storage layer, which reads the others through its own cursor); null if there is none.
         /// </summary>
         public virtual DRAROVEL_Shape GetShape(int _uid, int _cursor)
         {
             if (_uid <= 0)
                 return null;
 
-            DRAROVEL_Shape shp = findInItems(_uid);
-            if (shp != null)
-                return shp;
-
-            // A storage layer is searched through a cursor of its own.
-            int cur = cursorOpen();
-            try
-            {
-                cursorFirst(cur, false, __Global.GisWholeWorld(), "", null, "", false);
-                while (!cursorEof(cur))
-                {
-                    DRAROVEL_Shape s = cursorShape(cur);
-                    if ((s != null) && (s.Uid == _uid))
-                        return s.MakeEditable() as DRAROVEL_Shape ?? s;
-                    cursorNext(cur);
-                }
-            }
-            finally
-            {
-                cursorClose(cur);
-            }
-            return null;
+            return findInItems(_uid);
         }
 
         /// <summary>
@@ -1519,7 +1485,8 @@ namespace LorlaRel.NDK
 
         /// <summary>
         /// Save the data. An in-memory layer keeps its shapes (they are its data): deleted
-        /// shapes are removed, field changes are applied and the layer is no longer modified.
+        /// shapes are removed and field changes are applied; the modification flag stays for
+        /// the driver that writes the layer.
         /// </summary>
         public override void SaveData()
         {
