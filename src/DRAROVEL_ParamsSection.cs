@@ -37,6 +37,7 @@ namespace LorlaRel.NDK
         internal string FStyle;
         internal double FScaleZ;
         internal double FFalseZ;
+        internal DRAROVEL_ParamsField FFalseZEx;
 
         /// <summary>
         ///   Builds a section with the default values: visible, no zoom or scale limit, no style,
@@ -53,6 +54,7 @@ namespace LorlaRel.NDK
             FStyle    = "";
             FScaleZ   = 1;
             FFalseZ   = 0;
+            FFalseZEx = new DRAROVEL_ParamsField( this );
         }
 
         #region private
@@ -85,6 +87,7 @@ namespace LorlaRel.NDK
             FStyle    = src.FStyle;
             FScaleZ   = src.FScaleZ;
             FFalseZ   = src.FFalseZ;
+            FFalseZEx.Assign( src.FFalseZEx );
         }
 
         /// <summary>
@@ -339,6 +342,14 @@ namespace LorlaRel.NDK
             }
         }
 
+        /// <summary>
+        ///   Field expression of FalseZ.
+        /// </summary>
+        public DRAROVEL_ParamsField FalseZEx
+        {
+            get { return FFalseZEx; }
+        }
+
         #endregion
 
         #region MetaClass
@@ -382,6 +393,7 @@ namespace LorlaRel.NDK
         private  DRAROVEL_SqlQuery FQueryObj;
         internal double FScaleM;
         internal double FFalseM;
+        internal DRAROVEL_ParamsField FFalseMEx;
         internal DRAROVEL_3DGroundType   FGround;
         internal DRAROVEL_3DBasementType FBasement;
 
@@ -400,6 +412,7 @@ namespace LorlaRel.NDK
             FQuery  = "";
             FScaleM = 1;
             FFalseM = 0;
+            FFalseMEx = new DRAROVEL_ParamsField( this );
         }
 
         /// <summary>
@@ -456,6 +469,7 @@ namespace LorlaRel.NDK
                     FQuery    = vsrc.FQuery;
                     FScaleM   = vsrc.FScaleM;
                     FFalseM   = vsrc.FFalseM;
+                    FFalseMEx.Assign( vsrc.FFalseMEx );
                     FGround   = vsrc.FGround;
                     FBasement = vsrc.FBasement;
                     FLine  .assignInternal( vsrc.FLine   );
@@ -645,6 +659,14 @@ namespace LorlaRel.NDK
                 dest.FFalseM = value;
                 dest.Touch();
             }
+        }
+
+        /// <summary>
+        ///   Field expression of FalseM.
+        /// </summary>
+        public DRAROVEL_ParamsField FalseMEx
+        {
+            get { return FFalseMEx; }
         }
 
         /// <summary>How the shapes are placed on the ground in 3D.</summary>

@@ -34,7 +34,7 @@ namespace LorlaRel.NDK.WinForms
         {
             // The lock keeps change handlers fired by setting control values from writing
             // half-loaded values back to the layer.
-            customLock_Enter();
+            LockPause();
             try
             {
                 if (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG != null)
@@ -87,8 +87,8 @@ namespace LorlaRel.NDK.WinForms
             }
             finally
             {
-                customLock_Leave();
-                // This runs after the lock is released, so the handler passes its isLocked test.
+                UnlockPause();
+                // This runs after the lock is released, so the handler passes its IsPaused test.
                 // It refreshes the legend list item and the enabled state of the buttons, and
                 // writes the just-loaded values back to the layer.
                 checkBox_CheckedChanged(this, new System.EventArgs());
@@ -102,11 +102,11 @@ namespace LorlaRel.NDK.WinForms
         {
             // Settings are written back only when no fill is in progress. The button and
             // visibility updates at the end run in both cases.
-            if (!isLocked())
+            if (!IsPaused())
             {
                 // The lock is taken again so that changing the list item does not re-enter this
                 // handler through selection events.
-                customLock_Enter();
+                LockPause();
                 try
                 {
                     // The list item at SelectedIndex is replaced below, so a valid index must
@@ -118,11 +118,11 @@ namespace LorlaRel.NDK.WinForms
                     if (FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO is LorlaRel.NDK.DRAROVEL_LayerVector)
                     { wQuery = KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Text; wLegend = JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Text; }
                     else { wQuery = ""; wLegend = ""; }
-                    IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.Items[IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.SelectedIndex] = formatLegendItem(
+                    IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.Items[IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.SelectedIndex] = SectionDescription(
                                 ODDFODMHGAPJJLALIEEHOMBGHPOMCHDPLFCE.Checked, DNEFAFCAEBDEGIEPDLBHHCEEDIMNCNPPFNJI.Text,
                                 KNKNDKEAMFNBOJODIJMGBLMJKNHMHFFMFIEP.Text, wQuery, wLegend);
                 }
-                finally { customLock_Leave(); }
+                finally { UnlockPause(); }
 
                 OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.Visible = ODDFODMHGAPJJLALIEEHOMBGHPOMCHDPLFCE.Checked;
                 // Editing either scale field drops the zoom limits: MinZoom goes to 0 and MaxZoom
@@ -217,15 +217,15 @@ namespace LorlaRel.NDK.WinForms
             // Without the object that owns the Render parameters there is nothing to fill, so all
             // the controls keep their current values.
             if (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG == null) return;
-            customLock_Enter();
+            LockPause();
             try
             {
                 LorlaRel.NDK.DRAROVEL_ParamsRender prm = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Render;
                 FIECMMANLCNAMOCMBNCPHNNHCJKFFJJOCFFB.Value = prm.MinVal;
                 JALFAPDPCIMGONJLLGKOFIADIJJPHBLHBBKG.Value = prm.MaxVal;
-                updateButtonColor(NIDFOBIOMIFKIPJFJMAIBIENDCBHHNMIIHLP, prm.StartColor);
-                updateButtonColor(OHNFDGCCFNGOMODALLALEONPHJPEIJILGJNA, prm.EndColor);
-                updateButtonColor(CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF, prm.ColorDefault);
+                SetButtonColor(NIDFOBIOMIFKIPJFJMAIBIENDCBHHNMIIHLP, prm.StartColor);
+                SetButtonColor(OHNFDGCCFNGOMODALLALEONPHJPEIJILGJNA, prm.EndColor);
+                SetButtonColor(CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF, prm.ColorDefault);
                 DBHFIMNDGFHIGBDAFHMOPKNPELELJEIAMAPP.Value = prm.StartSize;
                 LLJKNMELNFMGAIHAIKJNIJHMEOJOEOIFLFLD.Value = prm.EndSize;
                 PDMBKIFBOKICIOGGLBPDHLDGNJEKOIOIBFHO.Value = prm.SizeDefault;
@@ -241,11 +241,11 @@ namespace LorlaRel.NDK.WinForms
                 JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Text = prm.Expression;
                 KFCBAKGFMJFPBKACNDPGPCPICEKFIEDNNCED.Value = prm.MinValEx;
                 PBKGNMCIJANBOMKOLOBPAJFCMBEMEMLJOGLE.Value = prm.MaxValEx;
-                updateButtonColor(FOKBFHMEMPOGJOCOIHFMNCBFIPAHGJNOGHFC, prm.StartColorEx);
-                updateButtonColor(PKOPAIMEFPNGGACBAPDCOEBJNGMFJIEDBJEJ, prm.EndColorEx);
+                SetButtonColor(FOKBFHMEMPOGJOCOIHFMNCBFIPAHGJNOGHFC, prm.StartColorEx);
+                SetButtonColor(PKOPAIMEFPNGGACBAPDCOEBJNGMFJIEDBJEJ, prm.EndColorEx);
                 // Both default colour buttons show the same ColorDefault, and both default size
                 // fields show the same SizeDefault, since the Ex group has no defaults of its own.
-                updateButtonColor(KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI, prm.ColorDefault);
+                SetButtonColor(KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI, prm.ColorDefault);
                 DKOMACMPCBJIBEDFFJOPOCPCABMOMBPIIGDG.Value = prm.StartSizeEx;
                 ALCKIGOAFDAJDLLKEFNLLOBEEHEHOBPNFMEJ.Value = prm.EndSizeEx;
                 GOCKIIIMHNGLJNAAEGOGHPAILHAOMJALMLJB.Value = prm.SizeDefault;
@@ -253,7 +253,7 @@ namespace LorlaRel.NDK.WinForms
             }
             finally
             {
-                customLock_Leave();
+                UnlockPause();
                 // This runs outside the lock so that the mode handler can react to the values just
                 // loaded.
                 comboBoxModeVar_SelectedIndexChanged(null, new System.EventArgs());

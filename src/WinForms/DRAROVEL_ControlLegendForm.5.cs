@@ -94,7 +94,7 @@ namespace LorlaRel.NDK.WinForms
 			// Command handlers are unregistered while values are assigned so the control changes
 			// are not fed back as edits; the finally block always re-registers them, even if a
 			// restore throws.
-			unregisterCommand1() ;
+			LockPause() ;
 			
 			try
 			{
@@ -103,13 +103,13 @@ namespace LorlaRel.NDK.WinForms
 				// localizeArea must stay in enum order; reordering them shows the wrong pattern or
 				// style.
 				CGCIAEGCEEEJGAIKIHJOPLEHKJABEFMBKPKB.SelectedIndex = (int)params1.Pattern ;
-				restorePattern( ADMJMFGFDKOCAKLFGHLKAPFDOMJACPPACODM, params1.RestoreBitmap() ) ;
+				SetButtonBitmap( ADMJMFGFDKOCAKLFGHLKAPFDOMJACPPACODM, params1.RestoreBitmap() ) ;
 				// A color equal to ConvertColor( 16750899 ) is read as "use renderer": the box is
 				// checked and the color picker keeps its previous value.
 				LMKMBIFGPPHHFNNNODAAHJKBFCMPDEEODEEM.Checked = params1.Color == LorlaRel.NDK.__Global.ConvertColor( 16750899 ) ;
 				if ( !LMKMBIFGPPHHFNNNODAAHJKBFCMPDEEODEEM.Checked )
-					restoreColor( OCGAJELMNKJMMLPADOGJBHPAEGOMMPOPOMNM, params1.Color ) ;
-				restoreSymbol( GLHKIIGPANCDNHONMOJKLBBFABFMEMJDGHNJ, params1.Symbol ) ;
+					SetButtonColor( OCGAJELMNKJMMLPADOGJBHPAEGOMMPOPOMNM, params1.Color ) ;
+				SetButtonSymbol( GLHKIIGPANCDNHONMOJKLBBFABFMEMJDGHNJ, params1.Symbol ) ;
 				KMJCJIEAMHLPCGPAIPJDFNOIFFLGDKCCMPKO.Value = params1.SymbolGap ;
 				// Rotations are stored in radians and shown in degrees.
 				HHONMNKOJACKGAEOOHLINBIKFFJNJDPIEBFO.Value = LorlaRel.RTL.__Global.RadToDeg( params1.SymbolRotate ) ;
@@ -123,10 +123,10 @@ namespace LorlaRel.NDK.WinForms
 					DGNHBELECCAHKDOBAHHLOGLAFMKALEMBIIFP.Value = params1.OutlineWidth;
 				PDDCELPPJJAKKCNKCIPBOIEGIOPHGBDCFEII.Checked = params1.OutlineColor == LorlaRel.NDK.__Global.ConvertColor( 16750899 ) ;
 				if ( !PDDCELPPJJAKKCNKCIPBOIEGIOPHGBDCFEII.Checked )
-					restoreColor( CCPIEBPMFEAELMKFIDHPAMPMOIDGLCGPEDOL, params1.OutlineColor ) ;
-				restorePattern( EDIMKDCGCMNMGOGJLILNHMNKKDJFPEPJCJOE, params1.RestoreOutlineBitmap() ) ;
+					SetButtonColor( CCPIEBPMFEAELMKFIDHPAMPMOIDGLCGPEDOL, params1.OutlineColor ) ;
+				SetButtonBitmap( EDIMKDCGCMNMGOGJLILNHMNKKDJFPEPJCJOE, params1.RestoreOutlineBitmap() ) ;
 				HKOJLOOIDHPCPGBLAGJAHGNPAJFBCACOPPDF.SelectedIndex = (int)params1.OutlinePattern ;
-				restoreSymbol( FCBLKPPGMHBMHJGINKKFJKMEAFGHDBIPGAAB, params1.OutlineSymbol ) ;
+				SetButtonSymbol( FCBLKPPGMHBMHJGINKKFJKMEAFGHDBIPGAAB, params1.OutlineSymbol ) ;
 				BPKFECFAACMEDKDCLCFJHJOALGCLIJKHKAFA.Value = params1.OutlineSymbolGap ;
 				ELKIKDMBFNFJKIBBKOCKJJBLIINIMNHBHLDD.Value = LorlaRel.RTL.__Global.RadToDeg( params1.OutlineSymbolRotate ) ;
 				BJMEMDKEIHGJAPDKMDCCJADDKGJMLJKFBAJA.Value = params1.SmartSize ;
@@ -135,10 +135,10 @@ namespace LorlaRel.NDK.WinForms
 			}
 			finally
 			{
-				registerCommand1() ;
+				UnlockPause() ;
 				// Runs after handlers are back so controls bound to the renderer check boxes get
 				// their enabled state updated once all values are in.
-				chbRendererStateChange( sender, new EventArgs() ) ;
+				doAreaChange( sender, new EventArgs() ) ;
 			}
 		}
 	}

@@ -19,7 +19,7 @@ namespace LorlaRel.NDK.WinForms {
                 // Settings are written only when this guard returns false. The enabling and
                 // preview steps below run either way, so they always work from the marker as it
                 // stands, whether or not this call changed it.
-                if( !IPFMDOHNGMLHEMNCKGPAMFHIKPINFENFCCCD() ) {
+                if( !IsPaused() ) {
 
                     DRAROVEL_ParamsMarker mp ;
                     mp = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker ;
@@ -286,35 +286,35 @@ namespace LorlaRel.NDK.WinForms {
                 // Preview images are drawn only for enabled controls, and disabled ones are
                 // cleared. For this reason this step must follow the enabling block.
                 if( OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP.Enabled )
-                    OEGKIELIBLEMKAFPPAECEABDKBDECAPKIHGN( OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Color) ;
+                    SetButtonColor( OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Color) ;
                 else
                     OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP.Image = null ;
 
                 // The preview is drawn from RestoreBitmap on the stored marker, not from the file
                 // path in Tag.
                 if ( ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE.Enabled )
-                    ACAGHODEBFOLOEILADPMPJCFKECOMGIBNPMM( ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.RestoreBitmap() ) ;
+                    SetButtonBitmap( ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.RestoreBitmap() ) ;
                 else 
                     ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE.Image = null ;
 
                 if ( BNJLGIFJGIKHOGLLNAPMIGADIDMNGABDJFPB.Enabled )
-                    MHDDDNBFIAPNBLIBOBKLFJGPKGCPKOINJGCJ( BNJLGIFJGIKHOGLLNAPMIGADIDMNGABDJFPB, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol) ; 
+                    SetButtonSymbol( BNJLGIFJGIKHOGLLNAPMIGADIDMNGABDJFPB, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol) ; 
                 else
                     BNJLGIFJGIKHOGLLNAPMIGADIDMNGABDJFPB.Image = null ;
 
                 if ( PHBLBAKEBJKAKJLCANEJADFIMGBNHMKPMAAM.Enabled )
-                    OEGKIELIBLEMKAFPPAECEABDKBDECAPKIHGN(PHBLBAKEBJKAKJLCANEJADFIMGBNHMKPMAAM, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.OutlineColor ) ;
+                    SetButtonColor(PHBLBAKEBJKAKJLCANEJADFIMGBNHMKPMAAM, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.OutlineColor ) ;
                 else
                     PHBLBAKEBJKAKJLCANEJADFIMGBNHMKPMAAM.Image = null ;
 
                 if ( KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM.Enabled ) 
-                    ACAGHODEBFOLOEILADPMPJCFKECOMGIBNPMM(KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.RestoreOutlineBitmap() ) ;
+                    SetButtonBitmap(KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.RestoreOutlineBitmap() ) ;
                 else
                     KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM.Image = null ;
 
                 // These two calls come last so they see the marker and control states that were
                 // fully updated above.
-                OFIJGDDKAHBLMKGMKGHIMLMCNOEDHBBKPLLN( _sender ) ;
+                updatePreview( _sender ) ;
                 OILAPLOEMPDKBAPIHJPNJKIGLLAJHIANBHLP( _sender ) ;
 #endregion doMarkerChange
         }

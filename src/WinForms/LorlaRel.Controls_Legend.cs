@@ -17,7 +17,7 @@ namespace LorlaRel.NDK.WinForms
 				bool isFont, isCgm, isSvg, isPicture, isLine, isBitmap;
 				// When locked, the settings are not written, but control enabling and previews
 				// below still run from the current area settings.
-				if (!isLocked()) {
+				if (!IsPaused()) {
 					DRAROVEL_Bitmap bmp;
 					DRAROVEL_ParamsArea area = sectionParams.Area;
 					// When the render box is checked, a fixed colour value is stored instead of
@@ -203,19 +203,19 @@ namespace LorlaRel.NDK.WinForms
 				// Button previews test the enabled state set above, so they must follow the
 				// enabling step. A disabled button has its image cleared.
 				if (btnAreaBitmap.Enabled) {
-					this.paintBitmapButton(btnAreaBitmap, sectionParams.Area.RestoreBitmap());
+					this.SetButtonBitmap(btnAreaBitmap, sectionParams.Area.RestoreBitmap());
 				}
 				else {
 					btnAreaBitmap.Image = null;
 				}
 				if (btnAreaColor.Enabled) {
-					this.paintColorButton(btnAreaColor, sectionParams.Area.Color);
+					this.SetButtonColor(btnAreaColor, sectionParams.Area.Color);
 				}
 				else {
 					btnAreaColor.Image = null;
 				}
 				if (btnAreaSymbol.Enabled) {
-					this.paintSymbolButton(btnAreaSymbol, sectionParams.Area.Symbol);
+					this.SetButtonSymbol(btnAreaSymbol, sectionParams.Area.Symbol);
 				}
 				else {
 					btnAreaSymbol.Image = null;
@@ -312,19 +312,19 @@ namespace LorlaRel.NDK.WinForms
 				}
 				// The outline previews likewise depend on the enabled state set just above.
 				if (btnAreaOutlineBitmap.Enabled) {
-					this.paintBitmapButton(btnAreaOutlineBitmap, sectionParams.Area.RestoreOutlineBitmap());
+					this.SetButtonBitmap(btnAreaOutlineBitmap, sectionParams.Area.RestoreOutlineBitmap());
 				}
 				else {
 					btnAreaOutlineBitmap.Image = null;
 				}
 				if (btnAreaOutlineColor.Enabled) {
-					this.paintColorButton(btnAreaOutlineColor, sectionParams.Area.OutlineColor);
+					this.SetButtonColor(btnAreaOutlineColor, sectionParams.Area.OutlineColor);
 				}
 				else {
 					btnAreaOutlineColor.Image = null;
 				}
 				if (btnAreaOutlineSymbol.Enabled) {
-					this.paintSymbolButton(btnAreaOutlineSymbol, sectionParams.Area.OutlineSymbol);
+					this.SetButtonSymbol(btnAreaOutlineSymbol, sectionParams.Area.OutlineSymbol);
 				}
 				else {
 					btnAreaOutlineSymbol.Image = null;

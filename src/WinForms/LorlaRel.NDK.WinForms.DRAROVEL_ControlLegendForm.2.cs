@@ -25,7 +25,7 @@ namespace LorlaRel.NDK.WinForms
 
 			// When this returns true, nothing is written to the layer and only the control states
 			// are refreshed from the current Labels.
-			if (!_this.IPFMDOHNGMLHEMNCKGPAMFHIKPINFENFCCCD())
+			if (!_this.IsPaused())
 			{
 				prm = _this.AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Labels;
 
@@ -278,28 +278,28 @@ namespace LorlaRel.NDK.WinForms
             // A swatch is drawn only on an enabled control; disabled ones show no image, so a
             // stale colour or bitmap is not displayed.
             if (_this.ALOKLGHAKJPAJDHFEFGKBOBOICAMKPLPCGLM.Enabled)
-            	_this.OEGKIELIBLEMKAFPPAECEABDKBDECAPKIHGN(_this.ALOKLGHAKJPAJDHFEFGKBOBOICAMKPLPCGLM, prm.Color);
+            	_this.SetButtonColor(_this.ALOKLGHAKJPAJDHFEFGKBOBOICAMKPLPCGLM, prm.Color);
             else
                 _this.ALOKLGHAKJPAJDHFEFGKBOBOICAMKPLPCGLM.Image = null;
 
             if (_this.GNDFBIJAAOODOFEMNDBGFGLMHGPPJBMHACEP.Enabled)
-            	_this.ACAGHODEBFOLOEILADPMPJCFKECOMGIBNPMM(_this.GNDFBIJAAOODOFEMNDBGFGLMHGPPJBMHACEP, prm.RestoreBitmap());
+            	_this.SetButtonBitmap(_this.GNDFBIJAAOODOFEMNDBGFGLMHGPPJBMHACEP, prm.RestoreBitmap());
             else
                 _this.GNDFBIJAAOODOFEMNDBGFGLMHGPPJBMHACEP.Image = null;
 
             if (_this.EGLPMEBDJNKOJBICIPFBIJMIEPEDBBKLNPDD.Enabled)
-            	_this.OEGKIELIBLEMKAFPPAECEABDKBDECAPKIHGN(_this.EGLPMEBDJNKOJBICIPFBIJMIEPEDBBKLNPDD, prm.OutlineColor);
+            	_this.SetButtonColor(_this.EGLPMEBDJNKOJBICIPFBIJMIEPEDBBKLNPDD, prm.OutlineColor);
             else
                 _this.EGLPMEBDJNKOJBICIPFBIJMIEPEDBBKLNPDD.Image = null;
 
             if (_this.AOKLBLOKEBEMODBACEAEEKBKHCMMINOEJCDK.Enabled)
-            	_this.ACAGHODEBFOLOEILADPMPJCFKECOMGIBNPMM(_this.AOKLBLOKEBEMODBACEAEEKBKHCMMINOEJCDK, prm.RestoreOutlineBitmap());
+            	_this.SetButtonBitmap(_this.AOKLBLOKEBEMODBACEAEEKBKHCMMINOEJCDK, prm.RestoreOutlineBitmap());
             else
                 _this.AOKLBLOKEBEMODBACEAEEKBKHCMMINOEJCDK.Image = null;
 
 			// Runs after all Enabled states are final, so both follow-up calls see the updated
 			// form.
-			_this.OFIJGDDKAHBLMKGMKGHIMLMCNOEDHBBKPLLN(sender);
+			_this.updatePreview(sender);
             _this.OILAPLOEMPDKBAPIHJPNJKIGLLAJHIANBHLP(sender);
 		}
 

@@ -5,7 +5,6 @@ using eRcOvOehnaOwWvffFI;
 using LorlaRel.NDK;
 using LorlaRel.NDK.WinForms;
 using LorlaRel.RTL;
-using LorlaRel.Formats;
 namespace LorlaRel.NDK.WinForms
 {
 	internal partial class DRAROVEL_ControlLegendForm : Form
@@ -22,7 +21,7 @@ namespace LorlaRel.NDK.WinForms
 				bool refresh = false;
 				// Parameters are written only when the guard call returns false; control enabling
 				// and the redraw still run when they are not written.
-				if ( !IPFMDOHNGMLHEMNCKGPAMFHIKPINFENFCCCD() )
+				if ( !IsPaused() )
 				{
 					DRAROVEL_ParamsPixel pars = DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL.Pixel;
 					pars.GridShadow = FFPNDALPPDCOPHHAFIDBJPGIDCGMGEHBMMJJ.Checked;
@@ -94,7 +93,7 @@ namespace LorlaRel.NDK.WinForms
 				}
 				else
 				{
-					OFIJGDDKAHBLMKGMKGHIMLMCNOEDHBBKPLLN(a);
+					updatePreview(a);
 				}
 			}
 		}
@@ -109,7 +108,7 @@ namespace LorlaRel.NDK.WinForms
 			{
 				if ( CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.SelectedIndex < 0 )
 					return;
-				JBELDBKHHDIILODGGKOLJCBDHBMLFAKDNJIC();
+				LockPause();
 				try
 				{
 					DRAROVEL_Tokenizer tok = new DRAROVEL_Tokenizer();
@@ -139,11 +138,11 @@ namespace LorlaRel.NDK.WinForms
 						{
 							// A missing or unreadable colour becomes white here, while the builder
 							// above writes black when the colour control has no tag.
-							OEGKIELIBLEMKAFPPAECEABDKBDECAPKIHGN(JPNANDPDCMJBKJEKDKDCOAPBAAJDOJPGGHME, __Global.ParamColor(tok.Result[2], System.Drawing.Color.White));
+							SetButtonColor(JPNANDPDCMJBKJEKDKDCOAPBAAJDOJPGGHME, __Global.ParamColor(tok.Result[2], System.Drawing.Color.White));
 						}
 						else
 						{
-							OEGKIELIBLEMKAFPPAECEABDKBDECAPKIHGN(JPNANDPDCMJBKJEKDKDCOAPBAAJDOJPGGHME, System.Drawing.Color.White);
+							SetButtonColor(JPNANDPDCMJBKJEKDKDCOAPBAAJDOJPGGHME, System.Drawing.Color.White);
 						}
 						if ( tok.Result.Count > 3 )
 						{
@@ -165,7 +164,7 @@ namespace LorlaRel.NDK.WinForms
 				}
 				finally
 				{
-					GCINKIEMOGGCIMKEHCBMEKHNFLHENKDBNLLP();
+					UnlockPause();
 				}
 			}
 		}
@@ -209,7 +208,7 @@ namespace LorlaRel.NDK.WinForms
 		{
 			if ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(6276) )
 			{
-				JBELDBKHHDIILODGGKOLJCBDHBMLFAKDNJIC();
+				LockPause();
 				try
 				{
 					switch (FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO.View3D.Mode)
@@ -271,7 +270,7 @@ namespace LorlaRel.NDK.WinForms
 				}
 				finally
 				{
-					GCINKIEMOGGCIMKEHCBMEKHNFLHENKDBNLLP();
+					UnlockPause();
 				}
 			}
 		}
@@ -281,7 +280,7 @@ namespace LorlaRel.NDK.WinForms
 			// update runs.
 			if ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(6280) )
 				return;
-			if ( !IPFMDOHNGMLHEMNCKGPAMFHIKPINFENFCCCD() )
+			if ( !IsPaused() )
 			{
 				// If no option is checked, the mode is left as it was.
 				if ( MCIBLAPIPEKOMCBIKAAKGAJCOOGNJEBJLNPK.Checked )
@@ -360,7 +359,7 @@ namespace LorlaRel.NDK.WinForms
 			OBDDNMHMLNABAEGCELKOLLBDEBKNOGOKIOCM.Visible = PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Checked;
 			INMFNNPLNPFDJEECDAJGAPKPECPALODJNFCD.Visible = PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Checked;
 			GHMDEMLPLKLHLFDPGPJHMFLEEOBGHOJIJGLF.Visible = PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Checked;
-			OFIJGDDKAHBLMKGMKGHIMLMCNOEDHBBKPLLN(a);
+			updatePreview(a);
 		}
 		/// <summary>
 		/// Rebuilds the section list with each section's visibility, scale range, query and
@@ -419,7 +418,7 @@ namespace LorlaRel.NDK.WinForms
 						mzMin = prm.MinScale;
 						mzMax = prm.MaxScale;
 					}
-					IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.Items.Add(FEMCJJOOGPJJPFCCIEFILGHAHFJGKCKMFFLF(vis, COLPPGIJBLMNICEDAGLLDCOHDPKKKLGACDBL(mzMin), COLPPGIJBLMNICEDAGLLDCOHDPKKKLGACDBL(mzMax), fQuery, fExpr));
+					IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.Items.Add(SectionDescription(vis, COLPPGIJBLMNICEDAGLLDCOHDPKKKLGACDBL(mzMin), COLPPGIJBLMNICEDAGLLDCOHDPKKKLGACDBL(mzMax), fQuery, fExpr));
 				}
 				// The selection is set after the list is refilled, because clearing the items
 				// drops the previous selection.

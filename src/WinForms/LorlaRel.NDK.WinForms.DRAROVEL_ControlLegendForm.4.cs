@@ -6,7 +6,6 @@ using System.IO;
 
 using LorlaRel.RTL;
 using LorlaRel.NDK;
-using LorlaRel.RDK;
 
 namespace LorlaRel.NDK.WinForms
 {
@@ -58,11 +57,11 @@ namespace LorlaRel.NDK.WinForms
                 // These calls each receive the form itself; they run after the captions are set
                 // and before the parameter list is created.
                 this.JMBFKGGCLFAEEFOKAENIDBOEFEDKEJCEKGHL(this);
-                this.JIICCBAPNIGJBNHPCJMABKCBDFMANEMILBBO(this);
-                this.GELIBOCKCPDOGGAEEECNMLHFNCMHBCCCDBHA(this);
+                this.label_Click(this);
+                this.tabPage_Enter(this);
                 this.OMJMFMHABMGIBDKOCPLBPLEEIKPELLLEHAAF(this);
-                this.OKNGCEEPOMACIHMOJPHLPJHOPNLBCPHDKPMJ(this);
-                this.MBCCPICEMMNAMEDHIKEIHBFNKBPKBODBDJHP(this);
+                this.localizeArea(this);
+                this.initLabels(this);
                 this.OAEMJGOFNIKCAFBPFJMMHNBPEKAFAABDFNDE(this);
                 this.ELMLPGAAEOIPMKMELOCOBMFOBKBAJPMNGFBL(this);
                 this.MLCJKMOAIIKEPKOOBFKAGLANKHKMCAANBKLH(this);
@@ -539,7 +538,7 @@ namespace LorlaRel.NDK.WinForms
             {
                 // The two setup calls run before InitForm, which expects the tab controls, buttons
                 // and dialogs it uses to already exist.
-                NNAFHGFLBGDANDLANCDCGIFIMIAPNMCCDEBL() ;
+                InitializeComponent() ;
                 FIBKKMFEMCKBMGCNFJOKGICPPDMMNKKOFAPD() ;
 
                 InitForm() ;

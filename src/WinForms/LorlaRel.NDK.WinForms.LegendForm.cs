@@ -33,10 +33,10 @@ namespace LorlaRel.NDK.WinForms
           query = (LorlaRel.NDK.DRAROVEL_SqlQuery)obj;
         }
 
-        form.ONNCAFLKGHDGGPODHBHCILHLKDFAGCDHLLNH(
+        form.MarkTextTag(
           KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED, HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD);
         // The refresh runs on every edit, whether or not the query prepared without error.
-        form.CHIIEJKOCLJLFHMBKAEFFHLOIEDPLDNKPHFF(sender, e);
+        form.checkBox_CheckedChanged(sender, e);
       }
       private void MEGKNPBLCJLEMPEBNPCFJMBKJLOIDLPHJAFO(object sender, System.EventArgs e)
       {
@@ -48,9 +48,9 @@ namespace LorlaRel.NDK.WinForms
         isVector = FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO is LorlaRel.NDK.DRAROVEL_LayerVector;
         if (isVector)
         {
-          form.KAKALOBGCOELLHHHONJKPHLLDJJKPIHCHMFB(
+          form.SyncTextWithCombo(
             KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED, HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD);
-          form.CHIIEJKOCLJLFHMBKAEFFHLOIEDPLDNKPHFF(sender, e);
+          form.checkBox_CheckedChanged(sender, e);
         }
         else
           form.CBEGENGCHGNLFMCCNFLIBGLLNMHFHIDEPOMD(sender, e);
@@ -70,7 +70,7 @@ namespace LorlaRel.NDK.WinForms
         DRAROVEL_ControlLegendForm form = this;
         // The refresh only runs when the guard accepts the sender. A rejected sender changes
         // nothing here.
-        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
+        if (form.PickButtonColor(sender))
           form.LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM(sender, e);
       }
       private void CJLFBACEOAAOIIPAOABHELNIJJGMMLKOIACD(object sender, System.EventArgs e)
@@ -78,14 +78,14 @@ namespace LorlaRel.NDK.WinForms
         DRAROVEL_ControlLegendForm form = this;
         // The guarded refresh comes before the colour sync, so a colour copied below gets a
         // refresh of its own afterwards.
-        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
+        if (form.PickButtonColor(sender))
           form.LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM(sender, e);
         // Tag holds a boxed Color, and == on object compares references, not colour values. Two
         // equal colours boxed separately count as different, so the copy below still runs. The
         // early return only fires when both controls share the same box.
         if (CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF.Tag == KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI.Tag)
           return;
-        form.OEGKIELIBLEMKAFPPAECEABDKBDECAPKIHGN(
+        form.SetButtonColor(
           KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI, (System.Drawing.Color)CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF.Tag);
         // This refresh follows the colour copy so that the copied colour is shown.
         form.LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM(sender, e);
@@ -93,7 +93,7 @@ namespace LorlaRel.NDK.WinForms
       private void CJDCPCPENMKODCCJIPGEOBDBKNMJNNEJNEHA(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
+        if (form.PickButtonColor(sender))
           form.LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM(sender, e);
       }
       private void CGPCFOIKNHIOHGAMLADAJCGBMNEOJBGDLJGD(object sender, System.EventArgs e)
@@ -113,26 +113,26 @@ namespace LorlaRel.NDK.WinForms
       private void BFCNEEAKDHBIFMOFKBBHKEAGLMMIMLEIOFIP(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
+        if (form.PickButtonColor(sender))
           form.LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM(sender, e);
       }
       private void IDDKGJFLOKMJJOAEKLLKJDJEOGEMFPKLGKEO(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
+        if (form.PickButtonColor(sender))
           form.LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM(sender, e);
       }
       private void JABAOHFCMLKMNKBOOIEIKJMKLIHPGAFELBDL(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
 
-        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
+        if (form.PickButtonColor(sender))
           form.LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM(sender, e);
         // This is the same reference comparison on the boxed Tags as the other handler, with the
         // copy going the other way, from the second control to the first.
         if (CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF.Tag == KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI.Tag)
           return;
-        form.OEGKIELIBLEMKAFPPAECEABDKBDECAPKIHGN(
+        form.SetButtonColor(
           CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF, (System.Drawing.Color)KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI.Tag);
         form.LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM(sender, e);
       }
@@ -142,128 +142,128 @@ namespace LorlaRel.NDK.WinForms
         // The handlers below all use the same pattern: a sender check, then the refresh for their
         // own group of settings. Each handler calls one of three checks that differ by control
         // kind, so a handler must stay paired with the check that matches its control.
-        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
+        if (form.PickButtonColor(sender))
           form.JKKEODAHEPKBCGFBGGPAPFJPIEJAGHHDBDED(sender, e);
       }
       private void BMLGPGFOIJJGGGCCJKDIHJAMKCOLLLOGFONO(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        if (form.BOPHILBEEGCNOMHMGKDIFMKCJGDKLPJABKOG(sender))
+        if (form.PickButtonBitmap(sender))
           form.JKKEODAHEPKBCGFBGGPAPFJPIEJAGHHDBDED(sender, e);
       }
       private void LLFHNJJEFOBADGABMKJIBIIGJIABEEMIKMPH(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        if (form.GBDKDMCFNBBIDMAIGCMBCJILOKGBIMEIIJFN(sender))
+        if (form.PickButtonSymbol(sender))
           form.JKKEODAHEPKBCGFBGGPAPFJPIEJAGHHDBDED(sender, e);
       }
       private void IMFNFGNPBJLKGOMOHNBAJJJCHFNEGPGNLION(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
+        if (form.PickButtonColor(sender))
           form.JKKEODAHEPKBCGFBGGPAPFJPIEJAGHHDBDED(sender, e);
       }
       private void FNNLIAJADNAFIEBOLBLKOPMFPIDLNPKCLMDC(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        if (form.BOPHILBEEGCNOMHMGKDIFMKCJGDKLPJABKOG(sender))
+        if (form.PickButtonBitmap(sender))
           form.JKKEODAHEPKBCGFBGGPAPFJPIEJAGHHDBDED(sender, e);
       }
       private void GLCJOBFCCKHKDFBMBHHBCCGODLAJJFENAMGG(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
-          form.EPMHKEPANFLNKAAHLBHHKPPEBHDPCNOBLICK(sender, e);
+        if (form.PickButtonColor(sender))
+          form.doAreaChange(sender, e);
       }
       private void NPJMGEBPOMKCBIDEKFKANMKHKIBMMNFDIBBC(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        if (form.BOPHILBEEGCNOMHMGKDIFMKCJGDKLPJABKOG(sender))
-          form.EPMHKEPANFLNKAAHLBHHKPPEBHDPCNOBLICK(sender, e);
+        if (form.PickButtonBitmap(sender))
+          form.doAreaChange(sender, e);
       }
       private void JHHAOPLEEKNFJDAIGCAOFDDLBAJLGLCEHDDL(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        if (form.GBDKDMCFNBBIDMAIGCMBCJILOKGBIMEIIJFN(sender))
-          form.EPMHKEPANFLNKAAHLBHHKPPEBHDPCNOBLICK(sender, e);
+        if (form.PickButtonSymbol(sender))
+          form.doAreaChange(sender, e);
       }
       private void OGDCNFKFDNADMMJIGGGKAOIGMBJPEKFKFEJP(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
-          form.EPMHKEPANFLNKAAHLBHHKPPEBHDPCNOBLICK(sender, e);
+        if (form.PickButtonColor(sender))
+          form.doAreaChange(sender, e);
       }
       private void PCAMCMKNCPNFOEIBNKJOMMHPBOKEPHOPCFGA(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        if (form.BOPHILBEEGCNOMHMGKDIFMKCJGDKLPJABKOG(sender))
-          form.EPMHKEPANFLNKAAHLBHHKPPEBHDPCNOBLICK(sender, e);
+        if (form.PickButtonBitmap(sender))
+          form.doAreaChange(sender, e);
       }
       private void FAEJBAOFIHHLDCPLDIDADPFEPKOHDNAENHEJ(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        if (form.GBDKDMCFNBBIDMAIGCMBCJILOKGBIMEIIJFN(sender))
-          form.EPMHKEPANFLNKAAHLBHHKPPEBHDPCNOBLICK(sender, e);
+        if (form.PickButtonSymbol(sender))
+          form.doAreaChange(sender, e);
       }
       private void DGLDPGKLBMFEJJDKPCIKMEJPDFEMBPFJEEMH(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
-          form.PIKDHACMNJMJGCNFBACLPDAPEGMFIJMFGMHN(sender, e);
+        if (form.PickButtonColor(sender))
+          form.doMarkerChange(sender, e);
       }
       private void DOCDPBBOIPGDGNBPJKEFAKLODBAOJFAIPANM(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        if (form.GBDKDMCFNBBIDMAIGCMBCJILOKGBIMEIIJFN(sender))
-          form.PIKDHACMNJMJGCNFBACLPDAPEGMFIJMFGMHN(sender, e);
+        if (form.PickButtonSymbol(sender))
+          form.doMarkerChange(sender, e);
       }
       private void IKKKPEHMFGJCKBEJCFAAFBLEJOEBMPGCACPF(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        if (form.BOPHILBEEGCNOMHMGKDIFMKCJGDKLPJABKOG(sender))
-          form.PIKDHACMNJMJGCNFBACLPDAPEGMFIJMFGMHN(sender, e);
+        if (form.PickButtonBitmap(sender))
+          form.doMarkerChange(sender, e);
       }
       private void KNMKLFEAGIGLJOALCDLNKGGKMFHMOGNIAOHP(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
-          form.PIKDHACMNJMJGCNFBACLPDAPEGMFIJMFGMHN(sender, e);
+        if (form.PickButtonColor(sender))
+          form.doMarkerChange(sender, e);
       }
       private void GFINFACKOJINNJOFMJPMLPADEIFDHJNDCIIL(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        if (form.BOPHILBEEGCNOMHMGKDIFMKCJGDKLPJABKOG(sender))
-          form.PIKDHACMNJMJGCNFBACLPDAPEGMFIJMFGMHN(sender, e);
+        if (form.PickButtonBitmap(sender))
+          form.doMarkerChange(sender, e);
       }
 
       private void NPEGIBBDKCEIGGBBOPOBKAPJDHOANFECKOBK(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
+        if (form.PickButtonColor(sender))
           form.FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(sender, e);
       }
       private void AOEIJINBCLMPOFPOGIOPBPEJPFLCGDIMBNMK(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        if (form.BOPHILBEEGCNOMHMGKDIFMKCJGDKLPJABKOG(sender))
+        if (form.PickButtonBitmap(sender))
           form.FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(sender, e);
       }
       private void DKAFHFCBAIFMHMGCJEHMIFONBGDCBJPINLHG(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        if (form.PMGADEHMNCDGGJMAJKHKPKKHMLAKGJKIAMDI(sender))
+        if (form.PickButtonFont(sender))
           form.FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(sender, e);
       }
       private void GFHNINHNGIJDEFBHMAJNGGJDNLKJDIFMBDOL(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
+        if (form.PickButtonColor(sender))
           form.FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(sender, e);
       }
       private void HKLFFFPLJAGMCKOCABENBNIHNFCPADDKJLJM(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        if (form.BOPHILBEEGCNOMHMGKDIFMKCJGDKLPJABKOG(sender))
+        if (form.PickButtonBitmap(sender))
           form.FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(sender, e);
       }
 
@@ -273,97 +273,97 @@ namespace LorlaRel.NDK.WinForms
         // The handlers below come in pairs over the same two controls. One calls one of the two
         // helpers and the other calls the other, then both end in the same refresh, so a new
         // control pair needs both handlers.
-        form.ONNCAFLKGHDGGPODHBHCILHLKDFAGCDHLLNH(GJNHBDLOJOKFDPKFCNMMGDGGHJJGKBCEKFPG, BLPKNCBMCNCGFCFPAJABLPGJLEIHAIEHMCOI);
+        form.MarkTextTag(GJNHBDLOJOKFDPKFCNMMGDGGHJJGKBCEKFPG, BLPKNCBMCNCGFCFPAJABLPGJLEIHAIEHMCOI);
         form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void LJMAOENGHCPJKEPHGAMDLBFOLKALPPIKCLFA(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        form.KAKALOBGCOELLHHHONJKPHLLDJJKPIHCHMFB(GJNHBDLOJOKFDPKFCNMMGDGGHJJGKBCEKFPG, BLPKNCBMCNCGFCFPAJABLPGJLEIHAIEHMCOI);
+        form.SyncTextWithCombo(GJNHBDLOJOKFDPKFCNMMGDGGHJJGKBCEKFPG, BLPKNCBMCNCGFCFPAJABLPGJLEIHAIEHMCOI);
         form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void CHIOBOCLPKHPKIHNKEFLDEBLKIEKALMAEDGD(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        form.ONNCAFLKGHDGGPODHBHCILHLKDFAGCDHLLNH(OCOHIKNGKKNOIFCLNMMLIJBGKFHCNELGDCGP, PBGBNBBMBDNJIDMFGAJPLPCMPIGCOILOFFHB);
+        form.MarkTextTag(OCOHIKNGKKNOIFCLNMMLIJBGKFHCNELGDCGP, PBGBNBBMBDNJIDMFGAJPLPCMPIGCOILOFFHB);
         form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void KFHEKOCKFFOCMBEAKIMOFKCOBLDJKBIFNCGM(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        form.ONNCAFLKGHDGGPODHBHCILHLKDFAGCDHLLNH(NABKMCFFAHLHIAIPLPDJOKPKHAEJIMCLPGKD, PHJPJHBNGHMMDMDCJGICCMJNEFOKBAPBJBLN);
+        form.MarkTextTag(NABKMCFFAHLHIAIPLPDJOKPKHAEJIMCLPGKD, PHJPJHBNGHMMDMDCJGICCMJNEFOKBAPBJBLN);
         form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void IPIMPCFMOPFNHLPPFEOBMKHAGGOGBHBEKJLE(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        form.KAKALOBGCOELLHHHONJKPHLLDJJKPIHCHMFB(NABKMCFFAHLHIAIPLPDJOKPKHAEJIMCLPGKD, PHJPJHBNGHMMDMDCJGICCMJNEFOKBAPBJBLN);
+        form.SyncTextWithCombo(NABKMCFFAHLHIAIPLPDJOKPKHAEJIMCLPGKD, PHJPJHBNGHMMDMDCJGICCMJNEFOKBAPBJBLN);
         form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void MACLBCECMJMJDPLOCHAOEFMHCEENHNJKDOCL(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        form.ONNCAFLKGHDGGPODHBHCILHLKDFAGCDHLLNH(KHAPBOFBJHBJAFEKPKKCKOFNLCKHPKHKMHJA, HNHEJOHKIMMLMIBNAFEFAINDJELKBMBAKAIO);
+        form.MarkTextTag(KHAPBOFBJHBJAFEKPKKCKOFNLCKHPKHKMHJA, HNHEJOHKIMMLMIBNAFEFAINDJELKBMBAKAIO);
         form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void JCDMLIMBFNOMFBELBLGMCGJMLMLFDLMBMIBI(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        form.KAKALOBGCOELLHHHONJKPHLLDJJKPIHCHMFB(KHAPBOFBJHBJAFEKPKKCKOFNLCKHPKHKMHJA, HNHEJOHKIMMLMIBNAFEFAINDJELKBMBAKAIO);
+        form.SyncTextWithCombo(KHAPBOFBJHBJAFEKPKKCKOFNLCKHPKHKMHJA, HNHEJOHKIMMLMIBNAFEFAINDJELKBMBAKAIO);
         form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
     }
       private void OEIILANNPIBFPGOFOKKLPEEDMJDMMDNHJLOM(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        form.ONNCAFLKGHDGGPODHBHCILHLKDFAGCDHLLNH(EHNCIOCEFCBJLAHJLACEPPGKBJJBLIBJFAAJ, JOFKKOILJGOKMDDEMGLAMDDFKCCPGKLEDHBH);
+        form.MarkTextTag(EHNCIOCEFCBJLAHJLACEPPGKBJJBLIBJFAAJ, JOFKKOILJGOKMDDEMGLAMDDFKCCPGKLEDHBH);
         form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void ICOIIIGENEPLGKIAEBPODGCEDFLINLNPIMGN(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        form.KAKALOBGCOELLHHHONJKPHLLDJJKPIHCHMFB(EHNCIOCEFCBJLAHJLACEPPGKBJJBLIBJFAAJ, JOFKKOILJGOKMDDEMGLAMDDFKCCPGKLEDHBH);
+        form.SyncTextWithCombo(EHNCIOCEFCBJLAHJLACEPPGKBJJBLIBJFAAJ, JOFKKOILJGOKMDDEMGLAMDDFKCCPGKLEDHBH);
         form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void CMAJGHIILLDCEFCIOBMEBIKHFMILJHFMHHKL(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        form.ONNCAFLKGHDGGPODHBHCILHLKDFAGCDHLLNH(EKEKPMJCAHIBIFHADLHENLDJFODADNNGGBDK, CKHNBLMDLAMBHAKLDGLFDMHBFKFGOOOPAGCE);
+        form.MarkTextTag(EKEKPMJCAHIBIFHADLHENLDJFODADNNGGBDK, CKHNBLMDLAMBHAKLDGLFDMHBFKFGOOOPAGCE);
         form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void KDJELMGECHOOFDEBIDCJKICLKKIKOCCLONMB(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        form.KAKALOBGCOELLHHHONJKPHLLDJJKPIHCHMFB(EKEKPMJCAHIBIFHADLHENLDJFODADNNGGBDK, CKHNBLMDLAMBHAKLDGLFDMHBFKFGOOOPAGCE);
+        form.SyncTextWithCombo(EKEKPMJCAHIBIFHADLHENLDJFODADNNGGBDK, CKHNBLMDLAMBHAKLDGLFDMHBFKFGOOOPAGCE);
         form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void GHEKNBDEPIFMHLBKMMIOAEJFBOOFFBDOGPCF(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        form.KAKALOBGCOELLHHHONJKPHLLDJJKPIHCHMFB(OCOHIKNGKKNOIFCLNMMLIJBGKFHCNELGDCGP, PBGBNBBMBDNJIDMFGAJPLPCMPIGCOILOFFHB);
+        form.SyncTextWithCombo(OCOHIKNGKKNOIFCLNMMLIJBGKFHCNELGDCGP, PBGBNBBMBDNJIDMFGAJPLPCMPIGCOILOFFHB);
         form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void EDBENPLGMGDAOIODGDPAKHOPPFJEKCCPKPCE(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        form.ONNCAFLKGHDGGPODHBHCILHLKDFAGCDHLLNH(MGFMCJBJFAGIHOCPDCLGFDLDEPAOOFDAADFM, GHIJLAKIAAIDMKJBBEIIFGKDFAEHDLOIGEEC);
+        form.MarkTextTag(MGFMCJBJFAGIHOCPDCLGFDLDEPAOOFDAADFM, GHIJLAKIAAIDMKJBBEIIFGKDFAEHDLOIGEEC);
         form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void KLPKMNADNOPEKFBJDPLNAPBKONHNMDFBAOIJ(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        form.KAKALOBGCOELLHHHONJKPHLLDJJKPIHCHMFB(MGFMCJBJFAGIHOCPDCLGFDLDEPAOOFDAADFM, GHIJLAKIAAIDMKJBBEIIFGKDFAEHDLOIGEEC);
+        form.SyncTextWithCombo(MGFMCJBJFAGIHOCPDCLGFDLDEPAOOFDAADFM, GHIJLAKIAAIDMKJBBEIIFGKDFAEHDLOIGEEC);
         form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void JPINLDHHIDCJDHJLKIKKPMLFKPHDFOLBCIPM(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        form.ONNCAFLKGHDGGPODHBHCILHLKDFAGCDHLLNH(AKFNBHCDKDMAPLAPHOMELECLCEOOIHAGDNEM, IPIHDKIKEDLOIAHIFFFLLGFCOPJKJIKDFKFC);
+        form.MarkTextTag(AKFNBHCDKDMAPLAPHOMELECLCEOOIHAGDNEM, IPIHDKIKEDLOIAHIFFFLLGFCOPJKJIKDFKFC);
         form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void ACNPHCMKHNCOHJFAHMCOCNFFCIHANMCGOHMP(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
-        form.KAKALOBGCOELLHHHONJKPHLLDJJKPIHCHMFB(AKFNBHCDKDMAPLAPHOMELECLCEOOIHAGDNEM, IPIHDKIKEDLOIAHIFFFLLGFCOPJKJIKDFKFC);
+        form.SyncTextWithCombo(AKFNBHCDKDMAPLAPHOMELECLCEOOIHAGDNEM, IPIHDKIKEDLOIAHIFFFLLGFCOPJKJIKDFKFC);
         form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void CMGMAHEJLDBCGINPBFKLEIDIMFEMPDCNPMLC(object sender, System.EventArgs e)
@@ -371,7 +371,7 @@ namespace LorlaRel.NDK.WinForms
         DRAROVEL_ControlLegendForm form = this;
 
         // Update mode starts before the fields are reset, so the resets are applied as one batch.
-        form.JBELDBKHHDIILODGGKOLJCBDHBMLFAKDNJIC();
+        form.LockPause();
         try
         {
           // All numeric fields go back to zero and all three check boxes are cleared.
@@ -388,15 +388,15 @@ namespace LorlaRel.NDK.WinForms
         {
           // Update mode is ended in finally, so the form never stays in update mode if a reset
           // throws. The refresh that follows passes this as the sender, not the original sender.
-          form.GCINKIEMOGGCIMKEHCBMEKHNFLHENKDBNLLP();
-          form.BLJLBIGABJHFMMBCFMDEGBFCOIPCIAFDJAPG(this, e);
+          form.UnlockPause();
+          form.GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA(this, e);
         }
       }
       private void KHKEEPBCJKILBKIKDGOLPDDJNBONHGAFCKBJ(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
         // The refresh only runs when the guard accepts the sender.
-        if (form.NFPKBCIILDBOOMJCBPCAPGGHGMFBNMLJLHIN(sender))
+        if (form.PickButtonColor(sender))
           form.JFDHGKEONNPBJNEKFPFCDFPEMGHLMOPEEFII(sender, e);
       }
 
