@@ -379,5 +379,19 @@ namespace LorlaRel.NDK
         public static LorlaRel.RTL.Set<DRAROVEL_LayerSubType> ConvertSubTypeSet( DRAROVEL_LayerSubType _value ) { return __Global.ConvertSubTypeSet( _value ); }
 
         #endregion
+
+        #region dialogs
+
+        /// <summary>
+        ///   Opens the layer properties dialog (the legend form) on _layer; _legend is the legend
+        ///   from which it is opened.
+        /// </summary>
+        public static void GisShowLayerProperties( DRAROVEL_LayerAbstract _layer, LorlaRel.NDK.WinForms.DRAROVEL_ControlLegend _legend )
+        {
+            using ( LorlaRel.NDK.WinForms.DRAROVEL_ControlLegendForm frm = new LorlaRel.NDK.WinForms.DRAROVEL_ControlLegendForm() )
+                frm.Execute( _layer, _legend, null );
+        }
+
+        #endregion
     }
 }

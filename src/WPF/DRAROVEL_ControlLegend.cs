@@ -797,11 +797,13 @@ namespace LorlaRel.NDK.WPF
         /// </summary>
         private void HostShowDialog( Object sender, DRAROVEL_LayerEventArgs _e )
         {
-            // When no handler has been added through ShowDialog, nothing is shown and no routed
-            // event is raised: the built-in layer properties dialog (the WinForms legend form) is
-            // not in this build.
+            // When no handler has been added through ShowDialog, the built-in layer properties
+            // dialog is shown for the currently selected layer (GIS_Layer), and no routed event is
+            // raised.
             if ( !show_dialog_event_set )
             {
+                // if not subscribed use internal implementation
+                DRAROVEL_Utils.GisShowLayerProperties( GIS_Layer, control );
                 return ;
             }
 
