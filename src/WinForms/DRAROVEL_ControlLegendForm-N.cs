@@ -24,10 +24,10 @@ namespace LorlaRel.NDK.WinForms
 				{
 					// Prepare returning zero or more marks the expression as failing, so the text
 					// turns red; a negative result restores the form's normal text colour.
-					if (q.Prepare(edtRenderExpression.Text) >= 0)
-					  edtRenderExpression.ForeColor = Color.Red;
+					if (q.Prepare(JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Text) >= 0)
+					  JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.ForeColor = Color.Red;
 					else
-					  edtRenderExpression.ForeColor = this.ForeColor;
+					  JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.ForeColor = this.ForeColor;
 				}
 				finally
 				{
@@ -43,50 +43,50 @@ namespace LorlaRel.NDK.WinForms
 				// filled from the parameters, so writing them back here would overwrite values not
 				// yet loaded.
 				if (
-					!isLocked( )
+					!IsPaused( )
 				   ) {
-					paramsSection.  Render.MinVal  = (
-						edtRenderMinVal.Value);
-				paramsSection.  Render.MaxVal  = (
-						edtRenderMaxVal.Value);
-				paramsSection.  Render.StartColor  = (System.Drawing.Color)( 
-						btnRenderStartColor.Tag);
-				paramsSection.  Render.EndColor  = (System.Drawing.Color)( 
-						btnRenderEndColor.Tag);
+					AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.MinVal  = (
+						FIECMMANLCNAMOCMBNCPHNNHCJKFFJJOCFFB.Value);
+				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.MaxVal  = (
+						JALFAPDPCIMGONJLLGKOFIADIJJPHBLHBBKG.Value);
+				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.StartColor  = (System.Drawing.Color)( 
+						NIDFOBIOMIFKIPJFJMAIBIENDCBHHNMIIHLP.Tag);
+				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.EndColor  = (System.Drawing.Color)( 
+						OHNFDGCCFNGOMODALLALEONPHJPEIJILGJNA.Tag);
 				// Sizes and zone counts are stored as whole numbers, so the decimal control values
 				// are rounded; for example 2.6 is stored as 3.
-				paramsSection.  Render.StartSize  = (int)LorlaRel.RTL.SystemUnit.Round(
-						edtRenderStartSize.Value);
-				paramsSection.  Render.EndSize  = (int)LorlaRel.RTL.SystemUnit.Round(
-						edtRenderEndSize.Value);
-				paramsSection.  Render.Zones  = (int)LorlaRel.RTL.SystemUnit.Round(
-						edtRenderZones.Value);
-				paramsSection.  Render.MinValEx  = (
-						edtRenderMinValEx.Value);
-				paramsSection.  Render.MaxValEx  = (
-						edtRenderMaxValEx.Value);
-				paramsSection.  Render.StartColorEx  = (System.Drawing.Color)( 
-						btnRenderStartColorEx.Tag);
-				paramsSection.  Render.EndColorEx  = (System.Drawing.Color)( 
-						btnRenderEndColorEx.Tag);
-				paramsSection.  Render.StartSizeEx  = (int)LorlaRel.RTL.SystemUnit.Round(
-						edtRenderStartSizeEx.Value);
-				paramsSection.  Render.EndSizeEx  = (int)LorlaRel.RTL.SystemUnit.Round(
-						edtRenderEndSizeEx.Value);
-				paramsSection.  Render.ZonesEx  = (int)LorlaRel.RTL.SystemUnit.Round(
-						edtRenderZonesEx.Value);
-				paramsSection.  Render.ColorDefault  = (System.Drawing.Color)(
-						btnRenderColorDefault.Tag);
-				paramsSection.  Render.SizeDefault  = (int)LorlaRel.RTL.SystemUnit.Round(
-						edtRenderSizeDefault.Value);
-				paramsSection.  Render.Round  = (int)LorlaRel.RTL.SystemUnit.Round(
-						edtRenderRound.Value);
+				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.StartSize  = (int)LorlaRel.RTL.SystemUnit.Round(
+						DBHFIMNDGFHIGBDAFHMOPKNPELELJEIAMAPP.Value);
+				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.EndSize  = (int)LorlaRel.RTL.SystemUnit.Round(
+						LLJKNMELNFMGAIHAIKJNIJHMEOJOEOIFLFLD.Value);
+				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.Zones  = (int)LorlaRel.RTL.SystemUnit.Round(
+						HABJFBJCDONCBMNLIDPCGNECFICADAJJBIIE.Value);
+				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.MinValEx  = (
+						KFCBAKGFMJFPBKACNDPGPCPICEKFIEDNNCED.Value);
+				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.MaxValEx  = (
+						PBKGNMCIJANBOMKOLOBPAJFCMBEMEMLJOGLE.Value);
+				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.StartColorEx  = (System.Drawing.Color)( 
+						FOKBFHMEMPOGJOCOIHFMNCBFIPAHGJNOGHFC.Tag);
+				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.EndColorEx  = (System.Drawing.Color)( 
+						PKOPAIMEFPNGGACBAPDCOEBJNGMFJIEDBJEJ.Tag);
+				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.StartSizeEx  = (int)LorlaRel.RTL.SystemUnit.Round(
+						DKOMACMPCBJIBEDFFJOPOCPCABMOMBPIIGDG.Value);
+				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.EndSizeEx  = (int)LorlaRel.RTL.SystemUnit.Round(
+						ALCKIGOAFDAJDLLKEFNLLOBEEHEHOBPNFMEJ.Value);
+				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.ZonesEx  = (int)LorlaRel.RTL.SystemUnit.Round(
+						CFEHINFLJPLMNJBBIGJHFHAKEAFKLCKKACOC.Value);
+				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.ColorDefault  = (System.Drawing.Color)(
+						CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF.Tag);
+				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.SizeDefault  = (int)LorlaRel.RTL.SystemUnit.Round(
+						PDMBKIFBOKICIOGGLBPDHLDGNJEKOIOIBFHO.Value);
+				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.Round  = (int)LorlaRel.RTL.SystemUnit.Round(
+						LCBGNOMNEJLFHEEJHNCEEPLEPLAAGOKCIOJD.Value);
 				// An expression the parameters refuse is dropped silently; the red text set above
 				// is the only sign the user gets.
 				try
 				{
-				paramsSection.  Render.Expression  = (string)(
-						edtRenderExpression.Text);
+				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.Expression  = (string)(
+						JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Text);
 				}
 				catch( System.Exception ) {
 					/* do nothing */
@@ -97,52 +97,52 @@ namespace LorlaRel.NDK.WinForms
 
 				// An expression of only spaces counts as empty, so the zone and rounding controls
 				// stay disabled until real text is entered.
-				bool b = LorlaRel.RTL.__Global.Trim(edtRenderExpression.Text) != "";
+				bool b = LorlaRel.RTL.__Global.Trim(JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Text) != "";
 
-				lblRenderZones.Enabled
+				BPAFLKEDOBHLDIDFAIFLBPDMPDKIHDDGLKPO.Enabled
 				= b;
-				edtRenderZones.Enabled
+				HABJFBJCDONCBMNLIDPCGNECFICADAJJBIIE.Enabled
 				= b;
-				lblRenderRound.Enabled
+				AOAALIPIDLAOBLEGMFAFFBCOFCMKCCFPCMOJ.Enabled
 				= b;
-				edtRenderRound.Enabled
+				LCBGNOMNEJLFHEEJHNCEEPLEPLAAGOKCIOJD.Enabled
 				= b;
 
 				// Range, size and colour controls also need at least one zone; with zero zones
 				// they stay disabled even when an expression is set.
-				b = b && (edtRenderZones.Value != 0);
+				b = b && (HABJFBJCDONCBMNLIDPCGNECFICADAJJBIIE.Value != 0);
 
-				lblRenderMinVal.Enabled
+				JMIEJJCLMKIGBNIOKEMCOLDMBCCKAFKEBPCD.Enabled
 				= b;
-				edtRenderMinVal.Enabled
+				FIECMMANLCNAMOCMBNCPHNNHCJKFFJJOCFFB.Enabled
 				= b;
-				lblRenderMaxVal.Enabled
+				LCLJPPDBMJKIDELKONPOECFFCALJOBCJCLNE.Enabled
 				= b;
-				edtRenderMaxVal.Enabled
+				JALFAPDPCIMGONJLLGKOFIADIJJPHBLHBBKG.Enabled
 				= b;
-				lblRenderStartSize.Enabled
+				BHCGHIIPMGDFIMEGDICEJDJIMCFBGBDDFMHL.Enabled
 				= b;
-				edtRenderStartSize.Enabled
+				DBHFIMNDGFHIGBDAFHMOPKNPELELJEIAMAPP.Enabled
 				= b;
-				lblRenderEndSize.Enabled
+				ICFJKDNOAOGIBNJCDKOCMHBONBKEBHMBJHEK.Enabled
 				= b;
-				edtRenderEndSize.Enabled
+				LLJKNMELNFMGAIHAIKJNIJHMEOJOEOIFLFLD.Enabled
 				= b;
-				lblRenderSizeDefault.Enabled
+				HKOCHPMEBMHLNFNCEBECGCAIAKIGLJGHIEGE.Enabled
 				= b;
-				edtRenderSizeDefault.Enabled
+				PDMBKIFBOKICIOGGLBPDHLDGNJEKOIOIBFHO.Enabled
 				= b;
-				lblRenderStartColor.Enabled
+				FDMDNOFFMHACOOFFJMMBBNBFHIAAHHBNHCMK.Enabled
 				= b;
-				btnRenderStartColor.Enabled
+				NIDFOBIOMIFKIPJFJMAIBIENDCBHHNMIIHLP.Enabled
 				= b;
-				lblRenderEndColor.Enabled
+				HOICAEDKJAJCPPHNHPGHHGPIMLJNAFIHPBJE.Enabled
 				= b;
-				btnRenderEndColor.Enabled
+				OHNFDGCCFNGOMODALLALEONPHJPEIJILGJNA.Enabled
 				= b;
-				lblRenderColorDefault.Enabled
+				MKGOMNCFOMIEGJDPBNGADEIEMIDMFMJKEKJD.Enabled
 				= b;
-				btnRenderColorDefault.Enabled
+				CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF.Enabled
 				= b;
 
 				#endregion
@@ -151,46 +151,46 @@ namespace LorlaRel.NDK.WinForms
 
 				// The second graduated group is enabled from the same expression, but it depends
 				// on its own zone count, not the first one.
-				b = LorlaRel.RTL.__Global.Trim(edtRenderExpression.Text) != "";
+				b = LorlaRel.RTL.__Global.Trim(JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Text) != "";
 
-				lblRenderZonesEx.Enabled
+				BIJCCNDMACEGKOBBLPMNGDNMOBAMHDDJCABL.Enabled
 				= b;
-				edtRenderZonesEx.Enabled
+				CFEHINFLJPLMNJBBIGJHFHAKEAFKLCKKACOC.Enabled
 				= b;
 
-				b = b && (edtRenderZonesEx.Value != 0);
+				b = b && (CFEHINFLJPLMNJBBIGJHFHAKEAFKLCKKACOC.Value != 0);
 
-				lblRenderMinValEx.Enabled
+				FNCOGKBHALOGNNIKHNIHAFJIHGAAPKMHKLOO.Enabled
 				= b;
-				edtRenderMinValEx.Enabled
+				KFCBAKGFMJFPBKACNDPGPCPICEKFIEDNNCED.Enabled
 				= b;
-				lblRenderMaxValEx.Enabled
+				BKBFJEFEDJOIJCCFAGPPGDKBLGFKDECIJPBJ.Enabled
 				= b;
-				edtRenderMaxValEx.Enabled
+				PBKGNMCIJANBOMKOLOBPAJFCMBEMEMLJOGLE.Enabled
 				= b;
-				lblRenderStartSizeEx.Enabled
+				EKCHLKLOAKPOCGNJHJCFOBCILGCIKMEJBHCM.Enabled
 				= b;
-				edtRenderStartSizeEx.Enabled
+				DKOMACMPCBJIBEDFFJOPOCPCABMOMBPIIGDG.Enabled
 				= b;
-				lblRenderEndSizeEx.Enabled
+				NDMLJNHJJEBIBAIGKHDALJOHLJKHBIKJMAMN.Enabled
 				= b;
-				edtRenderEndSizeEx.Enabled
+				ALCKIGOAFDAJDLLKEFNLLOBEEHEHOBPNFMEJ.Enabled
 				= b;
-				lblRenderSizeDefaultEx.Enabled
+				BANJFIOEFOPEKLCHCDDEHJOIADCMDMEGMOKN.Enabled
 				= b;
-				edtRenderSizeDefaultEx.Enabled
+				GOCKIIIMHNGLJNAAEGOGHPAILHAOMJALMLJB.Enabled
 				= b;
-				lblRenderStartColorEx.Enabled
+				DBHANCDDKONHPAPGJHJEBBELNJOHMDAFPFKE.Enabled
 				= b;
-				btnRenderStartColorEx.Enabled
+				FOKBFHMEMPOGJOCOIHFMNCBFIPAHGJNOGHFC.Enabled
 				= b;
-				lblRenderEndColorEx.Enabled
+				JIPEDOCHMGHLIMLDADLCDDPJIGCAMONAOMDM.Enabled
 				= b;
-				btnRenderEndColorEx.Enabled
+				PKOPAIMEFPNGGACBAPDCOEBJNGMFJIEDBJEJ.Enabled
 				= b;
-				lblRenderColorDefaultEx.Enabled
+				EFCBENHNKHCLGFHPOBAONOKOCLELKBOGAING.Enabled
 				= b;
-				btnRenderColorDefaultEx.Enabled
+				KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI.Enabled
 				= b;
 
 				#endregion
@@ -198,88 +198,88 @@ namespace LorlaRel.NDK.WinForms
 				// The colour swatches follow the enabled state set above, so this must run after
 				// both graduated groups; a disabled button shows no image.
 				if (
-					btnRenderStartColor.Enabled
+					NIDFOBIOMIFKIPJFJMAIBIENDCBHHNMIIHLP.Enabled
 				   ) {
-					setButtonColor(
-						btnRenderStartColor,
-						paramsSection.  Render.StartColor
+					SetButtonColor(
+						NIDFOBIOMIFKIPJFJMAIBIENDCBHHNMIIHLP,
+						AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.StartColor
 					);
 				}
 				else {
-					btnRenderStartColor.Image
+					NIDFOBIOMIFKIPJFJMAIBIENDCBHHNMIIHLP.Image
 					= (System.Drawing.Image)(null);
 				}
 
 				if (
-					btnRenderEndColor.Enabled
+					OHNFDGCCFNGOMODALLALEONPHJPEIJILGJNA.Enabled
 				   ) {
-					setButtonColor(
-						btnRenderEndColor,
-						paramsSection.  Render.EndColor
+					SetButtonColor(
+						OHNFDGCCFNGOMODALLALEONPHJPEIJILGJNA,
+						AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.EndColor
 					);
 				}
 				else {
-					btnRenderEndColor.Image
+					OHNFDGCCFNGOMODALLALEONPHJPEIJILGJNA.Image
 					= (System.Drawing.Image)(null);
 				}
 
 				if (
-					btnRenderColorDefault.Enabled
+					CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF.Enabled
 				   ) {
-					setButtonColor(
-						btnRenderColorDefault,
-						paramsSection.  Render.ColorDefault
+					SetButtonColor(
+						CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF,
+						AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.ColorDefault
 					);
 				}
 				else {
-					btnRenderColorDefault.Image
+					CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF.Image
 					= (System.Drawing.Image)(null);
 				}
 
 				if (
-					btnRenderStartColorEx.Enabled
+					FOKBFHMEMPOGJOCOIHFMNCBFIPAHGJNOGHFC.Enabled
 				   ) {
-					setButtonColor(
-						btnRenderStartColorEx,
-						paramsSection.  Render.StartColorEx
+					SetButtonColor(
+						FOKBFHMEMPOGJOCOIHFMNCBFIPAHGJNOGHFC,
+						AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.StartColorEx
 					);
 				}
 				else {
-					btnRenderStartColorEx.Image
+					FOKBFHMEMPOGJOCOIHFMNCBFIPAHGJNOGHFC.Image
 					= (System.Drawing.Image)(null);
 				}
 
 				if (
-					btnRenderEndColorEx.Enabled
+					PKOPAIMEFPNGGACBAPDCOEBJNGMFJIEDBJEJ.Enabled
 				   ) {
-					setButtonColor(
-						btnRenderEndColorEx,
-						paramsSection.  Render.EndColorEx
+					SetButtonColor(
+						PKOPAIMEFPNGGACBAPDCOEBJNGMFJIEDBJEJ,
+						AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.EndColorEx
 					);
 				}
 				else {
-					btnRenderEndColorEx.Image
+					PKOPAIMEFPNGGACBAPDCOEBJNGMFJIEDBJEJ.Image
 					= (System.Drawing.Image)(null);
 				}
 
 				if (
-					btnRenderColorDefaultEx.Enabled
+					KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI.Enabled
 				   ) {
 					// This button shows ColorDefault, the same colour as the first group, not a
 					// colour of its own.
-					setButtonColor(
-						btnRenderColorDefaultEx,
-						paramsSection.  Render.ColorDefault
+					SetButtonColor(
+						KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI,
+						AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.ColorDefault
 					);
 				}
 				else {
-					btnRenderColorDefaultEx.Image
+					KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI.Image
 					= (System.Drawing.Image)(null);
 				}
 
 				// Runs last so that the section change and the preview see the values and enabled
 				// states stored above.
-				doSectionChange(sender, e);
+				checkBox_CheckedChanged(sender, e);
 
 				updatePreview(sender);
 			}
@@ -295,7 +295,7 @@ namespace LorlaRel.NDK.WinForms
 		{
 
 			if ( !ProtectionRuntime.Guard.IsActive( 6188) ) {
-				tabLine.Text
+				KELHCHHMLBNNNOEBAJEEEFODOLHKCAACJDMF.Text
 				= __Global.PrepareLabel(
 					LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_TAB_LINE ));
 
@@ -427,7 +427,7 @@ namespace LorlaRel.NDK.WinForms
 		}
 		
 		/// <summary>
-		/// Fills the line, outline and smart-size controls from paramsSection.Line, with updates
+		/// Fills the line, outline and smart-size controls from AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line, with updates
 		/// locked so that change handlers write nothing back while loading.
 		/// </summary>
 		private void readLineParams(
@@ -437,16 +437,16 @@ namespace LorlaRel.NDK.WinForms
 
 			if ( ProtectionRuntime.Guard.IsActive( 6192) ) {
 				// if no parameters are provided this function should exit
-				if (paramsSection == null)
+				if (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG == null)
 				 return;
 
 				// avoid corruption of legend if action update is trigger during fill-in
-				lockUpdates( );
+				LockPause( );
 
-				// unlockUpdates in the finally block means updates are unlocked again even if a
+				// UnlockPause in the finally block means updates are unlocked again even if a
 				// value is out of range and a setter throws.
 				try {
-					DRAROVEL_ParamsLine pm = paramsSection.  Line;
+					DRAROVEL_ParamsLine pm = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Line;
 
 					cmbLineStyle.SelectedIndex = (int)(
 						pm.  Style);
@@ -463,14 +463,14 @@ namespace LorlaRel.NDK.WinForms
 				chkLineColorRenderer.Checked = (bool)(
 						pm.  Color == LorlaRel.NDK.__Global.ConvertColor(16750899));
 				if (!chkLineColorRenderer.Checked) {
-					setButtonColor(
+					SetButtonColor(
 						btnLineColor, pm.  Color);
 				}
-				setButtonBitmap(
+				SetButtonBitmap(
 						btnLineBitmap, pm.  RestoreBitmap( ));
 				cmbLinePattern.SelectedIndex = (int)(
 						pm.  Pattern);
-				setButtonSymbol(
+				SetButtonSymbol(
 						btnLineSymbol, pm.  Symbol);
 				edtLineSymbolGap.Value = (
 						pm.  SymbolGap);
@@ -490,10 +490,10 @@ namespace LorlaRel.NDK.WinForms
 				chkOutlineColorRenderer.Checked = (bool)(
 						pm.  OutlineColor == LorlaRel.NDK.__Global.ConvertColor(16750899));
 				if (!chkOutlineColorRenderer.Checked) {
-					setButtonColor(
+					SetButtonColor(
 						btnOutlineColor, pm.  OutlineColor);
 				}
-				setButtonBitmap(
+				SetButtonBitmap(
 						btnOutlineBitmap, pm.  RestoreOutlineBitmap( ));
 				cmbOutlinePattern.SelectedIndex = (int)(
 						pm.  OutlinePattern);
@@ -503,11 +503,11 @@ namespace LorlaRel.NDK.WinForms
 						pm.  ShowLegend);
 				}
 				finally {
-					unlockUpdates( );
+					UnlockPause( );
 					// Called once after the lock is released, so dependent controls and the
 					// preview are refreshed from the loaded values, even after a failure part way
 					// through.
-					doLineChange( this, new System.EventArgs() );
+					PNLSketchChanged( this, new System.EventArgs() );
 				}
 			}
 		}

@@ -256,7 +256,7 @@ namespace LorlaRel.NDK.WinForms
                 UnlockPause();
                 // This runs outside the lock so that the mode handler can react to the values just
                 // loaded.
-                comboBoxModeVar_SelectedIndexChanged(null, new System.EventArgs());
+                doRenderControlsChange(null, new System.EventArgs());
             }
         }
 		#endregion

@@ -8,7 +8,7 @@ namespace LorlaRel.NDK.WinForms
 	internal partial class DRAROVEL_ControlLegendForm
 	{
 		/// <summary>
-		/// Handler for every line-style control: copies the controls into __section.Line unless
+		/// Handler for every line-style control: copies the controls into AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line unless
 		/// locked, then re-derives which controls are enabled and repaints previews from the stored
 		/// params, so the UI always reflects what was actually applied.
 		/// </summary>
@@ -16,31 +16,31 @@ namespace LorlaRel.NDK.WinForms
 		{
 			// When locked (controls being filled from the params), nothing is written back; the
 			// enable and preview logic below still runs.
-			if ( !isLocked() )
+			if ( !IsPaused() )
 			
 			{
-				LorlaRel.NDK.DRAROVEL_ParamsLine Prline = __section.Line;
-				// Combo index is cast straight to the enum, so item order in cmbStyle must match
+				LorlaRel.NDK.DRAROVEL_ParamsLine Prline = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line;
+				// Combo index is cast straight to the enum, so item order in cmbLineStyle must match
 				// DRAROVEL_PenStyle order.
-				Prline.Style = (DRAROVEL_PenStyle)cmbStyle.SelectedIndex;
-				if (  chkWidthDefault.Checked )
+				Prline.Style = (DRAROVEL_PenStyle)cmbLineStyle.SelectedIndex;
+				if (  chkLineWidthRenderer.Checked )
 				Prline.Width = -268435455 ;
-				else Prline.Width = (int)LorlaRel.RTL.__Global.Round( speWidth.Value ) ;
+				else Prline.Width = (int)LorlaRel.RTL.__Global.Round( edtLineWidth.Value ) ;
 				// When the default box is checked, the fixed value passed to ConvertColor is
-				// stored instead of the button colour; btnColor.Tag must hold a Color otherwise,
+				// stored instead of the button colour; btnLineColor.Tag must hold a Color otherwise,
 				// or the cast throws.
-				if ( chkColorDefault.Checked )
+				if ( chkLineColorRenderer.Checked )
 				Prline.Color = LorlaRel.NDK.__Global.ConvertColor( 16750899 )  ;
-				else Prline.Color =  (System.Drawing.Color) ( btnColor.Tag ) ;
+				else Prline.Color =  (System.Drawing.Color) ( btnLineColor.Tag ) ;
 				// An empty path clears the bitmap; otherwise the file is loaded into a temporary
 				// bitmap whose content is assigned to the line.
-				if ( !LorlaRel.NDK.__Global.IsStringEmpty( btnBitmap.Tag as string ) )
+				if ( !LorlaRel.NDK.__Global.IsStringEmpty( btnLineBitmap.Tag as string ) )
 				{
 					LorlaRel.NDK.DRAROVEL_Bitmap proj = null ;
 					proj = new LorlaRel.NDK.DRAROVEL_Bitmap( proj ) ;
 					try
 					{
-						proj.LoadFromFile( btnBitmap.Tag as string ) ;
+						proj.LoadFromFile( btnLineBitmap.Tag as string ) ;
 						Prline.AssignBitmap( proj );
 					}
 					finally
@@ -54,18 +54,18 @@ namespace LorlaRel.NDK.WinForms
 				}
 				else
 				Prline.Bitmap = null  ;
-				// As with the style, cmbPattern item order must match DRAROVEL_BrushStyle.
-				Prline.Pattern = (DRAROVEL_BrushStyle)cmbPattern.SelectedIndex ;
+				// As with the style, cmbLinePattern item order must match DRAROVEL_BrushStyle.
+				Prline.Pattern = (DRAROVEL_BrushStyle)cmbLinePattern.SelectedIndex ;
 				// The symbol is looked up by the name kept in the button tag.
-				Prline.Symbol = LorlaRel.NDK.__Global.SymbolList().Prepare( btnSymbol.Tag as string );
-				Prline.SymbolGap = (int)LorlaRel.RTL.__Global.Round( speSymbolGap.Value ) ;
+				Prline.Symbol = LorlaRel.NDK.__Global.SymbolList().Prepare( btnLineSymbol.Tag as string );
+				Prline.SymbolGap = (int)LorlaRel.RTL.__Global.Round( edtLineSymbolGap.Value ) ;
 				// The spinner holds degrees; the params store radians, so 90 becomes about 1.5708.
-				Prline.SymbolRotate = LorlaRel.RTL.__Global.DegToRad( speSymbolRotate.Value ) ;
+				Prline.SymbolRotate = LorlaRel.RTL.__Global.DegToRad( edtLineSymbolRotate.Value ) ;
 				Prline.OutlineStyle = (DRAROVEL_PenStyle)cmbOutlineStyle.SelectedIndex ;
-				if (  chkOutlineWidthDefault.Checked )
+				if (  chkOutlineWidthRenderer.Checked )
 				Prline.OutlineWidth = -268435455 ;
-				else Prline.OutlineWidth = (int)LorlaRel.RTL.__Global.Round( speOutlineWidth.Value ) ;
-				if ( chkOutlineColorDefault.Checked )
+				else Prline.OutlineWidth = (int)LorlaRel.RTL.__Global.Round( edtOutlineWidth.Value ) ;
+				if ( chkOutlineColorRenderer.Checked )
 				Prline.OutlineColor = LorlaRel.NDK.__Global.ConvertColor( 16750899 )  ;
 				else Prline.OutlineColor =  (System.Drawing.Color) ( btnOutlineColor.Tag ) ;
 				if ( !LorlaRel.NDK.__Global.IsStringEmpty( btnOutlineBitmap.Tag as string ) )
@@ -86,9 +86,9 @@ namespace LorlaRel.NDK.WinForms
 				}
 				else
 				Prline.OutlineBitmap = null  ;
-				// Same index-to-enum rule as cmbPattern, for the outline combo.
+				// Same index-to-enum rule as cmbLinePattern, for the outline combo.
 				Prline.OutlinePattern = (DRAROVEL_BrushStyle)cmbOutlinePattern.SelectedIndex ;
-				Prline.SmartSize = (int)LorlaRel.RTL.__Global.Round( speSmartSize.Value ) ;
+				Prline.SmartSize = (int)LorlaRel.RTL.__Global.Round( edtSmartSize.Value ) ;
 				Prline.SmartSizeField = cmbSmartSizeField.Text ;
 				Prline.ShowLegend = chkShowLegend.Checked ;
 			}
@@ -96,27 +96,27 @@ namespace LorlaRel.NDK.WinForms
 			// is only editable when its default box is clear.
 			if ( __predLineWidth != null )
 			{
-				__predLineWidth.CheckField( __section.Line.WidthEx );
-				__predLineWidth.Enabled = !chkWidthDefault.Checked ;
+				__predLineWidth.CheckField( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.WidthEx );
+				__predLineWidth.Enabled = !chkLineWidthRenderer.Checked ;
 			}
 			if ( __predLineColor != null )
 			{
-				__predLineColor.CheckField( __section.Line.ColorEx ,false,true );
-				__predLineColor.Enabled = !chkColorDefault.Checked ;
+				__predLineColor.CheckField( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.ColorEx ,false,true );
+				__predLineColor.Enabled = !chkLineColorRenderer.Checked ;
 			}
 			if ( __predLineRotate != null )
-			__predLineRotate.CheckField( __section.Line.SymbolRotateEx ,false);
+			__predLineRotate.CheckField( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.SymbolRotateEx ,false);
 			if ( __predLineOutlineWidth != null )
 			{
-				__predLineOutlineWidth.CheckField( __section.Line.OutlineWidthEx );
-				__predLineOutlineWidth.Enabled = !chkOutlineWidthDefault.Checked ;
+				__predLineOutlineWidth.CheckField( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.OutlineWidthEx );
+				__predLineOutlineWidth.Enabled = !chkOutlineWidthRenderer.Checked ;
 			}
 			if ( __predLineOutlineColor != null )
 			{
-				__predLineOutlineColor.CheckField( __section.Line.OutlineColorEx ,false,true );
-				__predLineOutlineColor.Enabled = !chkOutlineColorDefault.Checked ;
+				__predLineOutlineColor.CheckField( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.OutlineColorEx ,false,true );
+				__predLineOutlineColor.Enabled = !chkOutlineColorRenderer.Checked ;
 			}
-			// Flags are read from __section.Line, not the controls, so they describe the stored
+			// Flags are read from AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line, not the controls, so they describe the stored
 			// state.
 			bool isFont;
 			bool isCgm;
@@ -125,48 +125,48 @@ namespace LorlaRel.NDK.WinForms
 			bool isLine;
 			bool isBitmap;
 			bool isOutlineBitmap;
-			isFont = __section.Line.Symbol != null &&  (__section.Line.Symbol is DRAROVEL_SymbolFont) ;
-			isCgm = __section.Line.Symbol != null &&  (__section.Line.Symbol is DRAROVEL_SymbolCGM) ;
-			isSvg = __section.Line.Symbol != null &&  (__section.Line.Symbol is DRAROVEL_SymbolSVG) ;
-			isPicture = __section.Line.Symbol != null &&  (__section.Line.Symbol is DRAROVEL_SymbolPicture) ;
-			isLine = __section.Line.Symbol != null && (__section.Line.Symbol is DRAROVEL_SymbolLine || __section.Line.Symbol is DRAROVEL_SymbolLineEx );
+			isFont = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol != null &&  (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol is DRAROVEL_SymbolFont) ;
+			isCgm = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol != null &&  (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol is DRAROVEL_SymbolCGM) ;
+			isSvg = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol != null &&  (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol is DRAROVEL_SymbolSVG) ;
+			isPicture = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol != null &&  (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol is DRAROVEL_SymbolPicture) ;
+			isLine = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol != null && (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol is DRAROVEL_SymbolLine || AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol is DRAROVEL_SymbolLineEx );
 			// A bitmap counts only when no symbol is set; a symbol takes precedence.
-			isBitmap = __section.Line.Bitmap != null && __section.Line.Symbol == null;
-			isOutlineBitmap = __section.Line.OutlineBitmap != null;
+			isBitmap = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Bitmap != null && AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol == null;
+			isOutlineBitmap = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.OutlineBitmap != null;
 			// Vector and font symbols: style, fill bitmap, pattern and most outline settings do
 			// not apply, but colour and outline colour do. __predLineRotate is used without a null
 			// check in every branch below.
 			if ( isFont || isCgm || isSvg || isLine )
 			{
-			lblStyle.Enabled = false;
-			cmbStyle.Enabled = false;
-			lblWidth.Enabled =  !chkWidthDefault.Checked ;
-			speWidth.Enabled =  !chkWidthDefault.Checked ;
+			lblLineStyle.Enabled = false;
+			cmbLineStyle.Enabled = false;
+			lblLineWidth.Enabled =  !chkLineWidthRenderer.Checked ;
+			edtLineWidth.Enabled =  !chkLineWidthRenderer.Checked ;
 			// The width spinner is hidden when the width is bound to a field.
-			speWidth.Visible =  LorlaRel.NDK.__Global.IsStringEmpty( __section.Line.WidthEx.Field  ) ;
-			chkWidthDefault.Enabled = true;
-			lblColor.Enabled =  !chkColorDefault.Checked ;
-			btnColor.Enabled =  !chkColorDefault.Checked ;
-			chkColorDefault.Enabled = true;
-			lblBitmap.Enabled = false;
-			btnBitmap.Enabled = false;
-			lblPattern.Enabled = false;
-			cmbPattern.Enabled = false;
-			lblSymbol.Enabled = true;
-			btnSymbol.Enabled = true;
-			lblSymbolGap.Enabled = true;
-			speSymbolGap.Enabled = true;
-			lblSymbolRotate.Enabled = true;
-			speSymbolRotate.Enabled = true;
+			edtLineWidth.Visible =  LorlaRel.NDK.__Global.IsStringEmpty( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.WidthEx.Field  ) ;
+			chkLineWidthRenderer.Enabled = true;
+			lblLineColor.Enabled =  !chkLineColorRenderer.Checked ;
+			btnLineColor.Enabled =  !chkLineColorRenderer.Checked ;
+			chkLineColorRenderer.Enabled = true;
+			lblLineBitmap.Enabled = false;
+			btnLineBitmap.Enabled = false;
+			lblLinePattern.Enabled = false;
+			cmbLinePattern.Enabled = false;
+			lblLineSymbol.Enabled = true;
+			btnLineSymbol.Enabled = true;
+			lblLineSymbolGap.Enabled = true;
+			edtLineSymbolGap.Enabled = true;
+			lblLineSymbolRotate.Enabled = true;
+			edtLineSymbolRotate.Enabled = true;
 			__predLineRotate.Enabled = true;
 			lblOutlineStyle.Enabled = false;
 			cmbOutlineStyle.Enabled = false;
 			lblOutlineWidth.Enabled = false;
-			speOutlineWidth.Enabled = false;
-			chkOutlineWidthDefault.Enabled = false;
-			lblOutlineColor.Enabled = !chkOutlineColorDefault.Checked ;
-			btnOutlineColor.Enabled = !chkOutlineColorDefault.Checked ;
-			chkOutlineColorDefault.Enabled = true;
+			edtOutlineWidth.Enabled = false;
+			chkOutlineWidthRenderer.Enabled = false;
+			lblOutlineColor.Enabled = !chkOutlineColorRenderer.Checked ;
+			btnOutlineColor.Enabled = !chkOutlineColorRenderer.Checked ;
+			chkOutlineColorRenderer.Enabled = true;
 			lblOutlineBitmap.Enabled = false;
 			btnOutlineBitmap.Enabled = false;
 			lblOutlinePattern.Enabled = false;
@@ -174,34 +174,34 @@ namespace LorlaRel.NDK.WinForms
 			}
 			else if (  isPicture )
 			{
-			lblStyle.Enabled = false;
-			cmbStyle.Enabled = false;
-			lblWidth.Enabled =  !chkWidthDefault.Checked ;
-			speWidth.Enabled =  !chkWidthDefault.Checked ;
-			speWidth.Visible =  LorlaRel.NDK.__Global.IsStringEmpty( __section.Line.WidthEx.Field  ) ;
-			chkWidthDefault.Enabled = true;
-			lblColor.Enabled = false;
-			btnColor.Enabled = false;
-			chkColorDefault.Enabled = false;
-			lblBitmap.Enabled = false;
-			btnBitmap.Enabled = false;
-			lblPattern.Enabled = false;
-			cmbPattern.Enabled = false;
-			lblSymbol.Enabled = true;
-			btnSymbol.Enabled = true;
-			lblSymbolGap.Enabled = true;
-			speSymbolGap.Enabled = true;
-			lblSymbolRotate.Enabled = true;
-			speSymbolRotate.Enabled = true;
+			lblLineStyle.Enabled = false;
+			cmbLineStyle.Enabled = false;
+			lblLineWidth.Enabled =  !chkLineWidthRenderer.Checked ;
+			edtLineWidth.Enabled =  !chkLineWidthRenderer.Checked ;
+			edtLineWidth.Visible =  LorlaRel.NDK.__Global.IsStringEmpty( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.WidthEx.Field  ) ;
+			chkLineWidthRenderer.Enabled = true;
+			lblLineColor.Enabled = false;
+			btnLineColor.Enabled = false;
+			chkLineColorRenderer.Enabled = false;
+			lblLineBitmap.Enabled = false;
+			btnLineBitmap.Enabled = false;
+			lblLinePattern.Enabled = false;
+			cmbLinePattern.Enabled = false;
+			lblLineSymbol.Enabled = true;
+			btnLineSymbol.Enabled = true;
+			lblLineSymbolGap.Enabled = true;
+			edtLineSymbolGap.Enabled = true;
+			lblLineSymbolRotate.Enabled = true;
+			edtLineSymbolRotate.Enabled = true;
 			__predLineRotate.Enabled = true;
 			lblOutlineStyle.Enabled = false;
 			cmbOutlineStyle.Enabled = false;
 			lblOutlineWidth.Enabled = false;
-			speOutlineWidth.Enabled = false;
-			chkOutlineWidthDefault.Enabled = false;
+			edtOutlineWidth.Enabled = false;
+			chkOutlineWidthRenderer.Enabled = false;
 			lblOutlineColor.Enabled = false;
 			btnOutlineColor.Enabled = false;
-			chkOutlineColorDefault.Enabled = false;
+			chkOutlineColorRenderer.Enabled = false;
 			lblOutlineBitmap.Enabled = false;
 			btnOutlineBitmap.Enabled = false;
 			lblOutlinePattern.Enabled = false;
@@ -209,36 +209,36 @@ namespace LorlaRel.NDK.WinForms
 			}
 			else if (  isBitmap )
 			{
-			lblStyle.Enabled = true;
-			cmbStyle.Enabled = true;
-			lblWidth.Enabled =  !chkWidthDefault.Checked ;
-			speWidth.Enabled =  !chkWidthDefault.Checked ;
-			speWidth.Visible =  LorlaRel.NDK.__Global.IsStringEmpty( __section.Line.WidthEx.Field  ) ;
-			chkWidthDefault.Enabled = true;
-			lblColor.Enabled = false;
-			btnColor.Enabled = false;
-			chkColorDefault.Enabled = false;
-			lblBitmap.Enabled = true;
-			btnBitmap.Enabled = true;
-			lblPattern.Enabled = false;
-			cmbPattern.Enabled = false;
-			lblSymbol.Enabled = true;
-			btnSymbol.Enabled = true;
-			lblSymbolGap.Enabled = false;
-			speSymbolGap.Enabled = false;
-			lblSymbolRotate.Enabled = false;
-			speSymbolRotate.Enabled = false;
+			lblLineStyle.Enabled = true;
+			cmbLineStyle.Enabled = true;
+			lblLineWidth.Enabled =  !chkLineWidthRenderer.Checked ;
+			edtLineWidth.Enabled =  !chkLineWidthRenderer.Checked ;
+			edtLineWidth.Visible =  LorlaRel.NDK.__Global.IsStringEmpty( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.WidthEx.Field  ) ;
+			chkLineWidthRenderer.Enabled = true;
+			lblLineColor.Enabled = false;
+			btnLineColor.Enabled = false;
+			chkLineColorRenderer.Enabled = false;
+			lblLineBitmap.Enabled = true;
+			btnLineBitmap.Enabled = true;
+			lblLinePattern.Enabled = false;
+			cmbLinePattern.Enabled = false;
+			lblLineSymbol.Enabled = true;
+			btnLineSymbol.Enabled = true;
+			lblLineSymbolGap.Enabled = false;
+			edtLineSymbolGap.Enabled = false;
+			lblLineSymbolRotate.Enabled = false;
+			edtLineSymbolRotate.Enabled = false;
 			__predLineRotate.Enabled = false;
 			lblOutlineStyle.Enabled = true;
 			cmbOutlineStyle.Enabled = true;
-			lblOutlineWidth.Enabled =  !chkOutlineWidthDefault.Checked ;
-			speOutlineWidth.Enabled =  !chkOutlineWidthDefault.Checked ;
-			chkOutlineWidthDefault.Enabled = true;
+			lblOutlineWidth.Enabled =  !chkOutlineWidthRenderer.Checked ;
+			edtOutlineWidth.Enabled =  !chkOutlineWidthRenderer.Checked ;
+			chkOutlineWidthRenderer.Enabled = true;
 			// An outline bitmap replaces outline colour and pattern, so those are off while one is
 			// set.
-			lblOutlineColor.Enabled =  !isOutlineBitmap && !chkOutlineColorDefault.Checked ;
-			btnOutlineColor.Enabled =  !isOutlineBitmap && !chkOutlineColorDefault.Checked ;
-			chkOutlineColorDefault.Enabled = !isOutlineBitmap ;
+			lblOutlineColor.Enabled =  !isOutlineBitmap && !chkOutlineColorRenderer.Checked ;
+			btnOutlineColor.Enabled =  !isOutlineBitmap && !chkOutlineColorRenderer.Checked ;
+			chkOutlineColorRenderer.Enabled = !isOutlineBitmap ;
 			lblOutlineBitmap.Enabled = true;
 			btnOutlineBitmap.Enabled = true;
 			lblOutlinePattern.Enabled =  !isOutlineBitmap ;
@@ -246,36 +246,36 @@ namespace LorlaRel.NDK.WinForms
 			}
 			else 
 			{
-			lblStyle.Enabled = true;
-			cmbStyle.Enabled = true;
-			lblWidth.Enabled =  !chkWidthDefault.Checked ;
-			speWidth.Enabled =  !chkWidthDefault.Checked ;
-			speWidth.Visible =  LorlaRel.NDK.__Global.IsStringEmpty( __section.Line.WidthEx.Field  ) ;
-			chkWidthDefault.Enabled = true;
-			lblColor.Enabled =  !chkColorDefault.Checked ;
-			btnColor.Enabled =  !chkColorDefault.Checked ;
-			chkColorDefault.Enabled = true;
-			lblBitmap.Enabled = true;
-			btnBitmap.Enabled = true;
-			lblPattern.Enabled = true;
-			cmbPattern.Enabled = true;
-			lblSymbol.Enabled = true;
-			btnSymbol.Enabled = true;
-			lblSymbolGap.Enabled = false;
-			speSymbolGap.Enabled = false;
-			lblSymbolRotate.Enabled = false;
-			speSymbolRotate.Enabled = false;
+			lblLineStyle.Enabled = true;
+			cmbLineStyle.Enabled = true;
+			lblLineWidth.Enabled =  !chkLineWidthRenderer.Checked ;
+			edtLineWidth.Enabled =  !chkLineWidthRenderer.Checked ;
+			edtLineWidth.Visible =  LorlaRel.NDK.__Global.IsStringEmpty( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.WidthEx.Field  ) ;
+			chkLineWidthRenderer.Enabled = true;
+			lblLineColor.Enabled =  !chkLineColorRenderer.Checked ;
+			btnLineColor.Enabled =  !chkLineColorRenderer.Checked ;
+			chkLineColorRenderer.Enabled = true;
+			lblLineBitmap.Enabled = true;
+			btnLineBitmap.Enabled = true;
+			lblLinePattern.Enabled = true;
+			cmbLinePattern.Enabled = true;
+			lblLineSymbol.Enabled = true;
+			btnLineSymbol.Enabled = true;
+			lblLineSymbolGap.Enabled = false;
+			edtLineSymbolGap.Enabled = false;
+			lblLineSymbolRotate.Enabled = false;
+			edtLineSymbolRotate.Enabled = false;
 			__predLineRotate.Enabled = false;
 			lblOutlineStyle.Enabled = true;
 			cmbOutlineStyle.Enabled = true;
-			lblOutlineWidth.Enabled =  !chkOutlineWidthDefault.Checked ;
-			speOutlineWidth.Enabled =  !chkOutlineWidthDefault.Checked ;
-			chkOutlineWidthDefault.Enabled = true;
-			lblOutlineColor.Enabled =  !isOutlineBitmap && !chkOutlineColorDefault.Checked ;
-			btnOutlineColor.Enabled =  !isOutlineBitmap && !chkOutlineColorDefault.Checked ;
+			lblOutlineWidth.Enabled =  !chkOutlineWidthRenderer.Checked ;
+			edtOutlineWidth.Enabled =  !chkOutlineWidthRenderer.Checked ;
+			chkOutlineWidthRenderer.Enabled = true;
+			lblOutlineColor.Enabled =  !isOutlineBitmap && !chkOutlineColorRenderer.Checked ;
+			btnOutlineColor.Enabled =  !isOutlineBitmap && !chkOutlineColorRenderer.Checked ;
 			// Unlike the bitmap branch, the outline colour default box stays enabled here even
 			// with an outline bitmap.
-			chkOutlineColorDefault.Enabled = true;
+			chkOutlineColorRenderer.Enabled = true;
 			lblOutlineBitmap.Enabled = true;
 			btnOutlineBitmap.Enabled = true;
 			lblOutlinePattern.Enabled =  !isOutlineBitmap ;
@@ -283,36 +283,36 @@ namespace LorlaRel.NDK.WinForms
 			}
 			// A smart-size field overrides the fixed smart size, so the spinner is only editable
 			// when no field is named.
-			speSmartSize.Enabled = LorlaRel.NDK.__Global.IsStringEmpty( cmbSmartSizeField.Text );
+			edtSmartSize.Enabled = LorlaRel.NDK.__Global.IsStringEmpty( cmbSmartSizeField.Text );
 			// Previews depend on the Enabled states just set: disabled buttons lose their image
 			// rather than show a stale one.
-			if ( btnColor.Enabled )
+			if ( btnLineColor.Enabled )
 			{
-				paintColorButton( btnColor,  __section.Line.Color );
+				SetButtonColor( btnLineColor,  AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Color );
 			}
 			else
 			{
-				btnColor.Image = null;
+				btnLineColor.Image = null;
 			}
-			if ( btnBitmap.Enabled )
+			if ( btnLineBitmap.Enabled )
 			{
-				paintBitmapButton( btnBitmap, __section.Line.RestoreBitmap() );
-			}
-			else
-			{
-				btnBitmap.Image = null;
-			}
-			if ( btnSymbol.Enabled )
-			{
-				paintSymbolButton( btnSymbol, __section.Line.Symbol );
+				SetButtonBitmap( btnLineBitmap, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.RestoreBitmap() );
 			}
 			else
 			{
-				btnSymbol.Image = null;
+				btnLineBitmap.Image = null;
+			}
+			if ( btnLineSymbol.Enabled )
+			{
+				SetButtonSymbol( btnLineSymbol, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol );
+			}
+			else
+			{
+				btnLineSymbol.Image = null;
 			}
 			if ( btnOutlineColor.Enabled )
 			{
-				paintColorButton( btnOutlineColor,  __section.Line.OutlineColor );
+				SetButtonColor( btnOutlineColor,  AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.OutlineColor );
 			}
 			else
 			{
@@ -320,7 +320,7 @@ namespace LorlaRel.NDK.WinForms
 			}
 			if ( btnOutlineBitmap.Enabled )
 			{
-				paintBitmapButton( btnOutlineBitmap, __section.Line.RestoreOutlineBitmap() );
+				SetButtonBitmap( btnOutlineBitmap, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.RestoreOutlineBitmap() );
 			}
 			else
 			{
@@ -328,7 +328,7 @@ namespace LorlaRel.NDK.WinForms
 			}
 			// The preview is refreshed before change listeners are told.
 			updatePreview( a );
-			notifyChange( a );
+			updateState( a );
 		}
 
 	}

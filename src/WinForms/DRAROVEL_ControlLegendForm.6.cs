@@ -315,7 +315,7 @@ namespace LorlaRel.NDK.WinForms {
                 // These two calls come last so they see the marker and control states that were
                 // fully updated above.
                 updatePreview( _sender ) ;
-                OILAPLOEMPDKBAPIHJPNJKIGLLAJHIANBHLP( _sender ) ;
+                updateState( _sender ) ;
 #endregion doMarkerChange
         }
     }

@@ -362,6 +362,48 @@ namespace LorlaRel.NDK.WinForms
 			speAreaSymbolGap = new DRAROVEL_SpinEdit();
 			speAreaSymbolRotate = new DRAROVEL_SpinEdit();
 			speAreaSymbolSize = new DRAROVEL_SpinEdit();
+			__predLineColor = new DRAROVEL_FieldButton();
+			__predLineOutlineColor = new DRAROVEL_FieldButton();
+			__predLineOutlineWidth = new DRAROVEL_FieldButton();
+			__predLineRotate = new DRAROVEL_FieldButton();
+			__predLineWidth = new DRAROVEL_FieldButton();
+			btnLineBitmap = new System.Windows.Forms.Button();
+			btnLineColor = new System.Windows.Forms.Button();
+			btnLineSymbol = new System.Windows.Forms.Button();
+			btnOutlineBitmap = new System.Windows.Forms.Button();
+			btnOutlineColor = new System.Windows.Forms.Button();
+			chkLineColorRenderer = new System.Windows.Forms.CheckBox();
+			chkLineWidthRenderer = new System.Windows.Forms.CheckBox();
+			chkOutlineColorRenderer = new System.Windows.Forms.CheckBox();
+			chkOutlineWidthRenderer = new System.Windows.Forms.CheckBox();
+			chkShowLegend = new System.Windows.Forms.CheckBox();
+			cmbLinePattern = new System.Windows.Forms.ComboBox();
+			cmbLineStyle = new System.Windows.Forms.ComboBox();
+			cmbOutlinePattern = new System.Windows.Forms.ComboBox();
+			cmbOutlineStyle = new System.Windows.Forms.ComboBox();
+			cmbSmartSizeField = new System.Windows.Forms.ComboBox();
+			edtLineSymbolGap = new DRAROVEL_SpinEdit();
+			edtLineSymbolRotate = new DRAROVEL_SpinEdit();
+			edtLineWidth = new DRAROVEL_SpinEdit();
+			edtOutlineWidth = new DRAROVEL_SpinEdit();
+			edtSmartSize = new DRAROVEL_SpinEdit();
+			lblLineBitmap = new System.Windows.Forms.Label();
+			lblLineColor = new System.Windows.Forms.Label();
+			lblLinePattern = new System.Windows.Forms.Label();
+			lblLineStyle = new System.Windows.Forms.Label();
+			lblLineSymbol = new System.Windows.Forms.Label();
+			lblLineSymbolGap = new System.Windows.Forms.Label();
+			lblLineSymbolRotate = new System.Windows.Forms.Label();
+			lblLineWidth = new System.Windows.Forms.Label();
+			lblOutlineBitmap = new System.Windows.Forms.Label();
+			lblOutlineColor = new System.Windows.Forms.Label();
+			lblOutlinePattern = new System.Windows.Forms.Label();
+			lblOutlineStyle = new System.Windows.Forms.Label();
+			lblOutlineWidth = new System.Windows.Forms.Label();
+			lblSmartSize = new System.Windows.Forms.Label();
+			lblSmartSizeField = new System.Windows.Forms.Label();
+			tabOutline = new System.Windows.Forms.TabPage();
+			tabSmart = new System.Windows.Forms.TabPage();
 			SuspendLayout();
 			AACMMMGMCDFNKPALOCHOBEJJKACBDELKCHEO.Name = "AACMMMGMCDFNKPALOCHOBEJJKACBDELKCHEO";
 			AAKFCODCFLNEIPFNPPADPCPLJNLEEFEOHNAG.Name = "AAKFCODCFLNEIPFNPPADPCPLJNLEEFEOHNAG";
@@ -701,6 +743,48 @@ namespace LorlaRel.NDK.WinForms
 			speAreaSymbolGap.Name = "speAreaSymbolGap";
 			speAreaSymbolRotate.Name = "speAreaSymbolRotate";
 			speAreaSymbolSize.Name = "speAreaSymbolSize";
+			__predLineColor.Name = "__predLineColor";
+			__predLineOutlineColor.Name = "__predLineOutlineColor";
+			__predLineOutlineWidth.Name = "__predLineOutlineWidth";
+			__predLineRotate.Name = "__predLineRotate";
+			__predLineWidth.Name = "__predLineWidth";
+			btnLineBitmap.Name = "btnLineBitmap";
+			btnLineColor.Name = "btnLineColor";
+			btnLineSymbol.Name = "btnLineSymbol";
+			btnOutlineBitmap.Name = "btnOutlineBitmap";
+			btnOutlineColor.Name = "btnOutlineColor";
+			chkLineColorRenderer.Name = "chkLineColorRenderer";
+			chkLineWidthRenderer.Name = "chkLineWidthRenderer";
+			chkOutlineColorRenderer.Name = "chkOutlineColorRenderer";
+			chkOutlineWidthRenderer.Name = "chkOutlineWidthRenderer";
+			chkShowLegend.Name = "chkShowLegend";
+			cmbLinePattern.Name = "cmbLinePattern";
+			cmbLineStyle.Name = "cmbLineStyle";
+			cmbOutlinePattern.Name = "cmbOutlinePattern";
+			cmbOutlineStyle.Name = "cmbOutlineStyle";
+			cmbSmartSizeField.Name = "cmbSmartSizeField";
+			edtLineSymbolGap.Name = "edtLineSymbolGap";
+			edtLineSymbolRotate.Name = "edtLineSymbolRotate";
+			edtLineWidth.Name = "edtLineWidth";
+			edtOutlineWidth.Name = "edtOutlineWidth";
+			edtSmartSize.Name = "edtSmartSize";
+			lblLineBitmap.Name = "lblLineBitmap";
+			lblLineColor.Name = "lblLineColor";
+			lblLinePattern.Name = "lblLinePattern";
+			lblLineStyle.Name = "lblLineStyle";
+			lblLineSymbol.Name = "lblLineSymbol";
+			lblLineSymbolGap.Name = "lblLineSymbolGap";
+			lblLineSymbolRotate.Name = "lblLineSymbolRotate";
+			lblLineWidth.Name = "lblLineWidth";
+			lblOutlineBitmap.Name = "lblOutlineBitmap";
+			lblOutlineColor.Name = "lblOutlineColor";
+			lblOutlinePattern.Name = "lblOutlinePattern";
+			lblOutlineStyle.Name = "lblOutlineStyle";
+			lblOutlineWidth.Name = "lblOutlineWidth";
+			lblSmartSize.Name = "lblSmartSize";
+			lblSmartSizeField.Name = "lblSmartSizeField";
+			tabOutline.Name = "tabOutline";
+			tabSmart.Name = "tabSmart";
 			DDEIEFHAGBFGKKIAFNFCPLHNJLIOLJGDBJAG.Bounds = new Rectangle( 0, 0, 560, 440 );
 			DDEIEFHAGBFGKKIAFNFCPLHNJLIOLJGDBJAG.Controls.AddRange( new Control[] { BFDGJKFOIBLNMIEMOMOMMKFELIDGLHAMCIKC, DAHHJNOHIGJENBBAPDNIOGHMKJHDJKJEDIHO, DKGIFINLJOCLIAKIEPIONCIELEKAHKIBOCIA, CJHMEPLCGEHNJAPDOEGLFOBFGEMKENIDIKPO, DNNCGGNNPPHCOMFJNELICJIPFCNHOHPABDKD, BCOEGJHCGGKLLPCBPBMBAGPGINCFDEKOLOKP, AIPJHHMHNFIBOOLEFFNGDPLDNFANEEEEHCFL, BGNIFFMFAMDNKBPJMDDCJCEJGHMPGIJNHKFK, LAKGGAKGMBJINFLKFEJGAEJNBHELBHFGMGKK, GFMEJDILABKHJNJKEDFDENGIIMGFCKEMBPJD, PGLHFPBHJEBKPDBANNOJFMKKFGNJADALIDPL } );
 			BFDGJKFOIBLNMIEMOMOMMKFELIDGLHAMCIKC.AutoScroll = true;
@@ -718,6 +802,8 @@ namespace LorlaRel.NDK.WinForms
 			NOMFDAOKKBPMGNCHLNINDFOAMBMPNNMGDIGD.AutoScroll = true;
 			MALEABHJHCGMGHILLCPMJGCOCIAOOKDPEPOI.AutoScroll = true;
 			KELHCHHMLBNNNOEBAJEEEFODOLHKCAACJDMF.AutoScroll = true;
+			tabOutline.AutoScroll = true;
+			tabSmart.AutoScroll = true;
 			DDNJPPEKLDFJFJJPMLGIKFCELBHFMDKMNNOP.AutoScroll = true;
 			DNNGBDCDEFNJNLJGHNJDLEPPOFFIGFKKNGFC.AutoScroll = true;
 			KGBOIOFELBJLNJJHCIOCIJOIHDJLFIHNOLOP.AutoScroll = true;
@@ -733,7 +819,7 @@ namespace LorlaRel.NDK.WinForms
 			DFBJNKGNJDMBBIOHCECJMFPABDGHPEMFDFCH.Size = new Size( 520, 120 );
 			DFBJNKGNJDMBBIOHCECJMFPABDGHPEMFDFCH.Controls.AddRange( new Control[] { NOMFDAOKKBPMGNCHLNINDFOAMBMPNNMGDIGD, MALEABHJHCGMGHILLCPMJGCOCIAOOKDPEPOI } );
 			ECNBKMGOCKDLMKDPKKILKDJNKPKEHOEBFPMB.Size = new Size( 520, 120 );
-			ECNBKMGOCKDLMKDPKKILKDJNKPKEHOEBFPMB.Controls.AddRange( new Control[] { KELHCHHMLBNNNOEBAJEEEFODOLHKCAACJDMF } );
+			ECNBKMGOCKDLMKDPKKILKDJNKPKEHOEBFPMB.Controls.AddRange( new Control[] { KELHCHHMLBNNNOEBAJEEEFODOLHKCAACJDMF, tabOutline, tabSmart } );
 			EKHCALMDEFGBDCONJIFBCMBILPOBBLANMGJM.Size = new Size( 520, 120 );
 			EKHCALMDEFGBDCONJIFBCMBILPOBBLANMGJM.Controls.AddRange( new Control[] { DDNJPPEKLDFJFJJPMLGIKFCELBHFMDKMNNOP, DNNGBDCDEFNJNLJGHNJDLEPPOFFIGFKKNGFC, KGBOIOFELBJLNJJHCIOCIJOIHDJLFIHNOLOP } );
 			JHHIGLKBKNLEDMBHNNKPCFMGCPBIGFPINNNJ.Size = new Size( 520, 120 );
@@ -1049,6 +1135,49 @@ namespace LorlaRel.NDK.WinForms
 			PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Location = new Point( 268, 294 );
 			PIKECBFNJPNMHMDBALFFDKAIIBPPFAHIAMII.Location = new Point( 8, 320 );
 			PGLHFPBHJEBKPDBANNOJFMKKFGNJADALIDPL.Controls.AddRange( new Control[] { AACMMMGMCDFNKPALOCHOBEJJKACBDELKCHEO, BMDPICEJNOFCGGAMFGFKKHPHOLOJJLPPCPGE, DKDACILILCALALPHOENIMNBPOPGEIIOMFDAA, FDMLPMNBHBCKJBJJHJBIGMHJFDGPNNCJLLAO, FNMBFINHPBHKHIFOHMKKMCEGNMLFJGLECPPE, GHMDEMLPLKLHLFDPGPJHMFLEEOBGHOJIJGLF, GNACBKKPDAHJBKOHGBOHCHEABDIFOECBOJAC, IMMHELMGGBFIKLHJFEHNJDHKKBPCFPIOBMGN, INMFNNPLNPFDJEECDAJGAPKPECPALODJNFCD, JKLGENPGBEJMIJNCFEBAPDKINJIHLBFIJFPG, JLAPLBDBFGGNGNABINEGPELCEIDFHCPLGNFA, KICOCJEEMJFNHDIIEJGBAMAPPEPIKINIMLPO, KLAHNPIFJEOMCKCHOFFJOPKEOBJDLENACFNJ, LGHBACAGEECMPHILJHLDNPGMEAIFDEBKLHJK, LPCGCDLHIMGDHOECHKLBANMCJNJEPMIMHBGM, MBDMOPAJDFACOGFPPCKOLAIINHIINDJDHJHK, MBNDKNEJBNEDJKMAEJOLPDLKDNEKLDPDANJI, MCIBLAPIPEKOMCBIKAAKGAJCOOGNJEBJLNPK, MDHPJKJIHGCDAEOGFLIMJJJJKKFNGHOBCFEP, MDIDNPAPACLCHDNMHDEMHEEFENMLNGMJPOKF, NIJFDKGGIEKMIBGCNDBEDCNEMDAOBKFGMLGO, OBDDNMHMLNABAEGCELKOLLBDEBKNOGOKIOCM, OPKEPODPJLABMFMIKEAJFCLEOHHIENFPKILH, PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP, PIKECBFNJPNMHMDBALFFDKAIIBPPFAHIAMII } );
+			__predLineColor.Location = new Point( 8, 8 );
+			__predLineRotate.Location = new Point( 268, 8 );
+			__predLineWidth.Location = new Point( 8, 34 );
+			btnLineBitmap.Location = new Point( 268, 34 );
+			btnLineColor.Location = new Point( 8, 60 );
+			btnLineSymbol.Location = new Point( 268, 60 );
+			chkLineColorRenderer.Location = new Point( 8, 86 );
+			chkLineWidthRenderer.Location = new Point( 268, 86 );
+			cmbLinePattern.Location = new Point( 8, 112 );
+			cmbLineStyle.Location = new Point( 268, 112 );
+			edtLineSymbolGap.Location = new Point( 8, 138 );
+			edtLineSymbolRotate.Location = new Point( 268, 138 );
+			edtLineWidth.Location = new Point( 8, 164 );
+			lblLineBitmap.Location = new Point( 268, 164 );
+			lblLineColor.Location = new Point( 8, 190 );
+			lblLinePattern.Location = new Point( 268, 190 );
+			lblLineStyle.Location = new Point( 8, 216 );
+			lblLineSymbol.Location = new Point( 268, 216 );
+			lblLineSymbolGap.Location = new Point( 8, 242 );
+			lblLineSymbolRotate.Location = new Point( 268, 242 );
+			lblLineWidth.Location = new Point( 8, 268 );
+			KELHCHHMLBNNNOEBAJEEEFODOLHKCAACJDMF.Controls.AddRange( new Control[] { __predLineColor, __predLineRotate, __predLineWidth, btnLineBitmap, btnLineColor, btnLineSymbol, chkLineColorRenderer, chkLineWidthRenderer, cmbLinePattern, cmbLineStyle, edtLineSymbolGap, edtLineSymbolRotate, edtLineWidth, lblLineBitmap, lblLineColor, lblLinePattern, lblLineStyle, lblLineSymbol, lblLineSymbolGap, lblLineSymbolRotate, lblLineWidth } );
+			__predLineOutlineColor.Location = new Point( 8, 8 );
+			__predLineOutlineWidth.Location = new Point( 268, 8 );
+			btnOutlineBitmap.Location = new Point( 8, 34 );
+			btnOutlineColor.Location = new Point( 268, 34 );
+			chkOutlineColorRenderer.Location = new Point( 8, 60 );
+			chkOutlineWidthRenderer.Location = new Point( 268, 60 );
+			cmbOutlinePattern.Location = new Point( 8, 86 );
+			cmbOutlineStyle.Location = new Point( 268, 86 );
+			edtOutlineWidth.Location = new Point( 8, 112 );
+			lblOutlineBitmap.Location = new Point( 268, 112 );
+			lblOutlineColor.Location = new Point( 8, 138 );
+			lblOutlinePattern.Location = new Point( 268, 138 );
+			lblOutlineStyle.Location = new Point( 8, 164 );
+			lblOutlineWidth.Location = new Point( 268, 164 );
+			tabOutline.Controls.AddRange( new Control[] { __predLineOutlineColor, __predLineOutlineWidth, btnOutlineBitmap, btnOutlineColor, chkOutlineColorRenderer, chkOutlineWidthRenderer, cmbOutlinePattern, cmbOutlineStyle, edtOutlineWidth, lblOutlineBitmap, lblOutlineColor, lblOutlinePattern, lblOutlineStyle, lblOutlineWidth } );
+			chkShowLegend.Location = new Point( 8, 8 );
+			cmbSmartSizeField.Location = new Point( 268, 8 );
+			edtSmartSize.Location = new Point( 8, 34 );
+			lblSmartSize.Location = new Point( 268, 34 );
+			lblSmartSizeField.Location = new Point( 8, 60 );
+			tabSmart.Controls.AddRange( new Control[] { chkShowLegend, cmbSmartSizeField, edtSmartSize, lblSmartSize, lblSmartSizeField } );
 			CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.DrawMode = DrawMode.OwnerDrawFixed;
 			BLOPIGLIJBODEHLELBIMDHPMDFNFMCPKDKHP.Location = new Point( 570, 8 );
 			EOJCGMIKBEKDDFCHKPMDAAAJIMMAGIJODMFB.Location = new Point( 670, 8 );
@@ -1089,6 +1218,11 @@ namespace LorlaRel.NDK.WinForms
 			FOKBFHMEMPOGJOCOIHFMNCBFIPAHGJNOGHFC.Click += new System.EventHandler( BFCNEEAKDHBIFMOFKBBHKEAGLMMIMLEIOFIP );
 			PKOPAIMEFPNGGACBAPDCOEBJNGMFJIEDBJEJ.Click += new System.EventHandler( IDDKGJFLOKMJJOAEKLLKJDJEOGEMFPKLGKEO );
 			KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI.Click += new System.EventHandler( JABAOHFCMLKMNKBOOIEIKJMKLIHPGAFELBDL );
+			btnLineColor.Click += new System.EventHandler( BGDBOIOPFNGLDFPIGKCFAOHKIFNPEJFGILDI );
+			btnLineBitmap.Click += new System.EventHandler( BMLGPGFOIJJGGGCCJKDIHJAMKCOLLLOGFONO );
+			btnLineSymbol.Click += new System.EventHandler( LLFHNJJEFOBADGABMKJIBIIGJIABEEMIKMPH );
+			btnOutlineColor.Click += new System.EventHandler( IMFNFGNPBJLKGOMOHNBAJJJCHFNEGPGNLION );
+			btnOutlineBitmap.Click += new System.EventHandler( FNNLIAJADNAFIEBOLBLKOPMFPIDLNPKCLMDC );
 			OCGAJELMNKJMMLPADOGJBHPAEGOMMPOPOMNM.Click += new System.EventHandler( GLCJOBFCCKHKDFBMBHHBCCGODLAJJFENAMGG );
 			ADMJMFGFDKOCAKLFGHLKAPFDOMJACPPACODM.Click += new System.EventHandler( NPJMGEBPOMKCBIDEKFKANMKHKIBMMNFDIBBC );
 			GLHKIIGPANCDNHONMOJKLBBFABFMEMJDGHNJ.Click += new System.EventHandler( JHHAOPLEEKNFJDAIGCAOFDDLBAJLGLCEHDDL );
@@ -1128,16 +1262,20 @@ namespace LorlaRel.NDK.WinForms
 			AAKFCODCFLNEIPFNPPADPCPLJNLEEFEOHNAG.CheckedChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
 			ADFGMLDAILILMEAGIKOKFAIFFFOJEIFINACJ.TextChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
 			AIIFDKFFPNLJCACNHJJGJIGJCDHAHLLJOMPB.CheckedChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
+			ALCKIGOAFDAJDLLKEFNLLOBEEHEHOBPNFMEJ.TextChanged += new System.EventHandler( doRenderControlsChange );
 			BJMEMDKEIHGJAPDKMDCCJADDKGJMLJKFBAJA.TextChanged += new System.EventHandler( doAreaChange );
 			BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.CheckedChanged += new System.EventHandler( doMarkerChange );
 			BPKFECFAACMEDKDCLCFJHJOALGCLIJKHKAFA.TextChanged += new System.EventHandler( doAreaChange );
 			CFEEPOOCEGHONBLMOKEDJOJLOEGHFNFGGLAJ.CheckedChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
+			CFEHINFLJPLMNJBBIGJHFHAKEAFKLCKKACOC.TextChanged += new System.EventHandler( doRenderControlsChange );
 			CFOJLFIFJIKCPMIOAIBHGCOKBOIBHKEHPOPL.SelectedIndexChanged += new System.EventHandler( doMarkerChange );
 			CGCIAEGCEEEJGAIKIHJOPLEHKJABEFMBKPKB.SelectedIndexChanged += new System.EventHandler( doAreaChange );
 			CHJEEAMLIEABCNLOGEEDDIBAIGNHFJHNBPGD.SelectedIndexChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
 			CNFLEGCIENALCIJEFIOGGHMDJNDOLAJGNIFC.CheckedChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
+			DBHFIMNDGFHIGBDAFHMOPKNPELELJEIAMAPP.TextChanged += new System.EventHandler( doRenderControlsChange );
 			DGNHBELECCAHKDOBAHHLOGLAFMKALEMBIIFP.TextChanged += new System.EventHandler( doAreaChange );
 			DKDACILILCALALPHOENIMNBPOPGEIIOMFDAA.TextChanged += new System.EventHandler( GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA );
+			DKOMACMPCBJIBEDFFJOPOCPCABMOMBPIIGDG.TextChanged += new System.EventHandler( doRenderControlsChange );
 			DNEFAFCAEBDEGIEPDLBHHCEEDIMNCNPPFNJI.TextChanged += new System.EventHandler( checkBox_CheckedChanged );
 			EEHGCMAPNEMCMMFNDKIINONAMJAOCCNCLFKH.TextChanged += new System.EventHandler( doMarkerChange );
 			EEKJIGDPOBEMAGBPENPPFLOKAGNLAJABPDHK.TextChanged += new System.EventHandler( JFDHGKEONNPBJNEKFPFCDFPEMGHLMOPEEFII );
@@ -1146,12 +1284,15 @@ namespace LorlaRel.NDK.WinForms
 			FDMLPMNBHBCKJBJJHJBIGMHJFDGPNNCJLLAO.TextChanged += new System.EventHandler( GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA );
 			FFPNDALPPDCOPHHAFIDBJPGIDCGMGEHBMMJJ.CheckedChanged += new System.EventHandler( JFDHGKEONNPBJNEKFPFCDFPEMGHLMOPEEFII );
 			FGLDCIIGIKAMNHPNBFLNIODDJKFFPFFMGJJL.TextChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
+			FIECMMANLCNAMOCMBNCPHNNHCJKFFJJOCFFB.TextChanged += new System.EventHandler( doRenderControlsChange );
 			FIPJHPADGIELOCJMMPLJOILLJGFNDAJAOFFG.TextChanged += new System.EventHandler( JFDHGKEONNPBJNEKFPFCDFPEMGHLMOPEEFII );
 			FNMBFINHPBHKHIFOHMKKMCEGNMLFJGLECPPE.TextChanged += new System.EventHandler( GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA );
 			GFCOLFABDLMLLBAPCGIMCFMFDMCCJLICDOOB.SelectedIndexChanged += new System.EventHandler( doMarkerChange );
 			GFJNCFJGANFCHJNJPIBBEEGNIDGEFFEDBHFF.CheckedChanged += new System.EventHandler( doMarkerChange );
 			GHMDEMLPLKLHLFDPGPJHMFLEEOBGHOJIJGLF.SelectedIndexChanged += new System.EventHandler( GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA );
+			GOCKIIIMHNGLJNAAEGOGHPAILHAOMJALMLJB.TextChanged += new System.EventHandler( doRenderControlsChange );
 			GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.SelectedIndexChanged += new System.EventHandler( JFDHGKEONNPBJNEKFPFCDFPEMGHLMOPEEFII );
+			HABJFBJCDONCBMNLIDPCGNECFICADAJJBIIE.TextChanged += new System.EventHandler( doRenderControlsChange );
 			HFELKDHELDODLLNNNDHMGPEEANEOOPIONCAG.CheckedChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
 			HFLHDPIACKLEPDJPLDCKMCPEMJFPEPJDJOEP.CheckedChanged += new System.EventHandler( doMarkerChange );
 			HHONMNKOJACKGAEOOHLINBIKFFJNJDPIEBFO.TextChanged += new System.EventHandler( doAreaChange );
@@ -1164,6 +1305,7 @@ namespace LorlaRel.NDK.WinForms
 			IHMFAEEGJEMPCICNNBNMPDMICBDJANBIKJIA.SelectedIndexChanged += new System.EventHandler( doMarkerChange );
 			IMMHELMGGBFIKLHJFEHNJDHKKBPCFPIOBMGN.TextChanged += new System.EventHandler( GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA );
 			IOLJNLLPBGHPIBOLMBFNEMMOFCMALAIFFKFC.CheckedChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
+			JALFAPDPCIMGONJLLGKOFIADIJJPHBLHBBKG.TextChanged += new System.EventHandler( doRenderControlsChange );
 			JCBIDAAJJOAJGIOGFJJBIDPPLPGPDAIOBMMO.CheckedChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
 			JCPECBJMNKBFAPADMOKOHKKBEMGJLHCKCKMG.CheckedChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
 			JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.TextChanged += new System.EventHandler( checkBox_CheckedChanged );
@@ -1174,17 +1316,20 @@ namespace LorlaRel.NDK.WinForms
 			KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.CheckedChanged += new System.EventHandler( doMarkerChange );
 			KCLJJAIGFGHAIFBKCJMOMDEDOPNELJFJELHF.CheckedChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
 			KDJGIPHELEAFDMPLIDFEFAOGAADDLOANHNIJ.CheckedChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
+			KFCBAKGFMJFPBKACNDPGPCPICEKFIEDNNCED.TextChanged += new System.EventHandler( doRenderControlsChange );
 			KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.CheckedChanged += new System.EventHandler( doMarkerChange );
 			KKCPCKEODADNBOCFELCGACJIBFPHDBOHDFJM.CheckedChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
 			KLAHNPIFJEOMCKCHOFFJOPKEOBJDLENACFNJ.TextChanged += new System.EventHandler( GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA );
 			KMJCJIEAMHLPCGPAIPJDFNOIFFLGDKCCMPKO.TextChanged += new System.EventHandler( doAreaChange );
 			KNKNDKEAMFNBOJODIJMGBLMJKNHMHFFMFIEP.TextChanged += new System.EventHandler( checkBox_CheckedChanged );
 			LBAMBILIJMJBFKFEOAGGDCADFFAOFMPDDKIH.TextChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
+			LCBGNOMNEJLFHEEJHNCEEPLEPLAAGOKCIOJD.TextChanged += new System.EventHandler( doRenderControlsChange );
 			LCBNNKAOJNDONJKMNCODMOCMNMALABIPIADB.SelectedIndexChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
 			LCPFAKPBCFGHFEDGKPLGHCGEHPPABAAMDIEI.CheckedChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
 			LFHMCCCAJJMIKIPDKMFOLOOCAFHGELAOAKGG.SelectedIndexChanged += new System.EventHandler( doMarkerChange );
 			LFNLJCNFKBEJOAANMJPDCGEDGCHEIKEFLIOO.CheckedChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
 			LGHBACAGEECMPHILJHLDNPGMEAIFDEBKLHJK.TextChanged += new System.EventHandler( GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA );
+			LLJKNMELNFMGAIHAIKJNIJHMEOJOEOIFLFLD.TextChanged += new System.EventHandler( doRenderControlsChange );
 			LMKMBIFGPPHHFNNNODAAHJKBFCMPDEEODEEM.CheckedChanged += new System.EventHandler( doAreaChange );
 			LNBPBBFMHCILGJLKJNOOBOCAMCJELICPKIBO.SelectedIndexChanged += new System.EventHandler( doAreaChange );
 			MAGCIKPEBNBDBALLJAMONIBCNKINHFNPAPLL.TextChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
@@ -1205,6 +1350,7 @@ namespace LorlaRel.NDK.WinForms
 			OHOKCMFBGIGFKONHJBEJOIIICEOHNIKOLMBN.SelectedIndexChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
 			OOFKPJOFCAPIFIAEBDLJNBOIMBFFFKJHEBFG.CheckedChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
 			OPKEPODPJLABMFMIKEAJFCLEOHHIENFPKILH.TextChanged += new System.EventHandler( GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA );
+			PBKGNMCIJANBOMKOLOBPAJFCMBEMEMLJOGLE.TextChanged += new System.EventHandler( doRenderControlsChange );
 			PDDCELPPJJAKKCNKCIPBOIEGIOPHGBDCFEII.CheckedChanged += new System.EventHandler( doAreaChange );
 			PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.CheckedChanged += new System.EventHandler( GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA );
 			PFNLDDLPEGGNPICBLMFILBMAKPFEBILCPGMN.CheckedChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
@@ -1223,6 +1369,21 @@ namespace LorlaRel.NDK.WinForms
 			speAreaSymbolGap.TextChanged += new System.EventHandler( doAreaChange );
 			speAreaSymbolRotate.TextChanged += new System.EventHandler( doAreaChange );
 			speAreaSymbolSize.TextChanged += new System.EventHandler( doAreaChange );
+			chkLineColorRenderer.CheckedChanged += new System.EventHandler( PNLSketchChanged );
+			chkLineWidthRenderer.CheckedChanged += new System.EventHandler( PNLSketchChanged );
+			chkOutlineColorRenderer.CheckedChanged += new System.EventHandler( PNLSketchChanged );
+			chkOutlineWidthRenderer.CheckedChanged += new System.EventHandler( PNLSketchChanged );
+			chkShowLegend.CheckedChanged += new System.EventHandler( PNLSketchChanged );
+			cmbLinePattern.SelectedIndexChanged += new System.EventHandler( PNLSketchChanged );
+			cmbLineStyle.SelectedIndexChanged += new System.EventHandler( PNLSketchChanged );
+			cmbOutlinePattern.SelectedIndexChanged += new System.EventHandler( PNLSketchChanged );
+			cmbOutlineStyle.SelectedIndexChanged += new System.EventHandler( PNLSketchChanged );
+			cmbSmartSizeField.SelectedIndexChanged += new System.EventHandler( PNLSketchChanged );
+			edtLineSymbolGap.TextChanged += new System.EventHandler( PNLSketchChanged );
+			edtLineSymbolRotate.TextChanged += new System.EventHandler( PNLSketchChanged );
+			edtLineWidth.TextChanged += new System.EventHandler( PNLSketchChanged );
+			edtOutlineWidth.TextChanged += new System.EventHandler( PNLSketchChanged );
+			edtSmartSize.TextChanged += new System.EventHandler( PNLSketchChanged );
 		}
 
 		/// <summary>
@@ -1303,17 +1464,13 @@ namespace LorlaRel.NDK.WinForms
 		// handling and the section state stay as the designer leaves them.
 
 		private void JMBFKGGCLFAEEFOKAENIDBOEFEDKEJCEKGHL( object a ) { } // layer page captions
-		private void OMJMFMHABMGIBDKOCPLBPLEEIKPELLLEHAAF( object a ) { } // line page captions
+		private void doGeneralChange( object a, EventArgs b ) { } // layer page change
 		private void OAEMJGOFNIKCAFBPFJMMHNBPEKAFAABDFNDE( object a ) { } // label page captions
 		private void MLCJKMOAIIKEPKOOBFKAGLANKHKMCAANBKLH( object a ) { } // pixel page captions
 		private void JMCHABMGMBEBAOPHNEDEOIFEIADFIHOBGMJF( object a ) { } // grid page captions
-		private void LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM( object a, EventArgs b ) { } // renderer page change
-		private void comboBoxModeVar_SelectedIndexChanged( object a, EventArgs b ) { } // renderer mode change
-		private void JKKEODAHEPKBCGFBGGPAPFJPIEJAGHHDBDED( object a, EventArgs b ) { } // line page change
 		private void ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB( object a, EventArgs b ) { } // chart page change
 		private void CBEGENGCHGNLFMCCNFLIBGLLNMHFHIDEPOMD( object a, EventArgs b ) { } // section change of a layer that is not vector
 		private void LLENBDEHODGPELKOEBNHBIELMLLEIIOPFHBI( object a, EventArgs b ) { } // full redraw of the preview
-		private void OILAPLOEMPDKBAPIHJPNJKIGLLAJHIANBHLP( object a ) { } // state after a change
 		private void updateState( object a ) { } // state after a change
 
 		// controls
@@ -1658,5 +1815,49 @@ namespace LorlaRel.NDK.WinForms
 		private DRAROVEL_SpinEdit speAreaSymbolGap;
 		private DRAROVEL_SpinEdit speAreaSymbolRotate;
 		private DRAROVEL_SpinEdit speAreaSymbolSize;
+
+		// controls of the line page
+		private DRAROVEL_FieldButton __predLineColor;
+		private DRAROVEL_FieldButton __predLineOutlineColor;
+		private DRAROVEL_FieldButton __predLineOutlineWidth;
+		private DRAROVEL_FieldButton __predLineRotate;
+		private DRAROVEL_FieldButton __predLineWidth;
+		private System.Windows.Forms.Button btnLineBitmap;
+		private System.Windows.Forms.Button btnLineColor;
+		private System.Windows.Forms.Button btnLineSymbol;
+		private System.Windows.Forms.Button btnOutlineBitmap;
+		private System.Windows.Forms.Button btnOutlineColor;
+		private System.Windows.Forms.CheckBox chkLineColorRenderer;
+		private System.Windows.Forms.CheckBox chkLineWidthRenderer;
+		private System.Windows.Forms.CheckBox chkOutlineColorRenderer;
+		private System.Windows.Forms.CheckBox chkOutlineWidthRenderer;
+		private System.Windows.Forms.CheckBox chkShowLegend;
+		private System.Windows.Forms.ComboBox cmbLinePattern;
+		private System.Windows.Forms.ComboBox cmbLineStyle;
+		private System.Windows.Forms.ComboBox cmbOutlinePattern;
+		private System.Windows.Forms.ComboBox cmbOutlineStyle;
+		private System.Windows.Forms.ComboBox cmbSmartSizeField;
+		private DRAROVEL_SpinEdit edtLineSymbolGap;
+		private DRAROVEL_SpinEdit edtLineSymbolRotate;
+		private DRAROVEL_SpinEdit edtLineWidth;
+		private DRAROVEL_SpinEdit edtOutlineWidth;
+		private DRAROVEL_SpinEdit edtSmartSize;
+		private System.Windows.Forms.Label lblLineBitmap;
+		private System.Windows.Forms.Label lblLineColor;
+		private System.Windows.Forms.Label lblLinePattern;
+		private System.Windows.Forms.Label lblLineStyle;
+		private System.Windows.Forms.Label lblLineSymbol;
+		private System.Windows.Forms.Label lblLineSymbolGap;
+		private System.Windows.Forms.Label lblLineSymbolRotate;
+		private System.Windows.Forms.Label lblLineWidth;
+		private System.Windows.Forms.Label lblOutlineBitmap;
+		private System.Windows.Forms.Label lblOutlineColor;
+		private System.Windows.Forms.Label lblOutlinePattern;
+		private System.Windows.Forms.Label lblOutlineStyle;
+		private System.Windows.Forms.Label lblOutlineWidth;
+		private System.Windows.Forms.Label lblSmartSize;
+		private System.Windows.Forms.Label lblSmartSizeField;
+		private System.Windows.Forms.TabPage tabOutline;
+		private System.Windows.Forms.TabPage tabSmart;
 	}
 }

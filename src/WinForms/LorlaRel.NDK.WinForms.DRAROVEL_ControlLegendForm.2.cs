@@ -300,7 +300,7 @@ namespace LorlaRel.NDK.WinForms
 			// Runs after all Enabled states are final, so both follow-up calls see the updated
 			// form.
 			_this.updatePreview(sender);
-            _this.OILAPLOEMPDKBAPIHJPNJKIGLLAJHIANBHLP(sender);
+            _this.updateState(sender);
 		}
 
 		/// <summary>

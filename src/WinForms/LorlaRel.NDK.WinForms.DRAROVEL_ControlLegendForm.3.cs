@@ -429,7 +429,7 @@ namespace LorlaRel.NDK.WinForms
 			{
 				IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.EndUpdate();
 			}
-			OILAPLOEMPDKBAPIHJPNJKIGLLAJHIANBHLP(a);
+			updateState(a);
 		}
 	}
 

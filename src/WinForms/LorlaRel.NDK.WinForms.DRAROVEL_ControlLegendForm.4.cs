@@ -59,7 +59,7 @@ namespace LorlaRel.NDK.WinForms
                 this.JMBFKGGCLFAEEFOKAENIDBOEFEDKEJCEKGHL(this);
                 this.label_Click(this);
                 this.tabPage_Enter(this);
-                this.OMJMFMHABMGIBDKOCPLBPLEEIKPELLLEHAAF(this);
+                this.initLineLabels(this);
                 this.localizeArea(this);
                 this.initLabels(this);
                 this.OAEMJGOFNIKCAFBPFJMMHNBPEKAFAABDFNDE(this);

@@ -71,7 +71,7 @@ namespace LorlaRel.NDK.WinForms
         // The refresh only runs when the guard accepts the sender. A rejected sender changes
         // nothing here.
         if (form.PickButtonColor(sender))
-          form.LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM(sender, e);
+          form.doRenderControlsChange(sender, e);
       }
       private void CJLFBACEOAAOIIPAOABHELNIJJGMMLKOIACD(object sender, System.EventArgs e)
       {
@@ -79,7 +79,7 @@ namespace LorlaRel.NDK.WinForms
         // The guarded refresh comes before the colour sync, so a colour copied below gets a
         // refresh of its own afterwards.
         if (form.PickButtonColor(sender))
-          form.LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM(sender, e);
+          form.doRenderControlsChange(sender, e);
         // Tag holds a boxed Color, and == on object compares references, not colour values. Two
         // equal colours boxed separately count as different, so the copy below still runs. The
         // early return only fires when both controls share the same box.
@@ -88,13 +88,13 @@ namespace LorlaRel.NDK.WinForms
         form.SetButtonColor(
           KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI, (System.Drawing.Color)CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF.Tag);
         // This refresh follows the colour copy so that the copied colour is shown.
-        form.LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM(sender, e);
+        form.doRenderControlsChange(sender, e);
       }
       private void CJDCPCPENMKODCCJIPGEOBDBKNMJNNEJNEHA(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
         if (form.PickButtonColor(sender))
-          form.LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM(sender, e);
+          form.doRenderControlsChange(sender, e);
       }
       private void CGPCFOIKNHIOHGAMLADAJCGBMNEOJBGDLJGD(object sender, System.EventArgs e)
       {
@@ -107,34 +107,34 @@ namespace LorlaRel.NDK.WinForms
 
         // Copying Text instead of Value lets the target control parse the value in its own format.
         PDMBKIFBOKICIOGGLBPDHLDGNJEKOIOIBFHO.Text = GOCKIIIMHNGLJNAAEGOGHPAILHAOMJALMLJB.Text;
-        form.LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM(sender, e);
+        form.doRenderControlsChange(sender, e);
       }
 
       private void BFCNEEAKDHBIFMOFKBBHKEAGLMMIMLEIOFIP(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
         if (form.PickButtonColor(sender))
-          form.LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM(sender, e);
+          form.doRenderControlsChange(sender, e);
       }
       private void IDDKGJFLOKMJJOAEKLLKJDJEOGEMFPKLGKEO(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
         if (form.PickButtonColor(sender))
-          form.LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM(sender, e);
+          form.doRenderControlsChange(sender, e);
       }
       private void JABAOHFCMLKMNKBOOIEIKJMKLIHPGAFELBDL(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
 
         if (form.PickButtonColor(sender))
-          form.LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM(sender, e);
+          form.doRenderControlsChange(sender, e);
         // This is the same reference comparison on the boxed Tags as the other handler, with the
         // copy going the other way, from the second control to the first.
         if (CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF.Tag == KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI.Tag)
           return;
         form.SetButtonColor(
           CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF, (System.Drawing.Color)KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI.Tag);
-        form.LCODBLACIHOMOHBHPNPFFDCCAAODHCJDFKOM(sender, e);
+        form.doRenderControlsChange(sender, e);
       }
       private void BGDBOIOPFNGLDFPIGKCFAOHKIFNPEJFGILDI(object sender, System.EventArgs e)
       {
@@ -143,31 +143,31 @@ namespace LorlaRel.NDK.WinForms
         // own group of settings. Each handler calls one of three checks that differ by control
         // kind, so a handler must stay paired with the check that matches its control.
         if (form.PickButtonColor(sender))
-          form.JKKEODAHEPKBCGFBGGPAPFJPIEJAGHHDBDED(sender, e);
+          form.PNLSketchChanged(sender, e);
       }
       private void BMLGPGFOIJJGGGCCJKDIHJAMKCOLLLOGFONO(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
         if (form.PickButtonBitmap(sender))
-          form.JKKEODAHEPKBCGFBGGPAPFJPIEJAGHHDBDED(sender, e);
+          form.PNLSketchChanged(sender, e);
       }
       private void LLFHNJJEFOBADGABMKJIBIIGJIABEEMIKMPH(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
         if (form.PickButtonSymbol(sender))
-          form.JKKEODAHEPKBCGFBGGPAPFJPIEJAGHHDBDED(sender, e);
+          form.PNLSketchChanged(sender, e);
       }
       private void IMFNFGNPBJLKGOMOHNBAJJJCHFNEGPGNLION(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
         if (form.PickButtonColor(sender))
-          form.JKKEODAHEPKBCGFBGGPAPFJPIEJAGHHDBDED(sender, e);
+          form.PNLSketchChanged(sender, e);
       }
       private void FNNLIAJADNAFIEBOLBLKOPMFPIDLNPKCLMDC(object sender, System.EventArgs e)
       {
         DRAROVEL_ControlLegendForm form = this;
         if (form.PickButtonBitmap(sender))
-          form.JKKEODAHEPKBCGFBGGPAPFJPIEJAGHHDBDED(sender, e);
+          form.PNLSketchChanged(sender, e);
       }
       private void GLCJOBFCCKHKDFBMBHHBCCGODLAJJFENAMGG(object sender, System.EventArgs e)
       {
