@@ -1460,8 +1460,10 @@ namespace LorlaRel.NDK.WinForms
 			GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA( _sender, _e );
 		}
 
-		// The pages below have no code in the pieces of this dialog: their captions, their change
-		// handling and the section state stay as the designer leaves them.
+		// No built piece holds the bodies below, so they have no behaviour: the layer and grid
+		// pages have code in no piece; the label and pixel captions and the chart change stand only
+		// in pieces of another variant of this form, written for other controls, which stay out of
+		// the build; the full redraw and the state update after a change stand in no piece.
 
 		private void JMBFKGGCLFAEEFOKAENIDBOEFEDKEJCEKGHL( object a ) { } // layer page captions
 		private void doGeneralChange( object a, EventArgs b ) { } // layer page change
@@ -1469,7 +1471,6 @@ namespace LorlaRel.NDK.WinForms
 		private void MLCJKMOAIIKEPKOOBFKAGLANKHKMCAANBKLH( object a ) { } // pixel page captions
 		private void JMCHABMGMBEBAOPHNEDEOIFEIADFIHOBGMJF( object a ) { } // grid page captions
 		private void ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB( object a, EventArgs b ) { } // chart page change
-		private void CBEGENGCHGNLFMCCNFLIBGLLNMHFHIDEPOMD( object a, EventArgs b ) { } // section change of a layer that is not vector
 		private void LLENBDEHODGPELKOEBNHBIELMLLEIIOPFHBI( object a, EventArgs b ) { } // full redraw of the preview
 		private void updateState( object a ) { } // state after a change
 

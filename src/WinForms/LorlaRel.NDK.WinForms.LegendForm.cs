@@ -53,7 +53,7 @@ namespace LorlaRel.NDK.WinForms
           form.checkBox_CheckedChanged(sender, e);
         }
         else
-          form.CBEGENGCHGNLFMCCNFLIBGLLNMHFHIDEPOMD(sender, e);
+          form.checkBox_CheckedChanged(sender, e);
       }
       /// <summary>
       /// Zero clears the lower scale limit.
