@@ -18,6 +18,9 @@ namespace LorlaRel.NDK.WinForms
 		private DRAROVEL_ParamsList MJEMGBMKKLJEPPOINLONAHIEHNGHDMGMHMJJ;
 		private DRAROVEL_HelpEvent pOnHelp;
 
+		/// <summary>
+		///   Creates the controls, names them and puts each on its page.
+		/// </summary>
 		private void InitializeComponent()
 		{
 			AACMMMGMCDFNKPALOCHOBEJJKACBDELKCHEO = new System.Windows.Forms.Label();
