@@ -25,7 +25,7 @@ namespace LorlaRel.NDK.WPF
         private IGIS_ViewerWnd viewer;
         /// <summary>
         /// Set and cleared only by the ShowDialog add and remove accessors. It decides whether
-        /// HostShowDialog raises the routed event or does nothing (no built-in dialog in this build).
+        /// HostShowDialog raises the routed event or shows the built-in layer properties dialog.
         /// </summary>
         private bool show_dialog_event_set;
 
@@ -568,7 +568,7 @@ namespace LorlaRel.NDK.WPF
         /// </summary>
         public event DRAROVEL_LayerRoutedEventHandler ShowDialog
         {
-            // Adding any handler switches HostShowDialog from doing nothing to raising
+            // Adding any handler switches HostShowDialog from the built-in dialog to raising
             // ShowDialogEvent.
             add
             {
@@ -576,7 +576,7 @@ namespace LorlaRel.NDK.WPF
                 show_dialog_event_set = true;
             }
             // Removing any handler clears the flag, even if other handlers are still added, so
-            // HostShowDialog does nothing again after the first removal.
+            // HostShowDialog shows the built-in dialog again after the first removal.
             remove
             {
                 RemoveHandler( ShowDialogEvent, value );
