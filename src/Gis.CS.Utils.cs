@@ -541,7 +541,8 @@ public static partial class __Global
   // 1024 + 100 * (N - 1) on; datums: 1024..6013, 6014.., 6165.., 6237.., 6306.., 6644..,
   // 6700.., 6762..). Base entries come before the aliases that name them. A run whose table is
   // absent from the first commit is marked so below; the linear units and prime meridians that
-  // the tables name stand in Gis.CS.Utils.Tables.cs.
+  // the tables name stand in Gis.CS.Utils.Tables.cs, the transformation tables (Imp1..Imp9,
+  // under their slot names) in Gis.CS.Utils.Transforms.cs.
 
   internal static void Init_CSUnitsList( DRAROVEL_CSUnitsList _cs )
   {
@@ -646,15 +647,21 @@ public static partial class __Global
 
   internal static void Init_CSTranformList( DRAROVEL_CSTransformList _cs )
   {
-    // Imp1..Imp8: the transformation tables - absent from the first commit; datums then carry
-    // no transformation (their conversions leave points as they are).
+    __Global.csm_Init_CSTranformListImp1( _cs ) ;
+    __Global.csm_Init_CSTranformListImp2( _cs ) ;
+    __Global.csm_Init_CSTranformListImp3( _cs ) ;
+    __Global.csm_Init_CSTranformListImp4( _cs ) ;
+    __Global.csm_Init_CSTranformListImp5( _cs ) ;
+    __Global.csm_Init_CSTranformListImp6( _cs ) ;
+    __Global.csm_Init_CSTranformListImp7( _cs ) ;
+    __Global.csm_Init_CSTranformListImp8( _cs ) ;
   }
 
   internal static void Init_CSTranformListEx(
     DRAROVEL_CSTransformList _cs
   )
   {
-    // Imp9: absent from the first commit (see Init_CSTranformList).
+    __Global.csm_Init_CSTranformListImp9( _cs ) ;
   }
 
   internal static void by_auto(

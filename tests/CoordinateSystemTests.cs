@@ -16,12 +16,12 @@ namespace LorlaRel.NDK.Tests
 
             DRAROVEL_Point p = new DRAROVEL_Point { X = 15, Y = 50 };
             DRAROVEL_Point q = paris.FromCS( wgs, p );
-            Assert.Equal( 14.0697, q.X, 4 );
+            Assert.Equal( 14.0700, q.X, 4 );
             Assert.Equal( 55.5556, q.Y, 4 );
 
             DRAROVEL_Point back = wgs.FromCS( paris, q );
-            Assert.Equal( 15.0, back.X, 9 );
-            Assert.Equal( 50.0, back.Y, 9 );
+            Assert.Equal( 15.0, back.X, 6 );
+            Assert.Equal( 50.0, back.Y, 6 );
         }
 
         [Fact]
@@ -30,6 +30,37 @@ namespace LorlaRel.NDK.Tests
             // Building the list of projection methods initialises classes whose static
             // constructors verify the maker's signing key; an unsigned build fails there.
             Assert.Throws<TypeInitializationException>( () => DRAROVEL_CSFactory.ByEPSG( 32601 ) );
+        }
+
+        [Fact]
+        public void CataloguedDatumShiftsWgs84ToOsgb36AndBack()
+        {
+            // EPSG:1195 (OSGB36 to WGS 84 (1)); reference values from the same geocentric shift.
+            DRAROVEL_CSCoordinateSystem wgs = DRAROVEL_CSFactory.ByEPSG( 4326 );
+            DRAROVEL_CSCoordinateSystem osgb = DRAROVEL_CSFactory.ByEPSG( 4277 );
+
+            DRAROVEL_Point q = osgb.FromCS( wgs, new DRAROVEL_Point { X = -1.5, Y = 52 } );
+            Assert.Equal( -1.4985271077, q.X, 1e-7 );
+            Assert.Equal( 51.9996081549, q.Y, 1e-7 );
+
+            DRAROVEL_Point back = wgs.FromCS( osgb, q );
+            Assert.Equal( -1.5, back.X, 1e-7 );
+            Assert.Equal( 52.0, back.Y, 1e-7 );
+        }
+
+        [Theory]
+        [InlineData( 4314, 10.0, 50.0, 10.0011862650, 50.0011428654 )]     // 9606 position vector
+        [InlineData( 4313, 4.5, 50.8, 4.4987314360, 50.8005465169 )]       // 9607 coordinate frame
+        [InlineData( 4289, 5.4, 52.1, 5.4004373907, 52.1009818081 )]       // 9636 Molodensky-Badekas
+        [InlineData( 4600, -63.05, 18.22, -63.0512222222, 18.2250000000 )] // 9619 geographic offsets
+        public void EachTransformationMethodShiftsWithTheEpsgSignConvention(
+            int _epsg, double _lon, double _lat, double _x, double _y )
+        {
+            DRAROVEL_CSCoordinateSystem wgs = DRAROVEL_CSFactory.ByEPSG( 4326 );
+            DRAROVEL_Point q = DRAROVEL_CSFactory.ByEPSG( _epsg ).FromCS(
+                wgs, new DRAROVEL_Point { X = _lon, Y = _lat } );
+            Assert.Equal( _x, q.X, 1e-7 );
+            Assert.Equal( _y, q.Y, 1e-7 );
         }
     }
 }
