@@ -866,13 +866,15 @@ public static partial class __Global
 
     _cs = null ;
     if( Pos( "urn:ogc:", _urn ) == StringFirst() ) {
-      // The fixed offsets skip the leading part of each accepted prefix. The scanning loops below
-      // then locate the remaining ':'-separated fields.
-      i = StringFirst() + 16;
+      // The fixed offsets skip "urn:ogc:def:", "x:ogc:def:" and "http://www.opengis.net/def/",
+      // so that i stands on the type segment; the URL's '/' separators are read as ':'. The
+      // scanning loops below then locate the remaining ':'-separated fields.
+      i = StringFirst() + 12;
     } else if( Pos( "x:ogc:", _urn ) == StringFirst() ) {
-      i = StringFirst() + 18;
+      i = StringFirst() + 10;
     } else if( Pos( "http://www.opengis.net/def/crs/", _urn ) == StringFirst() ) {
-      i = StringFirst() + 20;
+      _urn = _urn.Replace( '/', ':' ) ;
+      i = StringFirst() + 27;
     } else {
       return ;
     }

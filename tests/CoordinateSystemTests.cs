@@ -62,5 +62,13 @@ namespace LorlaRel.NDK.Tests
             Assert.Equal( _x, q.X, 1e-7 );
             Assert.Equal( _y, q.Y, 1e-7 );
         }
+
+        [Theory]
+        [InlineData( "urn:ogc:def:crs:EPSG::4277", 4277 )]
+        [InlineData( "http://www.opengis.net/def/crs/EPSG/0/4230", 4230 )]
+        public void UrnAndOgcUrlFormsGiveTheCatalogedSystem( string _text, int _epsg )
+        {
+            Assert.Equal( _epsg, DRAROVEL_CSFactory.ByWKT( _text ).EPSG );
+        }
     }
 }
