@@ -922,6 +922,63 @@ namespace LorlaRel.NDK {
 			GIS_RS_EPSG_907046=ResourceStrings.Decoder.GetString(692978);
 			GIS_RS_EPSG_907047=ResourceStrings.Decoder.GetString(693004);
 			GIS_RS_EPSG_907048=ResourceStrings.Decoder.GetString(693028);
+			// The texts below have no number in the first commit; each takes its own number past
+			// every number that the first commit hands to the hidden-text getters.
+			GIS_RS_ATTRIBUTES_FROM_TRY=ResourceStrings.Decoder.GetString(1737500);
+			GIS_RS_BADCONNECTION=ResourceStrings.Decoder.GetString(1737502);
+			GIS_RS_BADLAYER=ResourceStrings.Decoder.GetString(1737504);
+			GIS_RS_CS_GENERIC_UTM_WKT_NORTH=ResourceStrings.Decoder.GetString(1737506);
+			GIS_RS_CS_GENERIC_UTM_WKT_SOUTH=ResourceStrings.Decoder.GetString(1737508);
+			GIS_RS_CS_GENERIC_WKT=ResourceStrings.Decoder.GetString(1737510);
+			GIS_RS_CS_PROJCS_CMDLINE=ResourceStrings.Decoder.GetString(1737512);
+			GIS_RS_CS_PROJCS_ESRI_WKT=ResourceStrings.Decoder.GetString(1737514);
+			GIS_RS_CS_PROJCS_WKT=ResourceStrings.Decoder.GetString(1737516);
+			GIS_RS_ERR_3D_D3D=ResourceStrings.Decoder.GetString(1737518);
+			GIS_RS_ERR_3D_D3DRASTER=ResourceStrings.Decoder.GetString(1737520);
+			GIS_RS_ERR_3D_D3DRASTER2=ResourceStrings.Decoder.GetString(1737522);
+			GIS_RS_ERR_3D_DISPLM=ResourceStrings.Decoder.GetString(1737524);
+			GIS_RS_ERR_3D_PNTREUSE=ResourceStrings.Decoder.GetString(1737526);
+			GIS_RS_ERR_3D_VTBUF=ResourceStrings.Decoder.GetString(1737528);
+			GIS_RS_ERR_BADQUERY=ResourceStrings.Decoder.GetString(1737530);
+			GIS_RS_ERR_BUSYPREPARE_MSG=ResourceStrings.Decoder.GetString(1737532);
+			GIS_RS_ERR_CONNECTION=ResourceStrings.Decoder.GetString(1737534);
+			GIS_RS_ERR_INVALID_DRV_FORMAT=ResourceStrings.Decoder.GetString(1737536);
+			GIS_RS_ERR_MACROTABLE1=ResourceStrings.Decoder.GetString(1737538);
+			GIS_RS_ERR_MACROTABLE2=ResourceStrings.Decoder.GetString(1737540);
+			GIS_RS_ERR_NEWNOTALO=ResourceStrings.Decoder.GetString(1737542);
+			GIS_RS_ERR_SHAPENOEXIST=ResourceStrings.Decoder.GetString(1737544);
+			GIS_RS_ERR_UNSUPPORTEDOPERATION=ResourceStrings.Decoder.GetString(1737546);
+			GIS_RS_ERR_UNSUPPORTEDSHAPE=ResourceStrings.Decoder.GetString(1737548);
+			GIS_RS_FILEINFO_SQLMS=ResourceStrings.Decoder.GetString(1737550);
+			GIS_RS_GENERAL_ALLPROPERTIES=ResourceStrings.Decoder.GetString(1737552);
+			GIS_RS_GPS_ALT_VAL=ResourceStrings.Decoder.GetString(1737554);
+			GIS_RS_GPS_COURSE_VAL=ResourceStrings.Decoder.GetString(1737556);
+			GIS_RS_GPS_PREC_VAL=ResourceStrings.Decoder.GetString(1737558);
+			GIS_RS_GPS_SATS_CNT=ResourceStrings.Decoder.GetString(1737560);
+			GIS_RS_GPS_SPEED_VAL=ResourceStrings.Decoder.GetString(1737562);
+			GIS_RS_LAYERDEM_FILEINFO=ResourceStrings.Decoder.GetString(1737564);
+			GIS_RS_LAYERDEM_XML_EXTENSION_WMM=ResourceStrings.Decoder.GetString(1737566);
+			GIS_RS_LAYER_FILEINFO=ResourceStrings.Decoder.GetString(1737568);
+			GIS_RS_LAYER_FILEINFO_GRID=ResourceStrings.Decoder.GetString(1737570);
+			GIS_RS_LAY_RASTERINF=ResourceStrings.Decoder.GetString(1737572);
+			GIS_RS_LAY_RASTERINFC=ResourceStrings.Decoder.GetString(1737574);
+			GIS_RS_LEGEND_HIDDEN=ResourceStrings.Decoder.GetString(1737576);
+			GIS_RS_LEGEND_PRM_DASH=ResourceStrings.Decoder.GetString(1737578);
+			GIS_RS_LEGEND_PRM_DASHDOT=ResourceStrings.Decoder.GetString(1737580);
+			GIS_RS_LEGEND_PRM_DASHDOTDOT=ResourceStrings.Decoder.GetString(1737582);
+			GIS_RS_LEGEND_PRM_DOT=ResourceStrings.Decoder.GetString(1737584);
+			GIS_RS_LEGEND_PRM_HARD=ResourceStrings.Decoder.GetString(1737586);
+			GIS_RS_LEGEND_PRM_HSL=ResourceStrings.Decoder.GetString(1737588);
+			GIS_RS_LEGEND_PRM_IGNOREALL=ResourceStrings.Decoder.GetString(1737590);
+			GIS_RS_LEGEND_PRM_LUMINOR=ResourceStrings.Decoder.GetString(1737592);
+			GIS_RS_LEGEND_PRM_MULTIPLY=ResourceStrings.Decoder.GetString(1737594);
+			GIS_RS_LEGEND_PRM_NOBLEND=ResourceStrings.Decoder.GetString(1737596);
+			GIS_RS_LEGEND_PRM_NONE=ResourceStrings.Decoder.GetString(1737598);
+			GIS_RS_LEGEND_PRM_NORMAL=ResourceStrings.Decoder.GetString(1737600);
+			GIS_RS_LEGEND_PRM_SCREEN=ResourceStrings.Decoder.GetString(1737602);
+			GIS_RS_LEGEND_PRM_SHAPEN=ResourceStrings.Decoder.GetString(1737604);
+			GIS_RS_LEGEND_PRM_SOLID=ResourceStrings.Decoder.GetString(1737606);
+			GIS_RS_RTREE_MEMORYFILE=ResourceStrings.Decoder.GetString(1737608);
 		}
 	}
 

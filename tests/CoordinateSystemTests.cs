@@ -70,5 +70,15 @@ namespace LorlaRel.NDK.Tests
         {
             Assert.Equal( _epsg, DRAROVEL_CSFactory.ByWKT( _text ).EPSG );
         }
+
+        [Fact]
+        public void ResourceLoaderGivesTheCsAndErrorTextsTheirText()
+        {
+            // Texts that the projected systems, the DEM and the viewer's errors read.
+            Assert.NotEmpty( __Global._rsrc( ref __Global.GIS_RS_CS_PROJCS_WKT ) );
+            Assert.NotEmpty( __Global._rsrc( ref __Global.GIS_RS_CS_GENERIC_UTM_WKT_NORTH ) );
+            Assert.NotEmpty( __Global._rsrc( ref __Global.GIS_RS_ERR_3D_D3D ) );
+            Assert.NotEmpty( __Global._rsrc( ref __Global.GIS_RS_ERR_BUSYPREPARE_MSG ) );
+        }
     }
 }
