@@ -72,6 +72,38 @@ namespace LorlaRel.NDK.Tests
         }
 
         [Fact]
+        public void SphericalMercatorGivesWebMercatorCoordinates()
+        {
+            // EPSG:3857 of lon 10, lat 50; the projection takes and gives radians.
+            DRAROVEL_CSProjAbstract proj = new DRAROVEL_CSProjMercator_1SP_Spherical( -1, "" );
+            DRAROVEL_Point p = proj.Project( new DRAROVEL_Point( 10 * Math.PI / 180, 50 * Math.PI / 180 ) );
+            Assert.Equal( 1113194.9079, p.X, 4 );
+            Assert.Equal( 6446275.8410, p.Y, 4 );
+        }
+
+        [Fact]
+        public void TransverseMercatorGivesUtmCoordinatesAndInverts()
+        {
+            // UTM zone 32N (central meridian 9, scale 0.9996, false easting 500000) on WGS 84.
+            DRAROVEL_CSProjAbstract proj = new DRAROVEL_CSProjTransverseMercator( -1, "" );
+            DRAROVEL_CSProjParameters pa = proj.Parameters;
+            pa.CentralMeridian = 9 * Math.PI / 180;
+            pa.LatitudeOfOrigin = 0;
+            pa.ScaleFactor = 0.9996;
+            pa.FalseEasting = 500000;
+            pa.FalseNorthing = 0;
+            proj.Parameters = pa;
+
+            DRAROVEL_Point p = proj.Project( new DRAROVEL_Point( 10 * Math.PI / 180, 50 * Math.PI / 180 ) );
+            Assert.Equal( 571666.4475, p.X, 4 );
+            Assert.Equal( 5539109.8153, p.Y, 4 );
+
+            DRAROVEL_Point g = proj.Unproject( p );
+            Assert.Equal( 10.0, g.X * 180 / Math.PI, 9 );
+            Assert.Equal( 50.0, g.Y * 180 / Math.PI, 9 );
+        }
+
+        [Fact]
         public void ResourceLoaderGivesTheCsAndErrorTextsTheirText()
         {
             // Texts that the projected systems, the DEM and the viewer's errors read.
