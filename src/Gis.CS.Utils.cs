@@ -542,7 +542,8 @@ public static partial class __Global
   // 6700.., 6762..). Base entries come before the aliases that name them. A run whose table is
   // absent from the first commit is marked so below; the linear units and prime meridians that
   // the tables name stand in Gis.CS.Utils.Tables.cs, the transformation tables (Imp1..Imp9,
-  // under their slot names) in Gis.CS.Utils.Transforms.cs.
+  // under their slot names) in Gis.CS.Utils.Transforms.cs, and the runs written from the EPSG
+  // dataset (marked so below) in Gis.CS.Utils.Runs.cs.
 
   internal static void Init_CSUnitsList( DRAROVEL_CSUnitsList _cs )
   {
@@ -600,7 +601,7 @@ public static partial class __Global
     // 2200..2299 - absent from the first commit.
     mi( _cs ) ;                           // 2300..
     __Tmp001( _cs ) ;                     // 2400..
-    // 2500..2599 - absent from the first commit.
+    AddAreaNames2500( _cs ) ;             // 2500.. (EPSG dataset)
     mr( _cs ) ;                           // 2600..
     FillAreaList( _cs ) ;                 // 2701..
     AddAreaNames2800( _cs ) ;             // 2800..

@@ -131,7 +131,7 @@ namespace LorlaRel.NDK
 
 		internal static void Init_ESRIDatumList(T_esriNamesMap _cs)
 		{
-			// Part1: datums 6001..6213 - absent from the first commit.
+			AddEsriDatumNames6001( _cs ) ;             // Part1: 6001..6213 (EPSG dataset)
 			fillEsriNames( _cs ) ;                     // Part2: 6214..6668
 			_fillKnownCS( _cs ) ;                      // Part3: 6670..6903
 		}

@@ -72,6 +72,16 @@ namespace LorlaRel.NDK.Tests
         }
 
         [Fact]
+        public void EsriDatumNameGivesItsCataloguedGeographicSystem()
+        {
+            // AGD66 by its ESRI datum name on the Australian ellipsoid, whose own datum is 6003.
+            DRAROVEL_CSCoordinateSystem cs = DRAROVEL_CSFactory.ByWKT(
+                "GEOGCS[\"GCS_X\",DATUM[\"Australian_1966\",SPHEROID[\"Australian\",6378160.0,298.25]]," +
+                "PRIMEM[\"Greenwich\",0.0],UNIT[\"Degree\",0.0174532925199433]]" );
+            Assert.Equal( 4202, cs.EPSG );
+        }
+
+        [Fact]
         public void SphericalMercatorGivesWebMercatorCoordinates()
         {
             // EPSG:3857 of lon 10, lat 50; the projection takes and gives radians.
