@@ -541,7 +541,9 @@ public static partial class __Global
   // 1024 + 100 * (N - 1) on; datums: 1024..6013, 6014.., 6165.., 6237.., 6306.., 6644..,
   // 6700.., 6762..). Base entries come before the aliases that name them. A run whose table is
   // absent from the first commit is marked so below; the linear units and prime meridians that
-  // the tables name stand in Gis.CS.Utils.Tables.cs.
+  // the tables name stand in Gis.CS.Utils.Tables.cs, the transformation tables (Imp1..Imp9,
+  // under their slot names) in Gis.CS.Utils.Transforms.cs, and the runs written from the EPSG
+  // dataset (marked so below) in Gis.CS.Utils.Runs.cs.
 
   internal static void Init_CSUnitsList( DRAROVEL_CSUnitsList _cs )
   {
@@ -599,7 +601,7 @@ public static partial class __Global
     // 2200..2299 - absent from the first commit.
     mi( _cs ) ;                           // 2300..
     __Tmp001( _cs ) ;                     // 2400..
-    // 2500..2599 - absent from the first commit.
+    AddAreaNames2500( _cs ) ;             // 2500.. (EPSG dataset)
     mr( _cs ) ;                           // 2600..
     FillAreaList( _cs ) ;                 // 2701..
     AddAreaNames2800( _cs ) ;             // 2800..
@@ -646,15 +648,21 @@ public static partial class __Global
 
   internal static void Init_CSTranformList( DRAROVEL_CSTransformList _cs )
   {
-    // Imp1..Imp8: the transformation tables - absent from the first commit; datums then carry
-    // no transformation (their conversions leave points as they are).
+    __Global.csm_Init_CSTranformListImp1( _cs ) ;
+    __Global.csm_Init_CSTranformListImp2( _cs ) ;
+    __Global.csm_Init_CSTranformListImp3( _cs ) ;
+    __Global.csm_Init_CSTranformListImp4( _cs ) ;
+    __Global.csm_Init_CSTranformListImp5( _cs ) ;
+    __Global.csm_Init_CSTranformListImp6( _cs ) ;
+    __Global.csm_Init_CSTranformListImp7( _cs ) ;
+    __Global.csm_Init_CSTranformListImp8( _cs ) ;
   }
 
   internal static void Init_CSTranformListEx(
     DRAROVEL_CSTransformList _cs
   )
   {
-    // Imp9: absent from the first commit (see Init_CSTranformList).
+    __Global.csm_Init_CSTranformListImp9( _cs ) ;
   }
 
   internal static void by_auto(
@@ -859,13 +867,15 @@ public static partial class __Global
 
     _cs = null ;
     if( Pos( "urn:ogc:", _urn ) == StringFirst() ) {
-      // The fixed offsets skip the leading part of each accepted prefix. The scanning loops below
-      // then locate the remaining ':'-separated fields.
-      i = StringFirst() + 16;
+      // The fixed offsets skip "urn:ogc:def:", "x:ogc:def:" and "http://www.opengis.net/def/",
+      // so that i stands on the type segment; the URL's '/' separators are read as ':'. The
+      // scanning loops below then locate the remaining ':'-separated fields.
+      i = StringFirst() + 12;
     } else if( Pos( "x:ogc:", _urn ) == StringFirst() ) {
-      i = StringFirst() + 18;
+      i = StringFirst() + 10;
     } else if( Pos( "http://www.opengis.net/def/crs/", _urn ) == StringFirst() ) {
-      i = StringFirst() + 20;
+      _urn = _urn.Replace( '/', ':' ) ;
+      i = StringFirst() + 27;
     } else {
       return ;
     }

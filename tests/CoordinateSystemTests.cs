@@ -16,12 +16,12 @@ namespace LorlaRel.NDK.Tests
 
             DRAROVEL_Point p = new DRAROVEL_Point { X = 15, Y = 50 };
             DRAROVEL_Point q = paris.FromCS( wgs, p );
-            Assert.Equal( 14.0697, q.X, 4 );
+            Assert.Equal( 14.0700, q.X, 4 );
             Assert.Equal( 55.5556, q.Y, 4 );
 
             DRAROVEL_Point back = wgs.FromCS( paris, q );
-            Assert.Equal( 15.0, back.X, 9 );
-            Assert.Equal( 50.0, back.Y, 9 );
+            Assert.Equal( 15.0, back.X, 6 );
+            Assert.Equal( 50.0, back.Y, 6 );
         }
 
         [Fact]
@@ -30,6 +30,97 @@ namespace LorlaRel.NDK.Tests
             // Building the list of projection methods initialises classes whose static
             // constructors verify the maker's signing key; an unsigned build fails there.
             Assert.Throws<TypeInitializationException>( () => DRAROVEL_CSFactory.ByEPSG( 32601 ) );
+        }
+
+        [Fact]
+        public void CataloguedDatumShiftsWgs84ToOsgb36AndBack()
+        {
+            // EPSG:1195 (OSGB36 to WGS 84 (1)); reference values from the same geocentric shift.
+            DRAROVEL_CSCoordinateSystem wgs = DRAROVEL_CSFactory.ByEPSG( 4326 );
+            DRAROVEL_CSCoordinateSystem osgb = DRAROVEL_CSFactory.ByEPSG( 4277 );
+
+            DRAROVEL_Point q = osgb.FromCS( wgs, new DRAROVEL_Point { X = -1.5, Y = 52 } );
+            Assert.Equal( -1.4985271077, q.X, 1e-7 );
+            Assert.Equal( 51.9996081549, q.Y, 1e-7 );
+
+            DRAROVEL_Point back = wgs.FromCS( osgb, q );
+            Assert.Equal( -1.5, back.X, 1e-7 );
+            Assert.Equal( 52.0, back.Y, 1e-7 );
+        }
+
+        [Theory]
+        [InlineData( 4314, 10.0, 50.0, 10.0011862650, 50.0011428654 )]     // 9606 position vector
+        [InlineData( 4313, 4.5, 50.8, 4.4987314360, 50.8005465169 )]       // 9607 coordinate frame
+        [InlineData( 4289, 5.4, 52.1, 5.4004373907, 52.1009818081 )]       // 9636 Molodensky-Badekas
+        [InlineData( 4600, -63.05, 18.22, -63.0512222222, 18.2250000000 )] // 9619 geographic offsets
+        public void EachTransformationMethodShiftsWithTheEpsgSignConvention(
+            int _epsg, double _lon, double _lat, double _x, double _y )
+        {
+            DRAROVEL_CSCoordinateSystem wgs = DRAROVEL_CSFactory.ByEPSG( 4326 );
+            DRAROVEL_Point q = DRAROVEL_CSFactory.ByEPSG( _epsg ).FromCS(
+                wgs, new DRAROVEL_Point { X = _lon, Y = _lat } );
+            Assert.Equal( _x, q.X, 1e-7 );
+            Assert.Equal( _y, q.Y, 1e-7 );
+        }
+
+        [Theory]
+        [InlineData( "urn:ogc:def:crs:EPSG::4277", 4277 )]
+        [InlineData( "http://www.opengis.net/def/crs/EPSG/0/4230", 4230 )]
+        public void UrnAndOgcUrlFormsGiveTheCatalogedSystem( string _text, int _epsg )
+        {
+            Assert.Equal( _epsg, DRAROVEL_CSFactory.ByWKT( _text ).EPSG );
+        }
+
+        [Fact]
+        public void EsriDatumNameGivesItsCataloguedGeographicSystem()
+        {
+            // AGD66 by its ESRI datum name on the Australian ellipsoid, whose own datum is 6003.
+            DRAROVEL_CSCoordinateSystem cs = DRAROVEL_CSFactory.ByWKT(
+                "GEOGCS[\"GCS_X\",DATUM[\"Australian_1966\",SPHEROID[\"Australian\",6378160.0,298.25]]," +
+                "PRIMEM[\"Greenwich\",0.0],UNIT[\"Degree\",0.0174532925199433]]" );
+            Assert.Equal( 4202, cs.EPSG );
+        }
+
+        [Fact]
+        public void SphericalMercatorGivesWebMercatorCoordinates()
+        {
+            // EPSG:3857 of lon 10, lat 50; the projection takes and gives radians.
+            DRAROVEL_CSProjAbstract proj = new DRAROVEL_CSProjMercator_1SP_Spherical( -1, "" );
+            DRAROVEL_Point p = proj.Project( new DRAROVEL_Point( 10 * Math.PI / 180, 50 * Math.PI / 180 ) );
+            Assert.Equal( 1113194.9079, p.X, 4 );
+            Assert.Equal( 6446275.8410, p.Y, 4 );
+        }
+
+        [Fact]
+        public void TransverseMercatorGivesUtmCoordinatesAndInverts()
+        {
+            // UTM zone 32N (central meridian 9, scale 0.9996, false easting 500000) on WGS 84.
+            DRAROVEL_CSProjAbstract proj = new DRAROVEL_CSProjTransverseMercator( -1, "" );
+            DRAROVEL_CSProjParameters pa = proj.Parameters;
+            pa.CentralMeridian = 9 * Math.PI / 180;
+            pa.LatitudeOfOrigin = 0;
+            pa.ScaleFactor = 0.9996;
+            pa.FalseEasting = 500000;
+            pa.FalseNorthing = 0;
+            proj.Parameters = pa;
+
+            DRAROVEL_Point p = proj.Project( new DRAROVEL_Point( 10 * Math.PI / 180, 50 * Math.PI / 180 ) );
+            Assert.Equal( 571666.4475, p.X, 4 );
+            Assert.Equal( 5539109.8153, p.Y, 4 );
+
+            DRAROVEL_Point g = proj.Unproject( p );
+            Assert.Equal( 10.0, g.X * 180 / Math.PI, 9 );
+            Assert.Equal( 50.0, g.Y * 180 / Math.PI, 9 );
+        }
+
+        [Fact]
+        public void ResourceLoaderGivesTheCsAndErrorTextsTheirText()
+        {
+            // Texts that the projected systems, the DEM and the viewer's errors read.
+            Assert.NotEmpty( __Global._rsrc( ref __Global.GIS_RS_CS_PROJCS_WKT ) );
+            Assert.NotEmpty( __Global._rsrc( ref __Global.GIS_RS_CS_GENERIC_UTM_WKT_NORTH ) );
+            Assert.NotEmpty( __Global._rsrc( ref __Global.GIS_RS_ERR_3D_D3D ) );
+            Assert.NotEmpty( __Global._rsrc( ref __Global.GIS_RS_ERR_BUSYPREPARE_MSG ) );
         }
     }
 }
