@@ -3,15 +3,26 @@ namespace LorlaRel.NDK
   public static partial class __Global
   {
     /// <summary>
-    ///   Fills _cs with the linear units that the registration tables name: 9001 (every
-    ///   projected system), 9003, 9035, 9036 and 9096 (the components of the compound units
-    ///   904201 and 904202). Factors are the EPSG sizes in metres. The names of units are hidden
-    ///   texts in this build (see InitAngularUnits), so these entries carry none.
+    ///   Fills _cs with the linear units that the registration tables name: 9001, 9003 and the
+    ///   other units of the projected systems (Gis.CS.Utils.Projected.cs), 9035, 9036 and 9096
+    ///   (the components of the compound units 904201 and 904202). Factors are the EPSG sizes in
+    ///   metres. The names of units are hidden texts in this build (see InitAngularUnits), so
+    ///   these entries carry none.
     /// </summary>
     private static void InitLinearUnits( DRAROVEL_CSUnitsList _cs )
     {
       _cs.Add( 9001, "", "", DRAROVEL_CSUnitsType.gisCSUnitsTypeLinear, 1 ) ;
+      _cs.Add( 9002, "", "", DRAROVEL_CSUnitsType.gisCSUnitsTypeLinear, 0.3048 ) ;
       _cs.Add( 9003, "", "", DRAROVEL_CSUnitsType.gisCSUnitsTypeLinear, 1200.0 / 3937.0 ) ;
+      _cs.Add( 9005, "", "", DRAROVEL_CSUnitsType.gisCSUnitsTypeLinear, 0.3047972654 ) ;
+      _cs.Add( 9037, "", "", DRAROVEL_CSUnitsType.gisCSUnitsTypeLinear, 0.9143917962 ) ;
+      _cs.Add( 9040, "", "", DRAROVEL_CSUnitsType.gisCSUnitsTypeLinear, 0.914398414616029 ) ;
+      _cs.Add( 9041, "", "", DRAROVEL_CSUnitsType.gisCSUnitsTypeLinear, 0.304799471538676 ) ;
+      _cs.Add( 9042, "", "", DRAROVEL_CSUnitsType.gisCSUnitsTypeLinear, 20.1167651215526 ) ;
+      _cs.Add( 9062, "", "", DRAROVEL_CSUnitsType.gisCSUnitsTypeLinear, 20.1167824943759 ) ;
+      _cs.Add( 9084, "", "", DRAROVEL_CSUnitsType.gisCSUnitsTypeLinear, 0.914398530744441 ) ;
+      _cs.Add( 9094, "", "", DRAROVEL_CSUnitsType.gisCSUnitsTypeLinear, 0.304799710181509 ) ;
+      _cs.Add( 9301, "", "", DRAROVEL_CSUnitsType.gisCSUnitsTypeLinear, 20.116756 ) ;
       _cs.Add( 9035, "", "", DRAROVEL_CSUnitsType.gisCSUnitsTypeLinear, 5280 * 1200.0 / 3937.0 ) ;
       _cs.Add( 9036, "", "", DRAROVEL_CSUnitsType.gisCSUnitsTypeLinear, 1000 ) ;
       _cs.Add( 9096, "", "", DRAROVEL_CSUnitsType.gisCSUnitsTypeLinear, 0.9144 ) ;

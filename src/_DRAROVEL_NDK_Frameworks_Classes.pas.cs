@@ -234,10 +234,42 @@ namespace LorlaRel.NDK
 			LorlaRel.RTL.DRAROVEL_Utils.GisException( LorlaRel.RTL.DRAROVEL_Utils.Gis_MsgRTLLicenseNotSupported );
 #else
 			
-			// Part1..Part40 hold the projected systems in code order; the first commit has the
-			// tables of two runs only, every other part is absent from it.
+			// Part1..Part40 hold the projected systems in code order, 100 a part; the first
+			// commit has the tables of two parts only (4541..4872 and 32426..32605), and the
+			// numbers of the other parts cannot be told from it. The systems that the aliases of
+			// Init_CSProjectedCoordinateSystemList3 name are written from the EPSG dataset in
+			// Gis.CS.Utils.Projected.cs, in runs of 100 in code order; the systems no row of the
+			// first commit names stay absent.
+			addProjectedSystems2007To2139( _cs ) ;              // 2007..2139
+			addProjectedSystems2140To2396( _cs ) ;              // 2140..2396
+			addProjectedSystems2397To2557( _cs ) ;              // 2397..2557
+			addProjectedSystems2558To2761( _cs ) ;              // 2558..2761
+			addProjectedSystems2762To2861( _cs ) ;              // 2762..2861
+			addProjectedSystems2862To2972( _cs ) ;              // 2862..2972
+			addProjectedSystems2973To3121( _cs ) ;              // 2973..3121
+			addProjectedSystems3122To3378( _cs ) ;              // 3122..3378
+			addProjectedSystems3379To3494( _cs ) ;              // 3379..3494
+			addProjectedSystems3495To3594( _cs ) ;              // 3495..3594
+			addProjectedSystems3595To3694( _cs ) ;              // 3595..3694
+			addProjectedSystems3695To3832( _cs ) ;              // 3695..3832
+			addProjectedSystems3833To4456( _cs ) ;              // 3833..4456
+			addProjectedSystems4457To4540( _cs ) ;              // 4457..4540
 			addProjectedSystems4541To4872( _cs ) ;              // 4541..4872
+			addProjectedSystems5048To5570( _cs ) ;              // 5048..5570
+			addProjectedSystems5571To20249( _cs ) ;             // 5571..20249
+			addProjectedSystems20250To23038( _cs ) ;            // 20250..23038
+			addProjectedSystems23090To26591( _cs ) ;            // 23090..26591
+			addProjectedSystems26592To26852( _cs ) ;            // 26592..26852
+			addProjectedSystems26853To26979( _cs ) ;            // 26853..26979
+			addProjectedSystems26980To28426( _cs ) ;            // 26980..28426
+			addProjectedSystems28427To31028( _cs ) ;            // 28427..31028
+			addProjectedSystems31121To32081( _cs ) ;            // 31121..32081
+			addProjectedSystems32082To32216( _cs ) ;            // 32082..32216
+			addProjectedSystems32217To32356( _cs ) ;            // 32217..32356
+			addProjectedSystems32357To32360( _cs ) ;            // 32357..32360
 			pc( _cs ) ;                                         // 32426..32605
+			addProjectedSystems32606To32739( _cs ) ;            // 32606..32739
+			addProjectedSystems32740To32766( _cs ) ;            // 32740..32766
 #endif
 		}
 		internal static void Init_CSProjectedCoordinateSystemList2(DRAROVEL_CSProjectedCoordinateSystemList _cs)
