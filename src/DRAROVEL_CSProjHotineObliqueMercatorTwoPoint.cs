@@ -65,14 +65,14 @@ namespace LorlaRel.NDK
 
             double t;
             t = LorlaRel.RTL.__Global.Abs(Q_phi1);
-            // Setup stops with error 101 when the two latitudes are equal, the first point lies on
-            // the equator, or the origin or either point lies at a pole, because the later
-            // divisions and tangents fail there.
-            if ( ( LorlaRel.RTL.__Global.Abs( Q_phi1 - Q_phi2 ) <= 1e-10 )
+            // In the two-point form, setup stops with error 101 when the two latitudes are equal,
+            // the first point lies on the equator, or the origin or either point lies at a pole,
+            // because the later divisions and tangents fail there.
+            if ( !Q_azi && ( ( LorlaRel.RTL.__Global.Abs( Q_phi1 - Q_phi2 ) <= 1e-10 )
                 || ( t <= 1e-10 )
                 || ( LorlaRel.RTL.__Global.Abs(t - GIS_HALF_PI) <= 1e-10 )
                 || ( LorlaRel.RTL.__Global.Abs(LorlaRel.RTL.__Global.Abs( P_phi0 ) - GIS_HALF_PI) <= 1e-10)
-                || ( LorlaRel.RTL.__Global.Abs(LorlaRel.RTL.__Global.Abs( Q_phi2 ) - GIS_HALF_PI) <= 1e-10)
+                || ( LorlaRel.RTL.__Global.Abs(LorlaRel.RTL.__Global.Abs( Q_phi2 ) - GIS_HALF_PI) <= 1e-10) )
             ) {
                 this.FError= 101;
                 return;

@@ -40,5 +40,20 @@ namespace LorlaRel.NDK.Tests
             Assert.Equal( 2963503.91, p.X / ft, 2 );
             Assert.Equal( 254759.80, p.Y / ft, 2 );
         }
+
+        [Fact]
+        public void AzimuthFormOfHotineObliqueMercatorProjects()
+        {
+            // NAD83 / Michigan Oblique Mercator (3078): lon 84W, lat 45N is E 657465.3149,
+            // N 496197.1016 m (PROJ). The two-point form's checks must not stop the azimuth form.
+            Tuple<int, int, DRAROVEL_CSProjParameters> row = new RowsOfInit().Rows[ 3078 ];
+            DRAROVEL_CSProjAbstract proj = new DRAROVEL_CSProjHotineObliqueMercatorAzimuthNaturalOrigin( -1, "" );
+            proj.Parameters = row.Item3;
+            proj.Datum = __Global.CSGeographicCoordinateSystemList().ByEPSG( row.Item1 ).Datum;
+
+            DRAROVEL_Point p = proj.Project( new DRAROVEL_Point( -84 * Math.PI / 180, 45 * Math.PI / 180 ) );
+            Assert.Equal( 657465.3149, p.X, 2 );
+            Assert.Equal( 496197.1016, p.Y, 2 );
+        }
     }
 }
