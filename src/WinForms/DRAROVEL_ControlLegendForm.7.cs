@@ -20,132 +20,132 @@ namespace LorlaRel.NDK.WinForms
             Object _paramSender
         )
         {
-             if ( paramsVector == null ) {
+             if ( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG == null ) {
               return ;
              }
              //
              //---------------------
              //Chart Page
              //--------------------
-             lockEventHandles() ;
+             LockPause() ;
              try {
               DRAROVEL_ParamsChart p ;
               DRAROVEL_ParamsRender r ;
 
               // chart initialization
-              p = paramsVector.Chart ;
+              p = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Chart ;
 
               // The combo item order must follow the DRAROVEL_ChartStyle enum order, because the index
               // is cast directly both ways.
-              comboBoxChartType.SelectedIndex    = (int)p.Style ;
+              HHJIPKOBLBDJBNBJJEIAOGBCJAJFIBPBEGFH.SelectedIndex    = (int)p.Style ;
               // The checkbox is ticked only when Size equals the fixed value written by
-              // chartControl_Change. In that case the numeric control keeps whatever value it
+              // ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB. In that case the numeric control keeps whatever value it
               // already had.
-              checkBoxChartSize.Checked          = p.Size == -268435455 ;
-              if ( !checkBoxChartSize.Checked )
+              FFFNFJJJJCEPFDJCAEJGIACMPFEFAEIBPGJJ.Checked          = p.Size == -268435455 ;
+              if ( !FFFNFJJJJCEPFDJCAEJGIACMPFEFAEIBPGJJ.Checked )
                    numericUpDownChartSize.Value  = p.Size ;
-              checkBoxLegendOn.Checked           = p.ShowLegend ;
+              LAMNKFEFDJJGJBLOHJMMJCOHJHIIGBAHHACN.Checked           = p.ShowLegend ;
 
               //values
-              r = paramsVector.Render ;
+              r = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Render ;
 
               textBoxChartMin.Text     = getChartItem( r.Chart, 0 ) ;
               textBoxChartMax.Text     = getChartItem( r.Chart, 1 ) ;
-              textBoxChartValue2.Text  = getChartItem( r.Chart, 2 ) ;
-              textBoxChartValue3.Text  = getChartItem( r.Chart, 3 ) ;
-              textBoxChartValue4.Text  = getChartItem( r.Chart, 4 ) ;
-              textBoxChartValue5.Text  = getChartItem( r.Chart, 5 ) ;
-              textBoxChartValue6.Text  = getChartItem( r.Chart, 6 ) ;
-              textBoxChartValue7.Text  = getChartItem( r.Chart, 7 ) ;
-              textBoxChartValue8.Text  = getChartItem( r.Chart, 8 ) ;
-              textBoxChartValue9.Text  = getChartItem( r.Chart, 9 ) ;
+              GJNHBDLOJOKFDPKFCNMMGDGGHJJGKBCEKFPG.Text  = getChartItem( r.Chart, 2 ) ;
+              OCOHIKNGKKNOIFCLNMMLIJBGKFHCNELGDCGP.Text  = getChartItem( r.Chart, 3 ) ;
+              NABKMCFFAHLHIAIPLPDJOKPKHAEJIMCLPGKD.Text  = getChartItem( r.Chart, 4 ) ;
+              KHAPBOFBJHBJAFEKPKKCKOFNLCKHPKHKMHJA.Text  = getChartItem( r.Chart, 5 ) ;
+              EHNCIOCEFCBJLAHJLACEPPGKBJJBLIBJFAAJ.Text  = getChartItem( r.Chart, 6 ) ;
+              EKEKPMJCAHIBIFHADLHENLDJFODADNNGGBDK.Text  = getChartItem( r.Chart, 7 ) ;
+              MGFMCJBJFAGIHOCPDCLGFDLDEPAOOFDAADFM.Text  = getChartItem( r.Chart, 8 ) ;
+              AKFNBHCDKDMAPLAPHOMELECLCEOOIHAGDNEM.Text  = getChartItem( r.Chart, 9 ) ;
 
-              p = paramsVector.Chart ;
+              p = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Chart ;
 
               // legend initialization
 
               //legend
-              textBoxChartLegend2.Text = getChartItem( p.Legend, 2 ) ;
-              textBoxChartLegend3.Text = getChartItem( p.Legend, 3 ) ;
-              textBoxChartLegend4.Text = getChartItem( p.Legend, 4 ) ;
-              textBoxChartLegend5.Text = getChartItem( p.Legend, 5 ) ;
-              textBoxChartLegend6.Text = getChartItem( p.Legend, 6 ) ;
-              textBoxChartLegend7.Text = getChartItem( p.Legend, 7 ) ;
-              textBoxChartLegend8.Text = getChartItem( p.Legend, 8 ) ;
-              textBoxChartLegend9.Text = getChartItem( p.Legend, 9 ) ;
+              BLPKNCBMCNCGFCFPAJABLPGJLEIHAIEHMCOI.Text = getChartItem( p.Legend, 2 ) ;
+              PBGBNBBMBDNJIDMFGAJPLPCMPIGCOILOFFHB.Text = getChartItem( p.Legend, 3 ) ;
+              PHJPJHBNGHMMDMDCJGICCMJNEFOKBAPBJBLN.Text = getChartItem( p.Legend, 4 ) ;
+              HNHEJOHKIMMLMIBNAFEFAINDJELKBMBAKAIO.Text = getChartItem( p.Legend, 5 ) ;
+              JOFKKOILJGOKMDDEMGLAMDDFKCCPGKLEDHBH.Text = getChartItem( p.Legend, 6 ) ;
+              CKHNBLMDLAMBHAKLDGLFDMHBFKFGOOOPAGCE.Text = getChartItem( p.Legend, 7 ) ;
+              GHIJLAKIAAIDMKJBBEIIFGKDFAEHDLOIGEEC.Text = getChartItem( p.Legend, 8 ) ;
+              IPIHDKIKEDLOIAHIFFFLLGFCOPJKJIKDFKFC.Text = getChartItem( p.Legend, 9 ) ;
              }
              finally {
-                 unlockEventHandles() ;
-                 chartControl_Change( this, new EventArgs() ) ;
+                 UnlockPause() ;
+                 ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB( this, new EventArgs() ) ;
              }
         }
 
-        private void chartControl_Change(
+        private void ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(
             Object _paramSender, EventArgs _paramE
         )
         {
               // While locked, only the parameter write-back is skipped. The enabled states and the
               // preview refresh below still run.
-              if ( !isEventHandlesLocked() ) {
-               DRAROVEL_ParamsChart p = paramsVector.Chart ;
+              if ( !IsPaused() ) {
+               DRAROVEL_ParamsChart p = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Chart ;
 
-               p.Style = (DRAROVEL_ChartStyle)comboBoxChartType.SelectedIndex ;
+               p.Style = (DRAROVEL_ChartStyle)HHJIPKOBLBDJBNBJJEIAOGBCJAJFIBPBEGFH.SelectedIndex ;
                // When the checkbox is on, Size holds the fixed value -268435455 instead of the
                // numeric control's value. form_OnPopulate checks for that same value to restore
                // the checkbox.
-               if ( checkBoxChartSize.Checked )
+               if ( FFFNFJJJJCEPFDJCAEJGIACMPFEFAEIBPGJJ.Checked )
                     p.Size = -268435455 ;
                else
                     p.Size = (int)LorlaRel.RTL.__Global.Round( numericUpDownChartSize.Value ) ;
-               p.ShowLegend = checkBoxLegendOn.Checked ;
+               p.ShowLegend = LAMNKFEFDJJGJBLOHJMMJCOHJHIIGBAHHACN.Checked ;
 
                // The order of the items fixes their index: min is 0, max is 1, then values 2..9.
                // This matches the indices read back by getChartItem in form_OnPopulate.
-               paramsVector.Render.Chart = formatChartItem( textBoxChartMin.Text    ) +
+               AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Render.Chart = formatChartItem( textBoxChartMin.Text    ) +
                                            formatChartItem( textBoxChartMax.Text    ) +
-                                           formatChartItem( textBoxChartValue2.Text ) +
-                                           formatChartItem( textBoxChartValue3.Text ) +
-                                           formatChartItem( textBoxChartValue4.Text ) +
-                                           formatChartItem( textBoxChartValue5.Text ) +
-                                           formatChartItem( textBoxChartValue6.Text ) +
-                                           formatChartItem( textBoxChartValue7.Text ) +
-                                           formatChartItem( textBoxChartValue8.Text ) +
-                                           formatChartItem( textBoxChartValue9.Text ) ;
+                                           formatChartItem( GJNHBDLOJOKFDPKFCNMMGDGGHJJGKBCEKFPG.Text ) +
+                                           formatChartItem( OCOHIKNGKKNOIFCLNMMLIJBGKFHCNELGDCGP.Text ) +
+                                           formatChartItem( NABKMCFFAHLHIAIPLPDJOKPKHAEJIMCLPGKD.Text ) +
+                                           formatChartItem( KHAPBOFBJHBJAFEKPKKCKOFNLCKHPKHKMHJA.Text ) +
+                                           formatChartItem( EHNCIOCEFCBJLAHJLACEPPGKBJJBLIBJFAAJ.Text ) +
+                                           formatChartItem( EKEKPMJCAHIBIFHADLHENLDJFODADNNGGBDK.Text ) +
+                                           formatChartItem( MGFMCJBJFAGIHOCPDCLGFDLDEPAOOFDAADFM.Text ) +
+                                           formatChartItem( AKFNBHCDKDMAPLAPHOMELECLCEOOIHAGDNEM.Text ) ;
                // Chart.Values is kept identical to Render.Chart, so both hold the same formatted
                // value list.
-               paramsVector.Chart.Values = paramsVector.Render.Chart ;
+               AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Chart.Values = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Render.Chart ;
                // The two leading empty items keep legend positions aligned with the value list,
                // whose first two slots are min and max. Legend labels therefore start at index 2
                // in both lists.
-               paramsVector.Chart.Legend = formatChartItem( ""                       ) +
+               AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Chart.Legend = formatChartItem( ""                       ) +
                                            formatChartItem( ""                       ) +
-                                           formatChartItem( textBoxChartLegend2.Text ) +
-                                           formatChartItem( textBoxChartLegend3.Text ) +
-                                           formatChartItem( textBoxChartLegend4.Text ) +
-                                           formatChartItem( textBoxChartLegend5.Text ) +
-                                           formatChartItem( textBoxChartLegend6.Text ) +
-                                           formatChartItem( textBoxChartLegend7.Text ) +
-                                           formatChartItem( textBoxChartLegend8.Text ) +
-                                           formatChartItem( textBoxChartLegend9.Text ) ;
+                                           formatChartItem( BLPKNCBMCNCGFCFPAJABLPGJLEIHAIEHMCOI.Text ) +
+                                           formatChartItem( PBGBNBBMBDNJIDMFGAJPLPCMPIGCOILOFFHB.Text ) +
+                                           formatChartItem( PHJPJHBNGHMMDMDCJGICCMJNEFOKBAPBJBLN.Text ) +
+                                           formatChartItem( HNHEJOHKIMMLMIBNAFEFAINDJELKBMBAKAIO.Text ) +
+                                           formatChartItem( JOFKKOILJGOKMDDEMGLAMDDFKCCPGKLEDHBH.Text ) +
+                                           formatChartItem( CKHNBLMDLAMBHAKLDGLFDMHBFKFGOOOPAGCE.Text ) +
+                                           formatChartItem( GHIJLAKIAAIDMKJBBEIIFGKDFAEHDLOIGEEC.Text ) +
+                                           formatChartItem( IPIHDKIKEDLOIAHIFFFLLGFCOPJKJIKDFKFC.Text ) ;
               }
 
-              labelChartSize.Enabled         = !checkBoxChartSize.Checked ;
-              numericUpDownChartSize.Enabled = !checkBoxChartSize.Checked ;
-              checkBoxChartSize.Enabled      = true ;
+              JDODIDMCCFCFIENHOBJFBMEPLGPGDEFNMMLJ.Enabled         = !FFFNFJJJJCEPFDJCAEJGIACMPFEFAEIBPGJJ.Checked ;
+              numericUpDownChartSize.Enabled = !FFFNFJJJJCEPFDJCAEJGIACMPFEFAEIBPGJJ.Checked ;
+              FFFNFJJJJCEPFDJCAEJGIACMPFEFAEIBPGJJ.Enabled      = true ;
               // Min and max are editable only for the Bar style. Their stored text is kept and
               // written for every style.
-              labelChartMin.Enabled          = paramsVector.Chart.Style == DRAROVEL_ChartStyle.Bar ;
-              textBoxChartMin.Enabled        = paramsVector.Chart.Style == DRAROVEL_ChartStyle.Bar ;
-              labelChartMax.Enabled          = paramsVector.Chart.Style == DRAROVEL_ChartStyle.Bar ;
-              textBoxChartMax.Enabled        = paramsVector.Chart.Style == DRAROVEL_ChartStyle.Bar ;
+              GAHDLBPKHJGCBBEPLHDHEMAJCHHCNKKKGCME.Enabled          = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Chart.Style == DRAROVEL_ChartStyle.Bar ;
+              textBoxChartMin.Enabled        = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Chart.Style == DRAROVEL_ChartStyle.Bar ;
+              CBHAKEAFAKKEMOFCPKKENGEKEAFHOMGDFGDD.Enabled          = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Chart.Style == DRAROVEL_ChartStyle.Bar ;
+              textBoxChartMax.Enabled        = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Chart.Style == DRAROVEL_ChartStyle.Bar ;
 
               // Both the render/legend update and zoomExtent run for every change, including the
               // call made at the end of populate.
-              setRenderAndLegend( _paramSender ) ;
+              updatePreview( _paramSender ) ;
               zoomExtent( _paramSender ) ;
         }
 
-        private void form_OnTranslate(
+        private void MLCJKMOAIIKEPKOOBFKAGLANKHKMCAANBKLH(
             Object _paramSender
         )
         {
@@ -162,9 +162,9 @@ namespace LorlaRel.NDK.WinForms
               labelGreenBand.Text        = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_GREENBAND ) ;
               labelBlueBand.Text         = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_BLUEBAND ) ;
               labelAlphaBand.Text        = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_ALPHABAND ) ;
-              checkBoxInvert.Text        = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_INVERSION ) ;
-              checkBoxGrayscale.Text     = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_GRAYSCALE ) ;
-              checkBoxHistogram.Text     = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_HISTOGRAM ) ;
+              JLAPLBDBFGGNGNABINEGPELCEIDFHCPLGNFA.Text        = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_INVERSION ) ;
+              MDIDNPAPACLCHDNMHDEMHEEFENMLNGMJPOKF.Text     = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_GRAYSCALE ) ;
+              MBDMOPAJDFACOGFPPCKOLAIINHIINDJDHJHK.Text     = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_HISTOGRAM ) ;
               buttonReset.Text           = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_BTN_RESET ) ;
         }
 
@@ -172,24 +172,24 @@ namespace LorlaRel.NDK.WinForms
             Object _paramSender
         )
         {
-              if ( paramsPixel == null ) return ;
-              if ( ( layer as DRAROVEL_LayerPixel ).IsGridImage ) return ;
+              if ( DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL == null ) return ;
+              if ( ( FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO as DRAROVEL_LayerPixel ).IsGridImage ) return ;
 
               // The same lock-then-sync pattern as the chart page is used here, so filling the
               // combos does not fire pixelControl_Change for each control.
-              lockEventHandles() ;
+              LockPause() ;
               try {
                int i ;
-               DRAROVEL_ParamsPixel pix = paramsPixel.Pixel ;
+               DRAROVEL_ParamsPixel pix = DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL.Pixel ;
 
-               numericUpDownRed.Value           = pix.Red ;
-               numericUpDownGreen.Value         = pix.Green ;
-               numericUpDownBlue.Value          = pix.Blue ;
-               numericUpDownBrightness.Value    = pix.Brightness ;
-               numericUpDownContrast.Value      = pix.Contrast ;
-               checkBoxInvert.Checked           = pix.Inversion ;
-               checkBoxGrayscale.Checked        = pix.GrayScale ;
-               checkBoxHistogram.Checked        = pix.Histogram ;
+               FDMLPMNBHBCKJBJJHJBIGMHJFDGPNNCJLLAO.Value           = pix.Red ;
+               PIKECBFNJPNMHMDBALFFDKAIIBPPFAHIAMII.Value         = pix.Green ;
+               KLAHNPIFJEOMCKCHOFFJOPKEOBJDLENACFNJ.Value          = pix.Blue ;
+               IMMHELMGGBFIKLHJFEHNJDHKKBPCFPIOBMGN.Value    = pix.Brightness ;
+               OPKEPODPJLABMFMIKEAJFCLEOHHIENFPKILH.Value      = pix.Contrast ;
+               JLAPLBDBFGGNGNABINEGPELCEIDFHCPLGNFA.Checked           = pix.Inversion ;
+               MDIDNPAPACLCHDNMHDEMHEEFENMLNGMJPOKF.Checked        = pix.GrayScale ;
+               MBDMOPAJDFACOGFPPCKOLAIINHIINDJDHJHK.Checked        = pix.Histogram ;
 
                labelRedBand.Visible             = true ;
                labelGreenBand.Visible           = true ;
@@ -208,7 +208,7 @@ namespace LorlaRel.NDK.WinForms
                comboBoxBlueBand.Items.Clear()      ;
                comboBoxAlphaBand.Items.Clear()     ;
 
-               if ( layer is DRAROVEL_LayerPixel ) {
+               if ( FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO is DRAROVEL_LayerPixel ) {
                     comboBoxRedBand.Items.Add((Object)LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_OFF    )) ;
                     comboBoxGreenBand.Items.Add((Object)LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_OFF  )) ;
                     comboBoxBlueBand.Items.Add((Object)LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_OFF   )) ;
@@ -221,7 +221,7 @@ namespace LorlaRel.NDK.WinForms
 
                     // This adds one entry per band, labelled from 1. With BandsCount = 0, only
                     // "off" and "default" remain.
-                    for ( i=0; i<=( layer as DRAROVEL_LayerPixel ).BandsCount-1; i++ ) {
+                    for ( i=0; i<=( FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO as DRAROVEL_LayerPixel ).BandsCount-1; i++ ) {
                         comboBoxRedBand.Items.Add((Object)LorlaRel.RTL.__Global.IntToStr(i+1)) ;
                         comboBoxGreenBand.Items.Add((Object)LorlaRel.RTL.__Global.IntToStr(i+1)) ;
                         comboBoxBlueBand.Items.Add((Object)LorlaRel.RTL.__Global.IntToStr(i+1)) ;
@@ -239,9 +239,9 @@ namespace LorlaRel.NDK.WinForms
                }
               }
               finally {
-                  unlockEventHandles() ;
+                  UnlockPause() ;
                   // This runs after unlocking, so it writes the displayed values back into
-                  // paramsPixel and refreshes the preview.
+                  // DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL and refreshes the preview.
                   pixelControl_Change( this , new EventArgs () ) ;
               }
         }
@@ -252,20 +252,20 @@ namespace LorlaRel.NDK.WinForms
         {
             bool redraw = false ;
 
-            if ( isEventHandlesLocked() == false ) {
+            if ( IsPaused() == false ) {
               // pixel
-              DRAROVEL_ParamsPixel pix = paramsPixel.Pixel ;
+              DRAROVEL_ParamsPixel pix = DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL.Pixel ;
 
               // Each numeric control value is rounded to an integer before it is stored in the
               // pixel parameters.
-              pix.Red         = (int)LorlaRel.RTL.__Global.Round( numericUpDownRed.Value ) ;
-              pix.Green       = (int)LorlaRel.RTL.__Global.Round( numericUpDownGreen.Value ) ;
-              pix.Blue        = (int)LorlaRel.RTL.__Global.Round( numericUpDownBlue.Value ) ;
-              pix.Brightness  = (int)LorlaRel.RTL.__Global.Round( numericUpDownBrightness.Value ) ;
-              pix.Contrast    = (int)LorlaRel.RTL.__Global.Round( numericUpDownContrast.Value ) ;
-              pix.Inversion   = checkBoxInvert.Checked ;
-              pix.GrayScale   = checkBoxGrayscale.Checked ;
-              pix.Histogram   = checkBoxHistogram.Checked ;
+              pix.Red         = (int)LorlaRel.RTL.__Global.Round( FDMLPMNBHBCKJBJJHJBIGMHJFDGPNNCJLLAO.Value ) ;
+              pix.Green       = (int)LorlaRel.RTL.__Global.Round( PIKECBFNJPNMHMDBALFFDKAIIBPPFAHIAMII.Value ) ;
+              pix.Blue        = (int)LorlaRel.RTL.__Global.Round( KLAHNPIFJEOMCKCHOFFJOPKEOBJDLENACFNJ.Value ) ;
+              pix.Brightness  = (int)LorlaRel.RTL.__Global.Round( IMMHELMGGBFIKLHJFEHNJDHKKBPCFPIOBMGN.Value ) ;
+              pix.Contrast    = (int)LorlaRel.RTL.__Global.Round( OPKEPODPJLABMFMIKEAJFCLEOHHIENFPKILH.Value ) ;
+              pix.Inversion   = JLAPLBDBFGGNGNABINEGPELCEIDFHCPLGNFA.Checked ;
+              pix.GrayScale   = MDIDNPAPACLCHDNMHDEMHEEFENMLNGMJPOKF.Checked ;
+              pix.Histogram   = MBDMOPAJDFACOGFPPCKOLAIINHIINDJDHJHK.Checked ;
               // This undoes the +1 applied when the combo was filled. Index 0 ("off") stores -1,
               // index 1 ("default") stores 0, and index k stores band k-1. For example, picking
               // "3" at index 4 stores 3.
@@ -275,30 +275,30 @@ namespace LorlaRel.NDK.WinForms
               pix.AlphaBand   = comboBoxAlphaBand.SelectedIndex-1 ;
 
               // The special redraw path is taken only when the layer has more than 3 bands and the
-              // handlers are not locked. Otherwise the preview goes through setRenderAndLegend
+              // handlers are not locked. Otherwise the preview goes through updatePreview
               // like the other pages.
-              if ( ( layer as DRAROVEL_LayerPixel ).BandsCount > 3 )
+              if ( ( FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO as DRAROVEL_LayerPixel ).BandsCount > 3 )
                    redraw = true ;
             }
 
             // The band indices are copied onto the layer's own parameters only for the duration of
-            // viewer_OnDirty and then restored. This redraws with the dialog's choice without
+            // LLENBDEHODGPELKOEBNHBIELMLLEIIOPFHBI and then restored. This redraws with the dialog's choice without
             // committing it to the layer. The restore must come after the call, or the preview
             // would show the old bands.
             if ( redraw )
                { // special bitmap reset (only pixels)
-              var lay = layer as DRAROVEL_LayerPixel ;
+              var lay = FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO as DRAROVEL_LayerPixel ;
               int old_RedBand, old_GreenBand, old_BlueBand, old_AlphaBand ;
               old_RedBand   = lay.Params.Pixel.RedBand ;
               old_GreenBand = lay.Params.Pixel.GreenBand ;
               old_BlueBand  = lay.Params.Pixel.BlueBand ;
               old_AlphaBand = lay.Params.Pixel.AlphaBand ;
-              lay.Params.Pixel.RedBand   = paramsPixel.Pixel.RedBand ;
-              lay.Params.Pixel.GreenBand = paramsPixel.Pixel.GreenBand ;
-              lay.Params.Pixel.BlueBand  = paramsPixel.Pixel.BlueBand ;
-              lay.Params.Pixel.AlphaBand = paramsPixel.Pixel.AlphaBand ;
+              lay.Params.Pixel.RedBand   = DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL.Pixel.RedBand ;
+              lay.Params.Pixel.GreenBand = DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL.Pixel.GreenBand ;
+              lay.Params.Pixel.BlueBand  = DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL.Pixel.BlueBand ;
+              lay.Params.Pixel.AlphaBand = DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL.Pixel.AlphaBand ;
 
-              viewer_OnDirty( null, new EventArgs() ) ;
+              LLENBDEHODGPELKOEBNHBIELMLLEIIOPFHBI( null, new EventArgs() ) ;
 
               lay.Params.Pixel.RedBand   = old_RedBand ;
               lay.Params.Pixel.GreenBand = old_GreenBand ;
@@ -306,17 +306,17 @@ namespace LorlaRel.NDK.WinForms
               lay.Params.Pixel.AlphaBand = old_AlphaBand ;
                }
             else
-                setRenderAndLegend( _paramSender ) ;
+                updatePreview( _paramSender ) ;
         }
 
-        private void updatePixelLayerPanel(
+        private void JMCHABMGMBEBAOPHNEDEOIFEIADFIHOBGMJF(
             Object _paramSender
         )
         {
             labelMin.Text            = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_MIN ) ;
             labelMax.Text            = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_MAX ) ;
             labelLegend.Text         = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_LEGEND ) ;
-            checkBoxGridShadow.Text  = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SHADOW ) ;
+            FFPNDALPPDCOPHHAFIDBJPGIDCGMGEHBMMJJ.Text  = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SHADOW ) ;
             labelGridBand.Text       = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_GRIDBAND ) ;
         }
 
@@ -324,48 +324,48 @@ namespace LorlaRel.NDK.WinForms
             Object _paramSender
         )
         {
-              if ( paramsPixel == null ) return ;
+              if ( DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL == null ) return ;
 
-              lockEventHandles() ;
+              LockPause() ;
               try {
                DRAROVEL_ParamsPixel pix ;
 
-               pix = paramsPixel.Pixel ;
+               pix = DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL.Pixel ;
 
-               checkBoxGridShadow.Checked = pix.GridShadow ;
+               FFPNDALPPDCOPHHAFIDBJPGIDCGMGEHBMMJJ.Checked = pix.GridShadow ;
                // The zone list is rebuilt from scratch so it mirrors AltitudeMapZones in the same
                // order.
-               listBoxAltitudeZones.Items.Clear() ;
+               CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Items.Clear() ;
 
                for ( int i = 0; i<=pix.AltitudeMapZones.Count - 1; i++ ) {
-                listBoxAltitudeZones.Items.Add( (Object)pix.AltitudeMapZones[i] ) ;
+                CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Items.Add( (Object)pix.AltitudeMapZones[i] ) ;
                }
 
                labelGridBand.Visible = true ;
-               comboBoxGridBand.Visible = true ;
-               comboBoxGridBand.Items.Clear() ;
+               GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.Visible = true ;
+               GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.Items.Clear() ;
 
-               if ( layer is DRAROVEL_LayerPixel ) {
-                   var layp = layer as DRAROVEL_LayerPixel ;
+               if ( FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO is DRAROVEL_LayerPixel ) {
+                   var layp = FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO as DRAROVEL_LayerPixel ;
 
-                   comboBoxGridBand.Items.Add((Object)LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_OFF ));
-                   comboBoxGridBand.Items.Add((Object)LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_DEFAULT ));
+                   GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.Items.Add((Object)LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_OFF ));
+                   GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.Items.Add((Object)LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_DEFAULT ));
 
                    for ( int i=0; i<=layp.BandsCount-1; i++ ) {
-                      comboBoxGridBand.Items.Add((Object)LorlaRel.RTL.__Global.IntToStr(i+1));
+                      GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.Items.Add((Object)LorlaRel.RTL.__Global.IntToStr(i+1));
                    }
 
                    // This uses the same offset as the colour band combos: "off" at 0, "default" at
                    // 1, then bands from index 2, so GridBand v selects index v+1.
-                   comboBoxGridBand.SelectedIndex = pix.GridBand+1 ;
+                   GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.SelectedIndex = pix.GridBand+1 ;
                }
 
-               // This runs before unlockEventHandles, unlike the other fill methods, so
-               // gridControl_Change is invoked while the handlers are still locked.
-               gridControl_Change( _paramSender, new EventArgs() ) ;
+               // This runs before UnlockPause, unlike the other fill methods, so
+               // JFDHGKEONNPBJNEKFPFCDFPEMGHLMOPEEFII is invoked while the handlers are still locked.
+               JFDHGKEONNPBJNEKFPFCDFPEMGHLMOPEEFII( _paramSender, new EventArgs() ) ;
               }
               finally {
-               unlockEventHandles() ;
+               UnlockPause() ;
               }
         }
 

@@ -129,7 +129,7 @@ namespace LorlaRel.NDK.WinForms
 			FDMDNOFFMHACOOFFJMMBBNBFHIAAHHBNHCMK = new System.Windows.Forms.Label();
 			FDMLPMNBHBCKJBJJHJBIGMHJFDGPNNCJLLAO = new DRAROVEL_SpinEdit();
 			FFABFAMDGJPCBLBKMANHNJOIPPNLMJIHAEJA = new System.Windows.Forms.Label();
-			FFFNFJJJJCEPFDJCAEJGIACMPFEFAEIBPGJJ = new System.Windows.Forms.Label();
+			FFFNFJJJJCEPFDJCAEJGIACMPFEFAEIBPGJJ = new System.Windows.Forms.CheckBox();
 			FFPNDALPPDCOPHHAFIDBJPGIDCGMGEHBMMJJ = new System.Windows.Forms.CheckBox();
 			FGFMFAGDHJHFHAMFNPFJDEEECNNBAIGEAGLG = new System.Windows.Forms.Label();
 			FGHGNJHDGMHJGNHHDGLABLIMDGJHEAIBDCLD = new DRAROVEL_FieldButton();
@@ -202,7 +202,7 @@ namespace LorlaRel.NDK.WinForms
 			IPIHDKIKEDLOIAHIFFFLLGFCOPJKJIKDFKFC = new System.Windows.Forms.TextBox();
 			JALFAPDPCIMGONJLLGKOFIADIJJPHBLHBBKG = new DRAROVEL_SpinEdit();
 			JCBIDAAJJOAJGIOGFJJBIDPPLPGPDAIOBMMO = new System.Windows.Forms.CheckBox();
-			JCKLADOCBGKBNCFIPLEIOHCCPMKKDOJDGHIP = new System.Windows.Forms.Label();
+			JCKLADOCBGKBNCFIPLEIOHCCPMKKDOJDGHIP = new System.Windows.Forms.TextBox();
 			JCPECBJMNKBFAPADMOKOHKKBEMGJLHCKCKMG = new System.Windows.Forms.CheckBox();
 			JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID = new System.Windows.Forms.TextBox();
 			JDLMCFBODILBFHCDHJIPMHJFGJEEDBJLPBPC = new System.Windows.Forms.Label();
@@ -246,7 +246,7 @@ namespace LorlaRel.NDK.WinForms
 			KNKNDKEAMFNBOJODIJMGBLMJKNHMHFFMFIEP = new DRAROVEL_SpinEdit();
 			KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM = new System.Windows.Forms.Button();
 			LAKGGAKGMBJINFLKFEJGAEJNBHELBHFGMGKK = new System.Windows.Forms.TabPage();
-			LAMNKFEFDJJGJBLOHJMMJCOHJHIIGBAHHACN = new System.Windows.Forms.Label();
+			LAMNKFEFDJJGJBLOHJMMJCOHJHIIGBAHHACN = new System.Windows.Forms.CheckBox();
 			LBAMBILIJMJBFKFEOAGGDCADFFAOFMPDDKIH = new DRAROVEL_SpinEdit();
 			LBFOHOFMDNFHHADDGNKOCKOGGDJBJFFJJNHK = new System.Windows.Forms.Label();
 			LCBGNOMNEJLFHEEJHNCEEPLEPLAAGOKCIOJD = new DRAROVEL_SpinEdit();
@@ -370,6 +370,27 @@ namespace LorlaRel.NDK.WinForms
 			lblSmartSizeField = new System.Windows.Forms.Label();
 			tabOutline = new System.Windows.Forms.TabPage();
 			tabSmart = new System.Windows.Forms.TabPage();
+			buttonReset = new System.Windows.Forms.Button();
+			comboBoxAlphaBand = new System.Windows.Forms.ComboBox();
+			comboBoxBlueBand = new System.Windows.Forms.ComboBox();
+			comboBoxGreenBand = new System.Windows.Forms.ComboBox();
+			comboBoxRedBand = new System.Windows.Forms.ComboBox();
+			labelAlphaBand = new System.Windows.Forms.Label();
+			labelBlue = new System.Windows.Forms.Label();
+			labelBlueBand = new System.Windows.Forms.Label();
+			labelBrightness = new System.Windows.Forms.Label();
+			labelContrast = new System.Windows.Forms.Label();
+			labelGreen = new System.Windows.Forms.Label();
+			labelGreenBand = new System.Windows.Forms.Label();
+			labelGridBand = new System.Windows.Forms.Label();
+			labelLegend = new System.Windows.Forms.Label();
+			labelMax = new System.Windows.Forms.Label();
+			labelMin = new System.Windows.Forms.Label();
+			labelRed = new System.Windows.Forms.Label();
+			labelRedBand = new System.Windows.Forms.Label();
+			numericUpDownChartSize = new DRAROVEL_SpinEdit();
+			textBoxChartMax = new System.Windows.Forms.TextBox();
+			textBoxChartMin = new System.Windows.Forms.TextBox();
 			SuspendLayout();
 			AACMMMGMCDFNKPALOCHOBEJJKACBDELKCHEO.Name = "AACMMMGMCDFNKPALOCHOBEJJKACBDELKCHEO";
 			AAKFCODCFLNEIPFNPPADPCPLJNLEEFEOHNAG.Name = "AAKFCODCFLNEIPFNPPADPCPLJNLEEFEOHNAG";
@@ -715,6 +736,27 @@ namespace LorlaRel.NDK.WinForms
 			lblSmartSizeField.Name = "lblSmartSizeField";
 			tabOutline.Name = "tabOutline";
 			tabSmart.Name = "tabSmart";
+			buttonReset.Name = "buttonReset";
+			comboBoxAlphaBand.Name = "comboBoxAlphaBand";
+			comboBoxBlueBand.Name = "comboBoxBlueBand";
+			comboBoxGreenBand.Name = "comboBoxGreenBand";
+			comboBoxRedBand.Name = "comboBoxRedBand";
+			labelAlphaBand.Name = "labelAlphaBand";
+			labelBlue.Name = "labelBlue";
+			labelBlueBand.Name = "labelBlueBand";
+			labelBrightness.Name = "labelBrightness";
+			labelContrast.Name = "labelContrast";
+			labelGreen.Name = "labelGreen";
+			labelGreenBand.Name = "labelGreenBand";
+			labelGridBand.Name = "labelGridBand";
+			labelLegend.Name = "labelLegend";
+			labelMax.Name = "labelMax";
+			labelMin.Name = "labelMin";
+			labelRed.Name = "labelRed";
+			labelRedBand.Name = "labelRedBand";
+			numericUpDownChartSize.Name = "numericUpDownChartSize";
+			textBoxChartMax.Name = "textBoxChartMax";
+			textBoxChartMin.Name = "textBoxChartMin";
 			DDEIEFHAGBFGKKIAFNFCPLHNJLIOLJGDBJAG.Bounds = new Rectangle( 0, 0, 560, 440 );
 			DDEIEFHAGBFGKKIAFNFCPLHNJLIOLJGDBJAG.Controls.AddRange( new Control[] { BFDGJKFOIBLNMIEMOMOMMKFELIDGLHAMCIKC, DAHHJNOHIGJENBBAPDNIOGHMKJHDJKJEDIHO, DKGIFINLJOCLIAKIEPIONCIELEKAHKIBOCIA, CJHMEPLCGEHNJAPDOEGLFOBFGEMKENIDIKPO, DNNCGGNNPPHCOMFJNELICJIPFCNHOHPABDKD, BCOEGJHCGGKLLPCBPBMBAGPGINCFDEKOLOKP, AIPJHHMHNFIBOOLEFFNGDPLDNFANEEEEHCFL, BGNIFFMFAMDNKBPJMDDCJCEJGHMPGIJNHKFK, LAKGGAKGMBJINFLKFEJGAEJNBHELBHFGMGKK, GFMEJDILABKHJNJKEDFDENGIIMGFCKEMBPJD, PGLHFPBHJEBKPDBANNOJFMKKFGNJADALIDPL } );
 			BFDGJKFOIBLNMIEMOMOMMKFELIDGLHAMCIKC.AutoScroll = true;
@@ -992,43 +1034,65 @@ namespace LorlaRel.NDK.WinForms
 			OCOHIKNGKKNOIFCLNMMLIJBGKFHCNELGDCGP.Location = new Point( 268, 320 );
 			PBGBNBBMBDNJIDMFGAJPLPCMPIGCOILOFFHB.Location = new Point( 8, 346 );
 			PHJPJHBNGHMMDMDCJGICCMJNEFOKBAPBJBLN.Location = new Point( 268, 346 );
-			BGNIFFMFAMDNKBPJMDDCJCEJGHMPGIJNHKFK.Controls.AddRange( new Control[] { ABKCCHOIHABMJGPLDENJNCFMMIIJFHMDJJLD, AKFNBHCDKDMAPLAPHOMELECLCEOOIHAGDNEM, BEGOIOMFNFILDDEDENDKOFHOJHMBDNMHMNBO, BLPKNCBMCNCGFCFPAJABLPGJLEIHAIEHMCOI, CBHAKEAFAKKEMOFCPKKENGEKEAFHOMGDFGDD, CKHNBLMDLAMBHAKLDGLFDMHBFKFGOOOPAGCE, EBGMGPBFNBKCEANNJAAIAJKJOELPJMMAAJNE, EHNCIOCEFCBJLAHJLACEPPGKBJJBLIBJFAAJ, EKEKPMJCAHIBIFHADLHENLDJFODADNNGGBDK, FFFNFJJJJCEPFDJCAEJGIACMPFEFAEIBPGJJ, FGFMFAGDHJHFHAMFNPFJDEEECNNBAIGEAGLG, FLHFGJJNLDKHNNGMHLJLNIFGIBBPIBGCJAEG, GAHDLBPKHJGCBBEPLHDHEMAJCHHCNKKKGCME, GHIJLAKIAAIDMKJBBEIIFGKDFAEHDLOIGEEC, GJNHBDLOJOKFDPKFCNMMGDGGHJJGKBCEKFPG, HHJIPKOBLBDJBNBJJEIAOGBCJAJFIBPBEGFH, HNHEJOHKIMMLMIBNAFEFAINDJELKBMBAKAIO, IPIHDKIKEDLOIAHIFFFLLGFCOPJKJIKDFKFC, JDODIDMCCFCFIENHOBJFBMEPLGPGDEFNMMLJ, JJEHFMFBOJEHDMJJCIOKEFFFFBFNHENFDDML, JOFKKOILJGOKMDDEMGLAMDDFKCCPGKLEDHBH, KHAPBOFBJHBJAFEKPKKCKOFNLCKHPKHKMHJA, LAMNKFEFDJJGJBLOHJMMJCOHJHIIGBAHHACN, MGFMCJBJFAGIHOCPDCLGFDLDEPAOOFDAADFM, NABKMCFFAHLHIAIPLPDJOKPKHAEJIMCLPGKD, OCOHIKNGKKNOIFCLNMMLIJBGKFHCNELGDCGP, PBGBNBBMBDNJIDMFGAJPLPCMPIGCOILOFFHB, PHJPJHBNGHMMDMDCJGICCMJNEFOKBAPBJBLN } );
-			BDEJDAPAOLHOPDEOHDPCEKBMPAMLBPAPBPAP.Location = new Point( 8, 8 );
+			textBoxChartMin.Location = new Point( 8, 372 );
+			textBoxChartMax.Location = new Point( 268, 372 );
+			numericUpDownChartSize.Location = new Point( 8, 398 );
+			BGNIFFMFAMDNKBPJMDDCJCEJGHMPGIJNHKFK.Controls.AddRange( new Control[] { textBoxChartMin, textBoxChartMax, numericUpDownChartSize, ABKCCHOIHABMJGPLDENJNCFMMIIJFHMDJJLD, AKFNBHCDKDMAPLAPHOMELECLCEOOIHAGDNEM, BEGOIOMFNFILDDEDENDKOFHOJHMBDNMHMNBO, BLPKNCBMCNCGFCFPAJABLPGJLEIHAIEHMCOI, CBHAKEAFAKKEMOFCPKKENGEKEAFHOMGDFGDD, CKHNBLMDLAMBHAKLDGLFDMHBFKFGOOOPAGCE, EBGMGPBFNBKCEANNJAAIAJKJOELPJMMAAJNE, EHNCIOCEFCBJLAHJLACEPPGKBJJBLIBJFAAJ, EKEKPMJCAHIBIFHADLHENLDJFODADNNGGBDK, FFFNFJJJJCEPFDJCAEJGIACMPFEFAEIBPGJJ, FGFMFAGDHJHFHAMFNPFJDEEECNNBAIGEAGLG, FLHFGJJNLDKHNNGMHLJLNIFGIBBPIBGCJAEG, GAHDLBPKHJGCBBEPLHDHEMAJCHHCNKKKGCME, GHIJLAKIAAIDMKJBBEIIFGKDFAEHDLOIGEEC, GJNHBDLOJOKFDPKFCNMMGDGGHJJGKBCEKFPG, HHJIPKOBLBDJBNBJJEIAOGBCJAJFIBPBEGFH, HNHEJOHKIMMLMIBNAFEFAINDJELKBMBAKAIO, IPIHDKIKEDLOIAHIFFFLLGFCOPJKJIKDFKFC, JDODIDMCCFCFIENHOBJFBMEPLGPGDEFNMMLJ, JJEHFMFBOJEHDMJJCIOKEFFFFBFNHENFDDML, JOFKKOILJGOKMDDEMGLAMDDFKCCPGKLEDHBH, KHAPBOFBJHBJAFEKPKKCKOFNLCKHPKHKMHJA, LAMNKFEFDJJGJBLOHJMMJCOHJHIIGBAHHACN, MGFMCJBJFAGIHOCPDCLGFDLDEPAOOFDAADFM, NABKMCFFAHLHIAIPLPDJOKPKHAEJIMCLPGKD, OCOHIKNGKKNOIFCLNMMLIJBGKFHCNELGDCGP, PBGBNBBMBDNJIDMFGAJPLPCMPIGCOILOFFHB, PHJPJHBNGHMMDMDCJGICCMJNEFOKBAPBJBLN } );
+			labelRed.Location = new Point( 8, 8 );
+			FDMLPMNBHBCKJBJJHJBIGMHJFDGPNNCJLLAO.Location = new Point( 268, 8 );
+			labelGreen.Location = new Point( 8, 34 );
+			PIKECBFNJPNMHMDBALFFDKAIIBPPFAHIAMII.Location = new Point( 268, 34 );
+			labelBlue.Location = new Point( 8, 60 );
+			KLAHNPIFJEOMCKCHOFFJOPKEOBJDLENACFNJ.Location = new Point( 268, 60 );
+			labelBrightness.Location = new Point( 8, 86 );
+			IMMHELMGGBFIKLHJFEHNJDHKKBPCFPIOBMGN.Location = new Point( 268, 86 );
+			labelContrast.Location = new Point( 8, 112 );
+			OPKEPODPJLABMFMIKEAJFCLEOHHIENFPKILH.Location = new Point( 268, 112 );
+			JLAPLBDBFGGNGNABINEGPELCEIDFHCPLGNFA.Location = new Point( 8, 138 );
+			MDIDNPAPACLCHDNMHDEMHEEFENMLNGMJPOKF.Location = new Point( 268, 138 );
+			MBDMOPAJDFACOGFPPCKOLAIINHIINDJDHJHK.Location = new Point( 8, 164 );
+			buttonReset.Location = new Point( 268, 164 );
+			labelRedBand.Location = new Point( 8, 190 );
+			comboBoxRedBand.Location = new Point( 268, 190 );
+			labelGreenBand.Location = new Point( 8, 216 );
+			comboBoxGreenBand.Location = new Point( 268, 216 );
+			labelBlueBand.Location = new Point( 8, 242 );
+			comboBoxBlueBand.Location = new Point( 268, 242 );
+			labelAlphaBand.Location = new Point( 8, 268 );
+			comboBoxAlphaBand.Location = new Point( 268, 268 );
+			LAKGGAKGMBJINFLKFEJGAEJNBHELBHFGMGKK.Controls.AddRange( new Control[] { labelRed, FDMLPMNBHBCKJBJJHJBIGMHJFDGPNNCJLLAO, labelGreen, PIKECBFNJPNMHMDBALFFDKAIIBPPFAHIAMII, labelBlue, KLAHNPIFJEOMCKCHOFFJOPKEOBJDLENACFNJ, labelBrightness, IMMHELMGGBFIKLHJFEHNJDHKKBPCFPIOBMGN, labelContrast, OPKEPODPJLABMFMIKEAJFCLEOHHIENFPKILH, JLAPLBDBFGGNGNABINEGPELCEIDFHCPLGNFA, MDIDNPAPACLCHDNMHDEMHEEFENMLNGMJPOKF, MBDMOPAJDFACOGFPPCKOLAIINHIINDJDHJHK, buttonReset, labelRedBand, comboBoxRedBand, labelGreenBand, comboBoxGreenBand, labelBlueBand, comboBoxBlueBand, labelAlphaBand, comboBoxAlphaBand } );
+			FFPNDALPPDCOPHHAFIDBJPGIDCGMGEHBMMJJ.Location = new Point( 8, 8 );
 			CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Location = new Point( 268, 8 );
-			EEKJIGDPOBEMAGBPENPPFLOKAGNLAJABPDHK.Location = new Point( 8, 34 );
-			FFPNDALPPDCOPHHAFIDBJPGIDCGMGEHBMMJJ.Location = new Point( 268, 34 );
-			FIPJHPADGIELOCJMMPLJOILLJGFNDAJAOFFG.Location = new Point( 8, 60 );
-			GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.Location = new Point( 268, 60 );
-			JCKLADOCBGKBNCFIPLEIOHCCPMKKDOJDGHIP.Location = new Point( 8, 86 );
-			JDNJHPDKCGLJAAFCLNCJAKLFHOGEOEFGKKOG.Location = new Point( 268, 86 );
-			JPNANDPDCMJBKJEKDKDCOAPBAAJDOJPGGHME.Location = new Point( 8, 112 );
-			LAKGGAKGMBJINFLKFEJGAEJNBHELBHFGMGKK.Controls.AddRange( new Control[] { BDEJDAPAOLHOPDEOHDPCEKBMPAMLBPAPBPAP, CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI, EEKJIGDPOBEMAGBPENPPFLOKAGNLAJABPDHK, FFPNDALPPDCOPHHAFIDBJPGIDCGMGEHBMMJJ, FIPJHPADGIELOCJMMPLJOILLJGFNDAJAOFFG, GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN, JCKLADOCBGKBNCFIPLEIOHCCPMKKDOJDGHIP, JDNJHPDKCGLJAAFCLNCJAKLFHOGEOEFGKKOG, JPNANDPDCMJBKJEKDKDCOAPBAAJDOJPGGHME } );
+			labelGridBand.Location = new Point( 8, 34 );
+			GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.Location = new Point( 268, 34 );
+			labelMin.Location = new Point( 8, 60 );
+			EEKJIGDPOBEMAGBPENPPFLOKAGNLAJABPDHK.Location = new Point( 268, 60 );
+			labelMax.Location = new Point( 8, 86 );
+			FIPJHPADGIELOCJMMPLJOILLJGFNDAJAOFFG.Location = new Point( 268, 86 );
+			labelLegend.Location = new Point( 8, 112 );
+			JCKLADOCBGKBNCFIPLEIOHCCPMKKDOJDGHIP.Location = new Point( 268, 112 );
+			JPNANDPDCMJBKJEKDKDCOAPBAAJDOJPGGHME.Location = new Point( 8, 138 );
+			BDEJDAPAOLHOPDEOHDPCEKBMPAMLBPAPBPAP.Location = new Point( 268, 138 );
+			JDNJHPDKCGLJAAFCLNCJAKLFHOGEOEFGKKOG.Location = new Point( 8, 164 );
+			GFMEJDILABKHJNJKEDFDENGIIMGFCKEMBPJD.Controls.AddRange( new Control[] { FFPNDALPPDCOPHHAFIDBJPGIDCGMGEHBMMJJ, CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI, labelGridBand, GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN, labelMin, EEKJIGDPOBEMAGBPENPPFLOKAGNLAJABPDHK, labelMax, FIPJHPADGIELOCJMMPLJOILLJGFNDAJAOFFG, labelLegend, JCKLADOCBGKBNCFIPLEIOHCCPMKKDOJDGHIP, JPNANDPDCMJBKJEKDKDCOAPBAAJDOJPGGHME, BDEJDAPAOLHOPDEOHDPCEKBMPAMLBPAPBPAP, JDNJHPDKCGLJAAFCLNCJAKLFHOGEOEFGKKOG } );
 			AACMMMGMCDFNKPALOCHOBEJJKACBDELKCHEO.Location = new Point( 8, 8 );
 			BMDPICEJNOFCGGAMFGFKKHPHOLOJJLPPCPGE.Location = new Point( 268, 8 );
 			DKDACILILCALALPHOENIMNBPOPGEIIOMFDAA.Location = new Point( 8, 34 );
-			FDMLPMNBHBCKJBJJHJBIGMHJFDGPNNCJLLAO.Location = new Point( 268, 34 );
 			FNMBFINHPBHKHIFOHMKKMCEGNMLFJGLECPPE.Location = new Point( 8, 60 );
 			GHMDEMLPLKLHLFDPGPJHMFLEEOBGHOJIJGLF.Location = new Point( 268, 60 );
 			GNACBKKPDAHJBKOHGBOHCHEABDIFOECBOJAC.Location = new Point( 8, 86 );
-			IMMHELMGGBFIKLHJFEHNJDHKKBPCFPIOBMGN.Location = new Point( 268, 86 );
 			INMFNNPLNPFDJEECDAJGAPKPECPALODJNFCD.Location = new Point( 8, 112 );
 			JKLGENPGBEJMIJNCFEBAPDKINJIHLBFIJFPG.Location = new Point( 268, 112 );
-			JLAPLBDBFGGNGNABINEGPELCEIDFHCPLGNFA.Location = new Point( 8, 138 );
 			KICOCJEEMJFNHDIIEJGBAMAPPEPIKINIMLPO.Location = new Point( 268, 138 );
-			KLAHNPIFJEOMCKCHOFFJOPKEOBJDLENACFNJ.Location = new Point( 8, 164 );
 			LGHBACAGEECMPHILJHLDNPGMEAIFDEBKLHJK.Location = new Point( 268, 164 );
 			LPCGCDLHIMGDHOECHKLBANMCJNJEPMIMHBGM.Location = new Point( 8, 190 );
-			MBDMOPAJDFACOGFPPCKOLAIINHIINDJDHJHK.Location = new Point( 268, 190 );
 			MBNDKNEJBNEDJKMAEJOLPDLKDNEKLDPDANJI.Location = new Point( 8, 216 );
 			MCIBLAPIPEKOMCBIKAAKGAJCOOGNJEBJLNPK.Location = new Point( 268, 216 );
 			MDHPJKJIHGCDAEOGFLIMJJJJKKFNGHOBCFEP.Location = new Point( 8, 242 );
-			MDIDNPAPACLCHDNMHDEMHEEFENMLNGMJPOKF.Location = new Point( 268, 242 );
 			NIJFDKGGIEKMIBGCNDBEDCNEMDAOBKFGMLGO.Location = new Point( 8, 268 );
 			OBDDNMHMLNABAEGCELKOLLBDEBKNOGOKIOCM.Location = new Point( 268, 268 );
-			OPKEPODPJLABMFMIKEAJFCLEOHHIENFPKILH.Location = new Point( 8, 294 );
 			PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Location = new Point( 268, 294 );
-			PIKECBFNJPNMHMDBALFFDKAIIBPPFAHIAMII.Location = new Point( 8, 320 );
-			PGLHFPBHJEBKPDBANNOJFMKKFGNJADALIDPL.Controls.AddRange( new Control[] { AACMMMGMCDFNKPALOCHOBEJJKACBDELKCHEO, BMDPICEJNOFCGGAMFGFKKHPHOLOJJLPPCPGE, DKDACILILCALALPHOENIMNBPOPGEIIOMFDAA, FDMLPMNBHBCKJBJJHJBIGMHJFDGPNNCJLLAO, FNMBFINHPBHKHIFOHMKKMCEGNMLFJGLECPPE, GHMDEMLPLKLHLFDPGPJHMFLEEOBGHOJIJGLF, GNACBKKPDAHJBKOHGBOHCHEABDIFOECBOJAC, IMMHELMGGBFIKLHJFEHNJDHKKBPCFPIOBMGN, INMFNNPLNPFDJEECDAJGAPKPECPALODJNFCD, JKLGENPGBEJMIJNCFEBAPDKINJIHLBFIJFPG, JLAPLBDBFGGNGNABINEGPELCEIDFHCPLGNFA, KICOCJEEMJFNHDIIEJGBAMAPPEPIKINIMLPO, KLAHNPIFJEOMCKCHOFFJOPKEOBJDLENACFNJ, LGHBACAGEECMPHILJHLDNPGMEAIFDEBKLHJK, LPCGCDLHIMGDHOECHKLBANMCJNJEPMIMHBGM, MBDMOPAJDFACOGFPPCKOLAIINHIINDJDHJHK, MBNDKNEJBNEDJKMAEJOLPDLKDNEKLDPDANJI, MCIBLAPIPEKOMCBIKAAKGAJCOOGNJEBJLNPK, MDHPJKJIHGCDAEOGFLIMJJJJKKFNGHOBCFEP, MDIDNPAPACLCHDNMHDEMHEEFENMLNGMJPOKF, NIJFDKGGIEKMIBGCNDBEDCNEMDAOBKFGMLGO, OBDDNMHMLNABAEGCELKOLLBDEBKNOGOKIOCM, OPKEPODPJLABMFMIKEAJFCLEOHHIENFPKILH, PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP, PIKECBFNJPNMHMDBALFFDKAIIBPPFAHIAMII } );
+			PGLHFPBHJEBKPDBANNOJFMKKFGNJADALIDPL.Controls.AddRange( new Control[] { AACMMMGMCDFNKPALOCHOBEJJKACBDELKCHEO, BMDPICEJNOFCGGAMFGFKKHPHOLOJJLPPCPGE, DKDACILILCALALPHOENIMNBPOPGEIIOMFDAA, FNMBFINHPBHKHIFOHMKKMCEGNMLFJGLECPPE, GHMDEMLPLKLHLFDPGPJHMFLEEOBGHOJIJGLF, GNACBKKPDAHJBKOHGBOHCHEABDIFOECBOJAC, INMFNNPLNPFDJEECDAJGAPKPECPALODJNFCD, JKLGENPGBEJMIJNCFEBAPDKINJIHLBFIJFPG, KICOCJEEMJFNHDIIEJGBAMAPPEPIKINIMLPO, LGHBACAGEECMPHILJHLDNPGMEAIFDEBKLHJK, LPCGCDLHIMGDHOECHKLBANMCJNJEPMIMHBGM, MBNDKNEJBNEDJKMAEJOLPDLKDNEKLDPDANJI, MCIBLAPIPEKOMCBIKAAKGAJCOOGNJEBJLNPK, MDHPJKJIHGCDAEOGFLIMJJJJKKFNGHOBCFEP, NIJFDKGGIEKMIBGCNDBEDCNEMDAOBKFGMLGO, OBDDNMHMLNABAEGCELKOLLBDEBKNOGOKIOCM, PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP } );
 			__predLineColor.Location = new Point( 8, 8 );
 			__predLineRotate.Location = new Point( 268, 8 );
 			__predLineWidth.Location = new Point( 8, 34 );
@@ -1175,7 +1239,7 @@ namespace LorlaRel.NDK.WinForms
 			EEKJIGDPOBEMAGBPENPPFLOKAGNLAJABPDHK.TextChanged += new System.EventHandler( JFDHGKEONNPBJNEKFPFCDFPEMGHLMOPEEFII );
 			ELKIKDMBFNFJKIBBKOCKJJBLIINIMNHBHLDD.TextChanged += new System.EventHandler( doAreaChange );
 			ENGPDJJLMLAPEPFBELJPOBNNBBBBEBAGGGDA.CheckedChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
-			FDMLPMNBHBCKJBJJHJBIGMHJFDGPNNCJLLAO.TextChanged += new System.EventHandler( GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA );
+			FDMLPMNBHBCKJBJJHJBIGMHJFDGPNNCJLLAO.TextChanged += new System.EventHandler( pixelControl_Change );
 			FFPNDALPPDCOPHHAFIDBJPGIDCGMGEHBMMJJ.CheckedChanged += new System.EventHandler( JFDHGKEONNPBJNEKFPFCDFPEMGHLMOPEEFII );
 			FGLDCIIGIKAMNHPNBFLNIODDJKFFPFFMGJJL.TextChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
 			FIECMMANLCNAMOCMBNCPHNNHCJKFFJJOCFFB.TextChanged += new System.EventHandler( doRenderControlsChange );
@@ -1197,14 +1261,14 @@ namespace LorlaRel.NDK.WinForms
 			HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD.TextChanged += new System.EventHandler( checkBox_CheckedChanged );
 			HPOBIIJGFGMBHIGEHHJPGMKBBAFBOPIGKFFM.CheckedChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
 			IHMFAEEGJEMPCICNNBNMPDMICBDJANBIKJIA.SelectedIndexChanged += new System.EventHandler( doMarkerChange );
-			IMMHELMGGBFIKLHJFEHNJDHKKBPCFPIOBMGN.TextChanged += new System.EventHandler( GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA );
+			IMMHELMGGBFIKLHJFEHNJDHKKBPCFPIOBMGN.TextChanged += new System.EventHandler( pixelControl_Change );
 			IOLJNLLPBGHPIBOLMBFNEMMOFCMALAIFFKFC.CheckedChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
 			JALFAPDPCIMGONJLLGKOFIADIJJPHBLHBBKG.TextChanged += new System.EventHandler( doRenderControlsChange );
 			JCBIDAAJJOAJGIOGFJJBIDPPLPGPDAIOBMMO.CheckedChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
 			JCPECBJMNKBFAPADMOKOHKKBEMGJLHCKCKMG.CheckedChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
 			JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.TextChanged += new System.EventHandler( checkBox_CheckedChanged );
 			JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.TextChanged += new System.EventHandler( doMarkerChange );
-			JLAPLBDBFGGNGNABINEGPELCEIDFHCPLGNFA.CheckedChanged += new System.EventHandler( GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA );
+			JLAPLBDBFGGNGNABINEGPELCEIDFHCPLGNFA.CheckedChanged += new System.EventHandler( pixelControl_Change );
 			JNEDBDMFLACPPGHPBIKFOCANNLLEOIDOHAAP.CheckedChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
 			KABOEPBHIBBIEFOBCLKFLPCBAENCLJHHDNLF.TextChanged += new System.EventHandler( doAreaChange );
 			KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.CheckedChanged += new System.EventHandler( doMarkerChange );
@@ -1213,7 +1277,7 @@ namespace LorlaRel.NDK.WinForms
 			KFCBAKGFMJFPBKACNDPGPCPICEKFIEDNNCED.TextChanged += new System.EventHandler( doRenderControlsChange );
 			KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.CheckedChanged += new System.EventHandler( doMarkerChange );
 			KKCPCKEODADNBOCFELCGACJIBFPHDBOHDFJM.CheckedChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
-			KLAHNPIFJEOMCKCHOFFJOPKEOBJDLENACFNJ.TextChanged += new System.EventHandler( GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA );
+			KLAHNPIFJEOMCKCHOFFJOPKEOBJDLENACFNJ.TextChanged += new System.EventHandler( pixelControl_Change );
 			KMJCJIEAMHLPCGPAIPJDFNOIFFLGDKCCMPKO.TextChanged += new System.EventHandler( doAreaChange );
 			KNKNDKEAMFNBOJODIJMGBLMJKNHMHFFMFIEP.TextChanged += new System.EventHandler( checkBox_CheckedChanged );
 			LBAMBILIJMJBFKFEOAGGDCADFFAOFMPDDKIH.TextChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
@@ -1227,11 +1291,11 @@ namespace LorlaRel.NDK.WinForms
 			LMKMBIFGPPHHFNNNODAAHJKBFCMPDEEODEEM.CheckedChanged += new System.EventHandler( doAreaChange );
 			LNBPBBFMHCILGJLKJNOOBOCAMCJELICPKIBO.SelectedIndexChanged += new System.EventHandler( doAreaChange );
 			MAGCIKPEBNBDBALLJAMONIBCNKINHFNPAPLL.TextChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
-			MBDMOPAJDFACOGFPPCKOLAIINHIINDJDHJHK.CheckedChanged += new System.EventHandler( GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA );
+			MBDMOPAJDFACOGFPPCKOLAIINHIINDJDHJHK.CheckedChanged += new System.EventHandler( pixelControl_Change );
 			MCDDLNJNMKKLLGPNFHEDKJAMJBJJDEAJDLPG.TextChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
 			MCIBLAPIPEKOMCBIKAAKGAJCOOGNJEBJLNPK.CheckedChanged += new System.EventHandler( GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA );
 			MDHPJKJIHGCDAEOGFLIMJJJJKKFNGHOBCFEP.CheckedChanged += new System.EventHandler( GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA );
-			MDIDNPAPACLCHDNMHDEMHEEFENMLNGMJPOKF.CheckedChanged += new System.EventHandler( GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA );
+			MDIDNPAPACLCHDNMHDEMHEEFENMLNGMJPOKF.CheckedChanged += new System.EventHandler( pixelControl_Change );
 			MKJBCIMPPAMJJOIBNPDGIEDPLMBLOMLILPLA.TextChanged += new System.EventHandler( doMarkerChange );
 			NIJFDKGGIEKMIBGCNDBEDCNEMDAOBKFGMLGO.TextChanged += new System.EventHandler( GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA );
 			NJCINFDDFGEMAFBBGDLONKJMBIOMEEODBHIK.SelectedIndexChanged += new System.EventHandler( doAreaChange );
@@ -1244,12 +1308,24 @@ namespace LorlaRel.NDK.WinForms
 			OGPHDEBNLJCBCDNDGBLGMAICEMDIEAGHICGB.CheckedChanged += new System.EventHandler( doAreaChange );
 			OHOKCMFBGIGFKONHJBEJOIIICEOHNIKOLMBN.SelectedIndexChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
 			OOFKPJOFCAPIFIAEBDLJNBOIMBFFFKJHEBFG.CheckedChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
-			OPKEPODPJLABMFMIKEAJFCLEOHHIENFPKILH.TextChanged += new System.EventHandler( GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA );
+			OPKEPODPJLABMFMIKEAJFCLEOHHIENFPKILH.TextChanged += new System.EventHandler( pixelControl_Change );
 			PBKGNMCIJANBOMKOLOBPAJFCMBEMEMLJOGLE.TextChanged += new System.EventHandler( doRenderControlsChange );
 			PDDCELPPJJAKKCNKCIPBOIEGIOPHGBDCFEII.CheckedChanged += new System.EventHandler( doAreaChange );
 			PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.CheckedChanged += new System.EventHandler( GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA );
 			PFNLDDLPEGGNPICBLMFILBMAKPFEBILCPGMN.CheckedChanged += new System.EventHandler( FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA );
-			PIKECBFNJPNMHMDBALFFDKAIIBPPFAHIAMII.TextChanged += new System.EventHandler( GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA );
+			PIKECBFNJPNMHMDBALFFDKAIIBPPFAHIAMII.TextChanged += new System.EventHandler( pixelControl_Change );
+			HHJIPKOBLBDJBNBJJEIAOGBCJAJFIBPBEGFH.SelectedIndexChanged += new System.EventHandler( ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB );
+			FFFNFJJJJCEPFDJCAEJGIACMPFEFAEIBPGJJ.CheckedChanged += new System.EventHandler( ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB );
+			LAMNKFEFDJJGJBLOHJMMJCOHJHIIGBAHHACN.CheckedChanged += new System.EventHandler( ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB );
+			numericUpDownChartSize.TextChanged += new System.EventHandler( ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB );
+			textBoxChartMin.TextChanged += new System.EventHandler( ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB );
+			textBoxChartMax.TextChanged += new System.EventHandler( ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB );
+			comboBoxRedBand.SelectedIndexChanged += new System.EventHandler( pixelControl_Change );
+			comboBoxGreenBand.SelectedIndexChanged += new System.EventHandler( pixelControl_Change );
+			comboBoxBlueBand.SelectedIndexChanged += new System.EventHandler( pixelControl_Change );
+			comboBoxAlphaBand.SelectedIndexChanged += new System.EventHandler( pixelControl_Change );
+			buttonReset.Click += new System.EventHandler( CMGMAHEJLDBCGINPBFKLEIDIMFEMPDCNPMLC );
+			JCKLADOCBGKBNCFIPLEIOHCCPMKKDOJDGHIP.TextChanged += new System.EventHandler( JFDHGKEONNPBJNEKFPFCDFPEMGHLMOPEEFII );
 			chkLineColorRenderer.CheckedChanged += new System.EventHandler( PNLSketchChanged );
 			chkLineWidthRenderer.CheckedChanged += new System.EventHandler( PNLSketchChanged );
 			chkOutlineColorRenderer.CheckedChanged += new System.EventHandler( PNLSketchChanged );
@@ -1304,7 +1380,35 @@ namespace LorlaRel.NDK.WinForms
 			checkBoxThemes_CheckedChanged( a );
 			readArea( a );
 			readParams( a );
+			form_OnPopulate( a );
+			updatePixelControls( a );
+			fillPixelLayerPanel( a );
 			BEIJLAOKDJGGBJAPHAJJAJOAKDJEHFOGEOEL( a );
+		}
+
+		/// <summary>
+		///   Item of a chart list (items ended by ':'); empty past its end.
+		/// </summary>
+		private string getChartItem( string _list, int _index )
+		{
+			string[] items = ( _list ?? "" ).Split( ':' );
+			return _index < items.Length ? items[_index] : "";
+		}
+
+		/// <summary>
+		///   Chart list item: the text ended by ':'.
+		/// </summary>
+		private string formatChartItem( string _item )
+		{
+			return _item + ":";
+		}
+
+		/// <summary>
+		///   Shows the whole preview.
+		/// </summary>
+		private void zoomExtent( object _sender )
+		{
+			NDOKKFNEHEKMLAJGKHBMFBLIAJHKAPHGBOKO.FullExtent();
 		}
 
 		/// <summary>
@@ -1340,17 +1444,14 @@ namespace LorlaRel.NDK.WinForms
 			GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA( _sender, _e );
 		}
 
-		// No built piece holds the bodies below, so they have no behaviour: the layer and grid
-		// pages have code in no piece; the label and pixel captions and the chart change stand only
-		// in pieces of another variant of this form, written for other controls, which stay out of
-		// the build; the full redraw and the state update after a change stand in no piece.
+		// No built piece holds the bodies below, so they have no behaviour: the layer page has code
+		// in no piece; the label captions stand only in a piece of another variant of this form,
+		// written for other controls, which stays out of the build; the full redraw and the state
+		// update after a change stand in no piece.
 
 		private void JMBFKGGCLFAEEFOKAENIDBOEFEDKEJCEKGHL( object a ) { } // layer page captions
 		private void doGeneralChange( object a, EventArgs b ) { } // layer page change
 		private void OAEMJGOFNIKCAFBPFJMMHNBPEKAFAABDFNDE( object a ) { } // label page captions
-		private void MLCJKMOAIIKEPKOOBFKAGLANKHKMCAANBKLH( object a ) { } // pixel page captions
-		private void JMCHABMGMBEBAOPHNEDEOIFEIADFIHOBGMJF( object a ) { } // grid page captions
-		private void ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB( object a, EventArgs b ) { } // chart page change
 		private void LLENBDEHODGPELKOEBNHBIELMLLEIIOPFHBI( object a, EventArgs b ) { } // full redraw of the preview
 		private void updateState( object a ) { } // state after a change
 
@@ -1461,7 +1562,7 @@ namespace LorlaRel.NDK.WinForms
 		private System.Windows.Forms.Label FDMDNOFFMHACOOFFJMMBBNBFHIAAHHBNHCMK;
 		private DRAROVEL_SpinEdit FDMLPMNBHBCKJBJJHJBIGMHJFDGPNNCJLLAO;
 		private System.Windows.Forms.Label FFABFAMDGJPCBLBKMANHNJOIPPNLMJIHAEJA;
-		private System.Windows.Forms.Label FFFNFJJJJCEPFDJCAEJGIACMPFEFAEIBPGJJ;
+		private System.Windows.Forms.CheckBox FFFNFJJJJCEPFDJCAEJGIACMPFEFAEIBPGJJ;
 		private System.Windows.Forms.CheckBox FFPNDALPPDCOPHHAFIDBJPGIDCGMGEHBMMJJ;
 		private System.Windows.Forms.Label FGFMFAGDHJHFHAMFNPFJDEEECNNBAIGEAGLG;
 		private DRAROVEL_FieldButton FGHGNJHDGMHJGNHHDGLABLIMDGJHEAIBDCLD;
@@ -1534,7 +1635,7 @@ namespace LorlaRel.NDK.WinForms
 		private System.Windows.Forms.TextBox IPIHDKIKEDLOIAHIFFFLLGFCOPJKJIKDFKFC;
 		private DRAROVEL_SpinEdit JALFAPDPCIMGONJLLGKOFIADIJJPHBLHBBKG;
 		private System.Windows.Forms.CheckBox JCBIDAAJJOAJGIOGFJJBIDPPLPGPDAIOBMMO;
-		private System.Windows.Forms.Label JCKLADOCBGKBNCFIPLEIOHCCPMKKDOJDGHIP;
+		private System.Windows.Forms.TextBox JCKLADOCBGKBNCFIPLEIOHCCPMKKDOJDGHIP;
 		private System.Windows.Forms.CheckBox JCPECBJMNKBFAPADMOKOHKKBEMGJLHCKCKMG;
 		private System.Windows.Forms.TextBox JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID;
 		private System.Windows.Forms.Label JDLMCFBODILBFHCDHJIPMHJFGJEEDBJLPBPC;
@@ -1578,7 +1679,7 @@ namespace LorlaRel.NDK.WinForms
 		private DRAROVEL_SpinEdit KNKNDKEAMFNBOJODIJMGBLMJKNHMHFFMFIEP;
 		private System.Windows.Forms.Button KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM;
 		private System.Windows.Forms.TabPage LAKGGAKGMBJINFLKFEJGAEJNBHELBHFGMGKK;
-		private System.Windows.Forms.Label LAMNKFEFDJJGJBLOHJMMJCOHJHIIGBAHHACN;
+		private System.Windows.Forms.CheckBox LAMNKFEFDJJGJBLOHJMMJCOHJHIIGBAHHACN;
 		private DRAROVEL_SpinEdit LBAMBILIJMJBFKFEOAGGDCADFFAOFMPDDKIH;
 		private System.Windows.Forms.Label LBFOHOFMDNFHHADDGNKOCKOGGDJBJFFJJNHK;
 		private DRAROVEL_SpinEdit LCBGNOMNEJLFHEEJHNCEEPLEPLAAGOKCIOJD;
@@ -1704,5 +1805,28 @@ namespace LorlaRel.NDK.WinForms
 		private System.Windows.Forms.Label lblSmartSizeField;
 		private System.Windows.Forms.TabPage tabOutline;
 		private System.Windows.Forms.TabPage tabSmart;
+
+		// controls of the chart, pixel and grid pages
+		private System.Windows.Forms.Button buttonReset;
+		private System.Windows.Forms.ComboBox comboBoxAlphaBand;
+		private System.Windows.Forms.ComboBox comboBoxBlueBand;
+		private System.Windows.Forms.ComboBox comboBoxGreenBand;
+		private System.Windows.Forms.ComboBox comboBoxRedBand;
+		private System.Windows.Forms.Label labelAlphaBand;
+		private System.Windows.Forms.Label labelBlue;
+		private System.Windows.Forms.Label labelBlueBand;
+		private System.Windows.Forms.Label labelBrightness;
+		private System.Windows.Forms.Label labelContrast;
+		private System.Windows.Forms.Label labelGreen;
+		private System.Windows.Forms.Label labelGreenBand;
+		private System.Windows.Forms.Label labelGridBand;
+		private System.Windows.Forms.Label labelLegend;
+		private System.Windows.Forms.Label labelMax;
+		private System.Windows.Forms.Label labelMin;
+		private System.Windows.Forms.Label labelRed;
+		private System.Windows.Forms.Label labelRedBand;
+		private DRAROVEL_SpinEdit numericUpDownChartSize;
+		private System.Windows.Forms.TextBox textBoxChartMax;
+		private System.Windows.Forms.TextBox textBoxChartMin;
 	}
 }
