@@ -16,7 +16,6 @@ namespace LorlaRel.NDK.WinForms
 		private DRAROVEL_ParamsSectionVector AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG;
 		private DRAROVEL_ParamsSectionPixel DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL;
 		private DRAROVEL_ParamsList MJEMGBMKKLJEPPOINLONAHIEHNGHDMGMHMJJ;
-		private DRAROVEL_HelpEvent pOnHelp;
 
 		/// <summary>
 		///   Creates the controls, names them and puts each on its page.
