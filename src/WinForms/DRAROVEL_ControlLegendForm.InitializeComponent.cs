@@ -1470,7 +1470,8 @@ namespace LorlaRel.NDK.WinForms
 		}
 
 		// No built piece holds the bodies below, so they have no behaviour: the layer page has code
-		// in no piece; the full redraw and the state update after a change stand in no piece.
+		// only in a piece of another layout that stays out of the build; the full redraw and the
+		// state update after a change stand in no piece.
 
 		private void JMBFKGGCLFAEEFOKAENIDBOEFEDKEJCEKGHL( object a ) { } // layer page captions
 		private void doGeneralChange( object a, EventArgs b ) { } // layer page change
