@@ -342,12 +342,12 @@ namespace LorlaRel.NDK
 							count1              = (int)FStore.ColumnBlockSize - start1;
 						while(index < count1)
 						{
-							// Output is written from position zero of _buffer and _offset is
-							// ignored; bands are stored B, G, R to match the 24-bit bitmap byte
+							// Output is written from position _offset of _buffer; bands are stored
+							// B, G, R to match the 24-bit bitmap byte
 							// order.
-							_buffer[pos]        = FStore.BandB.CellBuffer[index +l];
-							_buffer[pos+1]      = FStore.BandG.CellBuffer[index +l];
-							_buffer[pos+2]      = FStore.BandR.CellBuffer[index +l];
+							_buffer[_offset+pos]        = FStore.BandB.CellBuffer[index +l];
+							_buffer[_offset+pos+1]      = FStore.BandG.CellBuffer[index +l];
+							_buffer[_offset+pos+2]      = FStore.BandR.CellBuffer[index +l];
 							index               = index + 1;
 							pos                 = pos + 3;
 						}
@@ -359,7 +359,7 @@ namespace LorlaRel.NDK
 						// the cell buffer directly.
 						Buffer.BlockCopy(FStore.BandR.CellBuffer, 
 							(_linenr*FStore.ColumnBlockSize+_start),
-							_buffer, 0, _bytes);
+							_buffer, _offset, _bytes);
 					}
 					Result = _bytes;
 				}
@@ -478,9 +478,9 @@ namespace LorlaRel.NDK
 			while( !FStore.Eof() )
 			{
 				self.prepareCell();
-				for ( i  = 0; i<= FStore.ColumnBlockSize-1; i++ )
+				for ( i  = 0; i<= FStore.RowBlockSize-1; i++ )
 				{
-					for ( j = 0; j<=FStore.RowBlockSize-1; j++ )
+					for ( j = 0; j<=FStore.ColumnBlockSize-1; j++ )
 					{
 						if ( FStore.BandR.CellGrid[i][j] != self.NoDataValue )
 						{
@@ -641,7 +641,10 @@ namespace LorlaRel.NDK
 			fullExtentOld              =  self.Extent;
 
 			if( self.Viewer.InIncrementalPaint && !IncrementalPaint )
+			{
+				FProjectedExtent       =  fullExtentNew;
 				return Result;
+			}
 
 			if( ( (self.CS.EPSG > 0) && (self.Viewer.CS.EPSG > 0)) &&
 				(self.CS.EPSG != self.Viewer.CS.EPSG ) )
@@ -778,11 +781,11 @@ namespace LorlaRel.NDK
 			if ( FStore.RasterBands == 0 )
 				return Result;
 			fullExtentOld             =  self.ProjectedExtent;
-			FProjectedExtent          =  self.Extent;
 			if( self.Viewer.InIncrementalPaint && !IncrementalPaint )
 				return Result;
 			if( _bitmap == null )
 				return Result ;
+			FProjectedExtent          =  self.Extent;
 
 			if( ( (self.CS.EPSG > 0) && (self.Viewer.CS.EPSG > 0)) &&
 				(self.CS.EPSG != self.Viewer.CS.EPSG ) )

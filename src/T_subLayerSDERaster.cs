@@ -1132,15 +1132,15 @@ namespace LorlaRel.NDK {
 							// The output is BGR order taken from the three band buffers. This path
 							// needs bands G and B, so it assumes at least three bands.
 							while(N < count) {
-								_buffer[cell ] =  BandB.CellBuffer [ N + idx];
-								_buffer[cell + 1] =  BandG.CellBuffer[ N + idx];
-								_buffer[cell + 2] =  BandR.CellBuffer[ N + idx];
+								_buffer[_offset + cell ] =  BandB.CellBuffer [ N + idx];
+								_buffer[_offset + cell + 1] =  BandG.CellBuffer[ N + idx];
+								_buffer[_offset + cell + 2] =  BandR.CellBuffer[ N + idx];
 								N++;
 								cell += 3;
 							}
 						}
 						else{
-							System.Buffer.BlockCopy((System.Array)(BandR.CellBuffer), _linenr * ColumnBlockSize + _start, (System.Array)(_buffer), 0, _bytes);
+							System.Buffer.BlockCopy((System.Array)(BandR.CellBuffer), _linenr * ColumnBlockSize + _start, (System.Array)(_buffer), _offset, _bytes);
 						}
 						result = _bytes;
 					}
