@@ -143,7 +143,12 @@ namespace LorlaRel.NDK
 							 // The bitmap is rebuilt from the stream, which was written in BMP
 							 // format by assignItem. The position is rewound first so reading
 							 // starts at the beginning.
-							 FPixelStore.objBmp = new Bitmap( item.objStream ) ;
+							 using ( Bitmap bmpTmp = new Bitmap( item.objStream ) )
+							 {
+								FPixelStore.objBmp = new Bitmap( bmpTmp.Width, bmpTmp.Height, PixelFormat.Format24bppRgb ) ;
+								using ( Graphics g = Graphics.FromImage( FPixelStore.objBmp ) )
+									g.DrawImage( bmpTmp, 0, 0, bmpTmp.Width, bmpTmp.Height ) ;
+							 }
 						}
 						
 						 self.moveToTop( idx ) ;
@@ -205,6 +210,8 @@ namespace LorlaRel.NDK
 			 _item.ScopeFactor = _scopeFactor ;
 			 _item.ScopePos.X = _scopePos.X ;
 			 _item.ScopePos.Y = _scopePos.Y ;
+			 _item.objStream.SetLength( 0 ) ;
+			 _item.objStream.Position = 0 ;
 			// A grid store serialises its grid and a bitmap store saves its bitmap as BMP. Fetch
 			// has to read back whichever of the two was written here.
 			if ( FPixelStore.FIsGrid )

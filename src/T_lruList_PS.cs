@@ -69,6 +69,8 @@ namespace LorlaRel.NDK
             _obj.ScopeFactor = _scopeFactor ;
             _obj.ScopePos.X = _scopePos.X ;
             _obj.ScopePos.Y = _scopePos.Y ;
+            _obj.objStream.SetLength( 0 ) ;
+            _obj.objStream.Position = 0 ;
             FPixelStore.objBmp.Save( _obj.objStream, System.Drawing.Imaging.ImageFormat.Bmp ) ;
         }
 
@@ -101,7 +103,12 @@ namespace LorlaRel.NDK
                     // The stream is rewound first, because saving leaves its position at the end
                     // and the bitmap would otherwise read from there.
                     item.objStream.Position = 0 ;
-                    FPixelStore.objBmp = new Draw.Bitmap( item.objStream ) ;
+                    using ( Draw.Bitmap bmpTmp = new Draw.Bitmap( item.objStream ) )
+                    {
+                        FPixelStore.objBmp = new Draw.Bitmap( bmpTmp.Width, bmpTmp.Height, Draw.Imaging.PixelFormat.Format24bppRgb ) ;
+                        using ( Draw.Graphics g = Draw.Graphics.FromImage( FPixelStore.objBmp ) )
+                            g.DrawImage( bmpTmp, 0, 0, bmpTmp.Width, bmpTmp.Height ) ;
+                    }
                     putToFront( i ) ;
                     result = true ;
                     break ;
