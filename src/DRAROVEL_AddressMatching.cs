@@ -187,8 +187,8 @@ namespace LorlaRel.NDK
 
                         s = "";
                         // A new field name starts here. Without a ':' the whole text up to '>'
-                        // becomes the format name, and a ':' inside the brackets only switches
-                        // back to name mode.
+                        // becomes the format name, and text after a ':' inside the brackets is
+                        // dropped.
                         k = 2;
                         i++;
                         break;
@@ -250,7 +250,10 @@ namespace LorlaRel.NDK
                         i++;
                         break;
                     case ':':
-                        k = 2;
+                        if (k == 0)
+                            s_type += f.formula[i];
+                        else
+                            k = 1;
                         i++;
                         break;
                     default:
@@ -270,7 +273,7 @@ namespace LorlaRel.NDK
                 s_remaining = LorlaRel.RTL.__Global.TrimLeft(s_type);
                 if (s_remaining != s_type)
                     f.finalPattern =
-                        f.finalPattern + PATTERN_LAST_CHARACTER_SEPARATOR;
+                        f.finalPattern + PATTERN_CHARACTER_SEPARATOR;
                 s_type = s_remaining;
                 s_remaining = LorlaRel.RTL.__Global.TrimRight(s_type);
                 f.finalPattern = f.finalPattern + s_remaining;
