@@ -852,9 +852,8 @@ namespace LorlaRel.NDK
             {
                 byte[] h = lazyStreamReader.ReadBytes(_count);
                 LorlaRel.RTL.SystemUnit.SetLength<byte>(ref h, 1);
-                // Convert.ToSByte throws for a byte above 127, so such a value makes this method
-                // return 0 even though the byte has already been consumed.
-                _buffer = System.Convert.ToSByte(h[0]);
+                // The raw byte is reinterpreted as signed, so a byte above 127 reads as negative.
+                _buffer = unchecked((sbyte)h[0]);
                 return 1;
             }
             catch (Exception)
