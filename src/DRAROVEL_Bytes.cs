@@ -144,7 +144,7 @@ namespace LorlaRel.NDK
 
 			// At most the bytes between the current position and size are moved; for size 10,
 			// position 6 and count 8 only 4 bytes are copied.
-			int icpysize = Math.Min(
+			int icpysize = memory == null ? 0 : Math.Min(
 							 _count ,
 							 size - position
 						   ) ;
@@ -220,9 +220,9 @@ namespace LorlaRel.NDK
 		{
 			int i ;
 
-			// The count is capped by size minus position, not by size minus position minus
-			// _srcOffset, so a nonzero source offset can reach past the capped range.
-			i = Math.Min( _count, size - position ) ;
+			// The count is capped by size minus position minus _srcOffset, so the copy stays
+			// within the logical size.
+			i = Math.Min( _count, size - position - _srcOffset ) ;
 			if ( i > 0 )
 				Buffer.BlockCopy( memory, position + _srcOffset, _dst, _dstOffset, i ); 
 		}
