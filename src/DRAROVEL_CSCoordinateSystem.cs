@@ -544,7 +544,6 @@ namespace LorlaRel.NDK
                     res = _cs.FromWGS( res );
                     FError = _cs.FError;
                 }
-                else FError = _cs.FError;
             }
 
             return res;
@@ -588,7 +587,6 @@ namespace LorlaRel.NDK
                     res = _cs.FromWGS3D( res );
                     FError = _cs.FError;
                 }
-                else FError = _cs.FError;
             }
 
             return res;
