@@ -507,6 +507,10 @@ namespace LorlaRel.NDK
 		public override void Assign( Object _source )
 		{
 			base.Assign( _source );
+
+			FDX = (_source as DRAROVEL_CSTransformGeocentricTranslations).FDX ;
+			FDY = (_source as DRAROVEL_CSTransformGeocentricTranslations).FDY ;
+			FDZ = (_source as DRAROVEL_CSTransformGeocentricTranslations).FDZ ;
 		}
 
 		#region utilities
@@ -622,6 +626,16 @@ namespace LorlaRel.NDK
 		public override void Assign( Object _source )
 		{
 			base.Assign( _source );
+
+			FDX = (_source as DRAROVEL_CSTransformPositionVector7Params).FDX ;
+			FDY = (_source as DRAROVEL_CSTransformPositionVector7Params).FDY ;
+			FDZ = (_source as DRAROVEL_CSTransformPositionVector7Params).FDZ ;
+			FRX = (_source as DRAROVEL_CSTransformPositionVector7Params).FRX ;
+			FRY = (_source as DRAROVEL_CSTransformPositionVector7Params).FRY ;
+			FRZ = (_source as DRAROVEL_CSTransformPositionVector7Params).FRZ ;
+			FScale = (_source as DRAROVEL_CSTransformPositionVector7Params).FScale ;
+			FMatrix = (_source as DRAROVEL_CSTransformPositionVector7Params).FMatrix ;
+			FMatrixInv = (_source as DRAROVEL_CSTransformPositionVector7Params).FMatrixInv ;
 		}
 
 		#region utilities
@@ -746,6 +760,16 @@ namespace LorlaRel.NDK
 		public override void Assign( Object _source )
 		{
 			base.Assign( _source );
+
+			FDX = (_source as DRAROVEL_CSTransformCoordinateFrameRotation).FDX ;
+			FDY = (_source as DRAROVEL_CSTransformCoordinateFrameRotation).FDY ;
+			FDZ = (_source as DRAROVEL_CSTransformCoordinateFrameRotation).FDZ ;
+			FRX = (_source as DRAROVEL_CSTransformCoordinateFrameRotation).FRX ;
+			FRY = (_source as DRAROVEL_CSTransformCoordinateFrameRotation).FRY ;
+			FRZ = (_source as DRAROVEL_CSTransformCoordinateFrameRotation).FRZ ;
+			FScale = (_source as DRAROVEL_CSTransformCoordinateFrameRotation).FScale ;
+			FMatrix = (_source as DRAROVEL_CSTransformCoordinateFrameRotation).FMatrix ;
+			FMatrixInv = (_source as DRAROVEL_CSTransformCoordinateFrameRotation).FMatrixInv ;
 		}
 
 		#region utilities
@@ -850,6 +874,10 @@ namespace LorlaRel.NDK
         public override void Assign( Object _source )
         {
             base.Assign( _source );
+
+            FLongitudeOffset = (_source as DRAROVEL_CSTransformGeographicalAndHighOffsets).FLongitudeOffset ;
+            FLatitudeOffset = (_source as DRAROVEL_CSTransformGeographicalAndHighOffsets).FLatitudeOffset ;
+            FHeightOffset = (_source as DRAROVEL_CSTransformGeographicalAndHighOffsets).FHeightOffset ;
         }
 
         #region utilities

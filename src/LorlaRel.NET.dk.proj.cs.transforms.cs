@@ -65,6 +65,9 @@ namespace LorlaRel.NDK
         override public void Assign( object _source )
         {
             base.Assign( _source ) ;
+
+            fDeltaLongitude = ( _source as DRAROVEL_CSTransformGeographicalOffsets ).fDeltaLongitude ;
+            fDeltaLatitude  = ( _source as DRAROVEL_CSTransformGeographicalOffsets ).fDeltaLatitude  ;
         }
 
 
@@ -201,6 +204,20 @@ namespace LorlaRel.NDK
         override public void Assign( object _source )
         {
             base.Assign( _source ) ;
+
+            fTranslationX      = ( _source as DRAROVEL_CSTransformMolodenskiBadekas ).fTranslationX ;
+            fTranslationY      = ( _source as DRAROVEL_CSTransformMolodenskiBadekas ).fTranslationY ;
+            fTranslationZ      = ( _source as DRAROVEL_CSTransformMolodenskiBadekas ).fTranslationZ ;
+            fRotationX         = ( _source as DRAROVEL_CSTransformMolodenskiBadekas ).fRotationX ;
+            fRotationY         = ( _source as DRAROVEL_CSTransformMolodenskiBadekas ).fRotationY ;
+            fRotationZ         = ( _source as DRAROVEL_CSTransformMolodenskiBadekas ).fRotationZ ;
+            fScale             = ( _source as DRAROVEL_CSTransformMolodenskiBadekas ).fScale ;
+            fOriginX           = ( _source as DRAROVEL_CSTransformMolodenskiBadekas ).fOriginX ;
+            fOriginY           = ( _source as DRAROVEL_CSTransformMolodenskiBadekas ).fOriginY ;
+            fOriginZ           = ( _source as DRAROVEL_CSTransformMolodenskiBadekas ).fOriginZ ;
+            fInvScale          = ( _source as DRAROVEL_CSTransformMolodenskiBadekas ).fInvScale ;
+            fRotationMatrix    = ( _source as DRAROVEL_CSTransformMolodenskiBadekas ).fRotationMatrix ;
+            fInvRotationMatrix = ( _source as DRAROVEL_CSTransformMolodenskiBadekas ).fInvRotationMatrix ;
         }
 
         /// <summary>
