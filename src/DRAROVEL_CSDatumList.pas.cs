@@ -172,11 +172,11 @@ namespace LorlaRel.NDK
         if ( obj == null )
           obj = ByWKT( wkt ) ;
         if ( obj == null ) {
-          // The text starts with GEOGCS: the lookup is retried from the third character on. Any
+          // The text starts with GEOGCS: the lookup is retried without its GEOGCS[ prefix. Any
           // other text is retried with a GEOGCS[ prefix, so both forms can match a stored
           // definition. At most 8192 characters are copied.
           if ( LorlaRel.RTL.__Global.Pos( "GEOGCS", LorlaRel.RTL.__Global.UpperCase( wkt ) ) == __Global.StringFirst() )
-            obj = ByWKT( LorlaRel.RTL.__Global.Copy( wkt, __Global.StringFirst() + 2, 8192 ) ) ;
+            obj = ByWKT( LorlaRel.RTL.__Global.Copy( wkt, __Global.StringFirst() + 7, 8192 ) ) ;
           else
             obj = ByWKT( "GEOGCS[" + wkt ) ;
         }
@@ -341,7 +341,7 @@ namespace LorlaRel.NDK
           obj = ByWKT( wkt ) ;
         if ( obj == null ) {
           if ( LorlaRel.RTL.__Global.Pos( "GEOGCS", LorlaRel.RTL.__Global.UpperCase( wkt ) ) == __Global.StringFirst() )
-            obj = ByWKT( LorlaRel.RTL.__Global.Copy( wkt, __Global.StringFirst() + 2, 8192 ) ) ;
+            obj = ByWKT( LorlaRel.RTL.__Global.Copy( wkt, __Global.StringFirst() + 7, 8192 ) ) ;
           else
             obj = ByWKT( "GEOGCS[" + wkt ) ;
         }

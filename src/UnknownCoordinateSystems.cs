@@ -343,11 +343,11 @@ public class DRAROVEL_CSGeographicCoordinateSystemList : DRAROVEL_CSAbstractList
 
                 if ( result == null )
                 {
-                    // If the canonical name starts with GEOGCS, the lookup retries with the first
-                    // four characters cut off (Copy is limited to 8192 characters); otherwise the
+                    // If the canonical name starts with GEOGCS, the lookup retries with that
+                    // prefix cut off (Copy is limited to 8192 characters); otherwise the
                     // lookup retries with GEOGCS put in front.
                     if ( LorlaRel.RTL.__Global.Pos( "GEOGCS", LorlaRel.RTL.__Global.UpperCase( calculatedWKT ) ) == __Global.StringFirst() )
-                        result = ByWKT( LorlaRel.RTL.__Global.Copy( calculatedWKT, __Global.StringFirst() + 4, 8192 ) );
+                        result = ByWKT( LorlaRel.RTL.__Global.Copy( calculatedWKT, __Global.StringFirst() + 6, 8192 ) );
                     else
                         result = ByWKT( "GEOGCS" + calculatedWKT );
                 }
@@ -818,7 +818,7 @@ public class DRAROVEL_CSProjectedCoordinateSystemList : DRAROVEL_CSAbstractList 
                 {
                     // Same prefix retry as for geographic systems, using PROJCS.
                     if ( LorlaRel.RTL.__Global.Pos( "PROJCS", LorlaRel.RTL.__Global.UpperCase( calculatedWKT ) ) == __Global.StringFirst() )
-                        result = ByWKT( LorlaRel.RTL.__Global.Copy( calculatedWKT, __Global.StringFirst() + 4, 8192 ) );
+                        result = ByWKT( LorlaRel.RTL.__Global.Copy( calculatedWKT, __Global.StringFirst() + 6, 8192 ) );
                     else
                         result = ByWKT( "PROJCS" + calculatedWKT );
                 }
