@@ -49,7 +49,7 @@ namespace LorlaRel.NDK
 			// An azimuth strictly between 0 and pi/4 takes the first branch. Any other azimuth,
 			// including 0, takes the second branch, which gives lat = (pi/2 - azimuth)/2.
 			if ( Q_am1 > 0 && Q_am1 < Math.PI / 4)
-				lat = 0.5 * ( HALFPI - LorlaRel.RTL.__Global.RadToDeg(45));
+				lat = 0.5 * ( HALFPI - Math.PI / 4);
 			else
 				lat = 0.5 * (HALFPI - Q_am1);
 
