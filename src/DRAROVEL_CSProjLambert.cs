@@ -18,9 +18,11 @@ namespace LorlaRel.NDK {
 		// </summary>
 		override protected internal void datumChanged()
 		{
-				// The second parallel is forced to the pole on its own side, so the Albers setup
+				// The second parallel is forced to the pole on its own side (the side of the first
+				// parallel when it lies on the equator), so the Albers setup
 				// in base.datumChanged runs with that parallel.
-				if (FParameters.StandardParallel_2 < 0)
+				if (FParameters.StandardParallel_2 < 0 ||
+					(FParameters.StandardParallel_2 == 0 && FParameters.StandardParallel_1 < 0))
 					FParameters.StandardParallel_2 = -Math.PI / 2 ;
 				else FParameters.StandardParallel_2 =  Math.PI / 2 ;
 			 // Runs after the override of StandardParallel_2 so the base constants are derived
