@@ -13,8 +13,8 @@ namespace LorlaRel.NDK
 		{
 			base.datumChanged();
 
-			Q_cosphi1 = FParameters.StandardParallel_1 ;
-			// A zero parallel sets error 101 and returns before Q_mode is set. Projection then
+			Q_cosphi1 = Math.Cos( FParameters.StandardParallel_1 ) ;
+			// A parallel with zero cosine sets error 101 and returns before Q_mode is set. Projection then
 			// stays in plain Aitoff mode.
 			if (Q_cosphi1 == 0) {
 				FError = 101 ;
