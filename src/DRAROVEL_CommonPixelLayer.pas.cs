@@ -543,11 +543,10 @@ namespace LorlaRel.NDK
              Int32 tmpHeight;
              tmpHeight = (Int32)_height;
 
-             // A height of 0 means it is derived from the width to keep cells square. Because YMin
-             // - YMax is negative, the result is negative. For example, a 100 x 50 extent at width
-             // 200 gives scaleX 0.5, giving -100.
+             // A height of 0 means it is derived from the width to keep cells square. For example,
+             // a 100 x 50 extent at width 200 gives scaleX 0.5, giving 100.
              if ( tmpHeight == 0 )
-                tmpHeight = (Int32)( RtlGlobal.Round( ( _extent.YMin - _extent.YMax ) /
+                tmpHeight = (Int32)( RtlGlobal.Round( ( _extent.YMax - _extent.YMin ) /
                                               scaleX ) ) ;
              // scaleY is negative because rows run from top to bottom while Y increases upward.
              scaleY = ( _extent.YMin - _extent.YMax ) / tmpHeight ;
@@ -565,10 +564,9 @@ namespace LorlaRel.NDK
                 greenTransp[0] = 1;
                 blueTransp[0] = 1;
 
-                // The grid is allocated with _height rows. When the height was derived, _height is
-                // 0, which leaves no rows even though the layer height is tmpHeight.
-                RtlGlobal.SetLength(ref impGrid, (Int32)_height, (Int32)_width);
-                for (row = 0; row < _height; row++)
+                // The grid is allocated with tmpHeight rows, which covers a derived height too.
+                RtlGlobal.SetLength(ref impGrid, tmpHeight, (Int32)_width);
+                for (row = 0; row < tmpHeight; row++)
                 {
                    for (col = 0; col < _width;col++)
                    {
@@ -578,7 +576,7 @@ namespace LorlaRel.NDK
              }
              else
              {
-                 impBmp = new body.Bitmap(   (Int32)_width, (Int32)_height,
+                 impBmp = new body.Bitmap(   (Int32)_width, tmpHeight,
                                       body.Imaging.PixelFormat.Format24bppRgb
                                       );
              }
@@ -1346,7 +1344,7 @@ namespace LorlaRel.NDK
 
           scaleZoom = 0 ;
 
-          fileIndx = 0 ;
+          fileIndx = fileTop ;
 
           fileReadWidth = partSrcRect.Right - partSrcRect.Left  + 1;
           secondBandPos = 3 * fileReadWidth ;
@@ -1370,11 +1368,13 @@ namespace LorlaRel.NDK
               getAsyncState(ref isReady, ref isMachNative, ref wasChanged);
           }
 
-          // The loop walks file rows from 0, not from fileTop. Every row up to the scaled height
-          // is considered, and reading stops at FCellHeight.
+          // The loop walks file rows from fileTop to fileBottom within the scaled height, and
+          // reading stops at FCellHeight.
           while ( fileIndx < RtlGlobal.Trunc( FBitHeight * fileZoom ) )
           {
            if ( fileIndx >= FCellHeight )
+                     break ;
+           if ( fileIndx > fileBottom )
                      break ;
             scaleZoom = scaleZoom + inZoomX ;
 
@@ -1388,9 +1388,9 @@ namespace LorlaRel.NDK
                       0, FCellWidth);
 
                    indexCount = 0.0 ;
-                   // The loop bound is exclusive, so the grid path skips the Right column, while
-                   // the RGB path below includes it.
-                   for ( colIndx = partSrcRect.Left; colIndx < partSrcRect.Right;
+                   // The loop bound is inclusive, so the grid path includes the Right column, as
+                   // the RGB path below does.
+                   for ( colIndx = partSrcRect.Left; colIndx <= partSrcRect.Right;
                                                               colIndx++)
                    {
                      if ( colIndx >= FCellWidth )
