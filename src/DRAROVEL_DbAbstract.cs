@@ -247,7 +247,7 @@ namespace LorlaRel.NDK
             FisMsSql = ( _dialect == @"MSSQL" ) ;
             FisMsJet = ( _dialect == @"JET" ) ;
             FisDb2 = ( _dialect == @"DB2" ) ;
-            FisInterbase = ( _dialect == @"ADO" ) ;
+            FisInterbase = ( _dialect == @"INTERBASE" ) ;
             FisInformix = ( _dialect == @"IFMX" ) ;
             FisSqlite = ( _dialect == @"SQLITE" ) ;
             FisSybase = ( _dialect == @"SYBASE" ) ;
