@@ -98,11 +98,12 @@ namespace LorlaRel.NDK
             );
             if( !___dummyResult )
                 return;
-            // Commit does not clear FTransaction. A later rollback or query can still reference
-            // the committed transaction object unless a new one replaces it.
+            // Commit clears FTransaction, so a later rollback or query does not reference the
+            // committed transaction object.
             if( options.UpdateTransact && ( FTransaction  != null ) )
 			{
 				FTransaction .Commit() ;
+				FTransaction  = null ;
 			}
         }
         public override void sqlTransactRestructStart(
@@ -127,6 +128,7 @@ namespace LorlaRel.NDK
             if( options.RestructTransact && ( FTransaction  != null ) )
 			{
 				FTransaction .Commit() ;
+				FTransaction  = null ;
 			}
         }
         public override void sqlTransactGlobalUpdateStart(
@@ -151,6 +153,7 @@ namespace LorlaRel.NDK
             if( options.GlobalUpdateTransact && ( FTransaction  != null ) )
 			{
 				FTransaction .Commit() ;
+				FTransaction  = null ;
 			}
         }
         public override void sqlTransactRollback(
@@ -196,6 +199,7 @@ namespace LorlaRel.NDK
                     // The cached schema belongs to the reader just released. It is cleared so the
                     // next query's field lookup rebuilds it for the new columns.
                     FCursors  [ _cursor ].FSqlSchemaTable = null ;
+                    FCursors  [ _cursor ].FSqlGeometryFieldId = 0 ;
             }
         }
         public override void sqlTableClose(             int _id
@@ -945,9 +949,8 @@ namespace LorlaRel.NDK
 				catch( Exception ex )
 				{
 					FLastError =ex.Message                    ;
-					// The fallback writes to the prefixed name even when the bare name was chosen
-					// above. If only the bare name exists, this line throws out of the catch.
-					FTableCommands       [ _id ].Parameters[ _this.ParameterPrefix + _name ].Value = System.DBNull.Value ;
+					// The fallback writes to the same parameter name that was chosen above.
+					FTableCommands       [ _id ].Parameters[ s ].Value = System.DBNull.Value ;
 				}
             }
         }
@@ -1005,7 +1008,7 @@ namespace LorlaRel.NDK
 				catch( Exception ex )
 				{
 					FLastError =ex.Message                    ;
-					FTableCommands       [ _id ].Parameters[ _this.ParameterPrefix + _name ].Value = System.DBNull.Value ;
+					FTableCommands       [ _id ].Parameters[ s ].Value = System.DBNull.Value ;
 				}
             }
         }
