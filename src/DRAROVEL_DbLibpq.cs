@@ -894,6 +894,10 @@ namespace LorlaRel.NDK
 							else
 								fStmtPr[ _id ]. pValues[ i ] = MakePointerFromStr(new string('0', 1), ref fStmtPr[ _id ]. pLengths[ i ], false);
 							break;
+						default:
+							if (!RTL.__Global.VarIsNull(_val) && !RTL.__Global.VarIsEmpty(_val))
+								fStmtPr[ _id ].pValues[ i ]  = MakePointerFromStr(__Global.VarToString(_val),           ref fStmtPr[ _id ].pLengths[ i ], false);
+							break;
 					}
 				}
 				fStmtPr[ _id ]. pLengths[ i ] = 0;
@@ -1343,7 +1347,8 @@ namespace LorlaRel.NDK
 		protected override void doDestroy()
 		{
 			for (int i = (fStmt == null ? 0 : fStmt.Length) - 1; i >= 0; i--)
-				 cursorClose(i);
+				 if (i < (fStmt == null ? 0 : fStmt.Length))
+					 cursorClose(i);
 
 			 sqlDisconnect();
 
@@ -1603,7 +1608,7 @@ namespace LorlaRel.NDK
 				string Result;
 			  if(((TPgConnection)fInternalConnection).UnicodeUsed)
 			 {
-				   Result = FUnicodedString(Marshal.PtrToStringAnsi(_ptr));
+				   Result = System.Text.Encoding.UTF8.GetString(RTL.__Global.BytesOf(Marshal.PtrToStringAnsi(_ptr)));
 			   }
 			   else
 			   {
@@ -1654,7 +1659,7 @@ namespace LorlaRel.NDK
 
 		private string FUnicodedString(string _s)
 		{
-				string Result = System.Text.Encoding.UTF8.GetString(RTL.__Global.BytesOf(_s));
+				string Result = System.Text.Encoding.Default.GetString(System.Text.Encoding.UTF8.GetBytes(_s ?? ""));
 				return Result;
 			}
 
