@@ -209,19 +209,22 @@ namespace LorlaRel.NDK
 				TOCI_Command cmd = tabelOfTables[_id] as TOCI_Command;
 				// A positive FDMLIndex means rows were set but not sent because the batch was not
 				// full. They are flushed here so a partial batch is not lost on close.
+				System.Exception flushError = null;
 				if (cmd.FDMLIndex > 0)
 				{
 					try
 					{
 						__Global.checkError(cmd.ExecuteNonQuery(cmd.FDMLIndex), cmd.hError, cmd.FConnection.FIsUnicode);
 					}
-					catch (System.Exception ) { }
+					catch (System.Exception e) { flushError = e; }
 					cmd.FDMLIndex = 0;
 				}
 				object obj = tabelOfTables[_id];
 				__Global.FreeObject(ref obj);
 				tabelOfTables[_id] = (object)obj;
 				tabelOfTables[_id] = null;
+				if (flushError != null)
+					System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(flushError).Throw();
 			}
 		}
 
