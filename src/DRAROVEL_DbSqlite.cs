@@ -123,11 +123,11 @@ namespace LorlaRel.NDK
 				_type = __Global._sqlite3_column_type( cursorDB[ _pos ].fStmt, _columns ) ;
 				_name = __Global.convertString( __Global._sqlite3_column_decltype( cursorDB[ _pos ].fStmt, _columns ) ) ;
 
-				// The declared type is split at '.' and ')': the part before '.' is the type name
-				// and the text between them is the size part. A type with no '.' keeps its whole
+				// The declared type is split at '(' and ')': the part before '(' is the type name
+				// and the text between them is the size part. A type with no '(' keeps its whole
 				// text as the name and has an empty size, which parseTypeInfo and
 				// parsePrecisionInfo then replace with their defaults.
-				int piL=  LorlaRel.RTL.__Global.Pos( (".") , _name );
+				int piL=  LorlaRel.RTL.__Global.Pos( ("(") , _name );
 				int piR=  LorlaRel.RTL.__Global.Pos( (")") , _name );
 
 				string fieldName ;
@@ -146,8 +146,7 @@ namespace LorlaRel.NDK
 					sizeName = LorlaRel.RTL.__Global.Trim( LorlaRel.RTL.__Global.Copy( _name, piL + 1 ,piR - piL - 1) );
 				}
 
-				// A '(' left in the name splits off a qualifier into precName, so "VARCHAR2(BYTE)"
-				// gives the name "VARCHAR2" and the qualifier "BYTE)"; that is why some
+				// A '(' left in the name splits off a qualifier into precName; that is why some
 				// comparisons below test values ending in ')'.
 				piL =  LorlaRel.RTL.__Global.Pos( ("(") , fieldName ) ;
 				String precName ;
@@ -1190,11 +1189,10 @@ namespace LorlaRel.NDK
 			z = __Global._sqlite3_column_bytes( cursorDB[_cursor].fStmt, cursorDB[_cursor].fColGeom );
 
 			IntPtr res = __Global._sqlite3_column_blob( cursorDB[_cursor].fStmt, cursorDB[_cursor].fColGeom ) ;
-			// The array bounds 0..z+1 hold z+2 elements and z+1 bytes are copied from a blob of z
-			// bytes, so the result is longer than the stored geometry; callers that rely on the
-			// array length see the extra bytes.
-			object geom = LorlaRel.RTL.__Global.VarArrayCreate(new int[]{0, z+1}, 5);
-			__Global.VarFromPtr( geom, res, z+1) ;
+			// The array bounds 0..z-1 hold z elements and the z bytes of the blob are copied, so
+			// the array length matches the stored geometry.
+			object geom = LorlaRel.RTL.__Global.VarArrayCreate(new int[]{0, z-1}, 5);
+			__Global.VarFromPtr( geom, res, z) ;
 
 			return geom ;
 		}
@@ -1244,7 +1242,8 @@ namespace LorlaRel.NDK
 
 			byte[] x = null;
 			LorlaRel.RTL.__Global.SetLength( ref x, ptr ) ;
-			System.Runtime.InteropServices.Marshal.Copy( dat, x, 0, ptr);
+			if ( ptr > 0 )
+				System.Runtime.InteropServices.Marshal.Copy( dat, x, 0, ptr);
 			_size = ptr;
 			return x ;
 		}
@@ -1275,7 +1274,8 @@ namespace LorlaRel.NDK
 			ptr = __Global._sqlite3_column_bytes( cursorDB[_cursor].fStmt, cursorDB[_cursor].fColGeom );
 
 			LorlaRel.RTL.__Global.SetLength( ref x, ptr ) ;
-			System.Runtime.InteropServices.Marshal.Copy( dat, x, 0, ptr);
+			if ( ptr > 0 )
+				System.Runtime.InteropServices.Marshal.Copy( dat, x, 0, ptr);
 			DRAROVEL_Bytes xb = new DRAROVEL_Bytes( x, 0 ) ;
 			_size = ptr;
 			return xb ;
@@ -1310,20 +1310,36 @@ namespace LorlaRel.NDK
 				// The length is the upper bound plus one, so a zero-based array of 100 bytes (high
 				// bound 99) binds 100 bytes.
 				length = LorlaRel.RTL.__Global.VarArrayHighBound(_data, 1) + 1 ;
-				// The address is taken from element 0 of the byte array with no pinning here;
+				// The address is taken from element 0 of the byte array, which is pinned here;
 				// SQLITE_TRANSIENT makes SQLite copy the bytes during the bind call, so the array
 				// only has to stay in place for that call.
-				ptr = System.Runtime.InteropServices.Marshal.UnsafeAddrOfPinnedArrayElement( _data as byte[] , 0 ) ;
-				rightRes(__Global._sqlite3_bind_blob( stmtHolder[_id], col, ptr, length, __Global.SQLITE_TRANSIENT), "" );
+				System.Runtime.InteropServices.GCHandle pin = System.Runtime.InteropServices.GCHandle.Alloc( _data as byte[], System.Runtime.InteropServices.GCHandleType.Pinned ) ;
+				try
+				{
+					ptr = System.Runtime.InteropServices.Marshal.UnsafeAddrOfPinnedArrayElement( _data as byte[] , 0 ) ;
+					rightRes(__Global._sqlite3_bind_blob( stmtHolder[_id], col, ptr, length, __Global.SQLITE_TRANSIENT), "" );
+				}
+				finally
+				{
+					pin.Free() ;
+				}
 			}
 			else
 			{
-				ptr =  System.Runtime.InteropServices.Marshal.UnsafeAddrOfPinnedArrayElement(_blob.Memory, 0) ;
+				System.Runtime.InteropServices.GCHandle pin = System.Runtime.InteropServices.GCHandle.Alloc( _blob.Memory, System.Runtime.InteropServices.GCHandleType.Pinned ) ;
+				try
+				{
+					ptr =  System.Runtime.InteropServices.Marshal.UnsafeAddrOfPinnedArrayElement(_blob.Memory, 0) ;
 
-				// Size, not the capacity of Memory, gives the byte count, so spare capacity in the
-				// stream buffer is never bound.
-				rightRes(
-					__Global._sqlite3_bind_blob( stmtHolder[_id], col, ptr,  (Int32)LorlaRel.RTL.TStreamExtender.Size(_blob), __Global.SQLITE_TRANSIENT), "" );
+					// Size, not the capacity of Memory, gives the byte count, so spare capacity in the
+					// stream buffer is never bound.
+					rightRes(
+						__Global._sqlite3_bind_blob( stmtHolder[_id], col, ptr,  (Int32)LorlaRel.RTL.TStreamExtender.Size(_blob), __Global.SQLITE_TRANSIENT), "" );
+				}
+				finally
+				{
+					pin.Free() ;
+				}
 			}
 		}
 
@@ -1464,7 +1480,7 @@ namespace LorlaRel.NDK
 		{
 			// The cursor array grows to fit the index; slots added below it stay unused until they
 			// are opened.
-			if ( _cursor >= cursorDB.Length )
+			if ( cursorDB == null || _cursor >= cursorDB.Length )
 				LorlaRel.RTL.__Global.SetLength( ref cursorDB, _cursor + 1) ;
 
 			cursorDB[ _cursor ].curInUse = true;
@@ -1512,10 +1528,11 @@ namespace LorlaRel.NDK
 		{
 
 			int i ;
-			// Cursors are closed from the highest index down, so each close trims the array only
-			// behind the current index and the loop never reads past its end.
+			// Cursors are closed from the highest index down; a close may trim the array below
+			// the current index, so indexes already trimmed away are skipped.
 			for ( i = cursorDB.Length - 1; i >= 0; i-- )
-				cursorClose( i );
+				if ( i < cursorDB.Length )
+					cursorClose( i );
 
 			sqlDisconnect();
 
