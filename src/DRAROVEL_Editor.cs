@@ -320,12 +320,12 @@ namespace LorlaRel.NDK
 			switch (FPointStruct.Action) {
 				case DRAROVEL_EditorAction.gisEditorDelete:
 						  if ( FPointStruct.Count > 1 ) {
+							 // The group marker is pushed before the point record, so fUndo, which
+							 // pops from the end, reverses the point record and stops at the marker
+							 // after this single step.
+							 if ( checkBuf ) fUndoGroup() ;
 							 fPushUndoRecord( FPointStruct.Action, FPointStruct.Pos,
 												  FPointStruct.Buf[FPointStruct.Pos]);
-							 // The group marker is pushed after the point record, so fUndo, which
-							 // pops from the end, meets the marker first and stops after reversing
-							 // this single step.
-							 if ( checkBuf ) fUndoGroup() ;
 							 // reallign buffer points
 							 FPointStruct.Count = FPointStruct.Count - 1 ;
 							 {  int stop = FPointStruct.Pos;
@@ -397,7 +397,7 @@ namespace LorlaRel.NDK
 							 FPointStruct.Buf[FPointStruct.Pos+1] = FPointStruct.Point;
 							 FPointStruct.Pos = FPointStruct.Pos+1;
 						  }
-						  // For adds the group marker goes before the point record, unlike delete;
+						  // For adds the group marker goes before the point record, as for delete;
 						  // fUndo then reverses the add and fRedo sees the marker as the end of a
 						  // group.
 						  if(checkBuf) fUndoGroup();
@@ -443,10 +443,12 @@ namespace LorlaRel.NDK
 						  break ;
 						case DRAROVEL_EditorAction.gisEditorMove:
 						  { action = DRAROVEL_EditorAction.gisEditorMove;
-							 // Only X and Y are negated, so a move record carries no Z or M change
-							 // through redo.
+							 // X, Y, Z and M are negated, so a move record carries every
+							 // coordinate change through redo.
 							 delta.X = -delta.X;
 							 delta.Y = -delta.Y;
+							 delta.Z = -delta.Z;
+							 delta.M = -delta.M;
 							}
 						  break ;
 						case DRAROVEL_EditorAction.gisEditorDelete: action = DRAROVEL_EditorAction.gisEditorDelete;
@@ -1581,7 +1583,7 @@ namespace LorlaRel.NDK
 								 int stop1 = k-1;
 								 while( j <= stop1 )
 								 {
-									shpOld.AddPoint(shp.GetPoint(i, j)) ;
+									shpOld.AddPoint3D(shp.GetPoint3D(i, j)) ;
 								 j++;
 								 }
 							  }
