@@ -248,6 +248,7 @@ namespace LorlaRel.NDK
 		public DRAROVEL_FieldInfo(
             ) : base()
         {
+			checkFlags() ;
        	}
         #region Properties
     
