@@ -633,10 +633,10 @@ namespace LorlaRel.NDK
 				return result ;
 			}
 
-			// Only a string value can match an alias; a non-string value reaches ResolveGet as
-			// null, so with no alias for null the text used below is null, not the value's own
-			// text.
-			sval = ValueAliases.ResolveGet(_value as string) ;
+			// The value is converted to text before alias lookup, so a non-string value keeps its
+			// own text when no alias matches; a double is written with a dot, as DotStrToFloat below
+			// reads it.
+			sval = ValueAliases.ResolveGet(_value is double ? __Global.DotFloatToStr((double)_value) : __Global.VarToString(_value)) ;
 
 			try
 			{
