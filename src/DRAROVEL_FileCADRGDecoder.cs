@@ -44,8 +44,8 @@ namespace LorlaRel.NDK
             DRAROVEL_FileStream fs ;
             fs = new DRAROVEL_FileStream( __Global.PathCADRG, 0u ) ;
             @base = 0 ;
-            LorlaRel.RTL.__Global.SetLength<byte>( ref str , 7 ) ;
-            fs.ReadBuffer( str , 7 ) ;
+            LorlaRel.RTL.__Global.SetLength<byte>( ref str , 8 ) ;
+            fs.ReadBuffer( str , 8 ) ;
             if( __Global.ConvertAnsiString( str ) == "NSF DT-1" )
             {
                 fs.Seek( 360 , SeekOrigin.Begin ) ;
@@ -166,8 +166,8 @@ namespace LorlaRel.NDK
             try
             {
                 @base = 0 ;
-                LorlaRel.RTL.__Global.SetLength<byte>( ref str1 , 7 ) ;
-                fs.ReadBuffer( str1 , 7 ) ;
+                LorlaRel.RTL.__Global.SetLength<byte>( ref str1 , 8 ) ;
+                fs.ReadBuffer( str1 , 8 ) ;
                 if( __Global.ConvertAnsiString( str1 ) == "NSF DT-1" )
                 {
                     fs.Seek( 360 , SeekOrigin.Begin ) ;
@@ -401,8 +401,8 @@ namespace LorlaRel.NDK
                 else
     		        return ;
 	        @base = 0 ;
-	        LorlaRel.RTL.__Global.SetLength<byte>( ref str , 7 ) ;
-	        fs.ReadBuffer( str , 7 ) ;
+	        LorlaRel.RTL.__Global.SetLength<byte>( ref str , 8 ) ;
+	        fs.ReadBuffer( str , 8 ) ;
 	        if( __Global.ConvertAnsiString( str ) == "NSF DT-1" )
 	        {
 	            fs.Seek( 360 , SeekOrigin.Begin ) ;
@@ -802,7 +802,7 @@ namespace LorlaRel.NDK
 								        byte colorIndex = Frames[Frame].CompressionTable[o+ index];
 						    		    if( colorIndex < 217 )
 						    		    {
-												pixel = k + i;
+												pixel = ( p*256 + j*4 + runLength )*1536 + n*256 + l*4 + index;
 												_bitmap[pixel].Red = Frames[Frame].ColorTable[(int)colorIndex].Red;
 												_bitmap[pixel].Green = Frames[Frame].ColorTable[(int)colorIndex].Green;
 												_bitmap[pixel].Blue = Frames[Frame].ColorTable[(int)colorIndex].Blue;
