@@ -1499,9 +1499,13 @@ namespace LorlaRel.NDK
 														case 4: 
 														{
 															// A 4-byte value of at most 86400000 (the number of
-															// milliseconds in a day) is read as a time of day.
+															// milliseconds in a day) whose month byte is not 1 to 12
+															// or whose day byte is 0 is read as a time of day.
 															// For example, 45296000 gives 12:34:56.000.
-															if( witdiLength <= 86400000 ) 
+															if( ( witdiLength <= 86400000 ) &&
+																( ( ( ( witdiLength & 0xFF0000 ) >> 16 ) < 1 ) ||
+																  ( ( ( witdiLength & 0xFF0000 ) >> 16 ) > 12 ) ||
+																  ( ( ( witdiLength & 0xFF000000 ) >> 24 ) < 1 ) ) ) 
 															{
 																hh = (ushort)Math.Truncate(witdiLength/3600000.0);	
 																mm = (ushort)Math.Truncate(( witdiLength/1000.0 -(uint)hh*3600)/60);
@@ -1884,6 +1888,33 @@ namespace LorlaRel.NDK
 											buf,
 											0,
 											_binary);
+										break;
+									default:
+										if ( _decimal > 0 )
+										{
+											try
+											{
+												dval = __Global.VarToDouble(val);
+											}
+											catch( System.Exception )
+											{
+												dval = 0.0;
+											}
+											if ( _binary == 4 )
+												Buffer.BlockCopy(
+													BitConverter.GetBytes((float)dval),
+													0,
+													buf,
+													0,
+													4);
+											else
+												Buffer.BlockCopy(
+													BitConverter.GetBytes(dval),
+													0,
+													buf,
+													0,
+													_binary);
+										}
 										break;
 								}
 								_file.WriteBytes(buf);
