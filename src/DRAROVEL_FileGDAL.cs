@@ -268,14 +268,20 @@ namespace LorlaRel.NDK
       IntPtr                oRow;
       byte[]                value = null;
 
-      // The scratch bitmap is created once, from the first call's size, and reused by later calls.
-      // Every later call draws into it at 0,0, so bitmaps larger than the first are cut to the
-      // first size.
-      if (tmpBitmap == null)
-        tmpBitmap = new System.Drawing.Bitmap(_bmp.Width, _bmp.Height, subFormat.PixelFormat);
+      // For non-indexed formats the scratch bitmap is created once, from the first call's size, and
+      // reused by later calls. Every later call draws into it at 0,0, so bitmaps larger than the
+      // first are cut to the first size. Indexed formats take a converted copy of each bitmap.
+      if ((subFormat.PixelFormat & System.Drawing.Imaging.PixelFormat.Indexed) != 0) {
+        if (tmpBitmap != null)
+          tmpBitmap.Dispose();
+        tmpBitmap = _bmp.Clone(new System.Drawing.Rectangle(0, 0, _bmp.Width, _bmp.Height), subFormat.PixelFormat);
+      } else {
+        if (tmpBitmap == null)
+          tmpBitmap = new System.Drawing.Bitmap(_bmp.Width, _bmp.Height, subFormat.PixelFormat);
 
-      using (System.Drawing.Graphics gr = System.Drawing.Graphics.FromImage(tmpBitmap))
-                gr.DrawImage(_bmp, 0, 0);
+        using (System.Drawing.Graphics gr = System.Drawing.Graphics.FromImage(tmpBitmap))
+                  gr.DrawImage(_bmp, 0, 0);
+      }
 
       iHigh             = tmpBitmap.Height;
       iWidth            = tmpBitmap.Width;
@@ -570,7 +576,7 @@ namespace LorlaRel.NDK
 
       _extent.YMax  = GDAL.Origin.Y;
       if(_scaleY!=0f)
-        _extent.YMin  = GDAL.Origin.Y + GDAL.ScaleY * GDAL.YSize;
+        _extent.YMin  = GDAL.Origin.Y + _scaleY * GDAL.YSize;
       else
         _extent.YMin  = GDAL.Origin.Y + GDAL.YSize;
       _rotateX      = GDAL.RotateX;
@@ -1140,6 +1146,7 @@ namespace LorlaRel.NDK
         }
 
         sender.FOwner = this;
+        tmp_ptr = System.Runtime.InteropServices.Marshal.AllocHGlobal(System.Runtime.InteropServices.Marshal.SizeOf(sender));
         System.Runtime.InteropServices.Marshal.StructureToPtr(sender, tmp_ptr, false);
 
         old_data = DRAROVEL_GDALLib.GDALCreateCopy(driver.Handle, __Global.toAPI(_destFileName),
@@ -1154,6 +1161,8 @@ namespace LorlaRel.NDK
                                    LorlaRel.RTL.__Global.Format("CreateCopy [{0}]", new object[] { ((DRAROVEL_GDALDataset)oGDALDataset).LastError }), GDAL.Path, 0);
       } finally {
         DRAROVEL_GDALLib.CSLDestroy(new_data);
+        if (tmp_ptr != IntPtr.Zero)
+          System.Runtime.InteropServices.Marshal.FreeHGlobal(tmp_ptr);
         object rtl_FreeObject_temp;rtl_FreeObject_temp = driver; __Global.FreeObject(ref rtl_FreeObject_temp); driver = (DRAROVEL_GDALDriver)rtl_FreeObject_temp;
       }
     } // CreateCopy
