@@ -397,6 +397,7 @@ namespace LorlaRel.NDK
                 {
                     return;
                 }
+                bitmap_specific = temp2 % 8 != 0;
                 {
                     var _W_var3 = temp1 - 1;
                     num1 = 0;
