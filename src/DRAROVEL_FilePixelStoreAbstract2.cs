@@ -644,7 +644,19 @@ namespace LorlaRel.NDK
                     {
                       LorlaRel.RTL.TStreamExtender.CopyFrom(tmp, ms, LorlaRel.RTL.TStreamExtender.Size(ms));
                       tmp.Position = 0;
-                      objBmp = new Bitmap(tmp);
+                      tmpImage = new Bitmap(tmp);
+                      try
+                      {
+                        Bitmap oldBmp = objBmp;
+                        objBmp = new Bitmap(tmpImage.Width, tmpImage.Height, PixelFormat.Format24bppRgb);
+                        using (Graphics g = Graphics.FromImage(objBmp))
+                          g.DrawImage(tmpImage, 0, 0, tmpImage.Width, tmpImage.Height);
+                        FreeObject(oldBmp);
+                      }
+                      finally
+                      {
+                        FreeObject(tmpImage);
+                      }
                     }
                     finally
                     {
@@ -1979,9 +1991,7 @@ namespace LorlaRel.NDK
                     break;
                 }
 
-                tmpImage = new Bitmap(objBmp.Width, objBmp.Height, pFormat);
-                Graphics g = Graphics.FromImage(tmpImage);
-                g.DrawImage(objBmp, 0, 0);
+                tmpImage = objBmp.Clone(new Rectangle(0, 0, objBmp.Width, objBmp.Height), pFormat);
 
                 codecInfo = getCodecInfo("image/png");
 
@@ -1993,7 +2003,7 @@ namespace LorlaRel.NDK
                 encoderParameter = new EncoderParameter(encoder, (long)((Math.Min(Math.Max(100 - Compression, 0), 90)) / 10));
                 encoderParameters.Param[0] = encoderParameter;
 
-                objBmp.Save(ms, codecInfo, encoderParameters);
+                tmpImage.Save(ms, codecInfo, encoderParameters);
               }
               finally
               {
