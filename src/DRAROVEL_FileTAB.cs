@@ -818,6 +818,10 @@ namespace LorlaRel.NDK
 						freeObject( ref en );
 					}
 				}
+				catch {
+					bal = true;
+					throw;
+				}
 				finally {
 					_layer.Scope = savedscope;
 

@@ -510,6 +510,11 @@ namespace LorlaRel.NDK
 							en = (DRAROVEL_LayerVectorEnumerator) temp;
 						}
 					}
+					catch
+					{
+						notest = true;
+						throw;
+					}
 					finally
 					{
 						_layer.Scope = strtmp ;

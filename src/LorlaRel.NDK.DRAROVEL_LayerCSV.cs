@@ -949,6 +949,11 @@ namespace LorlaRel.NDK
               __Global.FreeObject(ref obj);
             } // finally
           } // try
+          catch
+          {
+            is_abort = true ;
+            throw ;
+          } // catch
           finally
           {
             _layer.Scope = vpath ;
