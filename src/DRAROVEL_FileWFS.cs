@@ -240,12 +240,12 @@ namespace LorlaRel.NDK {
                 else
                   path = "" ;
                 if ( !__Global.IsStringEmpty(path) )
-                  url = formUrl( LorlaRel.RTL.__Global.Format( "REQUEST=Capabilities&VERSION={0}",
+                  url = formUrl( LorlaRel.RTL.__Global.Format( "REQUEST=GetCapabilities&VERSION={0}",
                     new Object[] { path } ),
                     fPath
                   )  ;
                 else
-                  url = formUrl( "REQUEST=Capabilities", fPath ) ;
+                  url = formUrl( "REQUEST=GetCapabilities", fPath ) ;
                 lastError = "" ;
           res.Stream = null;
           try {
@@ -538,7 +538,7 @@ namespace LorlaRel.NDK {
                   url += LorlaRel.RTL.__Global.Format( "&featureid={0}", new Object[] {predefinedFeatureId}) ;
                 else
                 if ( !__Global.IsStringEmpty( _filter ) )
-                  url += _filter ;
+                  url += LorlaRel.RTL.__Global.Format( "&bbox={0}", new Object[] {_filter}) ;
 
                 if ( !__Global.IsStringEmpty( maxFeatures ) ) {
                     // Version 1.1.0 uses maxFeatures; every other version string gets maxCount,
@@ -1005,13 +1005,13 @@ namespace LorlaRel.NDK {
             Boolean result = default( Boolean );
             result = false;
             for ( i = 0; i < featuresList.Count; i++ ) {
-              if ( LorlaRel.RTL.__Global.Pos( _srs, (featuresList[i] as DRAROVEL_WFSFeature).DefaultSRS ) > __Global.StringFirst() ) {
+              if ( LorlaRel.RTL.__Global.Pos( _srs, (featuresList[i] as DRAROVEL_WFSFeature).DefaultSRS ) >= __Global.StringFirst() ) {
                 result = true ;
                 break ;
               }
 
               for ( j = 0; j < (featuresList[i] as DRAROVEL_WFSFeature).OtherSRS.Count; j++ ) {
-                if ( LorlaRel.RTL.__Global.Pos( _srs, (featuresList[i] as DRAROVEL_WFSFeature).OtherSRS[j] ) > __Global.StringFirst() ) {
+                if ( LorlaRel.RTL.__Global.Pos( _srs, (featuresList[i] as DRAROVEL_WFSFeature).OtherSRS[j] ) >= __Global.StringFirst() ) {
                   result = true ;
                 }
               }
