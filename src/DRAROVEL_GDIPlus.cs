@@ -264,7 +264,11 @@ namespace LorlaRel.NDK
         // The metafile is initialised from _graphics only if it has none yet; the chained
         // constructor has already run with a null metafile in that case.
         if ( _metafile.Metafile == null )
+        {
             _metafile.Init( _graphics );
+            FMetafile = _metafile.Metafile;
+            setCanvas( _metafile.Canvas ) ;
+        }
     }
 
     /// <summary>
@@ -1728,7 +1732,12 @@ namespace LorlaRel.NDK
     {
       FPen.Color = _color;
       FPen.Width = 1;
-      FrameRect( _rect );
+      System.Drawing.Pen pen = FPen.SelectPen() ;
+      if ( pen != null )
+      {
+        System.Drawing.Rectangle _trect =  LorlaRel.RTL.__Global.Rect(_rect.Left, _rect.Top, _rect.Right - 1, _rect.Bottom - 1) ;
+        Graphics.DrawRectangle( pen, _trect ) ;
+      }
     }
 
     /// <inheritdoc/>
@@ -2455,10 +2464,10 @@ namespace LorlaRel.NDK
         int _index
     )
     {
-      // With no Graphics, a temporary surface was intended; here it is built on a null bitmap.
+      // With no Graphics, a temporary Graphics is built on the current bitmap.
       if (Graphics == null && FBitmap != null)
       {
-        System.Drawing.Bitmap _new_bitmap = null;
+        System.Drawing.Bitmap _new_bitmap = FBitmap;
         try
         {
             System.Drawing.Graphics _g = System.Drawing.Graphics.FromImage(_new_bitmap);
@@ -2466,7 +2475,7 @@ namespace LorlaRel.NDK
           {
             _images.Draw(_g, _x, _y, _index);
           }
-          finally { _g = null; }
+          finally { _g.Dispose(); _g = null; }
         }
         finally { _new_bitmap = null; }
       }
@@ -3004,10 +3013,12 @@ namespace LorlaRel.NDK
             && _RectBound.Top == _RectBound.Bottom
           ) return ;
 
-          // The region becomes RegionOut itself, yet finally frees _R, so RegionOut then points at
-          // a disposed region.
+          // The region becomes RegionOut itself, so _R is cleared and finally does not free it.
           if ( RegionOut == null )
+          {
               RegionOut = _R;
+              _R = null;
+          }
           else
           {
             // Or mode merges the new region; any other mode toggles it with Xor.
@@ -3057,7 +3068,10 @@ namespace LorlaRel.NDK
           ) return ;
 
           if ( RegionClip == null )
+          {
               RegionClip = _R;
+              _R = null;
+          }
           else
           {
             if ( _winding == (int)DRAROVEL_SelectionState.gisSsOr )
@@ -3164,7 +3178,10 @@ namespace LorlaRel.NDK
           ) return ;
 
           if ( RegionClip == null )
+          {
               RegionClip = _R;
+              _R = null;
+          }
           else
           {
             _uni = UnionRegions( RegionClip, _R) ;
@@ -4016,25 +4033,33 @@ namespace LorlaRel.NDK
         System.Drawing.Point[] points = null;
           int k, j;
 
-        pen = FPen.SelectPen();
-
-        if ( pen != null )
+        try
         {
-          k = 0 ;
-          for (j = 0; j <= _count - 1; j++)
+          pen = FPen.SelectPen();
+
+          if ( pen != null )
           {
-            LorlaRel.RTL.__Global.SetLength( ref points, _parts[j] );
-            for ( int i = 0 ; i <= _parts[j] - 1 ; i++ )
+            k = 0 ;
+            for (j = 0; j <= _count - 1; j++)
             {
-              points[i] = _points[k + i];
+              if ( _parts[j] > 1 )
+              {
+                LorlaRel.RTL.__Global.SetLength( ref points, _parts[j] );
+                for ( int i = 0 ; i <= _parts[j] - 1 ; i++ )
+                {
+                  points[i] = _points[k + i];
+                }
+                Graphics.DrawLines( pen, points ) ;
+              }
+              k += _parts[j];
             }
-            Graphics.DrawLines( pen, points ) ;
-            k += _parts[j];
           }
         }
-
-        FPen.Style = _style;
-        FPen.Color = _color;
+        finally
+        {
+          FPen.Style = _style;
+          FPen.Color = _color;
+        }
 
         pen = FPen.SelectPen();
         if ( pen != null )
@@ -4042,12 +4067,15 @@ namespace LorlaRel.NDK
           k = 0 ;
           for (j = 0; j <= _count - 1; j++)
           {
-            LorlaRel.RTL.__Global.SetLength( ref points, _parts[j] );
-            for ( int i = 0 ; i <= _parts[j] - 1 ; i++ )
+            if ( _parts[j] > 1 )
             {
-              points[i] = _points[k + i];
+              LorlaRel.RTL.__Global.SetLength( ref points, _parts[j] );
+              for ( int i = 0 ; i <= _parts[j] - 1 ; i++ )
+              {
+                points[i] = _points[k + i];
+              }
+              Graphics.DrawLines( pen, points ) ;
             }
-            Graphics.DrawLines( pen, points ) ;
             k += _parts[j];
           }
         }
@@ -4280,7 +4308,10 @@ namespace LorlaRel.NDK
         return;
       }
 
-      // The previous bitmap is not freed before the new one replaces it.
+      // The previous bitmap is freed before the new one replaces it.
+      object _old = FBitmap;
+      __Global.FreeObject(ref _old);
+      FBitmap = (System.Drawing.Bitmap)_old;
       FBitmap = new System.Drawing.Bitmap( _width, _height, System.Drawing.Imaging.PixelFormat.Format32bppArgb );
     }
 
