@@ -852,7 +852,7 @@ namespace LorlaRel.NDK {
 
             if( cmd == "LINE" ) {
               if( !__Global.IsStringEmpty( result ) && result[__Global.StringLast(result)] != ',' ) {
-                result += cmd ;
+                result += "," ;
               }
 
               inside = false ;
@@ -2225,8 +2225,8 @@ namespace LorlaRel.NDK {
     /// <summary>
     /// Copies _src into _dst. For "separatorsNonRestrictive", "IncompleteParseNames", "nameMapping"
     /// and "queryFormula" the whole section is replaced. Other sections are merged key by key, and
-    /// an empty value deletes the key. Entries of "separatorsNonRestrictive" are also parsed as
-    /// field mappings.
+    /// an empty value deletes the key. The merged "fields" section is parsed as the field
+    /// mapping.
     /// </summary>
     private void mergeIni(
       LorlaRel.RTL.TMemIniFile _src,
@@ -2250,7 +2250,6 @@ namespace LorlaRel.NDK {
               _dst.WriteString( sec, key, val ) ;
             }
           }
-          parseFields(s2) ;
         }
         else if( sec == "IncompleteParseNames" ) {
           _dst.EraseSection( sec ) ;
@@ -2294,6 +2293,10 @@ namespace LorlaRel.NDK {
             if( !__Global.IsStringEmpty( val ) ) {
               _dst.WriteString( sec, key, val ) ;
             }
+          }
+          if( sec == "fields" ) {
+            _dst.ReadSectionValues( sec, s1 ) ;
+            parseFields( s1 ) ;
           }
         }
       }
