@@ -993,7 +993,7 @@ namespace LorlaRel.NDK
 					airP.OutlineColorG = "0";
 					airP.OutlineColorB = "0";
 					if(  ( !checkEndOfRecord( aline ) )
-						&& ( LorlaRel.RTL.__Global.Pos( "Red=", aline ) ==  __Global.StringFirst() -1  ) ) {
+						&& ( LorlaRel.RTL.__Global.Pos( "Red=", aline ) >  __Global.StringFirst() -1  ) ) {
 						while( !checkEndOfRecord( aline ) ) {
 							if( LorlaRel.RTL.__Global.Pos( "Red=", aline ) >  __Global.StringFirst() -1 ) {
 								airP.OutlineColorR = LorlaRel.RTL.__Global.IntToStr( LorlaRel.RTL.__Global.StrToInt("0x" + LorlaRel.RTL.__Global.Copy( aline, 8 + __Global.StringFirst(), 2)) );
