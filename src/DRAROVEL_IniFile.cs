@@ -122,6 +122,8 @@ namespace LorlaRel.NDK {
 			}
 			sections.Clear();
 			lines.Clear();
+			lsec = "";
+			ldic = null;
 		 }
 
 		/// <inheritdoc/>
@@ -173,6 +175,8 @@ namespace LorlaRel.NDK {
 				__Global.FreeObject( ref obj );
 				def = ( TDictionary<string, string> )obj;
 				sections.Remove( _section );
+				lsec = "";
+				ldic = null;
 				i = lines.IndexOf( _section );
 				if ( i >= 0 ) lines.Delete( i );
 			}
