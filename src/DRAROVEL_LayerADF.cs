@@ -736,7 +736,7 @@ namespace LorlaRel.NDK
                     Me.Path = FPath + "hdr.dat";
                 }
 
-                filePath = FPath + "dblbnd.adf";
+                filePath = Me.Path;
                 
                 if (__Global.SafeFileExists(filePath))
                 {
@@ -904,8 +904,8 @@ namespace LorlaRel.NDK
                     LorlaRel.RTL.__Global.Abort();
                 }
                 
-                FBitHeight = (int)(LorlaRel.RTL.__Global.Round((FExtent.YMax - FExtent.YMin) / scaleX));
-                FBitWidth  = (int)(LorlaRel.RTL.__Global.Round((FExtent.XMax - FExtent.XMin) / -scaleY));
+                FBitHeight = (int)(LorlaRel.RTL.__Global.Round((FExtent.YMax - FExtent.YMin) / -scaleY));
+                FBitWidth  = (int)(LorlaRel.RTL.__Global.Round((FExtent.XMax - FExtent.XMin) / scaleX));
 
                 // calculate bitmap dimensions
 
@@ -1160,7 +1160,9 @@ namespace LorlaRel.NDK
             if (fileStream != null)
                 return;
 
-            fileStream = new DRAROVEL_FileStream(Me.Path, 0);
+            fileStream = new DRAROVEL_FileStream(FPath + "dblwld2.adf", 0);
+            FADFOafPath = FPath + "dblw001.adf";
+            FCurFileIdx = 0;
             FoafFile = new DRAROVEL_FileStream(FADFOafPath, 0);
             FTiles = new LorlaRel.NDK.DRAROVEL_List();
             for (int idx = 0; idx <= FTilesPerLine - 1; idx++)
@@ -1272,7 +1274,7 @@ namespace LorlaRel.NDK
                 _oafPath = FPath + temp + LorlaRel.RTL.__Global.IntToStr(line - 1) + ".adf" ;
                 if (__Global.SafeFileExists(_oafPath)) 
                 {
-                    _oafPath = FPath + temp + LorlaRel.RTL.__Global.IntToStr(line - 1) + ".adf" + "x.adf" ;
+                    _oafPath = FPath + temp + LorlaRel.RTL.__Global.IntToStr(line - 1) + "x.adf" ;
                     if (__Global.SafeFileExists(_oafPath)) 
                     {
                         fADFExtensions[line] = temp + LorlaRel.RTL.__Global.IntToStr(line - 1) ;
