@@ -101,7 +101,7 @@ namespace LorlaRel.NDK
                     }
                     if( words[0] == "BYTEORDER" ) {
                         if( words[1] == "LSBFIRST" ) {
-                            bHDR_LSBFIRST = true ;
+                            bHDR_LSBFIRST = !BitConverter.IsLittleEndian ;
                         } else {
                             bHDR_LSBFIRST = false ;
                         }
@@ -121,7 +121,7 @@ namespace LorlaRel.NDK
                         scaleX = __Global.DotStrToFloat( words[1] ) ;
                     } else if( words[0] == "YDIM" ) {
                         scaleY = -__Global.DotStrToFloat( words[1] ) ;
-                    } else if( words[0] == "NROWS" ) {
+                    } else if( words[0] == "NODATA" ) {
                         FNoDataValue = (float)__Global.DotStrToFloat( words[1] ) ;
                         lr.Params.Pixel.GridNoValue = FNoDataValue;
                     } else if( words[0] == "NBANDS" ) {
@@ -213,6 +213,7 @@ namespace LorlaRel.NDK
             try {
                 int i;
                 string ext;
+                int hdrBitCount = 0;
 
                 if ( lr.parseHDR() ) {
 
@@ -227,6 +228,7 @@ namespace LorlaRel.NDK
                     bilLineWidthByteNo = ( bilFileSimLE * realBitCount + 7 ) / 8;
 
                     if ( FBandsCount < 3 ) {
+                        hdrBitCount = realBitCount;
                         realBitCount = 8;
                         colorsNo = 255;
                     }
@@ -291,7 +293,7 @@ namespace LorlaRel.NDK
                 if( fswap ) {
                     bilNbits = 16;
                 } else {
-                    bilNbits = realBitCount;
+                    bilNbits = hdrBitCount > 0 ? hdrBitCount : realBitCount;
                 }
      
                 if ( FBandsCount == 1 )    {
@@ -381,6 +383,7 @@ namespace LorlaRel.NDK
                     LorlaRel.RTL.__Global.SetLength<byte>( ref data, _bytes );
                     newPos =
                         realLineWidth * bandsMap[0] +
+                        bilStartLineByteOffset +
                         _linenr * bilLineWidthByteNo +
                         _start/3
                     ;
@@ -390,6 +393,7 @@ namespace LorlaRel.NDK
                     result = fileStream.Read( data, j );
                     newPos =
                         realLineWidth * bandsMap[1] +
+                        bilStartLineByteOffset +
                         _linenr * bilLineWidthByteNo +
                         _start/3
                     ;
@@ -400,6 +404,7 @@ namespace LorlaRel.NDK
 
                     newPos =
                         realLineWidth * bandsMap[2] +
+                        bilStartLineByteOffset +
                         _linenr * bilLineWidthByteNo +
                         _start/3
                     ;
@@ -417,7 +422,7 @@ namespace LorlaRel.NDK
                     if ( !fswap ) {
                         newPos =
                             _linenr * bilLineWidthByteNo +
-                            _start
+                            _start + bilStartLineByteOffset
                         ;
 
                         fileStream.Seek( newPos, SeekOrigin.Begin );
@@ -428,7 +433,7 @@ namespace LorlaRel.NDK
                         LorlaRel.RTL.__Global.SetLength<byte>( ref data, 2*_bytes );
                         newPos =
                             _linenr * bilLineWidthByteNo +
-                            2*_start
+                            2*_start + bilStartLineByteOffset
                         ;
 
                         fileStream.Seek( newPos, SeekOrigin.Begin );
@@ -505,7 +510,7 @@ namespace LorlaRel.NDK
                     }
 
                     /* seek requested line */
-                    m = tmp * dummy;
+                    m = tmp * dummy + bilStartLineByteOffset;
 
                     fileStream.Seek( m, SeekOrigin.Begin ); 
 
@@ -628,7 +633,7 @@ namespace LorlaRel.NDK
                 }
                 _result = true ;
 
-                j = _pt.Y*FBitWidth*pixel + _pt.X*pixel;
+                j = _pt.Y*FBitWidth*pixel + _pt.X*pixel + bilStartLineByteOffset;
                 fileStream.Seek( j, SeekOrigin.Begin );
 
                 switch ( bilNbits ) {
@@ -753,7 +758,7 @@ namespace LorlaRel.NDK
                     }
 
                     /* seek requested line */
-                    dummy = tmp * k;
+                    dummy = tmp * k + bilStartLineByteOffset;
 
                     fileStream.Seek( dummy, SeekOrigin.Begin ); 
 
@@ -873,7 +878,7 @@ namespace LorlaRel.NDK
 
                     /* seek requested line */
                     fileStream.Seek(
-                        dummy*i,
+                        dummy*i + bilStartLineByteOffset,
                         SeekOrigin.Begin
                     )      ;
 
