@@ -330,22 +330,22 @@ namespace LorlaRel.NDK
 			ellipsePlane = new double[4];
 
 			if (mode)
-				ellipsePlane[0] = 1.0 * (quaternion[0] / (1 << 31));
+				ellipsePlane[0] = 1.0 * (quaternion[0] / (1L << 31));
 			else
 				ellipsePlane[0] = 1.0 * (quaternion[0] / (1 << 0));
 
 			if (mode)
-				ellipsePlane[1] = 1.0 * (quaternion[1] / (1 << 31));
+				ellipsePlane[1] = 1.0 * (quaternion[1] / (1L << 31));
 			else
 				ellipsePlane[1] = 1.0 * (quaternion[1] / (1 << 0));
 
 			if (mode)
-				ellipsePlane[2] = 1.0 * (quaternion[2] / (1 << 31));
+				ellipsePlane[2] = 1.0 * (quaternion[2] / (1L << 31));
 			else
 				ellipsePlane[2] = 1.0 * (quaternion[2] / (1 << 0));
 
 			if (mode)
-				ellipsePlane[3] = 1.0 * (quaternion[3] / (1 << 31));
+				ellipsePlane[3] = 1.0 * (quaternion[3] / (1L << 31));
 			else
 				ellipsePlane[3] = 1.0 * (quaternion[3] / (1 << 0));
 
