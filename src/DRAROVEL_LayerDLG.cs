@@ -503,7 +503,7 @@ namespace LorlaRel.NDK
 
                 // This flag chooses the fixed-width 80-byte records in readLine and the shorter
                 // header skip in readHeader.
-                isDlm = LorlaRel.RTL.__Global.UpperCase(__Global.GetFileExt(Path))=="DLM";
+                isDlm = LorlaRel.RTL.__Global.UpperCase(__Global.GetFileExt(Path))==".DLM";
 
                 AddFieldInternal( "UID",    DRAROVEL_FieldType.gisFieldTypeString, 1, 0  );
                 AddFieldInternal( "VECTOR", DRAROVEL_FieldType.gisFieldTypeString, 1, 0  );
@@ -746,6 +746,7 @@ namespace LorlaRel.NDK
                                             ) ;
                 }
 
+                bool written = false;
                 try
                 {
 
@@ -756,9 +757,10 @@ namespace LorlaRel.NDK
                                 );
 
                     layerScope = _layer.Scope ;
-                    // Scope is cleared for the writing pass. Filtering comes only from the _scope
-                    // argument passed to Loop.
-                    _layer.Scope = "";
+                    // When exporting onto its own file, scope is cleared for the writing pass, the
+                    // same as for the counting pass.
+                    if ( sameFile )
+                        _layer.Scope = "";
 
                     foreach (var currentShape in _layer.Loop( extent , _scope ))
                     {
@@ -792,14 +794,15 @@ namespace LorlaRel.NDK
                         }
                         ++cnt ;
                     }
+                    written = true;
                 }
                 finally
                 {
                     _layer.Scope = layerScope ;
                     stream.Dispose();
-                    // An abort from the progress callback deletes only the temporary file. The
-                    // existing file and its backup stay as they were.
-                    if (abort)
+                    // An abort from the progress callback, or a failure while writing, deletes only
+                    // the temporary file. The existing file and its backup stay as they were.
+                    if (abort || !written)
                     {
                         LorlaRel.RTL.SysUtils.DeleteFile( __Global.GetTemporaryName(Path) );
                     }
