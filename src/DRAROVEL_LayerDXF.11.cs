@@ -403,7 +403,7 @@ namespace LorlaRel.NDK
       double step = real_b / Math.Max(4, count);
       double t = a;
 
-      int to = count;
+      int to = Math.Max(4, count);
       for (i = 0; i <= to; i++)
       {
         p.Y = - dy * Math.Sin(t) * cos_a + dx * Math.Cos(t) * sin_a + center.Y;
