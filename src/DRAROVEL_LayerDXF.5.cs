@@ -126,7 +126,7 @@ namespace LorlaRel.NDK
                         rot = 3 * Math.PI / 2;
                    }
                    else
-                     rot = LorlaRel.RTL.__Global.ArcTan( pt2.Y / pt2.X );
+                     rot = Math.Atan2( pt2.Y, pt2.X );
 
                    currentShape.Params.Labels.Rotate = -rot;
                    currentShape.SetField(FLD_LABEL_ANGLE, LorlaRel.RTL.__Global.RadToDeg(rot));
