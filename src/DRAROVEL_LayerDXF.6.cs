@@ -147,6 +147,10 @@ namespace LorlaRel.NDK
 				{
 					layer.ReadVertex(elevation);
 				}
+				else
+				{
+					layer.GIS_LAYERDXF_FLAG2();
+				}
 			}
 			// Skips the groups of the end entity up to the next group 0, so the caller resumes at
 			// the next entity.
