@@ -194,21 +194,18 @@ namespace LorlaRel.NDK
           FExtent.YMax = ( t.triplesLst[i] as T_Triple ).t.Y ;
         if ( ( t.triplesLst[i] as T_Triple ).t.X > FExtent.XMax )
           FExtent.XMax = ( t.triplesLst[i] as T_Triple ).t.X ;
-        else
         if ( ( t.triplesLst[i] as T_Triple ).t.X < FExtent.XMin )
           FExtent.XMin = ( t.triplesLst[i] as T_Triple ).t.X ;
         if ( ( t.triplesLst[i] as T_Triple ).b.Y < FExtent.YMin )
           FExtent.YMin = ( t.triplesLst[i] as T_Triple ).b.Y ;
         if ( ( t.triplesLst[i] as T_Triple ).b.X > FExtent.XMax )
           FExtent.XMax = ( t.triplesLst[i] as T_Triple ).b.X ;
-        else
         if ( ( t.triplesLst[i] as T_Triple ).b.X < FExtent.XMin )
           FExtent.XMin = ( t.triplesLst[i] as T_Triple ).b.X ;
         if ( ( t.triplesLst[i] as T_Triple ).r.Y < FExtent.YMin )
           FExtent.YMin = ( t.triplesLst[i] as T_Triple ).r.Y ;
         if ( ( t.triplesLst[i] as T_Triple ).r.X > FExtent.XMax )
           FExtent.XMax = ( t.triplesLst[i] as T_Triple ).r.X ;
-        else
         if ( ( t.triplesLst[i] as T_Triple ).r.X < FExtent.XMin )
           FExtent.XMin = ( t.triplesLst[i] as T_Triple ).r.X ;
       }
@@ -384,9 +381,9 @@ namespace LorlaRel.NDK
                 ( _vert[ i ] ).Y ) ) - ( ( _pabs.X - ( _vert[ i ] ).X ) *
                 ( ( _vert[ i + 1 ] ).Y - ( _vert[ i ] ).Y ) );
 
-        // Zero means the point is on this edge's line, so it is accepted without checking the
-        // remaining edges.
-        if (_d2 == 0) break; //point on segment
+        // Zero means the point is on this edge's line, so this edge does not reject it and the
+        // remaining edges are still checked.
+        if (_d2 == 0) continue; //point on segment line
 
         if (_d2 > 0) {
           supp = false ;
