@@ -989,7 +989,7 @@ namespace LorlaRel.NDK
 						// produced no polygon.
 						while( (idx < recCnt) && (shape != null) ) {
 							idx++ ;
-							if( shape.Tag < idx ) {
+							if( shape.Tag <= idx ) {
 								isChanged = readTableRecord( idx, layr, shape ) ;
 							}
 							else {
@@ -1177,8 +1177,8 @@ namespace LorlaRel.NDK
 			 // compared without regard to case. Any other suffix leaves the type unset for the
 			 // prescan.
 			 if( !__Global.IsServerPath( _path ) ) {
-				p = LorlaRel.RTL.__Global.Pos( @":", _path ) ;
-				if( p == 0 ) {
+				p = _path.LastIndexOf( ':' ) ;
+				if( p < __Global.StringFirst() ) {
 					token = @"";
 				}
 				else {
