@@ -740,7 +740,8 @@ namespace LorlaRel.NDK
 				cursorFGDB[i].currMultiPatch = obj as DRAROVEL_ShapeMultiPatch ;
 			}
 			for( int i = (cursorFGDB!=null?cursorFGDB.Length:0) - 1; i >= 0; i-- )
-				cursorClose( i ) ;
+				if ( ( i < (cursorFGDB!=null?cursorFGDB.Length:0) ) && cursorFGDB[i].curInUse )
+					cursorClose( i ) ;
 
 			base.doDestroy() ;
 
@@ -822,6 +823,8 @@ namespace LorlaRel.NDK
 			// Shapes held by the base layer, such as edited ones, take precedence over the file.
 			result = base.GetShape( _uid, _cursor ) ;
 			if (result != null) return result;
+			// Cursor -1 uses the shared cursor 0 for the file lookup.
+			if ( _cursor < 0 ) _cursor = 0 ;
 
 			// If this cursor already holds the requested shape, it is returned without a new
 			// query.
