@@ -208,6 +208,7 @@ namespace LorlaRel.NDK
 				blueTransp[0] = 1;
 
 				LorlaRel.RTL.__Global.SetLength( ref FGridPixelBuffer, FGridBufferSize ) ;
+				FGridCurrentLine = -1 ;
 			}
 			// Three or more bands without a colour table, or a grid, are drawn as 24-bit RGB;
 			// everything else is treated as 8-bit paletted with 256 entries.
@@ -380,7 +381,7 @@ namespace LorlaRel.NDK
 				}
 				else 
 				{
-					var rp = 0  ;
+					var rp = _offset  ;
 					var gp = 0  ;
 					if ( realBitCount == 24 )
 					{
@@ -419,7 +420,7 @@ namespace LorlaRel.NDK
 					// bytes are produced.
 					while (true)
 					{
-						if ( rp >= d ) break;
+						if ( rp - _offset >= d ) break;
 						
 						
 						if ( FNativeColorRamp )
