@@ -593,7 +593,7 @@ namespace LorlaRel.NDK
                 do
                 {
                     gdfFetchLine();
-                } while (gdfTestLine(StringTable.Get(488354), this.gdfLine));
+                } while (!gdfEof && gdfTestLine(StringTable.Get(488354), this.gdfLine));
             }
         }
 
@@ -1211,10 +1211,10 @@ namespace LorlaRel.NDK
 
       protected override void doDestroy()
       {
-            for (int i = 0; i < this.shapeAttrs.Count; i++)
+            for (int i = 0; this.shapeAttrs != null && i < this.shapeAttrs.Count; i++)
                 __Global.FreeObjectNotNil(this.shapeAttrs.get_Objects(i));
 
-            for (int i = 0; i < this.recDefs.Count; i++)
+            for (int i = 0; this.recDefs != null && i < this.recDefs.Count; i++)
                 __Global.FreeObjectNotNil(this.recDefs.get_Objects(i));
 
 
