@@ -1058,9 +1058,13 @@ namespace LorlaRel.NDK
 				if ( !__Global.SafeFileExists( path ) )  return;
 
 				reader = new XmlTextReader( path ) ;
-				// External references are not resolved while reading the schema.
-				reader.XmlResolver = null ;
-				schema = XmlSchema.Read( reader, validationCallback ) ;
+				try {
+					// External references are not resolved while reading the schema.
+					reader.XmlResolver = null ;
+					schema = XmlSchema.Read( reader, validationCallback ) ;
+				} finally {
+					reader.Close() ;
+				}
 
 				if ( schema == null ) return  ;
 
@@ -1113,8 +1117,20 @@ namespace LorlaRel.NDK
 				if  ( a1 > 0 && a2 < 0 ) {
 					a2 = a2 + 2 * Math.PI;
 				}
-				// The arc is stroked into 40 segments.
-				currShp.StrokeArc(LorlaRel.NDK.__Global.GisPoint3DFrom2D(c), r, r, a1, a2, 0, 40);
+				// The sweep then runs in the direction that passes through the middle point.
+				double am = LorlaRel.RTL.__Global.ArcTan2( ( p1.Y - c.Y), ( p1.X - c.X) )  ;
+				double dm = am - a1, d2 = a2 - a1 ;
+				while ( dm < 0 ) dm = dm + 2 * Math.PI;
+				while ( dm >= 2 * Math.PI ) dm = dm - 2 * Math.PI;
+				while ( d2 < 0 ) d2 = d2 + 2 * Math.PI;
+				while ( d2 >= 2 * Math.PI ) d2 = d2 - 2 * Math.PI;
+				if ( dm < d2 )
+					a2 = a1 + d2;
+				else
+					a2 = a1 + d2 - 2 * Math.PI;
+				// The arc is stroked into 40 segments. StrokeArc takes angles that grow clockwise,
+				// so the signs are turned.
+				currShp.StrokeArc(LorlaRel.NDK.__Global.GisPoint3DFrom2D(c), r, r, -a1, -a2, 0, 40);
 			}
 		}
 
@@ -1480,6 +1496,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_Extent e;
 			int i, maxs;
 			bool done;
+			bool completed = false ;
 			if ( _layer == null ) return;
 			if ( !__Global.CheckFileWriteAccessEx( Path, true, true, true ) )
 				throw new EGIS_Exception( __Global._rsrc( ref __Global.GIS_RS_ERR_LAYERSAVERROR ), Path, 0 ) ;
@@ -1602,6 +1619,7 @@ namespace LorlaRel.NDK
 					// The schema is written last so that its field list matches the fields written
 					// with each shape.
 					writeSchema( __Global.GetTemporaryName( path_gmls ) ) ;
+					completed = true ;
 
 				}
 				finally {
@@ -1615,9 +1633,9 @@ namespace LorlaRel.NDK
 					__Global.FreeObject( ref fobj ) ;
 					file = ( DRAROVEL_FileStream )fobj ;
 
-					// A cancelled save discards both temporary files and leaves the existing files
-					// untouched.
-					if ( done ) {
+					// A cancelled or failed save discards both temporary files and leaves the
+					// existing files untouched.
+					if ( done || !completed ) {
 						// remove .tmp file
 						LorlaRel.RTL.SysUtils.DeleteFile( __Global.GetTemporaryName( Path ) ) ;
 						LorlaRel.RTL.SysUtils.DeleteFile( __Global.GetTemporaryName( path_gmls ) ) ;
@@ -1896,6 +1914,8 @@ namespace LorlaRel.NDK
 				if((crs % 2) == 1) {
 					result = true ;
 				}
+				else
+					result = false ;
 				if ( !result )
 					break ;
 			}
