@@ -181,8 +181,8 @@ namespace LorlaRel.NDK
             if (np <= 0) return; 
             if (_shp is DRAROVEL_ShapePoint)
             {
-                // A single point is written as a rtept at the document level.
-                this.writePoint((DRAROVEL_Shape)(_shp), ("rtept"), 0);
+                // A single point is written as a wpt at the document level.
+                this.writePoint((DRAROVEL_Shape)(_shp), ("wpt"), 0);
             }
             else if (_shp is DRAROVEL_ShapeMultiPoint)
             {
@@ -299,11 +299,12 @@ namespace LorlaRel.NDK
         /*+ Helper funcition -- do not modify +*/
         internal void writePoint(DRAROVEL_Shape _shp, string _type, int _part, bool _internal)
         {
-            // On non-native sources, only points tagged with a _type are exported; untyped helper
-            // points are skipped. Internal calls from findPoints bypass this check.
+            // On non-native sources, only points tagged with a _type other than "center" are
+            // exported; untyped and "center" helper points are skipped. Internal calls from
+            // findPoints bypass this check.
             if ((!nativeLayer) && !_internal)
             {
-                if ((__Global.VarToString(_shp.GetField(("_type")))) == (""))
+                if ((__Global.VarToString(_shp.GetField(("_type")))) == ("") || (__Global.VarToString(_shp.GetField(("_type")))) == ("center"))
                 {
                     return;
                 }
@@ -522,7 +523,7 @@ namespace LorlaRel.NDK
             else
             {   
                 DRAROVEL_Shape fnd;
-                fnd = FFindLayer.FindFirst(__Global.GisWholeWorld(), (("_uid = " + LorlaRel.RTL.__Global.QuotedStr((LorlaRel.RTL.__Global.IntToStr(_src.Uid)))) + " and _uidpart = ") + LorlaRel.RTL.__Global.QuotedStr((LorlaRel.RTL.__Global.IntToStr(_part))) + " and _type = " + LorlaRel.RTL.__Global.QuotedStr(("center")));
+                fnd = FFindLayer.FindFirst(__Global.GisWholeWorld(), (("uid = " + LorlaRel.RTL.__Global.QuotedStr((LorlaRel.RTL.__Global.IntToStr(_src.Uid)))) + " and uidpart = ") + LorlaRel.RTL.__Global.QuotedStr((LorlaRel.RTL.__Global.IntToStr(_part))) + " and _type = " + LorlaRel.RTL.__Global.QuotedStr(("center")));
                 if (fnd == null)
                 {
                     writeWaypoints(_src, _part, _type);
@@ -927,6 +928,11 @@ namespace LorlaRel.NDK
                         e = (DRAROVEL_LayerVectorEnumerator)(tmpe);
                     }
                 }
+                catch (System.Exception)
+                {
+                    cancelAbort = true;
+                    throw;
+                }
                 finally
                 {
                     if (!nativeLayer)
@@ -1061,12 +1067,8 @@ namespace LorlaRel.NDK
                     (FXML as DRAROVEL_XML).Writer.Characters(ref s_1);
                     this.endTag(("http://www.topografix.com/GPX/1/1"), ("gpx"), ("name"));
                     this.wptCounter++;
-                    // A wpt opened here is not closed in this method. Other point types are closed
-                    // right after their name.
-                    if (_type != ("wpt"))
-                    {
-                        this.endTag(("http://www.topografix.com/GPX/1/1"), ("gpx"), _type);
-                    }
+                    // Each point element is closed right after its name.
+                    this.endTag(("http://www.topografix.com/GPX/1/1"), ("gpx"), _type);
                     atts.Clear();
                 }
             }
