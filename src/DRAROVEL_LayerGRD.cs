@@ -220,7 +220,7 @@ namespace LorlaRel.NDK
 					else if (lr.isToken("dy")) {
 						scaleY = __Global.DotStrToFloat(lr.readToken());
 					}
-					else if (lr.isToken("nodatavalue")) {
+					else if (lr.isToken("nodata_value") || lr.isToken("nodatavalue")) {
 						FNoDataValue = (float)__Global.DotStrToFloat(lr.readToken());
 						lr.Params.Pixel.GridNoValue = FNoDataValue;
 						redTransp[0] = 1;
@@ -236,7 +236,7 @@ namespace LorlaRel.NDK
 							bigEndian = false;
 						}
 					}
-					else if (lr.isToken("dsbb")) {
+					else if (lr.isToken("dsaa")) {
 						reversedRowOrder = true;
 						FBitWidth = LorlaRel.RTL.__Global.StrToInt(lr.readToken());
 						FBitHeight = LorlaRel.RTL.__Global.StrToInt(lr.readToken());
@@ -267,8 +267,8 @@ namespace LorlaRel.NDK
 				scaleY = -scaleX;
 			}
 			if (isCenter) {
-				ext.XMin = xllCenter;
-				ext.YMin = yllCenter;
+				ext.XMin = xllCenter - LorlaRel.RTL.__Global.Abs(scaleX) / 2;
+				ext.YMin = yllCenter - LorlaRel.RTL.__Global.Abs(scaleY) / 2;
 				ext.XMax = ext.XMin + FBitWidth * LorlaRel.RTL.__Global.Abs(scaleX);
 				ext.YMax = ext.YMin + FBitHeight * LorlaRel.RTL.__Global.Abs(scaleY);
 			}
@@ -293,7 +293,7 @@ namespace LorlaRel.NDK
 			fileStream.Position = 0;
 			fileStream.ReadString(ref r, 4);
 			r = LorlaRel.RTL.__Global.UpperCase(r);
-			if (r == "DSAA") {
+			if (r == "DSBB") {
 				isBinary = true;
 				surferVersion = 6;
 			}
