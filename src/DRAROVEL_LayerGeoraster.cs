@@ -224,6 +224,8 @@ namespace LorlaRel.NDK
             _item.ScopePos.Y = _scopePos.Y;
             _item.ScopeBand = _scopeBand;
 
+            _item.ObjStream.Position = 0;
+
             if (cachepixelstore.FIsGrid)
             {
                 for (int r = 0; r <= cachepixelstore.FRowBlockSize - 1; r++)
