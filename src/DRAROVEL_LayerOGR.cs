@@ -147,6 +147,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_LayerOGR me = this ;
 			object oldBlockStatus ;
 
+			cursorOgr[_cursor].currShape = null ;
 			if( __Global.AssignedPtr( poGeometry ))
 			{
 				// The buffer is sized from the geometry's own WKB size so the export has room for
