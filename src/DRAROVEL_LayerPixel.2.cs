@@ -260,7 +260,10 @@ namespace LorlaRel.NDK {
 
 			// The last pixel is written after the loop. With one pixel the loop does not run and
 			// only this step happens.
-			t = (int)GetColorRamp( a );
+			if( a == FNoDataValue )
+				t = colorNoData;
+			else
+				t = (int)GetColorRamp( a );
 			_buffer[adr] = (byte)( t & 255 );
 			_buffer[adr + 1] = (byte)( ( t >> 8 ) & 255 );
 			_buffer[adr + 2] = (byte)( t >> 16 );
@@ -508,7 +511,7 @@ namespace LorlaRel.NDK {
 			LorlaRel.RTL.__Global.SetLength( ref buf, rescnt );
 			getLine( ref buf, 0, _linenr, scnt, rescnt );
 			j = 0;
-			stop = pixelcnt - 1;
+			stop = rescnt - 1;
 			for( i = 0; i <= stop; i++ ) {
 				// Each source byte is a palette index into bmiColors.
 				resb = buf[i];
@@ -1048,7 +1051,7 @@ namespace LorlaRel.NDK {
       else
         alphaX = 1 + zoomX * srcCol - LorlaRel.RTL.__Global.Trunc( zoomX * srcCol );
 
-      partSrcRect = LorlaRel.RTL.__Global.Rect( srcCol, srcLine, srcCol + dstWidth - 1, srcLine + srcHeight - 1 );
+      partSrcRect = LorlaRel.RTL.__Global.Rect( srcCol, srcLine, srcCol + srcWidth - 1, srcLine + srcHeight - 1 );
       setFileView( partSrcRect );
 
       // When shrinking and not at the top edge, reading starts one source line lower.
@@ -1074,7 +1077,7 @@ namespace LorlaRel.NDK {
             alphaY = partY;
             // One alpha row is written to alphaBuffer for each output line this source line fills,
             // up to the bitmap height.
-            while( ( alphaY > 1 ) && ( alphaLines > 0 ) ) {
+            while( ( alphaY >= 1 ) && ( alphaLines > 0 ) ) {
               self.zoomAlphaLine( alphaLine, 0, alphaBuffer, alphaPos, srcWidth, dstWidth, alphaX );
               alphaPos += dstWidth;
               alphaLines--;
