@@ -204,6 +204,7 @@ namespace LorlaRel.NDK
 					graphics = System.Drawing.Graphics.FromImage(_bitmap); try { graphics.DrawImage(src2, __Global.MakePoint(0, 0)); } finally { obj = graphics; __Global.FreeObject(ref obj); }
 					
 				}
+				temp.Dispose();
 			}
 			return rc;
 		}
