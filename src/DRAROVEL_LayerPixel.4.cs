@@ -103,12 +103,11 @@ namespace LorlaRel.NDK
             try
             {
                 // Scale maps the end pixels onto each other, so the factor is (dstW-1)/(srcW-1);
-                // e.g. 11 source pixels to 21 destination pixels gives 2.0. A one-pixel source
-                // falls back to dstW/srcW to avoid dividing by zero.
-                dfXscale = ( srcW == 1 ) ? ( float )( 1.0 * dstW / srcW ) : ( float ) ( 1.0 * ( dstW - 1 ) / ( srcW - 1 ) ) ;
-                // The same end-to-end rule as on X, with an extra fallback when the destination is
-                // one row high, so a multi-row source shrunk to one row gets dstH/srcH rather than
-                // zero.
+                // e.g. 11 source pixels to 21 destination pixels gives 2.0. A one-pixel source or
+                // destination falls back to dstW/srcW, so the factor is never zero or undefined.
+                dfXscale = ( srcW == 1 || dstW == 1 ) ? ( float )( 1.0 * dstW / srcW ) : ( float ) ( 1.0 * ( dstW - 1 ) / ( srcW - 1 ) ) ;
+                // The same end-to-end rule and fallbacks as on X, so a multi-row source shrunk to
+                // one row gets dstH/srcH rather than zero.
                 dfYscale = ( srcH == 1 || dstH == 1 ) ? ( float )( 1.0 * dstH / srcH ) : ( float ) ( 1.0 * ( dstH - 1 ) / ( srcH - 1 ) ) ;
  
                 // The contributor table is reused for destination columns and then for destination
