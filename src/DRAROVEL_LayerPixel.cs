@@ -791,7 +791,7 @@ namespace LorlaRel.NDK
                 for (idx = 0; idx <= colorsNo - 1; idx++)
                 {
                     _pbitmap[idx] = LorlaRel.RTL.__Global.RGB(
-                                                LorlaRel.RTL.__Global.GetBValue(_pbitmap[idx]),
+                                                (Byte)(_pbitmap[idx] & 0x00ff),
                                                 LorlaRel.RTL.__Global.GetGValue(_pbitmap[idx]),
                                                 mapRGB[(Byte)(_pbitmap[idx] >> 16)].rgbtRed
                                                 );
@@ -800,18 +800,18 @@ namespace LorlaRel.NDK
                 for (idx = 0; idx <= colorsNo - 1; idx++)
                 {
                     _pbitmap[idx] = LorlaRel.RTL.__Global.RGB(
-                                                (Byte)(_pbitmap[idx] >> 16 & 0x00ff),
+                                                (Byte)(_pbitmap[idx] & 0x00ff),
                                                 mapRGB[LorlaRel.RTL.__Global.GetGValue(_pbitmap[idx])].rgbtGreen,
-                                                LorlaRel.RTL.__Global.GetBValue(_pbitmap[idx])
+                                                (Byte)(_pbitmap[idx] >> 16 & 0x00ff)
                                                 );
                 }
             if (makeBlueMap)
                 for (idx = 0; idx <= colorsNo - 1; idx++)
                 {
                     _pbitmap[idx] = LorlaRel.RTL.__Global.RGB(
-                                                (Byte)(_pbitmap[idx] >> 16 & 0x00ff),
+                                                mapRGB[(Byte)(_pbitmap[idx] & 0x00ff)].rgbtBlue,
                                                 LorlaRel.RTL.__Global.GetGValue(_pbitmap[idx]),
-                                                mapRGB[LorlaRel.RTL.__Global.GetBValue(_pbitmap[idx])].rgbtBlue
+                                                (Byte)(_pbitmap[idx] >> 16 & 0x00ff)
                                                 );
                 }
         }
