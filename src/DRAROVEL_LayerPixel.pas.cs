@@ -1005,7 +1005,7 @@ namespace LorlaRel.NDK
             if (Me.Params.Pixel.TransparentZones.Count > 0)
                 makeTransparent = true;
             else
-                makeTransparent = (((internalTransparentColor.rgbReserved != 255) || isPartialTransparent) && !isEffectivePartialTransparent);
+                makeTransparent = (((internalTransparentColor.rgbReserved == 255) || isPartialTransparent) && !isEffectivePartialTransparent);
 
             makeGrayMap = Me.Params.Pixel.GrayMapZones.Count > 0;
             makeRedMap = Me.Params.Pixel.RedMapZones.Count > 0;
