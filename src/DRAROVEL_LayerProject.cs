@@ -673,6 +673,7 @@ namespace LorlaRel.NDK
                     if ( TG.IsPersistent  )
                         FIsModified = true;
 
+                    Items.Delete( i ) ;
                     object obj = TG ;
                     __Global.FreeObject( ref obj ) ;
                     TG = (DRAROVEL_LayerAbstract)obj ;

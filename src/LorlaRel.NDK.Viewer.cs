@@ -982,6 +982,7 @@ public partial class DRAROVEL_Viewer : DRAROVEL_BaseControl {
 
 			   FHierarchy.DeleteLayer( l );
 			   if ( l.IsPersistent ) FIsModified = true;
+			   this.Items.Delete( i ) ;
 			   object obj = l ;
 			   __Global.FreeObject( ref obj ) ;
 			   l = null;
