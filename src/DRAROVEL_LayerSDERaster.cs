@@ -746,6 +746,7 @@ namespace LorlaRel.NDK
                                   ref _nativesVals,
                                   ref _transparency
                                 );
+                if ( result ) break;
             }
             return result ;
         }
