@@ -103,7 +103,8 @@ namespace LorlaRel.NDK
                     {
                         poMDR = oTransfer.GetLayerIndexedReader(oTransfer.FindLayer(papszModRefs[i])) as  DRAROVEL_SDTSAttrReader;
                         addModuleAttributes(poMDR);
-                        poMDR.Rewind();
+                        if (poMDR != null)
+                            poMDR.Rewind();
                     }
                 }
                 else
