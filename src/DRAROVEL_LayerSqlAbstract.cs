@@ -1097,12 +1097,12 @@ namespace LorlaRel.NDK
 					 if( ( (int)FieldInfo( i ).Flags & (int)DRAROVEL_FieldFlags.gisFlagNative ) == 0 ) {
 						continue;
 					 }
+					 if( exprs.Length > 0 ) {
+						 exprs .Append( ',' );
+					 }
 					 exprs .Append( FieldInfo( i ).ExportName );
 					 exprs .Append('=');
 					 exprs .Append( FieldInfo( i ).ExportName );
-					 if( i < Fields.Count - 1 ) {
-						 exprs .Append( ',' );
-					 }
 				  }
 
 				  geom                 = "";
@@ -1174,12 +1174,12 @@ namespace LorlaRel.NDK
 					 if( ( (int)FieldInfo( i ).Flags & (int)DRAROVEL_FieldFlags.gisFlagNative ) == 0 ) {
 						continue;
 					 }
+					 if( exprs.Length > 0 ) {
+						 exprs .Append( ',' );
+					 }
 					 exprs .Append( safeName( FieldInfo( i ).ExportName ) );
 					 exprs .Append('=');
 					 exprs .Append( safeParam( FieldInfo( i ).ExportName ) );
-					 if( i < Fields.Count - 1 ) {
-						 exprs .Append( ',' );
-					 }
 				  }
 
 				  geom                 = "";
@@ -3005,7 +3005,7 @@ namespace LorlaRel.NDK
 				   )
 				 {
 					 smartsize = LorlaRel.RTL.__Global.Format(
-					   @",[{0}-{1}]*%v%,[{3}-{2}]*%v%",
+					   @",[{0}-{1}]*%v%,[{3}-{4}]*%v%",
 					   getCmd( 57 ),
 					   getCmd( 56 ),
 					   __Global.DotFloatToStr( factor ),

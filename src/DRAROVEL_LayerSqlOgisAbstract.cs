@@ -769,11 +769,11 @@ namespace LorlaRel.NDK {
           if ( ( FieldInfo( i ).Flags & DRAROVEL_FieldFlags.gisFieldFlagsExportable ) == 0 )
             continue ;
 
+          if ( fields.Length > 0 )
+            fields.Append( ',' ) ;
           fields.Append( safeName( FieldInfo( i ).ExportName ) ) ;
           fields.Append( '=' ) ;
           fields.Append( safeParam( FieldInfo( i ).ExportName ) ) ;
-          if ( i < Fields.Count - 1 )
-            fields.Append( ',' ) ;
         }
         extra = "" ;
       }
