@@ -743,6 +743,8 @@ namespace LorlaRel.NDK
                     if ( i < Fields.Count - 1 )
                         paramValues.Append(   ',' ) ;
                 }
+                if ( paramValues[paramValues.Length - 1] == ',' )
+                    paramValues.Length = paramValues.Length - 1 ;
 
                 return Format( getCmd(35),
                     new object[]{ _table , paramValues.ToString(), _column, safeParam( _column ) } );
@@ -1798,7 +1800,7 @@ namespace LorlaRel.NDK
                     case 3:
                         strName = LowerCase(tok.Result[0]);
                         strSchema = LowerCase(tok.Result[1]);
-                        strCatalog = "";
+                        strCatalog = LowerCase(tok.Result[2]);
                         break;
                 }
 
