@@ -2150,6 +2150,7 @@ namespace LorlaRel.NDK
 			  }
 			}
 			catch( Exception ) {
+			  throw ;
 			}
 		}
 

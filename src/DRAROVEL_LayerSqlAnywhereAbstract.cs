@@ -1498,8 +1498,7 @@ namespace LorlaRel.NDK
             try
             {
                 // Known stored fields are written under their export name and width. Unknown
-                // names, such as the uid column, are written as given with width 1. Write failures
-                // are swallowed.
+                // names, such as the uid column, are written as given with width 1.
                 if ( ( i >= 0 ) && !FieldInfo(i).FileFormat )
                     oGisDb.sqlTableSetField( _id, FieldInfo(i).ExportName, _val,
                                              FieldInfo(i).NewWidth ) ;
@@ -1508,7 +1507,7 @@ namespace LorlaRel.NDK
             }
             catch (Exception exp)
             {
-                // just ignore
+                throw ;
             }
         }
 
@@ -1519,14 +1518,12 @@ namespace LorlaRel.NDK
 
             try
             {
-                // A failed delete is ignored, so a shape already removed in the database does not
-                // abort a save.
                 oGisDb.sqlExec(Format(getCmd(33),
                     new object[] { TableGeometry, getCmd(62), _uid }));
             }
             catch
             {
-                // just ignore.
+                throw ;
             }
 
         }

@@ -449,7 +449,8 @@ namespace LorlaRel.NDK
 
                   oGisDb.sqlQueryMoveNext(0);
 
-                  if ( (!oGisDb.sqlQueryEof(0)) && (! __Global.IsStringEmpty(columnsNames)) )
+                  if ( (!oGisDb.sqlQueryEof(0)) && (! __Global.IsStringEmpty(columnsNames))
+                       && ( LorlaRel.RTL.__Global.UpperCase(fldname) != getCmd(70) ) )
                       columnsNames = columnsNames + @",";
                 }
             }
@@ -1046,6 +1047,7 @@ namespace LorlaRel.NDK
         }
         catch ( System.Exception )
         {
+            throw ;
         }
       }
 
@@ -1060,6 +1062,7 @@ namespace LorlaRel.NDK
         }
         catch ( System.Exception )
         {
+            throw ;
         }
       }
 

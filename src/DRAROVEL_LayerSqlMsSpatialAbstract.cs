@@ -900,7 +900,7 @@ namespace LorlaRel.NDK
                     oGisDb.sqlTableSetField(_id, _name, _val, 1);
             }
             catch (Exception) {
-                // do nothing
+                throw ;
             }
         }
 

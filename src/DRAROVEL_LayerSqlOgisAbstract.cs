@@ -1685,6 +1685,7 @@ namespace LorlaRel.NDK {
           oGisDb.sqlTableSetField( _id, _name, _val, 1 ) ;
       }
       catch ( Exception ) {
+        throw ;
       }
     }
 

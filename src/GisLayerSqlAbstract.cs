@@ -2184,7 +2184,6 @@ namespace LorlaRel.NDK
     {
       if (IsReadOnly) return;
       int ii = FindField(_name);
-      // Write errors for a single field are swallowed, so one bad value does not abort the row.
       try
       {
         // Known non-file-format fields are written under their export name and width. Anything
@@ -2202,8 +2201,7 @@ namespace LorlaRel.NDK
       }
       catch (Exception ex)
       {
-        // nothing, as inside: just do nothing
-        ex = null;
+        throw;
       }
     }
 

@@ -976,7 +976,7 @@ namespace LorlaRel.NDK
             } else {
               oGisDb.sqlTableSetField(_id, _name, _val, 1);
             }
-          } catch ( Exception ) {}
+          } catch ( Exception ) { throw ; }
       }
 
     protected internal virtual void macroQueryStructure() {
@@ -1037,7 +1037,7 @@ namespace LorlaRel.NDK
 
           try {
             oGisDb.sqlExec(LorlaRel.RTL.__Global.Format(getCmd( 62 ), new Object[]{Table, FIndexColumn, _uid}));
-          } catch ( Exception ) {}
+          } catch ( Exception ) { throw ; }
     }
 
     protected internal void macroAddField(String _uidname, String _name, DRAROVEL_FieldType _type,

@@ -785,8 +785,7 @@ namespace LorlaRel.NDK
             {
                 // Writes one value into the prepared command. Known non-file-format fields use
                 // their export name and pending width. Anything else is passed by the given name
-                // with width 1. Errors are ignored, so a failed assignment leaves the parameter
-                // unset without raising.
+                // with width 1. A failed assignment is raised.
                 if (IsReadOnly)
                     return;
 
@@ -801,6 +800,7 @@ namespace LorlaRel.NDK
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
             }
 
