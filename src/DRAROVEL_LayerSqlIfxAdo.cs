@@ -16,6 +16,18 @@ namespace LorlaRel.NDK
 
     #region protected
 
+    /// <summary>
+    /// Writes _part over _text starting at the zero-based index _idx.
+    /// </summary>
+    private static String placePart( String _text, String _part, int _idx )
+    {
+      if ( _text == null )
+        _text = "" ;
+      if ( _idx > _text.Length )
+        _idx = _text.Length ;
+      return _text.Remove( _idx, Math.Min( _part.Length, _text.Length - _idx ) ).Insert( _idx, _part ) ;
+    }
+
       /// <inheritdoc/>
     protected override void sqlQueryGetGeometry( int _uid,
                                                  DRAROVEL_ShapeType _shapetype,
@@ -77,10 +89,10 @@ namespace LorlaRel.NDK
                                 _uid,
                                 lenS ) ;
             val = oGisDb.sqlTableGetField( 2, nameColumnGeometry ) ;
-            // Each part lands at offset buffer size × (part − 1) + 1, so part 2 with a buffer of
-            // 1000 starts at 1001.
-            if ( !LorlaRel.RTL.__Global.VarIsEmpty(val) || !LorlaRel.RTL.__Global.VarIsNull(val) )
-              ( val as Array ).SetValue( geometry, getBufferSize() * ( lenS - 1 ) + 1 ) ;
+            // Each part lands at the zero-based index buffer size × (part − 1), so part 2 with a
+            // buffer of 1000 starts at index 1000 (character 1001).
+            if ( !LorlaRel.RTL.__Global.VarIsEmpty(val) && !LorlaRel.RTL.__Global.VarIsNull(val) )
+              geometry = placePart( geometry, Convert.ToString( val ), getBufferSize() * ( lenS - 1 ) ) ;
               
             oGisDb.sqlTableClose( 2 );
           }
