@@ -77,9 +77,10 @@ namespace LorlaRel.NDK
             gisBytes = oGisDb.sqlQueryGetGeomPtr( getCmdGEOMETRY(), "", _cursor, ref size );
             try
             {
-                // A shape already held by this cursor is kept; the fetched bytes are only used to
-                // build a new one when the slot is empty.
-                if (cursorSql[_cursor].currShape == null)
+                // A shape already held by this cursor is kept only when it is for the same uid; the
+                // fetched bytes are used to build a new one when the slot is empty or holds another record.
+                if ((cursorSql[_cursor].currShape == null) ||
+                    (cursorSql[_cursor].currShape.Uid != _uid))
                 {
                     switch (_shapetype)
                     {
