@@ -261,7 +261,7 @@ namespace LorlaRel.NDK
             FSQLCommands [ 42] = "ALTER TABLE [%s] ALTER COLUMN [%s] NUMERIC(20,0) NULL" ;
             FSQLCommands [ 43] = "ALTER TABLE [%s] ALTER COLUMN [%s] FLOAT NULL" ;
             FSQLCommands [ 44] = "[%s]=%d" ;
-            FSQLCommands [ 45] = "cth.[%s] > %d AND cth.[%[1]s] < %d" ;
+            FSQLCommands [ 45] = "cth.[%s] >= %d AND cth.[%[1]s] < %d" ;
             FSQLCommands [ 46] = "127" ;
             FSQLCommands [ 47] = "" ;
             FSQLCommands [ 48] = "" ;
