@@ -192,6 +192,7 @@ namespace LorlaRel.NDK
 					__Global.FreeObject( ref tmp ) ;
 					shp = tmp as DRAROVEL_Shape ;
 				}
+				throw ;
 			}
 		}
 
