@@ -1186,6 +1186,10 @@ namespace LorlaRel.NDK {
               row++ ;
             }
           }
+          if ( partSize % 16 != 0 && cnt < _shp.GetNumPoints() ) {
+            oGisDb.sqlTablePost( 0 ) ;
+            oGisDb.sqlTableAppend( 0, strName ) ;
+          }
         }
       }
     }
