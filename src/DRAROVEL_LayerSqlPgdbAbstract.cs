@@ -2497,8 +2497,11 @@ namespace LorlaRel.NDK
         private void macDropField(
             string _name
         ) {
-            oGisDb.sqlExec( Format(getCmd( 54 ),
-                                   new object[]{ _name, Table } ) ) ;
+            oGisDb.sqlQuerySetParam( 0, getCmd( 108 ), _name ) ;
+            oGisDb.sqlQuerySetParam( 0, "TABLE_NAME", Table ) ;
+            oGisDb.sqlQueryOpen( "DELETE FROM SQLColumns WHERE " + getCmd( 108 ) + "=" + safeParam( getCmd( 108 ) ) +
+                                 " AND TABLE_NAME=" + safeParam( "TABLE_NAME" ), 0 ) ;
+            oGisDb.sqlQueryClose( 0 ) ;
         }
 
         /// <summary>
@@ -2869,7 +2872,7 @@ namespace LorlaRel.NDK
                 macroConnect();
                 try {
                     try {
-                        oGisDb.sqlQueryOpen( getCmd( 39 ), 0 ) ;
+                        oGisDb.sqlQueryOpen( getCmd( 94 ), 0 ) ;
                         while ( !oGisDb.sqlQueryEof( 0 ) ) {
                             tmp = LorlaRel.NDK.__Global.VarToString( oGisDb.sqlQueryGetFieldById( 0, 0 ) ) ;
                             fieldId = LorlaRel.NDK.__Global.VarToInt32( oGisDb.sqlQueryGetFieldById( 1, 0 ) ) ;
@@ -2947,9 +2950,9 @@ namespace LorlaRel.NDK
                  GisWholeWorld(),
                  Format(this.getCmd(91),
                                    new object[]{this.getCmdGEOUID(0),
-                                       _uid,
+                                       _uid + 500,
                                        this.getCmdGEOUID(0),
-                                       _uid + 500}),
+                                       _uid}),
                  null, "", true ) ;
             }
             finally
