@@ -37,7 +37,7 @@ namespace LorlaRel.NDK
                                       oGisDb.sqlQueryGeometryIsText( _cursor )
                                   );
 
-            cursorSql[_cursor].currShape.Free();
+            cursorSql[_cursor].currShape?.Free();
             try {
                 // A database NULL geometry gives no shape rather than an error.
                 if ( LorlaRel.RTL.__Global.VarIsNull( geom ) ) {
