@@ -560,7 +560,17 @@ namespace LorlaRel.NDK
                     }
                 }
 
-                if (!_skipGeom)
+                bool geomInList =
+                    (_table == this.TableGeometry)
+                    ||
+                    (_table == this.TableFeatures)
+                    &&
+                    (
+                    ( storageName == LorlaRel.RTL.__Global.UpperCase( getCmd(GIS_Sql_Sde_Cmd.STNMFNAME_PROVIDER) ) ) ||
+                    ( storageName == LorlaRel.RTL.__Global.UpperCase( getCmd(GIS_Sql_Sde_Cmd.SQSERVERFNAME_PROVIDER) ) ) ||
+                    ( storageName == LorlaRel.RTL.__Global.UpperCase( getCmd(GIS_Sql_Sde_Cmd.PGRESFNAME_PROVIDER) ) )
+                    );
+                if (!_skipGeom && !geomInList)
                 {
                     if (sParams.Length > 0)
                         sParams.Append(',');
@@ -585,8 +595,8 @@ namespace LorlaRel.NDK
                         )
                     )
                     {
-                        // This can add the geometry column a second time after the plain
-                        // assignment above, in the same SET list.
+                        // The plain assignment above is skipped for these tables, so the
+                        // geometry column is assigned only here.
                         if ( sParams.Length > 0 )
                             sParams.Append(',');
                             
