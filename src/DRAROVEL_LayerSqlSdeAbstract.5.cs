@@ -115,6 +115,8 @@ namespace LorlaRel.NDK
 							needName = false ;
 							srId =
 								__Global.VarToInt32( oGisDb.sqlQueryGetField( getCmd( 209 ), 0 ) );
+							sridDataset =
+								__Global.VarToInt32( oGisDb.sqlQueryGetField( getCmd( 215 ), 0 ) );
 						}
 					}
 					finally {
