@@ -105,7 +105,7 @@ namespace LorlaRel.NDK {
                     // are picked below.
                     if ((_shape != null) && !__Global.IsStringEmpty(_de9i))
                       {
-                        StGeometry    = LorlaRel.RTL.__Global.Format("geometry::STGeomFromWKB(0x{0}, {1})", new object[] { layerConfig, __Global.GisExportWKB2Hex(_shape), csId }) ;
+                        StGeometry    = LorlaRel.RTL.__Global.Format("geometry::STGeomFromWKB(0x{0}, {1})", new object[] { __Global.GisExportWKB2Hex(_shape), csId }) ;
                         StGeometryCmd = _de9i          ;
 
                         // The relation string is padded with trailing spaces up to nine
