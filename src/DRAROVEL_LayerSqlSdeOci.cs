@@ -167,6 +167,13 @@ namespace LorlaRel.NDK
 							cursorSql[_cursor].currShape = (LorlaRel.NDK.DRAROVEL_Shape) __obj8;
 							cursorSql[_cursor].currShape = cursorSql[_cursor].currMultiPatch;
 							break;
+						case DRAROVEL_ShapeType.gisShapeTypeComplex:
+							cursorSql[_cursor].currComplex.Recreate(cursorSql[_cursor].currShape, null, false, _uid, this);
+							object __obj9 = cursorSql[_cursor].currShape;
+							__Global.FreeObject(ref __obj9);
+							cursorSql[_cursor].currShape = (LorlaRel.NDK.DRAROVEL_Shape) __obj9;
+							cursorSql[_cursor].currShape = cursorSql[_cursor].currComplex;
+							break;
 						default:
 							cursorSql[_cursor].currShape = null;
 							break;
