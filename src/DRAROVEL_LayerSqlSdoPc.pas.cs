@@ -492,7 +492,7 @@ namespace LorlaRel.NDK
                     // unknown.
                     if ( CS == __Global.CSUnknownCoordinateSystem() && FSdoPc.pc_srid > 0 )
                     {
-                        oGisDb.sqlQueryOpen( RTL.__Global.Format( "", new object[] { FSrid } ), 0 ) ;
+                        oGisDb.sqlQueryOpen( RTL.__Global.Format( "", new object[] { FSdoPc.pc_srid } ), 0 ) ;
                         if ( !oGisDb.sqlQueryEof( 0 ) )
                         {
                             object wkt = oGisDb.sqlQueryGetFieldById( 0, 0 ) ;
