@@ -51,7 +51,7 @@ namespace LorlaRel.NDK
             // The cursor's shape is cleared first, so a failed read or an unparsable blob leaves
             // currShape null and callers see "no shape" rather than a stale one from the previous
             // record.
-            object varOut = oGisDb.sqlQueryGetGeomVAR(__LayerSqlSw_pntr.getCmdGEOMETRY(0), __LayerSqlSw_pntr.getCmdGEOUID(1), _cursor, false);
+            object varOut = oGisDb.sqlQueryGetGeomVAR(__LayerSqlSw_pntr.getCmdGEOMETRY(0), __LayerSqlSw_pntr.getCmdGEOMETRY(1), _cursor, false);
             try
             {
                 // Any exception while parsing the WKB is swallowed and treated as a missing
