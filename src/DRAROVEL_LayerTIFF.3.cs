@@ -402,7 +402,8 @@ namespace LorlaRel.NDK
                 i = 0 ;
 
                 // The native line is fetched only when the cached line number differs from the
-                // request. Otherwise the buffers from the previous call are used again.
+                // request. Otherwise the full line cached by the previous call is used again, from
+                // the requested start cell.
                 if ( FLineNr != j )
                 {
                     if ( FUpdateExtent )
@@ -411,6 +412,8 @@ namespace LorlaRel.NDK
                     line = null ;
                     getNativeLine(ref line, j, start, mul);
                 }
+                else
+                    i = start ;
 
                 pos = 0 ;
                 mul = mul + i;
@@ -631,6 +634,8 @@ namespace LorlaRel.NDK
                     line = null ;
                     getNativeLine(ref line, j, start, mul);
                 }
+                else
+                    i = start ;
 
                 pos = 0 ;
                 mul = mul + i;

@@ -215,6 +215,7 @@ namespace LorlaRel.NDK
 				i = startIdx;
 
 				if ( IsNativeGridImage ) {
+					int cacheOff = ( FLineNr == line ) ? startIdx : 0;
 					if ( FLineNr != line ) {
 						if ( isTiled ) {
 							nslice0 = i / tileWidth ;
@@ -346,23 +347,23 @@ namespace LorlaRel.NDK
 						rres = count ;
 						if ( FData32 != null) {
 							for( i=0; i<count; i++)
-								data32[i] = FData32[i];
+								data32[i] = FData32[cacheOff + i];
 						}
 						else if ( FDataInt != null) {
 							for( i=0; i<count; i++)
-							   data32[i] = FDataInt[i];
+							   data32[i] = FDataInt[cacheOff + i];
 						}
 						else if ( FData64 != null) {
 							for( i=0; i<count; i++)
-								data32[i] = (float)FData64[i];
+								data32[i] = (float)FData64[cacheOff + i];
 						}
 						else if ( FIsFloat16 ) {
 							for( i=0; i<count; i++)
-							  data32[i] = FData16[i];
+							  data32[i] = FData16[cacheOff + i];
 						}
 						else {
 							for( i=0; i<count; i++)
-							  data32[i] = FData[i];
+							  data32[i] = FData[cacheOff + i];
 						}
 					}
                 }
