@@ -28,8 +28,8 @@ private DRAROVEL_CSProjectedCoordinateSystem PrepareProjectedCS( DRAROVEL_CSGeog
 				p = __Global.CSProjectedCoordinateSystemList().DefaultParams( pcsId ) ;
 				p.CentralMeridian = IfNaNAngle( 0.0, p4, double.NaN, double.NaN ) ; // lon_0
 				p.LatitudeOfOrigin = IfNaNAngle( 0.0, p3, double.NaN, double.NaN ) ; // lat_0
-				// As in case 18, a missing scale factor falls back to 0, not 1.
-				p.ScaleFactor = IfNaN( 0.0, p2, double.NaN, double.NaN ) ; // k
+				// Unlike case 18, a missing scale factor falls back to 1, not 0.
+				p.ScaleFactor = IfNaN( 1.0, p2, double.NaN, double.NaN ) ; // k
 				p.FalseEasting = IfNaN( 0.0, p1, double.NaN, double.NaN ) ; // x_0
 				p.FalseNorthing = IfNaN( 0.0, p7, double.NaN, double.NaN ) ; // y_0
 			break;
