@@ -230,6 +230,11 @@ namespace LorlaRel.NDK
 					sampling[ 1 ] = 17 ;
 					sampling[ 2 ] = 17 ;
 				}
+				else {
+					sampling[ 0 ] = (byte)( ( ( horz & 15 ) << 4 ) | ( vert & 15 ) ) ;
+					sampling[ 1 ] = 17 ;
+					sampling[ 2 ] = 17 ;
+				}
 			}
 			else {
 				sampling[ 0 ] = 34 ;
@@ -432,7 +437,7 @@ namespace LorlaRel.NDK
 			int count = FBandsCount * imageWidth ;
 			LorlaRel.RTL.__Global.SetLength<float>( ref values , count ) ;
 
-			for ( int row = 0 ; row < __Global.Trunc( imageHeight * step ) ; row++ ) {
+			for ( int row = 0 ; row < imageHeight ; row++ ) {
 				acc += step ;
 				if ( !( acc >= 1d ) ) continue ;
 				acc -= 1 ;
