@@ -51,6 +51,9 @@ namespace LorlaRel.NDK
 								 if ( FieldInfo( FindField( "FRAG_CNT" ) ) == null  )
 									AddField( "FRAG_CNT", DRAROVEL_FieldType.gisFieldTypeNumber, 10, 0 );
 
+								 if ( FieldInfo( FindField( "EDGE_LINE" ) ) == null  )
+									AddField( "EDGE_LINE", DRAROVEL_FieldType.gisFieldTypeNumber, 10, 0 );
+
 								 if ( FieldInfo( FindField( "CENTROID_X" ) ) == null  )
 									AddField( "CENTROID_X", DRAROVEL_FieldType.gisFieldTypeFloat, 0, 0 );
 
