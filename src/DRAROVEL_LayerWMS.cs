@@ -49,7 +49,7 @@ namespace LorlaRel.NDK
         /// </summary>
         protected override void setCS(DRAROVEL_CSCoordinateSystem _value)
         {
-            if ((_value != null) && wms.VerifySRS("EPSG:" + RTL.__Global.IntToStr(_value.EPSG)))
+            if ((_value != null) && (wms != null) && wms.VerifySRS("EPSG:" + RTL.__Global.IntToStr(_value.EPSG)))
             {
                 wmsForcedSrs = _value.EPSG;
                 base.setCS(_value);
