@@ -132,6 +132,7 @@ namespace LorlaRel.NDK
                     // shape keeps all the other inherited settings.
                     DRAROVEL_ParamsArea result = (DRAROVEL_ParamsArea)(CreateCopy());
                     result.Parent = section;
+                    section.FArea = result;
                     return result;
                 }
                 else
