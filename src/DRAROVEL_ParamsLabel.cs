@@ -147,10 +147,9 @@ namespace LorlaRel.NDK
             DRAROVEL_ParamsLabel obj = (DRAROVEL_ParamsLabel)prepareParams();
 
             // Two fonts count as equal when all six construction attributes match, and then the
-            // call returns without freeing or touching anything. The comparison reads _value
-            // before the null check further down, so a null _value only gets past this point when
-            // no font is held yet.
-            if ( obj.fFontLabel != null ) {
+            // call returns without freeing or touching anything. The comparison is skipped when
+            // _value is null, so a null _value always gets past this point.
+            if ( obj.fFontLabel != null && _value != null ) {
                 if (obj.fFontLabel.Name == _value.Name &&
                     obj.fFontLabel.Size == _value.Size &&
                     obj.fFontLabel.Style == _value.Style &&
@@ -275,6 +274,7 @@ namespace LorlaRel.NDK
                     {
                         retval = (DRAROVEL_ParamsLabel)CreateCopy();
                         retval.Parent = pp;
+                        pp.FLabels = (DRAROVEL_ParamsLabel)retval;
                     }
                     else
                     {
