@@ -59,7 +59,8 @@ namespace LorlaRel.NDK
             // section. Later edits reuse that copy, so values set earlier on the same shape are
             // kept.
             if ( ( section.FMarker == null ) ) {
-                result = CreateCopy() as DRAROVEL_ParamsMarker ;
+                section.FMarker = CreateCopy() as DRAROVEL_ParamsMarker ;
+                result = section.FMarker ;
                 result.Parent = section ;
             }
             else {
