@@ -207,6 +207,7 @@ namespace LorlaRel.NDK
                     // FChart instead of copying again.
                     obj = this.CreateCopy() as DRAROVEL_ParamsChart;
                     obj.Parent = objParent;
+                    objParent.FChart = obj as DRAROVEL_ParamsChart;
                 }
                 else
                 {

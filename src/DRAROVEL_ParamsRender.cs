@@ -599,6 +599,7 @@ namespace LorlaRel.NDK
                         // unchanged.
                         retVal = (DRAROVEL_ParamsRender)CreateCopy();
                         retVal.Parent = sectionVector;
+                        sectionVector.FRender = (DRAROVEL_ParamsRender)retVal;
                     } else {
                         retVal = sectionVector.FRender;
                     }
