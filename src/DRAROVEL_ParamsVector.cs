@@ -101,7 +101,7 @@ namespace LorlaRel.NDK
         {
 	        DRAROVEL_ParamsSectionVector result;
 
-	        if ((FParent != null) && !((FParent as DRAROVEL_ParamsSectionVector).FShape is DRAROVEL_Shape))
+	        if ((FParent == null) || !((FParent as DRAROVEL_ParamsSectionVector).FShape is DRAROVEL_Shape))
 	        {
 
 		        result = null;
@@ -110,8 +110,7 @@ namespace LorlaRel.NDK
 
 		        result = ((FParent as DRAROVEL_ParamsSectionVector).FShape as DRAROVEL_Shape).Params;
 	        } else {
-		        // The third branch also runs when FParent is null, and then the casts on FParent
-		        // dereference null.
+		        // The third branch runs only when FParent is set and its owner is a shape.
 		        result = new DRAROVEL_ParamsSectionVector();
 		        result.FShape = (FParent as DRAROVEL_ParamsSectionVector).FShape as DRAROVEL_Shape;
 		        // The copy starts from the parent section's current values and is then attached to
