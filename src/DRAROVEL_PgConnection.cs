@@ -142,8 +142,8 @@ namespace LorlaRel.NDK
 						strUrySql = IntPtrToString(
 							__Global.PQparameterStatus(
 								FPgConn,
-								StringToIntPtr("is_superuser", ref size, false)));
-						FUnicodeUsed = (strUrySql == "off") || (strUrySql == "OFF");
+								StringToIntPtr("client_encoding", ref size, false)));
+						FUnicodeUsed = (strUrySql == "UTF8") || (strUrySql == "utf8");
 					}
 					catch (System.Exception) {
 						FUnicodeUsed = false;
