@@ -81,7 +81,7 @@ namespace LorlaRel.NDK
                     }
 
                     string sql = LorlaRel.RTL.__Global.Format(
-                         "SELECT IMAGE FROM IMAGES WHERE FACTOR = {0} AND XIDX = {1} AND YIDX = {2}",
+                         "SELECT IMAGE, IMAGE_TYPE FROM IMAGES WHERE FACTOR = {0} AND XIDX = {1} AND YIDX = {2}",
                                                       scopeFactor, scopePos.X, scopePos.Y ) ;
                     adoRS.Open( sql, adoDC,
                                 ADODB.CursorTypeEnum.adOpenDynamic,
@@ -115,7 +115,13 @@ namespace LorlaRel.NDK
                                                 {
                                                     st.CopyFrom( stream, stream.Size() );
                                                     st.Position = 0 ;
-                                                    objBmp = new Bitmap( st ) ;
+                                                    using( Bitmap tmp = new Bitmap( st ) )
+                                                    {
+                                                        objBmp.Dispose() ;
+                                                        objBmp = new Bitmap( tmp.Width, tmp.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb ) ;
+                                                        using( Graphics graph = Graphics.FromImage( objBmp ) )
+                                                            graph.DrawImage( tmp, 0, 0, tmp.Width, tmp.Height ) ;
+                                                    }
                                                     ( lruList as T_lruList_PS ).Update( scopeFactor, scopePos );
                                                 }
 
@@ -128,8 +134,9 @@ namespace LorlaRel.NDK
                                                 {
                                                     st.CopyFrom( stream, stream.Size() );
                                                     st.Position = 0 ;
-                                                    if ( objJpg == null )
-                                                        objJpg = new Bitmap( st ) ;
+                                                    if ( objJpg != null )
+                                                        objJpg.Dispose() ;
+                                                    objJpg = new Bitmap( st ) ;
 
                                                     using( LorlaRel.RTL.TBitmapEx objBmp2 = new LorlaRel.RTL.TBitmapEx( objBmp ) )
                                                     {
@@ -156,8 +163,9 @@ namespace LorlaRel.NDK
                                                     st.CopyFrom( stream, stream.Size() );
                                                     st.Position = 0 ;
 
-                                                    if ( objPng == null )
-                                                        objPng = new Bitmap( st ) ;
+                                                    if ( objPng != null )
+                                                        objPng.Dispose() ;
+                                                    objPng = new Bitmap( st ) ;
 
                                                     using( LorlaRel.RTL.TBitmapEx objBmp2 = new LorlaRel.RTL.TBitmapEx ( objBmp ) )
                                                     {
@@ -382,7 +390,7 @@ namespace LorlaRel.NDK
                        "SELECT * FROM HEADER",
                        adoDC,
                        ADODB.CursorTypeEnum.adOpenDynamic,
-                       ADODB.LockTypeEnum.adLockReadOnly, 0
+                       ADODB.LockTypeEnum.adLockOptimistic, 0
                       ) ;
             try
             {
@@ -393,6 +401,7 @@ namespace LorlaRel.NDK
                 fPixelHeight = _pixelHeight ;
                 adoRS.Fields[ "PIXEL_WIDTH"  ].Value = PixelWidth ;
                 adoRS.Fields[ "PIXEL_HEIGHT" ].Value = PixelHeight ;
+                adoRS.Update() ;
             }
             finally
             {

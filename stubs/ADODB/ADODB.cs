@@ -280,6 +280,12 @@ namespace ADODB
 
         /// <summary>Goes to the next record; ADO error 3021 at EOF.</summary>
         void MoveNext();
+
+        /// <summary>
+        ///   Saves the changes made to the current record; ADO error 3251 on a read-only recordset
+        ///   (this stand-in takes no edits, see Field.Value).
+        /// </summary>
+        void Update();
     }
 
     /// <summary>Recordset object (ADO Recordset).</summary>
@@ -406,6 +412,16 @@ namespace ADODB
                 throw Errors.Raise( 3021, "Either BOF or EOF is True, or the current record has been deleted. Requested operation requires a current record." );
             position++;
             fields.ResetChunks();
+        }
+
+        /// <inheritdoc/>
+        public void Update()
+        {
+            // Without a current record ADO reports that first (CurrentRow raises 3021).
+            DataRow row = CurrentRow;
+            // No field of a snapshot is ever changed, so there is nothing to save.
+            if ( ReadOnly )
+                throw Errors.Raise( 3251, "Current Recordset does not support updating. This may be a limitation of the provider, or of the selected locktype." );
         }
 
         /// <summary>
