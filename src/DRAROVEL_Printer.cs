@@ -97,7 +97,7 @@ namespace LorlaRel.NDK
                 return;
 
             // Every value below is cached, and the lazy getters recompute only while a field is
-            // still 0. Changing Landscape or the printer afterwards does not refresh them.
+            // still 0. Changing Landscape or the printer afterwards runs this again to refresh them.
             var n = prepareGraphics();
             try
             {
@@ -474,6 +474,7 @@ namespace LorlaRel.NDK
         protected virtual void setLandscape ( Boolean _value )
         {
             FPrinter.DefaultPageSettings.Landscape = (bool)_value ;
+            initPrinter() ;
         }
 
         protected virtual int getPageNumber ()
@@ -518,6 +519,7 @@ namespace LorlaRel.NDK
                 PrintDocument lPrinter = new PrintDocument() ;
                 FPrinter.PrinterSettings.PrinterName = lPrinter.PrinterSettings.PrinterName ;
             }
+            initPrinter() ;
         }
 
         protected virtual bool getPrinting()
