@@ -257,12 +257,12 @@ namespace LorlaRel.NDK
 						LorlaRel.RTL.TStreamExtender.Size( fStrm ) + PAGE_SIZE);
 					else{
 					//only extend if the page is larger than the current
-					if (fFileHeader.PageCount * PAGE_SIZE <= LorlaRel.RTL.TStreamExtender.Size( fStrm ))
-						return pn;
-
+					if (fFileHeader.PageCount * PAGE_SIZE > LorlaRel.RTL.TStreamExtender.Size( fStrm ))
+					{
 					blank.Data.PageType = PAGE_LEAF;
 					fStrm.Seek( 0, SeekOrigin.End );
 					checkReadError( blank.Data.Write( fStrm ) );
+					}
 					}
 				}
 			}
