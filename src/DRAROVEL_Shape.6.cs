@@ -271,6 +271,7 @@ namespace LorlaRel.NDK
 
                 LorlaRel.RTL.__Global.SetLength<LorlaRel.NDK.DRAROVEL_Point>( ref _points, LorlaRel.RTL.__Global.Max( LorlaRel.RTL.SystemUnit.Length<LorlaRel.NDK.DRAROVEL_Point>(_points), size ) );
                 LorlaRel.RTL.__Global.SetLength<int>( ref _marks, LorlaRel.RTL.__Global.Max( LorlaRel.RTL.SystemUnit.Length<int>(_marks), size ) );
+                System.Array.Clear( _marks, 0, size ) ;
 
                 _points[0] = GetPoint( _part, 0 ) ;
                 count = 1 ;
@@ -337,6 +338,7 @@ namespace LorlaRel.NDK
 			//Reallocate
 			LorlaRel.RTL.__Global.SetLength<LorlaRel.NDK.DRAROVEL_Point3D>(ref _points, LorlaRel.RTL.__Global.Max(LorlaRel.RTL.SystemUnit.Length<LorlaRel.NDK.DRAROVEL_Point>(_points2D), size ));
 			LorlaRel.RTL.__Global.SetLength<int>(ref _marks, LorlaRel.RTL.__Global.Max(LorlaRel.RTL.SystemUnit.Length<int>(_marks), size ));
+			System.Array.Clear( _marks, 0, size ) ;
 
 			_points[0] = GetPoint3D( _part, 0 ) ;
 			count = 1 ;
