@@ -113,9 +113,9 @@ namespace LorlaRel.NDK {
                 if ( size <= 0 )
                     continue ; // not point in part ; ignore this part
 
-                // Each part gets a buffer of 2*size+2 points. For a part of 5 points that is 12
+                // Each part gets a buffer of 3*size+2 points. For a part of 5 points that is 17
                 // slots, shared by all clipSegment calls on that part.
-                LorlaRel.RTL.__Global.SetLength( ref ptgs, 2*size+2 ) ;
+                LorlaRel.RTL.__Global.SetLength( ref ptgs, 3*size+2 ) ;
 
                 num_ptgs = 0 ;
                 ptg1 = GetPoint( part, 0 ) ;
@@ -228,7 +228,7 @@ namespace LorlaRel.NDK {
                 if ( size <= 0 )
                     continue ; // not point in part ; ignore this part
 
-                LorlaRel.RTL.__Global.SetLength( ref ptgs, 2*size+2 ) ;
+                LorlaRel.RTL.__Global.SetLength( ref ptgs, 3*size+2 ) ;
                 num_ptgs = 0 ;
                 ptg1 = GetPoint3D( part, 0 ) ;
                 if ( ( ptg1.X > 1e+30 ) || ( ptg1.Y > 1e+30 ) )
@@ -1253,11 +1253,11 @@ namespace LorlaRel.NDK {
 			    {
     		    // Full - relate interior of line to polygon
     		    case DRAROVEL_InsideType.gisInsideTypeFull    :
-				    result = topo.Relate( this, _shape, "T********" ) ;
+				    result = topo.Relate( this, _shape, "T*F**F***" ) ;
     			    break ;
     		    // Partial - relate interior of line to polygon
     		    case DRAROVEL_InsideType.gisInsideTypePartial :
-       			    result = topo.Relate( this, _shape, "*T*******" ) ;
+       			    result = topo.Relate( this, _shape, "T********" ) ;
        			    break ;
     		    // Central - we need to relate some artificial point
     		    case DRAROVEL_InsideType.gisInsideTypeCentral :
