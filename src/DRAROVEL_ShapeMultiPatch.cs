@@ -102,9 +102,9 @@ namespace LorlaRel.NDK
                 size = GetPartSize ( part );
                 if ( size <= 0 )
                     continue ;
-                // The buffer is resized per part to 2 * size + 2 points before the part's segments
+                // The buffer is resized per part to 3 * size + 3 points before the part's segments
                 // are clipped into it.
-                LorlaRel.RTL.__Global.SetLength ( ref buffer, 2 * size + 2 );
+                LorlaRel.RTL.__Global.SetLength ( ref buffer, 3 * size + 3 );
                 idxBuf = 0;
                 prevPoint = GetPoint ( part, 0 );
                 // A vertex with Y above 1e30 is not treated as a coordinate. If the first vertex
@@ -241,7 +241,7 @@ namespace LorlaRel.NDK
                 size = GetPartSize ( part );
                 if ( size <= 0 )
                     continue ;
-                LorlaRel.RTL.__Global.SetLength ( ref buffer, 2 * size + 2 );
+                LorlaRel.RTL.__Global.SetLength ( ref buffer, 3 * size + 3 );
                 idxBuf = 0;
                 prevPoint = GetPoint3D ( part, 0 );
                 if ( prevPoint .Y > 1e30 ) {
@@ -909,8 +909,8 @@ namespace LorlaRel.NDK
                             ratio1 = topPrec;
                         }
                         // The shape is cut at the point along the axis where it is more
-                        // off-centre. The larger side is kept, since leftPrec and botPrec point to
-                        // the side with more room.
+                        // off-centre. The smaller side is kept, since leftPrec and botPrec point to
+                        // the side with less room.
                         if (( rightPrec > topPrec ) && ( !setLeftPrec || setTopPrec )) {
                             extent1.YMax = extent.YMax;
                             extent1.YMin = extent.YMin;
