@@ -484,8 +484,8 @@ namespace LorlaRel.NDK
         }
 
         /// <summary>
-        /// Full asks the topology engine for interior-intersects-interior. Any asks for a
-        /// boundary-interior intersection. Partial tests a temporary point built at the centroid,
+        /// Full asks the topology engine whether every point lies within the polygon. Any asks for
+        /// interior-intersects-interior. Partial tests a temporary point built at the centroid,
         /// which is then freed. The topology object is freed in all cases.
         /// </summary>
         public override bool IsInsidePolygon(DRAROVEL_ShapePolygon _shape, DRAROVEL_InsideType _itype)
@@ -506,10 +506,10 @@ namespace LorlaRel.NDK
                 switch (_itype)
                 {
                     case DRAROVEL_InsideType.gisInsideTypeFull:
-                        result = topo.Relate(this,_shape, @"T********");
+                        result = topo.Relate(this,_shape, @"T*F**F***");
                         break;
                     case DRAROVEL_InsideType.gisInsideTypeAny:
-                        result = topo.Relate(this,_shape, @"***T*****");
+                        result = topo.Relate(this,_shape, @"T********");
                         break;
                     // check only centroids - can generate wrong results
                     case DRAROVEL_InsideType.gisInsideTypePartial:
