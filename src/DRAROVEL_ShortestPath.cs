@@ -438,7 +438,11 @@ FCostModifiers[_idx] = _value ;
 	                        ;
 						lItem.FCourse = lEl.Course ;
 						lItem.FCompass = courseToCompass(lDiff)  ;
-						lItem.FCost = lC.ReverseCost ;
+						if( lForward
+	                    ) 
+							lItem.FCost = lC.Cost ;
+						else
+							lItem.FCost = lC.ReverseCost ;
 				
 						
 						lEl.FLayer = lS.Layer ;
@@ -564,7 +568,7 @@ FCostModifiers[_idx] = _value ;
 			}
 	
 			
-			if( hasDone ) adjustCost( lC,
+			adjustCost( lC,
 					lCost, lRevCost,
 					ref lCost, ref lRevCost
 					)
@@ -773,7 +777,9 @@ FCostModifiers[_idx] = _value ;
 			try
 			{
 			
-				DRAROVEL_LayerVector l_ttName = FViewer.Get( "\\__SHORTEST__.SHP" ) as DRAROVEL_LayerVector ;
+				DRAROVEL_LayerVector l_ttName = null ;
+				if (( FViewer != null))
+					l_ttName = FViewer.Get( "\\__SHORTEST__.SHP" ) as DRAROVEL_LayerVector ;
 				
 				
 				if (l_ttName!=null)
