@@ -137,18 +137,25 @@ namespace LorlaRel.NDK
 			int j = 0;
 			if (FSorted)
 			{
-				for(i = 0; i <= _list.Count - 1; i++)
+				FSorted = false;
+				try
 				{
-					if (!findDuplicate(_list[i], ref j))
+					for(i = 0; i <= _list.Count - 1; i++)
 					{
-						// Entries are appended unsorted and one Sort restores order afterwards;
-						// Find stays a linear scan until then. Duplicates within _list itself are
-						// not detected, because j is never used and Find runs on the unsorted
-						// tail.
-						base.AddObject(_list[i], _list.get_Objects(i));
+						if (!findDuplicate(_list[i], ref j))
+						{
+							// Entries are appended unsorted and one Sort restores order afterwards;
+							// Find stays a linear scan until then. j is not used, because entries
+							// are appended rather than inserted.
+							base.AddObject(_list[i], _list.get_Objects(i));
+						}
 					}
 				}
-				Sort();
+				finally
+				{
+					Sort();
+					FSorted = true;
+				}
 			}
 			else
 			{
