@@ -415,19 +415,19 @@ namespace LorlaRel.NDK
         }
 
         /// <summary>
-        /// Under an owner this returns the owner's Path, not ConfigName. Without an owner it
-        /// returns this layer's own path.
+        /// Under an owner this returns the owner's ConfigName. Without an owner it
+        /// returns this layer's own config name.
         /// </summary>
         protected override String getConfigName (
         ) {
             return ParentLayer != null
-                   ? ParentLayer.Path
-                   : base.getPath();
+                   ? ParentLayer.ConfigName
+                   : base.getConfigName();
         }
 
         /// <summary>
-        /// The setter writes ConfigName on the owner, while the getter above reads Path. A value
-        /// set here will not come back through the getter when an owner exists.
+        /// The setter writes ConfigName on the owner, and the getter above reads it back from
+        /// there when an owner exists.
         /// </summary>
         protected override void setConfigName (
             String _value

@@ -225,13 +225,12 @@ namespace LorlaRel.NDK
 				else
 					base.setUseConfig(_value) ; }
 			/// <summary>
-			/// The config name is taken from the parent's path, not from the parent's ConfigName,
-			/// and without a parent it comes from this layer's own path; the setter, by contrast,
-			/// writes the parent's ConfigName.
+			/// The config name is taken from the parent's ConfigName, and without a parent it is
+			/// this layer's own config name; the setter writes the parent's ConfigName too.
 			/// </summary>
 			protected override string getConfigName() { return (ParentLayer != null)
-					? ParentLayer.Path
-					: base.getPath() ; }
+					? ParentLayer.ConfigName
+					: base.getConfigName() ; }
 			protected override void setConfigName(string _value){ if (ParentLayer != null)
 					ParentLayer.ConfigName = _value;
 				else
