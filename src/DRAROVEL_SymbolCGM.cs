@@ -128,9 +128,9 @@ namespace LorlaRel.NDK {
 			}
 			else {
 				// A start point farther out than the radius would give Acos a ratio outside [-1,
-				// 1], which yields NaN. Here the radius value itself is used instead.
+				// 1], which yields NaN. Here the ratio is clamped to -1 or 1 instead.
 				if( Math.Abs( rsx - rcx ) > Math.Abs( radius1 ) ) {
-					arc1 = radius1 ;
+					arc1 = Math.Acos( Math.Sign( rsx - rcx ) ) ;
 				}
 				else {
 					// Acos only covers 0..PI, so the sign of the y offset below picks the lower
@@ -157,7 +157,7 @@ namespace LorlaRel.NDK {
 			else {
 				// As above, a ratio outside [-1, 1] would make Asin return NaN.
 				if( Math.Abs( rey - rcy ) > Math.Abs( radius2 ) ) {
-					arc2 = radius2 ;
+					arc2 = Math.Asin( Math.Sign( rey - rcy ) ) ;
 				}
 				else {
 					arc2 = Math.Asin( ( rey - rcy ) / radius2 ) ;
@@ -649,7 +649,7 @@ namespace LorlaRel.NDK {
 		{
 			int whole = GetInt16(_p);
 			try {
-				return whole * ((double)GetUInt16(_p) / (double)uint.MaxValue);
+				return whole + ((double)GetUInt16(_p) / 65536.0);
 			}
 			catch (Exception) {
 				return 0;
@@ -660,7 +660,7 @@ namespace LorlaRel.NDK {
 		{
 			int whole = GetInt32(_p);
 			try {
-				return whole * ((double)GetUInt32(_p) / (double)uint.MaxValue);
+				return whole + ((double)GetUInt32(_p) / ((double)uint.MaxValue + 1.0));
 			}
 			catch (Exception) {
 				return 0;
@@ -1367,7 +1367,7 @@ namespace LorlaRel.NDK {
 				pt.Y = - ReadVdc();
 				// The third value of each point in a polygon set is an edge flag; it is consumed
 				// and ignored.
-				ReadVdc();
+				ReadWord();
 				fBinary.Write(pt.X);
 				fBinary.Write(pt.Y);
 				counter ++;
