@@ -166,7 +166,8 @@ namespace LorlaRel.NDK
 		    }
 		    // Orientation is in tenths of a degree; e.g. 3π/2 rad gives 270° and is stored as
 		    // 2700.
-		    symCanvas.Font.Orientation = (int)__Global.Round( __Global.RadToDeg( fradangle ) * 10 ) ;
+		    if ( symCanvas != null )
+			    symCanvas.Font.Orientation = (int)__Global.Round( __Global.RadToDeg( fradangle ) * 10 ) ;
 	    }
 
 	    /// <summary>
@@ -229,7 +230,8 @@ namespace LorlaRel.NDK
 		        {
 			        fradangle = 2 * Math.PI + fradangle ;
 		        }
-		        symCanvas.Font.Orientation = (int)__Global.Round( __Global.RadToDeg( fradangle ) * 10 ) ;
+		        if( symCanvas != null )
+			        symCanvas.Font.Orientation = (int)__Global.Round( __Global.RadToDeg( fradangle ) * 10 ) ;
         }
 
 	    /// <summary>
