@@ -321,7 +321,15 @@ namespace LorlaRel.NDK
 											}
 										}
 										if ( _shp.ShapeType == DRAROVEL_ShapeType.gisShapeTypeArc )
+										{
+											if ( addPart == 0)
+											{
+												destShape.AddPart();
+												destShape.AddPoint( pointA );
+												addPart++;
+											}
 											destShape.AddPoint( pointE );
+										}
 									}
 								}
 							}
@@ -438,11 +446,11 @@ namespace LorlaRel.NDK
 							}
 						}
 
-						for ( int baseSeg = 0 ; baseSeg <= partOffset - offset ; ++baseSeg )
+						for ( int baseSeg = 0 ; baseSeg <= partOffset - 2 ; ++baseSeg )
 						{
 							cutLine.A = vertList[ baseSeg     ];
 							cutLine.B = vertList[ baseSeg + 1 ];
-							for ( int seg = baseSeg + 2 ; seg <= partOffset - offset ; ++seg )
+							for ( int seg = baseSeg + 2 ; seg <= partOffset - 2 ; ++seg )
 							{
 								lineToCheck.A = vertList[seg];
 								lineToCheck.B = vertList[seg + 1];
@@ -554,13 +562,13 @@ namespace LorlaRel.NDK
 							((_operation == DRAROVEL_TopologyCombineType.gisTopologyCombineTypeUnion) ||
 							 (_operation == DRAROVEL_TopologyCombineType.gisTopologyCombineTypeSymdifference))
 						   )
-							res = _shpB.CreateCopy() as DRAROVEL_ShapePolygon;
+							res = _shpB.CreateCopy();
 						return res;
 					}
 					if (_shpB == null)
 					{
 						if (_operation != DRAROVEL_TopologyCombineType.gisTopologyCombineTypeIntersection )
-							res = _shpA.CreateCopy() as DRAROVEL_ShapePolygon;
+							res = _shpA.CreateCopy();
 						return res;
 					}
 
