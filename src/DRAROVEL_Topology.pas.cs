@@ -756,7 +756,7 @@ namespace LorlaRel.NDK
 									v.PrevEdgeSite = T_EdgeSite.gesSharedCD;
 									v.PrevVertex.NextEdgeSite = T_EdgeSite.gesSharedCD;
 									vCurr.NextEdgeSite = T_EdgeSite.gesSharedCD;
-									vCurr.NextVertex.NextEdgeSite = T_EdgeSite.gesSharedCD;
+									vCurr.NextVertex.PrevEdgeSite = T_EdgeSite.gesSharedCD;
 								}
 							}
 						}
