@@ -708,9 +708,9 @@ namespace LorlaRel.NDK
 								break;
 							
 							case '2':
-								// The index is compared raw here, not by cell number. The branch
-								// lets only one index through.
-								if (i != 9) {
+								// The index is converted to the cell number here. The branch
+								// lets only one cell through.
+								if (i + 1 - RC.StringFirst() != 9) {
 									relatio_global = false;
 									goto radlab;
 								}
@@ -1135,16 +1135,16 @@ namespace LorlaRel.NDK
 							break;
 
 						case '1':
-							// As in relateArcs, this compares the raw string index, not the cell
-							// number.
-							if (i != 8) {
+							// As in relateArcs, this compares the cell number, not the raw string
+							// index.
+							if (i + 1 - RC.StringFirst() != 8) {
 								relatio_global = false;
 								goto radlab;
 							}
 							break;
 
 						case '2':
-							if (i != 7 && i != 9) {
+							if (i + 1 - RC.StringFirst() != 7 && i + 1 - RC.StringFirst() != 9) {
 								relatio_global = false;
 								goto radlab;
 							}

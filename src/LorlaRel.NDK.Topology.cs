@@ -412,15 +412,15 @@ namespace LorlaRel.NDK
             }
             break;
           case '1':
-            // Dimension 1 is accepted only at position 7 and dimension 2 only at position 9.
-            if ( f != 7 )
+            // Dimension 1 is accepted only at cell 7 and dimension 2 only at cell 9.
+            if ( f + 1 - __Global.StringFirst() != 7 )
             {
               result = false ;
               done = true;
             }
             break;
           case '2':
-            if ( f != 9 )
+            if ( f + 1 - __Global.StringFirst() != 9 )
             {
               result = false ;
               done = true;
@@ -747,7 +747,7 @@ namespace LorlaRel.NDK
           case '1':
           case '2':
             // Only '2' in cell 9 is accepted; any other dimension character fails the relation.
-            if ( ( f != 9 ) || ( _de9im[ f ] != '2' ) )
+            if ( ( f + 1 - __Global.StringFirst() != 9 ) || ( _de9im[ f ] != '2' ) )
             {
               result = false ;
               done = true ;
