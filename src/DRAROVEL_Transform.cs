@@ -315,10 +315,10 @@ namespace LorlaRel.NDK
         public virtual void Clear(
         ) {
             // Removing every pair changes the fit, so the transform is marked unprepared.
-            // bModified is not touched here, so an object that was saved and then cleared still
-            // reports MustSave as false.
+            // bModified is set so that the emptied point set gets saved.
             lstGCPPoints.Clear() ;
             bPrepared = false;
+            bModified = true;
         }
 
         /// <summary>
