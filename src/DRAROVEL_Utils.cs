@@ -503,6 +503,11 @@ namespace LorlaRel.NDK
     private Font  FGdiFont ;
 
     /// <summary>
+    ///   Resize factor used to build FGdiFont.
+    /// </summary>
+    private float FFactor ;
+
+    /// <summary>
     /// Store old name value.
     /// </summary>
     protected string st_Name;
@@ -629,10 +634,11 @@ namespace LorlaRel.NDK
       }
       else
       {
-        // Both conditions must hold. FChanged marks a setter call, and st_changed confirms that
+        // Both conditions must hold, or the factor must differ from the one the font was built
+        // with. FChanged marks a setter call, and st_changed confirms that
         // the values used by the GDI+ font really differ from the snapshot, so a change that was
         // reverted does not rebuild the font.
-        if (FChanged && st_changed())
+        if ((FChanged && st_changed()) || FFactor != _factor)
         {
           // Keep the old font until doSelectFont has finished. If doSelectFont throws, the old
           // font is never freed.
@@ -678,6 +684,7 @@ namespace LorlaRel.NDK
       // Snapshot the current values before building, so a later SelectFont rebuilds only when
       // st_changed reports a difference from what this font was made with.
       st_store();
+      FFactor = factor;
 
       FontStyle fs = getStyle();
       try
