@@ -530,6 +530,7 @@ namespace LorlaRel.NDK
                         }
                         else
                             bmp.Assign(null);
+                    FDeviceGhost.ReleaseBitmap( bmp );
                     // The state is freed and _state is passed by reference, so a state object can
                     // be restored only once.
                     __Global.FreeObject(ref _state);
