@@ -55,7 +55,7 @@ namespace LorlaRel.NDK
                           {
                               sBuf = "";
                           }
-                          sBuf += "POINT";
+                          sBuf += "POINT{0}{1}";
 
                           // _ver 0 leaves the dimension suffix bare (e.g. "Z"); any other value
                           // prefixes "2D" before the Z/M/ZM letter.
@@ -88,7 +88,7 @@ namespace LorlaRel.NDK
                             case DRAROVEL_DimensionType.gisDimensionTypeUnknown :
                             case DRAROVEL_DimensionType.gisDimensionTypeXY :
                               if (_shp.IsEmpty)
-                                  sBuf = "(0 0)";
+                                  sBuf += "(0 0)";
                               else
                               {
                                   // A point shape keeps its coordinate as vertex 0 of part 0.
@@ -103,7 +103,7 @@ namespace LorlaRel.NDK
                               break;
                             case DRAROVEL_DimensionType.gisDimensionTypeZ :
                               if (_shp.IsEmpty)
-                                  sBuf = "(0 0 0)";
+                                  sBuf += "(0 0 0)";
                               else
                               {
                                   pt3d = _shp.GetPoint3D(0, 0);
@@ -118,7 +118,7 @@ namespace LorlaRel.NDK
                               break;
                             case DRAROVEL_DimensionType.gisDimensionTypeM :
                               if (_shp.IsEmpty)
-                                  sBuf = "(0 0 0)";
+                                  sBuf += "(0 0 0)";
                               else
                               {
                                   pt3d = _shp.GetPoint3D(0, 0);
@@ -133,7 +133,7 @@ namespace LorlaRel.NDK
                               break;
                             case DRAROVEL_DimensionType.gisDimensionTypeZM :
                               if (_shp.IsEmpty)
-                                  sBuf = "(0 0 0 0)";
+                                  sBuf += "(0 0 0 0)";
                               else
                               {
                                   pt3d = _shp.GetPoint3D(0, 0);
@@ -665,7 +665,7 @@ namespace LorlaRel.NDK
                           {
                               sBuf = "";
                           }
-                          sBuf += "MULTIPOINT";
+                          sBuf += "MULTIPOINT{0}{1}";
 
                           if (_ver == 0)
                               part = "";
