@@ -143,7 +143,7 @@ namespace LorlaRel.NDK
 			Add(new DRAROVEL_CSProjMercator_1SP_Spherical(810133, "mercator_spherical"), 0);
 			Add(new DRAROVEL_CSProjMercator_1SP_Spherical(9841, "popular_visualisation_pseudo_mercator"), 810133);
 			Add(new DRAROVEL_CSProjMercator_1SP_Spherical(1024, "mercator_auxiliary_sphere"), 810133);
-			Add(new DRAROVEL_CSProjMercator_1SP_Spherical(810127, "equirectangular_spherical"), 810133);
+			Add(new DRAROVEL_CSProjPlateCarree(810127, "equirectangular_spherical"), 9823);
 
 			Add(new DRAROVEL_CSProjMillerCylindrical(810034, "miller_cylindrical"), 0);
 
