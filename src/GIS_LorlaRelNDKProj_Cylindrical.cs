@@ -261,7 +261,7 @@ namespace LorlaRel.NDK
 
             // The copy is rebuilt from EPSG and WKT only, so any state set on this instance after
             // construction is not carried over.
-            proj = new DRAROVEL_CSProjMercator(EPSG, WKT );
+            proj = (DRAROVEL_CSProjMercator)GetMetaClass().@new(EPSG, WKT);
 
             return (DRAROVEL_CSProjAbstract)proj;
         }
