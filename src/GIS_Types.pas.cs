@@ -154,8 +154,8 @@ namespace LorlaRel.NDK
         }
 
         /// <summary>
-        /// Only children named "fieldValueAlias" are read. The writer names each pair "alias", so
-        /// pairs written by ToXml_FieldValueAlias are not matched here.
+        /// Children named "alias", as written by ToXml_FieldValueAlias, or "fieldValueAlias" are
+        /// read.
         /// </summary>
         static void ToXml__classes_DRAROVEL_FieldValueAliases_1(IXMLNode _nd, DRAROVEL_FieldValueAliases _obj)
         {
@@ -164,7 +164,7 @@ namespace LorlaRel.NDK
             for (int i = 0; i <= subnd.Count - 1; i++)
             {
                 nd = subnd[i];
-                if (nd.NodeName == "fieldValueAlias")
+                if (nd.NodeName == "alias" || nd.NodeName == "fieldValueAlias")
                 {
                     ToXml__classes_DRAROVEL_FieldValueAliases(nd, _obj);
                 }
