@@ -936,7 +936,7 @@ public static partial class __Global
       // The rest of the string, from the current position, is taken as WKT.
       wkt = Copy( _urn, i, _urn.Length - i + StringFirst() ) ;
       _cs = DRAROVEL_CSFactory.ByWKT( wkt ) ;
-      if( _cs.EPSG > 0 ) {
+      if( ( _cs != null ) && ( _cs.EPSG > 0 ) ) {
         _authority = "CS::" + wkt ;
       }
       if( ( _cs == null ) || ( _cs == CSUnknownCoordinateSystem() ) ) {
