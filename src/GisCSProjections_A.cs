@@ -31,7 +31,7 @@ namespace LorlaRel.NDK
 				FError = 101;
 				return;
 			}
-			R1 = 0.0;
+			R1 = FParameters.StandardParallel_1;
 			// The eccentricity terms, the authalic series and the pole value of q are built only
 			// for an ellipsoid. The spherical branches never read them.
 			if (P_es != 0)
