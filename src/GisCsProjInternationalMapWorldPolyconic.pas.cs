@@ -274,7 +274,7 @@ namespace LorlaRel.NDK
                    return ;
                }
 
-             } while( ( Math.Abs( xx - x ) > 1E-10 ) &&
+             } while( ( Math.Abs( xx - x ) > 1E-10 ) ||
                       ( Math.Abs( yy - y ) > 1E-10 )
                     );
 
