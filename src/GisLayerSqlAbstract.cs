@@ -811,7 +811,7 @@ namespace LorlaRel.NDK
       {
         // For Jet, the old or new command variant is chosen by comparing the RDB dialect parameter
         // with GIS_NEW_VERSION, ignoring case.
-        isNewVersion = LorlaRel.RTL.__Global.UpperCase(__Global.GIS_NEW_VERSION) !=
+        isNewVersion = LorlaRel.RTL.__Global.UpperCase(__Global.GIS_NEW_VERSION) ==
                        LorlaRel.RTL.__Global.UpperCase(FSQLParameters.get_Values(
                         __Global.GIS_INI_RDB_DIALECT
                        ));
@@ -1781,7 +1781,7 @@ namespace LorlaRel.NDK
         }
 
         oGisDb.sqlQueryOpen(
-                            LorlaRel.RTL.__Global.Format(getCmd(39), new object[]{ tFileType }),
+                            LorlaRel.RTL.__Global.Format(getCmd(39), new object[]{ Table }),
                             0
                            );
         try
@@ -1790,7 +1790,7 @@ namespace LorlaRel.NDK
           if (oGisDb.sqlQueryEof(0))
           {
             oGisDb.sqlQueryClose(0);
-            oGisDb.sqlExec(LorlaRel.RTL.__Global.Format(getCmd(65), new object[] { tFileType }));
+            oGisDb.sqlExec(LorlaRel.RTL.__Global.Format(getCmd(65), new object[] { Table }));
           }
         }
         catch (Exception ex)
@@ -3382,7 +3382,7 @@ namespace LorlaRel.NDK
           if (__Global.IsStringEmpty(xquery) || cursorSql[_cursor].fullSearch)
             oGisDb.sqlQueryOpen(LorlaRel.RTL.__Global.Format(getCmd(37), new Object[] { nameGeometryTable, tester }), _cursor);
           else
-            oGisDb.sqlQueryOpen(LorlaRel.RTL.__Global.Format(getCmd(38), new Object[] { nameGeometryTable, xquery, tester }), _cursor);
+            oGisDb.sqlQueryOpen(LorlaRel.RTL.__Global.Format(getCmd(38), new Object[] { nameGeometryTable, tester, xquery }), _cursor);
         }
         else
         {
