@@ -178,6 +178,8 @@ public class DRAROVEL_Network : DRAROVEL_ObjectDisposable
       oRtree = new DRAROVEL_RTree( "" );
 
       // assign a new readeonly file
+      if( oStorage != null )
+        oStorage.Dispose() ;
       oStorage = new DRAROVEL_NetworkFile( FStoragePath, false ) ;
     }
 
