@@ -868,8 +868,8 @@ namespace LorlaRel.NDK
             unprojectPre(_coords, ref x, ref y) ;
 
             // Undoes the P_k0 scaling of Project3D_Ref before the spherical inverse.
-            y*=P_k0;
-            x/=P_k0;
+            y/=P_k0;
+            x*=P_k0;
             // Needs |y| ≤ 1 after scaling, because a larger northing gives the square root of a
             // negative number.
             cosys=Global.Sqrt(1-y*y);
