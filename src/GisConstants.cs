@@ -9,7 +9,7 @@ namespace LorlaRel.NDK
     {
         /// <summary>
         ///   Rendering mode of this build: symbols are rendered directly on the canvas of the
-        ///   viewer (their placement offset comes from the caller, not from setPosition).
+        ///   viewer.
         /// </summary>
         public const int GIS_ENABLE_DIRECT_RENDERING = GIS_ENABLE_DIRECT_RENDERING_A;
 

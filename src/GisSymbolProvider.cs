@@ -127,7 +127,7 @@ namespace LorlaRel.NDK
 		// Set position
 		protected internal virtual void setPosition( DRAROVEL_LabelPositions _position )
 		{
-			if ( GisConstants.GIS_ENABLE_DIRECT_RENDERING == GisConstants.GIS_ENABLE_DIRECT_RENDERING_A )
+			if ( GisConstants.GIS_ENABLE_DIRECT_RENDERING != GisConstants.GIS_ENABLE_DIRECT_RENDERING_A )
 				return ;
 
 			switch ( _position )
