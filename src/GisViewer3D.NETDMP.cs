@@ -53,9 +53,9 @@ namespace LorlaRel.NDK
          LorlaRel.RTL.__Global.SetLength<Mesh>( ref meshes, nm );
          mi = nm - 1;
 
-         // Faces and vertices are both requested as ptnum*3, and the vertex layout must match the
-         // T_triangleListBuffer2.TriLst element written below.
-         res = (int)LorlaRel.D3D.__Global.D3DXCreateMeshFVF(ptnum * 3, // NumFaces,
+         // Faces are requested as ptnum and vertices as ptnum*3, and the vertex layout must match
+         // the T_triangleListBuffer2.TriLst element written below.
+         res = (int)LorlaRel.D3D.__Global.D3DXCreateMeshFVF(ptnum, // NumFaces,
                                                             ptnum * 3, // NumVertices,
                                                             MeshFlags.SystemMemory,
                                                             VertexFormat.Position | VertexFormat.Normal | VertexFormat.Diffuse | VertexFormat.Texture1,
@@ -843,7 +843,7 @@ namespace LorlaRel.NDK
 
                  if (del == 0)
                  {
-                   i = 0;
+                   i = next;
                    i3 = nptn - 1;
 
                    if( i <= i3 )

@@ -497,11 +497,9 @@ namespace LorlaRel.NDK
           meshWallTilesCounter++;
           LorlaRel.RTL.__Global.SetLength( ref meshWallTiles, meshWallTilesCounter );
           I = meshWallTilesCounter - 1;
-          // D3DXCreateMeshFVF is given the number of faces first and then the number of vertices.
-          // aVertexCount is therefore treated as a triangle count: both values are aVertexCount *
-          // 3. Only the first aVertexCount faces are indexed below; the rest of the index buffer
-          // keeps whatever the read returned.
-          m1 = LorlaRel.D3D.__Global.D3DXCreateMeshFVF( aVertexCount * 3,
+          // D3DXCreateMeshFVF is given the number of faces first and then the number of vertices:
+          // aVertexCount triangles of three vertices each, all of them indexed below.
+          m1 = LorlaRel.D3D.__Global.D3DXCreateMeshFVF( aVertexCount,
                                            aVertexCount * 3,
                                             SharpDX.Direct3D9.MeshFlags.SystemMemory,
                                             SharpDX.Direct3D9.VertexFormat.Position
@@ -571,7 +569,7 @@ namespace LorlaRel.NDK
           meshTinTilesCounterC++;
           LorlaRel.RTL.__Global.SetLength( ref meshTinTilesC, meshTinTilesCounterC );
           I = meshTinTilesCounterC - 1;
-          m1 = LorlaRel.D3D.__Global.D3DXCreateMeshFVF( aVertexCount * 3,
+          m1 = LorlaRel.D3D.__Global.D3DXCreateMeshFVF( aVertexCount,
                                            aVertexCount * 3,
                                             SharpDX.Direct3D9.MeshFlags.SystemMemory,
                                             SharpDX.Direct3D9.VertexFormat.Position
@@ -651,7 +649,7 @@ namespace LorlaRel.NDK
           meshTinTilesCounterT++;
           LorlaRel.RTL.__Global.SetLength( ref meshTinTilesT, meshTinTilesCounterT );
           I = meshTinTilesCounterT - 1;
-          m1 = LorlaRel.D3D.__Global.D3DXCreateMeshFVF( aVertexCount * 3,
+          m1 = LorlaRel.D3D.__Global.D3DXCreateMeshFVF( aVertexCount,
                                            aVertexCount * 3,
                                             SharpDX.Direct3D9.MeshFlags.SystemMemory,
                                             SharpDX.Direct3D9.VertexFormat.Position
@@ -735,7 +733,7 @@ namespace LorlaRel.NDK
           LorlaRel.RTL.__Global.SetLength( ref meshTilesBufor, n );
           I = n-1;
 
-          m1 = LorlaRel.D3D.__Global.D3DXCreateMeshFVF( X*3,
+          m1 = LorlaRel.D3D.__Global.D3DXCreateMeshFVF( X,
                                            X*3,
                                            SharpDX.Direct3D9.MeshFlags.SystemMemory,
                                            SharpDX.Direct3D9.VertexFormat.Position
