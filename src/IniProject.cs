@@ -193,8 +193,8 @@ namespace LorlaRel.NDK
 				// without gaps, while i is the layer's old number in the file.
 				l = 0;
 				(this as DRAROVEL_Ini).FIniObj.ReadSections(sect);
-				(this as DRAROVEL_Ini).FIniObj.ReadSectionValues("Images", labs);
-				// Whatever the Images section held is emitted under a [Viewer] header.
+				(this as DRAROVEL_Ini).FIniObj.ReadSectionValues("Viewer", labs);
+				// Whatever the Viewer section held is emitted under a [Viewer] header.
 				lines.Append(RTL.__Global.Format("[{0}]", new object[] {"Viewer"}));
 				lines.AddStrings(labs);
 
@@ -271,7 +271,7 @@ namespace LorlaRel.NDK
 
 								// The header uses the new number l followed by whatever the old
 								// section name had after its layer prefix.
-								lines.Append( RTL.__Global.Format("[{0}:{1}]",
+								lines.Append( RTL.__Global.Format("[{0}{1}]",
 											new object[] {
 											getSectionName(l,0),
 											RTL.__Global.Copy(sect[j], (upp != null ? upp.Length : 0)+__Global.StringFirst(), 2048) } ) );
@@ -290,10 +290,12 @@ namespace LorlaRel.NDK
 										if (sect.IndexOf(tmp) == -1 )
 										{
 											tmp = RTL.__Global.Format("SubLayer_{0}", new object[] { getSubSectionName(l, sl_idx, 0) }) ;
+											// The section AddSubLayer wrote above under the old number is copied under the
+											// new one, unless the file already holds a section of that name.
 											if (sect.IndexOf(tmp) == -1 )
 											{
-												(this as DRAROVEL_Ini).FIniObj.ReadSectionValues(tmp, labs);
-												tmp = RTL.__Global.Format("SubLayer_{0}", new object[] { getSubSectionName(l,sl_idx,0) }) ;
+												(this as DRAROVEL_Ini).FIniObj.ReadSectionValues(getSubSectionName(i, sl_idx, 0), labs);
+												tmp = RTL.__Global.Format("[SubLayer_{0}]", new object[] { getSubSectionName(l,sl_idx,0) }) ;
 												lines.Append(tmp);
 												lines.AddStrings(labs);
 											}
@@ -342,7 +344,7 @@ namespace LorlaRel.NDK
 				// This second pass copies the remaining sections. Viewer was already rebuilt, and
 				// layer sections were already rewritten under their new numbers.
 				sub_found = false;
-				upp = RTL.__Global.UpperCase("SkipViewerKey");
+				upp = RTL.__Global.UpperCase("Layer");
 				for (j=0;j<=sect.Count-1;j++)
 				{
 					if ( RTL.__Global.CompareText("Viewer", RTL.__Global.Trim(sect[j]) ) != 0 )
