@@ -120,10 +120,10 @@ namespace LorlaRel.NDK
                         }
                     }
 
-                    // Member ids are kept as text and cut to 32 bits here, then read back as
+                    // Member ids are kept as text here, then read back as
                     // 64-bit ids for the way lookup; ids zero or below are dropped.
                     if (_layer.currRef > 0) {
-                        _layer.members.Add(RTL.__Global.IntToStr((int)_layer.currRef));
+                        _layer.members.Add(_layer.currRef.ToString(System.Globalization.CultureInfo.InvariantCulture));
                     }
                 }
             }
