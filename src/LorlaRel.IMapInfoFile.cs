@@ -143,7 +143,7 @@ namespace LorlaRel.NDK
 
                      // Text style uses the layer's label rotation in degrees and font colour, not
                      // values from the shape's own parameters.
-                     if ( !__Global.IsStringEmpty( _feature.GetLabel() ) )
+                     if ( ( Result is T_FeatureText ) && !__Global.IsStringEmpty( _feature.GetLabel() ) )
                      {
                          ((Result as T_FeatureText)).SetText( LorlaRel.RTL.__Global.RadToDeg( _feature.Layer.Params.Labels.Rotate ),
                                                               0.1,
