@@ -762,7 +762,15 @@ using LorlaRel.RTL;
 										if ( fileGDAL.CanCreateDataset( false ) )
 										{
 											FDeviceBigImage = new DRAROVEL_FileGDAL( _path, ext, width, height, _compression, _subformat, _dpi, CS );
-											(FDeviceBigImage as DRAROVEL_FileGDAL).BuildDataset( false );
+											try
+											{
+												(FDeviceBigImage as DRAROVEL_FileGDAL).BuildDataset( false );
+											}
+											catch ( Exception )
+											{
+												freeObject( ref FDeviceBigImage );
+												throw;
+											}
 										}
 									}
 									finally
