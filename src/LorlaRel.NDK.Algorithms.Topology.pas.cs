@@ -776,6 +776,8 @@ namespace LorlaRel.NDK
 	                        tmpvertex = OldVertex ;
 	                        curVertex.IsCrossVertex = false ;
 	                        curVertex.CommonVertex = null        ;
+	                        LastEdge = ProcessingEdge            ;
+	                        curVertex = curVertex.PrevVertex     ;
 	                        continue             ;
 	                    }
 
