@@ -469,10 +469,9 @@ namespace LorlaRel.NDK
       else
       {
         rho = LorlaRel.RTL.__Global.Hypot( x, y ) ;
-        // A ratio above 1 is rejected, so in the spherical inverse only points within Q_akm1 of
-        // the centre are accepted. That is a 90-degree angular distance, which is a smaller area
-        // than the forward projection can produce.
-        if ( LorlaRel.RTL.__Global.Abs( rho / Q_akm1 ) > 1.0 )
+        // Only an undefined ratio is rejected, so the spherical inverse accepts every point the
+        // forward projection can produce, including those beyond 90 degrees from the centre.
+        if ( Double.IsNaN( rho / Q_akm1 ) )
         {
           FError = 100 ; // Projection invalid for coords
           unprojectPost( ref _coords, 0, 0 ) ;
