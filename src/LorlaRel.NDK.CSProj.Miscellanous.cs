@@ -133,9 +133,9 @@ namespace LorlaRel.NDK {
 				// Azimuth of the point seen from the origin, rotated by the plane rotation theta;
 				// the inverse subtracts theta again.
 				az = utAatan2( cosphi * LorlaRel.RTL.__Global.Sin( lam ),
-							   Q_cp0 * sinlam - Q_sp0 * cosphi * coslam ) + Q_theta ;
+							   Q_cp0 * LorlaRel.RTL.__Global.Sin( phi ) - Q_sp0 * cosphi * coslam ) + Q_theta ;
 				// shz is the sine of half the angular distance from the origin, bounded to [0, 1].
-				shz = LorlaRel.RTL.__Global.Sin( 0.5 * utAacos( Q_sp0 * sinlam + Q_cp0 * cosphi * coslam ) ) ;
+				shz = LorlaRel.RTL.__Global.Sin( 0.5 * utAacos( Q_sp0 * LorlaRel.RTL.__Global.Sin( phi ) + Q_cp0 * cosphi * coslam ) ) ;
 				m_ang = utAasin( shz * LorlaRel.RTL.__Global.Sin( az ) ) ;
 				// n_ang depends on m_ang, so the order of these two steps must stay as it is.
 				n_ang = utAasin( shz * LorlaRel.RTL.__Global.Cos( az ) * LorlaRel.RTL.__Global.Cos( m_ang ) /
