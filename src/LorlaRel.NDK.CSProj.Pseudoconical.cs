@@ -254,10 +254,9 @@ namespace LorlaRel.NDK {
 
 				unprojectPre( _coords, ref x_1, ref y_1) ;
 
-				// Undoes the plane rotation, but scales by kx and ky instead of dividing by them,
-				// so the round trip is exact only when both scales are 1.
-				xdsp = (x_1 * Q_cosrot + y_1 * Q_sinrot) * Q_kx;
-				ydsp = (y_1 * Q_cosrot - x_1 * Q_sinrot) * Q_ky;
+				// Undoes the plane rotation and divides by kx and ky to reverse the forward scaling.
+				xdsp = (x_1 * Q_cosrot + y_1 * Q_sinrot) / Q_kx;
+				ydsp = (y_1 * Q_cosrot - x_1 * Q_sinrot) / Q_ky;
 
 				x_1 = xdsp;
 				y_1 = ydsp; 
