@@ -35,7 +35,7 @@ namespace LorlaRel.NDK
             // about 0.3536, giving Q_fxa about 1.414.
             Q_fxb = 0.5 * Math.Sin(Q_phi1);
             // Q_fxa divides by Q_fxb, so a standard parallel of zero gives an infinite value; the
-            // projection then relies on the Q_phi1 > 0 test to avoid using it.
+            // projection then relies on the Q_phi1 != 0 test to avoid using it.
             Q_fxa = 0.5 / Q_fxb;
         }
 
@@ -88,9 +88,9 @@ namespace LorlaRel.NDK
 
             projectPre(_coords, ref x, ref y);
 
-            // Only a positive standard parallel uses the tangent scaling; zero or negative
-            // parallels fall back to halving the longitude.
-            if (Q_phi1 > 0)
+            // Any non-zero standard parallel uses the tangent scaling; a zero parallel falls
+            // back to halving the longitude.
+            if (Q_phi1 != 0)
                 lam = (Math.Tan(x * Q_fxb) * Q_fxa);
             else
                 lam = 0.5 * x;
