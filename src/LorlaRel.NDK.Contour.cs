@@ -1251,14 +1251,18 @@ namespace LorlaRel.NDK {
 
             if (bmpScale.X != 0d) {
                 System.Drawing.Point pt2D = gridPointOn(_ptg);
-                LorlaRel.RTL.TBitmapEx bitmap = new LorlaRel.RTL.TBitmapEx(bmpGrid);
-                try {
-                    byte pixel = System.Runtime.InteropServices.Marshal.ReadByte(bitmap[pt2D.Y], pt2D.X);
-                    if (pixel == 255 || pixel == 0) {
-                        return result;
+                // Points mapped off the raster skip the quick answer and go to the exact test.
+                if (pt2D.Y < bmpGrid.Height && pt2D.X < bmpGrid.Width && pt2D.Y >= 0 && pt2D.X >= 0) {
+                    int bytesPerPixel = System.Drawing.Image.GetPixelFormatSize(bmpGrid.PixelFormat) / 8;
+                    LorlaRel.RTL.TBitmapEx bitmap = new LorlaRel.RTL.TBitmapEx(bmpGrid);
+                    try {
+                        byte pixel = System.Runtime.InteropServices.Marshal.ReadByte(bitmap[pt2D.Y], pt2D.X * bytesPerPixel);
+                        if (pixel == 255 || pixel == 0) {
+                            return result;
+                        }
+                    } finally {
+                        freeObject(ref bitmap);
                     }
-                } finally {
-                    freeObject(ref bitmap);
                 }
             }
 
