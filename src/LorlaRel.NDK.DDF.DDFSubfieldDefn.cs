@@ -340,7 +340,7 @@ namespace LorlaRel.NDK
 
 							case DRAROVEL_DDFBinaryFormat.SInt:
 								if (this.FBytesAlreadyKnown == 1)
-									dfValue = (double)(auValue[0]);
+									dfValue = (double)unchecked((sbyte)auValue[0]);
 								else if (this.FBytesAlreadyKnown == 2)
 									dfValue = System.BitConverter.ToInt16( auValue, 0 );
 								else if (this.FBytesAlreadyKnown == 4)
@@ -448,7 +448,7 @@ namespace LorlaRel.NDK
 
 							case DRAROVEL_DDFBinaryFormat.SInt:
 								if (FBytesAlreadyKnown  == 1)
-									iValue = auValue[0];
+									iValue = unchecked((sbyte)auValue[0]);
 								else if (FBytesAlreadyKnown == 2)
 									iValue = System.BitConverter.ToInt16(auValue, 0 );
 								else if (FBytesAlreadyKnown == 4)
