@@ -455,7 +455,7 @@ namespace LorlaRel.NDK
 					count = findTag( 305, arrayTIFF ) ; // Software
 					arrayTIFF.TIFF_Tags[count].Value = FSoftwarePos ;
                     
-					if (FPInitialized) {
+					if (FPInitialized && (FPixelFormat != PixelFormat.Format1bppIndexed)) {
 						tagIndexArray[tagNum] = findTag( 320, arrayTIFF ) ; // ColorMap
 						tagNum++ ;
 					}
@@ -495,7 +495,7 @@ namespace LorlaRel.NDK
 						}
 						if (geoAsciiSize > 0) {
 							count = findTag( 34737, arrayTIFF ) ; // GeoAsciiParams
-							arrayTIFF.TIFF_Tags[count].Count = (UInt32)geoAsciiSize ;
+							arrayTIFF.TIFF_Tags[count].Count = (UInt32)(geoAsciiSize + 1) ;
 							arrayTIFF.TIFF_Tags[count].Value = (UInt32)fileStream.Position ;
 							tagIndexArray[tagNum] = count;
 							tagNum++ ;
@@ -1169,6 +1169,8 @@ namespace LorlaRel.NDK
 				bb = (byte)a[i] ;
 				fileStream.Write(ref bb, 1) ;
 			}
+			bb = 0 ;
+			fileStream.Write(ref bb, 1) ;
 		}
 
 		/// <summary>
@@ -1391,7 +1393,7 @@ namespace LorlaRel.NDK
                         _geoKey.Value_Index = 0;
                         break;
                     case 9820:
-                        _geoKey.Value_Index = 11;
+                        _geoKey.Value_Index = 10;
                         break;
                     case 9821:
                         _geoKey.Value_Index = 10;
@@ -1529,8 +1531,7 @@ namespace LorlaRel.NDK
                     _geoKey.Count = 1;
                     _geoKey.Value_Index = (UInt16)dblParamsCount;
                     __Global.WriteFGK(fileStream, ref _geoKey);
-                    _geoDblParams[dblParamsCount] = 0.0;
-                    LorlaRel.RTL.__Global.RadToDeg(pcs.Projection.Parameters.Azimuth);
+                    _geoDblParams[dblParamsCount] = (double)LorlaRel.RTL.__Global.RadToDeg(pcs.Projection.Parameters.Azimuth);
                     dblParamsCount++;
                 }
             }
