@@ -378,6 +378,7 @@ namespace LorlaRel.NDK
               sb.Append( ',' ) ;
             }
           }
+          if( sb.Length > 0 && sb[sb.Length-1] == ',' ) sb.Length-- ;
 
           return LorlaRel.RTL.__Global.Format(getCmd ( 76 ), new Object[]{_table, sb.ToString(), _column, safeParam(_column)});
     }
@@ -1130,8 +1131,8 @@ namespace LorlaRel.NDK
                   sqlTableAppend(0, Table) ;
                   macroTableSetField(0, FIndexColumn, uid);
                 } else {
-                  // An existing shape whose geometry is unchanged skips the geometry write. It
-                  // returns early only if no field write is needed either.
+                  // An existing shape whose geometry is unchanged returns early only if no field
+                  // write is needed either.
                   skipUpdate = !_shp.GeometryChanged && !_shp.IsNewShape;
                   if(_shp.FieldChanged) {
                     // Field changes are not written when features come from a separate view,
@@ -1142,7 +1143,10 @@ namespace LorlaRel.NDK
                   }
                   if( skipUpdate && noFieldUpdate ) return; // no modifications needed
 
-                  if( !skipUpdate ) sqlTableOpenWrite(0, Table, FIndexColumn, uid);
+                  // The update statement sets the geometry columns too, so a field change writes
+                  // the unchanged geometry back with the fields.
+                  skipUpdate = false ;
+                  sqlTableOpenWrite(0, Table, FIndexColumn, uid);
                 }
               }
               // Attribute values are written only when there is no features view. With a view,
