@@ -44,7 +44,7 @@ namespace LorlaRel.NDK
                     cursorSql[_cursor].currShape = null;
                 } else {
                     cursorSql[_cursor].currShape =
-                        __Global.GisCreateShapeFromWKB( geom, null, null, false, -1, this );
+                        __Global.GisCreateShapeFromWKB( geom, null, null, false, _uid, this );
                 }
             } catch ( Exception ) {
                 // Decode errors are swallowed, and a null shape signals them to the caller.
@@ -56,8 +56,8 @@ namespace LorlaRel.NDK
             }
 
             // Decoded shapes are copied into the per-cursor persistent buffer of matching type and
-            // the temporary is freed. Multipatch and any other type have no buffer here, so they
-            // yield no shape.
+            // the temporary is freed. A complex shape has no buffer here and is kept as decoded;
+            // multipatch and any other type yield no shape.
             switch ( cursorSql[_cursor].currShape.ShapeType ) {
                 case DRAROVEL_ShapeType.gisShapeTypePoint :
                     cursorSql[_cursor].currPoint.Recreate(
@@ -90,6 +90,8 @@ namespace LorlaRel.NDK
                     cursorSql[_cursor].currShape.Free();
                     cursorSql[_cursor].currShape =
                         cursorSql[_cursor].currPolygon;
+                    break ;
+                case DRAROVEL_ShapeType.gisShapeTypeComplex :
                     break ;
                 default :
                     cursorSql[_cursor].currShape = null ;

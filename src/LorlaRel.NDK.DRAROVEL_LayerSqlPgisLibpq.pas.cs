@@ -44,7 +44,7 @@ namespace LorlaRel.NDK
                 }
                 else
                 {
-                    cursorSql[_cursor].currShape = __Global.GisCreateShapeFromEWKB(fd, null, null, false, -1, this);
+                    cursorSql[_cursor].currShape = __Global.GisCreateShapeFromEWKB(fd, null, null, false, _uid, this);
                 }
             }
             catch (Exception )
@@ -96,8 +96,13 @@ namespace LorlaRel.NDK
                         cursorSql[_cursor].currShape = cursorSql[_cursor].currPolygon;
                         break;
                     }
-                // Types without a per-cursor buffer, such as complex shapes, are discarded and the
-                // cursor reports no shape.
+                // Complex shapes have no per-cursor buffer, so the parsed shape itself is kept.
+                case DRAROVEL_ShapeType.gisShapeTypeComplex:
+                    {
+                        break;
+                    }
+                // Other types without a per-cursor buffer are discarded and the cursor reports
+                // no shape.
                 default:
                     {
                         cursorSql[_cursor].currShape = null;
