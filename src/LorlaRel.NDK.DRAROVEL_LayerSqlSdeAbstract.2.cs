@@ -319,9 +319,13 @@ namespace LorlaRel.NDK
                   macroConnect() ;
 
                   // MergeLayer, unlike ImportLayer, keeps the existing table and adds shapes to
-                  // it. On MS SQL only this storage is supported; every other storage throws
+                  // it. On MS SQL only these storages are supported; every other storage throws
                   // before any busy state begins.
-                  if ( oGisDb.IsMsSql && ( storageName != l.__Global.UpperCase("SDO_GEOMETRY") ) ) 
+                  if ( oGisDb.IsMsSql &&
+                       ( storageName != l.__Global.UpperCase("STSHAPE")   ) &&
+                       ( storageName != l.__Global.UpperCase("GEOGRAPHY") ) &&
+                       ( storageName != l.__Global.UpperCase("GEOMETRY")  ) &&
+                       ( storageName != l.__Global.UpperCase("POINT")     ) ) 
                         throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_UNIMPLEMENTED), "", 0);
 
                   uidCnt = _layer.GetLastUid();
