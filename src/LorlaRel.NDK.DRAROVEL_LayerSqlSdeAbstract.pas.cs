@@ -264,8 +264,8 @@ namespace LorlaRel.NDK
 									}
 
 									// Points and multipoints store 0 for both measures; for other
-									// shapes the area column receives Length() and the length
-									// column receives Area(), following the command comments.
+									// shapes the area column receives Area() and the length
+									// column receives Length(), following the command comments.
 									if( ( _shp.ShapeType == DRAROVEL_ShapeType.Point ) || ( _shp.ShapeType == DRAROVEL_ShapeType.MultiPoint ) )
 									{ 
 										macroTableSetField( 0, getCmd( 223 ), 0 ) ; // area
@@ -273,8 +273,8 @@ namespace LorlaRel.NDK
 									}
 									else
 									{
-										macroTableSetField( 0, getCmd( 223 ), _shp.Length() ) ; // area
-										macroTableSetField( 0, getCmd( 222 ), _shp.Area() ) ; // shape_len
+										macroTableSetField( 0, getCmd( 223 ), _shp.Area() ) ; // area
+										macroTableSetField( 0, getCmd( 222 ), _shp.Length() ) ; // shape_len
 									}
 									
 									sqlTableSetGeometry( 0, nameColumnGeometry, _shp );
@@ -348,7 +348,7 @@ namespace LorlaRel.NDK
 							if( fea_exists )
 								return ; // there is moving shape with geometry in table and non-vector
 
-							macroTableUpdate( 0, _shp, fea_exists, true, TableFeatures, nameColumnFeaUid ) ;
+							macroTableUpdate( 1, _shp, fea_exists, true, TableFeatures, nameColumnFeaUid ) ;
 						
 						}
 						else
