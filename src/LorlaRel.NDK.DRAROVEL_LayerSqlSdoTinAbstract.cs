@@ -285,6 +285,8 @@ namespace LorlaRel.NDK
                                 TIN_SRID, TIN_TOL, 
                                 TIN_TOT_DIMENSIONS, TIN_DOMAIN, 
 				                TIN_VAL_ATTR_TABLES, TIN_OTHER_ATTRS 
+                                , SDO_GEOM.SDO_MIN_MBR_ORDINATE(TIN_EXTENT, 1) AS XMIN, SDO_GEOM.SDO_MIN_MBR_ORDINATE(TIN_EXTENT, 2) AS YMIN
+                                , SDO_GEOM.SDO_MAX_MBR_ORDINATE(TIN_EXTENT, 1) AS XMAX, SDO_GEOM.SDO_MAX_MBR_ORDINATE(TIN_EXTENT, 2) AS YMAX
                     FROM MDSYS.SDO_TIN_METADATA_TABLE WHERE UPPER(TABLE_NAME) = '{0}'{1}",
                     escapeSqlText( lay.Table ),
                     domain
@@ -300,8 +302,8 @@ namespace LorlaRel.NDK
                     sdoTin.tin_id             = __Global.VarToInt32( oGisDb.sqlQueryGetField( "TIN_ID"          , 0 ) ) ;
                     sdoTin.blk_table          = __Global.VarToString( oGisDb.sqlQueryGetField( "BLK_TABLE"         , 0 ) ) ;
                     sdoTin.ptn_params         = __Global.VarToString( oGisDb.sqlQueryGetField( "PTN_PARAMS"        , 0 ) ) ;
-                    // XMIN, YMIN, XMAX and YMAX are not in the select list. If the reader does not
-                    // supply them, this conversion decides the extent.
+                    // XMIN, YMIN, XMAX and YMAX are the MBR ordinates of TIN_EXTENT from the select
+                    // list.
                     sdoTin.tin_extent         = __Global.GisExtent (__Global.VarToDouble( oGisDb.sqlQueryGetField( "XMIN"              , 0 ) ),
                                                                                   __Global.VarToDouble( oGisDb.sqlQueryGetField( "YMIN"              , 0 ) ),
                                                                                   __Global.VarToDouble( oGisDb.sqlQueryGetField( "XMAX"              , 0 ) ),
@@ -395,14 +397,14 @@ namespace LorlaRel.NDK
 
             oGisDb.sqlQueryOpen(
                  String.Format(
-                    "SELECT MAX({0}) FROM {1}",
+                    "SELECT MAX({0}) AS MAX_UID FROM {1}",
                     uidColumn, sdoTin.blk_table
                  ),
                  0
             ) ;
             try{
                 try{
-                    // The column name MAX_UID is not aliased in the query. A failed read is caught
+                    // The maximum is aliased as MAX_UID in the query. A failed read is caught
                     // and gives 0, as does a NULL maximum.
                     object max = oGisDb.sqlQueryGetField( "MAX_UID", 0 ) ;
                     if( _Global.VarIsNull( max ) ) {
@@ -673,9 +675,8 @@ namespace LorlaRel.NDK
                        || ( _Global.CompareText( lay.JoinPrimary, uidColumn ) == 0 )
                        )
                 {
-                    // Without a usable JoinPrimary the clause is literally "ORDER BY ASC NULLS
-                    // FIRST".
-                    PrimaryAddonString = String.Format( "ORDER BY {0} NULLS FIRST", "ASC" );
+                    // Without a usable JoinPrimary the rows are ordered by the uid column.
+                    PrimaryAddonString = String.Format( "ORDER BY {0} NULLS FIRST", uidColumn );
                 }
                 else {
                     PrimaryAddonString = String.Format( "ORDER BY {0} NULLS FIRST", lay.JoinPrimary );
@@ -1331,8 +1332,7 @@ namespace LorlaRel.NDK
                     try{
                         if ( useSchema ) {
                             oGisDb.sqlQueryOpen( String.Format(
-                               @"SELECT TABLE_NAME, TABLE_TYPE, SCHEMA_NAME FROM ALL_TABLES WHERE UPPER(OWNER) = '{0}'
-                                 UNION SELECT TABLE_NAME, TABLE_TYPE, SCHEMA_NAME FROM ALL_TABLES WHERE UPPER(SCHEMA_NAME) = '{0}' ",
+                               @"SELECT TABLE_NAME FROM ALL_TABLES WHERE UPPER(OWNER) = '{0}' ",
                                 escapeSqlText( ownerName )
                             ),
                             0
@@ -1340,8 +1340,7 @@ namespace LorlaRel.NDK
                         }
                         else {
                             oGisDb.sqlQueryOpen(
-                                @"SELECT TABLE_NAME, TABLE_TYPE, SCHEMA_NAME FROM ALL_TABLES WHERE UPPER(OWNER) = UPPER(SYS_CONTEXT( 'USERENV', 'SESSION_USER' ))
-                                  UNION SELECT TABLE_NAME, TABLE_TYPE, SCHEMA_NAME FROM ALL_TABLES WHERE UPPER(SCHEMA_NAME) = UPPER(SYS_CONTEXT( 'USERENV', 'SESSION_USER' )) ",
+                                @"SELECT TABLE_NAME FROM ALL_TABLES WHERE UPPER(OWNER) = UPPER(SYS_CONTEXT( 'USERENV', 'SESSION_USER' )) ",
                                 0
                             ) ;
                         }
