@@ -162,6 +162,7 @@ namespace LorlaRel.NDK
 				// not keep the old metafile alive.
 				if ( oMetafile != null )
 				{
+					PostCanvas();
 					object o_obj = oMetafile ;
 					__Global.FreeObject( ref o_obj ) ;
 					oMetafile = (Metafile)o_obj ;
@@ -203,6 +204,7 @@ namespace LorlaRel.NDK
 
 					if ( oMetafile != null )
 					{
+						PostCanvas();
 						object o_obj = oMetafile ;
 						__Global.FreeObject( ref o_obj ) ;
 						oMetafile = (Metafile)o_obj ;
@@ -238,7 +240,19 @@ namespace LorlaRel.NDK
 
 				// The result is null when the file decodes to a raster image rather than a
 				// metafile.
-				oMetafile = System.Drawing.Image.FromFile( path ) as Metafile;
+				System.Drawing.Image img = System.Drawing.Image.FromFile( path );
+
+				PostCanvas();
+				if ( oMetafile != null )
+				{
+					object o_obj = oMetafile ;
+					__Global.FreeObject( ref o_obj ) ;
+					oMetafile = (Metafile)o_obj ;
+				}
+
+				oMetafile = img as Metafile;
+				if ( oMetafile == null )
+					img.Dispose();
 
 				sPath = path;
 			} // LoadFromFile
@@ -253,7 +267,19 @@ namespace LorlaRel.NDK
 			   )
 			{
 				FSourceCanvas = null;
-				oMetafile = System.Drawing.Image.FromStream( _stream ) as Metafile;
+				System.Drawing.Image img = System.Drawing.Image.FromStream( _stream );
+
+				PostCanvas();
+				if ( oMetafile != null )
+				{
+					object o_obj = oMetafile ;
+					__Global.FreeObject( ref o_obj ) ;
+					oMetafile = (Metafile)o_obj ;
+				}
+
+				oMetafile = img as Metafile;
+				if ( oMetafile == null )
+					img.Dispose();
 
 				sPath = "";
 			} // LoadFromStream
