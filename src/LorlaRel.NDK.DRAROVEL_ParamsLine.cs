@@ -207,6 +207,7 @@ namespace LorlaRel.NDK
                         // on this copy and leave the layer-wide settings untouched.
                         result = params_.CreateCopy() as DRAROVEL_ParamsLine;
                         result.Parent = vparams;
+                        vparams.FLine = result as DRAROVEL_ParamsLine;
                     }
                     else
                      result = vparams.FLine;
