@@ -509,8 +509,8 @@ namespace LorlaRel.NDK
         FPoints.WriteDouble( (offset+pos  )*sizeof(DRAROVEL_Point), _ptg.X ) ;
         FPoints.WriteDouble( (offset+pos  )*sizeof(DRAROVEL_Point)+8, _ptg.Y ) ;
         // The point count stored at header offset 36 is raised when appending and also when
-        // writing at the last index or beyond it.
-        if ( _pos < 0 || ( _pos >= size - 1) )
+        // writing beyond the last index.
+        if ( _pos < 0 || ( _pos >= size) )
         {
           FParts.Inc( 36 ) ;
         }
@@ -558,7 +558,7 @@ namespace LorlaRel.NDK
         FPointsZ.WriteDouble( (offset+pos  )* 8, _ptg.Z ) ;
         if( FDimension==DRAROVEL_DimensionType.gisDimensionTypeZM||FDimension==DRAROVEL_DimensionType.gisDimensionTypeM )
         FPointsM.WriteDouble( (offset+pos  )* 8, _ptg.M ) ;
-        if ( _pos < 0 || ( _pos >= size - 1) )
+        if ( _pos < 0 || ( _pos >= size) )
         {
           FParts.Inc( 36 ) ;
         }
@@ -852,7 +852,7 @@ namespace LorlaRel.NDK
 
                     while (true)
                     {
-                        if (!dr.NextResult()) break;
+                        if (dr.IsClosed) break;
                         nf = false;
 
                         foreign = __Global.ConvertNETFieldCP(dr, layer.rJoin.ForeignRowNET, layer.JoinCodePage, layer.OutCodePage);
@@ -860,8 +860,8 @@ namespace LorlaRel.NDK
                         // a greater value means there is no matching row.
                         if (self.compareValues(foreign, primary) >= 0) break;
 
-                        dr.Read();
                         nf = true;
+                        if (!dr.Read()) break;
                     }
 
                     layer.rJoin.Prev = primary;
