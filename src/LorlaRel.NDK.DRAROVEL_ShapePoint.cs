@@ -274,7 +274,7 @@ namespace LorlaRel.NDK
               (   ( ( FDimension != LorlaRel.NDK.DRAROVEL_DimensionType.gisDimensionTypeZM ) && ( FDimension != LorlaRel.NDK.DRAROVEL_DimensionType.gisDimensionTypeM )   )    )
             )   )
             ? ( ( 0D )  )
-            : ( FPoints.ReadDouble( sizeof( DRAROVEL_Point ) + 8 )  )
+            : ( FPoints.ReadDouble( sizeof( DRAROVEL_Point ) + ( FDimension == LorlaRel.NDK.DRAROVEL_DimensionType.gisDimensionTypeZM ? 8 : 0 ) )  )
             ;
         }
 
@@ -285,7 +285,7 @@ namespace LorlaRel.NDK
               (   ( ( FDimension != LorlaRel.NDK.DRAROVEL_DimensionType.gisDimensionTypeZM ) && ( FDimension != LorlaRel.NDK.DRAROVEL_DimensionType.gisDimensionTypeM )   )    )
             )   )
             ? ( ( 0D )  )
-            : ( FPoints.ReadDouble( sizeof( DRAROVEL_Point ) + 8 )  )
+            : ( FPoints.ReadDouble( sizeof( DRAROVEL_Point ) + ( FDimension == LorlaRel.NDK.DRAROVEL_DimensionType.gisDimensionTypeZM ? 8 : 0 ) )  )
             ;
         }
 
