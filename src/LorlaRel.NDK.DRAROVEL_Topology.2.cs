@@ -718,11 +718,12 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
         fr = (DRAROVEL_Shape) fo;
       }
       else {
-          // A one-point result is turned into a single point shape built from pointA, the single
-          // point's own coordinates.
+          // A one-point result is read out before the multi-point is freed, then returned as a
+          // single point shape.
           if( (fr.ShapeType == DRAROVEL_ShapeType.MultiPoint) &&
               (fr.GetNumPoints() == 1)
             ) {
+            pointA = fr.GetPoint(0, 0);
             Object fo = fr;
             __Global.FreeObject(ref fo);
             fr = (DRAROVEL_Shape) fo;
