@@ -68,6 +68,7 @@ namespace LorlaRel.NDK {
 				try {
 					bool b;
 					b = false;
+					Reset();
 					FCharCount = 0;
 					I = __Global.StringFirst();
 					last = __Global.StringLast( _str );
@@ -231,6 +232,7 @@ namespace LorlaRel.NDK {
 					          }
 					        }
 					        else {
+					          FMatchPos ++;
 					          return;
 					        }
 					        FMatchPos ++;
@@ -289,6 +291,17 @@ namespace LorlaRel.NDK {
 					        }
 					        break;
 					      case LorlaRel.NDK.DRAROVEL_JSONTokenerState.tsStringEscape:
+					        // A negative FMatchPos counts the hex digits still expected after
+					        // '\u'; FIsFloat accumulates the code unit.
+					        if ( FMatchPos < 0 ) {
+					          FIsFloat = FIsFloat * 16 + System.Convert.ToInt32( _c.ToString(), 16 );
+					          FMatchPos ++;
+					          if ( FMatchPos == 0 ) {
+					            FBuffer.Append( (char)FIsFloat );
+					            FTokens[FDepth].curState = FTokens[FDepth].lastState;
+					          }
+					          break;
+					        }
 					        switch ( _c ) {
 					          case '"':
 					          case '\\':
@@ -312,6 +325,10 @@ namespace LorlaRel.NDK {
 					            else if ( _c == 'f' )
 					              FBuffer.Append( '\x0C');
 					            FTokens[FDepth].curState = FTokens[FDepth].lastState;
+					            break;
+					          case 'u':
+					            FMatchPos = -4;
+					            FIsFloat = 0;
 					            break;
 					          // An unknown escape returns without changing state, so the string
 					          // stays in tsStringEscape and later characters are checked as
@@ -347,6 +364,7 @@ namespace LorlaRel.NDK {
 					          }
 					        }
 					        else {
+					          FMatchPos ++;
 					          return;
 					        }
 					        FMatchPos ++;
