@@ -165,6 +165,7 @@ namespace LorlaRel.NDK
 			img.ScopePos.X = _scopePos.X ;
 			img.ScopePos.Y = _scopePos.Y ;
 			img.ScopeBand = _scopeBand ;
+			img.ObjStream.Position = 0 ;
 			if (
 			    fPixelStore.FIsGrid
 			   )
