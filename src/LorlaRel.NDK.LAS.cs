@@ -381,8 +381,8 @@ namespace LorlaRel.NDK
               prj = 9801;
               citation = "PCS_Lambert_Conic_Conformal_1SP";
               pr = __Global.CSProjectedCoordinateSystemList().DefaultParams(prj) ;
-              pr.CentralMeridian = GetValueOrNanable(0, ProjNatOriginLongGeoKey, double.NaN, double.NaN) ;
-              pr.LatitudeOfOrigin = GetValueOrNanable(0, ProjNatOriginLatGeoKey, double.NaN, double.NaN) ;
+              pr.CentralMeridian = GetValueOrNanable_degToRad(0, ProjNatOriginLongGeoKey, double.NaN, double.NaN) ;
+              pr.LatitudeOfOrigin = GetValueOrNanable_degToRad(0, ProjNatOriginLatGeoKey, double.NaN, double.NaN) ;
               pr.ScaleFactor = GetValueOrNanable(1, ProjScaleAtNatOriginGeoKey, double.NaN, double.NaN) ;
               pr.FalseEasting = GetValueOrNanable(0, ProjFalseEastingGeoKey, double.NaN, double.NaN) ;
               pr.FalseNorthing = GetValueOrNanable(0, ProjFalseNorthingGeoKey, double.NaN, double.NaN) ;
@@ -444,7 +444,7 @@ namespace LorlaRel.NDK
               pr.CentralMeridian = GetValueOrNanable_degToRad(0, ProjStraightVertPoleLongGeoKey, ProjNatOriginLongGeoKey, double.NaN) ;
               pr.LatitudeOfOrigin = GetValueOrNanable_degToRad(0, ProjNatOriginLatGeoKey, double.NaN, double.NaN) ;
               pr.StandardParallel_1 = GetValueOrNanable_degToRad(0, ProjCenterLatGeoKey, ProjNatOriginLatGeoKey, double.NaN) ;
-              pr.StandardParallel_1 = GetValueOrNanable_degToRad(0, pr.StandardParallel_1,  double.NaN, double.NaN) ;
+              pr.StandardParallel_1 = GetValueOrNanable(0, pr.StandardParallel_1,  double.NaN, double.NaN) ;
               pr.ScaleFactor = GetValueOrNanable(1, ProjScaleAtNatOriginGeoKey, double.NaN, double.NaN) ;
               pr.FalseEasting = GetValueOrNanable(0, ProjFalseEastingGeoKey, double.NaN, double.NaN) ;
               pr.FalseNorthing = GetValueOrNanable(0, ProjFalseNorthingGeoKey, double.NaN, double.NaN);
@@ -537,7 +537,7 @@ namespace LorlaRel.NDK
               citation = "PCS_Krovak_Modified";
               pr = __Global.CSProjectedCoordinateSystemList().DefaultParams(prj) ;
               pr.CentralMeridian = GetValueOrNanable_degToRad(0, ProjCenterLongGeoKey, ProjNatOriginLongGeoKey, double.NaN) ;
-              pr.CentralMeridian = GetValueOrNanable_degToRad(0, pr.CentralMeridian, double.NaN, double.NaN) ;
+              pr.CentralMeridian = GetValueOrNanable(0, pr.CentralMeridian, double.NaN, double.NaN) ;
               pr.FalseEasting = GetValueOrNanable(0, ProjFalseEastingGeoKey, double.NaN, double.NaN) ;
               pr.FalseNorthing = GetValueOrNanable(0, ProjFalseNorthingGeoKey, double.NaN, double.NaN) ;
               break;
@@ -554,9 +554,9 @@ namespace LorlaRel.NDK
               prj = 9809;
               citation = "PCS_Transverse_Mercator_Complex";
               pr = __Global.CSProjectedCoordinateSystemList().DefaultParams(prj) ;
-              pr.CentralMeridian = GetValueOrNanable(0, ProjNatOriginLongGeoKey, double.NaN, double.NaN) ;
-              pr.LatitudeOfOrigin = GetValueOrNanable(0, ProjNatOriginLatGeoKey, double.NaN, double.NaN) ;
-              pr.LatitudeOfOrigin = GetValueOrNanable(0, ProjNatOriginLatGeoKey, double.NaN, double.NaN) ;
+              pr.CentralMeridian = GetValueOrNanable_degToRad(0, ProjNatOriginLongGeoKey, double.NaN, double.NaN) ;
+              pr.LatitudeOfOrigin = GetValueOrNanable_degToRad(0, ProjNatOriginLatGeoKey, double.NaN, double.NaN) ;
+              pr.LatitudeOfOrigin = GetValueOrNanable_degToRad(0, ProjNatOriginLatGeoKey, double.NaN, double.NaN) ;
               pr.ScaleFactor = GetValueOrNanable(1, ProjScaleAtNatOriginGeoKey, double.NaN, double.NaN) ;
               pr.FalseEasting = GetValueOrNanable(0, ProjFalseEastingGeoKey, double.NaN, double.NaN) ;
               pr.FalseNorthing = GetValueOrNanable(0, ProjFalseNorthingGeoKey, double.NaN, double.NaN) ;
