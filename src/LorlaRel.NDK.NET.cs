@@ -112,7 +112,9 @@ namespace LorlaRel.NDK
 							if( _bitmap.PixelFormat == System.Drawing.Imaging.PixelFormat.Format24bppRgb )
 								j += 3 ;
 							else
-							if( _bitmap.PixelFormat == System.Drawing.Imaging.PixelFormat.Format32bppArgb )
+							if( _bitmap.PixelFormat == System.Drawing.Imaging.PixelFormat.Format32bppArgb ||
+								_bitmap.PixelFormat == System.Drawing.Imaging.PixelFormat.Format32bppRgb ||
+								_bitmap.PixelFormat == System.Drawing.Imaging.PixelFormat.Format32bppPArgb )
 								j += 4 ;
 						}
 					}
