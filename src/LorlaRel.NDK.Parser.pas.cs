@@ -156,13 +156,16 @@ namespace LorlaRel.NDK
 						token = sb.ToString();
 						if (LorlaRel.RTL.__Global.CompareText(token, ProtectedStrings.Instance.Get(224)) == 0) {
 							FCompiled.AddOperator(T_SqlOperator.opAND);
+							FExpectOperand = true;
 						}
 						else if (LorlaRel.RTL.__Global.CompareText(token, ProtectedStrings.Instance.Get(234)) == 0) {
 							FCompiled.AddOperator(T_SqlOperator.opOR);
+							FExpectOperand = true;
 						}
 						else if (LorlaRel.RTL.__Global.CompareText(token, ProtectedStrings.Instance.Get(242)) == 0) {
 							// Two NOTs in a row cancel each other out. The earlier NOT is removed
 							// rather than a second one being added.
+							FExpectOperand = true;
 							doubled = false;
 							if (!FCompiled.IsEmpty()) {
 								last = FCompiled.Last();
@@ -192,12 +195,15 @@ namespace LorlaRel.NDK
 						}
 						else if (LorlaRel.RTL.__Global.CompareText(token, ProtectedStrings.Instance.Get(290)) == 0) {
 							FCompiled.AddOperator(T_SqlOperator.opBETWEEN);
+							FExpectOperand = true;
 						}
 						else if (LorlaRel.RTL.__Global.CompareText(token, ProtectedStrings.Instance.Get(308)) == 0) {
 							FCompiled.AddOperator(T_SqlOperator.opIN);
+							FExpectOperand = true;
 						}
 						else if (LorlaRel.RTL.__Global.CompareText(token, ProtectedStrings.Instance.Get(316)) == 0) {
 							FCompiled.AddOperator(T_SqlOperator.opISTmp);
+							FExpectOperand = true;
 						}
 						else if (LorlaRel.RTL.__Global.CompareText(token, ProtectedStrings.Instance.Get(324)) == 0) {
 							prev = null;
@@ -800,9 +806,8 @@ namespace LorlaRel.NDK
 						else if (__Global.IsVariantString(left)) {
 							try {
 								if (!__Global.IsStringEmpty(left as String)) {
-									// The left string is converted to its own type, not to the
-									// right side's type.
-									left = LorlaRel.RTL.__Global.VarAsType(left,leftType);
+									// The left string is converted to the right side's type.
+									left = LorlaRel.RTL.__Global.VarAsType(left,rightType);
 								}
 								else {
 									if (leftType == 16) {
