@@ -238,7 +238,7 @@ namespace LorlaRel.NDK
         {
             UInt16 w0 = LorlaRel.RTL.__Global.Swap(LorlaRel.RTL.__Global.HiWord(_val));
             UInt16 w1 = LorlaRel.RTL.__Global.Swap((UInt16)_val);
-            UInt32 k = (UInt32)LorlaRel.RTL.__Global.MakeLong(w1, w0);
+            UInt32 k = (UInt32)LorlaRel.RTL.__Global.MakeLong(w0, w1);
             return k;
         }
 
