@@ -268,6 +268,7 @@ internal class T_FeaturePolyline : T_Feature {
   /// <returns></returns>
   public int GetCenter(ref DRAROVEL_Point _ptg) {
     int i ;
+    int lnp ;
     DRAROVEL_Point a, b;
 
     i = -1;
@@ -276,9 +277,12 @@ internal class T_FeaturePolyline : T_Feature {
       return i;
 
     if ( !fCacheExists ) {
-      if ( FShape.GetNumPoints() > 0 ) {
-        i = FShape.GetNumPoints() / 2;
-        if ( ( FShape.GetNumPoints() % 2 ) == 0 ) {
+      lnp = FShape.GetNumPoints();
+      if ( ( lnp > 0 ) && ( FShape is DRAROVEL_ShapeArc ) )
+        lnp = ( FShape as DRAROVEL_ShapeArc ).GetPartSize( 0 );
+      if ( lnp > 0 ) {
+        i = lnp / 2;
+        if ( ( lnp % 2 ) == 0 ) {
           a = FShape.GetPoint( 0, i - 1 );
           b = FShape.GetPoint( 0, i     );
           fCachedCenterX = ( a.X + b.X ) / 2;
