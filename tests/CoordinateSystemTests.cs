@@ -122,5 +122,46 @@ namespace LorlaRel.NDK.Tests
             Assert.NotEmpty( __Global._rsrc( ref __Global.GIS_RS_ERR_3D_D3D ) );
             Assert.NotEmpty( __Global._rsrc( ref __Global.GIS_RS_ERR_BUSYPREPARE_MSG ) );
         }
+
+        [Fact]
+        public void WinkelTripelAveragesAitoffWithTheCosineOfItsParallel()
+        {
+            // On the equator Aitoff gives x = lambda, so Winkel Tripel gives
+            // x = R * lambda * (1 + cos phi1) / 2 (sphere of 6371000 m, default phi1).
+            DRAROVEL_CSProjAbstract proj = new DRAROVEL_CSProjWinkelTripel( -1, "" );
+            proj.Datum = __Global.CSDatumList().ByEPSG( 6035 );
+            double phi1 = proj.Parameters.StandardParallel_1;
+            DRAROVEL_Point p = proj.Project( new DRAROVEL_Point( 1.0, 0 ) );
+            Assert.Equal( 6371000 * ( 1 + Math.Cos( phi1 ) ) / 2, p.X, 3 );
+        }
+
+        [Fact]
+        public void SphericalStereographicInvertsAPointBeyondAQuarterCircle()
+        {
+            // Equatorial aspect on a sphere: lon 120, lat 10 lies more than 90 degrees from the
+            // centre, inside the validity area.
+            DRAROVEL_CSProjAbstract proj = new DRAROVEL_CSProjStereographic( -1, "" );
+            proj.Datum = __Global.CSDatumList().ByEPSG( 6035 );
+            DRAROVEL_Point g = proj.Unproject( proj.Project( new DRAROVEL_Point( 120 * Math.PI / 180, 10 * Math.PI / 180 ) ) );
+            Assert.Equal( 0, proj.Error );
+            Assert.Equal( 120.0, g.X * 180 / Math.PI, 9 );
+            Assert.Equal( 10.0, g.Y * 180 / Math.PI, 9 );
+        }
+
+        [Fact]
+        public void KrovakWithAnAxisScaleInverts()
+        {
+            // An X axis scale of 2: the inverse must divide it out again.
+            DRAROVEL_CSProjAbstract proj = new DRAROVEL_CSProjKrovak( -1, "" );
+            DRAROVEL_CSProjParameters pa = proj.Parameters;
+            pa.LatitudeOfCenter = 49.5 * Math.PI / 180;
+            pa.LongitudeOfCenter = 24.8333333333 * Math.PI / 180;
+            pa.ScaleFactor = 0.9999;
+            pa.XScale = 2;
+            proj.Parameters = pa;
+            DRAROVEL_Point g = proj.Unproject( proj.Project( new DRAROVEL_Point( 16 * Math.PI / 180, 50 * Math.PI / 180 ) ) );
+            Assert.Equal( 16.0, g.X * 180 / Math.PI, 9 );
+            Assert.Equal( 50.0, g.Y * 180 / Math.PI, 9 );
+        }
     }
 }
