@@ -75,6 +75,24 @@ namespace LorlaRel.NDK.Tests
         }
 
         [Fact]
+        public void OneBitPngKeepsTheLastPixelsOfATileCutAtTheRightEdge()
+        {
+            string path = Path.Combine( Path.GetTempPath(), Guid.NewGuid().ToString( "N" ) + ".png" ) ;
+            using ( var src = new Bitmap( 8, 2, PixelFormat.Format24bppRgb ) ) {
+                using ( var g = Graphics.FromImage( src ) )
+                    g.Clear( Color.White ) ;
+                using ( var file = new DRAROVEL_FilePNG( path, __Global.GisNoWorld(), 12, 2, 0, 3, 96, null ) )
+                    file.Write( 8, 0, src ) ;
+            }
+            try {
+                using ( var img = new Bitmap( path ) )
+                    for ( int x = 0 ; x < 12 ; x++ )
+                        Assert.Equal( x < 8 ? 0 : 255, (int)img.GetPixel( x, 1 ).R ) ;
+            }
+            finally { File.Delete( path ) ; }
+        }
+
+        [Fact]
         public void JpegKeepsThePixelsWithinItsLoss()
         {
             using ( var bmp = roundTrip( ".jpg", 8, 16, 8, ( p, w, h ) =>
