@@ -60,5 +60,19 @@ namespace LorlaRel.NDK.Tests
             }
             finally { File.Delete( path ) ; }
         }
+
+        [Fact]
+        public void ASectionReadBeforeEraseOrClearIsNotReadAgain()
+        {
+            using ( var ini = new DRAROVEL_IniFile( "" ) ) {
+                ini.WriteString( "A", "x", "old" ) ;
+                Assert.Equal( "old", ini.ReadString( "A", "x", "" ) ) ;
+                ini.EraseSection( "A" ) ;
+                ini.WriteString( "A", "x", "new" ) ;
+                Assert.Equal( "new", ini.ReadString( "A", "x", "" ) ) ;
+                ini.Clear() ;
+                Assert.Equal( "none", ini.ReadString( "A", "x", "none" ) ) ;
+            }
+        }
     }
 }
