@@ -144,11 +144,7 @@ namespace LorlaRel.NDK
 							 // format by assignItem. The position is rewound first so reading
 							 // starts at the beginning.
 							 using ( Bitmap bmpTmp = new Bitmap( item.objStream ) )
-							 {
-								FPixelStore.objBmp = new Bitmap( bmpTmp.Width, bmpTmp.Height, PixelFormat.Format24bppRgb ) ;
-								using ( Graphics g = Graphics.FromImage( FPixelStore.objBmp ) )
-									g.DrawImage( bmpTmp, 0, 0, bmpTmp.Width, bmpTmp.Height ) ;
-							 }
+								FPixelStore.objBmp = __Global.Bitmap24Copy( bmpTmp ) ;
 						}
 						
 						 self.moveToTop( idx ) ;

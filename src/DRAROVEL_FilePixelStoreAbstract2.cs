@@ -648,9 +648,7 @@ namespace LorlaRel.NDK
                       try
                       {
                         Bitmap oldBmp = objBmp;
-                        objBmp = new Bitmap(tmpImage.Width, tmpImage.Height, PixelFormat.Format24bppRgb);
-                        using (Graphics g = Graphics.FromImage(objBmp))
-                          g.DrawImage(tmpImage, 0, 0, tmpImage.Width, tmpImage.Height);
+                        objBmp = __Global.Bitmap24Copy(tmpImage);
                         FreeObject(oldBmp);
                       }
                       finally

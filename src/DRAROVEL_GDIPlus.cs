@@ -1732,12 +1732,7 @@ namespace LorlaRel.NDK
     {
       FPen.Color = _color;
       FPen.Width = 1;
-      System.Drawing.Pen pen = FPen.SelectPen() ;
-      if ( pen != null )
-      {
-        System.Drawing.Rectangle _trect =  LorlaRel.RTL.__Global.Rect(_rect.Left, _rect.Top, _rect.Right - 1, _rect.Bottom - 1) ;
-        Graphics.DrawRectangle( pen, _trect ) ;
-      }
+      drawFrame( _rect );
     }
 
     /// <inheritdoc/>
@@ -1747,6 +1742,16 @@ namespace LorlaRel.NDK
     {
       FPen.Color = FBrush.Color;
 
+      drawFrame( _rect );
+    }
+
+    /// <summary>
+    ///   Draws the outline of _rect with the current pen.
+    /// </summary>
+    private void drawFrame(
+        System.Drawing.Rectangle _rect
+    )
+    {
       System.Drawing.Pen pen = FPen.SelectPen() ;
       if ( pen != null )
       {

@@ -118,9 +118,7 @@ namespace LorlaRel.NDK
                                                     using( Bitmap tmp = new Bitmap( st ) )
                                                     {
                                                         objBmp.Dispose() ;
-                                                        objBmp = new Bitmap( tmp.Width, tmp.Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb ) ;
-                                                        using( Graphics graph = Graphics.FromImage( objBmp ) )
-                                                            graph.DrawImage( tmp, 0, 0, tmp.Width, tmp.Height ) ;
+                                                        objBmp = __Global.Bitmap24Copy( tmp ) ;
                                                     }
                                                     ( lruList as T_lruList_PS ).Update( scopeFactor, scopePos );
                                                 }

@@ -438,8 +438,7 @@ FCostModifiers[_idx] = _value ;
 	                        ;
 						lItem.FCourse = lEl.Course ;
 						lItem.FCompass = courseToCompass(lDiff)  ;
-						if( lForward
-	                    ) 
+						if( lForward )
 							lItem.FCost = lC.Cost ;
 						else
 							lItem.FCost = lC.ReverseCost ;

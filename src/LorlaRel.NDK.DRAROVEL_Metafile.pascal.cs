@@ -225,6 +225,26 @@ namespace LorlaRel.NDK
 			} // Assign
 
 			/// <summary>
+			///   Frees the current metafile and holds _image instead, or nothing when _image is a
+			///   raster image rather than a metafile; a raster image is disposed.
+			/// </summary>
+			/// <param name="_image">image just loaded</param>
+			private void replaceMetafile( System.Drawing.Image _image )
+			{
+				PostCanvas();
+				if ( oMetafile != null )
+				{
+					object o_obj = oMetafile ;
+					__Global.FreeObject( ref o_obj ) ;
+					oMetafile = (Metafile)o_obj ;
+				}
+
+				oMetafile = _image as Metafile;
+				if ( oMetafile == null )
+					_image.Dispose();
+			}
+
+			/// <summary>
 			///   Load metafile from a file.
 			/// </summary>
 			/// <param name="_path">path to the file on a file system</param>
@@ -240,19 +260,7 @@ namespace LorlaRel.NDK
 
 				// The result is null when the file decodes to a raster image rather than a
 				// metafile.
-				System.Drawing.Image img = System.Drawing.Image.FromFile( path );
-
-				PostCanvas();
-				if ( oMetafile != null )
-				{
-					object o_obj = oMetafile ;
-					__Global.FreeObject( ref o_obj ) ;
-					oMetafile = (Metafile)o_obj ;
-				}
-
-				oMetafile = img as Metafile;
-				if ( oMetafile == null )
-					img.Dispose();
+				replaceMetafile( System.Drawing.Image.FromFile( path ) );
 
 				sPath = path;
 			} // LoadFromFile
@@ -267,19 +275,7 @@ namespace LorlaRel.NDK
 			   )
 			{
 				FSourceCanvas = null;
-				System.Drawing.Image img = System.Drawing.Image.FromStream( _stream );
-
-				PostCanvas();
-				if ( oMetafile != null )
-				{
-					object o_obj = oMetafile ;
-					__Global.FreeObject( ref o_obj ) ;
-					oMetafile = (Metafile)o_obj ;
-				}
-
-				oMetafile = img as Metafile;
-				if ( oMetafile == null )
-					img.Dispose();
+				replaceMetafile( System.Drawing.Image.FromStream( _stream ) );
 
 				sPath = "";
 			} // LoadFromStream

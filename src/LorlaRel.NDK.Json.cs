@@ -5,6 +5,7 @@ namespace LorlaRel.NDK {
 		private int FDepth;
 		private int FIsFloat;
 		private int FMatchPos;
+		private int FEscapeCode;
 		private int FCharCount;
 		private char FQuoteChar;
 		private DRAROVEL_JSONToken[] FTokens;
@@ -292,12 +293,12 @@ namespace LorlaRel.NDK {
 					        break;
 					      case LorlaRel.NDK.DRAROVEL_JSONTokenerState.tsStringEscape:
 					        // A negative FMatchPos counts the hex digits still expected after
-					        // '\u'; FIsFloat accumulates the code unit.
+					        // '\u'; FEscapeCode accumulates the code unit.
 					        if ( FMatchPos < 0 ) {
-					          FIsFloat = FIsFloat * 16 + System.Convert.ToInt32( _c.ToString(), 16 );
+					          FEscapeCode = FEscapeCode * 16 + System.Convert.ToInt32( _c.ToString(), 16 );
 					          FMatchPos ++;
 					          if ( FMatchPos == 0 ) {
-					            FBuffer.Append( (char)FIsFloat );
+					            FBuffer.Append( (char)FEscapeCode );
 					            FTokens[FDepth].curState = FTokens[FDepth].lastState;
 					          }
 					          break;
@@ -328,7 +329,7 @@ namespace LorlaRel.NDK {
 					            break;
 					          case 'u':
 					            FMatchPos = -4;
-					            FIsFloat = 0;
+					            FEscapeCode = 0;
 					            break;
 					          // An unknown escape returns without changing state, so the string
 					          // stays in tsStringEscape and later characters are checked as

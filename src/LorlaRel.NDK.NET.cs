@@ -128,6 +128,19 @@ namespace LorlaRel.NDK
 			}
 		}
 
+		/// <summary>
+		/// A 24-bit copy of _bitmap that does not depend on the stream _bitmap was read from.
+		/// </summary>
+		/// <param name="_bitmap">image</param>
+		internal static System.Drawing.Bitmap Bitmap24Copy( System.Drawing.Bitmap _bitmap )
+		{
+			System.Drawing.Bitmap result = new System.Drawing.Bitmap( _bitmap.Width, _bitmap.Height,
+				System.Drawing.Imaging.PixelFormat.Format24bppRgb ) ;
+			using ( System.Drawing.Graphics g = System.Drawing.Graphics.FromImage( result ) )
+				g.DrawImage( _bitmap, 0, 0, _bitmap.Width, _bitmap.Height ) ;
+			return result ;
+		}
+
 		internal static String asFGDBString(IntPtr _buf)
 		{
 			String result = Marshal.PtrToStringAnsi( _buf );

@@ -104,11 +104,7 @@ namespace LorlaRel.NDK
                     // and the bitmap would otherwise read from there.
                     item.objStream.Position = 0 ;
                     using ( Draw.Bitmap bmpTmp = new Draw.Bitmap( item.objStream ) )
-                    {
-                        FPixelStore.objBmp = new Draw.Bitmap( bmpTmp.Width, bmpTmp.Height, Draw.Imaging.PixelFormat.Format24bppRgb ) ;
-                        using ( Draw.Graphics g = Draw.Graphics.FromImage( FPixelStore.objBmp ) )
-                            g.DrawImage( bmpTmp, 0, 0, bmpTmp.Width, bmpTmp.Height ) ;
-                    }
+                        FPixelStore.objBmp = __Global.Bitmap24Copy( bmpTmp ) ;
                     putToFront( i ) ;
                     result = true ;
                     break ;
