@@ -479,7 +479,7 @@ namespace LorlaRel.NDK
                 try {
                     // Fine pass at full resolution: with the same numbers, 96*1024/800 = 122.88,
                     // rounded to 123.
-                    Raster.Font.PixelsPerInch = (int)(LorlaRel.RTL.__Global.Round(1.0*k*imgFrameSize/LorlaRel.RTL.__Global.Max(windowWidth, windowHeight)));
+                    Raster.Font.PixelsPerInch = (int)(LorlaRel.RTL.__Global.Round(1.0*oGIS.Canvas.Font.PixelsPerInch*imgFrameSize/LorlaRel.RTL.__Global.Max(windowWidth, windowHeight)));
                     oGIS.PrintDCTexture( Raster, LorlaRel.RTL.__Global.Rect(0, 0, arBitmap.Width, arBitmap.Height), mapExtent, ref dp);
                 }
                 finally
