@@ -326,9 +326,9 @@ namespace LorlaRel.NDK
 							Pt[j] = pi ;
 							PtUsed[j] = true ;
 
-							// Only a strictly lower Y replaces the start point here; equal Y does
-							// not move it.
-							if ( pi.Y < P0.Y ) {
+							// A lower Y replaces the start point here; with equal Y the larger X
+							// wins, as for A.
+							if ( ( pi.Y < P0.Y ) || ( ( pi.Y == P0.Y ) && ( pi.X > P0.X ) ) ) {
 								P0 = pi ;
 								pf = j ;
 							}
@@ -672,6 +672,10 @@ namespace LorlaRel.NDK
 							else {
 								p = Pf;
 							}
+
+							if ( fixedSteps ) {
+								break ;
+							}
 								
 							// Multipoints are buffered as separate circles around each next point,
 							// with no segment between points.
@@ -739,7 +743,9 @@ namespace LorlaRel.NDK
 					}
 
 					if ( doBreak ) {
-						for ( ii = list2.Count - 1; ii >= 0; ii-- ) {
+						if ( !isShape && ( p1 != null ) )
+							p1.Dispose() ;
+						for ( ii = ( list2 == null ) ? -1 : list2.Count - 1; ii >= 0; ii-- ) {
 							if ( list2[ii] != null ) {
 								( (DRAROVEL_Shape) list2[ii] ).Dispose() ;
 							}
@@ -1383,12 +1389,12 @@ namespace LorlaRel.NDK
 				 DRAROVEL_Shape _shpA ,
 				 DRAROVEL_Shape _shpB
 			) {
-				// True when any of the interior/interior, interior/boundary or boundary/interior
-				// cells is empty.
+				// True when the interior/interior cell is empty and any of the interior/boundary,
+				// boundary/interior or boundary/boundary cells is non-empty.
 				return
-					 Relate ( _shpA , _shpB , "F********" ) ||
-					 Relate ( _shpA , _shpB , "*F*******" ) ||
-					 Relate ( _shpA , _shpB , "***F*****" ) ;
+					 Relate ( _shpA , _shpB , "FT*******" ) ||
+					 Relate ( _shpA , _shpB , "F**T*****" ) ||
+					 Relate ( _shpA , _shpB , "F***T****" ) ;
 			}
 
 			/// <summary>
