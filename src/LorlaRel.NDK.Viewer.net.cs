@@ -684,10 +684,8 @@ namespace LorlaRel.NDK
                                              FViewportOffset.X + printShift.X,
                                              ( FExtent.YMax - _rct.YMax - FViewport.Y ) * FZoom +
                                              FViewportOffset.Y + printShift.Y,
-                                             ( _rct.XMax - _rct.XMin ) * FZoom +
-                                             FViewportOffset.X + printShift.X,
-                                             ( _rct.YMax - _rct.YMin ) * FZoom +
-                                             FViewportOffset.Y + printShift.Y
+                                             ( _rct.XMax - _rct.XMin ) * FZoom,
+                                             ( _rct.YMax - _rct.YMin ) * FZoom
                                              ) ;
 
             return _result ;
