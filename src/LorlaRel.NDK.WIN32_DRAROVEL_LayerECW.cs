@@ -996,7 +996,7 @@ namespace LorlaRel.NDK
 			Marshal.StructureToPtr(pTarget, pPTarget, false);
 		
 			startBand = bandList[0];
-			for (int i = 0; i <= FBandsCount-1; i++)
+			for (int i = 0; i <= pixelBytes-1; i++)
 			{
 				int bandWorkBufferOffs;
                 DRAROVEL_LayerECW_NCSEcwReadStatus res;
@@ -1039,9 +1039,9 @@ namespace LorlaRel.NDK
 						break;
 
 					layer.fillIndexes(bandWorkBufferOffs,
-									  FBandsCount,
+									  pixelBytes,
 									  bandBytesDepth2);
-					bandWorkBufferOffs += actualWidth * FBandsCount;
+					bandWorkBufferOffs += actualWidth * pixelBytes;
 					viewState.linesRead = viewState.linesRead + 1;
 				}
 			}
@@ -1148,7 +1148,8 @@ namespace LorlaRel.NDK
 			FSubType = __Global.ConvertSubTypeSet(
 						 __Global.ConvertSubTypeSet(FSubType) +
 						 new Runtime.Set<DRAROVEL_LayerSubType>(new byte[] { (byte)DRAROVEL_LayerSubType.Persistent }));
-			__Global.libHandle = IntPtr.Zero;
+			if (__Global.instanceCount == 1)
+				__Global.libHandle = IntPtr.Zero;
 		}
 
 		/// <summary>
@@ -1173,8 +1174,6 @@ namespace LorlaRel.NDK
 			string worldNameLower;
 			string tabNameUpper;
 
-			worldNameUpper = __Global.GetPathNoExt(layer.Path)  + _pathupper;
-			worldNameLower = __Global.GetPathNoExt(layer.Path)  + _pathext;
 			if (__Global.IsStringEmpty(layer.PathTAB))
 			{
 				tabNameUpper = __Global.GetPathNoExt(layer.Path)  + ".TAB";
@@ -1183,12 +1182,24 @@ namespace LorlaRel.NDK
 			else
 				tabNameUpper = layer.PathTAB;
 
-			if (__Global.SafeFileExists(worldNameUpper))
-				layer.setWorldFile(_pathupper);
-			else if (__Global.SafeFileExists(worldNameLower))
-				layer.setWorldFile(_pathext);
+			worldNameUpper = findWorldFile(_pathupper);
+			worldNameLower = findWorldFile(_pathext.ToLowerInvariant());
+			if (!__Global.IsStringEmpty(worldNameUpper))
+				layer.setWorldFile(worldNameUpper);
+			else if (!__Global.IsStringEmpty(worldNameLower))
+				layer.setWorldFile(worldNameLower);
 			else if (__Global.SafeFileExists(tabNameUpper))
 				layer.setWorldFile(_pathupper);
+		}
+
+		private string findWorldFile(string _exts)
+		{
+			foreach (string ext in _exts.Split(';'))
+			{
+				if (__Global.SafeFileExists(__Global.GetPathNoExt(Path) + "." + ext))
+					return "." + ext;
+			}
+			return "";
 		}
 
 		/// <summary>
