@@ -592,7 +592,7 @@ namespace LorlaRel.NDK
         {
             if (!resume)
             {
-                if (ipos > ilen)
+                if (ipos >= ilen)
                     break;
                 ch = _ewkt[ipos];
                 if (ch == '(' || ch == ' ' || ch == '\t' || ch == '\n')
