@@ -18,8 +18,8 @@ namespace LorlaRel.NDK
             /// <inheritdoc/>
             protected string getDATPath( )
             {
-                // The data path is the map file's name with its extension replaced by "map".
-                string Result = __Global.GetPathNoExt( poMAPFile.pszFname ) + "map";
+                // The data path is the map file's name with its extension replaced by ".dat".
+                string Result = __Global.GetPathNoExt( poMAPFile.pszFname ) + ".dat";
                 return Result ;
             }
 
@@ -160,8 +160,11 @@ namespace LorlaRel.NDK
                         // Prepare, write and commit must run in this order around the feature's
                         // own Write, because the text writer uses the map file's current
                         // coordinate block. The object is freed afterwards even if a write throws.
+                        // A type-0 object of another class is stored without geometry, so its
+                        // feature's Write is not called.
                         poMAPFile.PrepareNewObj( poObject );
-                        _poFeature.Write( poMAPFile, poObject );
+                        if ( poObject.nType != 0 )
+                            _poFeature.Write( poMAPFile, poObject );
                         poMAPFile.CommitNewObj( poObject );
                     }
                 }
@@ -610,7 +613,7 @@ namespace LorlaRel.NDK
                 {
                     // A non-empty font name selects the font-symbol point type 41; otherwise the
                     // plain symbol type 2 is used. Non-point shapes give 0, and SetFeature then
-                    // skips the feature.
+                    // stores the feature without geometry.
                     if ( !__Global.IsStringEmpty( FFontDef.szFontName ) )
                         FMapInfoType = 41;
                     else
