@@ -174,7 +174,7 @@ namespace LorlaRel.D3D
             float _b
         )
         {
-            SharpDX.Color4 rvl = new SharpDX.Color4(_a,_r,_g,_b);
+            SharpDX.Color4 rvl = new SharpDX.Color4(_r,_g,_b,_a);
             return rvl;
         }
 
