@@ -668,6 +668,8 @@ namespace NDK
 					{
 						cv += de;
 						j++;
+						if ( j >= _swidth )
+							j = (int)(LorlaRel.RTL.__Global.Round( _swidth ) - 1) ;
 					}
 				}
 			}
@@ -702,7 +704,7 @@ namespace NDK
 						cv += de;
 						j++;
 						// The source index is clamped to the last pixel, so rounding in cv cannot
-						// read past the row. The 1-bit branch above has no such clamp.
+						// read past the row. The 1-bit branch above has the same clamp.
 						if ( j >= _swidth )
 							j = (int)(LorlaRel.RTL.__Global.Round( _swidth ) - 1) ;
 					}
