@@ -193,10 +193,11 @@ namespace LorlaRel
 			/// </remarks>
 			protected void setBitmapSafe( DRAROVEL_Bitmap _value )
 			{
-				// AssignBitmap stores a copy, then the passed bitmap is freed. The caller hands
-				// over ownership and must not use _value afterwards.
+				// AssignBitmap stores a copy, then the passed bitmap is freed unless it is the one
+				// already held. The caller hands over ownership and must not use _value afterwards.
 				AssignBitmap( _value ) ;
-				__Global.FreeObjectNotNil( _value ) ;
+				if ( _value != FBitmap )
+					__Global.FreeObjectNotNil( _value ) ;
 			}
 
 			/// <summary>
@@ -292,10 +293,11 @@ namespace LorlaRel
 			/// </remarks>
 			protected void setOutlineBitmapSafe( DRAROVEL_Bitmap _value )
 			{
-				// The outline bitmap is copied first and the passed one freed after. The order
-				// matters, because freeing first would leave nothing to copy.
+				// The outline bitmap is copied first and the passed one freed after, unless it is
+				// the one already held. The order matters, because freeing first would leave nothing to copy.
 				AssignOutlineBitmap( _value ) ;
-				__Global.FreeObjectNotNil( _value );
+				if ( _value != FOutlineBitmap )
+					__Global.FreeObjectNotNil( _value );
 			}
 
 			/// <summary>
