@@ -352,9 +352,9 @@ namespace LorlaRel.RTL
 		private void fset_NodeValue( Object _value )
 		{
 			// For an element, the value is written into the first child; an element with no
-			// children has no first child to write into. A non-string value becomes null through
+			// children gets the value as its inner text. A non-string value becomes null through
 			// the "as" cast.
-			if ((int)FNode.NodeType == (int) System.Xml.XmlNodeType.Element)
+			if (((int)FNode.NodeType == (int) System.Xml.XmlNodeType.Element) && (FNode.FirstChild != null))
 				FNode.FirstChild.Value = _value as String;
 			else 
 				FNode.InnerText = _value as String;
@@ -492,7 +492,7 @@ namespace LorlaRel.RTL
 				res = self.FindNode( _ion as String );
 			}
 			// A miss never returns null; the caller gets a wrapper around an empty node.
-			if ( res == null )
+			if ( ( res == null ) || ( res.Node == null ) )
 				res = new IXMLNode( __Global.emptyXmlNode() );
 			return res;
 		} // fget_Attribute
