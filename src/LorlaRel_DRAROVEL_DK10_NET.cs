@@ -428,8 +428,8 @@ namespace LorlaRel.NDK
         b = new Set<T>();
 
       {
-        for (int i = 0; i <= a.fValue.Length - 1; i++)
-          if (((i < a.fValue.Length ? a.fValue[i] : (byte)0) & (i < b.fValue.Length ? b.fValue[i] : (byte)0)) != (i < a.fValue.Length ? a.fValue[i] : (byte)0)) return false;
+        for (int i = 0; i <= b.fValue.Length - 1; i++)
+          if (((i < b.fValue.Length ? b.fValue[i] : (byte)0) & (i < a.fValue.Length ? a.fValue[i] : (byte)0)) != (i < b.fValue.Length ? b.fValue[i] : (byte)0)) return false;
       }
       return true;
     }
@@ -507,8 +507,8 @@ namespace LorlaRel.NDK
           res.fValue[i] = a.fValue[i];
       }
 
-      for (int i = 0; i <= b.fValue.Length - 1; i++)
-        res.fValue[i] = (byte)(res.fValue[i] & b.fValue[i]);
+      for (int i = 0; i <= res.fValue.Length - 1; i++)
+        res.fValue[i] = (byte)(res.fValue[i] & (i < b.fValue.Length ? b.fValue[i] : (byte)0));
 
       return res;
     }
