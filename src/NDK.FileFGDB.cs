@@ -250,10 +250,10 @@ private void fgdbCheck( int _code )
     if( !__Global.SafeDirectoryExists( path ) )
     {
         string olddir ;
-        // The working directory is switched to the target while the native create runs. The
-        // finally block restores it even when fgdbCheck throws, so a failed create does not leave
-        // the process in the wrong directory.
-        olddir = __Global.ChangeDir( path ) ;
+        // The working directory is switched to the folder holding _path while the native create
+        // runs. The finally block restores it even when fgdbCheck throws, so a failed create does
+        // not leave the process in the wrong directory.
+        olddir = __Global.ChangeDir( __Global.GetFileDir( _path ) ) ;
         try
         {
             fgdbCheck
