@@ -748,10 +748,10 @@ namespace LorlaRel.NDK
                     {
                         case GIS_CSPROJ_laea_EQUIT:
                         case GIS_CSPROJ_laea_OBLIQ:
-                            // Dividing by Q_dd undoes the forward scaling, so rh is the distance
-                            // on the authalic sphere.
+                            // Dividing easting and multiplying northing by Q_dd undoes the forward
+                            // scaling, so rh is the distance on the authalic sphere.
                             x /= Q_dd;
-                            y /= Q_dd;
+                            y *= Q_dd;
                             rh = LorlaRel.RTL.__Global.Hypot(x, y);
 
                             if (rh < 1e-10)
