@@ -107,8 +107,8 @@ namespace LorlaRel.NDK
             // Newton iteration solves v - tan(v/2) = phi/2 for latitude, the inverse of y = 2(f -
             // tan(f/2)), starting from the equator.
             c = 0.5 * phi ;
-            // With i = 9 and the test --i >= 0, the loop runs at most ten steps; i only reaches 0
-            // on exit if the tenth step also missed TOL.
+            // With i = 9 and the test --i >= 0, the loop runs at most ten steps; i only falls
+            // below 0 on exit if the tenth step also missed TOL.
             i = 9;
             do
             {
@@ -123,7 +123,7 @@ namespace LorlaRel.NDK
             while( --i >= 0 ) ;
             // Taken as non-convergence: latitude snaps to plus or minus a right angle and
             // longitude falls back to 2 * lam, which is the general formula with cos(v) = 0.
-            if( i == 0 )
+            if( i < 0 )
             {
               if( v < 0 ) v = -HALFPI ; else v = HALFPI ;
               l = 2 * lam ;
