@@ -67,6 +67,9 @@ namespace LorlaRel.NDK
                             {
                                 result = shp;
                                 best = err;
+                                _dist = err;
+                                _part = plr;
+                                _proj = pn;
                             }
                         }
                     }
