@@ -406,10 +406,9 @@ namespace LorlaRel.NDK
        private void set_item( string _item, string _data )
        {
          int ind, item ;
-         // When the key is missing, ind and item come from FindItem's failure case, and nothing is
-         // added for the key.
+         // When the key is missing, it is added with the given data through Add.
          if ( !FindItem( _item, out ind, out item ) )
-           FHash[ ind ].Items[ item ].Data = "" ;
+           Add( _item, _data ) ;
          else
            FHash[ ind ].Items[ item ].Data = _data ;
        }
@@ -636,7 +635,7 @@ namespace LorlaRel.NDK
        {
          int ind, item ;
          if ( !FindItem( _item, out ind, out item ) )
-           FHash[ ind ].Items[ item ].Data = null ;
+           Add( _item, _data ) ;
          else
            FHash[ ind ].Items[ item ].Data = _data ;
        }
