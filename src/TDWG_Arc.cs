@@ -71,7 +71,7 @@ namespace LorlaRel.NDK
             if( (startRad <= endRad) )
             {
                 N =  startRad ;
-                P1 =  __Global.DWG3D (arcCenter.x  +  arcRadius * (double)Math.Cos (N),  arcCenter.y  +  arcRadius * (double)Math.Sin (N),  arcCenter.z  +  arcRadius) ;
+                P1 =  __Global.DWG3D (arcCenter.x  +  arcRadius * (double)Math.Cos (N),  arcCenter.y  +  arcRadius * (double)Math.Sin (N),  arcCenter.z) ;
                 shp.AddPoint3D ( transformPtg( P1 ) );
                 I =  1 ;
                 int __FTMP_0;int __TTMP_0;__TTMP_0 = sweepAngle - startAngle ;
@@ -80,19 +80,19 @@ namespace LorlaRel.NDK
                     __FTMP_0 = __TTMP_0 + 1;
                     do{
                         N =  (startAngle + I) * (double)Math.PI / 180 ;
-                        P1 =  __Global.DWG3D (arcCenter.x  +  arcRadius * (double)Math.Cos (N),  arcCenter.y  +  arcRadius * (double)Math.Sin (N),  arcCenter.z  +  arcRadius) ;
+                        P1 =  __Global.DWG3D (arcCenter.x  +  arcRadius * (double)Math.Cos (N),  arcCenter.y  +  arcRadius * (double)Math.Sin (N),  arcCenter.z) ;
                         shp.AddPoint3D ( transformPtg( P1 ) );
                         I = I + 1 ;
                         }while(!( I == __FTMP_0 ) );
                 }
                 N =  endRad ;
-                P1 =  __Global.DWG3D (arcCenter.x  +  arcRadius * (double)Math.Cos (N),  arcCenter.y  +  arcRadius * (double)Math.Sin (N),  arcCenter.z  +  arcRadius) ;
+                P1 =  __Global.DWG3D (arcCenter.x  +  arcRadius * (double)Math.Cos (N),  arcCenter.y  +  arcRadius * (double)Math.Sin (N),  arcCenter.z) ;
                 shp.AddPoint3D ( transformPtg( P1 ) );
             }
             else
             {
                 N =  startRad ;
-                P1 =  __Global.DWG3D (arcCenter.x  +  arcRadius * (double)Math.Cos (N),  arcCenter.y  +  arcRadius * (double)Math.Sin (N),  arcCenter.z  +  arcRadius) ;
+                P1 =  __Global.DWG3D (arcCenter.x  +  arcRadius * (double)Math.Cos (N),  arcCenter.y  +  arcRadius * (double)Math.Sin (N),  arcCenter.z) ;
                 shp.AddPoint3D ( transformPtg( P1 ) );
                 I =  1 ;
                 int __FTMP_1;int __TTMP_1;__TTMP_1 = 360 - startAngle - 1 ;
@@ -101,7 +101,7 @@ namespace LorlaRel.NDK
                     __FTMP_1 = __TTMP_1 + 1;
                     do{
                         N =  (startAngle + I) * (double)Math.PI / 180 ;
-                        P1 =  __Global.DWG3D (arcCenter.x  +  arcRadius * (double)Math.Cos (N),  arcCenter.y  +  arcRadius * (double)Math.Sin (N),  arcCenter.z  +  arcRadius) ;
+                        P1 =  __Global.DWG3D (arcCenter.x  +  arcRadius * (double)Math.Cos (N),  arcCenter.y  +  arcRadius * (double)Math.Sin (N),  arcCenter.z) ;
                         shp.AddPoint3D ( transformPtg( P1 ) );
                         I = I + 1 ;
                         }while(!( I == __FTMP_1 ) );
@@ -113,13 +113,13 @@ namespace LorlaRel.NDK
                     __FTMP_2 = __TTMP_2 + 1;
                     do{
                         N =  (I - (360 - startAngle)) * (double)Math.PI / 180 ;
-                        P1 =  __Global.DWG3D (arcCenter.x  +  arcRadius * (double)Math.Cos (N),  arcCenter.y  +  arcRadius * (double)Math.Sin (N),  arcCenter.z  +  arcRadius) ;
+                        P1 =  __Global.DWG3D (arcCenter.x  +  arcRadius * (double)Math.Cos (N),  arcCenter.y  +  arcRadius * (double)Math.Sin (N),  arcCenter.z) ;
                         shp.AddPoint3D ( transformPtg( P1 ) );
                         I = I + 1 ;
                         }while(!( I == __FTMP_2 ) );
                 }
                 N =  endRad ;
-                P1 =  __Global.DWG3D (arcCenter.x  +  arcRadius * (double)Math.Cos (N),  arcCenter.y  +  arcRadius * (double)Math.Sin (N),  arcCenter.z  +  arcRadius) ;
+                P1 =  __Global.DWG3D (arcCenter.x  +  arcRadius * (double)Math.Cos (N),  arcCenter.y  +  arcRadius * (double)Math.Sin (N),  arcCenter.z) ;
                 shp.AddPoint3D ( transformPtg( P1 ) );
             }
 
