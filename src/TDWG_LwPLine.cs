@@ -134,6 +134,9 @@ namespace LorlaRel.NDK
 
                 shp.AddPoint3D( __self.transformPtg( __Global.DWG3D( points[( int )( numPoints - 1 )].x, points[( int )( numPoints - 1 )].y, elevation ) ) ) ;
                 if( ( flags & 512 ) == 512 ) {
+                    if( __self.calculateBulge( __Global.DWG4D( points[i_1 - 1], elevation, __self.bulgeAt( i_1 - 1 ) ), __Global.DWG4D( points[0], elevation, __self.bulgeAt( 0 ) ), ref p1, ref x, ref y, ref radius, ref start_angle, ref end_angle, ref s_cw ) ) {
+                        __self.strokeArc( p1, x, y, radius, start_angle, end_angle, 90.0 ) ;
+                    }
                     shp.AddPoint3D( __self.transformPtg( __Global.DWG3D( points[0].x, points[0].y, elevation ) ) ) ;
                 }
             }
