@@ -60,6 +60,11 @@ namespace LorlaRel.NDK
 					obj=rdr.getNextObject(obj) ;
                     if (obj.handle.value > lastVertex.absoluteRef) break;
 				}
+				if ((closedFlags &1) ==1 && firstVertex.obj !=null)
+				{
+					TDWG_Vertex3D vt2=( TDWG_Vertex3D ) firstVertex.obj;
+					shp.AddPoint3D(transformPtg(vt2.point));
+				}
 			}
 
 			shp.Unlock() ;
