@@ -74,9 +74,9 @@ namespace LorlaRel.NDK
 				this.shp.Lock(DRAROVEL_Lock.gisLockProjection);
 				this.shp.AddPart();
 				this.shp.AddPoint3D(this.transformPtg(this.HHBFPILFIKBOLCIJJKPKKDHMFODFPMBECNEC));
-				// The second vertex is the base point minus the direction vector. For example,
-				// base (5,5,0) and direction (1,0,0) give (4,5,0), one unit long.
-				this.shp.AddPoint3D(this.transformPtg(__Global.DWG3D(this.HHBFPILFIKBOLCIJJKPKKDHMFODFPMBECNEC.x - this.OGLPKEHDDFDJEBIHOKCPJKCAFMOEEBEAOHGH.x, this.HHBFPILFIKBOLCIJJKPKKDHMFODFPMBECNEC.y - this.OGLPKEHDDFDJEBIHOKCPJKCAFMOEEBEAOHGH.y, this.HHBFPILFIKBOLCIJJKPKKDHMFODFPMBECNEC.z - this.OGLPKEHDDFDJEBIHOKCPJKCAFMOEEBEAOHGH.z)));
+				// The second vertex is the base point plus the direction vector. For example,
+				// base (5,5,0) and direction (1,0,0) give (6,5,0), one unit long.
+				this.shp.AddPoint3D(this.transformPtg(__Global.DWG3D(this.HHBFPILFIKBOLCIJJKPKKDHMFODFPMBECNEC.x + this.OGLPKEHDDFDJEBIHOKCPJKCAFMOEEBEAOHGH.x, this.HHBFPILFIKBOLCIJJKPKKDHMFODFPMBECNEC.y + this.OGLPKEHDDFDJEBIHOKCPJKCAFMOEEBEAOHGH.y, this.HHBFPILFIKBOLCIJJKPKKDHMFODFPMBECNEC.z + this.OGLPKEHDDFDJEBIHOKCPJKCAFMOEEBEAOHGH.z)));
 				this.shp.Unlock();
 				base.BuildShape();
 			}
