@@ -135,9 +135,9 @@ namespace LorlaRel.NDK
 				this.rdr.fld2RD(ref this.EIIDBMLOKPIHKOENPFJDMHDJLNHDCCMLCIIO);
 				if ((this.FICAMLDNHNBAKPPJJLEFNKPHCLMMHBOHPINP & 2) == 0)
 				{
-					// The second point is stored relative to the defaults 10.0 and 20.0 rather
-					// than as a raw pair.
-					this.rdr.fld2DD(ref this.AOFOMJOINHOOIIPNOICNKLOHLFJGLLALDFJM, 10.0, 20.0);
+					// The second point is stored relative to the first point rather than as a
+					// raw pair.
+					this.rdr.fld2DD(ref this.AOFOMJOINHOOIIPNOICNKLOHLFJGLLALDFJM, this.EIIDBMLOKPIHKOENPFJDMHDJLNHDCCMLCIIO.x, this.EIIDBMLOKPIHKOENPFJDMHDJLNHDCCMLCIIO.y);
 				}
 				this.rdr.fldBE(ref this.FMKFENHCMANAGMABEIBEKNMKKJNLIMJLNNGL);
 				this.rdr.fldBT(ref this.GONDBGIDDMFLIFNDPBJMFEFHAAHJLHDDIPDJ);

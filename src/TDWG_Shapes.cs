@@ -412,7 +412,7 @@ namespace LorlaRel.NDK
                 rdr.fld2RD(ref insertionPoint);
 
                 if ((dataFlags & 2) == 0)
-                    rdr.fld2DD(ref alignmentPoint, 10.0, 20.0);
+                    rdr.fld2DD(ref alignmentPoint, insertionPoint.x, insertionPoint.y);
                 rdr.fldBE(ref extrusion);
                 rdr.fldBT(ref thickness);
 
