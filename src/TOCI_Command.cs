@@ -566,7 +566,8 @@ namespace LorlaRel.NDK
                         fld.DataType == TDataType.dtOraBlob )
                     {
                         // One descriptor or object pointer is held per fetched row, so every slot
-                        // from 0 to FFetchRows-1 is visited.
+                        // from 0 to FFetchRows-1 is visited; the shared file descriptor is freed
+                        // once, from slot 0.
                         for ( Int32 j = 0; j <= FFetchRows - 1; j++)
                         {
                             pTmp = (System.IntPtr)(fld.FData.ToInt64() + j * Marshal.SizeOf( System.IntPtr.Zero ) );
@@ -576,7 +577,7 @@ namespace LorlaRel.NDK
                                 case TDataType.dtOraClob : __Global.OCIDescriptorFree( Marshal.ReadIntPtr( pTmp ), (UInt32)__Global.OCI_DTYPE_LOB );
                                                         break;
                                 case TDataType.dtBFILE :                                       
-                                case TDataType.dtCFILE : __Global.OCIDescriptorFree( Marshal.ReadIntPtr( pTmp ), 56u );
+                                case TDataType.dtCFILE : if ( j == 0 ) __Global.OCIDescriptorFree( Marshal.ReadIntPtr( pTmp ), 56u );
                                                         break;
                                 case TDataType.dtObject : freeObjectPtr( pTmp );
                                                             break;
@@ -654,7 +655,7 @@ namespace LorlaRel.NDK
             }
             if ( ( iRetVal == __Global.OCI_SUCCESS ) && ( this.FStmtType == __Global.OCI_STMT_SELECT ) )
             {
-                getFieldsDesc();
+                if ( FFields.Count == 0 ) getFieldsDesc();
             }
             else
             {
@@ -891,7 +892,7 @@ namespace LorlaRel.NDK
                 FSDOGeometry.Point = __Global.GisPoint3D( 0, 0, 0, 0);
             }
             // Element info and ordinates are copied element by element from OCI collections; when
-            // either is null, the array and length from the previous geometry are left unchanged.
+            // either is null, its array and length are emptied.
             if ( pInd.sdo_elem_info == 0  ) {
                 __Global.checkError( __Global.OCICollSize( FConnection.hEnv,
                                                            hError,
@@ -921,6 +922,10 @@ namespace LorlaRel.NDK
                     FSDOGeometry.ElemInfo[ i ] = (Int32)intVal;
                 }
             }   
+            else {
+                FSDOGeometry.ElemInfoLen = 0;
+                LorlaRel.RTL.__Global.SetLength( ref FSDOGeometry.ElemInfo, 0 );
+            }
             if ( pInd.sdo_ordinates == 0  ) {
                 __Global.checkError( __Global.OCICollSize( FConnection.hEnv,
                                                            hError,
@@ -947,6 +952,10 @@ namespace LorlaRel.NDK
                                               ref dTmp );
                     FSDOGeometry.Coords[ i ] = dTmp;
                 }
+            }
+            else {
+                FSDOGeometry.CoordsLen = 0;
+                LorlaRel.RTL.__Global.SetLength( ref FSDOGeometry.Coords, 0 );
             }
             ret = FSDOGeometry;
             return ret;
@@ -1016,6 +1025,7 @@ namespace LorlaRel.NDK
                                                       0,
                                                       0,
                                                       0);
+                        __Global.checkError( rc, this.hError, FConnection.FIsUnicode ) ;
                         LorlaRel.RTL.__Global.SetLength( ref bBuf, (Int32)iLobLen );
 
                         Marshal.Copy( pBuf, bBuf, 0, (Int32)iLobLen );
@@ -1131,6 +1141,7 @@ namespace LorlaRel.NDK
                                                       0,
                                                       0,
                                                       0);
+                        __Global.checkError( rc, this.hError, FConnection.FIsUnicode ) ;
 
                         __Global.VarFromPtr( o, pBuf, (Int32)(iLobLen) );
                     }
@@ -1184,13 +1195,12 @@ namespace LorlaRel.NDK
             tm = LorlaRel.RTL.__Global.EncodeTime( (UInt16)(d[4] - 1 ),
                                                    (UInt16)(d[5] - 1 ),
                                                    (UInt16)(d[6] - 1 ), 0 );
-            // Dates before the day-zero of the OLE Automation calendar have the time part applied
-            // in the negative direction, matching how a fractional day count behaves below zero;
-            // later dates add the time forward.
+            // The time part is added forward for every date, including dates before the day-zero
+            // of the OLE Automation calendar.
             if ( ret < new DateTime( 1899, 12, 30 ) ) {
-                    dt = ret.AddHours(-tm.Hour);
-                    dt = dt.AddMinutes(-tm.Minute);
-                    ret = dt.AddSeconds(-tm.Second);
+                    dt = ret.AddHours(tm.Hour);
+                    dt = dt.AddMinutes(tm.Minute);
+                    ret = dt.AddSeconds(tm.Second);
             }
             else {
                 dt = ret.AddHours(tm.Hour);
@@ -1260,6 +1270,7 @@ namespace LorlaRel.NDK
                                                           (ushort)charSetOut,
                                                           0);
 
+                        __Global.checkError( retOCI, this.hError, FConnection.FIsUnicode ) ;
                         // iOffset receives the amount OCI actually read, so the conversion uses
                         // that amount rather than the requested buffer size.
                         ret = __Global.PtrToStringOCI( pBuf, (Int32)iOffset, FConnection.FIsUnicode ) ;
