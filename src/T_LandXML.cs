@@ -570,9 +570,9 @@ namespace LorlaRel.NDK  {
 					try {
 						shp.AddPart() ;
 						pt = loadCgPoint( xmlNode );
-						// The pntRef attribute names the point. The same value keys cgHash for
+						// The name attribute names the point. The same value keys cgHash for
 						// later lookups, and an absent attribute gives Unassigned as the key.
-						obj = getNodeValue( xmlNode, "pntRef" ) ;
+						obj = getNodeValue( xmlNode, "name" ) ;
 
 						shp.SetField( "RecName" , obj );
 						shp.SetField( "Type" , xmlNode.NodeName ) ;
