@@ -359,7 +359,6 @@ namespace LorlaRel.NDK
                        "SELECT IFNULL(DELTA_ID, 0) + IFNULL(ID, NODE_ID), TAGS, CONTEXT FROM claster_?xmlmemo");
             self.busyShakeEx(); 
 
-            Db.sqlExec("DELETE FROM waysrefs");
             self.busyShakeEx(); 
 
             // Each way reference's ID becomes POS - 1 plus the matching way's ID. For example, POS
@@ -931,7 +930,7 @@ namespace LorlaRel.NDK
             // open on anything else.
             _shp.SetField("ID", _id);
             Db.sqlQueryOpen("SELECT TAG_KEY, TAG_VALUE FROM vtab_?Mxlmemo WHERE INDEX_VAL = " +
-                            LorlaRel.RTL.__Global.IntToStr((int)(_id)), 1);
+                            _id.ToString(System.Globalization.CultureInfo.InvariantCulture), 1);
             try
             {
                 string key;
@@ -957,7 +956,10 @@ namespace LorlaRel.NDK
                             // as "key: value; ". A pair is appended only if that exact text is not
                             // already present, so repeats are not added twice.
                             if (LorlaRel.RTL.__Global.Pos(s, allTags) < __Global.StringFirst())
-                                _shp.SetField("TAGS", allTags + s);
+                            {
+                                allTags = allTags + s;
+                                _shp.SetField("TAGS", allTags);
+                            }
 
                             // This widens the layer's last field, not necessarily TAGS. It is
                             // correct only when TAGS is the last field.
