@@ -72,6 +72,7 @@ namespace LorlaRel.NDK {
                 fProvider.ObjectId = _id;
                 fProvider.PosId = 1;
                 fProvider.ObjectType = (int)T_OsmDB.eRecordName._NODE;
+                fProvider.RelType = "";
 
                 fProvider.Db.sqlTableAppend((int)T_OsmDB.eRecordName._NODE, "R");
                 fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._NODE, "RELID", _id, -1);
@@ -112,9 +113,9 @@ namespace LorlaRel.NDK {
                 fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._TAGS, "KEY", _skey, -1);
                 fProvider.Db.sqlTableSetField((int)T_OsmDB.eRecordName._TAGS, "VAL", _sval, -1);
                 fProvider.Db.sqlTablePost((int)T_OsmDB.eRecordName._TAGS);
-                // Only tags met while a relation is open update RelType. RelType is not reset when
-                // a relation starts, so a relation without a "type" tag is saved with the previous
-                // relation's type.
+                // Only tags met while a relation is open update RelType. RelType is reset when
+                // a relation starts, so a relation without a "type" tag is saved with an empty
+                // type.
                 if (fProvider.ObjectType == (int)T_OsmDB.eRecordName._NODE && _skey == "type")
                     fProvider.RelType = _sval;
             }
