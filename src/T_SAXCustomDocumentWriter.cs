@@ -36,6 +36,11 @@ namespace LorlaRel.NDK
 			if (FFilename != _filename)
 			{
 				FFilename = _filename;
+				// A caller's stream stays under the caller's ownership and is dropped here, not freed.
+				if (FExternalStream)
+				{
+					FStream = null;
+				}
 				// A new filename makes the next StartDocument open its own file, which this writer
 				// then owns and frees.
 				FExternalStream = false;
@@ -113,6 +118,17 @@ namespace LorlaRel.NDK
 				writeStr("]>" + __Global.CRLF[Indent ? 1 : 0]);
 				FLevel--;
 			}
+		}
+
+		private static string EscapeText(
+		   string _text
+		)
+		{
+			if (_text == null)
+			{
+				return null;
+			}
+			return _text.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
 		}
 
 		protected string getPublicSystem(
@@ -276,7 +292,7 @@ namespace LorlaRel.NDK
 				{
 					for (i = 0; i <= _oattributes.Length() - 1; i++)
 					{
-						writeStr(" " + _oattributes.GetQName(i) + "=\"" + _oattributes.GetValue(i) + "\"");
+						writeStr(" " + _oattributes.GetQName(i) + "=\"" + EscapeText(_oattributes.GetValue(i)) + "\"");
 					}
 				}
 				FLevel++;
@@ -315,7 +331,7 @@ namespace LorlaRel.NDK
 					}
 					else
 					{
-						writeStr("</" + _strqname + ">" + __Global.CRLF[Indent ? 1 : 0]);
+						writeStr("></" + _strqname + ">" + __Global.CRLF[Indent ? 1 : 0]);
 					}
 				}
 				else
@@ -508,11 +524,11 @@ namespace LorlaRel.NDK
 		)
 		{
 			FSkipContent = false;
-			// ExpandEntities is true here, so StartEntity did not write "&" and FSkipContent was
-			// already false.
-			if (ExpandEntities && !FContentWritten)
+			// Without expansion StartEntity wrote "&", so the reference is completed here with the
+			// name and ";".
+			if (!ExpandEntities)
 			{
-				writeStr("]");
+				writeStr(_strname + ";");
 			}
 		}
 
