@@ -133,7 +133,10 @@ namespace LorlaRel.NDK
             // stack depth equal to the number of open groups.
             if ( _strlocalname == "g" )   // Pop attribute for g
             {
-                FSvg.svgPopAttr();
+                if ( FSvg.defsFlag == 0 )
+                {
+                    FSvg.svgPopAttr();
+                }
             }
             else if ( _strlocalname == "path" )   // Close path data string and create path element
             {
