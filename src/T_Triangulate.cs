@@ -391,7 +391,7 @@ namespace LorlaRel.NDK
                         if (_plPoints[i].Part == 0)
                             return -1;
 
-                        p = ToggleCurrent(i);
+                        p = i;
 
                         if (_plPoints[p].Sel == 0 && !_part_tab[_plPoints[p].Part].Tp)
                         {
