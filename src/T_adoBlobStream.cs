@@ -57,10 +57,13 @@ namespace LorlaRel.NDK
                                       (int)VarEnum.VT_R8 ) ;
             chunk = RECORDSET.Fields[ OBJECT_NAME ].GetChunk( _count ) ;
             buf = chunk as byte[] ;
-            Buffer.BlockCopy( buf, 0, _buffer, _offset, _count ) ;
-            streamPosition += _count ;
+            if ( buf == null )
+              return 0 ;
+            int cnt = Math.Min( buf.Length, _count ) ;
+            Buffer.BlockCopy( buf, 0, _buffer, _offset, cnt ) ;
+            streamPosition += cnt ;
 
-            return _count ;
+            return cnt ;
         }
 
         /// <inheritdoc/>
