@@ -351,7 +351,7 @@ namespace LorlaRel.NDK
 		    _ll.AddField( "TLID"     , DRAROVEL_FieldType.gisFieldTypeString , 10, 0 ) ;
 		    _ll.AddField( "SIDE1"    , DRAROVEL_FieldType.gisFieldTypeNumber ,  1, 0 ) ;
 		    _ll.AddField( "SOURCE"   , DRAROVEL_FieldType.gisFieldTypeString ,  1, 0 ) ;
-		    _ll.AddField( "FEDIRP"   , DRAROVEL_FieldType.gisFieldTypeString ,  1, 0 ) ;
+		    _ll.AddField( "FEDIRP"   , DRAROVEL_FieldType.gisFieldTypeString ,  2, 0 ) ;
 		    _ll.AddField( "FENAME"   , DRAROVEL_FieldType.gisFieldTypeString , 30, 0 ) ;
 		    _ll.AddField( "FETYPE"   , DRAROVEL_FieldType.gisFieldTypeString ,  4, 0 ) ;
 		    _ll.AddField( "FEDIRS"   , DRAROVEL_FieldType.gisFieldTypeString ,  2, 0 ) ;
@@ -402,7 +402,7 @@ namespace LorlaRel.NDK
 		    _ll.AddField( "TLID"     , DRAROVEL_FieldType.gisFieldTypeString , 10, 0 ) ;
 		    _ll.AddField( "SIDE1"    , DRAROVEL_FieldType.gisFieldTypeNumber ,  1, 0 ) ;
 		    _ll.AddField( "SOURCE"   , DRAROVEL_FieldType.gisFieldTypeString ,  1, 0 ) ;
-		    _ll.AddField( "FEDIRP"   , DRAROVEL_FieldType.gisFieldTypeString ,  1, 0 ) ;
+		    _ll.AddField( "FEDIRP"   , DRAROVEL_FieldType.gisFieldTypeString ,  2, 0 ) ;
 		    _ll.AddField( "FENAME"   , DRAROVEL_FieldType.gisFieldTypeString , 30, 0 ) ;
 		    _ll.AddField( "FETYPE"   , DRAROVEL_FieldType.gisFieldTypeString ,  4, 0 ) ;
 		    _ll.AddField( "FEDIRS"   , DRAROVEL_FieldType.gisFieldTypeString ,  2, 0 ) ;
