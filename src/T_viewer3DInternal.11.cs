@@ -71,7 +71,10 @@ namespace LorlaRel.NDK
   private void _resetCutLevels(
   ) {
     Double d;
-    d = 2 * zLevelMax;
+    if( zLevelMax <= 0 )
+      d = 0.5 * zLevelMax + 1;
+    else
+      d = 2 * zLevelMax;
     dIgnoreAbove = d;
     dCutAbove=d;
     // Halving only lowers a positive minimum; for zero or negative minimums 2*min-1 is used, e.g.
@@ -690,6 +693,14 @@ namespace LorlaRel.NDK
       pdataTEX_t = (SharpDX.Direct3D9.Texture)(__obj);
     }
     pdataTEX_t =null;
+    bool hadBasePlaneTex = pdataTEX_b != null;
+    if( pdataTEX_b != null ) 
+    {
+      Object __obj = pdataTEX_b;
+      __Global.ReleaseInterface(ref __obj);
+      pdataTEX_b = (SharpDX.Direct3D9.Texture)(__obj);
+    }
+    pdataTEX_b =null;
     if( pdataVB != null )
     {
       Object __obj = pdataVB;
@@ -816,6 +827,8 @@ namespace LorlaRel.NDK
         __Global._rsrc(ref __Global.GIS_RS_ERR_3D_VTBUF),
         2
       ) ;
+    if( hadBasePlaneTex )
+      _createBasePlaneTexture();
     arBitmap = new System.Drawing.Bitmap(
               imgFrameSize,
               imgFrameSize,
