@@ -362,6 +362,7 @@ namespace LorlaRel.NDK
 			T_colorVertex[] ptvert8c = null;
 			// _layer is cast to a vector layer; GetShape is reached only for a vector layer, and
 			// an unknown id ends the call without redraw.
+			if( !( _layer is LorlaRel.NDK.DRAROVEL_LayerVector ) ) return ;
 			shp=(_layer as LorlaRel.NDK.DRAROVEL_LayerVector).GetShape(_shpid) ;
 			if( shp == null ) return ;
 			a=0;
