@@ -113,7 +113,7 @@ namespace LorlaRel.NDK
 					if( intersectTriangleEx( P0, P1, P2, i, j, ref xf1, ref yf1, ref zf1, ref xf2, ref yf2, ref side, ref check_clipping, ref min_dist_since, ref pt3D, fr_x, P, max_dist_since, is_grid ) )
 						Result = true;
 					++j;
-				} while( j < out_numVerty - 3 );
+				} while( j <= out_numVerty - 3 );
 				meshDemTiles[i].UnlockVertexBuffer();
 
 				++i;
@@ -734,9 +734,9 @@ namespace LorlaRel.NDK
 
 			if( vbuffers != null )
 			{
-				// When the shape is the last entry in the buffer, the range ends at the buffer's
+				// When the shape reaches the last entry in the buffer, the range ends at the buffer's
 				// vertex count, because there is no following offset.
-				if( effectiveParams == arBufSelInfo[ idx_buf ].ShpInfo[ arBufSelInfo[ idx_buf ].ShpInfo.Length - 1 ].Offset )
+				if( ( arBufSelInfo[ idx_buf ].ShpInfo[ j ].Uid == uid ) && ( ( part == -1 ) || ( arBufSelInfo[ idx_buf ].ShpInfo[ j ].Part == part ) ) )
 					op = LorlaRel.D3D.ID3DXMeshExtender.GetNumVertices( vbuffers[ idx_vbuf ] );
 			}
 			_updateEBoldShape( shape, inv, cl, ref colorOffset, offset );
@@ -758,7 +758,7 @@ namespace LorlaRel.NDK
 
 			// Here no meshes are passed, so the end of the last shape is taken from the tile
 			// buffer's Count instead.
-			if( inc == arBufSelInfo[ idx_buf ].ShpInfo[ arBufSelInfo[ idx_buf ].ShpInfo.Length - 1 ].Offset )
+			if( ( numVerty == arBufSelInfo[ idx_buf ].ShpInfo[ arBufSelInfo[ idx_buf ].ShpInfo.Length - 1 ].Offset ) && ( arBufSelInfo[ idx_buf ].ShpInfo[ arBufSelInfo[ idx_buf ].ShpInfo.Length - 1 ].Uid == uid ) && ( ( part == -1 ) || ( arBufSelInfo[ idx_buf ].ShpInfo[ arBufSelInfo[ idx_buf ].ShpInfo.Length - 1 ].Part == part ) ) )
 				numVerty = buffers[ idx_vbuf ].Count;
 
 			for( int i = inc ; i <= numVerty - 1; ++i )
