@@ -744,7 +744,7 @@ namespace LorlaRel.NDK
                     _result =  - _size ;
                  }
                  else
-                    _result = ( int )RTL.__Global.Round( ( _size + 1000000000 ) * 100 * this.Zoom ) ;
+                    _result = ( int )RTL.__Global.Round( -( _size + 1000000000 ) * 100 * this.Zoom ) ;
 
                  if ( _result == 0 )  _result = 1;
             }

@@ -366,9 +366,9 @@ using System.Runtime;
 				if( a <= -1000000000 )
 				{
 					// Values at or below -1000000000 carry an offset size; the remainder, scaled
-					// by 100, is divided by the pixel size in X. Example: -999999500 gives 500 *
+					// by 100, is divided by the pixel size in X. Example: -1000000500 gives 500 *
 					// 100 / pixel size.
-					rc = (int)LorlaRel.RTL.__Global.Round((a + 1000000000) * 100 / iThis.GetPixelSize().X);
+					rc = (int)LorlaRel.RTL.__Global.Round(-(a + 1000000000) * 100 / iThis.GetPixelSize().X);
 				}
 			 	else
 				{
