@@ -131,6 +131,7 @@ namespace LorlaRel.NDK
 									
 									// zUnit is restored before throwing because the shape
 									// callbacks may change it.
+									this.pD3DDevice.EndScene();
 									this.zUnit = zUnit1;
 									throw new EGIS_Exception( __Global._rsrc( ref __Global.GIS_RS_ERR_3D_FAIL ), __Global.E3D_FAIL, 0 );
 								}
