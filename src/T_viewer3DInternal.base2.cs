@@ -29,6 +29,7 @@ internal partial class T_viewer3DInternal : DRAROVEL_BaseObjectDisposable
 			T_textureVertex v1, v2;
 			for (int i = 0; i <= numTriangles - 1; i++)
 			{
+				center = vertices[0];
 				v1 = vertices[next];
 				v2 = vertices[next + 1];
 				// Normals are recomputed per triangle on local copies, so the center normal
@@ -470,11 +471,10 @@ internal partial class T_viewer3DInternal : DRAROVEL_BaseObjectDisposable
 							for (int row = 0; row <= bmp.Height - 1; row++)
 							{
 								scanLine = bmpEx[row];
-								// Each row copies only bmp.Width bytes, while the source offset
-								// advances by Width * Bpp bytes per row. For example, with Width
-								// 64 and Bpp 3, row 2 starts at source byte 384 but only 64 bytes
-								// land in its scan line.
-								System.Runtime.InteropServices.Marshal.Copy( material.Buffer, ( row * bmp.Width ) * material.Bpp, scanLine, bmp.Width );
+								// Each row copies Width * Bpp bytes, matching the source offset
+								// advance per row. For example, with Width 64 and Bpp 3, row 2
+								// starts at source byte 384 and 192 bytes land in its scan line.
+								System.Runtime.InteropServices.Marshal.Copy( material.Buffer, ( row * bmp.Width ) * material.Bpp, scanLine, bmp.Width * material.Bpp );
 							}
 							pdataTEX_v = __Global.create_texture( pD3DDevice, bmp, bmp.PixelFormat == System.Drawing.Imaging.PixelFormat.Format32bppArgb, System.Drawing.Color.Black );
 							bmpObj = bmp;
