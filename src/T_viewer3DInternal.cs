@@ -891,8 +891,8 @@ namespace LorlaRel.NDK
 		{
 			int i, k, m ;
 
-			// Nothing is drawn and no texture is changed when no terrain tiles exist.
-			if( meshDemTilesCounter == 0 ) return ;
+			// Nothing is drawn and no texture is changed when no terrain or wall tiles exist.
+			if( meshDemTilesCounter == 0 && meshWallTilesCounter == 0 ) return ;
 
 			if ( meshDemTilesCounter > 0 )
 			{
