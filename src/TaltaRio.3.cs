@@ -96,22 +96,20 @@ namespace LorlaRel.NDK
 			shp.Params.Marker.Size = 1;
 			shp.Params.Labels.Alignment = DRAROVEL_LabelAlignment.gisLabelAlignmentCenter;
 			shp.Params.Labels.Field = "TEXT";
-			// A near-zero x component makes y/x unusable, so the label angle is set directly: 90
-			// degrees when the axis points up, 270 degrees otherwise.
+			// A near-zero x component makes y/x unusable, so the label angle is set directly: 270
+			// degrees when the axis points up, 90 degrees otherwise.
 			if (Math.Abs(xAxisDirection.x) < 0.000001)
 			{
 				if (xAxisDirection.y > 0)
-					shp.Params.Labels.Rotate = Math.PI / 2;
-				else shp.Params.Labels.Rotate = 3 * Math.PI / 2;
+					shp.Params.Labels.Rotate = 3 * Math.PI / 2;
+				else shp.Params.Labels.Rotate = Math.PI / 2;
 			}
 			else
 			{
-				// The angle is negated from the drawing's direction. Atan only returns values
-				// between -90 and 90 degrees, so an axis pointing left, such as (-1, 1), gives the
-				// same angle as (1, -1).
-				shp.Params.Labels.Rotate = - Math.Atan((double)
-				                                       (xAxisDirection.y /
-				                                        xAxisDirection.x));
+				// The angle is negated from the drawing's direction. Atan2 uses both components,
+				// so an axis pointing left, such as (-1, 1), keeps its own quadrant.
+				shp.Params.Labels.Rotate = - Math.Atan2((double)xAxisDirection.y,
+				                                        (double)xAxisDirection.x);
 			}
 			// The entity colour is used for both the label and the font, so the text appears in
 			// its drawing colour.
