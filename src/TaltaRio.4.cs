@@ -351,9 +351,9 @@ namespace LorlaRel.NDK
                 || _shp.ShapeType == DRAROVEL_ShapeType.gisShapeTypeMultiPatch
                )
             {
-                // A multipoint writes a single height taken from its first point instead of a
+                // A point writes a single height taken from its point instead of a
                 // range and an array.
-                if ( _shp.ShapeType == DRAROVEL_ShapeType.gisShapeTypeMultiPoint )
+                if ( _shp.ShapeType == DRAROVEL_ShapeType.gisShapeTypePoint )
                 {
                     m = _shp.GetPoint3D( 0, 0 ).Z ;
                     Write( m ) ;
@@ -381,7 +381,7 @@ namespace LorlaRel.NDK
                )
             {
 
-                if ( _shp.ShapeType == DRAROVEL_ShapeType.gisShapeTypeMultiPoint )
+                if ( _shp.ShapeType == DRAROVEL_ShapeType.gisShapeTypePoint )
                 {
                     m = _shp.GetPoint3D( 0, 0 ).M ;
                     Write( m ) ;
@@ -408,7 +408,7 @@ namespace LorlaRel.NDK
                      || _shp.Dimension == DRAROVEL_DimensionType.gisDimensionTypeZM
                    )
                 {
-                    if ( _shp.ShapeType == DRAROVEL_ShapeType.gisShapeTypeMultiPoint )
+                    if ( _shp.ShapeType == DRAROVEL_ShapeType.gisShapeTypePoint )
                     {
                         m = 0.0 ;
                         Write( m ) ;
