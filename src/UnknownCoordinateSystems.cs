@@ -825,9 +825,9 @@ public class DRAROVEL_CSProjectedCoordinateSystemList : DRAROVEL_CSAbstractList 
             }
 
             if ( result != null ) {
-              // The raw _projection code is compared here rather than proper_proj, so an alias
-              // resolved in the projection list does not make an existing system match.
-              if ( !matchesParams( result, proper_geogcs, proper_units, _projection, _parameters ) ) {
+              // The resolved proper_proj code is compared here, so an alias resolved in the
+              // projection list still lets an existing system match.
+              if ( !matchesParams( result, proper_geogcs, proper_units, proper_proj, _parameters ) ) {
                 use_current = true;
               }
               else {
@@ -845,7 +845,7 @@ public class DRAROVEL_CSProjectedCoordinateSystemList : DRAROVEL_CSAbstractList 
                         continue ;
                     }
 
-                    if ( matchesParams( result, proper_geogcs, proper_units, _projection, _parameters ) )
+                    if ( matchesParams( result, proper_geogcs, proper_units, proper_proj, _parameters ) )
                     {
                       break;
                     }
