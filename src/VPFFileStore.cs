@@ -735,6 +735,9 @@ namespace LorlaRel.NDK {
                 {
                     pair = parentType.FeatureClass.JoinList[ i ] as ColumnPair;
 
+                    if ( ( pair.column1 == null ) || ( pair.column2 == null ) )
+                        continue ;
+
                     t1 = GetFileWithColumn( pair.column1 );
                     t2 = GetFileWithColumn( pair.column2 );
 
@@ -881,7 +884,7 @@ namespace LorlaRel.NDK {
                     hasRows = false;
                 result = false;
                 }
-                else if ( !__Global.IsStringEmpty( parentType.FaccCode ) ) {
+                else {
 
                     i = 0 ;
                     fv = null ;
@@ -891,7 +894,8 @@ namespace LorlaRel.NDK {
                         i++;
                     }
 
-                    if ( ( fv != null ) && ( parentType.FaccCode == LorlaRel.RTL.__Global.Trim( fv.AsString ) ) )
+                    if ( __Global.IsStringEmpty( parentType.FaccCode ) ||
+                         ( ( fv != null ) && ( parentType.FaccCode == LorlaRel.RTL.__Global.Trim( fv.AsString ) ) ) )
                     {
                         // The accepted row's values are copied into the feature here, which is why
                         // tmpRow can be freed in the finally block below.
