@@ -250,7 +250,7 @@ namespace LorlaRel.NDK
             FVirtualPrinter  = true ;
             // Only the initial orientation comes from the document; later changes go through
             // setLandscape.
-            FLandscape       = _printer.DefaultPageSettings.Landscape ;
+            FLandscape       = _printer != null && _printer.DefaultPageSettings.Landscape ;
             FAborted         = false ;
             FPrinting        = false ;
             FTitle           = ""    ;
