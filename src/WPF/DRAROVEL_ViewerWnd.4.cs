@@ -57,6 +57,8 @@ namespace LorlaRel.NDK.WPF
 					if ( ( tres.Y < p1.Y ) || ( tres.Y > p2.Y ) )
 						continue;// out of scope
 
+					tres.Z = ( p1.Y == p2.Y ) ? p1.Z : p1.Z + ( p2.Z - p1.Z ) * ( tres.Y - p1.Y ) / ( p2.Y - p1.Y );
+
 					d = Math.Abs( _pt.X - tres.X );
 				}
 				else // other
@@ -74,6 +76,8 @@ namespace LorlaRel.NDK.WPF
 
 					if ( ( tres.X < p1.X ) || ( tres.X > p2.X ) )
 						continue;// out of scope
+
+					tres.Z = p1.Z + ( p2.Z - p1.Z ) * ( tres.X - p1.X ) / ( p2.X - p1.X );
 
 					d = Math.Sqrt( Math.Pow( _pt.X - tres.X, 2 ) + Math.Pow( _pt.Y - tres.Y, 2 ) );
 				}
