@@ -1445,14 +1445,12 @@ namespace LorlaRel.NDK.WPF
 
         public bool GetGrid( DRAROVEL_Extent _extent, float[][] _grid )
         {
-            viewerWnd.GetGrid( _extent, _grid ) ;
-            return false ;
+            return viewerWnd.GetGrid( _extent, _grid ) ;
         }
 
         public DRAROVEL_ObjectList ExportToImageCapabilities( string _path )
         {
-            viewerWnd.ExportToImageCapabilities( _path ) ;
-            return null ;
+            return viewerWnd.ExportToImageCapabilities( _path ) ;
         }
 
         public DRAROVEL_ObjectList ExportToGridCapabilities( string _path )
