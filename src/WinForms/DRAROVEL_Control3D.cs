@@ -1209,7 +1209,7 @@ namespace LorlaRel.NDK.WinForms {
         if (_e.KeyValue != (int)System.Windows.Forms.Keys.Enter)
           return;
 
-        if (p.GIS_Viewer.Viewer3D == null)
+        if (p.GIS_Viewer == null || p.GIS_Viewer.Viewer3D == null)
           return;
 
         switch (p.Mode)
@@ -1416,6 +1416,8 @@ namespace LorlaRel.NDK.WinForms {
             p.GIS_Viewer.Viewer3D.ReferencePointOffset;
         cbShowLights.Checked     =
             p.GIS_Viewer.Viewer3D.ShowLights;
+        sdsrcDemContours.Value   =
+            100 - p.GIS_Viewer.Viewer3D.ShadowsLevel;
         cbShowBasePlane.Checked  =
             p.GIS_Viewer.Viewer3D.BasePlane.Active;
         cbShowWireframe.Checked  =
