@@ -113,6 +113,7 @@ namespace LorlaRel.NDK.WinForms
 			btnOk.Size = new System.Drawing.Size(73, 25);
 			btnOk.TabIndex = 9;
 			btnOk.Text = "&OK";
+			btnOk.Click += new System.EventHandler(this.btnOkClick);
 			// 
 			// btnHelp
 			// 
@@ -121,6 +122,7 @@ namespace LorlaRel.NDK.WinForms
 			btnHelp.Size = new System.Drawing.Size(73, 25);
 			btnHelp.TabIndex = 8;
 			btnHelp.Text = "&Help";
+			btnHelp.Click += new System.EventHandler(this.btnHelpClick);
 			// 
 			// DRAROVEL_ControlAttributesFrm
 			// 
