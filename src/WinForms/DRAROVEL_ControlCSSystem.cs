@@ -47,7 +47,7 @@ namespace LorlaRel.NDK.WinForms
             this.rbProjected.Name = "rbGeographic";
             this.rbProjected.Size = new System.Drawing.Size(376, 17);
             this.rbProjected.TabIndex = 0;
-            this.rbProjected.Text = "Unknown Coordinate System";
+            this.rbProjected.Text = "Projected Coordinate System";
 
             //
             // rbGeographic
@@ -56,7 +56,7 @@ namespace LorlaRel.NDK.WinForms
             this.rbGeographic.Name = "rbDatum";
             this.rbGeographic.Size = new System.Drawing.Size(376, 17);
             this.rbGeographic.TabIndex = 3;
-            this.rbGeographic.Text = "Projected Coordinate System";
+            this.rbGeographic.Text = "Geographic Coordinate System";
 
             //
             // rbUnknown
@@ -65,7 +65,7 @@ namespace LorlaRel.NDK.WinForms
             this.rbUnknown.Name = "rbProjected";
             this.rbUnknown.Size = new System.Drawing.Size(376, 17);
             this.rbUnknown.TabIndex = 6;
-            this.rbUnknown.Text = "Geographic Coordinate System";
+            this.rbUnknown.Text = "Unknown Coordinate System";
 
             //
             // cbProjected
@@ -213,6 +213,9 @@ namespace LorlaRel.NDK.WinForms
               dlg.Execute(ffScs, ffOnHelp) ;
               ffScs = dlg.CS ;
            }
+
+           if ( ffScs == null )
+              ffScs = LorlaRel.NDK.__Global.CSUnknownCoordinateSystem() ;
 
            // An EPSG code above zero means the setup dialog returned a known system, so the list
            // is moved to it; otherwise the unknown choice is selected.
