@@ -824,7 +824,10 @@ namespace LorlaRel.NDK.WinForms {
 			if (_args.KeyCode == System.Windows.Forms.Keys.Escape)
 				ButtonCancelOnClick(_sender, _args);
 			else if (_args.KeyCode == System.Windows.Forms.Keys.Enter)
-				ButtonSaveOnClick( _sender, _args ) ;
+			{
+				if ( btnOK.Enabled )
+					ButtonSaveOnClick( _sender, _args ) ;
+			}
 			else if (_args.KeyCode == System.Windows.Forms.Keys.F1)
 				ButtonHelpOnClick(_sender, _args);
 		}
@@ -1597,6 +1600,7 @@ namespace LorlaRel.NDK.WinForms {
 		private void CSProjParametersAssign( ref DRAROVEL_CSProjParameters parameters )
 		{
 			DRAROVEL_CSProjAbstract val = prjProjectionList.SelectedObject as DRAROVEL_CSProjAbstract ;
+			double pm = ( prjGeogCSList.SelectedObject as DRAROVEL_CSGeographicCoordinateSystem ).PrimeMeridian.Longitude ;
 
 			// Every parameter starts as NaN, and the zone as 0, to mark it unused. Only the fields
 			// set in the projection's ParametersSet are then filled from the text boxes.
@@ -1621,7 +1625,7 @@ namespace LorlaRel.NDK.WinForms {
 			parameters.XYPlaneRotation          = Double.NaN ;
 
 			if ( ( (int)DRAROVEL_CSParameters.ParameterCentralMeridian & (int)val.ParametersSet ) != 0 )
-				parameters.CentralMeridian       = __Global.GisStrToLongitude( edPrjCenteralMeridian.Text ) ;
+				parameters.CentralMeridian       = __Global.GisStrToLongitude( edPrjCenteralMeridian.Text ) + pm ;
 			if ( ( (int)DRAROVEL_CSParameters.ParameterLatitudeOfOrigin & (int)val.ParametersSet ) != 0 )
 				parameters.LatitudeOfOrigin      = __Global.GisStrToLatitude( edPrjLatitudeOfOrigin.Text ) ;
 			if ( ( (int)DRAROVEL_CSParameters.ParameterFalseEasting & (int)val.ParametersSet ) != 0 )
@@ -1639,17 +1643,17 @@ namespace LorlaRel.NDK.WinForms {
 			if ( ( (int)DRAROVEL_CSParameters.ParameterScaleFactor & (int)val.ParametersSet ) != 0 )
 				parameters.ScaleFactor           = __Global.DotStrToFloat( edPrjScaleFactor.Text ) ;
 			if ( ( (int)DRAROVEL_CSParameters.ParameterLongitudeOfCenter & (int)val.ParametersSet ) != 0 )
-				parameters.LongitudeOfCenter     = __Global.GisStrToLongitude( edPrjLongitudeOfCenter.Text ) ;
+				parameters.LongitudeOfCenter     = __Global.GisStrToLongitude( edPrjLongitudeOfCenter.Text ) + pm ;
 			if ( ( (int)DRAROVEL_CSParameters.ParameterLatitudeOfCenter & (int)val.ParametersSet ) != 0 )
 				parameters.LatitudeOfCenter      = __Global.GisStrToLatitude( edPrjLatitudeOfCenter.Text ) ;
 			if ( ( (int)DRAROVEL_CSParameters.ParameterAzimuth & (int)val.ParametersSet ) != 0 )
 				parameters.Azimuth               = __Global.GisStrToAngle( edPrjAzimuth.Text ) ;
 			if ( ( (int)DRAROVEL_CSParameters.ParameterLongitudeOfPoint_1 & (int)val.ParametersSet ) != 0 )
-				parameters.LongitudeOfPoint_1    = __Global.GisStrToLongitude( edPrjLongitudeOfPoint_1.Text ) ;
+				parameters.LongitudeOfPoint_1    = __Global.GisStrToLongitude( edPrjLongitudeOfPoint_1.Text ) + pm ;
 			if ( ( (int)DRAROVEL_CSParameters.ParameterLatitudeOfPoint_1 & (int)val.ParametersSet ) != 0 )
 				parameters.LatitudeOfPoint_1     = __Global.GisStrToLatitude( edPrjLatitudeOfPoint_1.Text ) ;
 			if ( ( (int)DRAROVEL_CSParameters.ParameterLongitudeOfPoint_2 & (int)val.ParametersSet ) != 0 )
-				parameters.LongitudeOfPoint_2    = __Global.GisStrToLongitude( edPrjLongitudeOfPoint_2.Text ) ;
+				parameters.LongitudeOfPoint_2    = __Global.GisStrToLongitude( edPrjLongitudeOfPoint_2.Text ) + pm ;
 			if ( ( (int)DRAROVEL_CSParameters.ParameterLatitudeOfPoint_2 & (int)val.ParametersSet ) != 0 )
 				parameters.LatitudeOfPoint_2     = __Global.GisStrToLatitude( edPrjLatitudeOfPoint_2.Text ) ;
 			if ( ( (int)DRAROVEL_CSParameters.ParameterXScale & (int)val.ParametersSet ) != 0 )
@@ -1663,6 +1667,7 @@ namespace LorlaRel.NDK.WinForms {
 		private void CSProjParametersCheckAssignment(ref DRAROVEL_CSProjParameters parameters)
 		{
 			DRAROVEL_CSProjAbstract val = prjProjectionList.SelectedObject as DRAROVEL_CSProjAbstract;
+			double pm = (prjGeogCSList.SelectedObject as DRAROVEL_CSGeographicCoordinateSystem).PrimeMeridian.Longitude;
 
 			// This resets all parameters the same way as CSProjParametersAssign. Only the fields
 			// the selected projection uses are parsed below, and a parse failure throws out of
@@ -1688,7 +1693,7 @@ namespace LorlaRel.NDK.WinForms {
 			parameters.XYPlaneRotation = Double.NaN;
 
 			if ( ( (int)DRAROVEL_CSParameters.ParameterCentralMeridian & (int)val.ParametersSet ) != 0 )
-				parameters.CentralMeridian = __Global.GisStrToLongitude(edPrjCenteralMeridian.Text);
+				parameters.CentralMeridian = __Global.GisStrToLongitude(edPrjCenteralMeridian.Text) + pm;
 			if ( ( (int)DRAROVEL_CSParameters.ParameterLatitudeOfOrigin & (int)val.ParametersSet ) != 0 )
 				parameters.LatitudeOfOrigin = __Global.GisStrToLatitude(edPrjLatitudeOfOrigin.Text);
 			if ( ( (int)DRAROVEL_CSParameters.ParameterFalseEasting & (int)val.ParametersSet ) != 0 )
@@ -1706,17 +1711,17 @@ namespace LorlaRel.NDK.WinForms {
 			if ( ( (int)DRAROVEL_CSParameters.ParameterScaleFactor & (int)val.ParametersSet ) != 0 )
 				parameters.ScaleFactor = __Global.DotStrToFloat(edPrjScaleFactor.Text);
 			if ( ( (int)DRAROVEL_CSParameters.ParameterLongitudeOfCenter & (int)val.ParametersSet ) != 0 )
-				parameters.LongitudeOfCenter = __Global.GisStrToLongitude(edPrjLongitudeOfCenter.Text);
+				parameters.LongitudeOfCenter = __Global.GisStrToLongitude(edPrjLongitudeOfCenter.Text) + pm;
 			if ( ( (int)DRAROVEL_CSParameters.ParameterLatitudeOfCenter & (int)val.ParametersSet ) != 0 )
 				parameters.LatitudeOfCenter = __Global.GisStrToLatitude(edPrjLatitudeOfCenter.Text);
 			if ( ( (int)DRAROVEL_CSParameters.ParameterAzimuth & (int)val.ParametersSet ) != 0 )
 				parameters.Azimuth = __Global.GisStrToAngle(edPrjAzimuth.Text);
 			if ( ( (int)DRAROVEL_CSParameters.ParameterLongitudeOfPoint_1 & (int)val.ParametersSet ) != 0 )
-				parameters.LongitudeOfPoint_1 = __Global.GisStrToLongitude(edPrjLongitudeOfPoint_1.Text);
+				parameters.LongitudeOfPoint_1 = __Global.GisStrToLongitude(edPrjLongitudeOfPoint_1.Text) + pm;
 			if ( ( (int)DRAROVEL_CSParameters.ParameterLatitudeOfPoint_1 & (int)val.ParametersSet ) != 0 )
 				parameters.LatitudeOfPoint_1 = __Global.GisStrToLatitude(edPrjLatitudeOfPoint_1.Text);
 			if ( ( (int)DRAROVEL_CSParameters.ParameterLongitudeOfPoint_2 & (int)val.ParametersSet ) != 0 )
-				parameters.LongitudeOfPoint_2 = __Global.GisStrToLongitude(edPrjLongitudeOfPoint_2.Text);
+				parameters.LongitudeOfPoint_2 = __Global.GisStrToLongitude(edPrjLongitudeOfPoint_2.Text) + pm;
 			if ( ( (int)DRAROVEL_CSParameters.ParameterLatitudeOfPoint_2 & (int)val.ParametersSet ) != 0 )
 				parameters.LatitudeOfPoint_2 = __Global.GisStrToLatitude(edPrjLatitudeOfPoint_2.Text);
 			if ( ( (int)DRAROVEL_CSParameters.ParameterXScale & (int)val.ParametersSet ) != 0 )
