@@ -19,14 +19,14 @@ namespace LorlaRel.NDK.WinForms
 			System.Windows.Forms.ComboBox.ObjectCollection items = CGCIAEGCEEEJGAIKIHJOPLEHKJABEFMBKPKB.Items ;
 			// Cleared first so repeated calls do not append the entries twice.
 			items.Clear();
-			items.Add("Dense 2") ;
+			items.Add("Solid") ;
+			items.Add("Clear") ;
+			items.Add("Dense 4") ;
+			items.Add("Dense 7") ;
+			items.Add("Dense 5") ;
+			items.Add("Dense 6") ;
 			items.Add("Dense 1") ;
-			items.Add("Dense 3") ;
-			items.Add("Horizontal") ;
-			items.Add("Vertical") ;
-			items.Add("Cross") ;
-			items.Add("Diagonal Left") ;
-			items.Add("Diagonal Right") ;
+			items.Add("Dense 2") ;
 			
 			CPMDCIBKEHBDFACJGIHBGGMEGGPENDAMEPPP.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_BITMAP ) ;
 			MJBLHPJHCFLBGAOMGEIPCMAPKLINHHKHAOGM.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_COLOR ) ;

@@ -35,13 +35,13 @@ namespace LorlaRel.NDK.WinForms
 			System.Windows.Forms.ComboBox.ObjectCollection markerPatterns = LFHMCCCAJJMIKIPDKMFOLOOCAFHGELAOAKGG.Items;
 			markerPatterns.Clear() ;
 			markerPatterns.Add( "Solid" );
+			markerPatterns.Add( "Clear Pattern" );
 			markerPatterns.Add( "Horizontal Line" ); 	
 			markerPatterns.Add( "Vertical Line" );
 			markerPatterns.Add( "Down Diagonal" );
 			markerPatterns.Add( "Up Diagonal" );
-			markerPatterns.Add( "Diagonal Cross" );
 			markerPatterns.Add( "Cross" );
-			markerPatterns.Add( "Clear Pattern" );
+			markerPatterns.Add( "Diagonal Cross" );
 
 			DANPJGNPPOPBPPGBGNBAIALCCNLCMLOELGHF.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SYMBOL );
 			NOJIOJJEDLLAKFGEGJHOLLKJICNCFGAANGCF.Text =  LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SYMBOLROTATE );
@@ -67,13 +67,13 @@ namespace LorlaRel.NDK.WinForms
 			System.Windows.Forms.ComboBox.ObjectCollection outlinePatterns = GFCOLFABDLMLLBAPCGIMCFMFDMCCJLICDOOB.Items;
 			outlinePatterns.Clear() ; 	
 			outlinePatterns.Add( "Solid" ); 	 
+			outlinePatterns.Add( "Clear Pattern" );
 			outlinePatterns.Add( "Horizontal Line" );
 			outlinePatterns.Add( "Vertical Line" ); 	
 			outlinePatterns.Add( "Down Diagonal" );
 			outlinePatterns.Add( "Up Diagonal" ); 	
-			outlinePatterns.Add( "Diagonal Cross" );
 			outlinePatterns.Add( "Cross" ); 	
-			outlinePatterns.Add( "Clear Pattern" );
+			outlinePatterns.Add( "Diagonal Cross" );
 
 			OAIMOLGHFGLAKNIKMHAJLFAMAGKMLBJEJHFO.Text =  LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SIZE );
 			IPDJJHABCCNMDAGCCJAOGFJEGKJMAECABGGD.Text =  LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_FIELD );
