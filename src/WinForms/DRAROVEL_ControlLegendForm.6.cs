@@ -142,9 +142,9 @@ namespace LorlaRel.NDK.WinForms {
                 Boolean isCgm  = (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol != null) && (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol is DRAROVEL_SymbolCGM );
                 Boolean isSvg  = (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol != null) && (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol is DRAROVEL_SymbolSVG );
                 Boolean isPict = (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol != null) && (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol is DRAROVEL_SymbolPicture );
-                // isLine tests the Line symbol, not the Marker symbol. A line symbol on the layer
-                // therefore puts the dialog into the font, CGM and SVG layout.
-                Boolean isLine = (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol != null) && ((AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol is DRAROVEL_SymbolLine ) || (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol is DRAROVEL_SymbolLineEx));
+                // isLine tests the Marker symbol. A line symbol on the marker puts the dialog into
+                // the font, CGM and SVG layout.
+                Boolean isLine = (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol != null) && ((AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol is DRAROVEL_SymbolLine ) || (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol is DRAROVEL_SymbolLineEx));
                 Boolean bmp    = (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Bitmap != null );
                 Boolean bmpo   = (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.OutlineBitmap != null );
                 // Order of the branches matters. A symbol wins over a bitmap, and a picture symbol
