@@ -192,7 +192,8 @@ namespace LorlaRel.NDK.WinForms
 		{
 		  // Reloads by name rather than reusing vSymbol, so SymbolLoad can re-prepare the base
 		  // name with or without the transparency suffix.
-		  SymbolLoad(vSymbol.Name);
+		  if ( vSymbol != null )
+		    SymbolLoad(vSymbol.Name);
 		}
 
 
@@ -396,6 +397,8 @@ namespace LorlaRel.NDK.WinForms
                 // Prepare decides the symbol type and the checkbox state. SymbolLoad then prepares
                 // it again, this time honouring the transparency setting.
                 self.setSymbol(__Global.SymbolList().Prepare(dlgFile.FileName));
+                if ( !chkTransparent.Enabled )
+                    chkTransparent.Checked = false;
 				self.SymbolLoad(dlgFile.FileName);
 			}
 		}
