@@ -136,8 +136,10 @@ namespace LorlaRel.NDK.WinForms
             // the context. Otherwise it paints into a fresh graphics of this control.
             if ( canTransparentDraw() && dc != null )
                 OnPaint( new PaintEventArgs( dc as Graphics, ClientRectangle ) );
-            else
-                OnPaint( new PaintEventArgs( this.CreateGraphics(), ClientRectangle ) );
+            else {
+                using ( Graphics lGr = this.CreateGraphics() )
+                    OnPaint( new PaintEventArgs( lGr, ClientRectangle ) );
+            }
 
             // The zoom and viewport are stored only after a real draw. Every early return above
             // leaves the previous values in place.
@@ -433,7 +435,8 @@ namespace LorlaRel.NDK.WinForms
         /// </summary>
         public void Draw()
         {
-            OnPaint( new PaintEventArgs( this.CreateGraphics(), this.ClientRectangle ) );
+            using ( Graphics lGr = this.CreateGraphics() )
+                OnPaint( new PaintEventArgs( lGr, this.ClientRectangle ) );
         }
 
         /// <summary>
@@ -629,7 +632,8 @@ namespace LorlaRel.NDK.WinForms
             if ( FBitmap == null )
                 base.Update();
 
-            OnPaint( new PaintEventArgs( this.CreateGraphics(), this.ClientRectangle ) );
+            using ( Graphics lGr = this.CreateGraphics() )
+                OnPaint( new PaintEventArgs( lGr, this.ClientRectangle ) );
         }
 
         /// <inheritdoc/>
