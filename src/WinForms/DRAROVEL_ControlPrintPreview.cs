@@ -148,7 +148,9 @@ namespace LorlaRel.NDK.WinForms
     /// </summary>
     public void PrinterSetup()
     {
-      using( var dlg = new System.Windows.Forms.PrintPreviewDialog() ) {
+      using( var dlg = new System.Windows.Forms.PrintDialog() ) {
+        dlg.Document = document_;
+        dlg.UseEXDialog = true;
         dlg.ShowDialog();
       }
     }
