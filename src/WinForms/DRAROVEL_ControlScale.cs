@@ -183,7 +183,8 @@ namespace LorlaRel.NDK.WinForms
 				   )
 					OnPaint( new PaintEventArgs( _data as System.Drawing.Graphics, this.ClientRectangle ) ) ;
 				else
-					OnPaint( new PaintEventArgs( this.CreateGraphics(), this.ClientRectangle ) ) ;
+					using ( Graphics g = this.CreateGraphics() )
+						OnPaint( new PaintEventArgs( g, this.ClientRectangle ) ) ;
 				// Zoom and viewport are cached after each repaint on the window or bitmap devices.
 				FLastKnownZoom     = GIS_Viewer.Zoom;
 				FLastKnownViewport = GIS_Viewer.Viewport;
@@ -540,7 +541,8 @@ namespace LorlaRel.NDK.WinForms
 		/// </summary>
 		public void Draw()
 		{
-			OnPaint(new PaintEventArgs(this.CreateGraphics(), this.ClientRectangle));
+			using (Graphics g = this.CreateGraphics())
+				OnPaint(new PaintEventArgs(g, this.ClientRectangle));
 		}
 
 		/// <summary>
@@ -720,7 +722,8 @@ namespace LorlaRel.NDK.WinForms
 			if ( FBitmap == null )
 				base.Update();
 
-			OnPaint(new PaintEventArgs(this.CreateGraphics(), this.ClientRectangle));
+			using (Graphics g = this.CreateGraphics())
+				OnPaint(new PaintEventArgs(g, this.ClientRectangle));
 		}
 		#endregion
 
