@@ -711,6 +711,7 @@ namespace LorlaRel.NDK.WinForms
 			double vv2;
 			string str;
 			DRAROVEL_SpinEdit obj = this;
+			double oldIncrement = FIncrement;
 			result = null;
 			str = null;
 			if (obj.Mode == DRAROVEL_SpinEditMode.spinUNITS)
@@ -828,6 +829,13 @@ namespace LorlaRel.NDK.WinForms
 				{
 					result = LorlaRel.RTL.__Global.Format("%.*n %s", new object[]{FPrecision, vv2, (object)(str)});
 				}
+			}
+
+			if (FIncrement != oldIncrement)
+			{
+				double newIncrement = FIncrement;
+				FIncrement = oldIncrement;
+				obj.setIncrement(newIncrement);
 			}
 
 			return
@@ -1081,7 +1089,8 @@ namespace LorlaRel.NDK.WinForms
 				}
 			}
 
-			base.OnKeyPress(new KeyPressEventArgs(c));
+			_e.KeyChar = c;
+			base.OnKeyPress(_e);
 		}
 		protected override void OnResize(System.EventArgs _e)
 		{
