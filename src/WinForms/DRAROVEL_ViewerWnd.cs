@@ -989,9 +989,9 @@ namespace LorlaRel.NDK.WinForms {
 										s = value - newPos ;
 										ok = true ;
 										break ;
-									case 7:  s = 0 ;   // last
+									case 7:  s = 15000 ;   // last
 										break ;
-									case 6:  s = 15000 ;   // first
+									case 6:  s = -15000 ;   // first
 										break ;
 									default:    return ;
 								}
@@ -2096,9 +2096,9 @@ protected void eventScroll(
 object _sender,
 ScrollEventArgs _e
 ) {
-  // Events that do not move the thumb are dropped. EndScroll is given code 8, which
-  // scrollBarShortStep ignores.
-  if (_e.OldValue == _e.NewValue) return;
+  // Events that do not move the thumb are dropped, except the thumb release. EndScroll is
+  // given code 8, which scrollBarShortStep ignores.
+  if (_e.OldValue == _e.NewValue && _e.Type != ScrollEventType.ThumbPosition) return;
   int stype;
       switch (_e.Type) {
           case ScrollEventType.SmallDecrement: stype = 0; break;
