@@ -119,9 +119,10 @@ namespace LorlaRel.NDK.WinForms
         private void seeDataReceived( object  _sender       ,
                                       SerialDataReceivedEventArgs _e )
         {
-           if( fEvent == null ) return ;
+           T_comPortRXCharEvent handler = fEvent ;
+           if( handler == null ) return ;
 
-           fEvent( _sender, fSP.ReadExisting() ) ;
+           handler( _sender, fSP.ReadExisting() ) ;
         }
 
         protected override void doDestroy()
