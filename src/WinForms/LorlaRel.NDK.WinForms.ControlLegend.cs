@@ -385,8 +385,8 @@ namespace LorlaRel.NDK.WinForms
             -pLayer.pParent.GIS_Viewer.TwipsToPixels(
                        _lv.Params.Area.OutlineWidth);
 
-          if (_lv.Params.Area.OutlineWidth < -minsize / 3)
-            _lv.Params.Area.OutlineWidth = -minsize / 3;
+          if (_lv.Params.Area.OutlineWidth < minsize / 3)
+            _lv.Params.Area.OutlineWidth = minsize / 3;
         }
         else if (dwType == 5)
         {
@@ -498,7 +498,7 @@ namespace LorlaRel.NDK.WinForms
 
                 // grid
                case 4:
-                  lv = pLayer.pParent.oViewerWMF.Items[0] as DRAROVEL_LayerVector ;
+                  lv = pLayer.pParent.oViewerWMF.Items[3] as DRAROVEL_LayerVector ;
                   break;
 
                case 5:
