@@ -51,7 +51,7 @@ namespace LorlaRel.NDK.WinForms
                 return result;
 
             // viewer layers
-            for (i = 0; i < pParent.pGISViewer.Items.Count; i++)
+            for (i = 0; (i < pParent.pGISViewer.Items.Count) && (result == null); i++)
             {
                 // A top-level match ends the whole search at once.
                 if (pParent.pGISViewer.Items[i] == pLayer)
@@ -594,7 +594,7 @@ namespace LorlaRel.NDK.WinForms
                   item = subList[i] as T_LegendLayer;
                   // When printing to a device DC, inactive sub-layers are skipped and take no
                   // space.
-                  if (pParent.bDeviceDC && !item.Layer.Active)
+                  if (pParent.bDeviceDC && (item.Layer != null) && !item.Layer.Active)
                   {
                   }
                   else
@@ -1128,8 +1128,8 @@ namespace LorlaRel.NDK.WinForms
             }
             else
             {
-                // The right edge is set to 0 so that testRectCheck places the check box at x = 1.
-                _rect = LorlaRel.NDK.__Global.MakeRectEx(_rect.Left, _rect.Top, 0, _rect.Bottom);
+                // The right edge is set to _x so that testRectCheck places the check box at _x + 1.
+                _rect = LorlaRel.NDK.__Global.MakeRectEx(_rect.Left, _rect.Top, _x, _rect.Bottom);
                 result = false;
             }
 
