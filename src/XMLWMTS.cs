@@ -32,7 +32,7 @@ namespace LorlaRel.NDK
 
           for (int i = 0; i < _node.ChildNodes.Count; ++i) {
             var _item = _node.ChildNodes[i];
-            if (_item.NodeName == "ows:TileMatrix") {
+            if (_item.NodeName == "ows:TileMatrix" || _item.NodeName == "TileMatrix") {
                 FTileMatrix = _item.Text;
             } else if (_item.NodeName == "MinTileRow") {
                 FMinTileRow = LorlaRel.RTL.__Global.StrToInt(_item.Text);
@@ -105,7 +105,7 @@ namespace LorlaRel.NDK
         }
 
         /// <summary>
-        /// A null node leaves TileMatrixSet null and Limits empty. Repeated ows:TileMatrixSet
+        /// A null node leaves TileMatrixSet null and Limits empty. Repeated TileMatrixSet
         /// elements keep the last value, while limits from every TileMatrixSetLimits element
         /// accumulate.
         /// </summary>
@@ -117,7 +117,7 @@ namespace LorlaRel.NDK
           
           for (int i = 0; i < _node.ChildNodes.Count; ++i) {
             var _item = _node.ChildNodes[i];
-            if (_item.NodeName == "ows:TileMatrixSet") {
+            if (_item.NodeName == "ows:TileMatrixSet" || _item.NodeName == "TileMatrixSet") {
                 FTileMatrixSet = _item.Text;
             }
             else if (_item.NodeName == "TileMatrixSetLimits") {
