@@ -334,7 +334,7 @@ namespace LorlaRel.NDK
 			}
 			
 			if ( ((int)(Options) & (int)(TStringSearchOptions.soDown))
-			== (0) )
+			!= (0) )
 			{
 				NextStep = 1;
 				SelStart = SelStart + SelLength;
