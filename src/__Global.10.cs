@@ -84,7 +84,7 @@ namespace LorlaRel.NDK
 						Result += tok.Result[i];
 					}
 					if (i<tok.Result.Count-1)
-						Result += "," ;
+						Result += ";" ;
 				}
 			}
 			finally { object obj = tok ; FreeObject( ref obj ) ; }
