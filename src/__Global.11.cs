@@ -37,30 +37,30 @@ namespace LorlaRel.NDK
                     if (f_fSDE_FIGURE_TYPE(kk, figurepos, _buf) == 3)
                     {
                         // Counts only the segments of earlier figures of type 3 (compound),
-                        // measured as that figure's segment count minus its segment offset.
+                        // measured as that figure's point count less its shared start point.
                         oo = f_fSDE_FIGURE_NUM_SEGMENTS(kk, numfigures,
                             numpoints, figurepos, _buf) - f_fSDE_FIGURE_GET_SEGMENT_OFFSET(
-                            kk, figurepos, _buf);
+                            kk, figurepos, _buf) - 1;
                         while (oo > 0)
                         {
                             i = i + 1;
-                            // The segment type is stored bitwise-complemented in the buffer, so it
-                            // is inverted before comparing.
-                            seg = ~ f_fSDE_SEGMENT_TYPE2(i, segpos, _buf);
-                            // Segment types 0 and 2 consume two entries of the remaining count and
-                            // the other types consume one, which keeps i aligned with the first
+                            // The segment type is read exactly as f_fSDE_FIGURE_COLLECT reads it,
+                            // so both walks agree on the offsets.
+                            seg = f_fSDE_SEGMENT_TYPE2(i, segpos, _buf);
+                            // As in f_fSDE_FIGURE_COLLECT, line segments (types 0 and 2) add one
+                            // point and arcs add two, which keeps i aligned with the first
                             // segment of the requested figure.
                             if ((seg == 2) || (seg == 0))
-                                oo = oo - 2;
-                            else
                                 oo = oo - 1;
+                            else
+                                oo = oo - 2;
                         }
                     }
                     kk = kk + 1;
                 }
                 // The result is the segment index that f_fSDE_FIGURE_COLLECT starts from. When
                 // _iFigure is 0 no earlier figure exists and 0 is returned.
-                result = i - 1;
+                result = i + 1;
             }
             return result;
         }
@@ -877,9 +877,9 @@ namespace LorlaRel.NDK
                 DRAROVEL_Shape shp;
                 switch (type) {
                     case 1:
-                        // Exactly two ordinates make a single point; anything else of type 1 is
-                        // decoded as a multipoint.
-                        if (numsegm == 2)
+                        // Exactly one point's ordinates make a single point; anything else of
+                        // type 1 is decoded as a multipoint.
+                        if (numsegm == iDim)
                             shp = new DRAROVEL_ShapePoint(_dim: _shp.Dimension);
                         else
                             shp = new DRAROVEL_ShapeMultiPoint(_dim: _shp.Dimension);
