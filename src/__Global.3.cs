@@ -351,8 +351,8 @@ namespace LorlaRel.NDK
             int i1 = 0;
             int i2 = 0;
             // Both strings are always parsed. If either one is numeric, both are compared as
-            // integers, so a non-numeric item falls back to 0. "abc" and "0" therefore compare
-            // equal, and "abc" sorts before "5".
+            // integers, so a non-numeric item falls back to 0. "abc" therefore sorts before "5",
+            // and items with equal integer values are then ordered as text.
             bool ok1 = LorlaRel.RTL.__Global.TryStrToInt(((T_stringsItem)_item1).FString, out i1);
             bool ok2 = LorlaRel.RTL.__Global.TryStrToInt(((T_stringsItem)_item2).FString, out i2);
             if (ok1 || ok2)
@@ -361,10 +361,9 @@ namespace LorlaRel.NDK
                     return -1;
                 else if (i1 > i2)
                     return 1;
-                else
-                    return 0;
             }
-            // Only when neither item is numeric are they compared as text, without regard to case.
+            // Items with equal integer values, or two non-numeric items, are compared as text,
+            // without regard to case.
             return LorlaRel.RTL.__Global.CompareText(((T_stringsItem)_item1).FString, ((T_stringsItem)_item2).FString);
         }
         #endregion
@@ -1470,7 +1469,7 @@ namespace LorlaRel.NDK
                 // With 4 bits per cell, cells i and i+1 come from byte i/2, the low nibble first.
                 // Dividing by 8 keeps only the nibble's top bit, so each cell becomes 0 or 1; for
                 // example, nibble 12 gives 1 and nibble 7 gives 0.
-                for (i = iCount - 2; i >= 0; i -= 2)
+                for (i = (iCount - 1) & ~1; i >= 0; i -= 2)
                 {
                     _temp1 = i >> 1;
                     FBlockBuf[i + 1] = (byte)((((((int)FBlockBuf[_temp1] >> 4) & 15)) / 8));
