@@ -106,7 +106,7 @@ namespace LorlaRel.NDK
 					}
 					else if (val == "PROJCS")
 					{
-						if (linearUnit == null) 
+						if (GisEsriGetUnit(list) == null) 
 							return null;
 
 						int epsg = 0;
@@ -402,7 +402,7 @@ namespace LorlaRel.NDK
 							tpcs.Projection.Parameters
 						);
 					}
-					else if (val == "Landbase-Map-System")
+					else if (val == "LANDBASE-MAP-SYSTEM")
 					{
 						int esriProjection = 0;
 						int epsg = 0;
@@ -575,7 +575,7 @@ namespace LorlaRel.NDK
 							case 201: epsg = 102648; break;
 							case 202: epsg = 102649; break;
 							case 203: epsg = 102650; break;
-							case 301: epsg = 102650; break;
+							case 301: epsg = 102651; break;
 							case 302: epsg = 102652; break;
 							case 401: epsg = 102641; break;
 							case 402: epsg = 102642; break;
@@ -604,12 +604,12 @@ namespace LorlaRel.NDK
 							case 1401: epsg = 102675; break;
 							case 1402: epsg = 102676; break;
 							case 1501: epsg = 102677; break;
-							case 1502: epsg = 102679; break;
+							case 1502: epsg = 102678; break;
 							case 1601: epsg = 102679; break;
 							case 1602: epsg = 102680; break;
 							case 1701: epsg = 102681; break;
 							case 1702: epsg = 102682; break;
-							case 1801: epsg = 102684; break;
+							case 1801: epsg = 102683; break;
 							case 1802: epsg = 102684; break;
 							case 1900: epsg = 102685; break;
 							case 2001: epsg = 102686; break;
@@ -677,7 +677,7 @@ namespace LorlaRel.NDK
 							case 4602: epsg = 102749; break;
 							case 4701: epsg = 102750; break;
 							case 4702: epsg = 102751; break;
-							case 4801: epsg = 102751; break;
+							case 4801: epsg = 102752; break;
 							case 4802: epsg = 102753; break;
 							case 4803: epsg = 102754; break;
 							case 4901: epsg = 102755; break;
@@ -773,7 +773,7 @@ namespace LorlaRel.NDK
 
 						result = CSProjectedCoordinateSystemList().Prepare(
 							-1,
-							tpcs.WKT + DRAROVEL_Utils.GIS_PARAM_LIST_SEPARATOR_SHORT + GisEsriGetUnit(list).WKT,
+							tpcs.WKT + DRAROVEL_Utils.GIS_PARAM_LIST_SEPARATOR_SHORT + linearUnit.WKT,
 							geocs.EPSG,
 							linearUnit.EPSG,
 							tpcs.Projection.EPSG,
