@@ -142,7 +142,7 @@ namespace LorlaRel.NDK
                 _cs.Add( 26811, "NAD27_UTM_1" ) ;
                 _cs.Add( 26812, "NAD27_UTM_2" ) ;
                 _cs.Add( 26813, "NAD27_UTM_3" ) ;
-                _cs.Add( 26847, "NAD27_UTM_8" ) ;
+                _cs.Add( 26847, "NAD27_UTM_7" ) ;
                 _cs.Add( 26848, "NAD27_UTM_8" ) ;
                 _cs.Add( 26849, "NAD27_UTM_9" ) ;
                 _cs.Add( 26850, "NAD27_UTM_10" ) ;
