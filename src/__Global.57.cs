@@ -70,7 +70,7 @@ namespace LorlaRel.NDK
             // while the literal "EPSG:3428" and "OGC:1.3:3428" aliases stay as written. The number
             // is formatted with InvariantCulture so the alias does not depend on the thread's
             // current culture.
-            _cs.AddAlias(-1,  "EPSG:3428|"+
+            _cs.AddAlias(-1,  "EPSG3428|"+
                               "EPSG:3428|"+
                               "EPSG/0/"+FIRST_REC_OFFSET.ToString(System.Globalization.CultureInfo.InvariantCulture)+"|"+
                               "OGC:1.3:3428|"+
