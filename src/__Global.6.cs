@@ -423,7 +423,7 @@ namespace LorlaRel.NDK
 			if ( _shp.GetNumParts() > 1 )
 				res = Obdatec.Format( "[{0}]", new object[]{res} ); // do not translate
 			else
-				res = Obdatec.Format( "{" + "\t" + "\"type\" : \"Polygon\",\r\n" + "\t" + "\"coordinates\" : [{0}] }", new object[]{res} ); // do not translate
+				res = Obdatec.Format( "{{" + "\t" + "\"type\" : \"Polygon\",\r\n" + "\t" + "\"coordinates\" : [{0}] }}", new object[]{res} ); // do not translate
 
 			return res;
 		}
