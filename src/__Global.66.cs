@@ -255,6 +255,7 @@ namespace LorlaRel.NDK
 					// goes on, so 'it''s' is copied whole. A quote at the very end of the text
 					// closes the string.
 					if (!rm(query_pos, _command) && (rp(_command, query_pos) == '\'')) {
+						ri(new string(rs(ref query_pos, _command), 1), res);
 						continue;
 					}
 					break;
@@ -272,6 +273,7 @@ namespace LorlaRel.NDK
 				rj(new string(c, 1), res);
 				if (c == '\'') {
 					if (!rn(query_pos, _command) && (rq(_command, query_pos) == '\'')) {
+						rj(new string(rt(ref query_pos, _command), 1), res);
 						continue;
 					}
 					break;
@@ -289,6 +291,7 @@ namespace LorlaRel.NDK
 				rk(new string(c, 1));
 				if (c == '\'') {
 					if (!ro(query_pos, _command) && (rr(_command, query_pos) == '\'')) {
+						rk(new string(ru(ref query_pos, _command), 1));
 						continue;
 					}
 					break;
@@ -399,6 +402,9 @@ namespace LorlaRel.NDK
 					break;
 				}
 				c = rt(ref query_pos, _command);
+				if (c == ')') {
+					break;
+				}
 				args += new string(c, 1);
 				// The scan ends at the first ')', with no regard to nesting or quotes. That ')' is
 				// consumed but left out of args. Without one, args runs to the end of _command.
