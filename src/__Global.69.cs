@@ -383,7 +383,9 @@ namespace LorlaRel.NDK
 			try
 			{
 			if ( JSONObjectFindFirst( DRAROVEL_LayerJSONKeys.Coordinates, _obj, ref _coordinates ) )  {
-			   dim = DimensionType_GeoJSON(_coordinates.val);
+			   if ((JSONObjectGetType(_coordinates.val) == DRAROVEL_JSONType.gisGeoJSONTypeArray)
+				   && (_coordinates.val.AsArray.Count > 0))
+				   dim = DimensionType_GeoJSON(_coordinates.val.AsArray[0] as DRAROVEL_JSONObject);
 			   result = new DRAROVEL_ShapeArc( _source,  _ptr, _mapped,
 					   _uid, _layer, dim) ;
 				try {
@@ -695,16 +697,16 @@ namespace LorlaRel.NDK
 				result = 2 ;
 				tok = new DRAROVEL_Tokenizer();
 				try {
-					// The dimension is guessed from the first tuple: text before the first comma
-					// is split on commas, falling back to the text before the first space split on
+					// The dimension is guessed from the first tuple: text before the first space
+					// is split on commas, falling back to the text before the first comma split on
 					// spaces. Pos returns no match as an empty copy, in which case the whole text
 					// is used.
-					var valx = LorlaRel.RTL.__Global.Copy( val, StringFirst(), LorlaRel.RTL.__Global.Pos( ",", val ) - StringFirst() ) ;
+					var valx = LorlaRel.RTL.__Global.Copy( val, StringFirst(), LorlaRel.RTL.__Global.Pos( " ", val ) - StringFirst() ) ;
 					if ( IsStringEmpty( valx ) )
 						valx = val ;
 					tok.Execute( valx, new char[]{',',} ) ;
 					if (tok.Result.Count < 2) {
-						valx = LorlaRel.RTL.__Global.Copy( val, StringFirst(), LorlaRel.RTL.__Global.Pos( " ", val ) - StringFirst() ) ;
+						valx = LorlaRel.RTL.__Global.Copy( val, StringFirst(), LorlaRel.RTL.__Global.Pos( ",", val ) - StringFirst() ) ;
 						if ( IsStringEmpty( valx ) )
 							valx = val ;
 						tok.Execute( valx, new char[]{' ',} ) ;
