@@ -263,7 +263,7 @@ namespace LorlaRel.NDK
 					// The current ring is extended until its first and last points meet within the
 					// tolerance, nothing is left, or a full pass attaches no edge. scale is reset
 					// for each ring and passed by reference to xq.
-					while ((!xq(edge, 0, pno, edge, pno, edge.GetPartSize(pno) - 1, ref scale)) && (ntaken > 0) && (changed))
+					while ((!xq(edge, pno, 0, edge, pno, edge.GetPartSize(pno) - 1, ref scale)) && (ntaken > 0) && (changed))
 					{
 						idx = -1;
 						reversed = false;
