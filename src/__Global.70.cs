@@ -80,12 +80,12 @@ namespace LorlaRel.NDK
                         nd = _node.ChildNodes.FindNode(RTL.__Global.STR_Coordinates);
                     }
 
-                    IXMLNode poly = nd.ChildNodes.FindNode(RTL.__Global.STR_SA_Coordinates_Short);
+                    IXMLNode poly = (nd == null) ? null : nd.ChildNodes.FindNode(RTL.__Global.STR_SA_Coordinates_Short);
                     if (poly != null)
                     {
                         ldim = globalGetWKTCoords( poly, shp, gdim );
                     }
-                    else
+                    else if (nd != null)
                     {	                
                         // If there is no short coordinate list, the member's first child is parsed
                         // as a full geometry and merged in.
@@ -508,7 +508,7 @@ namespace LorlaRel.NDK
                 }
                 else if (type == RTL.__Global.STR_ISO_MultyLineString)
                 {
-                    shp = new DRAROVEL_ShapePoint
+                    shp = new DRAROVEL_ShapeArc
                                 (_source,
                                     _ptr,
                                     _mapped,
