@@ -624,13 +624,9 @@ namespace LorlaRel.NDK
 				int points = ( int )( _shp.GetPartSize( kk ) - 1 );
 				for ( jj = 0 ; jj <= points ; jj++ ) {
 					parseShpPointToWkt( kk, jj, _shp, sb );
-					if ( jj != points ) sb.Append( ' ' );
+					if ( jj != points ) sb.Append( ',' );
 				}
 				sb.Append( ")" );
-				if ( kk == 0 )
-					sb.Append( ")" );
-				else
-					sb.Append( "]" );
 			}
 			sb.Append( ")" );
 		}
@@ -740,7 +736,7 @@ namespace LorlaRel.NDK
 			int parts = ( int )( _shp.GetNumParts() - 1 );
 			
 			// nameType sets space to the SRID prefix text when _ver is non-zero.
-			sb.Append( nameType( "MULTIPOINT%s", _ver, ref space, _shp ) );
+			sb.Append( nameType( "%sMULTIPOINT%s", _ver, ref space, _shp ) );
 			sb.Append( '(' );
 			for ( kk = 0 ; kk <= parts ; kk++ ) {
 				sb.Append( '(' );
