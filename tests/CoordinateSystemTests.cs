@@ -163,5 +163,20 @@ namespace LorlaRel.NDK.Tests
             Assert.Equal( 16.0, g.X * 180 / Math.PI, 9 );
             Assert.Equal( 50.0, g.Y * 180 / Math.PI, 9 );
         }
+
+        [Fact]
+        public void EllipsoidalObliqueLambertAzimuthalEqualAreaInverts()
+        {
+            // Oblique aspect on the default ellipsoid, centred at lat 52, lon 10 (as EPSG:3035).
+            DRAROVEL_CSProjAbstract proj = new DRAROVEL_CSProjLambertAzimuthalEqualArea( -1, "" );
+            DRAROVEL_CSProjParameters pa = proj.Parameters;
+            pa.CentralMeridian = 10 * Math.PI / 180;
+            pa.LatitudeOfOrigin = 52 * Math.PI / 180;
+            proj.Parameters = pa;
+            DRAROVEL_Point g = proj.Unproject( proj.Project( new DRAROVEL_Point( 20 * Math.PI / 180, 45 * Math.PI / 180 ) ) );
+            // The authalic latitude series is good to about 1e-9 degree.
+            Assert.Equal( 20.0, g.X * 180 / Math.PI, 7 );
+            Assert.Equal( 45.0, g.Y * 180 / Math.PI, 7 );
+        }
     }
 }
