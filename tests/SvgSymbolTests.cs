@@ -48,5 +48,13 @@ namespace LorlaRel.NDK.Tests
             Assert.Throws<XmlException>( () => new DRAROVEL_SymbolSVG( "broken.svg", broken ) ) ;
             Assert.Null( __Global.SymbolList().Prepare( Guid.NewGuid().ToString( "N" ) + ".svg", broken ) ) ;
         }
+
+        [Fact]
+        public void GroupInsideDefsKeepsTheAttributesOfTheOuterGroup()
+        {
+            var data = new MemoryStream( Encoding.UTF8.GetBytes(
+                "<svg width='10' height='10'><g display='none'><defs><g/></defs><rect width='5' height='5'/></g></svg>" ) ) ;
+            Assert.Equal( 0, picture( new DRAROVEL_SymbolSVG( "defs.svg", data ) ).Item3 ) ;
+        }
     }
 }
