@@ -797,9 +797,9 @@ namespace LorlaRel.NDK
 			else
 				reqExtentIn           =  _extent;
 			extentIn                  =  __Global.GisCommonExtent( reqExtentIn, self.Extent );
-			// Zoom factor is bitmap pixels per source pixel across the requested width.
-			zoomFactor                = _bitmap.Width/(extentIn.XMax - extentIn.XMin)/
-					FStore.PixelSizeX;
+			// Zoom factor is bitmap pixels per map unit across the requested width; SetScope turns
+			// it into bitmap pixels per source pixel.
+			zoomFactor                = _bitmap.Width/(extentIn.XMax - extentIn.XMin);
 			FStore.SetScope( extentIn, zoomFactor);
 			FStore.MoveFirst() ;
 			while( !FStore.Eof() )

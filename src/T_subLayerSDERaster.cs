@@ -1130,9 +1130,9 @@ namespace LorlaRel.NDK {
 								count = ColumnBlockSize - start;
 							}
 							// The output is BGR order taken from the three band buffers. This path
-							// needs bands G and B, so it assumes at least three bands.
+							// needs band G; when band B is missing, blue is written as 0.
 							while(N < count) {
-								_buffer[_offset + cell ] =  BandB.CellBuffer [ N + idx];
+								_buffer[_offset + cell ] =  BandB != null ? BandB.CellBuffer [ N + idx] : (byte)0;
 								_buffer[_offset + cell + 1] =  BandG.CellBuffer[ N + idx];
 								_buffer[_offset + cell + 2] =  BandR.CellBuffer[ N + idx];
 								N++;
@@ -1467,9 +1467,9 @@ namespace LorlaRel.NDK {
 				    extArg = _extent;
 				}
 				ext = __Global.GisCommonExtent(extArg, Extent);
-				// Zoom equals bitmap pixels per raster pixel, so the pyramid level matches the
-				// output resolution.
-				zoom = _bitmap.Width / (ext.XMax - ext.XMin) / PixelSizeX;
+				// Zoom is bitmap pixels per map unit, which setScope turns into bitmap pixels per
+				// raster pixel, so the pyramid level matches the output resolution.
+				zoom = _bitmap.Width / (ext.XMax - ext.XMin);
 				setScope(ext, zoom);
 				moveFirst();
 				while(!Eof()){
