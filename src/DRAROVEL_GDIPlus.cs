@@ -4033,32 +4033,10 @@ namespace LorlaRel.NDK
 
         FPen.Color = FBrush.Color ;
         FPen.Style = DRAROVEL_PenStyle.gisPsSolid ;
-        System.Drawing.Pen pen ;
-
-        System.Drawing.Point[] points = null;
-          int k, j;
 
         try
         {
-          pen = FPen.SelectPen();
-
-          if ( pen != null )
-          {
-            k = 0 ;
-            for (j = 0; j <= _count - 1; j++)
-            {
-              if ( _parts[j] > 1 )
-              {
-                LorlaRel.RTL.__Global.SetLength( ref points, _parts[j] );
-                for ( int i = 0 ; i <= _parts[j] - 1 ; i++ )
-                {
-                  points[i] = _points[k + i];
-                }
-                Graphics.DrawLines( pen, points ) ;
-              }
-              k += _parts[j];
-            }
-          }
+          PolyPolyline( _points, _parts, _count );
         }
         finally
         {
@@ -4066,24 +4044,7 @@ namespace LorlaRel.NDK
           FPen.Color = _color;
         }
 
-        pen = FPen.SelectPen();
-        if ( pen != null )
-        {
-          k = 0 ;
-          for (j = 0; j <= _count - 1; j++)
-          {
-            if ( _parts[j] > 1 )
-            {
-              LorlaRel.RTL.__Global.SetLength( ref points, _parts[j] );
-              for ( int i = 0 ; i <= _parts[j] - 1 ; i++ )
-              {
-                points[i] = _points[k + i];
-              }
-              Graphics.DrawLines( pen, points ) ;
-            }
-            k += _parts[j];
-          }
-        }
+        PolyPolyline( _points, _parts, _count );
     }
     #endregion
 
