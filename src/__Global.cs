@@ -55,7 +55,7 @@ namespace LorlaRel.NDK
         {
             // The instance is created on first use and the same instance is returned afterwards.
             if ( oSharedConnections == null )
-                oSharedConnections = new DRAROVEL_SharedConnections() ; 
+                System.Threading.Interlocked.CompareExchange( ref oSharedConnections, new DRAROVEL_SharedConnections(), null ) ; 
 
             return oSharedConnections ;
         }
@@ -69,7 +69,7 @@ namespace LorlaRel.NDK
             // The instance is created on first use. Every later caller gets the same critical
             // section object.
             if ( oCrtSctShrdCnctns == null )
-                oCrtSctShrdCnctns = new TRTL.TCriticalSection() ; 
+                System.Threading.Interlocked.CompareExchange( ref oCrtSctShrdCnctns, new TRTL.TCriticalSection(), null ) ; 
 
             return oCrtSctShrdCnctns ;
         }
