@@ -535,12 +535,12 @@ public static partial class __Global
     return result ;
   }
 
-  // The csm_Init_*ListImpN slots of the maker's build stand in no file of the first commit;
-  // their registration tables do, as private members of this class (__Global pieces). Each
+  // The csm_Init_*ListImpN slots of the maker's build are not in these sources; their
+  // registration tables are, as private members of this class (__Global pieces). Each
   // table holds one run of EPSG codes, and slot N is the N-th run in code order (areas: codes
   // 1024 + 100 * (N - 1) on; datums: 1024..6013, 6014.., 6165.., 6237.., 6306.., 6644..,
   // 6700.., 6762..). Base entries come before the aliases that name them. A run whose table is
-  // absent from the first commit is marked so below; the linear units and prime meridians that
+  // not in these sources is marked so below; the linear units and prime meridians that
   // the tables name stand in Gis.CS.Utils.Tables.cs, the transformation tables (Imp1..Imp9,
   // under their slot names) in Gis.CS.Utils.Transforms.cs, and the runs written from the EPSG
   // dataset (marked so below) in Gis.CS.Utils.Runs.cs.
@@ -592,29 +592,29 @@ public static partial class __Global
     AddCsAreas( _cs ) ;                   // 1324..
     registerAreas( _cs ) ;                // 1424..
     fillAreas( _cs ) ;                    // 1524..
-    lc( _cs ) ;                           // 1599..
+    AddAreas1599( _cs ) ;                 // 1599..
     _add_projectedcoordsys_list( _cs ) ;  // 1674..
-    lp( _cs ) ;                           // 1800..
+    AddAreas1800( _cs ) ;                 // 1800..
     Add_IDs_CSS( _cs ) ;                  // 1900..
     _cs_russian( _cs ) ;                  // 2000..
-    mb( _cs ) ;                           // 2100..
-    // 2200..2299 - absent from the first commit.
-    mi( _cs ) ;                           // 2300..
-    __Tmp001( _cs ) ;                     // 2400..
+    AddAreas2100( _cs ) ;                 // 2100..
+    // 2200..2299 - not in these sources.
+    AddAreas2300( _cs ) ;                 // 2300..
+    AddAreas2400( _cs ) ;                 // 2400..
     AddAreaNames2500( _cs ) ;             // 2500.. (EPSG dataset)
-    mr( _cs ) ;                           // 2600..
+    AddAreas2600( _cs ) ;                 // 2600..
     FillAreaList( _cs ) ;                 // 2701..
     AddAreaNames2800( _cs ) ;             // 2800..
     AddEpsgAreas2900( _cs ) ;             // 2900..
-    nd( _cs ) ;                           // 3000..
-    ng( _cs ) ;                           // 3100..
+    AddAreas3000( _cs ) ;                 // 3000..
+    AddAreas3100( _cs ) ;                 // 3100..
     Load_EPSG( _cs ) ;                    // 3200..
-    nm( _cs ) ;                           // 3300..
-    callCS( _cs ) ;                       // 3400..
-    ns( _cs ) ;                           // 3500..
+    AddAreas3300( _cs ) ;                 // 3300..
+    AddAreas3400( _cs ) ;                 // 3400..
+    AddAreas3500( _cs ) ;                 // 3500..
     AddAreaNames( _cs ) ;                 // 3600..
     AddCSAreaNames( _cs ) ;               // 3724..
-    ob( _cs ) ;                           // 3824..
+    AddAreas3824( _cs ) ;                 // 3824..
     fill_GIS_CS_FEET( _cs ) ;             // 3924..
   }
 

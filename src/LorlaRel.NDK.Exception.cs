@@ -11,7 +11,7 @@ namespace LorlaRel.NDK
 																					/// eRBOVaylL, so a code and its argument must stay
 																					/// paired when lines are moved, added or removed.
 																					/// </summary>
-																					private static void nd( DRAROVEL_CSAreaList _cs )
+																					private static void AddAreas3000( DRAROVEL_CSAreaList _cs )
 																					{
 																						// The check here works the opposite way to the one
 																						// in ne: a true result skips the whole fill, while
@@ -145,7 +145,7 @@ namespace LorlaRel.NDK
 																private static void ne(T_esriNamesMap _cs)
 																{
 																	// The number given to eIyZVkxnm differs from the one
-																	// in nd: 16024 here, 16020 there. The two tables are
+																	// in AddAreas3000: 16024 here, 16020 there. The two tables are
 																	// therefore gated independently, and either one can
 																	// be filled without the other.
 																	if(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(16024))

@@ -24,7 +24,7 @@ namespace LorlaRel.NDK
 		/// no gaps. The list is passed in by the caller and only added to here; it is not cleared
 		/// first, so entries already in it stay.
 		/// </summary>
-		private static void mi( DRAROVEL_CSAreaList _cs )
+		private static void AddAreas2300( DRAROVEL_CSAreaList _cs )
 		{
 			// When the trace check returns true, the method returns before any entry is added and
 			// the list is left as it was. The argument is a fixed value for this method; the table

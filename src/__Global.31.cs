@@ -8,7 +8,7 @@ namespace LorlaRel.NDK {
         /// latitude 38.41 to 85.59. Codes are not in ascending order, and each code is added only
         /// once here.
         /// </summary>
-        private static void lc(DRAROVEL_CSAreaList _cs) {
+        private static void AddAreas1599(DRAROVEL_CSAreaList _cs) {
             _cs.Add(1748, "-180, 38.41, -120, 85.59");
             _cs.Add(3670, "171.6, -77.9, 179.9, -77.5");
             _cs.Add(3671, "35.6, -67, 38.7, -66.3");

@@ -24,7 +24,7 @@ namespace LorlaRel.NDK
 		/// in total: 1899 - 1800 + 1 = 100. Callers depend on these exact code-to-name pairs, so a
 		/// new name should take an unused code rather than shift the existing ones.
 		/// </summary>
-		private static void lp(DRAROVEL_CSAreaList _cs)
+		private static void AddAreas1800(DRAROVEL_CSAreaList _cs)
 		{
 				// Names are written with underscores in place of spaces and punctuation. A lookup
 				// by name must use this same spelling, such as "Bosnia_and_Herzegovina" or

@@ -22,7 +22,7 @@ namespace LorlaRel.NDK
         /// codes, so the order of these lines matches the layout of the stored text. Adding or
         /// removing a call means finding the right offset; it cannot be computed from the code.
         /// </summary>
-        private static void mb(DRAROVEL_CSAreaList _cs)
+        private static void AddAreas2100(DRAROVEL_CSAreaList _cs)
         {
             // When block 15908 is switched off, nothing is added. The list keeps whatever it held
             // before the call, so callers must not expect codes 2100 to 2199 to be present.
@@ -132,7 +132,7 @@ namespace LorlaRel.NDK
               _cs.Add(2196, StringTable.Get(1136412));
               _cs.Add(2197, StringTable.Get(1136464));
               _cs.Add(2198, StringTable.Get(1136516));
-              // This is the last area code filled here. Keys above 2199 are not added by mb.
+              // This is the last area code filled here. Keys above 2199 are not added by AddAreas2100.
               _cs.Add(2199, StringTable.Get(1136562));
             }
           }
@@ -149,7 +149,7 @@ namespace LorlaRel.NDK
             if (StringTable.IsExcluded(15912)) { }
             else
             {
-                  // The first offset here, 1136608, continues from the last one used in mb,
+                  // The first offset here, 1136608, continues from the last one used in AddAreas2100,
                   // 1136562, a step of 46. The two methods therefore read adjoining parts of the
                   // stored text, and their order in the text must not be changed independently.
                   _cs.Add(3374, StringTable.Get(1136608));

@@ -17,7 +17,7 @@ namespace LorlaRel.NDK
 		/// Fills the datum-area table with one name for each code from 2400 to 2499. There are no
 		/// gaps and each code is added once, in ascending order.
 		/// </summary>
-		private static void __Tmp001 ( DRAROVEL_CSAreaList _cs )
+		private static void AddAreas2400 ( DRAROVEL_CSAreaList _cs )
 		{
 			// The code is the key and the name is the value. Editing a string changes only the
 			// name returned for that code.

@@ -28,7 +28,7 @@ public static partial class __Global
 	/// ascending order. Each area is well-known text with coordinates given as longitude then
 	/// latitude in degrees. The list is only filled when the runtime check below is not active.
 	/// </summary>
-	private static void mr(DRAROVEL_CSAreaList _cs)
+	private static void AddAreas2600(DRAROVEL_CSAreaList _cs)
 	{
         // The check is inverted compared with the names fill further down. Under one guard state,
         // only the areas are loaded or only the names are, never both. When this returns true the

@@ -10,7 +10,7 @@ namespace LorlaRel.NDK
         /// recover a single code. A reverse lookup has to pick among several codes, for example
         /// 3108, 3110, 3112 and 3113, which all carry AMERICAN_SAMOA.
         /// </summary>
-        private static void ng( DRAROVEL_CSAreaList _cs )
+        private static void AddAreas3100( DRAROVEL_CSAreaList _cs )
         {
             // Entries are added in ascending code order. Keep that order when inserting rows so
             // the table stays easy to check against its source and any gap is visible at a glance.

@@ -11,7 +11,7 @@ namespace LorlaRel.NDK
         /// <param name="_cs">
         ///   CS list.
         /// </param>
-        private static void nm( DRAROVEL_CSAreaList _cs )
+        private static void AddAreas3300( DRAROVEL_CSAreaList _cs )
         {
                 // Adds one entry per code for the whole block 3300 to 3399, in ascending order,
                 // with each code added exactly once. Only the numeric code is stable. The text

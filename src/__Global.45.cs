@@ -27,7 +27,7 @@ namespace LorlaRel.NDK
 		#region Private
 
 
-		private static void callCS(  DRAROVEL_CSAreaList    _cs  )
+		private static void AddAreas3400(  DRAROVEL_CSAreaList    _cs  )
 		{
 			_cs.Add( 3400 , "AFAR / ED50"  ) ;
 			_cs.Add( 3401 , "Courier"  ) ;

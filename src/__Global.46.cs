@@ -13,7 +13,7 @@ namespace LorlaRel.NDK
     /// and 3597, so names do not identify a code uniquely. The method only adds entries and never
     /// clears the list first, so calling it twice on the same list adds every code a second time.
     /// </summary>
-    static void ns( DRAROVEL_CSAreaList _cs )
+    static void AddAreas3500( DRAROVEL_CSAreaList _cs )
     {
       // On macOS (Cocoa) the method returns before adding anything, so the list passed in stays exactly as
       // it was. Callers on that platform must cope with lookups in this range finding nothing.

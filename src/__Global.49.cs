@@ -38,7 +38,7 @@ namespace LorlaRel.NDK
                 /// <param name="_cs">
                 ///    dictionary to fill in
                 /// </param>
-                private static  void ob( DRAROVEL_CSAreaList _cs )
+                private static  void AddAreas3824( DRAROVEL_CSAreaList _cs )
                 {
                 _cs.Add(  3824, "EPSG - Indonesia (Lintang >= N 05\u00B0 30')" );
                 _cs.Add(  3825, "EPSG - Indonesia (N 05\u00B0 30' > lintang  >= S 11\u00B0)" );
