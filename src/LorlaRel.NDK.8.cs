@@ -19,7 +19,7 @@ namespace LorlaRel.NDK
       internal const int PG_ANY = 2276;
       internal const int PG_VOID = 2278;
 
-      static void AddPgTypeNames(T_esriNamesMap _cs) {
+      static void AddEsriNames2253(T_esriNamesMap _cs) {
         if(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(15684)){
           _cs.Add(2253, eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(849106)) ;
           _cs.Add(2254, eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(849218)) ;

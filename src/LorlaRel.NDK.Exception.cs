@@ -14,7 +14,7 @@ namespace LorlaRel.NDK
 																					private static void AddAreas3000( DRAROVEL_CSAreaList _cs )
 																					{
 																						// The check here works the opposite way to the one
-																						// in ne: a true result skips the whole fill, while
+																						// in AddEsriNames21423: a true result skips the whole fill, while
 																						// there a true result runs it. Keep each polarity as
 																						// it is when editing either method.
 																						if (eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(16020))
@@ -142,7 +142,7 @@ namespace LorlaRel.NDK
 																/// Entries are added only when the check returns
 																/// true; otherwise the map is left untouched.
 																/// </summary>
-																private static void ne(T_esriNamesMap _cs)
+																private static void AddEsriNames21423(T_esriNamesMap _cs)
 																{
 																	// The number given to eIyZVkxnm differs from the one
 																	// in AddAreas3000: 16024 here, 16020 there. The two tables are

@@ -148,7 +148,7 @@ namespace LorlaRel.NDK
         /// Fills a names map with codes 3583 to 3682 in ascending order. The rows are mostly US
         /// state plane zones on NAD_1983_HARN, and the map is only added to here.
         /// </summary>
-        private static void mj(T_esriNamesMap _cs)
+        private static void AddEsriNames3583(T_esriNamesMap _cs)
         {
           // This uses the same early-return trace check as the area list above, with its own
           // argument. A true result leaves the map untouched.

@@ -123,11 +123,11 @@ namespace LorlaRel.NDK
 			return cs_UnknownCoordinateSystem;
 		}
 
-		// The numbered table parts of the maker's build stand in no file of the first commit
-		// under these names; their tables do, as private members of this class (__Global
-		// pieces). Each part holds one run of 100 entries in code order (the last part of a list
-		// fewer), and part N is the N-th run. A part whose table is absent from the first commit
-		// is marked so below and has no call.
+		// The numbered table parts of the maker's build are not in these sources under these
+		// names; their tables are, as private members of this class (__Global pieces). Each
+		// part holds one run of 100 entries in code order (the last part of a list fewer), and
+		// part N is the N-th run. A part whose table is not in these sources is marked so below
+		// and has no call.
 
 		internal static void Init_ESRIDatumList(T_esriNamesMap _cs)
 		{
@@ -150,36 +150,36 @@ namespace LorlaRel.NDK
 #else
 			
 			_OgcNamesMap( _cs ) ;                      // Part1: 2007..2130
-			jh( _cs ) ;                                // Part2: 2131..2252
-			AddPgTypeNames( _cs ) ;                    // Part3: 2253..2367
+			AddEsriNames2131( _cs ) ;                  // Part2: 2131..2252
+			AddEsriNames2253( _cs ) ;                  // Part3: 2253..2367
 			AddEsriNames2368( _cs ) ;                  // Part4: 2368..2527
 			AddEsriNames2528( _cs ) ;                  // Part5: 2528..2628
 			AddMoreEsriNames( _cs ) ;                  // Part6: 2629..2729
-			lg( _cs ) ;                                // Part7: 2730..2829
-			lm( _cs ) ;                                // Part8: 2830..2932
-			lq( _cs ) ;                                // Part9: 2933..3064
+			AddEsriNames2730( _cs ) ;                  // Part7: 2730..2829
+			AddEsriNames2830( _cs ) ;                  // Part8: 2830..2932
+			AddEsriNames2933( _cs ) ;                  // Part9: 2933..3064
 			Add_IDs_ESRI( _cs ) ;                      // Part10: 3065..3175
 			_cs_esri( _cs ) ;                          // Part11: 3176..3373
-			mc( _cs ) ;                                // Part12: 3374..3482
-			// Part13: 3483..3582 - absent from the first commit.
-			mj( _cs ) ;                                // Part14: 3583..3682
-			__Tmp002( _cs ) ;                          // Part15: 3683..3793
-			// Part16: 3794..4094 - absent from the first commit.
-			ms( _cs ) ;                                // Part17: 4095..4537
+			AddEsriNames3374( _cs ) ;                  // Part12: 3374..3482
+			// Part13: 3483..3582 - not in these sources.
+			AddEsriNames3583( _cs ) ;                  // Part14: 3583..3682
+			AddEsriNames3683( _cs ) ;                  // Part15: 3683..3793
+			// Part16: 3794..4094 - not in these sources.
+			AddEsriNames4095( _cs ) ;                  // Part17: 4095..4537
 			FillEsriNames( _cs ) ;                     // Part18: 4538..5357
 			AddEsriNames5361( _cs ) ;                  // Part19: 5361..20022
 			AddEsriNames20023( _cs ) ;                 // Part20: 20023..21422
-			ne( _cs ) ;                                // Part21: 21423..23849
-			nh( _cs ) ;                                // Part22: 23850..25884
+			AddEsriNames21423( _cs ) ;                 // Part21: 21423..23849
+			AddEsriNames23850( _cs ) ;                 // Part22: 23850..25884
 			Load_ESRI( _cs ) ;                         // Part23: 25932..26799
-			nn( _cs ) ;                                // Part24: 26801..26967
-			callNDK( _cs ) ;                           // Part25: 26968..28403
-			nt( _cs ) ;                                // Part26: 28404..29739
+			AddEsriNames26801( _cs ) ;                 // Part24: 26801..26967
+			AddEsriNames26968( _cs ) ;                 // Part25: 26968..28403
+			AddEsriNames28404( _cs ) ;                 // Part26: 28404..29739
 			AddEsriNames( _cs ) ;                      // Part27: 29849..31987
 			AddEsriNames31988( _cs ) ;                 // Part28: 31988..32117
-			od( _cs ) ;                                // Part29: 32118..32236
-			fill_T_esriNamesMap( _cs ) ;               // Part30: 32237..32616
-			// Part31: 32617..32750 - absent from the first commit.
+			AddEsriNames32118( _cs ) ;                 // Part29: 32118..32236
+			AddEsriNames32237( _cs ) ;                 // Part30: 32237..32616
+			// Part31: 32617..32750 - not in these sources.
 			AddEsriNames32751( _cs ) ;                 // Part32: 32751..32766
 #endif
 		}

@@ -31,7 +31,7 @@ namespace LorlaRel.NDK {
 		/// not listed, such as 2137, 2156, 2157 and 2218, get no entry, so lookups for them find
 		/// nothing here.
 		/// </summary>
-		private static void jh(T_esriNamesMap _cs) {
+		private static void AddEsriNames2131(T_esriNamesMap _cs) {
 			// All additions depend on this check. When it fails, the method returns without
 			// touching the map, and callers see the map as it was passed in.
 			if( Global.isVerified(15636) ) {

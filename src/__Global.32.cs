@@ -20,7 +20,7 @@ namespace LorlaRel.NDK
      /// <summary>
      ///   Register NAMESPACE.
      /// </summary>
-     private static void lg(
+     private static void AddEsriNames2730(
        T_esriNamesMap _cs
       )
      {

@@ -7,7 +7,7 @@ namespace LorlaRel.NDK
     /// codes run 2830 to 2932 in ascending order with 2889, 2890 and 2931 left out, so any code
     /// added later belongs at its sorted place.
     /// </summary>
-    static private void lm( T_esriNamesMap _cs )
+    static private void AddEsriNames2830( T_esriNamesMap _cs )
     {
       // When the decoder reports this block as skipped, the method returns before touching the
       // map, so the caller receives it unchanged and must cope with none of these codes being

@@ -12,7 +12,7 @@ namespace LorlaRel.NDK
     public static partial class __Global
     {
         /// <summary>
-        /// The lq table uses this value as the key for the entry that falls between 2949 and 2951.
+        /// The AddEsriNames2933 table uses this value as the key for the entry that falls between 2949 and 2951.
         /// Changing the constant moves that entry to a different key, and it could then collide
         /// with another entry or leave a hole in that run of keys.
         /// </summary>
@@ -140,7 +140,7 @@ namespace LorlaRel.NDK
 		/// the map does for an absent entry, not a neighbouring name. The strings are matched as
 		/// stored, so their exact characters, including case and digits, must not be altered.
 		/// </summary>
-		private static void lq(T_esriNamesMap _cs)
+		private static void AddEsriNames2933(T_esriNamesMap _cs)
 		{
 				_cs.Add( 2933 , "RING" ) ;
 				_cs.Add( 2934 , "CONTACTaddxCONTACTaddy" ) ;

@@ -9,7 +9,7 @@ namespace LorlaRel.NDK
     {
         #region constants
         /// <summary>
-        /// This value is also used as a key in mc. It must stay at 3428 for the codes in that
+        /// This value is also used as a key in AddEsriNames3374. It must stay at 3428 for the codes in that
         /// method to remain a gapless run from 3413 to 3459, apart from the skipped 3414.
         /// </summary>
         internal const int FIRST_REC_OFFSET = 3428;
@@ -142,7 +142,7 @@ namespace LorlaRel.NDK
         /// 3414 and 3460 are never added, so a lookup for them finds no entry from this method.
         /// Offsets still rise strictly from one call to the next.
         /// </summary>
-        private static void mc(T_esriNamesMap _cs)
+        private static void AddEsriNames3374(T_esriNamesMap _cs)
         {
             // When block 15912 is switched off, the map is left untouched. None of the codes from
             // 3374 to 3482 are added.
@@ -261,7 +261,7 @@ namespace LorlaRel.NDK
                   _cs.Add(3479, StringTable.Get(1144568));
                   _cs.Add(3480, StringTable.Get(1144696));
                   _cs.Add(3481, StringTable.Get(1144802));
-                  // This is the highest code added by mc, and its offset, 1144924, is the largest
+                  // This is the highest code added by AddEsriNames3374, and its offset, 1144924, is the largest
                   // used in this file.
                   _cs.Add(3482, StringTable.Get(1144924));
             }

@@ -134,7 +134,7 @@ namespace LorlaRel.NDK
 		/// Fills the state plane name table with codes from 3683 to 3793. Not every code in that
 		/// range has an entry, so a lookup for a missing one finds nothing here.
 		/// </summary>
-		private static void __Tmp002 ( T_esriNamesMap _cs )
+		private static void AddEsriNames3683 ( T_esriNamesMap _cs )
 		{
 			// Most zones appear as a pair on consecutive codes. The first name ends in Feet and
 			// the next in IntlFeet, so 3683 and 3684 are the same Alabama West zone in the two

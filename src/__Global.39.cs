@@ -168,7 +168,7 @@ public static partial class __Global
 	/// Unlike the area fill, this runs only when the guard is active. Keys are added in ascending
 	/// order but are not contiguous; gaps such as 4097 to 4216 are simply absent.
 	/// </summary>
-	private static void ms( T_esriNamesMap _cs )
+	private static void AddEsriNames4095( T_esriNamesMap _cs )
 	{
         // The guard uses a different id than the area fill and has the opposite polarity. Calling
         // both methods therefore does not guarantee that both tables are filled.

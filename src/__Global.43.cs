@@ -123,7 +123,7 @@ namespace LorlaRel.NDK
         /// Unlike the area table, these codes are sparse: 23854 to 23865 and 23873 to 23876 have no
         /// entry here. A code that is not listed gets no name from this table.
         /// </summary>
-        private static void nh(T_esriNamesMap _cs)
+        private static void AddEsriNames23850(T_esriNamesMap _cs)
         {
             // Codes rise monotonically through the whole method. Insert new rows in order so the
             // ranges below remain contiguous where they are meant to be.

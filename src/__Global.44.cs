@@ -131,7 +131,7 @@ namespace LorlaRel.NDK
         /// <param name="_cs">
         ///   CS list.
         /// </param>
-        private static void nn( T_esriNamesMap _cs )
+        private static void AddEsriNames26801( T_esriNamesMap _cs )
         {
                 // Codes here are sparse and come in runs: 26801 to 26803, 26811 to 26813, 26847 to
                 // 26870, 26891 to 26899, 26901 to 26923, 26929 to 26946 and 26948 to 26967. Any

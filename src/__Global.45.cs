@@ -131,7 +131,7 @@ namespace LorlaRel.NDK
 			_cs.Add( 3499 , "Zone X" ) ;
 		}
 
-		private static void callNDK(  T_esriNamesMap    _cs  )
+		private static void AddEsriNames26968(  T_esriNamesMap    _cs  )
 		{
 			_cs.Add( 26968 , "World_Miller_Cylindrical" ) ;
 			_cs.Add( 26969 , "World_Miller_Cylindrical" ) ;

@@ -131,7 +131,7 @@ namespace LorlaRel.NDK
     /// "Amersfoort_RD_New" under 28991 and 28992), so a lookup from name back to code cannot be
     /// assumed to give one answer. Keys are never repeated within this method.
     /// </summary>
-    static void nt( T_esriNamesMap _cs)
+    static void AddEsriNames28404( T_esriNamesMap _cs)
     {
 
       // Same platform guard as in the area list: on Cocoa the map is left unchanged, so no vendor

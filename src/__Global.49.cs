@@ -164,7 +164,7 @@ namespace LorlaRel.NDK
                 /// <param name="_cs">
                 ///    dictionary to fill in
                 /// </param>
-                private static  void od( T_esriNamesMap _cs )
+                private static  void AddEsriNames32118( T_esriNamesMap _cs )
                 {
                 // This method only adds entries and reads nothing back, so the result depends on
                 // what _cs already holds when it is called. Every code in this method is distinct.

@@ -132,7 +132,7 @@ namespace LorlaRel.NDK
 		/// Pairs projection codes with the projection name strings used by the other GIS vendor,
 		/// adding entries in ascending code order.
 		/// </summary>
-		private static void fill_T_esriNamesMap( T_esriNamesMap _cs )
+		private static void AddEsriNames32237( T_esriNamesMap _cs )
 		{
 			_cs.Add(32237,"Iraq_Zone_I");
 			_cs.Add(32238,"Iraq_Zone_J");
