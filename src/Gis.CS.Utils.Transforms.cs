@@ -98,7 +98,7 @@ namespace LorlaRel.NDK
     }
 
     /// <summary>
-    ///   Transformations named by the datums 6165.. (jp).
+    ///   Transformations named by the datums 6165.. (AddDatums6165).
     /// </summary>
     internal static void csm_Init_CSTranformListImp3( DRAROVEL_CSTransformList _cs )
     {
@@ -161,7 +161,7 @@ namespace LorlaRel.NDK
     }
 
     /// <summary>
-    ///   Transformations named by the datums 6237.. (kg).
+    ///   Transformations named by the datums 6237.. (AddDatums6237).
     /// </summary>
     internal static void csm_Init_CSTranformListImp4( DRAROVEL_CSTransformList _cs )
     {
@@ -324,7 +324,7 @@ namespace LorlaRel.NDK
     }
 
     /// <summary>
-    ///   Transformations named by the datums 6700.. (ld).
+    ///   Transformations named by the datums 6700.. (AddDatums6700).
     /// </summary>
     internal static void csm_Init_CSTranformListImp7( DRAROVEL_CSTransformList _cs )
     {

@@ -627,11 +627,11 @@ public static partial class __Global
   {
     defineCS1( _cs ) ;                    // 1024..6013
     AddDatumGroup( _cs ) ;                // 6014..
-    jp( _cs ) ;                           // 6165..
-    kg( _cs ) ;                           // 6237..
+    AddDatums6165( _cs ) ;                // 6165..
+    AddDatums6237( _cs ) ;                // 6237..
     registerDatums( _cs ) ;               // 6306..
     fillDatums( _cs ) ;                   // 6644..
-    ld( _cs ) ;                           // 6700..
+    AddDatums6700( _cs ) ;                // 6700..
     _add_datum3d_list( _cs ) ;            // 6762..
   }
 

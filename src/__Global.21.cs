@@ -7,7 +7,7 @@ namespace LorlaRel.NDK
         /// each alias placed right after the datum it refers to. Codes are not contiguous: 6177,
         /// 6186, 6187 and 6217 are not registered by this batch.
         /// </summary>
-        private static void jp( DRAROVEL_CSDatumList _cs )
+        private static void AddDatums6165( DRAROVEL_CSDatumList _cs )
         {
             {
                 // Arguments are datum code, encoded name, ellipsoid code and transformation code.

@@ -125,7 +125,7 @@ namespace LorlaRel.NDK {
         /// at an existing datum code. Every alias here comes after the Add for the code it names,
         /// so the target is already in the list when the alias is registered.
         /// </summary>
-        private static void ld(DRAROVEL_CSDatumList _cs) {
+        private static void AddDatums6700(DRAROVEL_CSDatumList _cs) {
             // The last argument is 0 for datums listed without a transformation code. Here that
             // applies to codes 6700, 6703, 6704 and 6705, among others.
             _cs.Add(6700, "TOWNSEND_2009", 7012, 0);

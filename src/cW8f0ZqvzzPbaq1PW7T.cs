@@ -11,7 +11,7 @@ __Global
 #endif
 {
 #region Private
-private static void kg( DRAROVEL_CSDatumList _cs )
+private static void AddDatums6237( DRAROVEL_CSDatumList _cs )
 			{ 
 
 				if ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS
