@@ -5,7 +5,7 @@ namespace LorlaRel.NDK {
 
     public static partial class __Global {
         // geographic coordinate systems
-        private static void gisCS(DRAROVEL_CSGeographicCoordinateSystemList _cs) {
+        private static void AddGeographicCoordinateSystems4168To4271(DRAROVEL_CSGeographicCoordinateSystemList _cs) {
             // The whole batch depends on this check. When it returns true, nothing below is added
             // and the list keeps only what other code put there. Any entry added before this line
             // would escape the skip, so keep the check first.

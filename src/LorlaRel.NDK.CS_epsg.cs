@@ -3,8 +3,8 @@ namespace LorlaRel.NDK
     public static partial class __Global
     {
         /// <summary>
-        /// Also passed as the area of use for code 4682 in kk, so a new value changes that
-        /// registration too.
+        /// Also passed as the area of use for code 4682 in
+        /// AddGeographicCoordinateSystems4644To4753, so a new value changes that registration too.
         /// </summary>
         public const int CSPROJ_Krovak_North_Oriented = 1041;
 
@@ -15,7 +15,7 @@ namespace LorlaRel.NDK
         /// the flag. A null _cs throws NullReferenceException, but only once the check below
         /// passes.
         /// </summary>
-        private static void kk ( DRAROVEL_CSGeographicCoordinateSystemList _cs )
+        private static void AddGeographicCoordinateSystems4644To4753 ( DRAROVEL_CSGeographicCoordinateSystemList _cs )
         {
             // When this check fails, nothing is added and _cs is left as it was, so callers cannot
             // rely on these codes being present.

@@ -14,7 +14,7 @@ namespace LorlaRel.NDK
 		/// entry passes its code, its name, its datum, its prime meridian, its unit, a flag that is
 		/// always true here, and a final number.
 		/// </summary>
-		static void kt ( DRAROVEL_CSGeographicCoordinateSystemList _cs ) { if ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm( 15776 ) ) {
+		static void AddGeographicCoordinateSystems4754To6135 ( DRAROVEL_CSGeographicCoordinateSystemList _cs ) { if ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm( 15776 ) ) {
             // Names are not written in the code. Each one is looked up by a numeric key through
             // eRBOVaylL. The keys rise steadily down the list and no two are the same, so a new
             // entry needs its own key, not a copy of its neighbour's.

@@ -208,10 +208,10 @@ namespace LorlaRel.NDK
 		internal static void Init_CSGeographicCoordinateSystemList(DRAROVEL_CSGeographicCoordinateSystemList _cs)
 		{
 			addGeographicSystemsSde( _cs ) ;                    // Part1: 3819..4167
-			gisCS( _cs ) ;                                      // Part2: 4168..4271
+			AddGeographicCoordinateSystems4168To4271( _cs ) ;   // Part2: 4168..4271
 			AddGeographicCoordinateSystems4272To4643( _cs ) ;   // Part3: 4272..4643
-			kk( _cs ) ;                                         // Part4: 4644..4753
-			kt( _cs ) ;                                         // Part5: 4754..
+			AddGeographicCoordinateSystems4644To4753( _cs ) ;   // Part4: 4644..4753
+			AddGeographicCoordinateSystems4754To6135( _cs ) ;   // Part5: 4754..
 		}
 		internal static void Init_CSGeographicCoordinateSystemList2(DRAROVEL_CSGeographicCoordinateSystemList _cs)
 		{
@@ -220,8 +220,9 @@ namespace LorlaRel.NDK
 		}
 		internal static void Init_CSGeographicCoordinateSystemList3(DRAROVEL_CSGeographicCoordinateSystemList _cs)
 		{
-			// 301: absent from the first commit (oq holds 75 entries, so it closes the run).
-			oq( _cs ) ;                                         // 302: aliases of 4612..5561
+			// 301: not in these sources (AddGeographicCsAliases4612 holds 75 entries, so it closes
+			// the run).
+			AddGeographicCsAliases4612( _cs ) ;                 // 302: aliases of 4612..5561
 		}
 		internal static void Init_CSGeographicCoordinateSystemListEx(DRAROVEL_CSGeographicCoordinateSystemList _cs)
 		{

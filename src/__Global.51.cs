@@ -9,7 +9,7 @@ namespace LorlaRel.NDK
     /// string in its second argument onto the numeric code in its third, so a lookup by that string
     /// resolves to the entry for the number. The first argument is -1 in every call here.
     /// </summary>
-    private static void oq ( DRAROVEL_CSGeographicCoordinateSystemList _cs )
+    private static void AddGeographicCsAliases4612 ( DRAROVEL_CSGeographicCoordinateSystemList _cs )
     {
       // When _DUMMY_() returns true, nothing is registered and every alias below stays unknown to
       // the list, so lookups by these strings fall through as if no alias existed.
