@@ -3,8 +3,8 @@ namespace LorlaRel.NDK
 	public static partial class __Global
 	{
 		// Runs of Init_CSProjectedCoordinateSystemList written from the EPSG dataset: the projected
-		// systems that the alias runs of Init_CSProjectedCoordinateSystemList3 name and no run of
-		// the first commit holds, in runs of 100 in code order, in the form of the 4541..4872 run:
+		// systems that the alias runs of Init_CSProjectedCoordinateSystemList3 name and no other
+		// run holds, in runs of 100 in code order, in the form of the 4541..4872 run:
 		// angles in degrees, longitudes from Greenwich, false easting and northing in metres, the
 		// area of use last. 2176..2180 are left out: their geographic system 9702 is absent from
 		// the geographic list.

@@ -13,7 +13,7 @@ namespace LorlaRel.NDK
         /// greater than the previous call's. Adding or removing a line breaks that contiguous run,
         /// so keep the codes sequential when editing.
         /// </summary>
-        static void pp( DRAROVEL_CSProjectedCoordinateSystemList _cs )
+        static void AddProjectedCsAliases3590( DRAROVEL_CSProjectedCoordinateSystemList _cs )
         {
             // The whole batch is guarded by one flag. When the table reports block 16252 as
             // disabled the method returns before any alias is added, so the list receives either

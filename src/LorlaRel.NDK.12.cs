@@ -51,7 +51,7 @@ using System.Security;
         /// -1 as the first argument of each AddAlias call. Nothing is added unless the gate check
         /// passes.
         /// </summary>
-        private static void pr(DRAROVEL_CSProjectedCoordinateSystemList _cs) {
+        private static void AddProjectedCsAliases3826(DRAROVEL_CSProjectedCoordinateSystemList _cs) {
             // Gate for the whole method: if the table check for 16260 fails, no alias at all is
             // added and the method returns silently.
             if (!ResourceStrings.Table.Check(16260))

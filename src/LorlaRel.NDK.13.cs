@@ -19,7 +19,7 @@ namespace LorlaRel.NDK
 		/// numeric system identifier, on the list passed in. _cs must not be null, or the first
 		/// call throws a NullReferenceException before any alias is added.
 		/// </summary>
-		private static void pv( DRAROVEL_CSProjectedCoordinateSystemList _cs )
+		private static void AddProjectedCsAliases5117( DRAROVEL_CSProjectedCoordinateSystemList _cs )
 		{
 			// Every entry passes -1 as the first argument. What that value means is decided by
 			// AddAlias, so change it for all entries or for none.

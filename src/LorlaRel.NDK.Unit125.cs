@@ -15,7 +15,7 @@ namespace LorlaRel.NDK {
       /// and the numeric code of the system the name should resolve to. A null list fails on the
       /// first AddAlias call, and only when the skip check is false.
       /// </summary>
-      private static void px(DRAROVEL_CSProjectedCoordinateSystemList _cs){
+      private static void AddProjectedCsAliases20356(DRAROVEL_CSProjectedCoordinateSystemList _cs){
           // The whole batch is all or nothing: when this check returns true for 16276, no alias in
           // this method is added, and when it returns false, every one is. Nothing is added
           // between the check and the calls, so the list is never left half filled by this method

@@ -9,7 +9,7 @@ namespace LorlaRel.NDK
         /// state. Whether `_cs` may be null is not checked here, so callers must pass a live list.
         /// If the guard below fails, the list is left exactly as it was.
         /// </summary>
-        private static  void pl( DRAROVEL_CSProjectedCoordinateSystemList _cs )
+        private static  void AddProjectedCsAliases2968( DRAROVEL_CSProjectedCoordinateSystemList _cs )
         {
             // Every alias is added only inside this block, so a failed check makes the whole
             // method a no-op. No partial set is ever added. Any new entry must stay inside the

@@ -235,12 +235,12 @@ namespace LorlaRel.NDK
 			LorlaRel.RTL.DRAROVEL_Utils.GisException( LorlaRel.RTL.DRAROVEL_Utils.Gis_MsgRTLLicenseNotSupported );
 #else
 			
-			// Part1..Part40 hold the projected systems in code order, 100 a part; the first
-			// commit has the tables of two parts only (4541..4872 and 32426..32605), and the
-			// numbers of the other parts cannot be told from it. The systems that the aliases of
+			// Part1..Part40 hold the projected systems in code order, 100 a part; these sources
+			// have the tables of two parts only (4541..4872 and 32426..32605), and the numbers
+			// of the other parts cannot be told from them. The systems that the aliases of
 			// Init_CSProjectedCoordinateSystemList3 name are written from the EPSG dataset in
-			// Gis.CS.Utils.Projected.cs, in runs of 100 in code order; the systems no row of the
-			// first commit names stay absent.
+			// Gis.CS.Utils.Projected.cs, in runs of 100 in code order; the systems that no row
+			// of these sources names stay absent.
 			addProjectedSystems2007To2139( _cs ) ;              // 2007..2139
 			addProjectedSystems2140To2396( _cs ) ;              // 2140..2396
 			addProjectedSystems2397To2557( _cs ) ;              // 2397..2557
@@ -268,14 +268,14 @@ namespace LorlaRel.NDK
 			addProjectedSystems32082To32216( _cs ) ;            // 32082..32216
 			addProjectedSystems32217To32356( _cs ) ;            // 32217..32356
 			addProjectedSystems32357To32360( _cs ) ;            // 32357..32360
-			pc( _cs ) ;                                         // 32426..32605
+			addProjectedSystems32426To32605( _cs ) ;            // 32426..32605
 			addProjectedSystems32606To32739( _cs ) ;            // 32606..32739
 			addProjectedSystems32740To32766( _cs ) ;            // 32740..32766
 #endif
 		}
 		internal static void Init_CSProjectedCoordinateSystemList2(DRAROVEL_CSProjectedCoordinateSystemList _cs)
 		{
-			// 201..204: absent from the first commit.
+			// 201..204: not in these sources.
 		}
 		internal static void Init_CSProjectedCoordinateSystemList3(DRAROVEL_CSProjectedCoordinateSystemList _cs)
 		{
@@ -285,39 +285,39 @@ namespace LorlaRel.NDK
 			
 			// Aliases, in the code order of the systems they name.
 			AddProjectedCsAliases2007( _cs ) ;                  // 301: 2007..2139
-			os( _cs ) ;                                         // 302: 2140..2274
-			// 303: 2275..2391 - absent from the first commit.
-			_generatedMethod_27( _cs ) ;                        // 304: 2392..2552
-			create_projections( _cs ) ;                         // 305: 2553..2653
-			// 306: 2654..2756 - absent from the first commit.
+			AddProjectedCsAliases2140( _cs ) ;                  // 302: 2140..2274
+			// 303: 2275..2391 - not in these sources.
+			AddProjectedCsAliases2392( _cs ) ;                  // 304: 2392..2552
+			AddProjectedCsAliases2553( _cs ) ;                  // 305: 2553..2653
+			// 306: 2654..2756 - not in these sources.
 			AddProjectedAliases( _cs ) ;                        // 307: 2757..2856
 			__constr1( _cs ) ;                                  // 308: 2857..2967
-			pl( _cs ) ;                                         // 309: 2968..3115
+			AddProjectedCsAliases2968( _cs ) ;                  // 309: 2968..3115
 			AddProjectedCsAliases3116( _cs ) ;                  // 310: 3116..3373
-			pn( _cs ) ;                                         // 311: 3374..3489
+			AddProjectedCsAliases3374( _cs ) ;                  // 311: 3374..3489
 			AddProjectedAliases3490( _cs ) ;                    // 312: 3490..3589
-			pp( _cs ) ;                                         // 313: 3590..3689
+			AddProjectedCsAliases3590( _cs ) ;                  // 313: 3590..3689
 			AddProjectedCsAliases( _cs ) ;                      // 314: 3690..3825
-			pr( _cs ) ;                                         // 315: 3826..4434
-			pu( _cs ) ;                                         // 316: 4437..5116
-			pv( _cs ) ;                                         // 317: 5117..5650
-			pw( _cs ) ;                                         // 318: 5651..20355
-			px( _cs ) ;                                         // 319: 20356..23843
-			py( _cs ) ;                                         // 320: 23844..26714
-			__initProjectedCoordinateSystems( _cs ) ;           // 321: 26715..26869
-			qa( _cs ) ;                                         // 322: 26870..26996
+			AddProjectedCsAliases3826( _cs ) ;                  // 315: 3826..4434
+			AddProjectedCsAliases4437( _cs ) ;                  // 316: 4437..5116
+			AddProjectedCsAliases5117( _cs ) ;                  // 317: 5117..5650
+			AddProjectedCsAliases5651( _cs ) ;                  // 318: 5651..20355
+			AddProjectedCsAliases20356( _cs ) ;                 // 319: 20356..23843
+			AddProjectedCsAliases23844( _cs ) ;                 // 320: 23844..26714
+			AddProjectedCsAliases26715( _cs ) ;                 // 321: 26715..26869
+			AddProjectedCsAliases26870( _cs ) ;                 // 322: 26870..26996
 			AddEpsgAliasesFrom26997( _cs ) ;                    // 323: 26997..28472
 			AddProjectedSystemAliases( _cs ) ;                  // 324: 28600..31600
 			AddProjectedCsAliases31700( _cs ) ;                 // 325: 31700..32114
 			RegisterStandardProjection( _cs ) ;                 // 326: 32115..32233
 			SetupUtmAutoAliases( _cs ) ;                        // 327: 32234..32613
-			__VectorClassList_AddWKR( _cs ) ;                   // 328: 32614..32747
-			__VectorClassList_BuildAliases_EPSG_7_10_Part12( _cs ) ; // 329: 32748..32766
+			AddProjectedCsAliases32614( _cs ) ;                 // 328: 32614..32747
+			AddProjectedCsAliases32748( _cs ) ;                 // 329: 32748..32766
 #endif
 		}
 		internal static void Init_CSProjectedCoordinateSystemListEx(DRAROVEL_CSProjectedCoordinateSystemList _cs)
 		{
-			// 5001: absent from the first commit.
+			// 5001: not in these sources.
 			addProjectedAliases( _cs ) ;                        // 5002: web map codes of 3785
 		}
 

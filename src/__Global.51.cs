@@ -105,7 +105,7 @@ namespace LorlaRel.NDK
     /// geographic method. Here the aliases are in the 3140–3267 range and point down into the
     /// 2140–2274 range.
     /// </summary>
-    private static void os ( DRAROVEL_CSProjectedCoordinateSystemList _cs )
+    private static void AddProjectedCsAliases2140 ( DRAROVEL_CSProjectedCoordinateSystemList _cs )
     {
       // This uses the same early exit as the geographic method, so when _DUMMY_() is true neither
       // table is registered through these methods.

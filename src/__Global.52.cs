@@ -13,7 +13,7 @@ namespace LorlaRel.NDK
         /// means applies to the whole batch. Codes run in ascending order but with gaps, so a code
         /// cannot be inferred from its position in the list.
         /// </summary>
-        private static void _generatedMethod_27 ( DRAROVEL_CSProjectedCoordinateSystemList _cs )
+        private static void AddProjectedCsAliases2392 ( DRAROVEL_CSProjectedCoordinateSystemList _cs )
         {
             _cs.AddAlias( -1, "Alacant/UTM zone 30", 2392 ) ;
             _cs.AddAlias( -1, "Albanian 1987/Gauss-Kruger zone 4", 2393 ) ;

@@ -13,7 +13,7 @@ namespace LorlaRel.NDK
       /// on _cs. Each call makes a separate entry, so calling the method twice sends every label to
       /// AddAlias a second time. How a repeated label is handled is up to AddAlias.
       /// </summary>
-      private static void create_projections(DRAROVEL_CSProjectedCoordinateSystemList _cs )
+      private static void AddProjectedCsAliases2553(DRAROVEL_CSProjectedCoordinateSystemList _cs )
       {
                    // Every call follows one pattern: -1 first, then the label "EPSG:" followed by
                    // the code, then the same code as an integer. The label's digits must equal the

@@ -11,7 +11,7 @@ namespace LorlaRel.NDK
         /// 3388, 3394, 3405 to 3412, 3414 and 3460 to 3462, get no aliases from this method. Adding
         /// a code means adding its own call with the same four alias forms.
         /// </summary>
-        private static void pn( DRAROVEL_CSProjectedCoordinateSystemList _cs )
+        private static void AddProjectedCsAliases3374( DRAROVEL_CSProjectedCoordinateSystemList _cs )
         {
             // This entry and the next carry two extra aliases after the standard four: a second
             // bare number and an ELLIPSE[...] key. In each entry the bare number differs from the

@@ -10,7 +10,7 @@ namespace LorlaRel.NDK
       /// passes -1 as its first argument, so the name-to-code pairs are the only per-entry data.
       /// Entries are grouped by datum and hemisphere, not sorted by code.
       /// </summary>
-      static void pw( DRAROVEL_CSProjectedCoordinateSystemList   _cs )
+      static void AddProjectedCsAliases5651( DRAROVEL_CSProjectedCoordinateSystemList   _cs )
       {
          // WGS84 north zones 1 to 5 use code 5650 plus the zone number. For example, zone 3N is
          // 5650 + 3 = 5653.

@@ -14,7 +14,7 @@ namespace LorlaRel.NDK
         /// call, before any alias is added. Targets run in ascending order through the method,
         /// which keeps a new entry easy to place.
         /// </summary>
-        private static void py(DRAROVEL_CSProjectedCoordinateSystemList _cs)
+        private static void AddProjectedCsAliases23844(DRAROVEL_CSProjectedCoordinateSystemList _cs)
         {
             // Each identifier joins four parts with '+': an EPSG code, a datum name, a projection
             // name and a prime meridian. Editing any part changes which text resolves to the

@@ -14,7 +14,7 @@ namespace LorlaRel.NDK
         /// projected system code already expected in the list. Each call adds one alias, so calling
         /// this method twice on the same list repeats every registration.
         /// </summary>
-        private static void __initProjectedCoordinateSystems( DRAROVEL_CSProjectedCoordinateSystemList _cs )
+        private static void AddProjectedCsAliases26715( DRAROVEL_CSProjectedCoordinateSystemList _cs )
        {
 		// The condition compares a constant with itself, so the block always runs; it only groups
 		// the registrations.

@@ -6,7 +6,7 @@ namespace LorlaRel.NDK
         /// Each call ties one alias string to a numeric code. The first argument is -1 on every
         /// line, so any new entry in this block should pass the same value.
         /// </summary>
-        private static void qa(DRAROVEL_CSProjectedCoordinateSystemList _cs)
+        private static void AddProjectedCsAliases26870(DRAROVEL_CSProjectedCoordinateSystemList _cs)
         {
             // This alias uses a different naming pattern from the NAD27 entries below, and its
             // code sits just below their range.

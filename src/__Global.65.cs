@@ -19,7 +19,7 @@ namespace LorlaRel.NDK {
         /// numeric code. Each alias resolves to the system whose code is in the URN. The first
         /// argument is passed as -1 for every entry.
         /// </summary>
-        private static void __VectorClassList_AddWKR( DRAROVEL_CSProjectedCoordinateSystemList _cs )
+        private static void AddProjectedCsAliases32614( DRAROVEL_CSProjectedCoordinateSystemList _cs )
         {
             _cs.AddAlias( -1, "urn:ogc:def:crs:EPSG::32614"            , 32614  );
             _cs.AddAlias( -1, "urn:ogc:def:crs:EPSG::32615"            , 32615  );
@@ -128,7 +128,7 @@ namespace LorlaRel.NDK {
         /// Continues the alias list from 32748, after the previous method ends at 32747. Together
         /// the two methods cover the southern codes up to 32761, plus 32766.
         /// </summary>
-        private static void __VectorClassList_BuildAliases_EPSG_7_10_Part12( DRAROVEL_CSProjectedCoordinateSystemList _cs )
+        private static void AddProjectedCsAliases32748( DRAROVEL_CSProjectedCoordinateSystemList _cs )
         {
             _cs.AddAlias( -1, "urn:ogc:def:crs:EPSG::32748"            , 32748  );
             _cs.AddAlias( -1, "urn:ogc:def:crs:EPSG::32749"            , 32749  );

@@ -14,7 +14,7 @@ namespace LorlaRel.NDK {
         /// away. The code passes _cs straight to Add with no null check, so the caller must supply
         /// a list.
         /// </summary>
-        private static void pc(DRAROVEL_CSProjectedCoordinateSystemList _cs) {
+        private static void addProjectedSystems32426To32605(DRAROVEL_CSProjectedCoordinateSystemList _cs) {
             // When this check returns true the branch is empty and the method registers nothing at
             // all. Every entry lives in the else branch, so any new entry must go there too, or it
             // would be added regardless of the check. The argument 16200 is passed as it stands

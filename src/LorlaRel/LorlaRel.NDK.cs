@@ -6,7 +6,7 @@ public static partial class __Global {
 /// found by those names. Each call passes -1 as the first argument, the alias text as the second
 /// and a system number as the third, and every call in this method uses that same pattern.
 /// </summary>
-static void pu(DRAROVEL_CSProjectedCoordinateSystemList _cs) {
+static void AddProjectedCsAliases4437(DRAROVEL_CSProjectedCoordinateSystemList _cs) {
 // The registrations run only when eIyZVkxnm(16264) returns false; when it returns true the method
 // adds nothing and _cs is left exactly as it was passed in.
 if (eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(16264)) {} else {
