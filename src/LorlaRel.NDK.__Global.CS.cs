@@ -72,44 +72,6 @@ namespace LorlaRel.NDK
                                _x_scale, _y_scale, _xy_plane_rotation );
         }
 
-        /// <summary>Projection parameters (see projParams).</summary>
-        internal static DRAROVEL_CSProjParameters ot(
-            double _central_meridian, double _latitude_of_origin, double _false_easting,
-            double _false_northing, double _standard_parallel_1, double _standard_parallel_2,
-            double _pseudo_standard_parallel_1, int _zone, double _scale_factor,
-            double _longitude_of_center, double _latitude_of_center, double _azimuth,
-            double _longitude_of_point_1, double _latitude_of_point_1,
-            double _longitude_of_point_2, double _latitude_of_point_2,
-            double _x_scale, double _y_scale, double _xy_plane_rotation )
-        {
-            return projParams( _central_meridian, _latitude_of_origin, _false_easting,
-                               _false_northing, _standard_parallel_1, _standard_parallel_2,
-                               _pseudo_standard_parallel_1, _zone, _scale_factor,
-                               _longitude_of_center, _latitude_of_center, _azimuth,
-                               _longitude_of_point_1, _latitude_of_point_1,
-                               _longitude_of_point_2, _latitude_of_point_2,
-                               _x_scale, _y_scale, _xy_plane_rotation );
-        }
-
-        /// <summary>Projection parameters (see projParams).</summary>
-        internal static DRAROVEL_CSProjParameters ow(
-            double _central_meridian, double _latitude_of_origin, double _false_easting,
-            double _false_northing, double _standard_parallel_1, double _standard_parallel_2,
-            double _pseudo_standard_parallel_1, int _zone, double _scale_factor,
-            double _longitude_of_center, double _latitude_of_center, double _azimuth,
-            double _longitude_of_point_1, double _latitude_of_point_1,
-            double _longitude_of_point_2, double _latitude_of_point_2,
-            double _x_scale, double _y_scale, double _xy_plane_rotation )
-        {
-            return projParams( _central_meridian, _latitude_of_origin, _false_easting,
-                               _false_northing, _standard_parallel_1, _standard_parallel_2,
-                               _pseudo_standard_parallel_1, _zone, _scale_factor,
-                               _longitude_of_center, _latitude_of_center, _azimuth,
-                               _longitude_of_point_1, _latitude_of_point_1,
-                               _longitude_of_point_2, _latitude_of_point_2,
-                               _x_scale, _y_scale, _xy_plane_rotation );
-        }
-
         #endregion
 
         #region ECW datum and projection maps
@@ -131,8 +93,8 @@ namespace LorlaRel.NDK
         /// </summary>
         internal static void Init_pcsMap( T_pcsMap _cs )
         {
-            lb( _cs );
-            jx( _cs );
+            AddProjectedCoordinateSystems( _cs );
+            AddLambertProjectedCoordinateSystems( _cs );
         }
 
         /// <summary>The ECW datum map, made on first use.</summary>

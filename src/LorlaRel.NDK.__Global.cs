@@ -14,7 +14,7 @@ namespace LorlaRel.NDK
          /// list for projParams. Within each projection type, a row's meaning rests only on
          /// argument position, so keep each row's column order when editing it.
          /// </summary>
-         private static void lb( T_pcsMap _cs )
+         private static void AddProjectedCoordinateSystems( T_pcsMap _cs )
          {
             // When the suppression check is true, the method returns before any Add, so the map
             // gets none of the entries below. Keep the check first, or a suppressed catalogue
