@@ -12,7 +12,8 @@ namespace LorlaRel.NDK
     public static partial class __Global
     {
         /// <summary>
-        /// The AddEsriNames2933 table uses this value as the key for the entry that falls between 2949 and 2951.
+        /// The AddEsriNames2933 table uses this value as the key for the entry that falls between
+        /// 2949 and 2951.
         /// Changing the constant moves that entry to a different key, and it could then collide
         /// with another entry or leave a hole in that run of keys.
         /// </summary>

@@ -9,8 +9,8 @@ namespace LorlaRel.NDK
     {
         #region constants
         /// <summary>
-        /// This value is also used as a key in AddEsriNames3374. It must stay at 3428 for the codes in that
-        /// method to remain a gapless run from 3413 to 3459, apart from the skipped 3414.
+        /// This value is also used as a key in AddEsriNames3374. It must stay at 3428 for the codes
+        /// in that method to remain a gapless run from 3413 to 3459, apart from the skipped 3414.
         /// </summary>
         internal const int FIRST_REC_OFFSET = 3428;
         #endregion
@@ -261,8 +261,8 @@ namespace LorlaRel.NDK
                   _cs.Add(3479, StringTable.Get(1144568));
                   _cs.Add(3480, StringTable.Get(1144696));
                   _cs.Add(3481, StringTable.Get(1144802));
-                  // This is the highest code added by AddEsriNames3374, and its offset, 1144924, is the largest
-                  // used in this file.
+                  // This is the highest code added by AddEsriNames3374, and its offset, 1144924, is
+                  // the largest used in this file.
                   _cs.Add(3482, StringTable.Get(1144924));
             }
           }
