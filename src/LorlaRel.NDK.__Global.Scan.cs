@@ -8,8 +8,8 @@ namespace LorlaRel.NDK
     ///   MatchTokenInList and their number, quote, operator and character readers). Each scanner
     ///   family reads _command from the position query_pos (0-based, see StringFirst): a peek at
     ///   the current character, a read that moves past it, an end test, and an output that
-    ///   either appends to the result or drops the text (the skipping readers). Also the last
-    ///   index of a text and the word readers of ReadWord.
+    ///   either appends to the result or drops the text (the skipping readers). Also the
+    ///   16-bit word readers of ReadWord.
     /// </summary>
     public static partial class __Global
     {
@@ -20,15 +20,6 @@ namespace LorlaRel.NDK
             return _command[_pos];
         }
 
-        /// <summary>Character at _pos (ReplaceToken family).</summary>
-        private static char rp( string _command, int _pos ) { return peekChar( _command, _pos ); }
-
-        /// <summary>Character at _pos (CopyIdentifier family).</summary>
-        private static char rq( string _command, int _pos ) { return peekChar( _command, _pos ); }
-
-        /// <summary>Character at _pos (MatchTokenInList family).</summary>
-        private static char rr( string _command, int _pos ) { return peekChar( _command, _pos ); }
-
         #endregion
 
         #region read: current character, then move past it
@@ -37,15 +28,6 @@ namespace LorlaRel.NDK
         {
             return _command[_pos++];
         }
-
-        /// <summary>Character at _pos; _pos moves to the next one (ReplaceToken family).</summary>
-        private static char rs( ref int _pos, string _command ) { return readChar( ref _pos, _command ); }
-
-        /// <summary>Character at _pos; _pos moves to the next one (CopyIdentifier family).</summary>
-        private static char rt( ref int _pos, string _command ) { return readChar( ref _pos, _command ); }
-
-        /// <summary>Character at _pos; _pos moves to the next one (MatchTokenInList family).</summary>
-        private static char ru( ref int _pos, string _command ) { return readChar( ref _pos, _command ); }
 
         #endregion
 
@@ -56,46 +38,31 @@ namespace LorlaRel.NDK
             return ( _command == null ) || ( _pos > StringLast( _command ) );
         }
 
-        /// <summary>True once _pos is past the last character (ReplaceToken family).</summary>
-        private static bool rm( int _pos, string _command ) { return atEnd( _pos, _command ); }
-
-        /// <summary>True once _pos is past the last character (CopyIdentifier family).</summary>
-        private static bool rn( int _pos, string _command ) { return atEnd( _pos, _command ); }
-
-        /// <summary>True once _pos is past the last character (MatchTokenInList family).</summary>
-        private static bool ro( int _pos, string _command ) { return atEnd( _pos, _command ); }
-
         #endregion
 
         #region output
 
-        /// <summary>Appends _text to the result (ReplaceToken family).</summary>
-        private static void ri( string _text, StringBuilder _res ) { _res.Append( _text ); }
-
-        /// <summary>Appends _text to the result (CopyIdentifier family).</summary>
-        private static void rj( string _text, StringBuilder _res ) { _res.Append( _text ); }
+        /// <summary>Appends _text to the result (ReplaceToken and CopyIdentifier families).</summary>
+        private static void appendText( string _text, StringBuilder _res ) { _res.Append( _text ); }
 
         /// <summary>
         ///   Output of the MatchTokenInList family, which only tests the tokens: the text that
         ///   was read past is dropped.
         /// </summary>
-        private static void rk( string _text ) { }
+        private static void dropText( string _text ) { }
 
         #endregion
 
         #region others
 
-        /// <summary>Index of the last character of _s (see StringLast).</summary>
-        private static int rf( string _s ) { return StringLast( _s ); }
-
         /// <summary>16-bit word, little endian, at _off of _buf; _off moves past it.</summary>
-        private static ushort th( byte[] _buf, ref int _off )
+        private static ushort readUInt16LE( byte[] _buf, ref int _off )
         {
             return tj( true, _buf, ref _off );
         }
 
         /// <summary>16-bit word, big endian, at _off of _buf; _off moves past it.</summary>
-        private static ushort ti( byte[] _buf, ref int _off )
+        private static ushort readUInt16BE( byte[] _buf, ref int _off )
         {
             return tj( false, _buf, ref _off );
         }

@@ -27,27 +27,27 @@ namespace LorlaRel.NDK
 			try {
 				// An unterminated quoted name is copied to the end of _command, because the loop
 				// stops there.
-				if (rp(_command, query_pos) == '"') {
-					ri(new string(rs(ref query_pos, _command), 1), res);
+				if (peekChar(_command, query_pos) == '"') {
+					appendText(new string(readChar(ref query_pos, _command), 1), res);
 					while (true) {
-						if (rm(query_pos, _command)) {
+						if (atEnd(query_pos, _command)) {
 							break;
 						}
-						c = rs(ref query_pos, _command);
-						ri(new string(c, 1), res);
+						c = readChar(ref query_pos, _command);
+						appendText(new string(c, 1), res);
 						if (c == '"') {
 							break;
 						}
 					}
 				}
-				else if (rp(_command, query_pos) == '[') {
-					ri(new string(rs(ref query_pos, _command), 1), res);
+				else if (peekChar(_command, query_pos) == '[') {
+					appendText(new string(readChar(ref query_pos, _command), 1), res);
 					while (true) {
-						if (rm(query_pos, _command)) {
+						if (atEnd(query_pos, _command)) {
 							break;
 						}
-						c = rs(ref query_pos, _command);
-						ri(new string(c, 1), res);
+						c = readChar(ref query_pos, _command);
+						appendText(new string(c, 1), res);
 						if (c == ']') {
 							break;
 						}
@@ -56,23 +56,23 @@ namespace LorlaRel.NDK
 				else {
 					bool first = true;
 					while (true) {
-						if (rm(query_pos, _command)) {
+						if (atEnd(query_pos, _command)) {
 							break;
 						}
 						// The first character is always taken. After it, any character at or above
 						// 128 carries on the word, and an ASCII character must be in the set.
-						if (!first && (rp(_command, query_pos) < 128) && !CharInSet(rp(_command, query_pos), new Set<char>(new byte[] { 0,0,0,0,24,64,255,3,255,255,255,135,254,255,255,7 }))) {
+						if (!first && (peekChar(_command, query_pos) < 128) && !CharInSet(peekChar(_command, query_pos), new Set<char>(new byte[] { 0,0,0,0,24,64,255,3,255,255,255,135,254,255,255,7 }))) {
 							break;
 						}
-						sb.Append(rs(ref query_pos, _command));
+						sb.Append(readChar(ref query_pos, _command));
 						first = false;
 					}
 					string token = sb.ToString();
 					if (LorlaRel.RTL.__Global.CompareText(token, _token_src) == 0) {
-						ri(_token_dst, res);
+						appendText(_token_dst, res);
 					}
 					else {
-						ri(token, res);
+						appendText(token, res);
 					}
 				}
 			}
@@ -84,32 +84,32 @@ namespace LorlaRel.NDK
 		}
 
 		/// <summary>
-		/// This scans like ReplaceToken but writes every character through rj and never replaces
+		/// This scans like ReplaceToken but writes every character through appendText and never replaces
 		/// anything.
 		/// </summary>
 		static void CopyIdentifier(string _command,ref int query_pos,StringBuilder res) {
 			char c;
-			if (rq(_command, query_pos) == '"') {
-				rj(new string(rt(ref query_pos, _command), 1), res);
+			if (peekChar(_command, query_pos) == '"') {
+				appendText(new string(readChar(ref query_pos, _command), 1), res);
 				while (true) {
-					if (rn(query_pos, _command)) {
+					if (atEnd(query_pos, _command)) {
 						break;
 					}
-					c = rt(ref query_pos, _command);
-					rj(new string(c, 1), res);
+					c = readChar(ref query_pos, _command);
+					appendText(new string(c, 1), res);
 					if (c == '"') {
 						break;
 					}
 				}
 			}
-			else if (rq(_command, query_pos) == '[') {
-				rj(new string(rt(ref query_pos, _command), 1), res);
+			else if (peekChar(_command, query_pos) == '[') {
+				appendText(new string(readChar(ref query_pos, _command), 1), res);
 				while (true) {
-					if (rn(query_pos, _command)) {
+					if (atEnd(query_pos, _command)) {
 						break;
 					}
-					c = rt(ref query_pos, _command);
-					rj(new string(c, 1), res);
+					c = readChar(ref query_pos, _command);
+					appendText(new string(c, 1), res);
 					if (c == ']') {
 						break;
 					}
@@ -118,13 +118,13 @@ namespace LorlaRel.NDK
 			else {
 				bool first = true;
 				while (true) {
-					if (rn(query_pos, _command)) {
+					if (atEnd(query_pos, _command)) {
 						break;
 					}
-					if (!first && (rq(_command, query_pos) < 128) && !CharInSet(rq(_command, query_pos), new Set<char>(new byte[] { 0,0,0,0,24,64,255,3,255,255,255,135,254,255,255,7 }))) {
+					if (!first && (peekChar(_command, query_pos) < 128) && !CharInSet(peekChar(_command, query_pos), new Set<char>(new byte[] { 0,0,0,0,24,64,255,3,255,255,255,135,254,255,255,7 }))) {
 						break;
 					}
-					rj(new string(rt(ref query_pos, _command), 1), res);
+					appendText(new string(readChar(ref query_pos, _command), 1), res);
 					first = false;
 				}
 			}
@@ -138,27 +138,27 @@ namespace LorlaRel.NDK
 			char c;
 			StringBuilder sb = new StringBuilder();
 			try {
-				if (rr(_command, query_pos) == '"') {
-					rk(new string(ru(ref query_pos, _command), 1));
+				if (peekChar(_command, query_pos) == '"') {
+					dropText(new string(readChar(ref query_pos, _command), 1));
 					while (true) {
-						if (ro(query_pos, _command)) {
+						if (atEnd(query_pos, _command)) {
 							break;
 						}
-						c = ru(ref query_pos, _command);
-						rk(new string(c, 1));
+						c = readChar(ref query_pos, _command);
+						dropText(new string(c, 1));
 						if (c == '"') {
 							break;
 						}
 					}
 				}
-				else if (rr(_command, query_pos) == '[') {
-					rk(new string(ru(ref query_pos, _command), 1));
+				else if (peekChar(_command, query_pos) == '[') {
+					dropText(new string(readChar(ref query_pos, _command), 1));
 					while (true) {
-						if (ro(query_pos, _command)) {
+						if (atEnd(query_pos, _command)) {
 							break;
 						}
-						c = ru(ref query_pos, _command);
-						rk(new string(c, 1));
+						c = readChar(ref query_pos, _command);
+						dropText(new string(c, 1));
 						if (c == ']') {
 							break;
 						}
@@ -167,13 +167,13 @@ namespace LorlaRel.NDK
 				else {
 					bool first = true;
 					while (true) {
-						if (ro(query_pos, _command)) {
+						if (atEnd(query_pos, _command)) {
 							break;
 						}
-						if (!first && (rr(_command, query_pos) < 128) && !CharInSet(rr(_command, query_pos), new Set<char>(new byte[] { 0,0,0,0,24,64,255,3,255,255,255,135,254,255,255,7 }))) {
+						if (!first && (peekChar(_command, query_pos) < 128) && !CharInSet(peekChar(_command, query_pos), new Set<char>(new byte[] { 0,0,0,0,24,64,255,3,255,255,255,135,254,255,255,7 }))) {
 							break;
 						}
-						sb.Append(ru(ref query_pos, _command));
+						sb.Append(readChar(ref query_pos, _command));
 						first = false;
 					}
 					string token = sb.ToString();
@@ -200,13 +200,13 @@ namespace LorlaRel.NDK
 		static void CopyNumber(ref int query_pos,string _command,StringBuilder res) {
 			bool first = true;
 			while (true) {
-				if (rm(query_pos, _command)) {
+				if (atEnd(query_pos, _command)) {
 					break;
 				}
-				if (!first && (rp(_command, query_pos) < 128) && !CharInSet(rp(_command, query_pos), new Set<char>(new byte[] { 0,0,0,0,0,64,255,3,32,0,0,0,32 }))) {
+				if (!first && (peekChar(_command, query_pos) < 128) && !CharInSet(peekChar(_command, query_pos), new Set<char>(new byte[] { 0,0,0,0,0,64,255,3,32,0,0,0,32 }))) {
 					break;
 				}
-				ri(new string(rs(ref query_pos, _command), 1), res);
+				appendText(new string(readChar(ref query_pos, _command), 1), res);
 				first = false;
 			}
 		}
@@ -214,13 +214,13 @@ namespace LorlaRel.NDK
 		static void CopyNumberEx(ref int query_pos,string _command,StringBuilder res) {
 			bool first = true;
 			while (true) {
-				if (rn(query_pos, _command)) {
+				if (atEnd(query_pos, _command)) {
 					break;
 				}
-				if (!first && (rq(_command, query_pos) < 128) && !CharInSet(rq(_command, query_pos), new Set<char>(new byte[] { 0,0,0,0,0,64,255,3,32,0,0,0,32 }))) {
+				if (!first && (peekChar(_command, query_pos) < 128) && !CharInSet(peekChar(_command, query_pos), new Set<char>(new byte[] { 0,0,0,0,0,64,255,3,32,0,0,0,32 }))) {
 					break;
 				}
-				rj(new string(rt(ref query_pos, _command), 1), res);
+				appendText(new string(readChar(ref query_pos, _command), 1), res);
 				first = false;
 			}
 		}
@@ -228,13 +228,13 @@ namespace LorlaRel.NDK
 		static void SkipNumber(ref int query_pos,string _command) {
 			bool first = true;
 			while (true) {
-				if (ro(query_pos, _command)) {
+				if (atEnd(query_pos, _command)) {
 					break;
 				}
-				if (!first && (rr(_command, query_pos) < 128) && !CharInSet(rr(_command, query_pos), new Set<char>(new byte[] { 0,0,0,0,0,64,255,3,32,0,0,0,32 }))) {
+				if (!first && (peekChar(_command, query_pos) < 128) && !CharInSet(peekChar(_command, query_pos), new Set<char>(new byte[] { 0,0,0,0,0,64,255,3,32,0,0,0,32 }))) {
 					break;
 				}
-				rk(new string(ru(ref query_pos, _command), 1));
+				dropText(new string(readChar(ref query_pos, _command), 1));
 				first = false;
 			}
 		}
@@ -243,19 +243,19 @@ namespace LorlaRel.NDK
 		/// On entry query_pos must be at the opening quote, which is copied first.
 		/// </summary>
 		static void CopyQuoted(StringBuilder res,ref int query_pos,string _command) {
-			ri(new string(rs(ref query_pos, _command), 1), res);
+			appendText(new string(readChar(ref query_pos, _command), 1), res);
 			while (true) {
-				if (rm(query_pos, _command)) {
+				if (atEnd(query_pos, _command)) {
 					break;
 				}
-				char c = rs(ref query_pos, _command);
-				ri(new string(c, 1), res);
+				char c = readChar(ref query_pos, _command);
+				appendText(new string(c, 1), res);
 				if (c == '\'') {
 					// A doubled quote is the escaped form. Both quotes are copied and the scan
 					// goes on, so 'it''s' is copied whole. A quote at the very end of the text
 					// closes the string.
-					if (!rm(query_pos, _command) && (rp(_command, query_pos) == '\'')) {
-						ri(new string(rs(ref query_pos, _command), 1), res);
+					if (!atEnd(query_pos, _command) && (peekChar(_command, query_pos) == '\'')) {
+						appendText(new string(readChar(ref query_pos, _command), 1), res);
 						continue;
 					}
 					break;
@@ -264,16 +264,16 @@ namespace LorlaRel.NDK
 		}
 
 		static void CopyQuotedEx(StringBuilder res,ref int query_pos,string _command) {
-			rj(new string(rt(ref query_pos, _command), 1), res);
+			appendText(new string(readChar(ref query_pos, _command), 1), res);
 			while (true) {
-				if (rn(query_pos, _command)) {
+				if (atEnd(query_pos, _command)) {
 					break;
 				}
-				char c = rt(ref query_pos, _command);
-				rj(new string(c, 1), res);
+				char c = readChar(ref query_pos, _command);
+				appendText(new string(c, 1), res);
 				if (c == '\'') {
-					if (!rn(query_pos, _command) && (rq(_command, query_pos) == '\'')) {
-						rj(new string(rt(ref query_pos, _command), 1), res);
+					if (!atEnd(query_pos, _command) && (peekChar(_command, query_pos) == '\'')) {
+						appendText(new string(readChar(ref query_pos, _command), 1), res);
 						continue;
 					}
 					break;
@@ -282,16 +282,16 @@ namespace LorlaRel.NDK
 		}
 
 		static void SkipQuoted(ref int query_pos,string _command) {
-			rk(new string(ru(ref query_pos, _command), 1));
+			dropText(new string(readChar(ref query_pos, _command), 1));
 			while (true) {
-				if (ro(query_pos, _command)) {
+				if (atEnd(query_pos, _command)) {
 					break;
 				}
-				char c = ru(ref query_pos, _command);
-				rk(new string(c, 1));
+				char c = readChar(ref query_pos, _command);
+				dropText(new string(c, 1));
 				if (c == '\'') {
-					if (!ro(query_pos, _command) && (rr(_command, query_pos) == '\'')) {
-						rk(new string(ru(ref query_pos, _command), 1));
+					if (!atEnd(query_pos, _command) && (peekChar(_command, query_pos) == '\'')) {
+						dropText(new string(readChar(ref query_pos, _command), 1));
 						continue;
 					}
 					break;
@@ -302,25 +302,25 @@ namespace LorlaRel.NDK
 		/// <summary>
 		/// Characters are gathered while they are in the operator set. If c is '=', the first
 		/// character ends the operator, so "=&lt;" is read as "=" and then "&lt;". An empty result
-		/// is still passed to ri.
+		/// is still passed to appendText.
 		/// </summary>
 		static void CopyOperator(char c,ref int query_pos,string _command,StringBuilder res) {
 			StringBuilder sb = new StringBuilder();
 			try {
 				while (true) {
-					if (rm(query_pos, _command)) {
+					if (atEnd(query_pos, _command)) {
 						break;
 					}
-					char chr = rp(_command, query_pos);
+					char chr = peekChar(_command, query_pos);
 					if ((chr > 127) || !CharInSet(chr, new Set<char>(new byte[] { 0,0,0,0,0,172,0,112 }))) {
 						break;
 					}
-					sb.Append(rs(ref query_pos, _command));
+					sb.Append(readChar(ref query_pos, _command));
 					if ((sb.Length == 1) && (c == '=')) {
 						break;
 					}
 				}
-				ri(sb.ToString(), res);
+				appendText(sb.ToString(), res);
 			}
 			finally {
 				object obj = sb;
@@ -332,19 +332,19 @@ namespace LorlaRel.NDK
 			StringBuilder sb = new StringBuilder();
 			try {
 				while (true) {
-					if (rn(query_pos, _command)) {
+					if (atEnd(query_pos, _command)) {
 						break;
 					}
-					char chr = rq(_command, query_pos);
+					char chr = peekChar(_command, query_pos);
 					if ((chr > 127) || !CharInSet(chr, new Set<char>(new byte[] { 0,0,0,0,0,172,0,112 }))) {
 						break;
 					}
-					sb.Append(rt(ref query_pos, _command));
+					sb.Append(readChar(ref query_pos, _command));
 					if ((sb.Length == 1) && (c == '=')) {
 						break;
 					}
 				}
-				rj(sb.ToString(), res);
+				appendText(sb.ToString(), res);
 			}
 			finally {
 				object obj = sb;
@@ -356,19 +356,19 @@ namespace LorlaRel.NDK
 			StringBuilder sb = new StringBuilder();
 			try {
 				while (true) {
-					if (ro(query_pos, _command)) {
+					if (atEnd(query_pos, _command)) {
 						break;
 					}
-					char chr = rr(_command, query_pos);
+					char chr = peekChar(_command, query_pos);
 					if ((chr > 127) || !CharInSet(chr, new Set<char>(new byte[] { 0,0,0,0,0,172,0,112 }))) {
 						break;
 					}
-					sb.Append(ru(ref query_pos, _command));
+					sb.Append(readChar(ref query_pos, _command));
 					if ((sb.Length == 1) && (c == '=')) {
 						break;
 					}
 				}
-				rk(sb.ToString());
+				dropText(sb.ToString());
 			}
 			finally {
 				object obj = sb;
@@ -377,39 +377,39 @@ namespace LorlaRel.NDK
 		}
 
 		static void CopyChar(StringBuilder res,ref int query_pos,string _command) {
-			ri(new string(rs(ref query_pos, _command), 1), res);
+			appendText(new string(readChar(ref query_pos, _command), 1), res);
 		}
 
 		static void CopyCharEx(StringBuilder res,ref int query_pos,string _command) {
-			rj(new string(rt(ref query_pos, _command), 1), res);
+			appendText(new string(readChar(ref query_pos, _command), 1), res);
 		}
 
 		static void SkipChar(ref int query_pos,string _command) {
-			rk(new string(ru(ref query_pos, _command), 1));
+			dropText(new string(readChar(ref query_pos, _command), 1));
 		}
 
 		/// <summary>
 		/// The text must start with '('. Otherwise Abort runs.
 		/// </summary>
 		static void ParseArguments(ref object[] _ar,ref int query_pos,string _command) {
-			char c = rt(ref query_pos, _command);
+			char c = readChar(ref query_pos, _command);
 			if (c != '(') {
 				Abort();
 			}
 			string args = "";
 			while (true) {
-				if (rn(query_pos, _command)) {
+				if (atEnd(query_pos, _command)) {
 					break;
 				}
-				c = rt(ref query_pos, _command);
+				c = readChar(ref query_pos, _command);
 				if (c == ')') {
 					break;
 				}
 				args += new string(c, 1);
 				// The scan ends at the first ')', with no regard to nesting or quotes. That ')' is
 				// consumed but left out of args. Without one, args runs to the end of _command.
-				if (!rn(query_pos, _command) && (rq(_command, query_pos) == ')')) {
-					rt(ref query_pos, _command);
+				if (!atEnd(query_pos, _command) && (peekChar(_command, query_pos) == ')')) {
+					readChar(ref query_pos, _command);
 					break;
 				}
 			}
@@ -571,7 +571,7 @@ namespace LorlaRel.NDK
 			}
 			else {
 				i = StringFirst();
-				int last = rf(_name);
+				int last = StringLast(_name);
 				if (i <= last) {
 					while (true) {
 						if ((i == StringFirst()) && ((_name[i] == '_'))) {
@@ -622,11 +622,11 @@ namespace LorlaRel.NDK
 
 		static ushort ReadWord(bool le,byte[] vr,ref int vr_off) {
 			ushort result;
-			// le selects the byte order that th reads; otherwise ti is used.
+			// le selects the byte order that readUInt16LE reads; otherwise readUInt16BE is used.
 			if(le){
-				result = th(vr, ref vr_off);
+				result = readUInt16LE(vr, ref vr_off);
 			} else{
-				result = ti(vr, ref vr_off);
+				result = readUInt16BE(vr, ref vr_off);
 			}
 			return result;
 		}
