@@ -11,15 +11,15 @@ namespace LorlaRel.NDK
 	private static System.UInt32 readUInt32 ( System.Boolean le , System.Byte [] vr , ref System.Int32 vr_off ) {
         System.UInt32 result ;
 		if( le )
-		result = tk( vr , ref vr_off ); else
-		result = tm( vr , ref vr_off );
+		result = readUInt32LE( vr , ref vr_off ); else
+		result = readUInt32BE( vr , ref vr_off );
 		return result ;
 	}
 	private static System.UInt32 readWkbUInt32 ( System.Boolean le , System.Byte [] _wkb , ref System.Int32 vr_off ) {
         System.UInt32 result ;
 		if( le )
-		result = tl( _wkb , ref vr_off ); else
-		result = tn( _wkb , ref vr_off );
+		result = readUInt32LE( _wkb , ref vr_off ); else
+		result = readUInt32BE( _wkb , ref vr_off );
 		return result ;
 	}
 	private static System.Double readDoubleLE ( System.Byte [] vr , ref System.Int32 vr_off ) {
@@ -86,9 +86,9 @@ namespace LorlaRel.NDK
 	private static System.UInt16 readGeometryType ( ref System.Int32 vr_off , System.Boolean le , System.Byte [] vr ) {
         System.UInt16 result ;
         {
-            System.UInt16 __result = tj( le, vr, ref vr_off);
+            System.UInt16 __result = readUInt16( le, vr, ref vr_off);
             result = __result;
-            tc(ref vr_off, 14);
+            SkipGdo(ref vr_off, 14);
             return result;
         }
 	}
@@ -98,8 +98,8 @@ namespace LorlaRel.NDK
 		System . Int16 b , c ;
 		System.Byte [] vd = new System.Byte [ 8 ] ; // Guid rest
 		a = (System.Int32 ) readUInt32( le , vr , ref vr_off ) ;
-		b = (System . Int16 ) tj( le , vr , ref vr_off ) ;
-		c = (System . Int16 ) tj( le , vr , ref vr_off ) ;
+		b = (System . Int16 ) readUInt16( le , vr , ref vr_off ) ;
+		c = (System . Int16 ) readUInt16( le , vr , ref vr_off ) ;
 		read_gdo( vr , ref vr_off , ref vd , (System.UInt32 ) LorlaRel.RTL.__Global.Length (vd ) );
 		result = new System . Guid ( a , b , c , vd ) ;
 		return result ;
@@ -248,8 +248,8 @@ namespace LorlaRel.NDK
                         res.AddPart();
                     res.AddPoint3D(readPoint3D(le, vr, ref vr_off));
                     System.Double angle = -LorlaRel.RTL.__Global.DegToRad(readDouble(le, vr, ref vr_off));
-                    tc(ref vr_off, 26);
-                    System.Byte alignV = (System.Byte)tf(vr, ref vr_off);
+                    SkipGdo(ref vr_off, 26);
+                    System.Byte alignV = (System.Byte)readByte(vr, ref vr_off);
                     System.Int32 hasLabel;
                     if (((alignV == ((System.Byte)1)) || (alignV == ((System.Byte)2))))
                         hasLabel = 1;
@@ -264,7 +264,7 @@ namespace LorlaRel.NDK
                                 {
                                     DRAROVEL_ParamsSectionVector prv = res.Params;
                                     prv.Labels.Rotate = angle;
-                                    alignV = (System.Byte)tf(vr, ref vr_off);
+                                    alignV = (System.Byte)readByte(vr, ref vr_off);
                                     switch ((alignV))
                                     {
                                         case 0x00000000:
@@ -318,7 +318,7 @@ namespace LorlaRel.NDK
                                     prv.Labels.Value = readLabel(((System.Int32)readUInt32(le, vr, ref vr_off)), vr, vr_off);
                                 }
                                 else
-                                    tf(vr, ref vr_off);
+                                    readByte(vr, ref vr_off);
                             }
                             catch
                             {
@@ -519,7 +519,7 @@ namespace LorlaRel.NDK
                         }
                 } // switch gdoType
                 vr_off = vr_off_sav;
-                tc(ref vr_off, (System.UInt32)skip);
+                SkipGdo(ref vr_off, (System.UInt32)skip);
             }
         }
 	}

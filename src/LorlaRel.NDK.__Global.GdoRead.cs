@@ -86,7 +86,7 @@ namespace LorlaRel.NDK
                 case 0xFFC2: // polyline
                 case 0xFFC3: // polygon
                 {
-                    int cnt = (int)tq( _le, _b, ref _idx );
+                    int cnt = (int)readUInt32( _le, _b, ref _idx );
                     if ( _newPart || ( _shp.GetNumParts() == 0 ) )
                         _shp.AddPart();
                     for ( int i = 0; i < cnt; i++ )
@@ -106,11 +106,11 @@ namespace LorlaRel.NDK
                 }
                 case 0xFFC5: // boundary: exterior ring, then the collection of its holes
                 {
-                    int len = (int)tq( _le, _b, ref _idx );
+                    int len = (int)readUInt32( _le, _b, ref _idx );
                     int s = _idx;
                     gdoGeometry( _le, _b, ref _idx, _shp, true );
                     _idx = s + len;
-                    len = (int)tq( _le, _b, ref _idx );
+                    len = (int)readUInt32( _le, _b, ref _idx );
                     s = _idx;
                     gdoGeometry( _le, _b, ref _idx, _shp, true );
                     _idx = s + len;
@@ -118,10 +118,10 @@ namespace LorlaRel.NDK
                 }
                 case 0xFFC6: // collection
                 {
-                    int cnt = (int)tq( _le, _b, ref _idx );
+                    int cnt = (int)readUInt32( _le, _b, ref _idx );
                     for ( int i = 0; i < cnt; i++ )
                     {
-                        int len = (int)tq( _le, _b, ref _idx );
+                        int len = (int)readUInt32( _le, _b, ref _idx );
                         int s = _idx;
                         gdoGeometry( _le, _b, ref _idx, _shp, true );
                         _idx = s + len;
@@ -131,12 +131,12 @@ namespace LorlaRel.NDK
                 case 0xFFCB: // composite polyline
                 case 0xFFCC: // composite polygon
                 {
-                    int cnt = (int)tq( _le, _b, ref _idx );
+                    int cnt = (int)readUInt32( _le, _b, ref _idx );
                     if ( _newPart || ( _shp.GetNumParts() == 0 ) )
                         _shp.AddPart();
                     for ( int i = 0; i < cnt; i++ )
                     {
-                        int len = (int)tq( _le, _b, ref _idx );
+                        int len = (int)readUInt32( _le, _b, ref _idx );
                         int s = _idx;
                         gdoGeometry( _le, _b, ref _idx, _shp, false );
                         _idx = s + len;
@@ -214,7 +214,7 @@ namespace LorlaRel.NDK
                                                int _uid, DRAROVEL_LayerVector _layer, ref DRAROVEL_Shape _newShp )
         {
             int p = _idx + GDO_HEADER_SIZE;
-            int cnt = (int)tq( _swap, _bytes, ref p );
+            int cnt = (int)readUInt32( _swap, _bytes, ref p );
             if ( cnt == 0 )
                 return;
             p += 4;

@@ -11,11 +11,8 @@ namespace LorlaRel.NDK
     {
         #region WKB readers under their former names
 
-        /// <summary>One byte (see tg).</summary>
-        private static byte readByte( byte[] _buf, ref int _off ) { return tg( _buf, ref _off ); }
-
-        /// <summary>Unsigned 32-bit value in byte order _le (see tq).</summary>
-        private static uint readUint32( bool _le, byte[] _buf, ref int _off ) { return tq( _le, _buf, ref _off ); }
+        /// <summary>Unsigned 32-bit value in byte order _le (see readWkbUInt32).</summary>
+        private static uint readUint32( bool _le, byte[] _buf, ref int _off ) { return readWkbUInt32( _le, _buf, ref _off ); }
 
         /// <summary>Dimension of a WKB dimension digit (see DimensionFromFlags).</summary>
         private static DRAROVEL_DimensionType dimensionFromWkb( int _wkbDim ) { return DimensionFromFlags( _wkbDim ); }

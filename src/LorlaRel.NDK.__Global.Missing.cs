@@ -1018,26 +1018,14 @@ namespace LorlaRel.NDK
         // Readers of binary geometry buffers (GDO and WKB): each reads at _off and moves _off past
         // what it has read. _le tells the byte order (true: little endian).
 
-        /// <summary>Skips _count bytes of a buffer.</summary>
-        internal static void tc( ref int _off, long _count )
-        {
-            _off += (int)_count;
-        }
-
-        /// <summary>One byte of a GDO buffer.</summary>
-        internal static byte tf( byte[] _buf, ref int _off )
-        {
-            return _buf[_off++];
-        }
-
-        /// <summary>One byte of a WKB buffer.</summary>
-        internal static byte tg( byte[] _buf, ref int _off )
+        /// <summary>One byte of a GDO or WKB buffer.</summary>
+        internal static byte readByte( byte[] _buf, ref int _off )
         {
             return _buf[_off++];
         }
 
         /// <summary>An unsigned 16-bit value in the given byte order.</summary>
-        internal static ushort tj( bool _le, byte[] _buf, ref int _off )
+        internal static ushort readUInt16( bool _le, byte[] _buf, ref int _off )
         {
             ushort v = _le ? (ushort)( _buf[_off] | ( _buf[_off + 1] << 8 ) )
                            : (ushort)( ( _buf[_off] << 8 ) | _buf[_off + 1] );
@@ -1057,24 +1045,6 @@ namespace LorlaRel.NDK
             uint v = (uint)( ( _buf[_off] << 24 ) | ( _buf[_off + 1] << 16 ) | ( _buf[_off + 2] << 8 ) | _buf[_off + 3] );
             _off += 4;
             return v;
-        }
-
-        /// <summary>An unsigned 32-bit little endian value of a GDO buffer.</summary>
-        internal static uint tk( byte[] _buf, ref int _off ) { return readUInt32LE( _buf, ref _off ); }
-
-        /// <summary>An unsigned 32-bit big endian value of a GDO buffer.</summary>
-        internal static uint tm( byte[] _buf, ref int _off ) { return readUInt32BE( _buf, ref _off ); }
-
-        /// <summary>An unsigned 32-bit little endian value of a WKB buffer.</summary>
-        internal static uint tl( byte[] _buf, ref int _off ) { return readUInt32LE( _buf, ref _off ); }
-
-        /// <summary>An unsigned 32-bit big endian value of a WKB buffer.</summary>
-        internal static uint tn( byte[] _buf, ref int _off ) { return readUInt32BE( _buf, ref _off ); }
-
-        /// <summary>An unsigned 32-bit value of a WKB buffer in the given byte order.</summary>
-        internal static uint tq( bool _le, byte[] _buf, ref int _off )
-        {
-            return _le ? readUInt32LE( _buf, ref _off ) : readUInt32BE( _buf, ref _off );
         }
 
         #endregion

@@ -58,13 +58,13 @@ namespace LorlaRel.NDK
         /// <summary>16-bit word, little endian, at _off of _buf; _off moves past it.</summary>
         private static ushort readUInt16LE( byte[] _buf, ref int _off )
         {
-            return tj( true, _buf, ref _off );
+            return readUInt16( true, _buf, ref _off );
         }
 
         /// <summary>16-bit word, big endian, at _off of _buf; _off moves past it.</summary>
         private static ushort readUInt16BE( byte[] _buf, ref int _off )
         {
-            return tj( false, _buf, ref _off );
+            return readUInt16( false, _buf, ref _off );
         }
 
         #endregion

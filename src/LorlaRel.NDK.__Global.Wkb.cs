@@ -118,7 +118,7 @@ namespace LorlaRel.NDK
                                           ref DRAROVEL_Point[] _xyarr, ref DRAROVEL_Point3D[] _xyzarr )
         {
             int start = _d;
-            _be = tg( _wkb, ref _d ) == 1;
+            _be = readByte( _wkb, ref _d ) == 1;
             uint wkbtype = 0;
             ReadWkbType( ref wkbtype, ref _srid, _sf, _mf, _be, _wkb, ref _d );
             _shpt = wkbtype;
@@ -137,13 +137,13 @@ namespace LorlaRel.NDK
                 case 7:
                 {
                     DRAROVEL_ShapeComplex cpx = new DRAROVEL_ShapeComplex( _source, _ptr, _mapped, _uid, _layer, dim );
-                    int n = (int)tq( _be, _wkb, ref _d );
+                    int n = (int)readWkbUInt32( _be, _wkb, ref _d );
                     for ( int i = 0; i < n; i++ )
                     {
                         // Each member has its own header, with its own EWKB flags.
                         int peek = _d;
-                        bool le = tg( _wkb, ref peek ) == 1;
-                        uint raw = tq( le, _wkb, ref peek );
+                        bool le = readByte( _wkb, ref peek ) == 1;
+                        uint raw = readWkbUInt32( le, _wkb, ref peek );
                         uint t = 0;
                         int st = 0;
                         cpx.AddShape( wb( ref t, ref st, null, null, false, -1, null, ref le, ref _d, false, _wkb,

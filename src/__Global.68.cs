@@ -332,12 +332,12 @@ namespace LorlaRel.NDK
 		private static void ReadWkbType( ref uint wkbtype  , ref int srid  , bool hasz  , bool hasm  , bool le  , byte[] _wkb  , ref int vr_off  )
 		{
 			if( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm( 16496 ) ) { } else {
-				wkbtype = tq( le, _wkb, ref vr_off ) ;
+				wkbtype = readWkbUInt32( le, _wkb, ref vr_off ) ;
 				uint v = ( wkbtype & 536870912  ) ;
 				uint u = EWKB_SRID_FLAG;
 				if( v == u )
 				{
-					srid = (int)tq( le, _wkb, ref vr_off ) ;
+					srid = (int)readWkbUInt32( le, _wkb, ref vr_off ) ;
 				}
 				wkbtype = ( wkbtype & 536870911  ) ;
 				if( wkbtype < 1000 )
@@ -352,7 +352,7 @@ namespace LorlaRel.NDK
 
 		private static void ReadWkbPoint( DRAROVEL_Shape _shp  , ref bool le  , ref uint wkbtype  , int wkbDim  , byte[] _wkb  , ref int vr_off  , ref int srid  , bool hasz  , bool hasm  )
 		{
-			le = tg( _wkb, ref vr_off ) == 1 ;
+			le = readByte( _wkb, ref vr_off ) == 1 ;
 			ReadWkbType( ref wkbtype, ref srid, hasz, hasm, le, _wkb, ref vr_off );
 			if( _shp.IsEmpty )
 				_shp.AddPart() ;
@@ -365,10 +365,10 @@ namespace LorlaRel.NDK
 		private static void ReadWkbLineString( DRAROVEL_Shape _shp  , ref bool le  , ref uint wkbtype  , int wkbDim  , byte[] _wkb  , ref int vr_off  , ref int srid  , bool hasz  , bool hasm  )
 		{
 			if( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm( 16500 ) ) {
-				le = tg( _wkb, ref vr_off ) == 1 ;
+				le = readByte( _wkb, ref vr_off ) == 1 ;
 				ReadWkbType( ref wkbtype, ref srid, hasz, hasm, le, _wkb, ref vr_off );
 				_shp.AddPart() ;
-				int count = (int)tq( le, _wkb, ref vr_off );
+				int count = (int)readWkbUInt32( le, _wkb, ref vr_off );
 				for( int i = 0; i < count; i++ )
 				{
 					if( wkbDim == 0 )
@@ -395,17 +395,17 @@ namespace LorlaRel.NDK
 			DRAROVEL_Point3D lp2 = new DRAROVEL_Point3D();
 			min3d.X = 0;
 			min3d.Y = 0;
-			le = tg( _wkb, ref vr_off ) == 1 ;
+			le = readByte( _wkb, ref vr_off ) == 1 ;
 			ReadWkbType( ref wkbtype, ref srid, hasz, hasm, le, _wkb, ref vr_off );
 			if( _shp.IsEmpty )
 				_shp.AddPart() ;
-			int n = (int)tq( le, _wkb, ref vr_off );
+			int n = (int)readWkbUInt32( le, _wkb, ref vr_off );
 			if( wkbDim == 0 )
 			{
 				for( int ring = 0; ring < n; ring++ )
 				{
 					_shp.AddPart() ;
-					cnt = (int)tq( le, _wkb, ref vr_off );
+					cnt = (int)readWkbUInt32( le, _wkb, ref vr_off );
 					clockwise = false;
 					if( cnt > 0 )
 					{
@@ -467,7 +467,7 @@ namespace LorlaRel.NDK
 				for( int ring = 0; ring < n; ring++ )
 				{
 					_shp.AddPart() ;
-					cnt = (int)tq( le, _wkb, ref vr_off );
+					cnt = (int)readWkbUInt32( le, _wkb, ref vr_off );
 					clockwise = false;
 					if( cnt > 0 )
 					{
@@ -530,9 +530,9 @@ namespace LorlaRel.NDK
 		private static void ReadWkbMultiPoint( DRAROVEL_Shape _shp  , ref bool le  , ref uint wkbtype  , byte[] _wkb  , ref int vr_off  , ref int srid  , bool hasz  , bool hasm  , int wkbDim  )
 		{
 			if( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm( 16508 ) ) { } else {
-				le = tg( _wkb, ref vr_off ) == 1 ;
+				le = readByte( _wkb, ref vr_off ) == 1 ;
 				ReadWkbType( ref wkbtype, ref srid, hasz, hasm, le, _wkb, ref vr_off );
-				int count = (int)tq( le, _wkb, ref vr_off );
+				int count = (int)readWkbUInt32( le, _wkb, ref vr_off );
 				for( int i = 0; i < count; i++ )
 				{
 					ReadWkbPoint( _shp, ref le, ref wkbtype, wkbDim, _wkb, ref vr_off, ref srid, hasz, hasm );
@@ -543,9 +543,9 @@ namespace LorlaRel.NDK
 		private static void ReadWkbMultiLineString( DRAROVEL_Shape _shp  , ref bool le  , ref uint wkbtype  , byte[] _wkb  , ref int vr_off  , ref int srid  , bool hasz  , bool hasm  , int wkbDim  )
 		{
 			if( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm( 16512 ) ) { } else {
-				le = tg( _wkb, ref vr_off ) == 1 ;
+				le = readByte( _wkb, ref vr_off ) == 1 ;
 				ReadWkbType( ref wkbtype, ref srid, hasz, hasm, le, _wkb, ref vr_off );
-				int count = (int)tq( le, _wkb, ref vr_off );
+				int count = (int)readWkbUInt32( le, _wkb, ref vr_off );
 				for( int i = 0; i < count; i++ )
 				{
 					ReadWkbLineString( _shp, ref le, ref wkbtype, wkbDim, _wkb, ref vr_off, ref srid, hasz, hasm );
@@ -556,9 +556,9 @@ namespace LorlaRel.NDK
 		private static void ReadWkbMultiPolygon( DRAROVEL_Shape _shp  , ref bool le  , ref uint wkbtype  , byte[] _wkb  , ref int vr_off  , ref int srid  , bool hasz  , bool hasm  , int wkbDim  , ref  DRAROVEL_Point[] arpart , ref  DRAROVEL_Point3D[] arpart3D  )
 		{
 			if( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm( 16516 ) ) { } else {
-				le = tg( _wkb, ref vr_off ) == 1 ;
+				le = readByte( _wkb, ref vr_off ) == 1 ;
 				ReadWkbType( ref wkbtype, ref srid, hasz, hasm, le, _wkb, ref vr_off );
-				int count = (int)tq( le, _wkb, ref vr_off );
+				int count = (int)readWkbUInt32( le, _wkb, ref vr_off );
 				for( int i = 0; i < count; i++ )
 				{
 					ReadWkbPolygon( _shp, ref le, ref wkbtype, wkbDim, ref arpart, ref arpart3D, _wkb, ref vr_off, ref srid, hasz, hasm );

@@ -839,9 +839,9 @@ namespace LorlaRel.NDK
 
 			d = 0;
 			// The first byte is the byte-order mark. A value of 1 sets be to true, and every later
-			// tq read uses that order.
-			be = tg(_wkb, ref d) == 1 ? true : false;
-			shpt = tq(be, _wkb, ref d);
+			// readWkbUInt32 read uses that order.
+			be = readByte(_wkb, ref d) == 1 ? true : false;
+			shpt = readWkbUInt32(be, _wkb, ref d);
 
 			sf = false;
 			mf = false;
@@ -862,7 +862,7 @@ namespace LorlaRel.NDK
 				if ((shpt & EWKB_SRID_FLAG) == EWKB_SRID_FLAG)
 				{
 					ptf = true;
-					srid = (int)tq(be, _wkb, ref d);
+					srid = (int)readWkbUInt32(be, _wkb, ref d);
 				}
 			}
 
