@@ -106,8 +106,8 @@ namespace LorlaRel.NDK
         ///   joined in the text). _mode receives the dimension (0 2D, 1 Z, 2 M, 3 ZM) and _bempty
         ///   whether the geometry is EMPTY; _ipos then rests on its '('.
         /// </summary>
-        private static void vc( ref int _mode, ref string _sname, ref bool _ewkt, ref bool _bempty,
-                                ref int _ipos, string _text, int _ilen )
+        private static void readWktHeader( ref int _mode, ref string _sname, ref bool _ewkt, ref bool _bempty,
+                                           ref int _ipos, string _text, int _ilen )
         {
             SkipWhitespace( _text, ref _ipos, _ilen );
             if ( ( _ilen - _ipos >= 5 ) &&
@@ -141,54 +141,6 @@ namespace LorlaRel.NDK
             _sname = word + dims;
         }
 
-        /// <summary>Points of one part (see ParsePointText).</summary>
-        private static void vm( ref DRAROVEL_Shape _shp, bool _bempty, ref int _pos, int _len, string _ewkt )
-        {
-            ParsePointText( ref _shp, _bempty, ref _pos, _len, _ewkt );
-        }
-
-        /// <summary>Parts of points (see ParseLineText).</summary>
-        private static void vn( ref DRAROVEL_Shape _shp, bool _bempty, ref int _pos, int _len, string _ewkt )
-        {
-            ParseLineText( ref _shp, _bempty, ref _pos, _len, _ewkt );
-        }
-
-        /// <summary>Groups of parts (see ParseMultiLineText).</summary>
-        private static void vo( ref DRAROVEL_Shape _shp, bool _bempty, ref int _pos, int _len, string _ewkt )
-        {
-            ParseMultiLineText( ref _shp, _bempty, ref _pos, _len, _ewkt );
-        }
-
-        /// <summary>Circular string (see ParseMultiPoint of a shape).</summary>
-        private static void vh( DRAROVEL_Shape _shp, bool _bempty, ref int _pos, int _len, string _ewkt )
-        {
-            ParseMultiPoint( _shp, _bempty, ref _pos, _len, _ewkt );
-        }
-
-        /// <summary>Compound curve (see ParseMultiLineString).</summary>
-        private static void vj( DRAROVEL_Shape _shp, ref bool _bempty, ref int _pos, int _len, string _ewkt, ref string _sname )
-        {
-            ParseMultiLineString( _shp, ref _bempty, ref _pos, _len, _ewkt, ref _sname );
-        }
-
-        /// <summary>Curve polygon and multi curves (see ParseMultiPolygon).</summary>
-        private static void vk( DRAROVEL_Shape _shp, ref bool _bempty, ref int _pos, int _len, string _ewkt, ref string _sname )
-        {
-            ParseMultiPolygon( _shp, ref _bempty, ref _pos, _len, _ewkt, ref _sname );
-        }
-
-        /// <summary>Moves _pos past blanks (see SkipWhitespace).</summary>
-        private static void va( string _ewkt, ref int _pos, int _len )
-        {
-            SkipWhitespace( _ewkt, ref _pos, _len );
-        }
-
-        /// <summary>Moves _pos past blanks (see SkipWhitespace).</summary>
-        private static void ux( ref int _pos, int _len, string _ewkt )
-        {
-            SkipWhitespace( ref _pos, _len, _ewkt );
-        }
-
         #endregion
 
         #region readers of the WKB readers (__Global.68.cs)
@@ -204,7 +156,7 @@ namespace LorlaRel.NDK
         }
 
         /// <summary>X and Y of a WKB point at _off (byte order _le: little endian).</summary>
-        private static DRAROVEL_Point ud( bool _le, byte[] _wkb, ref int _off )
+        private static DRAROVEL_Point readWkbXY( bool _le, byte[] _wkb, ref int _off )
         {
             double x = readWkbDouble( _le, _wkb, ref _off );
             double y = readWkbDouble( _le, _wkb, ref _off );
@@ -214,7 +166,7 @@ namespace LorlaRel.NDK
         /// <summary>
         ///   Coordinates of a WKB point at _off: X, Y, then Z (dimension 1 or 3) and M (2 or 3).
         /// </summary>
-        private static DRAROVEL_Point3D uj( bool _le, int _wkbDim, byte[] _wkb, ref int _off )
+        private static DRAROVEL_Point3D readWkbXYZM( bool _le, int _wkbDim, byte[] _wkb, ref int _off )
         {
             double x = readWkbDouble( _le, _wkb, ref _off );
             double y = readWkbDouble( _le, _wkb, ref _off );

@@ -28,149 +28,149 @@ namespace LorlaRel.NDK
 			DRAROVEL_Shape result = default( DRAROVEL_Shape );
 			if( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm( 16492 ) ) { } else {
 			int mode = 0  ;
-			vc( ref mode, ref sname, ref ewkt, ref bempty, ref ipos, _ewkt, ilen  );
+			readWktHeader( ref mode, ref sname, ref ewkt, ref bempty, ref ipos, _ewkt, ilen  );
 			if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1736552 ) ) {
 				result = new DRAROVEL_ShapePoint( _source, _ptr, _mapped, _uid, _layer ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vm( ref result, bempty, ref ipos, ilen, _ewkt ) ;
+				ParsePointText( ref result, bempty, ref ipos, ilen, _ewkt ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1736566 ) ) {
 				result = new DRAROVEL_ShapePoint( _source, _ptr, _mapped, _uid, _layer, DRAROVEL_DimensionType.gisDimensionTypeZ ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vm( ref result, bempty, ref ipos, ilen, _ewkt ) ;
+				ParsePointText( ref result, bempty, ref ipos, ilen, _ewkt ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1736582 ) ) {
 				result = new DRAROVEL_ShapePoint( _source, _ptr, _mapped, _uid, _layer, DRAROVEL_DimensionType.gisDimensionTypeM ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vm( ref result, bempty, ref ipos, ilen, _ewkt ) ;
+				ParsePointText( ref result, bempty, ref ipos, ilen, _ewkt ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1736598 ) ) {
 				result = new DRAROVEL_ShapePoint( _source, _ptr, _mapped, _uid, _layer, DRAROVEL_DimensionType.gisDimensionTypeZM ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vm( ref result, bempty, ref ipos, ilen, _ewkt ) ;
+				ParsePointText( ref result, bempty, ref ipos, ilen, _ewkt ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1736616 ) ) {
 				result = new DRAROVEL_ShapeMultiPoint( _source, _ptr, _mapped, _uid, _layer ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vm( ref result, bempty, ref ipos, ilen, _ewkt ) ;
+				ParsePointText( ref result, bempty, ref ipos, ilen, _ewkt ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1736640 ) ) {
 				result = new DRAROVEL_ShapeMultiPoint( _source, _ptr, _mapped, _uid, _layer, DRAROVEL_DimensionType.gisDimensionTypeZ ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vm( ref result, bempty, ref ipos, ilen, _ewkt ) ;
+				ParsePointText( ref result, bempty, ref ipos, ilen, _ewkt ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1736666 ) ) {
 				result = new DRAROVEL_ShapeMultiPoint( _source, _ptr, _mapped, _uid, _layer, DRAROVEL_DimensionType.gisDimensionTypeM ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vm( ref result, bempty, ref ipos, ilen, _ewkt ) ;
+				ParsePointText( ref result, bempty, ref ipos, ilen, _ewkt ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1736692 ) ) {
 				result = new DRAROVEL_ShapeMultiPoint( _source, _ptr, _mapped, _uid, _layer, DRAROVEL_DimensionType.gisDimensionTypeZM ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vm( ref result, bempty, ref ipos, ilen, _ewkt ) ;
+				ParsePointText( ref result, bempty, ref ipos, ilen, _ewkt ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1736720 ) ) {
 				result = new DRAROVEL_ShapeArc( _source, _ptr, _mapped, _uid, _layer ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vm( ref result, bempty, ref ipos, ilen, _ewkt ) ;
+				ParsePointText( ref result, bempty, ref ipos, ilen, _ewkt ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1736744 ) ) {
 				result = new DRAROVEL_ShapeArc( _source, _ptr, _mapped, _uid, _layer, DRAROVEL_DimensionType.gisDimensionTypeZ ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vm( ref result, bempty, ref ipos, ilen, _ewkt ) ;
+				ParsePointText( ref result, bempty, ref ipos, ilen, _ewkt ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1736770 ) ) {
 				result = new DRAROVEL_ShapeArc( _source, _ptr, _mapped, _uid, _layer, DRAROVEL_DimensionType.gisDimensionTypeM ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vm( ref result, bempty, ref ipos, ilen, _ewkt ) ;
+				ParsePointText( ref result, bempty, ref ipos, ilen, _ewkt ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1736796 ) ) {
 				result = new DRAROVEL_ShapeArc( _source, _ptr, _mapped, _uid, _layer, DRAROVEL_DimensionType.gisDimensionTypeZM ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vm( ref result, bempty, ref ipos, ilen, _ewkt ) ;
+				ParsePointText( ref result, bempty, ref ipos, ilen, _ewkt ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1736824 ) ) {
 				result = new DRAROVEL_ShapeArc( _source, _ptr, _mapped, _uid, _layer ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vn( ref result, bempty, ref ipos, ilen, _ewkt ) ;
+				ParseLineText( ref result, bempty, ref ipos, ilen, _ewkt ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1736858 ) ) {
 				result = new DRAROVEL_ShapeArc( _source, _ptr, _mapped, _uid, _layer, DRAROVEL_DimensionType.gisDimensionTypeZ ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vn( ref result, bempty, ref ipos, ilen, _ewkt ) ;
+				ParseLineText( ref result, bempty, ref ipos, ilen, _ewkt ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1736894 ) ) {
 				result = new DRAROVEL_ShapeArc( _source, _ptr, _mapped, _uid, _layer, DRAROVEL_DimensionType.gisDimensionTypeM ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vn( ref result, bempty, ref ipos, ilen, _ewkt ) ;
+				ParseLineText( ref result, bempty, ref ipos, ilen, _ewkt ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1736930 ) ) {
 				result = new DRAROVEL_ShapeArc( _source, _ptr, _mapped, _uid, _layer, DRAROVEL_DimensionType.gisDimensionTypeZM ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vn( ref result, bempty, ref ipos, ilen, _ewkt ) ;
+				ParseLineText( ref result, bempty, ref ipos, ilen, _ewkt ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1736968 ) ) {
 				result = new DRAROVEL_ShapePolygon( _source, _ptr, _mapped, _uid, _layer ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vn( ref result, bempty, ref ipos, ilen, _ewkt ) ;
+				ParseLineText( ref result, bempty, ref ipos, ilen, _ewkt ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1736986 ) ) {
 				result = new DRAROVEL_ShapePolygon( _source, _ptr, _mapped, _uid, _layer, DRAROVEL_DimensionType.gisDimensionTypeZ ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vn( ref result, bempty, ref ipos, ilen, _ewkt ) ;
+				ParseLineText( ref result, bempty, ref ipos, ilen, _ewkt ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1737006 ) ) {
 				result = new DRAROVEL_ShapePolygon( _source, _ptr, _mapped, _uid, _layer, DRAROVEL_DimensionType.gisDimensionTypeM ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vn( ref result, bempty, ref ipos, ilen, _ewkt ) ;
+				ParseLineText( ref result, bempty, ref ipos, ilen, _ewkt ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1737026 ) ) {
 				result = new DRAROVEL_ShapePolygon( _source, _ptr, _mapped, _uid, _layer, DRAROVEL_DimensionType.gisDimensionTypeZM ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vn( ref result, bempty, ref ipos, ilen, _ewkt ) ;
+				ParseLineText( ref result, bempty, ref ipos, ilen, _ewkt ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1737048 ) ) {
 				result = new DRAROVEL_ShapePolygon( _source, _ptr, _mapped, _uid, _layer ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vo( ref result, bempty, ref ipos, ilen, _ewkt ) ;
+				ParseMultiLineText( ref result, bempty, ref ipos, ilen, _ewkt ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1737076 ) ) {
 				result = new DRAROVEL_ShapePolygon( _source, _ptr, _mapped, _uid, _layer, DRAROVEL_DimensionType.gisDimensionTypeZ ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vo( ref result, bempty, ref ipos, ilen, _ewkt ) ;
+				ParseMultiLineText( ref result, bempty, ref ipos, ilen, _ewkt ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1737106 ) ) {
 				result = new DRAROVEL_ShapePolygon( _source, _ptr, _mapped, _uid, _layer, DRAROVEL_DimensionType.gisDimensionTypeM ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vo( ref result, bempty, ref ipos, ilen, _ewkt ) ;
+				ParseMultiLineText( ref result, bempty, ref ipos, ilen, _ewkt ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1737136 ) ) {
 				result = new DRAROVEL_ShapePolygon( _source, _ptr, _mapped, _uid, _layer, DRAROVEL_DimensionType.gisDimensionTypeZM ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vo( ref result, bempty, ref ipos, ilen, _ewkt ) ;
+				ParseMultiLineText( ref result, bempty, ref ipos, ilen, _ewkt ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1737168 ) ) {
@@ -178,7 +178,7 @@ namespace LorlaRel.NDK
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
 				if( !bempty )
 				{
-					va( _ewkt, ref ipos, ilen ) ;
+					SkipWhitespace( _ewkt, ref ipos, ilen ) ;
 					while( true )
 					{
 						if( ! ( ipos < ilen ) )
@@ -194,11 +194,11 @@ namespace LorlaRel.NDK
 						if( _ewkt[ ipos] == ')' )
 						{
 							ipos ++ ;
-							ux( ref ipos, ilen, _ewkt );
+							SkipWhitespace( ref ipos, ilen, _ewkt );
 							break ;
 						}
 						ipos ++ ;
-						ux( ref ipos, ilen, _ewkt );
+						SkipWhitespace( ref ipos, ilen, _ewkt );
 					}
 				}
 				result.Unlock();
@@ -208,7 +208,7 @@ namespace LorlaRel.NDK
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
 				if( !bempty )
 				{
-					va( _ewkt, ref ipos, ilen ) ;
+					SkipWhitespace( _ewkt, ref ipos, ilen ) ;
 					while( true )
 					{
 						if( ! ( ipos < ilen ) )
@@ -222,11 +222,11 @@ namespace LorlaRel.NDK
 						if( _ewkt[ ipos] == ')' )
 						{
 							ipos ++ ;
-							ux( ref ipos, ilen, _ewkt );
+							SkipWhitespace( ref ipos, ilen, _ewkt );
 							break ;
 						}
 						ipos ++ ;
-						ux( ref ipos, ilen, _ewkt );
+						SkipWhitespace( ref ipos, ilen, _ewkt );
 					}
 				}
 				result.Unlock();
@@ -236,7 +236,7 @@ namespace LorlaRel.NDK
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
 				if( !bempty )
 				{
-					va( _ewkt, ref ipos, ilen ) ;
+					SkipWhitespace( _ewkt, ref ipos, ilen ) ;
 					while( true )
 					{
 						if( ! ( ipos < ilen ) )
@@ -250,11 +250,11 @@ namespace LorlaRel.NDK
 						if( _ewkt[ ipos] == ')' )
 						{
 							ipos ++ ;
-							ux( ref ipos, ilen, _ewkt );
+							SkipWhitespace( ref ipos, ilen, _ewkt );
 							break ;
 						}
 						ipos ++ ;
-						ux( ref ipos, ilen, _ewkt );
+						SkipWhitespace( ref ipos, ilen, _ewkt );
 					}
 				}
 				result.Unlock();
@@ -264,7 +264,7 @@ namespace LorlaRel.NDK
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
 				if( !bempty )
 				{
-					va( _ewkt, ref ipos, ilen ) ;
+					SkipWhitespace( _ewkt, ref ipos, ilen ) ;
 					while( true )
 					{
 						if( ! ( ipos < ilen ) )
@@ -278,11 +278,11 @@ namespace LorlaRel.NDK
 						if( _ewkt[ ipos] == ')' )
 						{
 							ipos ++ ;
-							ux( ref ipos, ilen, _ewkt );
+							SkipWhitespace( ref ipos, ilen, _ewkt );
 							break ;
 						}
 						ipos ++ ;
-						ux( ref ipos, ilen, _ewkt );
+						SkipWhitespace( ref ipos, ilen, _ewkt );
 					}
 				}
 				result.Unlock();
@@ -291,32 +291,32 @@ namespace LorlaRel.NDK
 				result = new DRAROVEL_ShapeArc( _source, _ptr, _mapped, _uid, _layer ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
 				result.AddPart() ;
-				vh( result, bempty, ref ipos, ilen, _ewkt ) ;
+				ParseMultiPoint( result, bempty, ref ipos, ilen, _ewkt ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1737368 ) ) {
 				result = new DRAROVEL_ShapeArc( _source, _ptr, _mapped, _uid, _layer ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
 				result.AddPart() ;
-				vj( result, ref bempty, ref ipos, ilen, _ewkt, ref sname ) ;
+				ParseMultiLineString( result, ref bempty, ref ipos, ilen, _ewkt, ref sname ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1737398 ) ) {
 				result = new DRAROVEL_ShapePolygon( _source, _ptr, _mapped, _uid, _layer ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vk( result, ref bempty, ref ipos, ilen, _ewkt, ref sname ) ;
+				ParseMultiPolygon( result, ref bempty, ref ipos, ilen, _ewkt, ref sname ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1737426 ) ) {
 				result = new DRAROVEL_ShapeArc( _source, _ptr, _mapped, _uid, _layer ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vk( result, ref bempty, ref ipos, ilen, _ewkt, ref sname ) ;
+				ParseMultiPolygon( result, ref bempty, ref ipos, ilen, _ewkt, ref sname ) ;
 				result.Unlock();
 			}
 			else if (sname == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL( 1737450 ) ) {
 				result = new DRAROVEL_ShapePolygon( _source, _ptr, _mapped, _uid, _layer ) ;
 				result.Lock( DRAROVEL_Lock.gisLockInternal ) ;
-				vk( result, ref bempty, ref ipos, ilen, _ewkt, ref sname ) ;
+				ParseMultiPolygon( result, ref bempty, ref ipos, ilen, _ewkt, ref sname ) ;
 				result.Unlock();
 			}
 			else {
@@ -357,9 +357,9 @@ namespace LorlaRel.NDK
 			if( _shp.IsEmpty )
 				_shp.AddPart() ;
 			if( wkbDim == 0 )
-				_shp.AddPoint( ud( le, _wkb, ref vr_off ) );
+				_shp.AddPoint( readWkbXY( le, _wkb, ref vr_off ) );
 			else
-				_shp.AddPoint3D( uj( le, wkbDim, _wkb, ref vr_off ) );
+				_shp.AddPoint3D( readWkbXYZM( le, wkbDim, _wkb, ref vr_off ) );
 		}
 
 		private static void ReadWkbLineString( DRAROVEL_Shape _shp  , ref bool le  , ref uint wkbtype  , int wkbDim  , byte[] _wkb  , ref int vr_off  , ref int srid  , bool hasz  , bool hasm  )
@@ -372,9 +372,9 @@ namespace LorlaRel.NDK
 				for( int i = 0; i < count; i++ )
 				{
 					if( wkbDim == 0 )
-						_shp.AddPoint( ud( le, _wkb, ref vr_off ) );
+						_shp.AddPoint( readWkbXY( le, _wkb, ref vr_off ) );
 					else
-						_shp.AddPoint3D( uj( le, wkbDim, _wkb, ref vr_off ) );
+						_shp.AddPoint3D( readWkbXYZM( le, wkbDim, _wkb, ref vr_off ) );
 				}
 			}
 		}
@@ -416,7 +416,7 @@ namespace LorlaRel.NDK
 						min.Y = 1e308;
 						for( int i = 0; i < cnt; i++ )
 						{
-							p1 = ud( le, _wkb, ref vr_off );
+							p1 = readWkbXY( le, _wkb, ref vr_off );
 							arpart[ i] = p1;
 							min.X = LorlaRel.RTL.__Global.Min( min.X, p1.X ) ;
 							min.Y = LorlaRel.RTL.__Global.Min( min.Y, p1.Y ) ;
@@ -478,7 +478,7 @@ namespace LorlaRel.NDK
 						min3d.Y = 1e308;
 						for( int i = 0; i < cnt; i++ )
 						{
-							lp1 = uj( le, wkbDim, _wkb, ref vr_off );
+							lp1 = readWkbXYZM( le, wkbDim, _wkb, ref vr_off );
 							arpart3D[ i] = lp1;
 							min3d.X = LorlaRel.RTL.__Global.Min( min3d.X, lp1.X ) ;
 							min3d.Y = LorlaRel.RTL.__Global.Min( min3d.Y, lp1.Y ) ;
