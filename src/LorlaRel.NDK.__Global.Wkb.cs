@@ -3,7 +3,7 @@ using System;
 namespace LorlaRel.NDK
 {
     /// <summary>
-    ///   Helpers of the geometry builders of __Global.7.cs: the (E)WKB reader wb, and the
+    ///   Helpers of the geometry builders of __Global.7.cs: the (E)WKB reader buildShapeFromWkb, and the
     ///   small geometry routines of the edge joining (GisPolygonFromEdges) and of the circle
     ///   from three points.
     /// </summary>
@@ -12,7 +12,7 @@ namespace LorlaRel.NDK
         #region three points
 
         /// <summary>Swaps two points.</summary>
-        private static void xs( ref DRAROVEL_Point _a, ref DRAROVEL_Point _b )
+        private static void swapPoints( ref DRAROVEL_Point _a, ref DRAROVEL_Point _b )
         {
             DRAROVEL_Point t = _a;
             _a = _b;
@@ -20,7 +20,7 @@ namespace LorlaRel.NDK
         }
 
         /// <summary>Swaps two 3D points.</summary>
-        private static void xt( ref DRAROVEL_Point3D _a, ref DRAROVEL_Point3D _b )
+        private static void swapPoints3D( ref DRAROVEL_Point3D _a, ref DRAROVEL_Point3D _b )
         {
             DRAROVEL_Point3D t = _a;
             _a = _b;
@@ -39,13 +39,13 @@ namespace LorlaRel.NDK
         }
 
         /// <summary>Radius of the circle through three points.</summary>
-        private static double xu( DRAROVEL_Point _p1, DRAROVEL_Point _p2, DRAROVEL_Point _p3 )
+        private static double circumRadius( DRAROVEL_Point _p1, DRAROVEL_Point _p2, DRAROVEL_Point _p3 )
         {
             return circumRadius( _p1.X, _p1.Y, _p2.X, _p2.Y, _p3.X, _p3.Y );
         }
 
         /// <summary>Radius of the circle through three points, measured in XY.</summary>
-        private static double xv( DRAROVEL_Point3D _p1, DRAROVEL_Point3D _p2, DRAROVEL_Point3D _p3 )
+        private static double circumRadius( DRAROVEL_Point3D _p1, DRAROVEL_Point3D _p2, DRAROVEL_Point3D _p3 )
         {
             return circumRadius( _p1.X, _p1.Y, _p2.X, _p2.Y, _p3.X, _p3.Y );
         }
@@ -59,8 +59,8 @@ namespace LorlaRel.NDK
         ///   _shpB lie within _tol of each other; the distance then becomes the new _tol, so that
         ///   a later test only matches a nearer point. An index outside its part gives false.
         /// </summary>
-        private static bool xq( DRAROVEL_Shape _shpA, int _partA, int _pointA,
-                                DRAROVEL_Shape _shpB, int _partB, int _pointB, ref double _tol )
+        private static bool pointsWithinTolerance( DRAROVEL_Shape _shpA, int _partA, int _pointA,
+                                                   DRAROVEL_Shape _shpB, int _partB, int _pointB, ref double _tol )
         {
             if ( ( _partA < 0 ) || ( _partA >= _shpA.GetNumParts() ) ||
                  ( _partB < 0 ) || ( _partB >= _shpB.GetNumParts() ) )
@@ -80,7 +80,7 @@ namespace LorlaRel.NDK
         ///   _edge, in reverse order when _reversed; a first point equal to the point the part
         ///   ends with is not repeated.
         /// </summary>
-        private static void xr( DRAROVEL_Shape _shp, bool _reversed, DRAROVEL_Shape _edge )
+        private static void appendEdgePoints( DRAROVEL_Shape _shp, bool _reversed, DRAROVEL_Shape _edge )
         {
             if ( ( _shp == null ) || ( _shp.GetNumParts() == 0 ) )
                 return;
@@ -112,10 +112,10 @@ namespace LorlaRel.NDK
         ///   _xyarr and _xyzarr are working buffers of the polygon reader. Any other type raises
         ///   EGIS_Exception.
         /// </summary>
-        private static DRAROVEL_Shape wb( ref uint _shpt, ref int _st, DRAROVEL_Shape _source, DRAROVEL_Bytes _ptr,
-                                          bool _mapped, int _uid, DRAROVEL_LayerVector _layer, ref bool _be,
-                                          ref int _d, bool _ptf, byte[] _wkb, ref int _srid, bool _sf, bool _mf,
-                                          ref DRAROVEL_Point[] _xyarr, ref DRAROVEL_Point3D[] _xyzarr )
+        private static DRAROVEL_Shape buildShapeFromWkb( ref uint _shpt, ref int _st, DRAROVEL_Shape _source, DRAROVEL_Bytes _ptr,
+                                                         bool _mapped, int _uid, DRAROVEL_LayerVector _layer, ref bool _be,
+                                                         ref int _d, bool _ptf, byte[] _wkb, ref int _srid, bool _sf, bool _mf,
+                                                         ref DRAROVEL_Point[] _xyarr, ref DRAROVEL_Point3D[] _xyzarr )
         {
             int start = _d;
             _be = readByte( _wkb, ref _d ) == 1;
@@ -146,8 +146,8 @@ namespace LorlaRel.NDK
                         uint raw = readWkbUInt32( le, _wkb, ref peek );
                         uint t = 0;
                         int st = 0;
-                        cpx.AddShape( wb( ref t, ref st, null, null, false, -1, null, ref le, ref _d, false, _wkb,
-                                          ref _srid, ( raw & 0x80000000 ) != 0, ( raw & 0x40000000 ) != 0,
+                        cpx.AddShape( buildShapeFromWkb( ref t, ref st, null, null, false, -1, null, ref le, ref _d, false, _wkb,
+                                                         ref _srid, ( raw & 0x80000000 ) != 0, ( raw & 0x40000000 ) != 0,
                                           ref _xyarr, ref _xyzarr ) );
                     }
                     _st = (int)DRAROVEL_ShapeType.gisShapeTypeComplex;

@@ -253,7 +253,7 @@ namespace LorlaRel.NDK
 					edge.AddPart();
 					
 					pno++;
-					xr(shp, false, edge);
+					appendEdgePoints(shp, false, edge);
 					taken[i] = true;
 					ntaken--;
 					
@@ -262,8 +262,8 @@ namespace LorlaRel.NDK
 					scale = 0;
 					// The current ring is extended until its first and last points meet within the
 					// tolerance, nothing is left, or a full pass attaches no edge. scale is reset
-					// for each ring and passed by reference to xq.
-					while ((!xq(edge, pno, 0, edge, pno, edge.GetPartSize(pno) - 1, ref scale)) && (ntaken > 0) && (changed))
+					// for each ring and passed by reference to pointsWithinTolerance.
+					while ((!pointsWithinTolerance(edge, pno, 0, edge, pno, edge.GetPartSize(pno) - 1, ref scale)) && (ntaken > 0) && (changed))
 					{
 						idx = -1;
 						reversed = false;
@@ -278,12 +278,12 @@ namespace LorlaRel.NDK
 							if (taken[i] == true)
 								continue;
 							shp = _edges[i] as DRAROVEL_ShapeArc;
-							if (xq(shp, 0, 0, edge, pno, edge.GetPartSize(pno) - 1, ref tol))
+							if (pointsWithinTolerance(shp, 0, 0, edge, pno, edge.GetPartSize(pno) - 1, ref tol))
 							{
 								idx = i;
 								reversed = false;
 							}
-							if (xq(shp, 0, shp.GetPartSize(0) - 1, edge, pno, edge.GetPartSize(pno) - 1, ref tol))
+							if (pointsWithinTolerance(shp, 0, shp.GetPartSize(0) - 1, edge, pno, edge.GetPartSize(pno) - 1, ref tol))
 							{
 								idx = i;
 								reversed = true;
@@ -292,7 +292,7 @@ namespace LorlaRel.NDK
 						if (idx != -1)
 						{
 							shp = _edges[idx] as DRAROVEL_ShapeArc;
-							xr(shp, reversed, edge);
+							appendEdgePoints(shp, reversed, edge);
 							taken[idx] = true;
 							ntaken--;
 							changed = true;
@@ -402,10 +402,10 @@ namespace LorlaRel.NDK
 				// divisions finite. If a vertical or equal-slope chord remains, fResult is set to
 				// false and the outputs keep their input values, apart from start and stop.
 				if ( ( pt1.X == pt2.X ) || ( pt1.Y == pt2.Y ) )
-					xs( ref pt2, ref pt3 ) ;
+					swapPoints( ref pt2, ref pt3 ) ;
 				
 				if ( pt2.X == pt3.X ) {
-					xs( ref pt1, ref pt2 ) ;
+					swapPoints( ref pt1, ref pt2 ) ;
 				}
 				if ( pt1.X != pt2.X ) {
 					angleA = ( pt2.Y - pt1.Y ) / ( pt2.X - pt1.X ) ;
@@ -432,7 +432,7 @@ namespace LorlaRel.NDK
 						_center.Y = -( _center.X-( pt1.X+pt2.X ) / 2 ) / angleA + ( pt1.Y+pt2.Y ) / 2 ;
 					else
 						_center.Y = -( _center.X-( pt2.X+pt3.X ) / 2 ) / angleB + ( pt2.Y+pt3.Y ) / 2 ;
-					_radius = xu( pt1, pt2,  pt3);
+					_radius = circumRadius( pt1, pt2,  pt3);
 				}
 			}
 			// Start and stop are always set to a full turn, even when no circle is found. The arc
@@ -509,10 +509,10 @@ namespace LorlaRel.NDK
 			}
 			else {
 				if ( ( pt1.X == pt2.X ) || ( pt1.Y == pt2.Y ) )
-					xt( ref pt2, ref pt3 ) ;
+					swapPoints3D( ref pt2, ref pt3 ) ;
 				
 				if ( pt2.X == pt3.X ) {
-					xt( ref pt1, ref pt2 ) ;
+					swapPoints3D( ref pt1, ref pt2 ) ;
 				}
 				if ( pt1.X != pt2.X ) {
 					angleA = ( pt2.Y - pt1.Y ) / ( pt2.X - pt1.X ) ;
@@ -539,7 +539,7 @@ namespace LorlaRel.NDK
 					// Z is pt1.Z plus half of pt3.Z - pt2.Z, measured after any swaps. It is not
 					// the mean of the three Z values.
 					_center.Z = pt1.Z + ( pt3.Z - pt2.Z ) / 2 ;
-					_radius =  xv( pt1, pt2,  pt3);
+					_radius =  circumRadius( pt1, pt2,  pt3);
 				}
 			}
 			_start= 0;
@@ -855,7 +855,7 @@ namespace LorlaRel.NDK
 				mf = true;
 
 			// The SRID value is read only when the base type masks to 7. For any other type the
-			// flag is only stripped, and the four SRID bytes are left for wb to handle through
+			// flag is only stripped, and the four SRID bytes are left for buildShapeFromWkb to handle through
 			// ptf.
 			if ((shpt & 0x1FFFFFFF) == 7)
 			{
@@ -878,12 +878,12 @@ namespace LorlaRel.NDK
 			if (mf)
 				shpt = shpt + 2000;
 
-			// The offset is reset to zero, so wb parses the buffer again from the byte-order mark.
-			// Because ptf is passed as well, wb can skip the SRID.
+			// The offset is reset to zero, so buildShapeFromWkb parses the buffer again from the byte-order mark.
+			// Because ptf is passed as well, buildShapeFromWkb can skip the SRID.
 			d = 0;
 			try
 			{
-				return wb(ref shpt, ref st, _source, _ptr, _mapped, _uid, _layer, ref be, ref d, ptf, _wkb, ref srid, sf, mf, ref xyarr, ref xyzarr);
+				return buildShapeFromWkb(ref shpt, ref st, _source, _ptr, _mapped, _uid, _layer, ref be, ref d, ptf, _wkb, ref srid, sf, mf, ref xyarr, ref xyzarr);
 			}
 			catch (Exception)
 			{
