@@ -16,7 +16,7 @@ namespace LorlaRel.NDK
         /// IntPtr.Zero when the library does not export it. Goes through the RTL loader, so it
         /// works with a Windows DLL and with a shared object alike.
         /// </summary>
-        internal static void tb( ref IntPtr _proc, string _name )
+        internal static void bindOgrProc( ref IntPtr _proc, string _name )
         {
             _proc = LorlaRel.RTL.__Global.GetProcAddress( DLLHandle, _name );
         }
