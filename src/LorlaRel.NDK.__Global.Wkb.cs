@@ -11,25 +11,9 @@ namespace LorlaRel.NDK
     {
         #region three points
 
-        /// <summary>Swaps two points.</summary>
-        private static void swapPoints( ref DRAROVEL_Point _a, ref DRAROVEL_Point _b )
-        {
-            DRAROVEL_Point t = _a;
-            _a = _b;
-            _b = t;
-        }
-
-        /// <summary>Swaps two 3D points.</summary>
-        private static void swapPoints3D( ref DRAROVEL_Point3D _a, ref DRAROVEL_Point3D _b )
-        {
-            DRAROVEL_Point3D t = _a;
-            _a = _b;
-            _b = t;
-        }
-
         // Radius of the circle through three points: the product of the sides over four times
-        // the area of their triangle.
-        private static double circumRadius( double _x1, double _y1, double _x2, double _y2, double _x3, double _y3 )
+        // the area of their triangle; 0 for points on one line.
+        private static double circumRadiusOrZero( double _x1, double _y1, double _x2, double _y2, double _x3, double _y3 )
         {
             double a = Math.Sqrt( ( _x2 - _x1 ) * ( _x2 - _x1 ) + ( _y2 - _y1 ) * ( _y2 - _y1 ) );
             double b = Math.Sqrt( ( _x3 - _x2 ) * ( _x3 - _x2 ) + ( _y3 - _y2 ) * ( _y3 - _y2 ) );
@@ -38,16 +22,16 @@ namespace LorlaRel.NDK
             return area2 == 0 ? 0 : a * b * c / ( 2 * area2 );
         }
 
-        /// <summary>Radius of the circle through three points.</summary>
-        private static double circumRadius( DRAROVEL_Point _p1, DRAROVEL_Point _p2, DRAROVEL_Point _p3 )
+        /// <summary>Radius of the circle through three points (0 for points on one line).</summary>
+        private static double circumRadiusOrZero( DRAROVEL_Point _p1, DRAROVEL_Point _p2, DRAROVEL_Point _p3 )
         {
-            return circumRadius( _p1.X, _p1.Y, _p2.X, _p2.Y, _p3.X, _p3.Y );
+            return circumRadiusOrZero( _p1.X, _p1.Y, _p2.X, _p2.Y, _p3.X, _p3.Y );
         }
 
-        /// <summary>Radius of the circle through three points, measured in XY.</summary>
-        private static double circumRadius( DRAROVEL_Point3D _p1, DRAROVEL_Point3D _p2, DRAROVEL_Point3D _p3 )
+        /// <summary>Radius of the circle through three points, measured in XY (0 for points on one line).</summary>
+        private static double circumRadiusOrZero( DRAROVEL_Point3D _p1, DRAROVEL_Point3D _p2, DRAROVEL_Point3D _p3 )
         {
-            return circumRadius( _p1.X, _p1.Y, _p2.X, _p2.Y, _p3.X, _p3.Y );
+            return circumRadiusOrZero( _p1.X, _p1.Y, _p2.X, _p2.Y, _p3.X, _p3.Y );
         }
 
         #endregion

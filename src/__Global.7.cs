@@ -402,10 +402,10 @@ namespace LorlaRel.NDK
 				// divisions finite. If a vertical or equal-slope chord remains, fResult is set to
 				// false and the outputs keep their input values, apart from start and stop.
 				if ( ( pt1.X == pt2.X ) || ( pt1.Y == pt2.Y ) )
-					swapPoints( ref pt2, ref pt3 ) ;
+					SwapPoints( ref pt2, ref pt3 ) ;
 				
 				if ( pt2.X == pt3.X ) {
-					swapPoints( ref pt1, ref pt2 ) ;
+					SwapPoints( ref pt1, ref pt2 ) ;
 				}
 				if ( pt1.X != pt2.X ) {
 					angleA = ( pt2.Y - pt1.Y ) / ( pt2.X - pt1.X ) ;
@@ -432,7 +432,7 @@ namespace LorlaRel.NDK
 						_center.Y = -( _center.X-( pt1.X+pt2.X ) / 2 ) / angleA + ( pt1.Y+pt2.Y ) / 2 ;
 					else
 						_center.Y = -( _center.X-( pt2.X+pt3.X ) / 2 ) / angleB + ( pt2.Y+pt3.Y ) / 2 ;
-					_radius = circumRadius( pt1, pt2,  pt3);
+					_radius = circumRadiusOrZero( pt1, pt2,  pt3);
 				}
 			}
 			// Start and stop are always set to a full turn, even when no circle is found. The arc
@@ -509,10 +509,10 @@ namespace LorlaRel.NDK
 			}
 			else {
 				if ( ( pt1.X == pt2.X ) || ( pt1.Y == pt2.Y ) )
-					swapPoints3D( ref pt2, ref pt3 ) ;
+					SwapPoints3D( ref pt2, ref pt3 ) ;
 				
 				if ( pt2.X == pt3.X ) {
-					swapPoints3D( ref pt1, ref pt2 ) ;
+					SwapPoints3D( ref pt1, ref pt2 ) ;
 				}
 				if ( pt1.X != pt2.X ) {
 					angleA = ( pt2.Y - pt1.Y ) / ( pt2.X - pt1.X ) ;
@@ -539,7 +539,7 @@ namespace LorlaRel.NDK
 					// Z is pt1.Z plus half of pt3.Z - pt2.Z, measured after any swaps. It is not
 					// the mean of the three Z values.
 					_center.Z = pt1.Z + ( pt3.Z - pt2.Z ) / 2 ;
-					_radius =  circumRadius( pt1, pt2,  pt3);
+					_radius =  circumRadiusOrZero( pt1, pt2,  pt3);
 				}
 			}
 			_start= 0;
