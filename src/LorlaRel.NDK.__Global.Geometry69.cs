@@ -3,9 +3,9 @@ using System;
 namespace LorlaRel.NDK
 {
     /// <summary>
-    ///   Names that the older geometry readers of __Global.69.cs use: the WKB readers under
-    ///   their former names (handed on to those of __Global.68.cs), and the keys of GeoJSON
-    ///   and of the KML/GML coordinate elements.
+    ///   Names that the older geometry readers (_wkbToGeometry_OLD, the GeoJSON parsers) use:
+    ///   the WKB readers under their former names (handed on to the ReadWkb* readers), and the
+    ///   keys of GeoJSON and of the KML/GML coordinate elements.
     /// </summary>
     public static partial class __Global
     {

@@ -1212,8 +1212,8 @@ namespace LorlaRel.NDK
         // guarded code.
 
         /// <summary>
-        ///   Branch guard without a number (__Global.51.cs): the comments beside its callers say
-        ///   that a true answer leaves the registrations out, so it answers false.
+        ///   Branch guard without a number (of two alias registrations): the comments beside its
+        ///   callers say that a true answer leaves the registrations out, so it answers false.
         /// </summary>
         internal static bool _DUMMY_()
         {

@@ -2,8 +2,8 @@ namespace LorlaRel.NDK
 {
     using System;
 
-    // Entry points of the OGR (GDAL vector) library that __Global.LoadDLL
-    // (src/LorlaRel.NDK.PortingCADRG.Draft.cs) binds, and the binder it uses.
+    // Entry points of the OGR (GDAL vector) library that __Global.LoadDLL binds, and the
+    // binder it uses.
     public static partial class __Global
     {
         /// <summary>

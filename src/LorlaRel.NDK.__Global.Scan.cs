@@ -4,7 +4,7 @@ using System.Text;
 namespace LorlaRel.NDK
 {
     /// <summary>
-    ///   Helpers of the SQL text scanners of __Global.66.cs (ReplaceToken, CopyIdentifier,
+    ///   Helpers of the SQL text scanners (ReplaceToken, CopyIdentifier,
     ///   MatchTokenInList and their number, quote, operator and character readers). Each scanner
     ///   family reads _command from the position query_pos (0-based, see StringFirst): a peek at
     ///   the current character, a read that moves past it, an end test, and an output that

@@ -3,7 +3,7 @@ using System;
 namespace LorlaRel.NDK
 {
     /// <summary>
-    ///   Helpers of the geometry builders of __Global.7.cs: the (E)WKB reader buildShapeFromWkb, and the
+    ///   Helpers of the geometry builders: the (E)WKB reader buildShapeFromWkb, and the
     ///   small geometry routines of the edge joining (GisPolygonFromEdges) and of the circle
     ///   from three points.
     /// </summary>
@@ -87,7 +87,7 @@ namespace LorlaRel.NDK
 
         /// <summary>
         ///   Builds the shape of the WKB or EWKB geometry that starts at offset _d of _wkb
-        ///   (_d is left after it), with the readers of __Global.68.cs: a point, multipoint, arc
+        ///   (_d is left after it), with the ReadWkb* readers: a point, multipoint, arc
         ///   (line strings), polygon (polygons) or, for a geometry collection, a complex shape of
         ///   its members. _shpt and _be receive the ISO type (Z adds 1000, M 2000) and the byte
         ///   order of the geometry, _srid its SRID when its header has one, _st the type of the

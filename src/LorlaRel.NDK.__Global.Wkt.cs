@@ -4,7 +4,7 @@ using System.Globalization;
 namespace LorlaRel.NDK
 {
     /// <summary>
-    ///   Text readers of the (E)WKT parser of __Global.67.cs: blanks, numbers and the keywords
+    ///   Text readers of the (E)WKT parser: blanks, numbers and the keywords
     ///   of the geometries. Positions are 0-based indexes into the text; _len is its length.
     /// </summary>
     public static partial class __Global
@@ -97,7 +97,7 @@ namespace LorlaRel.NDK
             }
         }
 
-        #region readers of ParseWktShape (__Global.68.cs)
+        #region readers of ParseWktShape
 
         /// <summary>
         ///   Header of a (E)WKT geometry at _ipos: an EWKT "SRID=n;" prefix (which sets _ewkt)
@@ -143,7 +143,7 @@ namespace LorlaRel.NDK
 
         #endregion
 
-        #region readers of the WKB readers (__Global.68.cs)
+        #region readers of the ReadWkb* readers
 
         private static double readWkbDouble( bool _le, byte[] _buf, ref int _off )
         {
