@@ -13,8 +13,8 @@ namespace LorlaRel.NDK
         // Corners of the box of an optimized 3D rectangle (poly[0..7] in f_fSdeInitShapeHelper)
         // taken five at a time: the six faces as closed rings, each turning outwards (top, bottom,
         // +X, -X, +Y, -Y).
-        private static readonly byte[] el = { 0, 1, 2, 3, 0,  7, 6, 5, 4, 7,  0, 3, 4, 5, 0,
-                                              1, 6, 7, 2, 1,  0, 5, 6, 1, 0,  2, 7, 4, 3, 2 };
+        private static readonly byte[] boxFaceCorners = { 0, 1, 2, 3, 0,  7, 6, 5, 4, 7,  0, 3, 4, 5, 0,
+                                                          1, 6, 7, 2, 1,  0, 5, 6, 1, 0,  2, 7, 4, 3, 2 };
 
         /// <summary>
         /// Finds the index of the first segment that belongs to figure _iFigure by walking the
@@ -660,7 +660,7 @@ namespace LorlaRel.NDK
                                                  }
                                                  else {
                                                      // In 3D the two corners span a box. poly holds its
-                                                     // eight corners, and el indexes them as 30 entries.
+                                                     // eight corners, and boxFaceCorners indexes them as 30 entries.
                                                      poly[0] = p2;
                                                      poly[1] = GisPoint3D(p1.X, p2.Y, p2.Z);
                                                      poly[2] = GisPoint3D(p1.X, p1.Y, p2.Z);
@@ -674,7 +674,7 @@ namespace LorlaRel.NDK
                                                      for (k = 0; k <= 29; k++) {
                                                          if (k > 0 && k % 5 == 0)
                                                              _shp.AddPart();
-                                                         _shp.AddPoint3D(poly[el[k]]);
+                                                         _shp.AddPoint3D(poly[boxFaceCorners[k]]);
                                                      }
                                                  }
                                              }
