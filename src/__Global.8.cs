@@ -922,8 +922,8 @@ namespace LorlaRel.NDK {
 			GIS_RS_EPSG_907046=ResourceStrings.Decoder.GetString(692978);
 			GIS_RS_EPSG_907047=ResourceStrings.Decoder.GetString(693004);
 			GIS_RS_EPSG_907048=ResourceStrings.Decoder.GetString(693028);
-			// The texts below have no number in the first commit; each takes its own number past
-			// every number that the first commit hands to the hidden-text getters.
+			// Each text below takes its own number, past every number that the other hidden-text
+			// getters use.
 			GIS_RS_ATTRIBUTES_FROM_TRY=ResourceStrings.Decoder.GetString(1737500);
 			GIS_RS_BADCONNECTION=ResourceStrings.Decoder.GetString(1737502);
 			GIS_RS_BADLAYER=ResourceStrings.Decoder.GetString(1737504);
