@@ -109,8 +109,8 @@ using System.Runtime;
 
 		private unsafe void renderLineTiles()
 		{
-			SharpDX.DataStream p = null ;
-			T_colorVertex[] b = null ;
+			SharpDX.DataStream stream = null ;
+			T_colorVertex[] noVertices = null ;
 
 			pD3DDevice.SetStreamSource( 
 				0,
@@ -126,10 +126,10 @@ using System.Runtime;
 				{
 					// The shared color buffer is rewritten for every line tile, so each draw must
 					// follow its own upload before the next tile overwrites it.
-					lockColorVB( ref p ) ;
+					lockColorVB( ref stream ) ;
 					int last = meshLineTiles[i].Count;
-					p.WriteRange( meshLineTiles[i].Buffer ) ;
-					unlockColorVB( ref p, ref b ) ;
+					stream.WriteRange( meshLineTiles[i].Buffer ) ;
+					unlockColorVB( ref stream, ref noVertices ) ;
 
 					if( transpInfo.LT[i] != 255 )
 					{
@@ -150,8 +150,8 @@ using System.Runtime;
 
 		private unsafe void renderPointTiles()
 		{
-			SharpDX.DataStream p = null ;
-			T_colorVertex[] b = null ;
+			SharpDX.DataStream stream = null ;
+			T_colorVertex[] noVertices = null ;
 
 			pD3DDevice.SetStreamSource( 
 				0,
@@ -165,10 +165,10 @@ using System.Runtime;
 			{
 				for ( int i = 0; i < ( meshPointTilesCounter ); i ++ )
 				{
-					lockColorVB( ref p ) ;
+					lockColorVB( ref stream ) ;
 					int last = meshPointTiles[i].Count;
-					p.WriteRange( meshPointTiles[i].Buffer ) ;
-					unlockColorVB( ref p, ref b ) ;
+					stream.WriteRange( meshPointTiles[i].Buffer ) ;
+					unlockColorVB( ref stream, ref noVertices ) ;
 
 					if( transpInfo.PT[i] != 255 )
 					{
@@ -353,47 +353,46 @@ using System.Runtime;
 		}
 
 
-		private int sizeToPixels( int a)
+		private int sizeToPixels( int size)
 		{
 			int rc;
 			double dimV;
 
-			T_viewer3DInternal iThis = this;
-			if ( a < 0 )
+			if ( size < 0 )
 			{
 				// Negative values below the offset threshold are taken directly as a pixel count;
 				// a result of zero is raised to 1 so nothing vanishes.
-				if( a <= -1000000000 )
+				if( size <= -1000000000 )
 				{
 					// Values at or below -1000000000 carry an offset size; the remainder, scaled
 					// by 100, is divided by the pixel size in X. Example: -1000000500 gives 500 *
 					// 100 / pixel size.
-					rc = (int)LorlaRel.RTL.__Global.Round(-(a + 1000000000) * 100 / iThis.GetPixelSize().X);
+					rc = (int)LorlaRel.RTL.__Global.Round(-(size + 1000000000) * 100 / GetPixelSize().X);
 				}
 			 	else
 				{
-						rc = -a;
+						rc = -size;
 				}
 				
 				if ( rc == 0 )
 					rc = 1;
 			}
-			else if( a > 0 )
+			else if( size > 0 )
 			{
-				if( a >= 1000000000 )
+				if( size >= 1000000000 )
 				{
 					// Values at or above 1000000000 are offset by that amount, scaled by
 					// GetScale3D, and converted at 96 pixels per 1440 units. Example: 1000001440
 					// at scale 1 gives 96 pixels.
-					dimV = 1d * (a - 1000000000) * iThis.GetScale3D() * 96;
+					dimV = 1d * (size - 1000000000) * GetScale3D() * 96;
 					rc = (int)(LorlaRel.RTL.__Global.Round(dimV / 1440));
 				}
 				else
 				{
 					// Plain positive values use the same 96/1440 ratio without scaling; anything
-					// not above 1440 after multiplying by 96 (a up to 15) becomes 1 pixel, so a
+					// not above 1440 after multiplying by 96 (size up to 15) becomes 1 pixel, so a
 					// nonzero size never yields zero.
-					dimV = 1d * a * 96;
+					dimV = 1d * size * 96;
 					if ( dimV > 1440)
 						rc = (int)(LorlaRel.RTL.__Global.Round(dimV / 1440));
 					else
@@ -408,15 +407,15 @@ using System.Runtime;
 			
 		}
 
-		private int unlockTextureVB( ref SharpDX.DataStream a, ref T_textureVertex[] b)
+		private int unlockTextureVB( ref SharpDX.DataStream stream, ref T_textureVertex[] vertices)
 		{
-			// Staged vertices in b are copied over the start of the locked buffer before
-			// unlocking; an empty or null b leaves the buffer contents as written through the
+			// Staged vertices are copied over the start of the locked buffer before
+			// unlocking; an empty or null array leaves the buffer contents as written through the
 			// stream.
-			if ( b != null && b.Length > 0 )
+			if ( vertices != null && vertices.Length > 0 )
 			{
-				a.Seek( 0L, System.IO.SeekOrigin.Begin);
-				a.WriteRange( b );
+				stream.Seek( 0L, System.IO.SeekOrigin.Begin);
+				stream.WriteRange( vertices );
 			}
 
 			// Failures are reported as -1 instead of an exception; callers here do not check the
@@ -432,12 +431,12 @@ using System.Runtime;
 			}
 		}
 
-		private int unlockColorVB( ref SharpDX.DataStream a, ref T_colorVertex[] b)
+		private int unlockColorVB( ref SharpDX.DataStream stream, ref T_colorVertex[] vertices)
 		{
-			if ( b != null && b.Length > 0 )
+			if ( vertices != null && vertices.Length > 0 )
 			{
-				a.Seek( 0L, System.IO.SeekOrigin.Begin ) ;
-				a.WriteRange( b );
+				stream.Seek( 0L, System.IO.SeekOrigin.Begin ) ;
+				stream.WriteRange( vertices );
 			}
 
 			try
@@ -451,12 +450,12 @@ using System.Runtime;
 			}
 		}
 
-		private int lockTextureVB( ref SharpDX.DataStream a)
+		private int lockTextureVB( ref SharpDX.DataStream stream)
 		{			
 			try
 			{
 				// Locking with offset and size 0 maps the whole vertex buffer.
-				LorlaRel.D3D.IDirect3DVertexBuffer9Extender.Lock( pdataVB, 0, 0, out a, LockFlags.None );
+				LorlaRel.D3D.IDirect3DVertexBuffer9Extender.Lock( pdataVB, 0, 0, out stream, LockFlags.None );
 				return 0 ;
 			}
 			catch(System.Exception)
@@ -465,11 +464,11 @@ using System.Runtime;
 			}
 		}
 
-		private int lockColorVB( ref SharpDX.DataStream a)
+		private int lockColorVB( ref SharpDX.DataStream stream)
 		{			
 			try
 			{
-				LorlaRel.D3D.IDirect3DVertexBuffer9Extender.Lock( cdataVB, 0, 0, out a, LockFlags.None );
+				LorlaRel.D3D.IDirect3DVertexBuffer9Extender.Lock( cdataVB, 0, 0, out stream, LockFlags.None );
 				return 0 ;
 			}
 			catch(System.Exception)
@@ -481,21 +480,20 @@ using System.Runtime;
 
 		private void freeObjects()
 		{
-			T_viewer3DInternal b = this;
 			try
 			{
 				
-				b.releaseMeshes();
+				releaseMeshes();
 
-				object a = polyRoof;
-				__Global.FreeObject( ref a );
-				polyRoof = (object)a;
-				a = oTimer;
-				__Global.FreeObject( ref a );
-				oTimer = (System.Windows.Forms.Timer)a;
-				a = oTextureHelper;
-				__Global.FreeObject( ref a );
-				oTextureHelper = (object)a;
+				object obj = polyRoof;
+				__Global.FreeObject( ref obj );
+				polyRoof = (object)obj;
+				obj = oTimer;
+				__Global.FreeObject( ref obj );
+				oTimer = (System.Windows.Forms.Timer)obj;
+				obj = oTextureHelper;
+				__Global.FreeObject( ref obj );
+				oTextureHelper = (object)obj;
 
 			}
 			catch(System.Exception)
@@ -504,9 +502,8 @@ using System.Runtime;
 			}
 		}
 
-		private void doOnTimer( object a, System.EventArgs b)
+		private void doOnTimer( object sender, System.EventArgs e)
 		{
-			T_viewer3DInternal c = this;
 			// The tick difference is unsigned, so it stays correct across a GetTickCount wrap.
 			// Ticks under 1500 ms since the last run are ignored.
 			uint t = LorlaRel.RTL.Windows.GetTickCount() - iTimerLast;
@@ -518,17 +515,17 @@ using System.Runtime;
 			if ( !timerLock && (generalLock == 0))
 			{
 				oTimer.Enabled = false ;
-				c.ReRenderOrg();
+				ReRenderOrg();
 			}
 
 			iTimerLast = LorlaRel.RTL.Windows.GetTickCount();
         }
 
-		private DRAROVEL_Point screenToMap3D( System.Drawing.Point a)
+		private DRAROVEL_Point screenToMap3D( System.Drawing.Point pt)
 		{
-			SharpDX.Vector3 m = new SharpDX.Vector3(0.0f, 0.0f, 0.0f);
-			SharpDX.Vector3 m2 = new SharpDX.Vector3(a.X, a.Y, 0f);
-			SharpDX.Vector3 m3 = new SharpDX.Vector3(a.X, a.Y, 0f + 1f);
+			SharpDX.Vector3 intersection = new SharpDX.Vector3(0.0f, 0.0f, 0.0f);
+			SharpDX.Vector3 screenNear = new SharpDX.Vector3(pt.X, pt.Y, 0f);
+			SharpDX.Vector3 screenFar = new SharpDX.Vector3(pt.X, pt.Y, 0f + 1f);
 
 			SharpDX.Direct3D9.Viewport lpViewport;
 			SharpDX.Vector3 nearPnt;
@@ -543,27 +540,27 @@ using System.Runtime;
 
 			// Unprojecting screen depths 0 and 1 gives points on the near and far planes, forming
 			// the pick ray through the pixel.
-			LorlaRel.D3D.__Global.D3DXVec3Unproject( out nearPnt, m2, lpViewport, mtxProjection, mtxView, mtxWorld);
-			LorlaRel.D3D.__Global.D3DXVec3Unproject( out farPnt, m3, lpViewport, mtxProjection, mtxView, mtxWorld);
+			LorlaRel.D3D.__Global.D3DXVec3Unproject( out nearPnt, screenNear, lpViewport, mtxProjection, mtxView, mtxWorld);
+			LorlaRel.D3D.__Global.D3DXVec3Unproject( out farPnt, screenFar, lpViewport, mtxProjection, mtxView, mtxWorld);
 
 			dirPnt.X = farPnt.X - nearPnt.X ;
 			dirPnt.Y = farPnt.Y - nearPnt.Y ;
 			dirPnt.Z = farPnt.Z - nearPnt.Z ;
 
-			SharpDX.Vector3 i = new SharpDX.Vector3(nearPnt.X + dirPnt.X,nearPnt.Y + dirPnt.Y, nearPnt.Z + dirPnt.Z) ;
+			SharpDX.Vector3 rayEnd = new SharpDX.Vector3(nearPnt.X + dirPnt.X,nearPnt.Y + dirPnt.Y, nearPnt.Z + dirPnt.Z) ;
 
 			// The ray is intersected with the plane z = 0, so picked positions ignore terrain
 			// height.
 			LorlaRel.D3D.__Global.D3DXPlaneFromPointNormal(out oPlane, pointA, vector2 );
-			LorlaRel.D3D.__Global.D3DXPlaneIntersectLine(out m, oPlane, nearPnt, i );
+			LorlaRel.D3D.__Global.D3DXPlaneIntersectLine(out intersection, oPlane, nearPnt, rayEnd );
 
-			res.X = m.X ;
-			res.Y = m.Y ;
+			res.X = intersection.X ;
+			res.Y = intersection.Y ;
 			return res ;
 		}
 
 
-		private System.Drawing.Point mapToScreen3D(DRAROVEL_Point a)
+		private System.Drawing.Point mapToScreen3D(DRAROVEL_Point ptg)
 		{
 			SharpDX.Vector3 vector;
 			SharpDX.Vector3 v = new SharpDX.Vector3( 0f, 0f, 0f);
@@ -578,8 +575,8 @@ using System.Runtime;
 			ry = demFrameSize / (2 * maxY);
 			// The map point is scaled into the DEM frame, with Y flipped so YMax maps to 0; the
 			// grid extent must have nonzero width and height.
-			px = demFrameSize * (a.X - gridsExt.XMin) / (gridsExt.XMax - gridsExt.XMin) ;
-			py = - demFrameSize * (a.Y - gridsExt.YMax) / (gridsExt.YMax - gridsExt.YMin);
+			px = demFrameSize * (ptg.X - gridsExt.XMin) / (gridsExt.XMax - gridsExt.XMin) ;
+			py = - demFrameSize * (ptg.Y - gridsExt.YMax) / (gridsExt.YMax - gridsExt.YMin);
 
 			// The frame position plus the turn and fly offsets is mapped onto the scene range from
 			// -baseSize to baseSize in X and the ratio-scaled range in Y, at height 0.
@@ -593,121 +590,119 @@ using System.Runtime;
 			return new System.Drawing.Point( (int)LorlaRel.RTL.__Global.Round(vector.X), (int)LorlaRel.RTL.__Global.Round(vector.Y) )  ;
 		}
 
-		private DRAROVEL_Extent getVerticesExtent(T_colorVertex[] a, int b)
+		private DRAROVEL_Extent getVerticesExtent(T_colorVertex[] vertices, int count)
 		{
-			double mx, mnx, mny, my;
+			double maxX, minX, minY, maxY;
 
-			// Start values near the float limit make the first vertex replace them; with b of 0
+			// Start values near the float limit make the first vertex replace them; with a count of 0
 			// the inverted sentinels are returned unchanged.
-			mnx = 3.4e+38 ;
-			mny = 3.4e+38 ;
-			mx = -3.4e+38 ;
-			my = -3.4e+38 ;
+			minX = 3.4e+38 ;
+			minY = 3.4e+38 ;
+			maxX = -3.4e+38 ;
+			maxY = -3.4e+38 ;
 
-			for ( int i = 0; i <= ( b - 1 ); i ++ )
+			for ( int i = 0; i <= ( count - 1 ); i ++ )
 			{
-				if ( mnx > a[i].P.X )
-					mnx = a[i].P.X ;
-				if ( mny > a[i].P.Y )
-					mny = a[i].P.Y ;
-				if ( mx < a[i].P.X )
-					mx = a[i].P.X ;
-				if ( my < a[i].P.Y )
-					my = a[i].P.Y ;
+				if ( minX > vertices[i].P.X )
+					minX = vertices[i].P.X ;
+				if ( minY > vertices[i].P.Y )
+					minY = vertices[i].P.Y ;
+				if ( maxX < vertices[i].P.X )
+					maxX = vertices[i].P.X ;
+				if ( maxY < vertices[i].P.Y )
+					maxY = vertices[i].P.Y ;
 			}
-			return __Global.GisExtent( mnx, mny, mx, my ) ;
+			return __Global.GisExtent( minX, minY, maxX, maxY ) ;
 		}
 
 		/// <summary>
 		/// Returns the Z range packed into a point: X holds the minimum and Y the maximum.
 		/// </summary>
-		private DRAROVEL_Point getVerticesZRange(T_colorVertex[] a, int b)
+		private DRAROVEL_Point getVerticesZRange(T_colorVertex[] vertices, int count)
 		{
-			double rmn, rmx ;
+			double minZ, maxZ ;
 			DRAROVEL_Point res;
 			res = new DRAROVEL_Point( );
 
-			rmn = 3.4e+38 ;
-			rmx = -3.4e+38 ;				
+			minZ = 3.4e+38 ;
+			maxZ = -3.4e+38 ;				
 
-			for ( int i = 0; i <= ( b - 1 ); i ++ )
+			for ( int i = 0; i <= ( count - 1 ); i ++ )
 			{
-				if ( rmn > a[i].P.Z )
-					rmn = a[i].P.Z ;
+				if ( minZ > vertices[i].P.Z )
+					minZ = vertices[i].P.Z ;
 
-				if ( rmx < a[i].P.Z )
-					rmx = a[i].P.Z ;
+				if ( maxZ < vertices[i].P.Z )
+					maxZ = vertices[i].P.Z ;
 			}
 
-			res.X = rmn ;
-			res.Y = rmx ;
+			res.X = minZ ;
+			res.Y = maxZ ;
 			return res ;
 		}
 
 		private void computeZUnit()
 		{
-			DRAROVEL_CSProjectedCoordinateSystem a;
-			DRAROVEL_CSGeographicCoordinateSystem b;
-			double c, d;
-			DRAROVEL_Point e, f, g, h, i;
+			DRAROVEL_CSProjectedCoordinateSystem prjCS;
+			DRAROVEL_CSGeographicCoordinateSystem geoCS;
+			double width, baseWidth;
+			DRAROVEL_Point ptLeft, ptRight, wgsLeft, wgsRight;
 			
-			i = new DRAROVEL_Point();
-			e = i;
-			i = new DRAROVEL_Point();
-			f = i;
+			ptLeft = new DRAROVEL_Point();
+			ptRight = new DRAROVEL_Point();
 			
-			b = new DRAROVEL_CSGeographicCoordinateSystem(4326, @"Longitude / Latitude, WGS 1984", 6326, 8901, 9122);
+			geoCS = new DRAROVEL_CSGeographicCoordinateSystem(4326, @"Longitude / Latitude, WGS 1984", 6326, 8901, 9122);
 			// unitDistance is the WGS ellipsoid distance across the extent width, measured along
 			// its middle latitude.
 			DRAROVEL_Extent ex = oGIS.CS.ExtentToWGS( exExtent );
-			e.X = ex.XMin;
-			e.Y = 0.5 * ( ex.YMax + ex.YMin);
-			f.X = ex.XMax;
-			f.Y = 0.5 * ( ex.YMax + ex.YMin);
+			ptLeft.X = ex.XMin;
+			ptLeft.Y = 0.5 * ( ex.YMax + ex.YMin);
+			ptRight.X = ex.XMax;
+			ptRight.Y = 0.5 * ( ex.YMax + ex.YMin);
 			
-			unitDistance = b.Datum.Ellipsoid.Distance(e,f);
-			object k = b;
-			__Global.FreeObject( ref k );
-			b = (DRAROVEL_CSGeographicCoordinateSystem)k;
+			unitDistance = geoCS.Datum.Ellipsoid.Distance(ptLeft,ptRight);
+			object obj = geoCS;
+			__Global.FreeObject( ref obj );
+			geoCS = (DRAROVEL_CSGeographicCoordinateSystem)obj;
 
 
 
-			e.X = exExtent.XMin;
-			e.Y = 0.5 * ( exExtent.YMax + exExtent.YMin);
-			f.X = exExtent.XMax;
-			f.Y = 0.5 * ( exExtent.YMax + exExtent.YMin);
+			ptLeft.X = exExtent.XMin;
+			ptLeft.Y = 0.5 * ( exExtent.YMax + exExtent.YMin);
+			ptRight.X = exExtent.XMax;
+			ptRight.Y = 0.5 * ( exExtent.YMax + exExtent.YMin);
 
 
 			if ( oGIS.CS is DRAROVEL_CSProjectedCoordinateSystem )
 			{
-				a = oGIS.CS as DRAROVEL_CSProjectedCoordinateSystem;
-				c = LorlaRel.RTL.__Global.Sqrt(LorlaRel.RTL.__Global.Sqr( f.X - e.X) +
-					LorlaRel.RTL.__Global.Sqr( f.Y - e.Y)  
+				prjCS = oGIS.CS as DRAROVEL_CSProjectedCoordinateSystem;
+				width = LorlaRel.RTL.__Global.Sqrt(LorlaRel.RTL.__Global.Sqr( ptRight.X - ptLeft.X) +
+					LorlaRel.RTL.__Global.Sqr( ptRight.Y - ptLeft.Y)  
 					);
 
-				d = a.Units.ToBase(c);
+				baseWidth = prjCS.Units.ToBase(width);
 				// zUnit is half the extent width in base units per baseSize, mapping scene units
 				// to real distance.
-				zUnit  = 0.5 * d / baseSize;
+				zUnit  = 0.5 * baseWidth / baseSize;
 			}
 			else if ( oGIS.CS is DRAROVEL_CSGeographicCoordinateSystem )
 			{
-				b = oGIS.CS as DRAROVEL_CSGeographicCoordinateSystem;
-				g = b.ToWGS( e );
-				h = b.ToWGS( f );
+				geoCS = oGIS.CS as DRAROVEL_CSGeographicCoordinateSystem;
+				wgsLeft = geoCS.ToWGS( ptLeft );
+				wgsRight = geoCS.ToWGS( ptRight );
 
-				d = b.Datum.Ellipsoid.Distance(g, h);
-				zUnit = 0.5 * d / baseSize;
+				baseWidth = geoCS.Datum.Ellipsoid.Distance(wgsLeft, wgsRight);
+				zUnit = 0.5 * baseWidth / baseSize;
 			}
 			else
 			{
-				d = exExtent.XMax - exExtent.XMin;
+				baseWidth = exExtent.XMax - exExtent.XMin;
 				zUnit = 0.5 * (exExtent.XMax - exExtent.XMin) / baseSize;
 			}
 
 			// gisCSzUnit gives base units per coordinate unit across the extent width; a
 			// zero-width extent divides by zero.
-			gisCSzUnit = d / (exExtent.XMax - exExtent.XMin);
+			gisCSzUnit = baseWidth / (exExtent.XMax - exExtent.XMin);
 
 		}
 
@@ -715,53 +710,51 @@ using System.Runtime;
 		/// Returns the Z unit as it would be in another coordinate system, scaled against
 		/// unitDistance so results compare with the WGS distance across the extent.
 		/// </summary>
-		private double getCSUnitFactor(DRAROVEL_CSCoordinateSystem a)
+		private double getCSUnitFactor(DRAROVEL_CSCoordinateSystem cs)
 		{
-			double d, res, factor;
-			DRAROVEL_CSProjectedCoordinateSystem b;
-			DRAROVEL_CSGeographicCoordinateSystem c;
-			DRAROVEL_Point e, f, g, h, i;
+			double width, res, factor;
+			DRAROVEL_CSProjectedCoordinateSystem prjCS;
+			DRAROVEL_CSGeographicCoordinateSystem geoCS;
+			DRAROVEL_Point ptLeft, ptRight, wgsLeft, wgsRight;
 			
-			i = new DRAROVEL_Point();
-			e = i;
-			i = new DRAROVEL_Point();
-			f = i;			
+			ptLeft = new DRAROVEL_Point();
+			ptRight = new DRAROVEL_Point();			
 			
-			e.X = exExtent.XMin;
-			e.Y = 0.5 * ( exExtent.YMax + exExtent.YMin);
-			f.X = exExtent.XMax;
-			f.Y = 0.5 * ( exExtent.YMax + exExtent.YMin);
-			e = oGIS.CS.ToCS( a, e);
-			f = oGIS.CS.ToCS( a, f);
+			ptLeft.X = exExtent.XMin;
+			ptLeft.Y = 0.5 * ( exExtent.YMax + exExtent.YMin);
+			ptRight.X = exExtent.XMax;
+			ptRight.Y = 0.5 * ( exExtent.YMax + exExtent.YMin);
+			ptLeft = oGIS.CS.ToCS( cs, ptLeft);
+			ptRight = oGIS.CS.ToCS( cs, ptRight);
 			
 			
-			if( a is DRAROVEL_CSProjectedCoordinateSystem )
+			if( cs is DRAROVEL_CSProjectedCoordinateSystem )
 			{
-				b = a as DRAROVEL_CSProjectedCoordinateSystem;
-				d = LorlaRel.RTL.__Global.Sqrt(LorlaRel.RTL.__Global.Sqr( f.X - e.X) +
-					LorlaRel.RTL.__Global.Sqr( f.Y - e.Y)  
+				prjCS = cs as DRAROVEL_CSProjectedCoordinateSystem;
+				width = LorlaRel.RTL.__Global.Sqrt(LorlaRel.RTL.__Global.Sqr( ptRight.X - ptLeft.X) +
+					LorlaRel.RTL.__Global.Sqr( ptRight.Y - ptLeft.Y)  
 					);
 
-				factor = b.Units.ToBase(d);
+				factor = prjCS.Units.ToBase(width);
 				res = 0.5 * factor / baseSize;
 
 				if ( oGIS.CS is DRAROVEL_CSProjectedCoordinateSystem )
 				{
-					b = oGIS.CS as DRAROVEL_CSProjectedCoordinateSystem;						
+					prjCS = oGIS.CS as DRAROVEL_CSProjectedCoordinateSystem;						
 					// The result is divided by the current projection's unit factor when it is not
 					// 1.
-					if ( b.Units.Factor != 1.0 )
-						res = res / b.Units.Factor;
+					if ( prjCS.Units.Factor != 1.0 )
+						res = res / prjCS.Units.Factor;
 					res = res * unitDistance / factor;
 				}
 			}	
-			else if( a is DRAROVEL_CSGeographicCoordinateSystem )
+			else if( cs is DRAROVEL_CSGeographicCoordinateSystem )
 			{
-				c = a as DRAROVEL_CSGeographicCoordinateSystem;
-				g = c.ToWGS( e );
-				h = c.ToWGS( f );
+				geoCS = cs as DRAROVEL_CSGeographicCoordinateSystem;
+				wgsLeft = geoCS.ToWGS( ptLeft );
+				wgsRight = geoCS.ToWGS( ptRight );
 
-				factor = c.Datum.Ellipsoid.Distance(g, h);
+				factor = geoCS.Datum.Ellipsoid.Distance(wgsLeft, wgsRight);
 				res = 0.5 * factor / baseSize;
 				res = res * unitDistance / factor;
 			}
@@ -775,16 +768,15 @@ using System.Runtime;
 
 		private void initMaterial()
 		{
-			T_viewer3DInternal iThis=this;
 
-			iThis.oMtrl = new SharpDX.Direct3D9.Material();
-			LorlaRel.D3D.TD3DMaterial9Extender.SetDiffuse( ref iThis.oMtrl, LorlaRel.D3D.__Global.GetDirectXColor(1f, 1f, 1f, 1f) );
+			oMtrl = new SharpDX.Direct3D9.Material();
+			LorlaRel.D3D.TD3DMaterial9Extender.SetDiffuse( ref oMtrl, LorlaRel.D3D.__Global.GetDirectXColor(1f, 1f, 1f, 1f) );
 			// Ambient, specular and emissive are black, so lighting comes only from the white
 			// diffuse term.
-			LorlaRel.D3D.TD3DMaterial9Extender.SetAmbient( ref iThis.oMtrl, LorlaRel.D3D.__Global.GetDirectXColor(1f, 0f, 0f, 0f) );
-			LorlaRel.D3D.TD3DMaterial9Extender.SetSpecular( ref iThis.oMtrl, LorlaRel.D3D.__Global.GetDirectXColor(1f, 0f, 0f, 0f) );
-			LorlaRel.D3D.TD3DMaterial9Extender.SetEmissive( ref iThis.oMtrl, LorlaRel.D3D.__Global.GetDirectXColor(1f, 0f, 0f, 0f) );
-			LorlaRel.D3D.TD3DMaterial9Extender.SetPower( ref iThis.oMtrl, 1.0f );
+			LorlaRel.D3D.TD3DMaterial9Extender.SetAmbient( ref oMtrl, LorlaRel.D3D.__Global.GetDirectXColor(1f, 0f, 0f, 0f) );
+			LorlaRel.D3D.TD3DMaterial9Extender.SetSpecular( ref oMtrl, LorlaRel.D3D.__Global.GetDirectXColor(1f, 0f, 0f, 0f) );
+			LorlaRel.D3D.TD3DMaterial9Extender.SetEmissive( ref oMtrl, LorlaRel.D3D.__Global.GetDirectXColor(1f, 0f, 0f, 0f) );
+			LorlaRel.D3D.TD3DMaterial9Extender.SetPower( ref oMtrl, 1.0f );
 		}
 	}
 
