@@ -51,163 +51,161 @@ namespace LorlaRel.NDK
         /// <summary>
         /// Calculates DEM transparency value.
         /// </summary>
-        /// <param name="a">
+        /// <param name="percent">
         /// transparency in percent
         /// </param>
-        private void SetDemTransparency(int a)
+        private void SetDemTransparency(int percent)
         {
             // The percentage is clamped to 0..255, so 40 gives Trunc(102.0), which is 102.
-            if (a <= 0)
+            if (percent <= 0)
                 demTransparency = 0;
-            else if (a >= 100)
+            else if (percent >= 100)
                 demTransparency = 255;
             else
-                demTransparency = (uint)LorlaRel.RTL.__Global.Trunc(a * 255.0 / 100.0);
+                demTransparency = (uint)LorlaRel.RTL.__Global.Trunc(percent * 255.0 / 100.0);
         }
 
         /// <summary>
         /// Normalizes point coordinates.
         /// </summary>
-        /// <param name="a">
+        /// <param name="extent">
         /// extent for normalize
         /// </param>
-        /// <param name="b">
+        /// <param name="ptg">
         /// point to normalize
         /// </param>
         /// <returns>
         /// DRAROVEL_Point
         /// </returns>
-        private DRAROVEL_Point NormalizePoint(DRAROVEL_Extent a, DRAROVEL_Point b)
+        private DRAROVEL_Point NormalizePoint(DRAROVEL_Extent extent, DRAROVEL_Point ptg)
         {
-            DRAROVEL_Point z = default(DRAROVEL_Point);
+            DRAROVEL_Point res = default(DRAROVEL_Point);
 
             // Divides by the extent's width and height, so a degenerate extent with zero width or
             // zero height yields infinite or NaN coordinates.
-            z.X = (b.X - a.XMin) / (a.XMax - a.XMin);
-            z.Y = (b.Y - a.YMin) / (a.YMax - a.YMin);
+            res.X = (ptg.X - extent.XMin) / (extent.XMax - extent.XMin);
+            res.Y = (ptg.Y - extent.YMin) / (extent.YMax - extent.YMin);
 
-            DRAROVEL_Point z1 = z; return z1;
+            return res;
         }
 
         /// <summary>
         /// Draws textured shape.
         /// </summary>
-        /// <param name="a">
+        /// <param name="shape">
         /// shape for draw
         /// </param>
-        /// <param name="b">
+        /// <param name="isArea">
         /// true if area should be drawn, otherwise - outline
         /// </param>
-        /// <param name="f">
+        /// <param name="markerLength">
         /// size of markers
         /// </param>
-        private int DrawTexturedShape(object a, bool b, T_colorVertex[] c, PrimitiveType d, int e, double f)
+        private int DrawTexturedShape(object shape, bool isArea, T_colorVertex[] vertices, PrimitiveType primitiveType, int count, double markerLength)
         {
-            int x, y;
+            int drawCount, i;
 
-            T_textureVertex[] s = null;
+            T_textureVertex[] texVerts = null;
             DataStream ds = null;
 
-            double vMinX, mmaxX, mmaxX1;
+            double segLength, runLength, markerLen;
             bool dir;
             DRAROVEL_Extent ext;
 
-            DRAROVEL_Point vV, vV1;
-            vV1 = new DRAROVEL_Point();
-            vV = vV1;
+            DRAROVEL_Point vV;
+            vV = new DRAROVEL_Point();
 
-            T_shapeObject eleS = a as T_shapeObject;
+            T_shapeObject eleS = shape as T_shapeObject;
             dir = this.texDir;
 
-            if (b)
+            if (isArea)
                 pdataTEX_v = ((T_textureHelper)oTextureHelper).Get(eleS.Texture);
             else
                 pdataTEX_v = ((T_textureHelper)oTextureHelper).Get(eleS.OutlineTexture);
 
-            int rr = this.lockTextureVB(ref ds);
-            if (rr != 0)
+            int rc = this.lockTextureVB(ref ds);
+            if (rc != 0)
             {
-                int z = rr;
-                return z;
+                return rc;
             }
 
-            switch (d)
+            switch (primitiveType)
             {
                 case PrimitiveType.TriangleStrip:
                     {
-                        // For a triangle list, e counts triangles, so the buffer needs three
-                        // vertices each. For a strip, e is already the vertex count.
-                        prismVBSize = e;
+                        // For a triangle list, count is the number of triangles, so the buffer needs three
+                        // vertices each. For a strip, count is already the vertex count.
+                        prismVBSize = count;
                         break;
                     }
                 case PrimitiveType.TriangleList:
                     {
-                        prismVBSize = (e) * 3;
+                        prismVBSize = (count) * 3;
                         break;
                     }
             }
 
-            LorlaRel.RTL.__Global.SetLength(ref s, prismVBSize);
+            LorlaRel.RTL.__Global.SetLength(ref texVerts, prismVBSize);
 
             // Layer Transparency is a percentage mapped to a 0..255 alpha, so 50 gives
             // Trunc(127.5), which is 127.
             uint alpha = (uint)(LorlaRel.RTL.__Global.Trunc(currentVL.Transparency / (double)(100) * 255));
 
-            x = e;
+            drawCount = count;
             // For areas, texture coordinates come from each vertex's XY normalised to the extent
             // of all vertices, so the texture is stretched once over the whole shape. texDir
             // mirrors it horizontally.
-            if (b)
+            if (isArea)
             {
-                switch (d)
+                switch (primitiveType)
                 {
 
                     case PrimitiveType.TriangleStrip:
                         {
-                            x = e;
+                            drawCount = count;
                             break;
                         }
                     case PrimitiveType.TriangleList:
                         {
-                            x = e * 3;
+                            drawCount = count * 3;
                             break;
                         }
                 }
-                ext = this.getVerticesExtent(c, x);
-                for (y = 0; y <= x - 1; y++)
+                ext = this.getVerticesExtent(vertices, drawCount);
+                for (i = 0; i <= drawCount - 1; i++)
                 {
-                    s[y].P = c[y].P;
-                    s[y].N = c[y].N;
-                    s[y].Color = (uint)LorlaRel.D3D.__Global.D3DCOLOR_ARGB((int)alpha, 255, 255, 255);
+                    texVerts[i].P = vertices[i].P;
+                    texVerts[i].N = vertices[i].N;
+                    texVerts[i].Color = (uint)LorlaRel.D3D.__Global.D3DCOLOR_ARGB((int)alpha, 255, 255, 255);
 
-                    vV.X = s[y].P.X;
-                    vV.Y = s[y].P.Y;
+                    vV.X = texVerts[i].P.X;
+                    vV.Y = texVerts[i].P.Y;
 
                     vV = this.NormalizePoint(ext, vV);
                     if (dir)
                     {
-                        s[y].Tu = (float)vV.X;
-                        s[y].Tv = (float)vV.Y;
+                        texVerts[i].Tu = (float)vV.X;
+                        texVerts[i].Tv = (float)vV.Y;
                     }
                     else
                     {
-                        s[y].Tu = (float)(1 - vV.X);
-                        s[y].Tv = (float)vV.Y;
+                        texVerts[i].Tu = (float)(1 - vV.X);
+                        texVerts[i].Tv = (float)vV.Y;
                     }
                 }
 
-                // x is turned from a vertex count into a primitive count. A strip of e vertices
-                // holds e - 2 triangles, while a list of e triangles already has e primitives.
-                switch (d)
+                // drawCount is turned from a vertex count into a primitive count. A strip of count
+                // vertices holds count - 2 triangles; a list of count triangles has count primitives.
+                switch (primitiveType)
                 {
                     case PrimitiveType.TriangleStrip:
                         {
-                            x = e - 2;
+                            drawCount = count - 2;
                             break;
                         }
                     case PrimitiveType.TriangleList:
                         {
-                            x = e;
+                            drawCount = count;
                             break;
                         }
                 }
@@ -216,59 +214,60 @@ namespace LorlaRel.NDK
             else
             {
                 if (!texMode)
-                    vV = this.getVerticesZRange(c, e);
+                    vV = this.getVerticesZRange(vertices, count);
 
-                // Outlines are drawn as strips of e - 2 triangles. Even vertices walk along the
+                // Outlines are drawn as strips of count - 2 triangles. Even vertices walk along the
                 // line, and each odd vertex is the matching vertex above or below and copies its
                 // Tu.
-                x = e - 2;
-                mmaxX1 = f;
-                if (mmaxX1 == 0)
-                    mmaxX1 = this.markerLgth;
-                mmaxX = 0;
-                for (y = 0; y <= e - 1; y++)
+                drawCount = count - 2;
+                markerLen = markerLength;
+                if (markerLen == 0)
+                    markerLen = this.markerLgth;
+                runLength = 0;
+                for (i = 0; i <= count - 1; i++)
                 {
-                    s[y].P = c[y].P;
-                    s[y].N = c[y].N;
-                    s[y].Color = (uint)LorlaRel.D3D.__Global.D3DCOLOR_ARGB((int)alpha, 255, 255, 255);
-                    if (y % 2 == 0)
+                    texVerts[i].P = vertices[i].P;
+                    texVerts[i].N = vertices[i].N;
+                    texVerts[i].Color = (uint)LorlaRel.D3D.__Global.D3DCOLOR_ARGB((int)alpha, 255, 255, 255);
+                    if (i % 2 == 0)
                     {
-                        if (y >= 2)
+                        if (i >= 2)
                         {
                             // Tu grows with the planar distance walked between successive even
-                            // vertices, two apart. When the run passes one marker length (f, or
-                            // markerLgth when f is 0), it restarts at 0 and its direction flips,
-                            // so the texture mirrors back and forth instead of jumping.
-                            vMinX = Math.Sqrt(LorlaRel.RTL.__Global.Sqr(s[y].P.X - s[y - 2].P.X) +
-                                              LorlaRel.RTL.__Global.Sqr(s[y].P.Y - s[y - 2].P.Y));
-                            mmaxX = mmaxX + vMinX;
+                            // vertices, two apart. When the run passes one marker length
+                            // (markerLength, or markerLgth when markerLength is 0), it restarts at 0
+                            // and its direction flips, so the texture mirrors back and forth instead
+                            // of jumping.
+                            segLength = Math.Sqrt(LorlaRel.RTL.__Global.Sqr(texVerts[i].P.X - texVerts[i - 2].P.X) +
+                                              LorlaRel.RTL.__Global.Sqr(texVerts[i].P.Y - texVerts[i - 2].P.Y));
+                            runLength = runLength + segLength;
                         }
-                        if (mmaxX > mmaxX1)
+                        if (runLength > markerLen)
                         {
-                            mmaxX = 0;
+                            runLength = 0;
                             dir = !dir;
                         }
                         if (dir)
-                            s[y].Tu = (float)(mmaxX / mmaxX1);
+                            texVerts[i].Tu = (float)(runLength / markerLen);
                         else
-                            s[y].Tu = (float)(1 - mmaxX / mmaxX1);
+                            texVerts[i].Tu = (float)(1 - runLength / markerLen);
                         if (texMode)
-                            s[y].Tv = 1F;
+                            texVerts[i].Tv = 1F;
                         else
-                            s[y].Tv = (float)(1 - (s[y].P.Z - vV.X) / (vV.Y - vV.X));
+                            texVerts[i].Tv = (float)(1 - (texVerts[i].P.Z - vV.X) / (vV.Y - vV.X));
                     }
                     else
                     {
-                        s[y].Tu = s[y - 1].Tu;
+                        texVerts[i].Tu = texVerts[i - 1].Tu;
                         if (texMode)
-                            s[y].Tv = 0;
+                            texVerts[i].Tv = 0;
                         else
-                            s[y].Tv = (float)(1 - (s[y].P.Z - vV.X) / (vV.Y - vV.X));
+                            texVerts[i].Tv = (float)(1 - (texVerts[i].P.Z - vV.X) / (vV.Y - vV.X));
                     }
                 }
             }
 
-            this.unlockTextureVB(ref ds, ref s);
+            this.unlockTextureVB(ref ds, ref texVerts);
             pD3DDevice.SetStreamSource(0, pdataVB, 0, Marshal.SizeOf(typeof(T_textureVertex)));
             pD3DDevice.SetFVF(VertexFormat.Position | VertexFormat.Normal | VertexFormat.Diffuse | VertexFormat.Texture1);
             pD3DDevice.SetTexture(0, pdataTEX_v);
@@ -278,16 +277,16 @@ namespace LorlaRel.NDK
             {
                 this.SetDiffuseAlphaBlend();
             }
-            switch (d)
+            switch (primitiveType)
             {
                 case PrimitiveType.TriangleStrip:
                     {
-                        this.addTextureTriangleStrip(b, s, x);
+                        this.addTextureTriangleStrip(isArea, texVerts, drawCount);
                         break;
                     }
                 case PrimitiveType.TriangleList:
                     {
-                        this.addTextureTriangleList(b, s, x);
+                        this.addTextureTriangleList(isArea, texVerts, drawCount);
                         break;
                     }
             }
@@ -298,31 +297,30 @@ namespace LorlaRel.NDK
             // and texture
             pD3DDevice.SetTexture(0, null);
 
-            int result = 0;
-            return result;
+            return 0;
         }
 
-        private DRAROVEL_Shape SimplifyShapeForView(DRAROVEL_Shape a)
+        private DRAROVEL_Shape SimplifyShapeForView(DRAROVEL_Shape shape)
         {
-            DRAROVEL_Shape z = default(DRAROVEL_Shape);
+            DRAROVEL_Shape result = default(DRAROVEL_Shape);
 
             // Without simplification, a shape is returned as is, or null when it is not visible.
             if (!bVectorSimplification)
             {
-                z = a;
-                if (!this.IsShapeVisible(z))
-                    z = null;
-                return z;
+                result = shape;
+                if (!this.IsShapeVisible(result))
+                    result = null;
+                return result;
             }
 
-            DRAROVEL_Shape b;
-            int i = 0;
+            DRAROVEL_Shape simplified;
+            int attempts = 0;
 
-            b = this.SimplifyShape(a);
-            if (b == null || this.IsShapeVisible(b))
+            simplified = this.SimplifyShape(shape);
+            if (simplified == null || this.IsShapeVisible(simplified))
             {
-                z = b;
-                return z;
+                result = simplified;
+                return result;
             }
 
             // Each retry raises iVectorSmartSize, so SmartSimplifyShape drops more points and
@@ -332,125 +330,125 @@ namespace LorlaRel.NDK
             {
                 iVectorSmartSize++;
 
-                b = this.SmartSimplifyShape(a);
-                if (b == null)
+                simplified = this.SmartSimplifyShape(shape);
+                if (simplified == null)
                 {
-                    z = null;
-                    return z;
+                    result = null;
+                    return result;
                 }
-                i++;
-                if (i > 5)
+                attempts++;
+                if (attempts > 5)
                 {
-                    z = null;
-                    return z;
+                    result = null;
+                    return result;
                 }
             }
-            while (!this.IsShapeVisible(b));
+            while (!this.IsShapeVisible(simplified));
 
-            z = b;
+            result = simplified;
 
-            return z;
+            return result;
         }
 
-        private DRAROVEL_Shape SimplifyShape(DRAROVEL_Shape a)
+        private DRAROVEL_Shape SimplifyShape(DRAROVEL_Shape shape)
         {
-            DRAROVEL_Shape z = null ;
+            DRAROVEL_Shape result = null ;
 
-            DRAROVEL_Shape b;
+            DRAROVEL_Shape copy;
             DRAROVEL_Extent ext;
-            double t, tt;
+            double diagonal, tolerance;
 
-            if (a == null)
+            if (shape == null)
             {
-                z = null;
-                return z;
+                result = null;
+                return result;
             }
-            else if (!(a.ShapeType == DRAROVEL_ShapeType.gisShapeTypeArc || a.ShapeType == DRAROVEL_ShapeType.gisShapeTypePolygon))
+            else if (!(shape.ShapeType == DRAROVEL_ShapeType.gisShapeTypeArc || shape.ShapeType == DRAROVEL_ShapeType.gisShapeTypePolygon))
             {
-                z = ((DRAROVEL_Shape)a);
-                return z;
+                result = shape;
+                return result;
             }
 
-            ext = a.ProjectedExtent;
-            t = Math.Sqrt((ext.XMax - ext.XMin) * (ext.XMax - ext.XMin) +
+            ext = shape.ProjectedExtent;
+            diagonal = Math.Sqrt((ext.XMax - ext.XMin) * (ext.XMax - ext.XMin) +
                                 (ext.YMax - ext.YMin) * (ext.YMax - ext.YMin));
             // The tolerance is 0.1% of the extent diagonal, so a 1000 m diagonal simplifies with a
             // 1 m tolerance.
-            tt = t * 0.001;
-            DRAROVEL_Shape pTrc = ((DRAROVEL_Shape)a.Simplify(tt, true));
+            tolerance = diagonal * 0.001;
+            DRAROVEL_Shape pTrc = ((DRAROVEL_Shape)shape.Simplify(tolerance, true));
             if (pTrc == null)
             {
-                z = null;
-                return z;
+                result = null;
+                return result;
             }
 
-            // The copy keeps the attributes of a and takes only the simplified geometry. The
+            // The copy keeps the attributes of shape and takes only the simplified geometry. The
             // temporary simplified shape is then freed.
-            b = a.CreateCopy();
-            b.Reset();
-            b.CopyGeometry(pTrc);
+            copy = shape.CreateCopy();
+            copy.Reset();
+            copy.CopyGeometry(pTrc);
             {
-                object nNg1 = pTrc;
-                __Global.FreeObject(ref nNg1);
-                pTrc = (DRAROVEL_Shape)nNg1;
+                object obj = pTrc;
+                __Global.FreeObject(ref obj);
+                pTrc = (DRAROVEL_Shape)obj;
             }
 
-            z = ((DRAROVEL_Shape)b);
+            result = copy;
 
-            return z;
+            return result;
         }
 
-        private DRAROVEL_Shape SmartSimplifyShape(DRAROVEL_Shape a)
+        private DRAROVEL_Shape SmartSimplifyShape(DRAROVEL_Shape shape)
         {
-            DRAROVEL_Shape b = null;
+            DRAROVEL_Shape simplified = null;
 
-            DRAROVEL_Shape d;
+            DRAROVEL_Shape copy;
             DRAROVEL_Extent ext;
-            double t;
+            double diagonal;
             int i, j;
             DRAROVEL_Point3D ptEnd, ptTemp, ptStartForced, ptEndForced;
             ptStartForced = new DRAROVEL_Point3D();
             ptEndForced = ptStartForced;
-            if (!(a.ShapeType == DRAROVEL_ShapeType.gisShapeTypeArc || a.ShapeType == DRAROVEL_ShapeType.gisShapeTypePolygon))
+            if (!(shape.ShapeType == DRAROVEL_ShapeType.gisShapeTypeArc || shape.ShapeType == DRAROVEL_ShapeType.gisShapeTypePolygon))
             {
-                return ((DRAROVEL_Shape)a);
+                return shape;
             }
 
-            switch (a.ShapeType)
+            switch (shape.ShapeType)
             {
                 case DRAROVEL_ShapeType.gisShapeTypePolygon:
                     {
-                        b = new DRAROVEL_ShapePolygon((DRAROVEL_Shape)null, (DRAROVEL_Bytes)null, false, 0, currentVL, DRAROVEL_DimensionType.gisDimensionTypeZM);
+                        simplified = new DRAROVEL_ShapePolygon((DRAROVEL_Shape)null, (DRAROVEL_Bytes)null, false, 0, currentVL, DRAROVEL_DimensionType.gisDimensionTypeZM);
                         break;
                     }
                 case DRAROVEL_ShapeType.gisShapeTypeArc:
                     {
-                        b = new DRAROVEL_ShapeArc((DRAROVEL_Shape)null, (DRAROVEL_Bytes)null, false, 0, currentVL, DRAROVEL_DimensionType.gisDimensionTypeZM);
+                        simplified = new DRAROVEL_ShapeArc((DRAROVEL_Shape)null, (DRAROVEL_Bytes)null, false, 0, currentVL, DRAROVEL_DimensionType.gisDimensionTypeZM);
                         break;
                     }
             }
 
             bool bSkipp = true;
 
-            b.Lock(DRAROVEL_Lock.gisLockExtent);
+            simplified.Lock(DRAROVEL_Lock.gisLockExtent);
             try
             {
-                for (j = 0; j <= a.GetNumParts() - 1; j++)
+                for (j = 0; j <= shape.GetNumParts() - 1; j++)
                 {
-                    b.AddPart();
-                    for (i = 0; i <= a.GetPartSize(j) - 1; i++)
+                    simplified.AddPart();
+                    for (i = 0; i <= shape.GetPartSize(j) - 1; i++)
                     {
-                        ptEnd = a.GetPoint3D(j, i);
+                        ptEnd = shape.GetPoint3D(j, i);
                         if (i == 0)
                         {
-                            b.AddPoint3D(ptEnd);
+                            simplified.AddPoint3D(ptEnd);
                             ptTemp = ptEnd;
                             ptEndForced = ptTemp;
                             bSkipp = true;
                         }
-                        else if (i == a.GetPartSize(j) - 1)
+                        else if (i == shape.GetPartSize(j) - 1)
                         {
-                            b.AddPoint3D(ptEnd);
+                            simplified.AddPoint3D(ptEnd);
                         }
                         else
                         {
@@ -461,12 +459,12 @@ namespace LorlaRel.NDK
 
                         }
 
-                        if (i < a.GetPartSize(j) - 1)
+                        if (i < shape.GetPartSize(j) - 1)
                         {
                             if (bSkipp)
                             {
                                 ptEndForced = ptEnd;
-                                b.AddPoint3D(ptEnd);
+                                simplified.AddPoint3D(ptEnd);
                             }
                         }
                     }
@@ -474,38 +472,37 @@ namespace LorlaRel.NDK
             }
             finally
             {
-                b.Unlock();
+                simplified.Unlock();
             }
-            ext = a.ProjectedExtent;
-            t = Math.Sqrt((ext.XMax - ext.XMin) * (ext.XMax - ext.XMin) +
+            ext = shape.ProjectedExtent;
+            diagonal = Math.Sqrt((ext.XMax - ext.XMin) * (ext.XMax - ext.XMin) +
                                 (ext.YMax - ext.YMin) * (ext.YMax - ext.YMin));
             // Shapes whose extent diagonal is shorter than pixSize times iVectorSmartSize are
             // dropped (null). With a pixel size of 2 and a size factor of 3, anything under 6
             // units goes.
-            if (t < pixSize * iVectorSmartSize)
+            if (diagonal < pixSize * iVectorSmartSize)
             {
                 {
-                    object nNg1 = b;
-                    __Global.FreeObject(ref nNg1);
-                    b = (DRAROVEL_Shape)nNg1;
+                    object obj = simplified;
+                    __Global.FreeObject(ref obj);
+                    simplified = (DRAROVEL_Shape)obj;
                 }
                 return null;
             }
 
-            d = a.CreateCopy();
-            d.Reset();
-            d.CopyGeometry(b);
+            copy = shape.CreateCopy();
+            copy.Reset();
+            copy.CopyGeometry(simplified);
             {
-                object nNg1 = b;
-                __Global.FreeObject(ref nNg1);
-                b = (DRAROVEL_Shape)nNg1;
+                object obj = simplified;
+                __Global.FreeObject(ref obj);
+                simplified = (DRAROVEL_Shape)obj;
             }
-            return d;
+            return copy;
         }
 
         private void SetDefaultReferencePoint()
         {
-            T_viewer3DInternal pThis = this;
 
             // The default is chosen only once. After that, a reference that was set explicitly or
             // earlier stays untouched.
@@ -530,9 +527,9 @@ namespace LorlaRel.NDK
                     referencePointMode = DRAROVEL_Viewer3DReferenceMode.gis3DReferenceHighest;
             }
 
-            pThis.SetReferencePoint(referencePointMode, referencePointOffset);
-            pThis.ComputeInitialBoundingExtent();
-            pThis.UpdateScaleFactors();
+            SetReferencePoint(referencePointMode, referencePointOffset);
+            ComputeInitialBoundingExtent();
+            UpdateScaleFactors();
             wasReferenceSet = true;
             // The base plane sits 1% of the Z range below the minimum, so a range of 100..200 puts
             // it at 99. When the range is flat the level would equal ZMin, so it is lowered by one
@@ -540,25 +537,25 @@ namespace LorlaRel.NDK
             BasePlane.Level = rangeExtent.ZMin - 0.01 * (rangeExtent.ZMax - rangeExtent.ZMin);
             if (BasePlane.Level == rangeExtent.ZMin)
                 BasePlane.Level = BasePlane.Level - zUnit;
-            pThis._createBasePlaneTexture();
+            _createBasePlaneTexture();
 
         }
 
         private void CalculateHeightRange()
         {
             heightRange = 0;
-            int a = 0;
+            int i = 0;
 
-            DRAROVEL_LayerVector t;
+            DRAROVEL_LayerVector layer;
 
-            for (a = 0; a <= curVLSize - 1; a++)
+            for (i = 0; i <= curVLSize - 1; i++)
             {
-                t = curVL[a].Lv;
-                currentVL = t;
-                cutVectExtentL = oGIS.CS.ExtentToCS(t.CS, cutVectExtentV);
+                layer = curVL[i].Lv;
+                currentVL = layer;
+                cutVectExtentL = oGIS.CS.ExtentToCS(layer.CS, cutVectExtentV);
                 // ForEach returning false stops the scan of the remaining layers. currentVL is
                 // switched per layer because ShapeHeightRange projects through it.
-                if (!t.ForEach(cutVectExtentL, "", null, "", true, oGIS.ScaleAsFloat,
+                if (!layer.ForEach(cutVectExtentL, "", null, "", true, oGIS.ScaleAsFloat,
                     new DRAROVEL_ForEachShape(_shp => { bool abort = false; this.ShapeHeightRange(_shp, ref abort); return !abort; })))
                 {
                     return;
@@ -566,35 +563,34 @@ namespace LorlaRel.NDK
             }
         }
 
-        private void ShapeHeightRange(DRAROVEL_Shape a, ref bool b)
+        private void ShapeHeightRange(DRAROVEL_Shape shape, ref bool abort)
         {
-            T_viewer3DInternal pThis = this;
 
             // Complex shapes contribute through each subshape in turn, not through their own
             // points.
-            if (a.ShapeType == DRAROVEL_ShapeType.gisShapeTypeComplex)
+            if (shape.ShapeType == DRAROVEL_ShapeType.gisShapeTypeComplex)
             {
-                DRAROVEL_ShapeComplex pA = (DRAROVEL_ShapeComplex)((DRAROVEL_ShapeComplex)a);
+                DRAROVEL_ShapeComplex complex = (DRAROVEL_ShapeComplex)shape;
 
-                for (int i = 0; i <= pA.ShapesCount - 1; i++)
+                for (int i = 0; i <= complex.ShapesCount - 1; i++)
                 {
-                    pThis.ShapeHeightRange(pA.GetShape(i), ref b);
+                    ShapeHeightRange(complex.GetShape(i), ref abort);
                 }
 
                 return;
             }
-            a.Lock(DRAROVEL_Lock.gisLockProjection);
+            shape.Lock(DRAROVEL_Lock.gisLockProjection);
 
             DRAROVEL_Point3D[] pt = new DRAROVEL_Point3D[1];
             // Only two probes are projected: the first point with the shape's minimum Z and M,
             // then with the maximum. Nonzero minimum and maximum values replace the point's own Z
             // and M.
-            pt[0] = a.GetPoint3D(0, 0);
-            if (a.PointsZMin != 0)
-                pt[0].Z = a.PointsZMin;
+            pt[0] = shape.GetPoint3D(0, 0);
+            if (shape.PointsZMin != 0)
+                pt[0].Z = shape.PointsZMin;
 
-            if (a.PointsMMin != 0)
-                pt[0].M = a.PointsMMin;
+            if (shape.PointsMMin != 0)
+                pt[0].M = shape.PointsMMin;
 
             // For multipatch we don't know yet
             if (pt[0].M < -10000000000.0)
@@ -612,21 +608,21 @@ namespace LorlaRel.NDK
                 pt[0].Z = z;
 
 
-            pt[0].Z = pt[0].Z * a.Params.ScaleZ + a.Params.FalseZ ;
-            z = pt[0].Z + mFactor * (pt[0].M * a.Params.ScaleM + a.Params.FalseM) ;
-            groundType = a.Params.Ground;
+            pt[0].Z = pt[0].Z * shape.Params.ScaleZ + shape.Params.FalseZ ;
+            z = pt[0].Z + mFactor * (pt[0].M * shape.Params.ScaleM + shape.Params.FalseM) ;
+            groundType = shape.Params.Ground;
             // Shapes above the DEM add only their relative extrusion height, measured from 0.
             // Others add their absolute Z range.
             if (groundType == DRAROVEL_3DGroundType.gis3DGroundTypeAboveDem)
-                pThis.getHeightRange(0, LorlaRel.RTL.__Global.Abs(pt[0].Z - z));
+                getHeightRange(0, LorlaRel.RTL.__Global.Abs(pt[0].Z - z));
             else
-                pThis.getHeightRange(pt[0].Z, z) ;
+                getHeightRange(pt[0].Z, z) ;
 
-            if (a.PointsZMax != 0)
-                pt[0].Z = a.PointsZMax;
+            if (shape.PointsZMax != 0)
+                pt[0].Z = shape.PointsZMax;
 
-            if (a.PointsMMax != 0)
-                pt[0].M = a.PointsMMax;
+            if (shape.PointsMMax != 0)
+                pt[0].M = shape.PointsMMax;
 
             // For multipatch we don't know yet
             if (pt[0].M < -10000000000.0)
@@ -641,21 +637,21 @@ namespace LorlaRel.NDK
             if (bIgnoreEllipsoidHeight)
                 pt[0].Z = z;
 
-            pt[0].Z = pt[0].Z * a.Params.ScaleZ + a.Params.FalseZ;
-            z = pt[0].Z + mFactor * (pt[0].M * a.Params.ScaleM + a.Params.FalseM) ;
-            groundType = a.Params.Ground;
+            pt[0].Z = pt[0].Z * shape.Params.ScaleZ + shape.Params.FalseZ;
+            z = pt[0].Z + mFactor * (pt[0].M * shape.Params.ScaleM + shape.Params.FalseM) ;
+            groundType = shape.Params.Ground;
             if (groundType == DRAROVEL_3DGroundType.gis3DGroundTypeAboveDem)
-                pThis.getHeightRange(0, LorlaRel.RTL.__Global.Abs(pt[0].Z - z));
+                getHeightRange(0, LorlaRel.RTL.__Global.Abs(pt[0].Z - z));
             else
-                pThis.getHeightRange(pt[0].Z, z) ;
+                getHeightRange(pt[0].Z, z) ;
 
-            a.Unlock();
+            shape.Unlock();
         }
 
-        private bool DrawMultiPatch(DRAROVEL_Shape a, ref double b, ref double c)
+        private bool DrawMultiPatch(DRAROVEL_Shape shape, ref double labelZ, ref double labelBase)
         {
 
-            DRAROVEL_PartType t = default(DRAROVEL_PartType);
+            DRAROVEL_PartType partType = default(DRAROVEL_PartType);
             int nParts;
             int k;
             int cnt = 0;
@@ -663,7 +659,7 @@ namespace LorlaRel.NDK
                          ptStart = default(DRAROVEL_Point3D),
                          ptTmp = default(DRAROVEL_Point3D);
 
-            T_textureVertex[] s = null;
+            T_textureVertex[] verts = null;
 
             uint alpha = 0;
 
@@ -691,11 +687,10 @@ namespace LorlaRel.NDK
             T_mtrlInfo[] objMtrl = null;
             bool result1 = true ;
 
-            T_viewer3DInternal pThis = this;
             
             bool mult = false;
             if (falseMultiPatch) mult = false;
-            else if (((DRAROVEL_ShapeMultiPatch)a).HasPartDescriptors)
+            else if (((DRAROVEL_ShapeMultiPatch)shape).HasPartDescriptors)
                 mult = true;
             else
             {
@@ -703,35 +698,35 @@ namespace LorlaRel.NDK
                 bHasTextur = false;
             }
 
-            a.Lock(DRAROVEL_Lock.gisLockProjection);
+            shape.Lock(DRAROVEL_Lock.gisLockProjection);
 
             // Colours come from the shape's own params unless descriptor-driven parts are in use
             // and the layer does not ignore shape params. In that case PreparePartDescriptor
             // supplies colours for each part.
-            if (mult ? a.Layer.IgnoreShapeParams : true)
+            if (mult ? shape.Layer.IgnoreShapeParams : true)
             {
-                if (a.IsSelected)
+                if (shape.IsSelected)
                     bgCol = oGIS.SelectionColor.ToArgb();
                 else
-                    bgCol = a.Params.Area.Color.ToArgb();
-                frame = a.Params.Area.OutlineColor.ToArgb();
+                    bgCol = shape.Params.Area.Color.ToArgb();
+                frame = shape.Params.Area.OutlineColor.ToArgb();
             }
 
             if (mult)
             {
-                nParts = ((DRAROVEL_ShapeMultiPatch)a).PartDescriptors.NumPartDescriptors;
-                if (((DRAROVEL_ShapeMultiPatch)a).HasNormals)
+                nParts = ((DRAROVEL_ShapeMultiPatch)shape).PartDescriptors.NumPartDescriptors;
+                if (((DRAROVEL_ShapeMultiPatch)shape).HasNormals)
                 {
                     bInner = true;
-                    cabs = ((DRAROVEL_ShapeMultiPatch)a).Normals.NumNormals;
+                    cabs = ((DRAROVEL_ShapeMultiPatch)shape).Normals.NumNormals;
                 }
             }
             else
             {
-                nParts = a.GetNumParts();
+                nParts = shape.GetNumParts();
                 if (!falseMultiPatch)
                 {
-                    cabs = (((DRAROVEL_ShapeMultiPatch)a).Normals.NumNormals);
+                    cabs = (((DRAROVEL_ShapeMultiPatch)shape).Normals.NumNormals);
                     // Per-part normals are used only when there is exactly one normal per part,
                     // for example 4 normals for 4 parts. Any other count leaves bInner false and
                     // vertices keep the normals from ShapePointToVertex.
@@ -746,26 +741,26 @@ namespace LorlaRel.NDK
             {
                 if (mult)
                 {
-                    pThis.prepareMPatchMaterial(j1, ref objtexture, ref colFrameT, ref alpha, ref bHasDesc, ref bRevCoord, ref bm, ref bHasTextur, a, ref pDesc, ref objMtrl, ref tcoord, ref bgCol, ref frame, ref colFrame);
+                    prepareMPatchMaterial(j1, ref objtexture, ref colFrameT, ref alpha, ref bHasDesc, ref bRevCoord, ref bm, ref bHasTextur, shape, ref pDesc, ref objMtrl, ref tcoord, ref bgCol, ref frame, ref colFrame);
                 }
                 // Part identifier kind 10 marks textured parts and 9 marks untextured ones. The
                 // kind is recorded before drawing so the part can be told apart later.
                 if (bHasTextur)
-                    pThis._addMeshTile(10, a.Uid, j1);
+                    _addMeshTile(10, shape.Uid, j1);
                 else
-                    pThis._addMeshTile(9, a.Uid, j1);
+                    _addMeshTile(9, shape.Uid, j1);
 
-                t = a.GetPartType(j1);
-                int n = a.GetPartSize(j1);
-                LorlaRel.RTL.__Global.SetLength(ref s, n);
+                partType = shape.GetPartType(j1);
+                int n = shape.GetPartSize(j1);
+                LorlaRel.RTL.__Global.SetLength(ref verts, n);
 
                 z_sum = 0;
                 sum_x = 0;
                 sum_y = 0;
                 sum_z = 0;
-                for (k = 0; k <= a.GetPartSize(j1) - 1; k++)
+                for (k = 0; k <= shape.GetPartSize(j1) - 1; k++)
                 {
-                    ptEnd = a.GetPoint3D(j1, k);
+                    ptEnd = shape.GetPoint3D(j1, k);
                     izT++;
                     
                     // For multipatch we don't know yet
@@ -774,9 +769,9 @@ namespace LorlaRel.NDK
                     if (ptEnd.Z < -10000000000.0)
                         ptEnd.Z = 0;
 
-                    if (t != DRAROVEL_PartType.gisPartTypeTriangleStrip &&
-                        t != DRAROVEL_PartType.gisPartTypeTriangleFan &&
-                        t != DRAROVEL_PartType.gisPartTypeTriangle)
+                    if (partType != DRAROVEL_PartType.gisPartTypeTriangleStrip &&
+                        partType != DRAROVEL_PartType.gisPartTypeTriangleFan &&
+                        partType != DRAROVEL_PartType.gisPartTypeTriangle)
                     {
                         // we don't have normals, so let's calculate it
                         if (k == 0)
@@ -794,14 +789,14 @@ namespace LorlaRel.NDK
                         }
                         ptStart = ptEnd;
                     }
-                    s[k] = pThis.MakeTextureVertex(ptEnd, a, bgCol);
+                    verts[k] = MakeTextureVertex(ptEnd, shape, bgCol);
 
                     if (mult)
                     {
                         if (bHasTextur)
                         {
-                            s[k].Tu = ((DRAROVEL_ShapeMultiPatch)a).Textures.GetTextureCoord(j1, tcoord * k);
-                            s[k].Tv = ((DRAROVEL_ShapeMultiPatch)a).Textures.GetTextureCoord(j1, tcoord * k + 1);
+                            verts[k].Tu = ((DRAROVEL_ShapeMultiPatch)shape).Textures.GetTextureCoord(j1, tcoord * k);
+                            verts[k].Tv = ((DRAROVEL_ShapeMultiPatch)shape).Textures.GetTextureCoord(j1, tcoord * k + 1);
                         }
                         // izT counts points across all parts of the shape, so per-vertex normals
                         // are indexed globally rather than per part. Because izT is incremented
@@ -809,18 +804,18 @@ namespace LorlaRel.NDK
                         // running index.
                         if (cabs > izT)
                         {
-                            s[k].N.X = ((DRAROVEL_ShapeMultiPatch)a).Normals[izT].X;
-                            s[k].N.Y = ((DRAROVEL_ShapeMultiPatch)a).Normals[izT].Y;
-                            s[k].N.Z = ((DRAROVEL_ShapeMultiPatch)a).Normals[izT].Z;
+                            verts[k].N.X = ((DRAROVEL_ShapeMultiPatch)shape).Normals[izT].X;
+                            verts[k].N.Y = ((DRAROVEL_ShapeMultiPatch)shape).Normals[izT].Y;
+                            verts[k].N.Z = ((DRAROVEL_ShapeMultiPatch)shape).Normals[izT].Z;
                             // Normals are flipped when bLightVector is off, so the sign matches
                             // the light direction in use, and are then renormalised.
                             if (!bLightVector)
                             {
-                                s[k].N.X = -s[k].N.X;
-                                s[k].N.Y = -s[k].N.Y;
-                                s[k].N.Z = -s[k].N.Z;
+                                verts[k].N.X = -verts[k].N.X;
+                                verts[k].N.Y = -verts[k].N.Y;
+                                verts[k].N.Z = -verts[k].N.Z;
                             }
-                            LorlaRel.D3D.__Global.D3DXVec3Normalize(out s[k].N, s[k].N);
+                            LorlaRel.D3D.__Global.D3DXVec3Normalize(out verts[k].N, verts[k].N);
                         }
                     }
 
@@ -832,25 +827,25 @@ namespace LorlaRel.NDK
                     {
                         if (bInner)
                         {
-                            s[k].N.X = ((DRAROVEL_ShapeMultiPatch)a).Normals[j1].X;
-                            s[k].N.Y = ((DRAROVEL_ShapeMultiPatch)a).Normals[j1].Y;
-                            s[k].N.Z = ((DRAROVEL_ShapeMultiPatch)a).Normals[j1].Z;
+                            verts[k].N.X = ((DRAROVEL_ShapeMultiPatch)shape).Normals[j1].X;
+                            verts[k].N.Y = ((DRAROVEL_ShapeMultiPatch)shape).Normals[j1].Y;
+                            verts[k].N.Z = ((DRAROVEL_ShapeMultiPatch)shape).Normals[j1].Z;
                             if (!bLightVector)
                             {
-                                s[k].N.X = -s[k].N.X;
-                                s[k].N.Y = -s[k].N.Y;
-                                s[k].N.Z = -s[k].N.Z;
+                                verts[k].N.X = -verts[k].N.X;
+                                verts[k].N.Y = -verts[k].N.Y;
+                                verts[k].N.Z = -verts[k].N.Z;
                             }
-                            LorlaRel.D3D.__Global.D3DXVec3Normalize(out s[k].N, s[k].N);
+                            LorlaRel.D3D.__Global.D3DXVec3Normalize(out verts[k].N, verts[k].N);
                         }
                     }
                 }
-                if (t != DRAROVEL_PartType.gisPartTypeTriangleStrip &&
-                    t != DRAROVEL_PartType.gisPartTypeTriangleFan &&
-                    t != DRAROVEL_PartType.gisPartTypeTriangle)
+                if (partType != DRAROVEL_PartType.gisPartTypeTriangleStrip &&
+                    partType != DRAROVEL_PartType.gisPartTypeTriangleFan &&
+                    partType != DRAROVEL_PartType.gisPartTypeTriangle)
                 {
                     // we don't have normals, so let's calculate it
-                    if (!pThis.IsRingClosed(a.GetPartSize(j1), s))
+                    if (!IsRingClosed(shape.GetPartSize(j1), verts))
                     {
                         // An open ring is missing its closing edge, so the last point is joined
                         // back to the first (ptTmp) to finish the area sums. A ring that already
@@ -859,59 +854,59 @@ namespace LorlaRel.NDK
                         sum_x = sum_x + ptEnd.X * ptTmp.Z - ptTmp.X * ptEnd.Z;
                         sum_z = sum_z + ptEnd.Y * ptTmp.Z - ptTmp.Y * ptEnd.Z;
                     }
-                    pThis.selectNormalComponent(t, sum_y, ref z_sum, ref cnt, sum_x, sum_z);
+                    selectNormalComponent(partType, sum_y, ref z_sum, ref cnt, sum_x, sum_z);
                 }
-                switch (t)
+                switch (partType)
                 {
                     case DRAROVEL_PartType.gisPartTypeTriangleStrip:
                         {
                             // A strip or fan of n vertices holds n - 2 triangles, so a 6-point
                             // strip draws 4.
-                            pThis.DrawWalls(a.GetPartSize(j1) - 2, bInner, ref s, bHasTextur, colFrame, a, mult, bm, frame);
+                            DrawWalls(shape.GetPartSize(j1) - 2, bInner, ref verts, bHasTextur, colFrame, shape, mult, bm, frame);
                             break;
                         }
                     case DRAROVEL_PartType.gisPartTypeTriangleFan:
                         {
-                            pThis.addTriangleFan(a.GetPartSize(j1) - 2, s, bInner, a, bHasTextur, colFrame, mult, bm, frame);
+                            addTriangleFan(shape.GetPartSize(j1) - 2, verts, bInner, shape, bHasTextur, colFrame, mult, bm, frame);
                             break;
                         }
                     case DRAROVEL_PartType.gisPartTypeOuterRing:
                         {
-                            pThis.processOuterRing(a.GetPartSize(j1), ref inner, z_sum, j1, nParts, a, ref bFirst, s, cnt, mult, bm, frame, bgCol, bInner, bHasTextur, colFrame);
+                            processOuterRing(shape.GetPartSize(j1), ref inner, z_sum, j1, nParts, shape, ref bFirst, verts, cnt, mult, bm, frame, bgCol, bInner, bHasTextur, colFrame);
                             break;
                         }
                     case DRAROVEL_PartType.gisPartTypeInnerRing:
                         {
-                            pThis.processInnerRing(a.GetPartSize(j1), ref inner, j1, nParts, a, bFirst, s, cnt, mult, bm, frame, bgCol, bInner, bHasTextur, colFrame);
+                            processInnerRing(shape.GetPartSize(j1), ref inner, j1, nParts, shape, bFirst, verts, cnt, mult, bm, frame, bgCol, bInner, bHasTextur, colFrame);
                             break;
                         }
                     case DRAROVEL_PartType.gisPartTypeFirstRing:
                         {
-                            pThis.processFirstRing(a.GetPartSize(j1), z_sum, j1, nParts, a, ref bFirst, s, cnt, mult, bm, frame, bgCol, bInner, bHasTextur, colFrame);
+                            processFirstRing(shape.GetPartSize(j1), z_sum, j1, nParts, shape, ref bFirst, verts, cnt, mult, bm, frame, bgCol, bInner, bHasTextur, colFrame);
                             break;
                         }
                     case DRAROVEL_PartType.gisPartTypeRing:
                         {
-                            pThis.processRing(a.GetPartSize(j1), j1, a, bFirst, z_sum, s, cnt, bgCol, bInner, bHasTextur, colFrame, mult, bm, frame);
+                            processRing(shape.GetPartSize(j1), j1, shape, bFirst, z_sum, verts, cnt, bgCol, bInner, bHasTextur, colFrame, mult, bm, frame);
                             break;
                         }
                     case DRAROVEL_PartType.gisPartTypeTriangle:
                         {
-                            pThis.addTriangles(a.GetPartSize(j1), s, bgCol, bInner, a, bHasTextur, colFrame, mult, bm, frame);
+                            addTriangles(shape.GetPartSize(j1), verts, bgCol, bInner, shape, bHasTextur, colFrame, mult, bm, frame);
                             break;
                         }
                 }
 
 
             }
-            a.Unlock();
+            shape.Unlock();
             // The reported height is the vertex Z at the centroid using the shape's maximum Z,
-            // passed back through both b and c. It is computed after Unlock because
+            // passed back through both labelZ and labelBase. It is computed after Unlock because
             // ShapePointToVertex applies the full vertex transform.
-            ptEnd = __Global.GisPoint3D(a.Centroid().X, a.Centroid().Y, a.PointsZMax);
-            b = pThis.MakeTextureVertex(ptEnd, a, bgCol).P.Z;
+            ptEnd = __Global.GisPoint3D(shape.Centroid().X, shape.Centroid().Y, shape.PointsZMax);
+            labelZ = MakeTextureVertex(ptEnd, shape, bgCol).P.Z;
 
-            c = b;
+            labelBase = labelZ;
             
             LorlaRel.RTL.__Global.SetLength(ref objMtrl, 0);
             return result1;
