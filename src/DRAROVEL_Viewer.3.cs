@@ -17,22 +17,21 @@ namespace LorlaRel.NDK
 		/// </summary>
 		public int PrepareCache() 
 		{
-			DRAROVEL_Viewer __self = this;
 			int __result;
 
 			__result = 0 ;
-			if ((__self.Device != DRAROVEL_Device.gisDeviceGhost && __self.Device != DRAROVEL_Device.gisDeviceBitmap) ||
-				__self.DeviceOld == DRAROVEL_Device.gisDevicePrinter ||
-				__self.DeviceOld == DRAROVEL_Device.gisDeviceBigImage) return __result;
+			if ((Device != DRAROVEL_Device.gisDeviceGhost && Device != DRAROVEL_Device.gisDeviceBitmap) ||
+				DeviceOld == DRAROVEL_Device.gisDevicePrinter ||
+				DeviceOld == DRAROVEL_Device.gisDeviceBigImage) return __result;
 
-			if (__self.Device == DRAROVEL_Device.gisDeviceGhost)
+			if (Device == DRAROVEL_Device.gisDeviceGhost)
 				#pragma warning disable 183
 			{
 					FDeviceGhostLabel.PrepareCache( FDeviceGhost ) ;
 					FDeviceGhostChart.PrepareCache( FDeviceGhost ) ;
 			}
 				#pragma warning restore 183
-			else if (__self.Device == DRAROVEL_Device.gisDeviceBitmap) 
+			else if (Device == DRAROVEL_Device.gisDeviceBitmap) 
 			{
 				FDeviceGhostLabel.PrepareCache( FDeviceBitmap ) ;
 				FDeviceGhostChart.PrepareCache( FDeviceBitmap ) ;
@@ -49,17 +48,16 @@ namespace LorlaRel.NDK
 		/// </summary>
 		public void PostCache(int _handle) 
 		{
-			DRAROVEL_Viewer __self = this;
 			if (_handle == 0) 
 				return;
-			if (__self.Device == DRAROVEL_Device.gisDeviceGhost)
+			if (Device == DRAROVEL_Device.gisDeviceGhost)
 				#pragma warning disable 183
 			{
 				FDeviceGhostChart.PostCache( FDeviceGhost ) ;
 				FDeviceGhostLabel.PostCache( FDeviceGhost ) ;
 			}
 				#pragma warning restore 183
-			else if (__self.Device == DRAROVEL_Device.gisDeviceBitmap) 
+			else if (Device == DRAROVEL_Device.gisDeviceBitmap) 
 			{
 				FDeviceGhostChart.PostCache( FDeviceBitmap ) ;
 				FDeviceGhostLabel.PostCache( FDeviceBitmap ) ;
@@ -72,9 +70,8 @@ namespace LorlaRel.NDK
 		/// </summary>
 		public new DRAROVEL_Device LockCacheLabel() 
 		{
-			DRAROVEL_Viewer __self = this;
-			DRAROVEL_Device result = __self.Device;
-			__self.Device = DRAROVEL_Device.gisDeviceGhostLabel;
+			DRAROVEL_Device result = Device;
+			Device = DRAROVEL_Device.gisDeviceGhostLabel;
 			FDeviceGhostLabel.LockCache( FDeviceGhost );
 
 			return result;
@@ -82,9 +79,8 @@ namespace LorlaRel.NDK
 
 		public new DRAROVEL_Device LockCacheChart() 
 		{
-			DRAROVEL_Viewer __self = this;
-			DRAROVEL_Device result = __self.Device;
-			__self.Device = DRAROVEL_Device.gisDeviceGhostChart;
+			DRAROVEL_Device result = Device;
+			Device = DRAROVEL_Device.gisDeviceGhostChart;
 					FDeviceGhostChart.LockCache( FDeviceGhost ) ;
 
 			return result;
@@ -96,17 +92,15 @@ namespace LorlaRel.NDK
 		/// </summary>
 		public new void UnlockCache(DRAROVEL_Device _handle)
 		{
-			DRAROVEL_Viewer __self = this;
-			if (__self.Device != DRAROVEL_Device.gisDeviceUnknown) 
-				__self.Device = _handle;
+			if (Device != DRAROVEL_Device.gisDeviceUnknown) 
+				Device = _handle;
 		}
 
 
 		public new virtual void Update() 
 		{
-			DRAROVEL_Viewer __self = this;
 			this.LabelsReg.Reset();
-			__self.InvalidateExtent( __self.VisibleExtent, true ) ;
+			InvalidateExtent( VisibleExtent, true ) ;
 			base.Update();
 			if (FOnAfterUpdate != null)
 				#pragma warning disable 183
@@ -116,17 +110,15 @@ namespace LorlaRel.NDK
 
 		public void PaintMinimum( PaintEventArgs _e )
 		{ 
-			DRAROVEL_Viewer __self = this;
 			// A repaint asked for during painting or busy work is dropped rather than queued.
-			if (__self.InPaint || __self.IsBusy) return;
+			if (InPaint || IsBusy) return;
 
 			FInIncrementalPaint = true;
-			__self.PaintFull( _e );
+			PaintFull( _e );
 		}
 
 		public void PaintFull( PaintEventArgs _e ) 
 		{
-			DRAROVEL_Viewer __self = this;
 			DRAROVEL_Device oldDevice ;
 			DRAROVEL_GDI  oldCanvas ;
 			bool      assignedCanvas , refresh ;
@@ -144,41 +136,41 @@ namespace LorlaRel.NDK
 			if (FInPaint > 0) return ;
 			fullDrawExtent = getVisibleExtent();
 
-			if (__self.FullPaint && !__self.InIncrementalPaint)
+			if (FullPaint && !InIncrementalPaint)
 				this.LabelsReg.Reset();
 
-			if (__self.ClientWidth <= 0 || __self.ClientHeight <= 0) return ;
+			if (ClientWidth <= 0 || ClientHeight <= 0) return ;
 
-			if (FOnZoomChange != null && lastPaint.Zoom != __self.Zoom)
+			if (FOnZoomChange != null && lastPaint.Zoom != Zoom)
 				#pragma warning disable 183
 				FOnZoomChange( this, _e ) ;
 				#pragma warning restore 183
-			if (FOnVisibleExtentChange != null && !__Global.GisIsSameExtent( lastPaint.VisibleExtent, __self.VisibleExtent))
+			if (FOnVisibleExtentChange != null && !__Global.GisIsSameExtent( lastPaint.VisibleExtent, VisibleExtent))
 				#pragma warning disable 183
 				FOnVisibleExtentChange( this, _e ) ;
 				#pragma warning restore 183
 			// The last zoom and extent are stored only after the change events fire, so each
 			// change is reported once.
-			lastPaint.Zoom = __self.Zoom;
-			lastPaint.VisibleExtent = __self.VisibleExtent;
+			lastPaint.Zoom = Zoom;
+			lastPaint.VisibleExtent = VisibleExtent;
 
 			assignedCanvas = false ;
-			if ((__self.Device != DRAROVEL_Device.gisDeviceBigImage) && !__self.Canvas.AssignedCanvasEx)
-				assignedCanvas = __self.Canvas.AssignCanvas( _e.Graphics, _e.ClipRectangle ) ;
+			if ((Device != DRAROVEL_Device.gisDeviceBigImage) && !Canvas.AssignedCanvasEx)
+				assignedCanvas = Canvas.AssignCanvas( _e.Graphics, _e.ClipRectangle ) ;
 			FInPaint ++ ;
 			try {
 				if (FOnBeforePaint != null) 
 				{
-					if (__self.Device == DRAROVEL_Device.gisDeviceBigImage) 
+					if (Device == DRAROVEL_Device.gisDeviceBigImage) 
 					{
-						if( !__self.Canvas.AssignedCanvasEx )
-							assignedCanvas = __self.Canvas.AssignCanvas( _e.Graphics, _e.ClipRectangle ) ;
+						if( !Canvas.AssignedCanvasEx )
+							assignedCanvas = Canvas.AssignCanvas( _e.Graphics, _e.ClipRectangle ) ;
 						try {
 							FOnBeforePaint( this, _e ) ;
 						}
 						finally 
 						{
-							__self.Canvas.ReleaseCanvas( assignedCanvas );
+							Canvas.ReleaseCanvas( assignedCanvas );
 							assignedCanvas = false;
 						}
 					}
@@ -188,36 +180,36 @@ namespace LorlaRel.NDK
 						#pragma warning restore 183
 				}
 
-				FDeviceGhost.Font.PixelsPerInch = __self.Canvas.Font.PixelsPerInch;
+				FDeviceGhost.Font.PixelsPerInch = Canvas.Font.PixelsPerInch;
 
-				originalViewport = __self.Viewport;
-				oldDevice = __self.Device;
-				oldCanvas = __self.Canvas;
+				originalViewport = Viewport;
+				oldDevice = Device;
+				oldCanvas = Canvas;
 				try
 				{
-					if (__self.Device == DRAROVEL_Device.gisDeviceWindow && __self.CachedPaint)
+					if (Device == DRAROVEL_Device.gisDeviceWindow && CachedPaint)
 					{
-						if (FDeviceGhost.PrepareGhostDevice(__self.Canvas, __self.ClientWidth, __self.ClientHeight, oldGhostExtent, fullDrawExtent))
+						if (FDeviceGhost.PrepareGhostDevice(Canvas, ClientWidth, ClientHeight, oldGhostExtent, fullDrawExtent))
 						{
 							FInDirectPaint = true;
 						}
-						FDeviceOld = __self.Device ;
-						__self.Device = DRAROVEL_Device.gisDeviceGhost;
-						if (!__self.InIncrementalPaint)
+						FDeviceOld = Device ;
+						Device = DRAROVEL_Device.gisDeviceGhost;
+						if (!InIncrementalPaint)
 							oldGhostExtent = fullDrawExtent;
 					}
-					else if (__self.Device == DRAROVEL_Device.gisDevicePrinter && __self.CachedPaint)
+					else if (Device == DRAROVEL_Device.gisDevicePrinter && CachedPaint)
 					{
 						// Printing goes through the ghost bitmap only when something needs pixel
 						// composition: forced bitmap mode, transparency, addition, forced caching,
 						// pixel layers, a tile size limit, or selected shapes drawn with selection
 						// transparency.
-						var isThereLayerToMeasure = __self.PrinterModeForceBitmap;
+						var isThereLayerToMeasure = PrinterModeForceBitmap;
 						if (!isThereLayerToMeasure)
 						{
-							for (int i = 0; i <= __self.Items.Count - 1; i++)
+							for (int i = 0; i <= Items.Count - 1; i++)
 							{
-								var layer = __self.Items[i] as DRAROVEL_LayerAbstract;
+								var layer = Items[i] as DRAROVEL_LayerAbstract;
 								if (layer.Active && (layer.Transparency != 100 || layer.Addition != 0 || layer.forceCachedMode || (layer is DRAROVEL_LayerPixel)))
 								{
 									isThereLayerToMeasure = true;
@@ -228,7 +220,7 @@ namespace LorlaRel.NDK
 									isThereLayerToMeasure = true;
 									break;
 								}
-								if ((__self.SelectionTransparency != 100) && (layer is DRAROVEL_LayerVector))
+								if ((SelectionTransparency != 100) && (layer is DRAROVEL_LayerVector))
 								{
 									for (int j = 0; j <= (layer as DRAROVEL_LayerVector).Items.Count - 1; j++)
 									{
@@ -261,13 +253,13 @@ namespace LorlaRel.NDK
 								}
 								else
 								{
-									maxTileSizeX = Math.Min(clipRect.Right - clipRect.Left, __self.PrinterTileSize);
-									maxTileSizeY = Math.Min(clipRect.Bottom - clipRect.Top, __self.PrinterTileSize);
+									maxTileSizeX = Math.Min(clipRect.Right - clipRect.Left, PrinterTileSize);
+									maxTileSizeY = Math.Min(clipRect.Bottom - clipRect.Top, PrinterTileSize);
 								}
 
-								for (int i = 0; i <= __self.Items.Count - 1; i++)
+								for (int i = 0; i <= Items.Count - 1; i++)
 								{
-									var layer = __self.Items[i] as DRAROVEL_LayerAbstract;
+									var layer = Items[i] as DRAROVEL_LayerAbstract;
 
 									maxTileSizeX = Math.Min(maxTileSizeX, layer.MaxTileSize.X);
 									maxTileSizeY = Math.Min(maxTileSizeY, layer.MaxTileSize.Y);
@@ -279,12 +271,12 @@ namespace LorlaRel.NDK
 							}
 
 							clipRect = getClipRect();	
-							FDeviceOld = __self.Device ;
-							__self.Device = DRAROVEL_Device.gisDeviceGhost;
+							FDeviceOld = Device ;
+							Device = DRAROVEL_Device.gisDeviceGhost;
 						}
 						FInDirectPaint = true;
 					}
-					else if (__self.Device == DRAROVEL_Device.gisDeviceBigImage)
+					else if (Device == DRAROVEL_Device.gisDeviceBigImage)
 					{
 						FDeviceGhost.Lock();
 						try
@@ -300,8 +292,8 @@ namespace LorlaRel.NDK
 						}
 
 						clipRect = getClipRect();
-						FDeviceOld = __self.Device ;
-						__self.Device = DRAROVEL_Device.gisDeviceGhost;
+						FDeviceOld = Device ;
+						Device = DRAROVEL_Device.gisDeviceGhost;
 						// The canvas for big-image output was assigned and released around
 						// OnBeforePaint, so the outer finally must not release it again.
 						assignedCanvas = false ; // canvas is already assigned
@@ -311,35 +303,35 @@ namespace LorlaRel.NDK
 
 					if (FInDirectPaint)
 					{
-						if (__self.Device == DRAROVEL_Device.gisDeviceGhost && __self.DeviceOld == DRAROVEL_Device.gisDevicePrinter)
+						if (Device == DRAROVEL_Device.gisDeviceGhost && DeviceOld == DRAROVEL_Device.gisDevicePrinter)
 						{
 							printShift = new Point(0, 0);
 
 							if (!bPaintTexture)
-								__self.BusyPrepare(this, __Global._rsrc(ref __Global.GIS_RS_BUSY_PAINT));
+								BusyPrepare(this, __Global._rsrc(ref __Global.GIS_RS_BUSY_PAINT));
 
-							var zoom = __self.Zoom ;
-							var ppi = __self.Canvas.Font.PixelsPerInch ;
+							var zoom = Zoom ;
+							var ppi = Canvas.Font.PixelsPerInch ;
 							var oldClipRect2 = clipRect;
 							try {
 								// Draft printing above 100 ppi scales zoom, font ppi and the clip
 								// rectangle by 100/ppi; e.g. 600 ppi gives tmpZoom 1/6, so a
 								// 6000-pixel-wide clip becomes 1000 pixels.
-								if (__self.Canvas.Font.PixelsPerInch > 100 && __self.PrinterModeDraft)
+								if (Canvas.Font.PixelsPerInch > 100 && PrinterModeDraft)
 								{
-									tmpZoom = 100d / __self.Canvas.Font.PixelsPerInch;
-									__self.Zoom = __self.Zoom * tmpZoom;
-									__self.Canvas.Font.PixelsPerInch = (int)Math.Round(__self.Canvas.Font.PixelsPerInch * tmpZoom);
+									tmpZoom = 100d / Canvas.Font.PixelsPerInch;
+									Zoom = Zoom * tmpZoom;
+									Canvas.Font.PixelsPerInch = (int)Math.Round(Canvas.Font.PixelsPerInch * tmpZoom);
 										clipRect.Y = (int)Math.Round(clipRect.Y * tmpZoom);
 										clipRect.X = (int)Math.Round(clipRect.X * tmpZoom);
 										clipRect.Width = (int)Math.Round(clipRect.Width * tmpZoom);
 										clipRect.Height = (int)Math.Round(clipRect.Height * tmpZoom);
 								}
-								else if (__self.Canvas.Font.PixelsPerInch > 300)
+								else if (Canvas.Font.PixelsPerInch > 300)
 								{
-									tmpZoom = 300d / __self.Canvas.Font.PixelsPerInch;
-									__self.Zoom = __self.Zoom * tmpZoom;
-									__self.Canvas.Font.PixelsPerInch = (int)Math.Round(__self.Canvas.Font.PixelsPerInch * tmpZoom);
+									tmpZoom = 300d / Canvas.Font.PixelsPerInch;
+									Zoom = Zoom * tmpZoom;
+									Canvas.Font.PixelsPerInch = (int)Math.Round(Canvas.Font.PixelsPerInch * tmpZoom);
 										clipRect.Y = (int)Math.Round(clipRect.Y * tmpZoom);
 										clipRect.X = (int)Math.Round(clipRect.X * tmpZoom);
 										clipRect.Width = (int)Math.Round(clipRect.Width * tmpZoom);
@@ -364,17 +356,17 @@ namespace LorlaRel.NDK
 									// Each tile moves the viewport origin by its pixel offset
 									// divided by zoom, so draw() renders the part of the map that
 									// belongs at that tile position.
-									FViewport.Y = originalViewport.Y + ((ii - clipRect.Top) / __self.Zoom);
+									FViewport.Y = originalViewport.Y + ((ii - clipRect.Top) / Zoom);
 									for (jj = clipRect.Left; jj < clipRect.Right; jj += FDeviceGhost.BitmapWidth )
 									{
-										FViewport.X = originalViewport.X + ((jj - clipRect.Left) / __self.Zoom);
-										assignedCanvas = __self.Canvas.AssignBitmapCanvas( __self.CreateGraphics() ) ;
+										FViewport.X = originalViewport.X + ((jj - clipRect.Left) / Zoom);
+										assignedCanvas = Canvas.AssignBitmapCanvas( CreateGraphics() ) ;
 										try {
 											LabelsReg.Reset();
 											__prepareBackgroundCanvas( ref pea ) ;
 										}
 										finally {
-											__self.Canvas.ReleaseBitmapCanvas( assignedCanvas );
+											Canvas.ReleaseBitmapCanvas( assignedCanvas );
 											assignedCanvas = false;
 										}
 										// The tile is copied to the page with the inverse scale
@@ -386,7 +378,7 @@ namespace LorlaRel.NDK
 	
 										if (!bPaintTexture) 
 										{
-											__self.BusyShake( this, done, steps, ref doAbort ) ;
+											BusyShake( this, done, steps, ref doAbort ) ;
 											if (doAbort) break;
 										}
 
@@ -395,46 +387,46 @@ namespace LorlaRel.NDK
 								}
 								// After the loop the viewport is left offset by the clip origin;
 								// the outer code later puts back originalViewport.
-								FViewport.X = originalViewport.X + (-clipRect.Left / __self.Zoom);
-								FViewport.Y = originalViewport.Y + (-clipRect.Top / __self.Zoom);
+								FViewport.X = originalViewport.X + (-clipRect.Left / Zoom);
+								FViewport.Y = originalViewport.Y + (-clipRect.Top / Zoom);
 							}
 							finally
 							{
 								// Zoom, font ppi, clip rectangle, device and ghost format are
 								// restored here even when drawing throws or the user aborts,
 								// because the scaling above changed shared viewer state.
-								__self.Zoom = zoom ;
-								__self.Canvas.Font.PixelsPerInch = ppi ;
+								Zoom = zoom ;
+								Canvas.Font.PixelsPerInch = ppi ;
 								clipRect = oldClipRect2;
-								__self.Device = __self.DeviceOld ;
+								Device = DeviceOld ;
 								FDeviceGhost.SetGhostFormat(0, 0);
 								if (!bPaintTexture) 
-									__self.BusyRelease( this ) ;
+									BusyRelease( this ) ;
 							}
 						}
-						else if (__self.Device == DRAROVEL_Device.gisDeviceGhost && __self.DeviceOld == DRAROVEL_Device.gisDeviceBigImage)
+						else if (Device == DRAROVEL_Device.gisDeviceGhost && DeviceOld == DRAROVEL_Device.gisDeviceBigImage)
 						{
 							steps = ((clipRect.Bottom - clipRect.Top - 1) / FDeviceGhost.BitmapHeight + 1) *
 								((clipRect.Right  - clipRect.Left - 1) / FDeviceGhost.BitmapWidth + 1);
 							done = 0;
 							doAbort = false;
 
-							__self.BusyPrepare(this, __Global._rsrc(ref __Global.GIS_RS_BUSY_PAINT));
+							BusyPrepare(this, __Global._rsrc(ref __Global.GIS_RS_BUSY_PAINT));
 							try {
 								for (ii = clipRect.Top; ii < clipRect.Bottom; ii += FDeviceGhost.BitmapHeight)
 								{
 									doAbort = false;
-									FViewport.Y = originalViewport.Y + ((ii - clipRect.Top) / __self.Zoom);
+									FViewport.Y = originalViewport.Y + ((ii - clipRect.Top) / Zoom);
 									for (jj = clipRect.Left; jj < clipRect.Right; jj += FDeviceGhost.BitmapWidth )
 									{
-										FViewport.X = originalViewport.X + ((jj - clipRect.Left) / __self.Zoom);
-										assignedCanvas = __self.Canvas.AssignBitmapCanvas( _e.Graphics ) ;
+										FViewport.X = originalViewport.X + ((jj - clipRect.Left) / Zoom);
+										assignedCanvas = Canvas.AssignBitmapCanvas( _e.Graphics ) ;
 										try {
 											LabelsReg.Reset();
 											__prepareBackgroundCanvas( ref pea ) ;
 										}
 										finally {
-											__self.Canvas.ReleaseBitmapCanvas( assignedCanvas );
+											Canvas.ReleaseBitmapCanvas( assignedCanvas );
 											assignedCanvas = false;
 										}
 			
@@ -450,19 +442,19 @@ namespace LorlaRel.NDK
 										
 										++done;
 	
-										__self.BusyShake( this, done, steps, ref doAbort ) ;
+										BusyShake( this, done, steps, ref doAbort ) ;
 										if (doAbort) break;
 
 									}
 									if (doAbort) break;
 								}
-								FViewport.X = originalViewport.X + (-clipRect.Left / __self.Zoom);
-								FViewport.Y = originalViewport.Y + (-clipRect.Top / __self.Zoom);
+								FViewport.X = originalViewport.X + (-clipRect.Left / Zoom);
+								FViewport.Y = originalViewport.Y + (-clipRect.Top / Zoom);
 							}
 							finally 
 							{
-								__self.BusyRelease( this ) ;
-								__self.Device = __self.DeviceOld ;
+								BusyRelease( this ) ;
+								Device = DeviceOld ;
 								FDeviceGhost.SetGhostFormat(0, 0);
 							}
 						}
@@ -472,17 +464,17 @@ namespace LorlaRel.NDK
 
 					// Only screen painting copies the ghost cache to the window; printer and
 					// big-image output were written tile by tile above.
-					if (__self.DeviceOld != DRAROVEL_Device.gisDevicePrinter && __self.DeviceOld != DRAROVEL_Device.gisDeviceBigImage &&
-						__self.Device == DRAROVEL_Device.gisDeviceGhost) {
+					if (DeviceOld != DRAROVEL_Device.gisDevicePrinter && DeviceOld != DRAROVEL_Device.gisDeviceBigImage &&
+						Device == DRAROVEL_Device.gisDeviceGhost) {
 
 						// copy final device to output
 						refresh = false ;
 						// When an editor shape exists or the top layer is not cached, the top
 						// layers are drawn over a copy of the cache in gisDrawTop mode, so the
 						// cached bottom layers are not redrawn.
-						if (__self.Items.Count > 0 &&
-							(__self.Editor.CurrentShape != null ||
-							!(__self.Items[__self.Items.Count - 1] as DRAROVEL_LayerAbstract).CachedPaint))
+						if (Items.Count > 0 &&
+							(Editor.CurrentShape != null ||
+							!(Items[Items.Count - 1] as DRAROVEL_LayerAbstract).CachedPaint))
 						{
 
 							FDrawMode = DRAROVEL_DrawMode.gisDrawTop ;
@@ -506,13 +498,13 @@ namespace LorlaRel.NDK
 						}
 
 						clipRect = getClipRect();
-						__self.Device = __self.DeviceOld ;
-						__self.Canvas.DrawCache(
+						Device = DeviceOld ;
+						Canvas.DrawCache(
 							LorlaRel.RTL.__Global.Rect( clipRect.Left, clipRect.Top, clipRect.Right, clipRect.Bottom ),
 							FDeviceGhost,
 							LorlaRel.RTL.__Global.Rect( clipRect.Left, clipRect.Top, clipRect.Right, clipRect.Bottom ),
 							true,
-							__Global.ConvertColor(__self.BackColor)
+							__Global.ConvertColor(BackColor)
 						) ;
 						FDeviceGhost.AssignCopyCache(refresh) ;
 					}
@@ -525,10 +517,10 @@ namespace LorlaRel.NDK
 					// On failure the ghost device is cleaned only in screen mode, the device
 					// switched back if it was changed, and the paint flags reset before the
 					// exception is passed on.
-					if ((__self.DeviceOld != DRAROVEL_Device.gisDevicePrinter && __self.DeviceOld != DRAROVEL_Device.gisDeviceBigImage && __self.Device == DRAROVEL_Device.gisDeviceGhost))
-						__self.Canvas.CleanGhostDevice();
-					if (__self.Device != oldDevice)
-						__self.Device = __self.DeviceOld ;
+					if ((DeviceOld != DRAROVEL_Device.gisDevicePrinter && DeviceOld != DRAROVEL_Device.gisDeviceBigImage && Device == DRAROVEL_Device.gisDeviceGhost))
+						Canvas.CleanGhostDevice();
+					if (Device != oldDevice)
+						Device = DeviceOld ;
 					FInIncrementalPaint = false;
 					FInDirectPaint = false;
 					FDeviceOld = DRAROVEL_Device.gisDeviceUnknown ;
@@ -537,7 +529,7 @@ namespace LorlaRel.NDK
 				}
 
 				if (FOnAfterPaint != null) {
-					__self.Canvas.ReleaseHandles();
+					Canvas.ReleaseHandles();
 					#pragma warning disable 183
 						FOnAfterPaint( this, _e ) ;
 					#pragma warning restore 183
@@ -545,16 +537,15 @@ namespace LorlaRel.NDK
 			}
 			finally 
 			{
-				__self.Canvas.ReleaseCanvas( assignedCanvas );
+				Canvas.ReleaseCanvas( assignedCanvas );
 				FInPaint -- ;
 			}
-			__self.NotifySubscribers( DRAROVEL_PaintNotify.WallpaperPaint, _e.Graphics ) ;
+			NotifySubscribers( DRAROVEL_PaintNotify.WallpaperPaint, _e.Graphics ) ;
 		}
 
 		public virtual void Draw() 
 		{ 
-			DRAROVEL_Viewer __self = this;
-			if (__self.Zoom <= 0 ) return ;
+			if (Zoom <= 0 ) return ;
 			if (this.IsEmpty ) return ;
 
 			bool isSlimThread = false;
@@ -567,19 +558,19 @@ namespace LorlaRel.NDK
 				isSlimThread = true;
 			}
 
-			bool doThread = (__self.Device == DRAROVEL_Device.gisDeviceWindow ||
-				__self.DeviceOld == DRAROVEL_Device.gisDeviceWindow);
+			bool doThread = (Device == DRAROVEL_Device.gisDeviceWindow ||
+				DeviceOld == DRAROVEL_Device.gisDeviceWindow);
 			if (doThread)
 				__Global.threadDrawViewer().LockThread();
 
 			try {
 				int ii = 0 ;
-				int jj = __self.Items.Count-1 ;
+				int jj = Items.Count-1 ;
 				bool isThereUCLayer = false ;
 				// Scans from the top for the first cached layer; layers above it are uncached and
 				// are drawn only in gisDrawTop mode over the cached image.
 				while (jj >= 0) {
-					if ((__self.Items[jj] as DRAROVEL_LayerAbstract).CachedPaint) 
+					if ((Items[jj] as DRAROVEL_LayerAbstract).CachedPaint) 
 						break ;
 					jj -- ;
 					isThereUCLayer = true ;
@@ -587,41 +578,41 @@ namespace LorlaRel.NDK
 				int i = ii;
 				int j = jj;
             			bool isPaintLayerSelection = false;
-				switch (__self.DrawMode)
+				switch (DrawMode)
 				{
 					#pragma warning disable 183
 				case DRAROVEL_DrawMode.gisDrawAll :
 						ii = 0 ;
-						jj = __self.Items.Count - 1 ;
+						jj = Items.Count - 1 ;
 						isPaintLayerSelection = true ;
 						break;
 					case DRAROVEL_DrawMode.gisDrawBottom :
 						isPaintLayerSelection = false ;
-						if (!isThereUCLayer) jj = __self.Items.Count - 1 ;
+						if (!isThereUCLayer) jj = Items.Count - 1 ;
 						break;
 					case DRAROVEL_DrawMode.gisDrawTop :
 						// With uncached layers, top mode draws from just above the highest cached
 						// layer to the end; without them, jj = -1 leaves the layer loop empty.
-						if (isThereUCLayer) { ii = jj + 1; jj = __self.Items.Count - 1; }
+						if (isThereUCLayer) { ii = jj + 1; jj = Items.Count - 1; }
 						isPaintLayerSelection = true ;
 						if (!isThereUCLayer) jj = -1 ;
 						break;
 				}
 					#pragma warning restore 183
 
-				__self.InitSelection();
+				InitSelection();
 				FChartLabelCache = 0;
 				int prepareCacheResult = 0 ;
 				try{
 					// During printer tiling, top mode draws charts and then labels of
 					// labels-on-top layers over the cached range i..j, so they sit above all map
 					// content.
-					if (__self.DrawMode == DRAROVEL_DrawMode.gisDrawTop &&
-						__self.DeviceOld == DRAROVEL_Device.gisDevicePrinter)
+					if (DrawMode == DRAROVEL_DrawMode.gisDrawTop &&
+						DeviceOld == DRAROVEL_Device.gisDevicePrinter)
 					{
 						for( int LL = i ; LL <= j ; LL++ ) 
 						{ 
-							DRAROVEL_LayerAbstract layer = __self.Items[LL] as DRAROVEL_LayerAbstract ; 
+							DRAROVEL_LayerAbstract layer = Items[LL] as DRAROVEL_LayerAbstract ; 
 							if (layer.LabelsOnTop && __isLayerRendered( layer ))
 							{
 								try 
@@ -634,12 +625,12 @@ namespace LorlaRel.NDK
 								}
 
 							}
-							if (__self.HourglassShake())
+							if (HourglassShake())
 								return;
 						}
 						for( int LL = i ; LL <= j ; LL++ )
 						{ 
-							DRAROVEL_LayerAbstract layer = __self.Items[LL] as DRAROVEL_LayerAbstract ;
+							DRAROVEL_LayerAbstract layer = Items[LL] as DRAROVEL_LayerAbstract ;
 							if (layer.LabelsOnTop && __isLayerRendered( layer ))
 							{
 								try 
@@ -652,7 +643,7 @@ namespace LorlaRel.NDK
 								}
 
 							}
-							if (__self.HourglassShake())
+							if (HourglassShake())
 								return;
 						}
 
@@ -665,12 +656,12 @@ namespace LorlaRel.NDK
 					// A failing layer is reported and skipped so the rest still draw; transparency
 					// is always unlocked.
 					for( int LL = ii ; LL <= jj ; LL++ ) {
-						DRAROVEL_LayerAbstract layer = __self.Items[LL] as DRAROVEL_LayerAbstract ;
+						DRAROVEL_LayerAbstract layer = Items[LL] as DRAROVEL_LayerAbstract ;
 						if (__isLayerRendered( layer ))
 						{
 					  		// Incremental paint redraws only layers that support it.
-					  		if (!__self.InIncrementalPaint || layer.IncrementalPaint) {
-						  		int trs = __self.LockTransparent( layer.Transparency, layer.Addition ) ;
+					  		if (!InIncrementalPaint || layer.IncrementalPaint) {
+						  		int trs = LockTransparent( layer.Transparency, layer.Addition ) ;
 						  		try {
 							  		try {
 								  		layer.Paint() ;
@@ -685,12 +676,12 @@ namespace LorlaRel.NDK
 							  		}
 						  		}
 						  		finally {
-							  		__self.UnlockTransparent( trs ) ;
+							  		UnlockTransparent( trs ) ;
 						  		}
 					  		}
 					  		__dormant(layer);
 						}
-					  	if (__self.HourglassShake()) return ;
+					  	if (HourglassShake()) return ;
 					}
 			}
 				finally {
@@ -704,19 +695,19 @@ namespace LorlaRel.NDK
 				}
 				// "bottom" out of cached drawing mode
 
-				if (prepareCacheResult != 0 && (__self.DrawMode != DRAROVEL_DrawMode.gisDrawTop)) return ;
+				if (prepareCacheResult != 0 && (DrawMode != DRAROVEL_DrawMode.gisDrawTop)) return ;
 			             
-				if (__self.InIncrementalPaint) return;
+				if (InIncrementalPaint) return;
 
-				if ((__self.Editor.InEdit) && (isPaintLayerSelection) && (__self.Editor.CurrentShape != null)) 
-					(__self.Editor.CurrentShape as DRAROVEL_Shape).DrawEditingPoints() ;
+				if ((Editor.InEdit) && (isPaintLayerSelection) && (Editor.CurrentShape != null)) 
+					(Editor.CurrentShape as DRAROVEL_Shape).DrawEditingPoints() ;
 
 				// Without a cache, all charts of labels-on-top layers are drawn before any of
 				// their labels, so no chart covers another layer's label.
 				if (prepareCacheResult == 0)
 				{
 					for( int LL = ii ; LL <= jj ; LL++ ) {
-						DRAROVEL_LayerAbstract layer = __self.Items[LL] as DRAROVEL_LayerAbstract ;
+						DRAROVEL_LayerAbstract layer = Items[LL] as DRAROVEL_LayerAbstract ;
 						if (layer.LabelsOnTop && __isLayerRendered( layer ))
 						{
 							try { 
@@ -727,11 +718,11 @@ namespace LorlaRel.NDK
 							}
 
 						}
-						if (__self.HourglassShake()) return ;
+						if (HourglassShake()) return ;
 					}
 
 					for( int LL = ii ; LL <= jj ; LL++ ) {
-						DRAROVEL_LayerAbstract layer = __self.Items[LL] as DRAROVEL_LayerAbstract ;
+						DRAROVEL_LayerAbstract layer = Items[LL] as DRAROVEL_LayerAbstract ;
 						if (layer.LabelsOnTop && __isLayerRendered( layer ))
 						{
 							try { 
@@ -742,7 +733,7 @@ namespace LorlaRel.NDK
 							}
 							__dormant(layer);
 						}
-					  	if (__self.HourglassShake()) return ;
+					  	if (HourglassShake()) return ;
 					}
 				}
 			}
@@ -759,37 +750,35 @@ namespace LorlaRel.NDK
 
 		public void InitSelection() 
 		{
-			DRAROVEL_Viewer __self = this;
-			__self.Canvas.InitSelection( __self.SelectionColor, __self.SelectionPattern, __self.SelectionOutlineOnly, __self.Device );
+			Canvas.InitSelection( SelectionColor, SelectionPattern, SelectionOutlineOnly, Device );
 		}
 
 		public void DrawSelection() 
 		{
-			DRAROVEL_Viewer __self = this;
 			Point algn = new Point() ;
 			Point offset = new Point() ;
-			__self.Canvas.FinishSelection() ;
+			Canvas.FinishSelection() ;
 			try {
-				if (__self.Canvas.DrawSelection()) {
-					int trs = LockTransparent( __self.SelectionTransparency, 0 ) ;
+				if (Canvas.DrawSelection()) {
+					int trs = LockTransparent( SelectionTransparency, 0 ) ;
 					try {
-						if( __self.SelectionColor != __Global.ConvertColor( 0xFFFFFF ) ) {
-							__self.Canvas.FillSelection( __self.SelectionColor ) ;
+						if( SelectionColor != __Global.ConvertColor( 0xFFFFFF ) ) {
+							Canvas.FillSelection( SelectionColor ) ;
 						}
 						else {
-							if (__self.SelectionPattern != null) {
-								algn.X = __self.SelectionPattern.Width ;
-								algn.Y = __self.SelectionPattern.Height ;
+							if (SelectionPattern != null) {
+								algn.X = SelectionPattern.Width ;
+								algn.Y = SelectionPattern.Height ;
 								// Patterns 1 pixel or smaller on a side are not drawn.
 								if (algn.X <= 1 || algn.Y <= 1) return ;
-								DRAROVEL_Point wEx1 = MapToScreenEx( __Global.GisPoint( __self.VisibleExtent.XMin, __self.VisibleExtent.YMax)) ;
+								DRAROVEL_Point wEx1 = MapToScreenEx( __Global.GisPoint( VisibleExtent.XMin, VisibleExtent.YMax)) ;
 								// The offset is the screen position of the extent's top-left
 								// corner modulo the pattern size, so the pattern stays fixed to
 								// the map while panning; e.g. X 130 with width 16 gives offset 2.
 								offset.X = (int)Math.Truncate( wEx1.X - LorlaRel.RTL.__Global.Int( wEx1.X / algn.X ) * algn.X );
 								offset.Y = (int)Math.Round( wEx1.Y - LorlaRel.RTL.__Global.Int( wEx1.Y / algn.Y ) * algn.Y );
-								var rect = __Global.MakeRectEx( offset.X, offset.Y,  __self.ClientWidth,  __self.ClientHeight );
-								__self.Canvas.FillSelection( __self.SelectionPattern, rect, __self.CachedPaint) ;
+								var rect = __Global.MakeRectEx( offset.X, offset.Y,  ClientWidth,  ClientHeight );
+								Canvas.FillSelection( SelectionPattern, rect, CachedPaint) ;
 							}
 						}
 					}
@@ -797,22 +786,22 @@ namespace LorlaRel.NDK
 						UnlockTransparent( trs ) ;
 					}
 				}
-				else if (__self.Canvas.DrawSelectionEx() ) {
-					int trs = LockTransparent( __self.SelectionTransparency, 0 ) ;
+				else if (Canvas.DrawSelectionEx() ) {
+					int trs = LockTransparent( SelectionTransparency, 0 ) ;
 					try {
-						if( __self.SelectionColor != __Global.ConvertColor( 0xFFFFFF ) ) {
-							__self.Canvas.FillSelection( __self.SelectionColor ) ;
+						if( SelectionColor != __Global.ConvertColor( 0xFFFFFF ) ) {
+							Canvas.FillSelection( SelectionColor ) ;
 						}
 						else {
-							if (__self.SelectionPattern != null) {
-								algn.X = __self.SelectionPattern.Width ;
-								algn.Y = __self.SelectionPattern.Height ;
+							if (SelectionPattern != null) {
+								algn.X = SelectionPattern.Width ;
+								algn.Y = SelectionPattern.Height ;
 								if (algn.X <= 1 || algn.Y <= 1) return ;
-								DRAROVEL_Point wEx1 = MapToScreenEx( __Global.GisPoint( __self.VisibleExtent.XMin, __self.VisibleExtent.YMax)) ;
+								DRAROVEL_Point wEx1 = MapToScreenEx( __Global.GisPoint( VisibleExtent.XMin, VisibleExtent.YMax)) ;
 								offset.X = (int)Math.Truncate( wEx1.X - LorlaRel.RTL.__Global.Int( wEx1.X / algn.X ) * algn.X );
 								offset.Y = (int)Math.Round( wEx1.Y - LorlaRel.RTL.__Global.Int( wEx1.Y / algn.Y ) * algn.Y );
-								var rect = __Global.MakeRectEx( offset.X, offset.Y,  __self.ClientWidth,  __self.ClientHeight );
-								__self.Canvas.FillSelection( __self.SelectionPattern, rect, __self.CachedPaint ) ;
+								var rect = __Global.MakeRectEx( offset.X, offset.Y,  ClientWidth,  ClientHeight );
+								Canvas.FillSelection( SelectionPattern, rect, CachedPaint ) ;
 							}
 						}
 					}
@@ -822,7 +811,7 @@ namespace LorlaRel.NDK
 				}
 			}
 			finally {
-				__self.Canvas.ResetSelection() ;
+				Canvas.ResetSelection() ;
 			}
 		}
 
@@ -866,7 +855,6 @@ namespace LorlaRel.NDK
 
 		public virtual void Print( DRAROVEL_Printer _printer ) 
 		{	
-			DRAROVEL_Viewer __self = this;
 			if (FInPaint > 0) return ;
 			if (_printer == null) return ;
 
@@ -878,9 +866,9 @@ namespace LorlaRel.NDK
 					#pragma warning restore 183
 				}
 
-				FDevicePrinter.Printer.DocumentName = __self.PrintTitle ;
-				if (!__Global.IsStringEmpty( __self.PrintSubtitle )) {
-					FDevicePrinter.Printer.DocumentName += " : " + __self.PrintSubtitle +  "." ;
+				FDevicePrinter.Printer.DocumentName = PrintTitle ;
+				if (!__Global.IsStringEmpty( PrintSubtitle )) {
+					FDevicePrinter.Printer.DocumentName += " : " + PrintSubtitle +  "." ;
 				}
 				// Falls back to product name, then to the executable file name, when the title is
 				// empty.
@@ -891,7 +879,7 @@ namespace LorlaRel.NDK
 		
 				// An extent with no world gives nothing to print; OnAfterPrint still fires in
 				// finally.
-				if (__Global.GisIsNoWorld( __self.Extent )) return ;
+				if (__Global.GisIsNoWorld( Extent )) return ;
 
 				FDevicePrinter.Printer.PrintPage += new PrintPageEventHandler( doPrintPage ) ;
 				try {
@@ -916,21 +904,20 @@ namespace LorlaRel.NDK
 
 		public virtual void PrintBmp( ref Bitmap _bmp ) 
 		{	
-			DRAROVEL_Viewer __self = this;
 			Bitmap bitmap;
 			// A caller bitmap is drawn into and kept; otherwise a client-sized bitmap is made and
 			// returned through _bmp.
 			if (_bmp != null)
 				bitmap = _bmp;
 			else
-				bitmap = new Bitmap( __self.ClientWidth, __self.ClientHeight ) ;
+				bitmap = new Bitmap( ClientWidth, ClientHeight ) ;
 
-			var oldExtent = __self.VisibleExtent;
+			var oldExtent = VisibleExtent;
 			try {
 				double oldZoom = 0 ;
 				DRAROVEL_GDI gdi = __Global.DRAROVEL_GDICreateOnBitmapProc( FGdiType, bitmap ) ;
 				try {
-					PrintDC( gdi, __Global.MakeRect( 0, 0, bitmap.Width, bitmap.Height ), __self.VisibleExtent, ref oldZoom ) ;				
+					PrintDC( gdi, __Global.MakeRect( 0, 0, bitmap.Width, bitmap.Height ), VisibleExtent, ref oldZoom ) ;				
 				}
 				finally {
 					object __obj = gdi ;
@@ -942,7 +929,7 @@ namespace LorlaRel.NDK
 			}
 			finally {
 				// PrintDC may change the visible extent, so it is always put back.
-				__self.VisibleExtent = oldExtent;
+				VisibleExtent = oldExtent;
 			}
         }
     }

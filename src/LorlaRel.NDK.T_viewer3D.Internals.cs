@@ -163,7 +163,6 @@ namespace LorlaRel.NDK
         /// </summary>
         private void internalDestroy(
            ) {
-            T_viewer3DInternal self = this;
 
             Object __tmpObj ;
 
@@ -237,7 +236,7 @@ namespace LorlaRel.NDK
                 pdataTEX_b = (SharpDX.Direct3D9.Texture) __tmpObj ;
             }
 
-            self.releaseMeshes() ;
+            releaseMeshes() ;
             LorlaRel.RTL.__Global.SetLength( ref wTLBufT.TriLst, 0) ;
             LorlaRel.RTL.__Global.SetLength( ref vTLBufCR.TriLst, 0) ;
             LorlaRel.RTL.__Global.SetLength( ref vTLBufCW.TriLst, 0) ;
@@ -257,7 +256,7 @@ namespace LorlaRel.NDK
             LorlaRel.RTL.__Global.SetLength( ref meshTileInfoW, 0, 0);
             LorlaRel.RTL.__Global.SetLength( ref arVectPolyRoofC, 0, 0);
             LorlaRel.RTL.__Global.SetLength( ref arVectPolyRoofT, 0, 0);
-            self.freeObjects();
+            freeObjects();
             LorlaRel.RTL.__Global.SetLength( ref transpInfo.TCT, 0 ) ;
             LorlaRel.RTL.__Global.SetLength( ref transpInfo.TTT, 0 ) ;
             LorlaRel.RTL.__Global.SetLength( ref transpInfo.MPC, 0 ) ;
@@ -327,14 +326,13 @@ namespace LorlaRel.NDK
         private int createVertexBuffer(
            ) {
             int result;
-            T_viewer3DInternal self = this;
             int HR;
             uint nBufferVertices;
 
             // Two vertices per unit of vertexBufferSize plus two closing vertices: a size of 100
             // gives 202.
             nBufferVertices = (uint)(2 * vertexBufferSize + 2);
-            HR = self.allocVertexBuffers(nBufferVertices);
+            HR = allocVertexBuffers(nBufferVertices);
 
             if ( HR != 0 ) {
                 result = HR;
@@ -346,7 +344,6 @@ namespace LorlaRel.NDK
 
         private int fillInternalsForExport(
            ) {
-            T_viewer3DInternal self = this;
             int result;
             int k;
             int kEnd;
@@ -363,20 +360,20 @@ namespace LorlaRel.NDK
 
             result = 0;
 
-            self.releaseMeshes();
-            self.CalculatePositionOnGrid();
-            cutVectExtentV = self.CalcScrExtent();
+            releaseMeshes();
+            CalculatePositionOnGrid();
+            cutVectExtentV = CalcScrExtent();
 
-            self.CalcWindowSize(false);
+            CalcWindowSize(false);
 
             if ( LorlaRel.RTL.__Global.Abs(scrExtent.XMin) + LorlaRel.RTL.__Global.Abs(scrExtent.XMax) < roughCoeff*200 ) { isRoughCoeff = true; }
              else { isRoughCoeff = false; }
 
-            mapExtent = self.AdjustGridExtent();
+            mapExtent = AdjustGridExtent();
 
             traceExtent = mapExtent;
             vectExtent = mapExtent;
-            if ( mustAdjust == true ) { cutVectExtentV = self.adjustExtentRatio(cutVectExtentV); }
+            if ( mustAdjust == true ) { cutVectExtentV = adjustExtentRatio(cutVectExtentV); }
 
             // Clamps the vector cut extent to exExtent so no vector work reaches past the exported
             // area.
@@ -387,11 +384,11 @@ namespace LorlaRel.NDK
 
             roughExtent = scrExtent;
 
-            self.createNormExt() ;
+            createNormExt() ;
             // Data is marked not ready while the buffers and textures are rebuilt, and ready again
             // only on the two success paths below. An early texture failure returns while it is
             // still not ready.
-            self.setDataReady(false);
+            setDataReady(false);
 
             k = oGIS.Canvas.Font.PixelsPerInch;
 
@@ -427,7 +424,7 @@ namespace LorlaRel.NDK
                 arBitmap.SaveToStream( bmpRough );
 
                 // false puts the coarse image into pdataTEX_r.
-                result = self.createTexture(bmpRough, false);
+                result = createTexture(bmpRough, false);
 
                 if ( result != 0 ) {
                     return result;
@@ -436,16 +433,16 @@ namespace LorlaRel.NDK
 
             // arGrid_r is cleared once and every DEM layer adds to it, while arGrid_w is cleared
             // for each layer because it holds only that layer's grid.
-            self.DeleteGrid(ref arGrid_r);
+            DeleteGrid(ref arGrid_r);
             if ( curDemSize > 0 ) {
                 k=0;
                 kEnd = curDemSize - 1;
                 if ( k <= kEnd ) {
                     kEnd ++;
                     do {
-                        self.DeleteGrid(ref arGrid_w);
+                        DeleteGrid(ref arGrid_w);
                         curDem[k].Lx.GetGrid(mapExtent, arGrid_w);
-                        self.mergeDemGrid( curDem[k].Lx, k) ;
+                        mergeDemGrid( curDem[k].Lx, k) ;
                         k++ ;
                     } while ( !( k == kEnd ) ) ;
                 }
@@ -455,20 +452,20 @@ namespace LorlaRel.NDK
             // Only for the first scene: the reference point is fixed, and the offset sits half the
             // Z range below it. A Z range of 100 to 500 gives -200.
             if ( firstScene == true ) {
-                rangeExtent = self.GetVisibleExtent3D();
-                self.SetDefaultReferencePoint();
+                rangeExtent = GetVisibleExtent3D();
+                SetDefaultReferencePoint();
                 referencePointOffset = -(rangeExtent.ZMax-rangeExtent.ZMin)/2;
             }
 
             // Without precise mode only the coarse texture is built and the detail pass is
             // skipped.
             if ( preciseSwitch == false ) {
-                self.setDataReady(true);
+                setDataReady(true);
                 return result;
             }
 
-            self.CalcWindowSize(true);
-            mapExtent = self.AdjustGridExtent();
+            CalcWindowSize(true);
+            mapExtent = AdjustGridExtent();
             detailExtent = scrExtent;
 
             if ( imageTexture == true ) {
@@ -502,13 +499,13 @@ namespace LorlaRel.NDK
                 arBitmap.SaveToStream( bmpDetail ) ;
 
                 // true puts the detail image into pdataTEX_d.
-                result = self.createTexture(bmpDetail , true);
+                result = createTexture(bmpDetail , true);
                 if ( result != 0 ) {
                     return result;
                 }
             }
 
-            self.setDataReady(true);
+            setDataReady(true);
             
             return result;
         }

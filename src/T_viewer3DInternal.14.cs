@@ -350,7 +350,6 @@ namespace LorlaRel.NDK
 			   LorlaRel.NDK.DRAROVEL_LayerAbstract _layer, int _shpid, int _part, System.Drawing.Color _color, bool _mode
 			)
 		{
-			T_viewer3DInternal __self = this ;
 			int a, bi, ty, last;
 			int selCounter = 0;
 			int bufCounter = 0;
@@ -384,76 +383,76 @@ namespace LorlaRel.NDK
 						{
 							case 1:
 							{
-								__self.ColorizeColorMeshShape( ref meshVectTilesCW, ref
+								ColorizeColorMeshShape( ref meshVectTilesCW, ref
 									vTLBufCW, shp, bi, ref selCounter, ref data8c, ref ptvert8c, ref
 									bufCounter, k, _part, _shpid, _mode, _color, ty );
 							}
 							break;
 							case 2:
 							{
-								__self.ColorizeColorMeshShape( ref meshVectTilesCR, ref
+								ColorizeColorMeshShape( ref meshVectTilesCR, ref
 									vTLBufCR, shp, bi, ref selCounter, ref data8c, ref ptvert8c, ref
 									bufCounter, k, _part, _shpid, _mode, _color, ty );
 							}
 							break;
 							case 3:
 							{
-								__self.ColorizeTextureMeshShape2( ref meshVectTilesTW, ref
+								ColorizeTextureMeshShape2( ref meshVectTilesTW, ref
 									vTLBufTW, shp, bi, ref selCounter, ref data8, ref ptvert8, ref
 									bufCounter, k, _part, _shpid, _mode, _color, ty );
 							}
 							break;
 							case 4:
 							{
-								__self.ColorizeTextureMeshShape2( ref meshVectTilesTR, ref
+								ColorizeTextureMeshShape2( ref meshVectTilesTR, ref
 									vTLBufTR, shp, bi, ref selCounter, ref data8, ref ptvert8, ref
 									bufCounter, k, _part, _shpid, _mode, _color, ty );
 							}
 							break;
 							case 6:
 							{
-								__self.ColorizeTextureMeshShape1( ref meshWallTiles, ref
+								ColorizeTextureMeshShape1( ref meshWallTiles, ref
 									wTLBufT, shp, bi, ref selCounter, ref data8, ref ptvert8, ref
 									bufCounter, k, _part, _shpid, _mode, _color, ty );
 							}
 							break;
 							case 7:
 							{
-								__self.ColorizeColorMeshShape( ref meshTinTilesC, ref
+								ColorizeColorMeshShape( ref meshTinTilesC, ref
 									tinBufC, shp, bi, ref selCounter, ref data8c, ref ptvert8c, ref
 									bufCounter, k, _part, _shpid, _mode, _color, ty );
 							}
 							break;
 							case 8:
 							{
-								__self.ColorizeTextureMeshShape1( ref meshTinTilesT, ref
+								ColorizeTextureMeshShape1( ref meshTinTilesT, ref
 									tinBufT, shp, bi, ref selCounter, ref data8, ref ptvert8, ref
 									bufCounter, k, _part, _shpid, _mode, _color, ty );
 							}
 							break;
 							case 9:
 							{
-								__self.ColorizeColorMeshShape( ref meshMPatchTilesC, ref
+								ColorizeColorMeshShape( ref meshMPatchTilesC, ref
 									mpatchBufC, shp, bi, ref selCounter, ref data8c, ref ptvert8c, ref
 									bufCounter, k, _part, _shpid, _mode, _color, ty );
 							}
 							break;
 							case 10:
 							{
-								__self.ColorizeTextureMeshShape2( ref meshMPatchTilesT, ref
+								ColorizeTextureMeshShape2( ref meshMPatchTilesT, ref
 									mpatchBufT, shp, bi, ref selCounter, ref data8, ref ptvert8, ref
 									bufCounter, k, _part, _shpid, _mode, _color, ty );
 							}
 							break;
 							case 11:
 							{
-								__self._updateEBoldColors( ref meshLineTiles,  shp, k,
+								_updateEBoldColors( ref meshLineTiles,  shp, k,
 									bi, ref bufCounter, _part, _shpid, _mode, _color, ty );
 							}
 							break;
 							case 12:
 							{
-								__self._updateEBoldColors( ref meshPointTiles,  shp, k,
+								_updateEBoldColors( ref meshPointTiles,  shp, k,
 									bi, ref bufCounter, _part, _shpid, _mode, _color, ty );
 							}
 							break;
@@ -463,7 +462,7 @@ namespace LorlaRel.NDK
 				 }while( a<=last )  ;
 			}
 			// Redraw happens once after all buffers are updated, whatever the mark mode.
-			__self.Draw() ;
+			Draw() ;
 		}
 		/// <summary>
 		/// Render underlying surface plane.
@@ -471,14 +470,13 @@ namespace LorlaRel.NDK
 
 		public unsafe void  DrawBasement()
 		{
-			T_viewer3DInternal __self = this;
 			LorlaRel.NDK.T_textureVertex[] pVertices = null;
 			double y;
 			SharpDX.DataStream pVerticesStream;
 			SharpDX.Direct3D9.VertexBuffer vb = null;
 			// With the base plane inactive nothing is drawn and no light state is restored.
 			if( !BasePlane.Active) return ;
-			__self.UpdateNormExt();
+			UpdateNormExt();
 			// The plane height uses the same scaling as terrain: level above zLevelMin, in zUnit
 			// steps, times zScaleFactor.
 			y=zScaleFactor*(BasePlane.Level-zLevelMin)/zUnit;
@@ -542,7 +540,7 @@ namespace LorlaRel.NDK
 				vb = ( SharpDX.Direct3D9.VertexBuffer )varildx ;
 			}
 			// Light is restored only when lighting is switched on.
-			if( lightSwitch )__self._setLightOn();
+			if( lightSwitch )_setLightOn();
 		}
 
 		// DrawBasement
@@ -554,7 +552,6 @@ namespace LorlaRel.NDK
 
 		public void adjustTransformSetting(bool _value)
 		{
-			T_viewer3DInternal __self = this;
 			DRAROVEL_Point3D minPt;
 			double dist = 0;
 			minPt = default(DRAROVEL_Point3D);
@@ -564,14 +561,14 @@ namespace LorlaRel.NDK
 				// in transformation mode view point of observer was changed
 				if( spinX==90 || ( spinX<=90 && vPickRayOrig.Z<=0 ) || ( spinX>90 && vPickRayOrig.Z>=0 ) )
 				{
-					__self.centerOnReferencePoint(ref dist, ref minPt) ;
+					centerOnReferencePoint(ref dist, ref minPt) ;
 					return ;
 				}
-				minPt = __self.getEyePlanePoint();
+				minPt = getEyePlanePoint();
 				// An eye below the lowest scene point also falls back to the full extent.
 				if(vPickRayOrig.Z<(float)minPt.Z)
 				{
-					__self.centerOnReferencePoint(ref dist, ref minPt) ;
+					centerOnReferencePoint(ref dist, ref minPt) ;
 					return ;
 				}
 				// The camera is re-centred on the nearest scene point: turn and fly are offsets
@@ -587,10 +584,10 @@ namespace LorlaRel.NDK
 				// normalised Y extent.
 				if((dFly>normExt.YMin && dFly<normExt.YMax))
 				{
-					__self.UpdateNormExt();
-					__self.SetCameraPosition(__self.GetCameraPosition());
+					UpdateNormExt();
+					SetCameraPosition(GetCameraPosition());
 				}
-				__self.Draw();
+				Draw();
 			}
 		}
 		public event System.EventHandler OnUpdate
@@ -620,7 +617,7 @@ namespace LorlaRel.NDK
 		/// </summary>
 		private LorlaRel.NDK.T_colorVertex cntTransforVertexD3dToD3d_5(
 			LorlaRel.NDK.T_colorVertex a, double b, double c, DRAROVEL_Point3D d)
-		{T_viewer3DInternal __self = this;
+		{
 			double cosa,sina,cosb,sinb,d1,ny,nz;
 			LorlaRel.NDK.T_colorVertex vert;
 			cosa=(double)(Math.Cos(-b));
@@ -630,11 +627,11 @@ namespace LorlaRel.NDK
 			d1=(double)(a.P.X);
 			ny=(double)(a.P.Y);
 			nz=(double)(a.P.Z);
-			vert=(LorlaRel.NDK.T_colorVertex)(__self.rotateVertexZ(cosb, d1, sinb, ny, nz));
+			vert=(LorlaRel.NDK.T_colorVertex)(rotateVertexZ(cosb, d1, sinb, ny, nz));
 			d1=(double)(vert.P.X);
 			ny=(double)(vert.P.Y);
 			nz=(double)(vert.P.Z);
-			vert=(LorlaRel.NDK.T_colorVertex)(__self.rotateVertexY(cosa, d1, sina, nz, ny));
+			vert=(LorlaRel.NDK.T_colorVertex)(rotateVertexY(cosa, d1, sina, nz, ny));
 			vert.P.X=(float)(vert.P.X+d.X);
 			vert.P.Y=(float)(vert.P.Y+d.Y);
 			vert.P.Z=(float)(vert.P.Z+d.Z);

@@ -462,7 +462,6 @@ namespace LorlaRel.NDK
 		/// </summary>
 		private void _pickPoint( int thr, DRAROVEL_LayerAbstract layer, ref int bt, ref float px, ref float py, ref DRAROVEL_LayerAbstract @out, int idx, ref int uid, int part, ref int part_in, float far_dist, int check_uid, ref int out_uid, ref DRAROVEL_Shape shp, ref int part_out )
 		{
-			NDK.T_viewer3DInternal av = this;
 
 			if( layer == null )
 			{
@@ -472,7 +471,7 @@ namespace LorlaRel.NDK
 			}
 
 			bt = thr;
-			if ( av._pickLayer( bt, ref out_uid, uid, ref @out, ref shp, ref part_out, part_in ) && ( @out == layer ) )
+			if ( _pickLayer( bt, ref out_uid, uid, ref @out, ref shp, ref part_out, part_in ) && ( @out == layer ) )
 			{
 				py = px;
 				return;

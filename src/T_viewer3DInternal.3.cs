@@ -16,7 +16,6 @@ namespace LorlaRel.NDK
     {
         private unsafe int DrawLines( bool Arrow )
         {
-            T_viewer3DInternal obj = this ;
             int hr ;
             T_colorVertex[] sverts = null ;
             int linesCount ;
@@ -212,10 +211,10 @@ namespace LorlaRel.NDK
 
             // Strip order is 14, 15, 16, 17. Each corner's normal comes from the triangle it
             // belongs to, with the arguments ordered to give one consistent facing.
-            sverts[14].N = obj.CalcNormal( sverts[16].P, sverts[14].P, sverts[15].P );
-            sverts[15].N = obj.CalcNormal( sverts[14].P, sverts[15].P, sverts[16].P );
-            sverts[16].N = obj.CalcNormal( sverts[17].P, sverts[16].P, sverts[15].P );
-            sverts[17].N = obj.CalcNormal( sverts[15].P, sverts[17].P, sverts[16].P );
+            sverts[14].N = CalcNormal( sverts[16].P, sverts[14].P, sverts[15].P );
+            sverts[15].N = CalcNormal( sverts[14].P, sverts[15].P, sverts[16].P );
+            sverts[16].N = CalcNormal( sverts[17].P, sverts[16].P, sverts[15].P );
+            sverts[17].N = CalcNormal( sverts[15].P, sverts[17].P, sverts[16].P );
 
 
             // The buffer is created for every call and released at the end. Its size must hold all
