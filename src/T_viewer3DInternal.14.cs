@@ -350,7 +350,7 @@ namespace LorlaRel.NDK
 			   LorlaRel.NDK.DRAROVEL_LayerAbstract _layer, int _shpid, int _part, System.Drawing.Color _color, bool _mode
 			)
 		{
-			int a, bi, ty, last;
+			int selIdx, bufferIndex, bufferType, last;
 			int selCounter = 0;
 			int bufCounter = 0;
 			LorlaRel.NDK.DRAROVEL_Shape shp;
@@ -364,102 +364,102 @@ namespace LorlaRel.NDK
 			if( !( _layer is LorlaRel.NDK.DRAROVEL_LayerVector ) ) return ;
 			shp=(_layer as LorlaRel.NDK.DRAROVEL_LayerVector).GetShape(_shpid) ;
 			if( shp == null ) return ;
-			a=0;
+			selIdx=0;
 			last=bufSelInfoCounter-1;
-			if( a<=last )
+			if( selIdx<=last )
 			{
 				do
 				 {
 					// A shape can lie in several buffers, so every buffer entry of the layer is
 					// visited rather than stopping at the first match.
-					if( object.ReferenceEquals( arBufSelInfo[a].Layer, _layer ) )
+					if( object.ReferenceEquals( arBufSelInfo[selIdx].Layer, _layer ) )
 					{
-					  ty=arBufSelInfo[a].BufferType;
-					  bi=arBufSelInfo[a].BufferIndex;
-					  k=a;
+					  bufferType=arBufSelInfo[selIdx].BufferType;
+					  bufferIndex=arBufSelInfo[selIdx].BufferIndex;
+					  k=selIdx;
 						// Buffer type 5 (DEM tiles) has no case, so terrain is never marked; the
 						// other numbers match the stage numbers used in Select3DObject.
-						switch( ty )
+						switch( bufferType )
 						{
 							case 1:
 							{
 								ColorizeColorMeshShape( ref meshVectTilesCW, ref
-									vTLBufCW, shp, bi, ref selCounter, ref data8c, ref ptvert8c, ref
-									bufCounter, k, _part, _shpid, _mode, _color, ty );
+									vTLBufCW, shp, bufferIndex, ref selCounter, ref data8c, ref ptvert8c, ref
+									bufCounter, k, _part, _shpid, _mode, _color, bufferType );
 							}
 							break;
 							case 2:
 							{
 								ColorizeColorMeshShape( ref meshVectTilesCR, ref
-									vTLBufCR, shp, bi, ref selCounter, ref data8c, ref ptvert8c, ref
-									bufCounter, k, _part, _shpid, _mode, _color, ty );
+									vTLBufCR, shp, bufferIndex, ref selCounter, ref data8c, ref ptvert8c, ref
+									bufCounter, k, _part, _shpid, _mode, _color, bufferType );
 							}
 							break;
 							case 3:
 							{
 								ColorizeTextureMeshShape2( ref meshVectTilesTW, ref
-									vTLBufTW, shp, bi, ref selCounter, ref data8, ref ptvert8, ref
-									bufCounter, k, _part, _shpid, _mode, _color, ty );
+									vTLBufTW, shp, bufferIndex, ref selCounter, ref data8, ref ptvert8, ref
+									bufCounter, k, _part, _shpid, _mode, _color, bufferType );
 							}
 							break;
 							case 4:
 							{
 								ColorizeTextureMeshShape2( ref meshVectTilesTR, ref
-									vTLBufTR, shp, bi, ref selCounter, ref data8, ref ptvert8, ref
-									bufCounter, k, _part, _shpid, _mode, _color, ty );
+									vTLBufTR, shp, bufferIndex, ref selCounter, ref data8, ref ptvert8, ref
+									bufCounter, k, _part, _shpid, _mode, _color, bufferType );
 							}
 							break;
 							case 6:
 							{
 								ColorizeTextureMeshShape1( ref meshWallTiles, ref
-									wTLBufT, shp, bi, ref selCounter, ref data8, ref ptvert8, ref
-									bufCounter, k, _part, _shpid, _mode, _color, ty );
+									wTLBufT, shp, bufferIndex, ref selCounter, ref data8, ref ptvert8, ref
+									bufCounter, k, _part, _shpid, _mode, _color, bufferType );
 							}
 							break;
 							case 7:
 							{
 								ColorizeColorMeshShape( ref meshTinTilesC, ref
-									tinBufC, shp, bi, ref selCounter, ref data8c, ref ptvert8c, ref
-									bufCounter, k, _part, _shpid, _mode, _color, ty );
+									tinBufC, shp, bufferIndex, ref selCounter, ref data8c, ref ptvert8c, ref
+									bufCounter, k, _part, _shpid, _mode, _color, bufferType );
 							}
 							break;
 							case 8:
 							{
 								ColorizeTextureMeshShape1( ref meshTinTilesT, ref
-									tinBufT, shp, bi, ref selCounter, ref data8, ref ptvert8, ref
-									bufCounter, k, _part, _shpid, _mode, _color, ty );
+									tinBufT, shp, bufferIndex, ref selCounter, ref data8, ref ptvert8, ref
+									bufCounter, k, _part, _shpid, _mode, _color, bufferType );
 							}
 							break;
 							case 9:
 							{
 								ColorizeColorMeshShape( ref meshMPatchTilesC, ref
-									mpatchBufC, shp, bi, ref selCounter, ref data8c, ref ptvert8c, ref
-									bufCounter, k, _part, _shpid, _mode, _color, ty );
+									mpatchBufC, shp, bufferIndex, ref selCounter, ref data8c, ref ptvert8c, ref
+									bufCounter, k, _part, _shpid, _mode, _color, bufferType );
 							}
 							break;
 							case 10:
 							{
 								ColorizeTextureMeshShape2( ref meshMPatchTilesT, ref
-									mpatchBufT, shp, bi, ref selCounter, ref data8, ref ptvert8, ref
-									bufCounter, k, _part, _shpid, _mode, _color, ty );
+									mpatchBufT, shp, bufferIndex, ref selCounter, ref data8, ref ptvert8, ref
+									bufCounter, k, _part, _shpid, _mode, _color, bufferType );
 							}
 							break;
 							case 11:
 							{
 								_updateEBoldColors( ref meshLineTiles,  shp, k,
-									bi, ref bufCounter, _part, _shpid, _mode, _color, ty );
+									bufferIndex, ref bufCounter, _part, _shpid, _mode, _color, bufferType );
 							}
 							break;
 							case 12:
 							{
 								_updateEBoldColors( ref meshPointTiles,  shp, k,
-									bi, ref bufCounter, _part, _shpid, _mode, _color, ty );
+									bufferIndex, ref bufCounter, _part, _shpid, _mode, _color, bufferType );
 							}
 							break;
 						}
 					}
-					a++;
-				 }while( a<=last )  ;
+					selIdx++;
+				 }while( selIdx<=last )  ;
 			}
 			// Redraw happens once after all buffers are updated, whatever the mark mode.
 			Draw() ;
@@ -612,66 +612,66 @@ namespace LorlaRel.NDK
 			}
 		}
 		/// <summary>
-		/// Rotates a vertex by angle c about Z, then by angle b about Y (both negated), then
-		/// translates by d; normal and colour are copied unchanged.
+		/// Rotates a vertex by angleZ about Z, then by angleY about Y (both negated), then
+		/// translates by offset; normal and colour are copied unchanged.
 		/// </summary>
-		private LorlaRel.NDK.T_colorVertex cntTransforVertexD3dToD3d_5(
-			LorlaRel.NDK.T_colorVertex a, double b, double c, DRAROVEL_Point3D d)
+		private LorlaRel.NDK.T_colorVertex rotateAndShiftVertex(
+			LorlaRel.NDK.T_colorVertex vertex, double angleY, double angleZ, DRAROVEL_Point3D offset)
 		{
-			double cosa,sina,cosb,sinb,d1,ny,nz;
+			double cosa,sina,cosb,sinb,nx,ny,nz;
 			LorlaRel.NDK.T_colorVertex vert;
-			cosa=(double)(Math.Cos(-b));
-			sina=(double)(Math.Sin(-b));
-			cosb=(double)(Math.Cos(-c));
-			sinb=(double)(Math.Sin(-c));
-			d1=(double)(a.P.X);
-			ny=(double)(a.P.Y);
-			nz=(double)(a.P.Z);
-			vert=(LorlaRel.NDK.T_colorVertex)(rotateVertexZ(cosb, d1, sinb, ny, nz));
-			d1=(double)(vert.P.X);
+			cosa=Math.Cos(-angleY);
+			sina=Math.Sin(-angleY);
+			cosb=Math.Cos(-angleZ);
+			sinb=Math.Sin(-angleZ);
+			nx=(double)(vertex.P.X);
+			ny=(double)(vertex.P.Y);
+			nz=(double)(vertex.P.Z);
+			vert=rotateVertexZ(cosb, nx, sinb, ny, nz);
+			nx=(double)(vert.P.X);
 			ny=(double)(vert.P.Y);
 			nz=(double)(vert.P.Z);
-			vert=(LorlaRel.NDK.T_colorVertex)(rotateVertexY(cosa, d1, sina, nz, ny));
-			vert.P.X=(float)(vert.P.X+d.X);
-			vert.P.Y=(float)(vert.P.Y+d.Y);
-			vert.P.Z=(float)(vert.P.Z+d.Z);
-			vert.N=a.N;
-			vert.Color=a.Color;
+			vert=rotateVertexY(cosa, nx, sina, nz, ny);
+			vert.P.X=(float)(vert.P.X+offset.X);
+			vert.P.Y=(float)(vert.P.Y+offset.Y);
+			vert.P.Z=(float)(vert.P.Z+offset.Z);
+			vert.N=vertex.N;
+			vert.Color=vertex.Color;
 			return vert;
 		}
 		/// <summary>
 		/// Set height range.
 		/// </summary>
-		/// <param name="_ay">
+		/// <param name="_height">
 		/// param mpHeight</param>
 
-		private void  setHeightRange(double _ay)
+		private void  setHeightRange(double _height)
 		{
 			// The range only grows; smaller values are ignored.
-			if( _ay > heightRange )
+			if( _height > heightRange )
 			{
-				heightRange=_ay;
+				heightRange=_height;
 			}
 		}
 		/// <summary>
 		/// Determine heights range by calculated height.
 		/// </summary>
-		/// <param name="_bx">
+		/// <param name="_minHeight">
 		/// minimum height</param>
-		/// <param name="_bz">
+		/// <param name="_maxHeight">
 		/// maximum height</param>
 
-		private void  getHeightRange(double _bx, double _bz)
+		private void  getHeightRange(double _minHeight, double _maxHeight)
 		{
 			// Minimum and maximum only widen, and heightRange becomes their spread when that
 			// exceeds it, e.g. min -5 and max 20 give 25.
-			if( _bx < heightRangeMin )
+			if( _minHeight < heightRangeMin )
 			{
-				heightRangeMin=_bx;
+				heightRangeMin=_minHeight;
 			}
-			if( _bz > heightRangeMax )
+			if( _maxHeight > heightRangeMax )
 			{
-				heightRangeMax=_bz;
+				heightRangeMax=_maxHeight;
 			}
 			double tmpHR = RTL.__Global.Abs(heightRangeMax-heightRangeMin);
 			if( RTL.__Global.Abs(heightRangeMax-heightRangeMin) > heightRange )

@@ -126,11 +126,11 @@ namespace LorlaRel.NDK
                     V1.N = CalcNormal( V0.P, V1.P, V2.P ) ;
                     V2.N = CalcNormal( V1.P, V2.P, V0.P ) ;
 
-                    // Vertices pass through cntTransforVertexD3dToD3d_5 (offset and scale) after the normals
+                    // Vertices pass through rotateAndShiftVertex (offset and scale) after the normals
                     // are taken from the untransformed positions.
-                    ogl_mpatch_3orT_colorVertex( cntTransforVertexD3dToD3d_5( V0, aOffsetX, aOffsetY, aScale ),
-                                       cntTransforVertexD3dToD3d_5( V2, aOffsetX, aOffsetY, aScale ),
-                                       cntTransforVertexD3dToD3d_5( V1, aOffsetX, aOffsetY, aScale ) ) ;
+                    ogl_mpatch_3orT_colorVertex( rotateAndShiftVertex( V0, aOffsetX, aOffsetY, aScale ),
+                                       rotateAndShiftVertex( V2, aOffsetX, aOffsetY, aScale ),
+                                       rotateAndShiftVertex( V1, aOffsetX, aOffsetY, aScale ) ) ;
 
                     // The second half of the quad uses V1, V2 and V3, so each quad is lit as two
                     // independently shaded triangles.
@@ -138,9 +138,9 @@ namespace LorlaRel.NDK
                     V2.N = CalcNormal( V3.P, V2.P, V1.P ) ;
                     V3.N = CalcNormal( V1.P, V3.P, V2.P ) ;
 
-                    ogl_mpatch_3orT_colorVertex( cntTransforVertexD3dToD3d_5( V1, aOffsetX, aOffsetY, aScale ),
-                                       cntTransforVertexD3dToD3d_5( V2, aOffsetX, aOffsetY, aScale ),
-                                       cntTransforVertexD3dToD3d_5( V3, aOffsetX, aOffsetY, aScale ) ) ;
+                    ogl_mpatch_3orT_colorVertex( rotateAndShiftVertex( V1, aOffsetX, aOffsetY, aScale ),
+                                       rotateAndShiftVertex( V2, aOffsetX, aOffsetY, aScale ),
+                                       rotateAndShiftVertex( V3, aOffsetX, aOffsetY, aScale ) ) ;
 
                     aH = aH + aAngleH ;
 
@@ -160,9 +160,9 @@ namespace LorlaRel.NDK
                 V3.N = CalcNormal( V2.P, V3.P, VTemp.P ) ;
                 V2.N = CalcNormal( VTemp.P, V2.P, V3.P ) ;
                 VTemp.N = CalcNormal( V3.P, VTemp.P, V2.P ) ;
-                ogl_mpatch_3orT_colorVertex( cntTransforVertexD3dToD3d_5( V3,    aOffsetX, aOffsetY, aScale ),
-                                   cntTransforVertexD3dToD3d_5( V2,    aOffsetX, aOffsetY, aScale ),
-                                   cntTransforVertexD3dToD3d_5( VTemp, aOffsetX, aOffsetY, aScale ) ) ;
+                ogl_mpatch_3orT_colorVertex( rotateAndShiftVertex( V3,    aOffsetX, aOffsetY, aScale ),
+                                   rotateAndShiftVertex( V2,    aOffsetX, aOffsetY, aScale ),
+                                   rotateAndShiftVertex( VTemp, aOffsetX, aOffsetY, aScale ) ) ;
 
                 // The mirrored vertex becomes V3 so the next closing triangle is built from the
                 // mirrored point.
@@ -175,9 +175,9 @@ namespace LorlaRel.NDK
                 V3.N = CalcNormal( V2.P, V3.P, VTemp.P );
                 V2.N = CalcNormal( VTemp.P, V2.P, V3.P );
                 VTemp.N = CalcNormal( V3.P, VTemp.P, V2.P );
-                ogl_mpatch_3orT_colorVertex( cntTransforVertexD3dToD3d_5( V3,    aOffsetX, aOffsetY, aScale ),
-                                   cntTransforVertexD3dToD3d_5( V2,    aOffsetX, aOffsetY, aScale ),
-                                   cntTransforVertexD3dToD3d_5( VTemp, aOffsetX, aOffsetY, aScale ) ) ;
+                ogl_mpatch_3orT_colorVertex( rotateAndShiftVertex( V3,    aOffsetX, aOffsetY, aScale ),
+                                   rotateAndShiftVertex( V2,    aOffsetX, aOffsetY, aScale ),
+                                   rotateAndShiftVertex( VTemp, aOffsetX, aOffsetY, aScale ) ) ;
 
                 sV = sV + aAngleV;
             }
