@@ -29,7 +29,6 @@ namespace LorlaRel.NDK
         public int ReRenderOrg(
         )
         {
-            var self = this;
             int lodOrg;                                      // FPC: LongWord
             int maxFrame;                                    // FPC: LongWord
             int BitReR;                                      // FPC: LongInt
@@ -39,7 +38,7 @@ namespace LorlaRel.NDK
             RERenderOrg_Result = 0;
             // Nothing is drawn before the viewer is ready, and the method is not reentered while a
             // paint is in progress. Both cases return 0.
-            if ( !self.isViewerReady() ) return RERenderOrg_Result;
+            if ( !isViewerReady() ) return RERenderOrg_Result;
             if ( inPaint ) return RERenderOrg_Result;
             try
             {
@@ -54,7 +53,7 @@ namespace LorlaRel.NDK
                 {
                     LorlaRel.D3D.IDirect3DDevice9Extender.Clear(pD3DDevice, 0, null, SharpDX.Direct3D9.ClearFlags.Target | SharpDX.Direct3D9.ClearFlags.ZBuffer, backColor, 1, 0);
 
-                    self.prepareFrame( ) ;
+                    prepareFrame( ) ;
 
                     // The lod is lowered by one level for this render only and is restored from
                     // lodOrg at the end. An early return from vector preparation skips that
@@ -65,7 +64,7 @@ namespace LorlaRel.NDK
 
                     timeStart = (long)(ulong)LorlaRel.RTL.Windows.GetTickCount();
 
-                    self.refreshScene();
+                    refreshScene();
 
                     updateVector = true;
 
@@ -87,7 +86,7 @@ namespace LorlaRel.NDK
                     sglIgnoreBelow = (float)(zScaleFactor * (dIgnoreBelow - zLevel) / zUnit);
                     sglCutBelow =    (float)(zScaleFactor * (dCutBelow - zLevel) / zUnit);
 
-                    self.DrawBasement( );
+                    DrawBasement( );
 
                     // Vector layers are drawn either before or after the DEM, depending on
                     // transparency priority. They are drawn before it when the DEM is
@@ -99,8 +98,8 @@ namespace LorlaRel.NDK
                         (transpPrior == global::LorlaRel.NDK.DRAROVEL_Viewer3DTransparencyPriority.gis3DTransparencyPriorityDem))
                     {
                         timeStart = (long)(ulong)LorlaRel.RTL.Windows.GetTickCount();
-                        if (self.DrawVectorsCached() != 0) { RERenderOrg_Result = -1; return RERenderOrg_Result; }
-                        self.DrawLabels() ;
+                        if (DrawVectorsCached() != 0) { RERenderOrg_Result = -1; return RERenderOrg_Result; }
+                        DrawLabels() ;
                     }
 
                     timeStart = (long)(ulong)LorlaRel.RTL.Windows.GetTickCount();
@@ -109,25 +108,25 @@ namespace LorlaRel.NDK
                     // again after the mesh is drawn.
                     if (demTransparency != 255)
                     {
-                        self.SetDiffuseAlphaBlend();
+                        SetDiffuseAlphaBlend();
                     }
 
                     // In precise mode, the detail mesh is built as a separate pass, and
                     // meshDemDetailIndex records where the rough tiles end.
                     if (preciseSwitch)
                     {
-                        if (self.Enable_Decimation()) {
-                            self.createNormExt() ;
-                            BitReR = self.RenderVertices(
+                        if (Enable_Decimation()) {
+                            createNormExt() ;
+                            BitReR = RenderVertices(
                                 (uint)(maxFrame), false
                             );
                             meshDemDetailIndex = meshDemTilesCounter;
 
-                            BitReR = self.RenderVertices(
+                            BitReR = RenderVertices(
                                 (uint)(maxFrame), true
                             );
                             demMeshExists = true;
-                            self.TriangulateVisualObjects( );
+                            TriangulateVisualObjects( );
                         }
                         else {
                             // While the detail mesh is built over the whole frame, roughCoeff is
@@ -143,25 +142,25 @@ namespace LorlaRel.NDK
                             YMin = detailExtent.YMin;
                             xMax = detailExtent.XMax;
                             yMax = detailExtent.YMax;
-                            BitReR = self.RenderVertices(
+                            BitReR = RenderVertices(
                                 (uint)(maxFrame), true
                             );
                             meshDemDetailIndex = meshDemTilesCounter;
                             demMeshExists = true;
                             roughCoeff = sclZ;
                         }
-                        self.TriangulateVisualObjects( );
+                        TriangulateVisualObjects( );
                     }
                     else {
                         // Without precise mode, the secondary extent is zeroed so that only the
                         // rough mesh is built.
                         xMin1 = 0; xMax1 = 0; yMin1 = 0; yMax1 = 0;
-                        BitReR = self.RenderVertices(
+                        BitReR = RenderVertices(
                             (uint)(maxFrame), false
                         );
                         meshDemDetailIndex = meshDemTilesCounter;
                         demMeshExists = true;
-                        self.TriangulateVisualObjects( );
+                        TriangulateVisualObjects( );
                     }
 
                     if (demTransparency != 255)
@@ -174,9 +173,9 @@ namespace LorlaRel.NDK
                         (transpPrior == DRAROVEL_Viewer3DTransparencyPriority.gis3DTransparencyPriorityVector))
                     {
                         timeStart = (long)(ulong)LorlaRel.RTL.Windows.GetTickCount();
-                        if (self.DrawVectorsCached() != 0) { RERenderOrg_Result = -1; return RERenderOrg_Result; }
+                        if (DrawVectorsCached() != 0) { RERenderOrg_Result = -1; return RERenderOrg_Result; }
 
-                        self.DrawLabels();
+                        DrawLabels();
                     }
 
                     bArrow = false;
@@ -186,13 +185,13 @@ namespace LorlaRel.NDK
                     {
                         pD3DDevice.BeginScene();
 
-                        self.DrawLines(false);
+                        DrawLines(false);
                         pD3DDevice.EndScene();
                     }
 
                     timeStart = (long)(ulong)LorlaRel.RTL.Windows.GetTickCount();
 
-                    self.renderScene();
+                    renderScene();
 
                     lod = lodOrg;
                     lodStep = (int)LorlaRel.RTL.__Global.Trunc( LorlaRel.RTL.__Global.Power( 2, lod * 1.0 ) );
@@ -232,7 +231,6 @@ namespace LorlaRel.NDK
             ref System.Drawing.Bitmap _bmp
         )
         {
-            var self = this;
             int iLoop, RetVal;                               // FPC: Integer
             int jLoop;                                       // FPC: Integer
             int i, j, k, l;                                  // FPC: Integer
@@ -327,7 +325,7 @@ namespace LorlaRel.NDK
                     mtxProjection.M32 = (Single)(-(fscale - 1 - iLoop * 2.0));
                     pD3DDevice.SetTransform(SharpDX.Direct3D9.TransformState.Projection, ref mtxProjection);
 
-                    self.Draw();
+                    Draw();
 
                     RetVal = LorlaRel.D3D.IDirect3DDevice9Extender.GetBackBuffer(pD3DDevice, 0, 0, 0, out snapSurface);
                     // On failure the scratch surface is released before the early return. The
@@ -492,16 +490,15 @@ namespace LorlaRel.NDK
             DRAROVEL_Point3D _delta
         )
         {
-            var self = this;
             double dfX, dfY;                                   // FPC: Double
 
             // The pixel delta is turned into a viewer-space distance as a magnitude only. The sign
             // of _delta then picks the direction, which is rotated by spinZ so that dragging
             // follows the screen axes.
-            dfX = _delta.X / self.GetPixelSize( ).X;
+            dfX = _delta.X / GetPixelSize( ).X;
             dfX = LorlaRel.RTL.__Global.Abs(2 * dfX * wndXSize / windowWidth);
 
-            dfY = _delta.Y / self.GetPixelSize( ).Y;
+            dfY = _delta.Y / GetPixelSize( ).Y;
             dfY = LorlaRel.RTL.__Global.Abs(2 * dfY * wndXSize / windowWidth);
 
             if (_delta.X > 0)
@@ -535,7 +532,6 @@ namespace LorlaRel.NDK
             DRAROVEL_Point3D _delta
         )
         {
-            var self = this;
             double dfX, dfY;                                   // FPC: Double
 
             // In water reference mode the plain drag is used.
@@ -550,14 +546,14 @@ namespace LorlaRel.NDK
             if (referencePointMode != global::LorlaRel.NDK.DRAROVEL_Viewer3DReferenceMode.gis3DReferenceHighest)
             {
                 referencePointMode   = global::LorlaRel.NDK.DRAROVEL_Viewer3DReferenceMode.gis3DReferenceHighest;
-                referencePointOffset = self.GetOriginPoint().Z - rangeExtent.ZMax;
-                self.SetReferencePoint(referencePointMode, referencePointOffset);
+                referencePointOffset = GetOriginPoint().Z - rangeExtent.ZMax;
+                SetReferencePoint(referencePointMode, referencePointOffset);
             }
 
-            dfX = _delta.X / self.GetPixelSize().X;
+            dfX = _delta.X / GetPixelSize().X;
             dfX = LorlaRel.RTL.__Global.Abs(2 * dfX * wndXSize / windowWidth);
 
-            dfY = _delta.Y / self.GetPixelSize().Y;
+            dfY = _delta.Y / GetPixelSize().Y;
             dfY = LorlaRel.RTL.__Global.Abs(2 * dfY * wndXSize / windowWidth);
 
             // When Z is exaggerated and the view is tilted, vertical drag is damped by zFactor
@@ -583,13 +579,13 @@ namespace LorlaRel.NDK
                 dTurn = dTurn - LorlaRel.RTL.__Global.Cos(LorlaRel.RTL.__Global.DegToRad(spinZ + 90)) * LorlaRel.RTL.__Global.Sin( LorlaRel.RTL.__Global.DegToRad(90-spinX)) * dfY;
                 dFly = dFly + LorlaRel.RTL.__Global.Sin(LorlaRel.RTL.__Global.DegToRad(spinZ + 90)) * LorlaRel.RTL.__Global.Sin(LorlaRel.RTL.__Global.DegToRad(90 - spinX)) * dfY;
 
-                self.SetReferencePointOffset( self.GetReferencePointOffset() + (zUnit * dfY *  LorlaRel.RTL.__Global.Cos( LorlaRel.RTL.__Global.DegToRad(90 - spinX))) );
+                SetReferencePointOffset( GetReferencePointOffset() + (zUnit * dfY *  LorlaRel.RTL.__Global.Cos( LorlaRel.RTL.__Global.DegToRad(90 - spinX))) );
             }
             else {
                 dTurn = dTurn + LorlaRel.RTL.__Global.Cos(LorlaRel.RTL.__Global.DegToRad(spinZ + 90)) * LorlaRel.RTL.__Global.Sin(LorlaRel.RTL.__Global.DegToRad(90 - spinX)) * dfY;
                 dFly = dFly - LorlaRel.RTL.__Global.Sin(LorlaRel.RTL.__Global.DegToRad(spinZ + 90)) * LorlaRel.RTL.__Global.Sin(LorlaRel.RTL.__Global.DegToRad(90 - spinX)) * dfY;
 
-                self.SetReferencePointOffset(self.GetReferencePointOffset() - (zUnit * dfY * LorlaRel.RTL.__Global.Cos(LorlaRel.RTL.__Global.DegToRad(90 - spinX))));
+                SetReferencePointOffset(GetReferencePointOffset() - (zUnit * dfY * LorlaRel.RTL.__Global.Cos(LorlaRel.RTL.__Global.DegToRad(90 - spinX))));
             }
         }
 
@@ -603,14 +599,13 @@ namespace LorlaRel.NDK
             DRAROVEL_Point3D _delta
         )
         {
-            var self = this;
 
             // Input is in radians and is stored in degrees.
             if (_delta.X != 0)
                 spinX = spinX + LorlaRel.RTL.__Global.RadToDeg(_delta.X);
 
             // trick
-            spinX = self.normalizeAngle(spinX);
+            spinX = normalizeAngle(spinX);
             // Tilt never goes below 0, and in oblique restriction it is capped at 90.
             if (spinX < 0   ) spinX = 0;
             if (viewRestriction == global::LorlaRel.NDK.DRAROVEL_Viewer3DViewRestriction.gis3DRestrictionObliqued)
@@ -620,7 +615,7 @@ namespace LorlaRel.NDK
                 spinY = spinY + LorlaRel.RTL.__Global.RadToDeg(_delta.Y);
 
             // trick
-            spinY = self.normalizeAngle( spinY );
+            spinY = normalizeAngle( spinY );
             if (spinY < -90) spinY = -90;
             if (spinY > 90)  spinY = 90;
 
@@ -628,7 +623,7 @@ namespace LorlaRel.NDK
                 spinZ = spinZ + LorlaRel.RTL.__Global.RadToDeg(_delta.Z);
 
             // trick
-            spinZ = self.normalizeAngle( spinZ );
+            spinZ = normalizeAngle( spinZ );
         }
 
         /// <summary>
@@ -675,12 +670,11 @@ namespace LorlaRel.NDK
             double _value
         )
         {
-            var self = this;
             // Zero is ignored. rescaleZ receives the ratio to the old factor, so zFactor must be
             // set only after that call.
             if ( _value == 0 ) return;
 
-            self.ScaleZ(_value / zFactor);
+            ScaleZ(_value / zFactor);
             zFactor = _value;
         }
 
@@ -709,12 +703,11 @@ namespace LorlaRel.NDK
             double _value
         )
         {
-            var self = this;
             // Same rule as SetScaleZ: zero is ignored, and the ratio is computed before mFactor is
             // replaced.
             if ( _value == 0 ) return;
 
-            self.scaleVectorHeights(_value / mFactor);
+            scaleVectorHeights(_value / mFactor);
             mFactor = _value;
         }
 
@@ -827,12 +820,11 @@ namespace LorlaRel.NDK
             Boolean _value
         )
         {
-            var self = this;
             vectorEdges = _value;
 
             // Changing edges forces an immediate full rerender.
             bMustReRender = true;
-            self.ReRenderOrg( );
+            ReRenderOrg( );
         }
 
         /// <summary>
@@ -901,7 +893,6 @@ namespace LorlaRel.NDK
         public DRAROVEL_Point3D GetOriginPoint(
         )
         {
-            var self = this;
             DRAROVEL_Point3D GetOriginPoint_Result;                  // FPC: DRAROVEL_Point3D
 
             GetOriginPoint_Result = new DRAROVEL_Point3D();
@@ -909,7 +900,7 @@ namespace LorlaRel.NDK
             GetOriginPoint_Result.Y = dFly;
             GetOriginPoint_Result.Z = 0;
             GetOriginPoint_Result.M = 0;
-            GetOriginPoint_Result = self.gll_PCinv(GetOriginPoint_Result);
+            GetOriginPoint_Result = gll_PCinv(GetOriginPoint_Result);
 
             // This inverts the Z scaling used in rendering. With a zero scale, the height falls
             // back to zLevel.
@@ -931,7 +922,6 @@ namespace LorlaRel.NDK
         public DRAROVEL_Point3D GetCameraPosition(
         )
         {
-            var self = this;
             DRAROVEL_Point3D GetCameraPosition_Result;                  // FPC: DRAROVEL_Point3D
 
             GetCameraPosition_Result = new DRAROVEL_Point3D();
@@ -941,7 +931,7 @@ namespace LorlaRel.NDK
             // half the grid width. For WGS systems the value is then converted by gisCSzUnit.
             GetCameraPosition_Result.Z = dRadius * (gridsExt.XMax - gridsExt.XMin) / (2 * baseSize);
 
-            if (self.CheckCSWGS()) 
+            if (CheckCSWGS()) 
                 GetCameraPosition_Result.Z = GetCameraPosition_Result.Z * gisCSzUnit;
 
             GetCameraPosition_Result.M = cameraPosition.M;
@@ -957,11 +947,10 @@ namespace LorlaRel.NDK
             DRAROVEL_Point3D _value
         )
         {
-            var self = this;
 
             dRadius = _value.Z * 2 * baseSize / (gridsExt.XMax - gridsExt.XMin);
 
-            if (self.CheckCSWGS())
+            if (CheckCSWGS())
                 dRadius = dRadius / gisCSzUnit;
 
             // In advanced navigation a noticeable radius change zooms toward the cursor, or toward
@@ -987,8 +976,8 @@ namespace LorlaRel.NDK
                         (int)(LorlaRel.RTL.__Global.Trunc(1.0 * windowHeight / 2))
                     );
                 }
-                self.storeZoomPoint(pw1);
-                self.AdaptMouseToViewer( );
+                storeZoomPoint(pw1);
+                AdaptMouseToViewer( );
             }
 
             // In oblique restriction the tilt is clamped to 0-90. Internally spinX is stored as 90
@@ -1001,13 +990,13 @@ namespace LorlaRel.NDK
             }
             else
             {
-                spinX = self.normalizeAngle(LorlaRel.RTL.__Global.RadToDeg(_value.X));
+                spinX = normalizeAngle(LorlaRel.RTL.__Global.RadToDeg(_value.X));
             }
             cameraPosition.X = spinX;
             spinX = 90 - spinX;
-            cameraPosition.Y = self.normalizeAngle(LorlaRel.RTL.__Global.RadToDeg(_value.Y));
+            cameraPosition.Y = normalizeAngle(LorlaRel.RTL.__Global.RadToDeg(_value.Y));
             // The heading is stored mirrored as 180 minus the azimuth.
-            spinZ = self.normalizeAngle( 180 - cameraPosition.Y );
+            spinZ = normalizeAngle( 180 - cameraPosition.Y );
             cameraPosition.Z = dRadius;
             cameraPosition.M = _value.M;
         }
@@ -1020,7 +1009,6 @@ namespace LorlaRel.NDK
         public DRAROVEL_Point3D GetCameraPositionEx(
         )
         {
-            var self = this;
             double xcenter, ycenter;                         // FPC: Double
             DRAROVEL_Point3D GetCameraPositionEx_Result;                  // FPC: DRAROVEL_Point3D
 
@@ -1040,10 +1028,10 @@ namespace LorlaRel.NDK
 
             cameraPositionEx.Z = dRadius * LorlaRel.RTL.__Global.Cos( LorlaRel.RTL.__Global.DegToRad(spinX) );
 
-            if (self.CheckCSWGS())
-                GetCameraPositionEx_Result.Z = self.GetReferenceLevel() + zUnit * cameraPositionEx.Z;
+            if (CheckCSWGS())
+                GetCameraPositionEx_Result.Z = GetReferenceLevel() + zUnit * cameraPositionEx.Z;
             else
-                GetCameraPositionEx_Result.Z = self.GetReferenceLevel() + cameraPositionEx.Z * (gridsExt.XMax - gridsExt.XMin) / (2 * baseSize);
+                GetCameraPositionEx_Result.Z = GetReferenceLevel() + cameraPositionEx.Z * (gridsExt.XMax - gridsExt.XMin) / (2 * baseSize);
 
             cameraPositionEx.M = 0;
             GetCameraPositionEx_Result.M = cameraPositionEx.M;
@@ -1059,14 +1047,13 @@ namespace LorlaRel.NDK
             DRAROVEL_Point3D _value
         )
         {
-            var self = this;
             double xcenter, ycenter, dfPreY, dfDeltaY;       // FPC: Double
 
             xcenter = (gridsExt.XMax + gridsExt.XMin) / 2;
             ycenter = (gridsExt.YMax + gridsExt.YMin) / 2;
-            dfPreY = self.GetReferenceLevel();
+            dfPreY = GetReferenceLevel();
             
-            if (self.CheckCSWGS())
+            if (CheckCSWGS())
                 cameraPositionEx.Z = (_value.Z - dfPreY) / zUnit;
             else
                 cameraPositionEx.Z = (_value.Z - dfPreY) / ((gridsExt.XMax - gridsExt.XMin) / (2 * baseSize));
@@ -1081,7 +1068,7 @@ namespace LorlaRel.NDK
             if ( !( cameraPositionEx.Z != 0 && spinX != 90) ||
             (dRadius < 20) ) {
                 dRadius = 20;
-                dfPreY = self.GetCameraPositionEx( ).Z;
+                dfPreY = GetCameraPositionEx( ).Z;
                 dfDeltaY = dfPreY - _value.Z;
                 cameraPositionEx.X = 2 * baseSize * (_value.X - xcenter) / (gridsExt.XMax - gridsExt.XMin);
                 dTurn = -cameraPositionEx.X + dRadius * LorlaRel.RTL.__Global.Sin( LorlaRel.RTL.__Global.DegToRad(spinZ) ) * LorlaRel.RTL.__Global.Sin( LorlaRel.RTL.__Global.DegToRad(spinX) );
@@ -1091,7 +1078,7 @@ namespace LorlaRel.NDK
                 cameraPositionEx.Z = dRadius * LorlaRel.RTL.__Global.Cos(LorlaRel.RTL.__Global.DegToRad(spinX));
                 cameraPositionEx.M = 0;
 
-                self.SetReferencePointOffset(self.GetReferencePointOffset() - dfDeltaY);
+                SetReferencePointOffset(GetReferencePointOffset() - dfDeltaY);
             }
             else {
                 cameraPositionEx.X = 2 * baseSize * (_value.X - xcenter) / (gridsExt.XMax - gridsExt.XMin);

@@ -455,7 +455,6 @@ namespace LorlaRel.NDK
         /// </summary>
         private void BuildvBufferSurfNormals(int cnt, ref T_colorVertex[] vertices )
         {
-            var _this = this;
             if ( RuntimeFlags.Values.IsSet( 1500 ) ) { return; }
 
             Vector3 n, p0, p1, p2, p3, p4, p5 ;
@@ -466,26 +465,26 @@ namespace LorlaRel.NDK
             while ( j < i1 )
             {
 
-                p0 = _this.GetVertexSurf( j, vertices );
+                p0 = GetVertexSurf( j, vertices );
 
                 // The first pair has no predecessor, so the vertex at cnt - 4 is used as the
                 // previous point, closing the strip into a ring.
                 if ( j == 0 )
-                    p1 = _this.GetVertexSurf( i2 - 4, vertices );
+                    p1 = GetVertexSurf( i2 - 4, vertices );
                 else
-                    p1 = _this.GetVertexSurf( j - 2, vertices );
+                    p1 = GetVertexSurf( j - 2, vertices );
 
-                p2 = _this.GetVertexSurf( j + 1, vertices );
-                p3 = _this.GetVertexSurf( j + 2, vertices );
+                p2 = GetVertexSurf( j + 1, vertices );
+                p3 = GetVertexSurf( j + 2, vertices );
 
                 // Triangle strips swap the argument order so both kinds of source shape give
                 // normals facing the same side.
                 if ( ( (int)(srcShpType) == (int)(DRAROVEL_ShapeType.gisShapeTypePolygon) ) ) {
-                    n = _this.CalcNormal( p0, p2, p1 ) ;
-                    p4 = _this.CalcNormal( p0, p3, p2 ) ;
+                    n = CalcNormal( p0, p2, p1 ) ;
+                    p4 = CalcNormal( p0, p3, p2 ) ;
                 } else {
-                    n = _this.CalcNormal( p0, p1, p2 ) ;
-                    p4 = _this.CalcNormal( p0, p2, p3 ) ;
+                    n = CalcNormal( p0, p1, p2 ) ;
+                    p4 = CalcNormal( p0, p2, p3 ) ;
                 }
 
                 LorlaRel.D3D.__Global.D3DXVec3Add( out p5, n, p4 ) ;
@@ -519,7 +518,6 @@ namespace LorlaRel.NDK
             int cols = default( int ), xdata = default( int ), ydata = default( int ), xdm, ydm, lastY ;
             bool trebaEndRow = default( bool );
             uint ttemp_endRow = default( uint ) ;
-            var _this = this ;
 
             if ( !RuntimeFlags.Values.IsSet( 1504 ) )
             {
@@ -541,7 +539,7 @@ namespace LorlaRel.NDK
                 {
                     cols = (int)( firstRow + i );
                     trebaEndRow = true;
-                    Result = _this.lockTextureVB( ref vbData ) ;
+                    Result = lockTextureVB( ref vbData ) ;
                     if ( Result != 0 ) {
                         return Result ;
                     }
@@ -567,11 +565,11 @@ namespace LorlaRel.NDK
                     xdm = ydata % demFrameSize;
                     ydm = (int)LorlaRel.RTL.__Global.Trunc(( ydata + rght ) * 1.0 / demFrameSize);
 
-                    vertices[vCnt].P = _this.D3DXVector3Get(xdm, ydm);
-                    vertices[vCnt].N = _this.GetNormalVector(xdm, ydm);
-                    _this.SetDemTexel( ref vertices, vCnt, xdm, ydm, vertices[vCnt].P.Z);
+                    vertices[vCnt].P = D3DXVector3Get(xdm, ydm);
+                    vertices[vCnt].N = GetNormalVector(xdm, ydm);
+                    SetDemTexel( ref vertices, vCnt, xdm, ydm, vertices[vCnt].P.Z);
                     if (Wnd)
-                        _this.SetImgTexel( ref vertices, vCnt, xdm, ydm);
+                        SetImgTexel( ref vertices, vCnt, xdm, ydm);
                     vCnt++;
 
                     do
@@ -581,18 +579,18 @@ namespace LorlaRel.NDK
                         xdm = ydata % demFrameSize;
                         ydm = (int)LorlaRel.RTL.__Global.Trunc(( ydata + rght ) * 1.0 / demFrameSize);
 
-                        vertices[vCnt].P = _this.D3DXVector3Get( xdm,ydm ) ;
-                        vertices[vCnt].N = _this.GetNormalVector( xdm,ydm ) ;
-                        _this.SetDemTexel( ref vertices, vCnt, xdm, ydm, vertices[vCnt].P.Z);
+                        vertices[vCnt].P = D3DXVector3Get( xdm,ydm ) ;
+                        vertices[vCnt].N = GetNormalVector( xdm,ydm ) ;
+                        SetDemTexel( ref vertices, vCnt, xdm, ydm, vertices[vCnt].P.Z);
                         if (Wnd)
-                            _this.SetImgTexel( ref vertices, vCnt, xdm, ydm);
+                            SetImgTexel( ref vertices, vCnt, xdm, ydm);
                         vCnt++;
 
                         // Once the first two vertices exist, a row entirely outside the extent in
                         // Y is flushed as is and filling stops.
                         if ( vCnt == 2 ) {
                             if ( ( ( vertices[1].P.Y ) >= (float)normExt.YMax ) || ( ( vertices[0].P.Y ) < (float)normExt.YMin ) ) {
-                                Result = _this.unlockTextureVB(ref vbData, ref vertices ) ;
+                                Result = unlockTextureVB(ref vbData, ref vertices ) ;
                                 return Result ;
                             }
                         }
@@ -608,11 +606,11 @@ namespace LorlaRel.NDK
                             vCnt = 0;
                         }
 
-                        vertices[vCnt].P = _this.D3DXVector3Get( xdm,ydm ) ;
-                        vertices[vCnt].N = _this.GetNormalVector( xdm,ydm );
-                        _this.SetDemTexel( ref vertices, vCnt, xdm, ydm, vertices[vCnt].P.Z);
+                        vertices[vCnt].P = D3DXVector3Get( xdm,ydm ) ;
+                        vertices[vCnt].N = GetNormalVector( xdm,ydm );
+                        SetDemTexel( ref vertices, vCnt, xdm, ydm, vertices[vCnt].P.Z);
                         if (Wnd)
-                            _this.SetImgTexel( ref vertices, vCnt, xdm, ydm);
+                            SetImgTexel( ref vertices, vCnt, xdm, ydm);
 
                         // Without Wnd, each vertex inside the xMin1..xMax1 / yMin1..yMax1 box is
                         // tested. Those inside widen detWnd to include their column and row.
@@ -632,9 +630,9 @@ namespace LorlaRel.NDK
                                     }
                                     if ( ttemp_endRow == 2 )
                                     {
-                                        _this.unlockTextureVB(ref vbData, ref vertices );
-                                        _this.DrawStripV1(ref vertices, vCnt, true );
-                                        _this.lockTextureVB(ref vbData );
+                                        unlockTextureVB(ref vbData, ref vertices );
+                                        DrawStripV1(ref vertices, vCnt, true );
+                                        lockTextureVB(ref vbData );
                                         trebaEndRow = false;
                                     }
                                     if ( ( firstRowFound ) && ( ttemp_endRow >= 2 ) )
@@ -662,7 +660,7 @@ namespace LorlaRel.NDK
                                 }
                                 else
                                 {
-                                    if ( ( firstRowFound ) && ( _this.DemElevationX( xdm + lodStep ) < xMax1 ) )
+                                    if ( ( firstRowFound ) && ( DemElevationX( xdm + lodStep ) < xMax1 ) )
                                     {
                                         vCnt = -1;
                                     }
@@ -704,11 +702,11 @@ namespace LorlaRel.NDK
                     ydata = xdata * lodStep;
                     xdm = ydata % demFrameSize;
                     ydm = (int)LorlaRel.RTL.__Global.Trunc(( ydata + rght ) * 1.0 / demFrameSize);
-                    vertices[vCnt].P = _this.D3DXVector3Get( xdm,ydm ) ;
-                    vertices[vCnt].N = _this.GetNormalVector( xdm,ydm );
-                    _this.SetDemTexel( ref vertices, vCnt, xdm, ydm, vertices[vCnt].P.Z);
+                    vertices[vCnt].P = D3DXVector3Get( xdm,ydm ) ;
+                    vertices[vCnt].N = GetNormalVector( xdm,ydm );
+                    SetDemTexel( ref vertices, vCnt, xdm, ydm, vertices[vCnt].P.Z);
                     if (Wnd)
-                        _this.SetImgTexel( ref vertices, vCnt, xdm, ydm);
+                        SetImgTexel( ref vertices, vCnt, xdm, ydm);
                     lastY = ydata;
                     vCnt++;
 
@@ -718,25 +716,25 @@ namespace LorlaRel.NDK
                         ydata = lodStep * demFrameSize + demFrameSize - 1;
                         xdm = ydata % demFrameSize;
                         ydm = (int)LorlaRel.RTL.__Global.Trunc( (ydata + rght) * 1.0 / demFrameSize );
-                        vertices[vCnt].P =_this.D3DXVector3Get( xdm,ydm ) ;
-                        vertices[vCnt].N = _this.GetNormalVector( xdm,ydm ) ;
-                        _this.SetDemTexel( ref vertices, vCnt, xdm, ydm, vertices[vCnt].P.Z);
+                        vertices[vCnt].P =D3DXVector3Get( xdm,ydm ) ;
+                        vertices[vCnt].N = GetNormalVector( xdm,ydm ) ;
+                        SetDemTexel( ref vertices, vCnt, xdm, ydm, vertices[vCnt].P.Z);
                         if (Wnd)
-                            _this.SetImgTexel( ref vertices, vCnt, xdm, ydm);
+                            SetImgTexel( ref vertices, vCnt, xdm, ydm);
                         vCnt++;
 
                         ydata = demFrameSize - 1;
                         xdm = ydata % demFrameSize;
                         ydm = (int)LorlaRel.RTL.__Global.Trunc(( ydata + rght ) * 1.0 / demFrameSize);
-                        vertices[vCnt].P = _this.D3DXVector3Get( xdm,ydm ) ;
-                        vertices[vCnt].N = _this.GetNormalVector( xdm,ydm ) ;
-                        _this.SetDemTexel( ref vertices, vCnt, xdm, ydm, vertices[vCnt].P.Z);
+                        vertices[vCnt].P = D3DXVector3Get( xdm,ydm ) ;
+                        vertices[vCnt].N = GetNormalVector( xdm,ydm ) ;
+                        SetDemTexel( ref vertices, vCnt, xdm, ydm, vertices[vCnt].P.Z);
                         if (Wnd)
-                            _this.SetImgTexel( ref vertices, vCnt, xdm, ydm);
+                            SetImgTexel( ref vertices, vCnt, xdm, ydm);
                         vCnt++;
                     }
-                    Result = _this.unlockTextureVB(ref vbData, ref vertices ) ;
-                    _this.DrawStripV1(ref vertices, vCnt, true );
+                    Result = unlockTextureVB(ref vbData, ref vertices ) ;
+                    DrawStripV1(ref vertices, vCnt, true );
                 }
             }
 
@@ -756,7 +754,6 @@ namespace LorlaRel.NDK
         /// </summary>
         private void DRAROVEL_Viewer3D_NormalXBuffer( ref T_textureVertex[] vertices, int Count )
         {
-            var _this = this ;
             if ( RuntimeFlags.Values.IsSet( 1508 ) ) {
                 int j2, i2;
                 int startr = 0;
@@ -768,13 +765,13 @@ namespace LorlaRel.NDK
                 if ( j2 <= i1 ) {
                     i1++ ;
                     do {
-                        if ( ( _this.isTriangleVisible( j2, 1, vertices ) )
-                                   && ( _this.isTriangleVisible( j2, 2, vertices ) ) ) {
+                        if ( ( isTriangleVisible( j2, 1, vertices ) )
+                                   && ( isTriangleVisible( j2, 2, vertices ) ) ) {
                             NCnts = true;
                             cstart++;
                         } else {
                             if ( NCnts ) {
-                                _this.addDemMeshTile( ref vertices, startr, cstart );
+                                addDemMeshTile( ref vertices, startr, cstart );
                                 NCnts = false;
                                 cstart = 0;
                             }
@@ -784,7 +781,7 @@ namespace LorlaRel.NDK
                     } while ( j2 != i1 );
                 }
                 if ( cstart > 0 ) {
-                    _this.addDemMeshTile( ref vertices, startr, cstart );
+                    addDemMeshTile( ref vertices, startr, cstart );
                 }
             }
         }
@@ -796,7 +793,6 @@ namespace LorlaRel.NDK
         /// </summary>
         private void DRAROVEL_Viewer3D_SetVertexN3d( ref T_textureVertex a, ref T_textureVertex b, ref T_textureVertex c )
         {
-            var _this = this ;
             if ( RuntimeFlags.Values.IsSet( 1512 ) ) {
                 Vector3 v0, v1, v2;
                 v0 = default( Vector3 );
@@ -815,9 +811,9 @@ namespace LorlaRel.NDK
                 v2.Y = c.P.Y;
                 v2.Z = c.P.Z;
 
-                a.N = _this.CalcNormal( v2, v0, v1 ) ;
-                b.N = _this.CalcNormal( v0, v1, v2 ) ;
-                c.N = _this.CalcNormal( v1, v2, v0 ) ;
+                a.N = CalcNormal( v2, v0, v1 ) ;
+                b.N = CalcNormal( v0, v1, v2 ) ;
+                c.N = CalcNormal( v1, v2, v0 ) ;
             }
         }
 
