@@ -791,7 +791,7 @@ namespace LorlaRel.NDK
         /// rotated so each vertex is the middle point of its own call. Runtime flag 1512 enables
         /// this.
         /// </summary>
-        private void DRAROVEL_Viewer3D_SetVertexN3d( ref T_textureVertex a, ref T_textureVertex b, ref T_textureVertex c )
+        private void DRAROVEL_Viewer3D_SetVertexN3d( ref T_textureVertex vertA, ref T_textureVertex vertB, ref T_textureVertex vertC )
         {
             if ( RuntimeFlags.Values.IsSet( 1512 ) ) {
                 Vector3 v0, v1, v2;
@@ -799,21 +799,21 @@ namespace LorlaRel.NDK
                 v1 = default( Vector3 );
                 v2 = default( Vector3 );
 
-                v0.X = a.P.X;
-                v0.Y = a.P.Y;
-                v0.Z = a.P.Z;
+                v0.X = vertA.P.X;
+                v0.Y = vertA.P.Y;
+                v0.Z = vertA.P.Z;
 
-                v1.X = b.P.X;
-                v1.Y = b.P.Y;
-                v1.Z = b.P.Z;
+                v1.X = vertB.P.X;
+                v1.Y = vertB.P.Y;
+                v1.Z = vertB.P.Z;
 
-                v2.X = c.P.X;
-                v2.Y = c.P.Y;
-                v2.Z = c.P.Z;
+                v2.X = vertC.P.X;
+                v2.Y = vertC.P.Y;
+                v2.Z = vertC.P.Z;
 
-                a.N = CalcNormal( v2, v0, v1 ) ;
-                b.N = CalcNormal( v0, v1, v2 ) ;
-                c.N = CalcNormal( v1, v2, v0 ) ;
+                vertA.N = CalcNormal( v2, v0, v1 ) ;
+                vertB.N = CalcNormal( v0, v1, v2 ) ;
+                vertC.N = CalcNormal( v1, v2, v0 ) ;
             }
         }
 

@@ -205,13 +205,13 @@ namespace LorlaRel.NDK
         }
 
         /// <summary>
-        /// Sets the texture coordinates and colour for vertex b of the strip. With image texture it
+        /// Sets the texture coordinates and colour for vertex index of the strip. With image texture it
         /// maps grid indices into the frame; otherwise it maps the elevation onto the vertical
         /// colour ramp.
         /// </summary>
         private void SetDemTexel(
           ref T_textureVertex[] col,
-          int                 b,
+          int                 index,
           int                 lowerX,
           int                 lowerY,
           double              elev
@@ -234,13 +234,13 @@ namespace LorlaRel.NDK
 
                 // Even and odd strip slots are the two rows of the strip, so each searches toward
                 // its own side of the cell first.
-                if ( b % 2 == 0 )
+                if ( index % 2 == 0 )
                 {
                   p = D3DXVector3Get( lowerX, lowerY - lodStep ) ;
                   if ( p.Z != defaultZ )
                   {
-                    col[b].Tu = GetVertexTextureU( lowerX ) ;
-                    col[b].Tv = GetVertexTextureV( lowerY - lodStep ) ;
+                    col[index].Tu = GetVertexTextureU( lowerX ) ;
+                    col[index].Tv = GetVertexTextureV( lowerY - lodStep ) ;
                     done = true ;
                   }
 
@@ -250,8 +250,8 @@ namespace LorlaRel.NDK
                     p = D3DXVector3Get( lowerX + lodStep, lowerY ) ;
                     if ( p.Z != defaultZ )
                     {
-                      col[b].Tu = GetVertexTextureU( lowerX + lodStep ) ;
-                      col[b].Tv = GetVertexTextureV( lowerY ) ;
+                      col[index].Tu = GetVertexTextureU( lowerX + lodStep ) ;
+                      col[index].Tv = GetVertexTextureV( lowerY ) ;
                       done = true ;
                     }
                   }
@@ -264,8 +264,8 @@ namespace LorlaRel.NDK
                     p = D3DXVector3Get( lowerX - lodStep, lowerY ) ;
                     if ( p.Z != defaultZ )
                     {
-                      col[b].Tu = GetVertexTextureU( lowerX - lodStep ) ;
-                      col[b].Tv = GetVertexTextureV( lowerY ) ;
+                      col[index].Tu = GetVertexTextureU( lowerX - lodStep ) ;
+                      col[index].Tv = GetVertexTextureV( lowerY ) ;
                       done = true ;
                     }
                   }
@@ -276,8 +276,8 @@ namespace LorlaRel.NDK
                     p = D3DXVector3Get( lowerX - lodStep, lowerY - lodStep ) ;
                     if ( p.Z != defaultZ )
                     {
-                      col[b].Tu = GetVertexTextureU( lowerX - lodStep ) ;
-                      col[b].Tv = GetVertexTextureV( lowerY - lodStep ) ;
+                      col[index].Tu = GetVertexTextureU( lowerX - lodStep ) ;
+                      col[index].Tv = GetVertexTextureV( lowerY - lodStep ) ;
                       done = true ;
                     }
                   }
@@ -285,8 +285,8 @@ namespace LorlaRel.NDK
                   // If no neighbour has data, the vertex falls back to its own cell.
                   if ( !done )
                   {
-                    col[b].Tu = GetVertexTextureU( lowerX ) ;
-                    col[b].Tv = GetVertexTextureV( lowerY ) ;
+                    col[index].Tu = GetVertexTextureU( lowerX ) ;
+                    col[index].Tv = GetVertexTextureV( lowerY ) ;
                   }
                 }
                 else
@@ -298,8 +298,8 @@ namespace LorlaRel.NDK
                   p = D3DXVector3Get( lowerX, lowerY + lodStep ) ;
                   if ( p.Z != defaultZ )
                   {
-                    col[b].Tu = GetVertexTextureU( lowerX ) ;
-                    col[b].Tv = GetVertexTextureV( lowerY + lodStep ) ;
+                    col[index].Tu = GetVertexTextureU( lowerX ) ;
+                    col[index].Tv = GetVertexTextureV( lowerY + lodStep ) ;
                     done = true ;
                   }
 
@@ -309,8 +309,8 @@ namespace LorlaRel.NDK
                     p = D3DXVector3Get( lowerX + lodStep, lowerY ) ;
                     if ( p.Z != defaultZ )
                     {
-                      col[b].Tu = GetVertexTextureU( lowerX + lodStep ) ;
-                      col[b].Tv = GetVertexTextureV( lowerY ) ;
+                      col[index].Tu = GetVertexTextureU( lowerX + lodStep ) ;
+                      col[index].Tv = GetVertexTextureV( lowerY ) ;
                       done = true ;
                     }
                   }
@@ -321,8 +321,8 @@ namespace LorlaRel.NDK
                     p = D3DXVector3Get( lowerX + lodStep, lowerY + lodStep ) ;
                     if ( p.Z != defaultZ )
                     {
-                      col[b].Tu = GetVertexTextureU( lowerX + lodStep ) ;
-                      col[b].Tv = GetVertexTextureV( lowerY + lodStep ) ;
+                      col[index].Tu = GetVertexTextureU( lowerX + lodStep ) ;
+                      col[index].Tv = GetVertexTextureV( lowerY + lodStep ) ;
                       done = true ;
                     }
                   }
@@ -333,60 +333,60 @@ namespace LorlaRel.NDK
                     p = D3DXVector3Get( lowerX - lodStep, lowerY ) ;
                     if ( p.Z != defaultZ )
                     {
-                      col[b].Tu = GetVertexTextureU( lowerX - lodStep ) ;
-                      col[b].Tv = GetVertexTextureV( lowerY ) ;
+                      col[index].Tu = GetVertexTextureU( lowerX - lodStep ) ;
+                      col[index].Tv = GetVertexTextureV( lowerY ) ;
                       done = true ;
                     }
                   }
 
                   if ( !done )
                   {
-                    col[b].Tu = GetVertexTextureU( lowerX ) ;
-                    col[b].Tv = GetVertexTextureV( lowerY ) ;
+                    col[index].Tu = GetVertexTextureU( lowerX ) ;
+                    col[index].Tv = GetVertexTextureV( lowerY ) ;
                   }
                 }
                 // Wire mode always uses the vertex's own cell and overrides any neighbour chosen
                 // above.
                 if ( demWall == DRAROVEL_Viewer3DDemWall.Wire )
                 {
-                  col[b].Tu = GetVertexTextureU( lowerX ) ;
-                  col[b].Tv = GetVertexTextureV( lowerY ) ;
+                  col[index].Tu = GetVertexTextureU( lowerX ) ;
+                  col[index].Tv = GetVertexTextureV( lowerY ) ;
                 }
               }
               else
               {
-                col[b].Tu = GetVertexTextureU( lowerX ) ;
-                col[b].Tv = GetVertexTextureV( lowerY ) ;
+                col[index].Tu = GetVertexTextureU( lowerX ) ;
+                col[index].Tv = GetVertexTextureV( lowerY ) ;
               }
             else
             {
-              col[b].Tu = GetVertexTextureU( lowerX ) ;
-              col[b].Tv = GetVertexTextureV( lowerY ) ;
+              col[index].Tu = GetVertexTextureU( lowerX ) ;
+              col[index].Tv = GetVertexTextureV( lowerY ) ;
             }
           }
           else
           {
-            col[b].Tu = 0.5F ;
+            col[index].Tu = 0.5F ;
             // The elevation in world units is scaled into 0..1 over zDelta. Example: elev 50,
             // zUnit 1, zLevel 0, zLevelMin 0, zDelta 100 gives 0.5.
-            col[b].Tv = (float)( ( elev * zUnit + zLevel - zLevelMin ) / zDelta ) ;
+            col[index].Tv = (float)( ( elev * zUnit + zLevel - zLevelMin ) / zDelta ) ;
             // After scaling, Tv is held in 0.01..0.99 so it never samples the texture edge. A zero
             // scale factor instead divides by 0.001 with no clamp.
             if ( zScaleFactor != 0 )
             {
-              col[b].Tv = (float)( col[b].Tv / zScaleFactor ) ;
-              if ( col[b].Tv > 1 )
-                col[b].Tv = 0.99F ;
-              if ( col[b].Tv < 0 )
-                col[b].Tv = 0.01F ;
+              col[index].Tv = (float)( col[index].Tv / zScaleFactor ) ;
+              if ( col[index].Tv > 1 )
+                col[index].Tv = 0.99F ;
+              if ( col[index].Tv < 0 )
+                col[index].Tv = 0.01F ;
             }
             else
-              col[b].Tv = (float)( col[b].Tv / 0.001 ) ;
+              col[index].Tv = (float)( col[index].Tv / 0.001 ) ;
           }
 
           // White diffuse colour leaves the texture colour as it is; only the alpha carries
           // demTransparency.
-          col[b].Color = (uint)LorlaRel.D3D.__Global.D3DCOLOR_ARGB(
+          col[index].Color = (uint)LorlaRel.D3D.__Global.D3DCOLOR_ARGB(
               (int)( demTransparency ), 255, 255, 255 ) ;
         }
 
@@ -396,7 +396,7 @@ namespace LorlaRel.NDK
         /// </summary>
         private void SetImgTexel(
           ref T_textureVertex[] col,
-          int                 b,
+          int                 index,
           int                 lowerX,
           int                 lowerY
         )
@@ -405,8 +405,8 @@ namespace LorlaRel.NDK
               double sizeY ;
               sizeX = scrExtent.XMax - scrExtent.XMin ;
               sizeY = scrExtent.YMax - scrExtent.YMin ;
-              col[b].Tu = (float)( ( col[b].P.X - scrExtent.XMin ) / sizeX ) ;
-              col[b].Tv = (float)( ( col[b].P.Y - scrExtent.YMin ) / sizeY ) ;
+              col[index].Tu = (float)( ( col[index].P.X - scrExtent.XMin ) / sizeX ) ;
+              col[index].Tv = (float)( ( col[index].P.Y - scrExtent.YMin ) / sizeY ) ;
       }
 
       private float GetVertexTextureU(
