@@ -7,7 +7,7 @@ namespace LorlaRel.NDK
 {
     internal partial class T_viewer3DInternal : DRAROVEL_BaseObjectDisposable
     {
-        #region kolab
+        #region DEM walls and levels
 
         void ProjectLeftWall(ref T_textureVertex[] arVerts)
         {
@@ -629,17 +629,17 @@ namespace LorlaRel.NDK
             InitGridBuffers();
         }
 
-        #endregion kolab
+        #endregion DEM walls and levels
 
-        void ReadPixelLayer(DRAROVEL_LayerAbstract l, DRAROVEL_LayerPixel lx, bool adjust)
+        void ReadPixelLayer(DRAROVEL_LayerAbstract layer, DRAROVEL_LayerPixel pixelLayer, bool adjust)
         {
             double zVal, tmpZ, zSFactor;
-            DRAROVEL_Point3D lp;
+            DRAROVEL_Point3D centrePt;
 
-            if (adjust && !l.Active)
+            if (adjust && !layer.Active)
                 return;
 
-            if (l.View3D.Mode != DRAROVEL_3DLayerType.gis3DLayerTypeDem)
+            if (layer.View3D.Mode != DRAROVEL_3DLayerType.gis3DLayerTypeDem)
             {
                 noImg = false;
                 return;
@@ -648,27 +648,27 @@ namespace LorlaRel.NDK
             noDem = false;
             // Minimum and maximum heights are projected at the extent centre, then scaled and
             // offset by the layer's ScaleZ and FalseZ before they widen zLevel and zLevelMax.
-            zSFactor = lx.Params.ScaleZ;
-            lp = __Global.GisPoint3D((0.5 * (lx.Extent.XMin + lx.Extent.XMax)),
-                                     (0.5 * (lx.Extent.YMin + lx.Extent.YMax)), 0);
-            lp.Z = lx.MinHeight;
-            lx.Project3D_Ref(ref lp);
-            tmpZ = (lp.Z * zSFactor) + lx.Params.FalseZ;
+            zSFactor = pixelLayer.Params.ScaleZ;
+            centrePt = __Global.GisPoint3D((0.5 * (pixelLayer.Extent.XMin + pixelLayer.Extent.XMax)),
+                                     (0.5 * (pixelLayer.Extent.YMin + pixelLayer.Extent.YMax)), 0);
+            centrePt.Z = pixelLayer.MinHeight;
+            pixelLayer.Project3D_Ref(ref centrePt);
+            tmpZ = (centrePt.Z * zSFactor) + pixelLayer.Params.FalseZ;
 
             if (tmpZ < zLevel)
                 zLevel = tmpZ;
 
-            lp = __Global.GisPoint3D((0.5 * (lx.Extent.XMin + lx.Extent.XMax)),
-                                     (0.5 * (lx.Extent.YMin + lx.Extent.YMax)), 0);
-            lp.Z = lx.MaxHeight;
-            lx.Project3D_Ref(ref lp);
-            tmpZ = (lp.Z * zSFactor) + lx.Params.FalseZ;
+            centrePt = __Global.GisPoint3D((0.5 * (pixelLayer.Extent.XMin + pixelLayer.Extent.XMax)),
+                                     (0.5 * (pixelLayer.Extent.YMin + pixelLayer.Extent.YMax)), 0);
+            centrePt.Z = pixelLayer.MaxHeight;
+            pixelLayer.Project3D_Ref(ref centrePt);
+            tmpZ = (centrePt.Z * zSFactor) + pixelLayer.Params.FalseZ;
 
             if (tmpZ > zLevelMax)
                 zLevelMax = tmpZ;
 
             zLevelMin = zLevel;
-            adjustIgnoreLevels(lx);
+            adjustIgnoreLevels(pixelLayer);
 
             // The cut level is the larger of dIgnoreBelow and dCutBelow. The lower bound is raised
             // to it only when the range actually spans it.
@@ -684,11 +684,11 @@ namespace LorlaRel.NDK
 
             // The smallest DEM cell size over all layers is kept, so the finest DEM sets the grid
             // density.
-            zVal = (lx.ProjectedExtent.XMax - lx.ProjectedExtent.XMin) / lx.CellWidth;
+            zVal = (pixelLayer.ProjectedExtent.XMax - pixelLayer.ProjectedExtent.XMin) / pixelLayer.CellWidth;
             if ( xDemSize > zVal)
                 xDemSize = zVal;
 
-            zVal = (lx.ProjectedExtent.YMax - lx.ProjectedExtent.YMin) / lx.CellHeight;
+            zVal = (pixelLayer.ProjectedExtent.YMax - pixelLayer.ProjectedExtent.YMin) / pixelLayer.CellHeight;
             if ( yDemSize > zVal )
                 yDemSize = zVal;
 
@@ -698,16 +698,16 @@ namespace LorlaRel.NDK
             {
                 curDemSize++;
                 LorlaRel.RTL.__Global.SetLength(ref curDem, curDemSize);
-                curDem[curDemSize-1].Lx = lx;
-                curDem[curDemSize-1].Zu = zUnit / getCSUnitFactor(lx.CS);
-                curDem[curDemSize-1].Shd = lx.Params.Pixel.GridShadow;
+                curDem[curDemSize-1].Lx = pixelLayer;
+                curDem[curDemSize-1].Zu = zUnit / getCSUnitFactor(pixelLayer.CS);
+                curDem[curDemSize-1].Shd = pixelLayer.Params.Pixel.GridShadow;
             }
 
             // Transparency converges on the lowest value seen among DEM layers. A layer with a
             // higher value is overwritten with the shared minimum.
             if (allowDemTransp)
             {
-                SetDemTransparency(lx.Transparency);
+                SetDemTransparency(pixelLayer.Transparency);
                 if (demTransparency < curDemTransp)
                     curDemTransp = demTransparency;
                 else
@@ -720,99 +720,99 @@ namespace LorlaRel.NDK
         /// <summary>
         /// Loop through all layers.
         /// </summary>
-        /// <param name="l">
+        /// <param name="layer">
         /// layer
         /// </param>
-        /// <param name="lx">
+        /// <param name="project">
         /// layer project
         /// </param>
         /// <param name="adjust">
         /// if True active layers can be adjusted only.
         /// </param>
-        void ReadProjectLayer(DRAROVEL_LayerAbstract l, DRAROVEL_LayerProject lx, bool adjust)
+        void ReadProjectLayer(DRAROVEL_LayerAbstract layer, DRAROVEL_LayerProject project, bool adjust)
         {
-            if (adjust && !l.Active)
+            if (adjust && !layer.Active)
                 return;
 
             // A Draped project is read as a single vector layer. Otherwise its items are read one
             // by one, and nested projects recurse.
-            if (l.View3D.Mode != DRAROVEL_3DLayerType.gis3DLayerTypeOff)
+            if (layer.View3D.Mode != DRAROVEL_3DLayerType.gis3DLayerTypeOff)
             {
-                for (int i=0; i <= lx.Items.Count-1; i++)
+                for (int i=0; i <= project.Items.Count-1; i++)
                 {
-                    DRAROVEL_LayerAbstract la = lx.Items[i] as DRAROVEL_LayerAbstract;
+                    DRAROVEL_LayerAbstract la = project.Items[i] as DRAROVEL_LayerAbstract;
 
-                    if (lx.Items[i] is DRAROVEL_LayerPixel)
+                    if (project.Items[i] is DRAROVEL_LayerPixel)
                     {
-                        DRAROVEL_LayerPixel lxp = lx.Items[i] as DRAROVEL_LayerPixel;
+                        DRAROVEL_LayerPixel lxp = project.Items[i] as DRAROVEL_LayerPixel;
                         ReadPixelLayer(la, lxp, adjust);
                     }
-                    else if (lx.Items[i] is DRAROVEL_LayerVector)
+                    else if (project.Items[i] is DRAROVEL_LayerVector)
                         ReadVectorLayer(la, adjust);
-                    else if (lx.Items[i] is DRAROVEL_LayerProject)
+                    else if (project.Items[i] is DRAROVEL_LayerProject)
                     {
-                        DRAROVEL_LayerProject lxl = lx.Items[i] as DRAROVEL_LayerProject;
+                        DRAROVEL_LayerProject lxl = project.Items[i] as DRAROVEL_LayerProject;
                         ReadProjectLayer(la, lxl, adjust);
                     }
                 }
             }
             else
-                ReadVectorLayer(l, adjust);
+                ReadVectorLayer(layer, adjust);
         }
 
         /// <summary>
         /// Get layer DEM extent and data or update current state.
         /// </summary>
-        /// <param name="l">
+        /// <param name="layer">
         /// layer</param>
-        /// <param name="lxl">
+        /// <param name="compound">
         /// layer object
         /// </param>
         /// <param name="adjust">
         /// if True active layers can be adjusted only.
         /// </param>
-        void ReadCompoundLayer(DRAROVEL_LayerAbstract l, DRAROVEL_CompoundLayerAbstract lxl, bool adjust)
+        void ReadCompoundLayer(DRAROVEL_LayerAbstract layer, DRAROVEL_CompoundLayerAbstract compound, bool adjust)
         {
-            if (adjust && !l.Active)
+            if (adjust && !layer.Active)
                 return;
 
-            if (l.View3D.Mode != DRAROVEL_3DLayerType.gis3DLayerTypeOff)
+            if (layer.View3D.Mode != DRAROVEL_3DLayerType.gis3DLayerTypeOff)
             {
-                for (int i=0; i <= lxl.LayersCount-1; i++)
+                for (int i=0; i <= compound.LayersCount-1; i++)
                 {
-                    DRAROVEL_LayerAbstract la = lxl[i];
+                    DRAROVEL_LayerAbstract la = compound[i];
 
-                    if (lxl[i] is DRAROVEL_LayerPixel)
+                    if (compound[i] is DRAROVEL_LayerPixel)
                     {
-                        DRAROVEL_LayerPixel lxp = lxl[i] as DRAROVEL_LayerPixel;
+                        DRAROVEL_LayerPixel lxp = compound[i] as DRAROVEL_LayerPixel;
                         ReadPixelLayer(la, lxp, adjust);
                     }
-                    else if (lxl[i] is DRAROVEL_LayerVector)
+                    else if (compound[i] is DRAROVEL_LayerVector)
                         ReadVectorLayer(la, adjust);
                 }
             }
             else
-                ReadVectorLayer(l, adjust);
+                ReadVectorLayer(layer, adjust);
         }
 
 
         /// <summary>
         /// Get layer vector extent and data or update current state.
         /// </summary>
-        /// <param name="l">
+        /// <param name="layer">
         /// layer
         /// </param>
         /// <param name="adjust">
         /// if True active layers can be adjusted only.
         /// </param>
-        void ReadVectorLayer(DRAROVEL_LayerAbstract l, bool adjust)
+        void ReadVectorLayer(DRAROVEL_LayerAbstract layer, bool adjust)
         {
-            DRAROVEL_CSProjectedCoordinateSystem p;
+            DRAROVEL_CSProjectedCoordinateSystem prjCS;
 
-            if (adjust && !l.Active)
+            if (adjust && !layer.Active)
                 return;
 
-            if (l.View3D.Mode == DRAROVEL_3DLayerType.gis3DLayerTypeOff)
+            if (layer.View3D.Mode == DRAROVEL_3DLayerType.gis3DLayerTypeOff)
                 noImg = false;
             else
             {
@@ -820,19 +820,19 @@ namespace LorlaRel.NDK
                 {
                     curVLSize++;
                     LorlaRel.RTL.__Global.SetLength(ref curVL, curVLSize);
-                    curVL[curVLSize-1].Lv = l as DRAROVEL_LayerVector;
+                    curVL[curVLSize-1].Lv = layer as DRAROVEL_LayerVector;
                     // Fx is the ratio of the layer's projected unit factor to the viewer's
                     // projected unit factor. It is 1 when the layer is not projected, and it stays
                     // the bare layer factor when only the viewer is unprojected.
-                    curVL[curVLSize-1].Zu = zUnit / getCSUnitFactor((l as DRAROVEL_LayerVector).CS);
-                    if (l.CS is DRAROVEL_CSProjectedCoordinateSystem)
+                    curVL[curVLSize-1].Zu = zUnit / getCSUnitFactor((layer as DRAROVEL_LayerVector).CS);
+                    if (layer.CS is DRAROVEL_CSProjectedCoordinateSystem)
                     {
-                        p = l.CS as DRAROVEL_CSProjectedCoordinateSystem;
-                        curVL[curVLSize-1].Fx = p.Units.Factor;
+                        prjCS = layer.CS as DRAROVEL_CSProjectedCoordinateSystem;
+                        curVL[curVLSize-1].Fx = prjCS.Units.Factor;
                         if (oGIS.CS is DRAROVEL_CSProjectedCoordinateSystem)
                         {
-                            p = oGIS.CS as DRAROVEL_CSProjectedCoordinateSystem;
-                            curVL[curVLSize-1].Fx = curVL[curVLSize-1].Fx / p.Units.Factor;
+                            prjCS = oGIS.CS as DRAROVEL_CSProjectedCoordinateSystem;
+                            curVL[curVLSize-1].Fx = curVL[curVLSize-1].Fx / prjCS.Units.Factor;
                         }
                     }
                     else
