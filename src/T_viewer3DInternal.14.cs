@@ -43,12 +43,12 @@ namespace LorlaRel.NDK
 		/// <returns>
 		/// if TRUE then value that was meets the conditions</returns>
 		public bool Select3DObject(SD.Point _pt, int _prec, ref LorlaRel.NDK.DRAROVEL_LayerAbstract _layer, ref DRAROVEL_Point3D _ptg, ref LorlaRel.NDK.DRAROVEL_Shape _shp, ref int _part, bool _mode)
-		{float minVectZ, minSpaceZ, minMPatchZ, minWallZ, dist, tMin, mi, ma, prec, zst;
+		{float minVectZ, minSpaceZ, minMPatchZ, minWallZ, dist, tMin, mi, ma, prec, savedDist;
 		int  index, k;
 		int millis,
 			imin, nlp;
-		int so, eo;
-		int to;
+		int savedUid, savedPart;
+		int savedBufType;
 		LorlaRel.NDK.DRAROVEL_LayerAbstract lla;
 		bool cntRes;
 		bool useCalcH;
@@ -64,10 +64,10 @@ namespace LorlaRel.NDK
 			millis = 0;
 			nlp = 0;
 			ptgf = new SharpDX.Vector3();
-			so = 0;
-			eo = 0;
-			to = 0;
-			zst = 0f ;
+			savedUid = 0;
+			savedPart = 0;
+			savedBufType = 0;
+			savedDist = 0f ;
 			data8  = null ; ptvert8 = null ; data8c  = null ; ptvert8c = null ;
 			cntRes = false;
 			tMin = 1E10f;
@@ -110,11 +110,11 @@ namespace LorlaRel.NDK
 			computePickRay( _pt, out vPickRayOrig, out vPickRayDir ) ;
 			k=0; index=-1; imin=-1;
 			mi=tMin; ma=mi; dist=tMin;
-			// Each stage is preceded by this call so that the start, stop and type values passed
+			// Each stage is preceded by this call so that the saved uid, part, distance and type passed
 			// on describe the result of the previous stage; dropping one would analyze a stage
 			// against stale bounds.
-			_prepareSelForBuffer(index, ref so, imin, ref eo, mi,
-				 ref zst, k, ref to);
+			_prepareSelForBuffer(index, ref savedUid, imin, ref savedPart, mi,
+				 ref savedDist, k, ref savedBufType);
 			// surface vectors
 			if( _getColorVertexes( meshVectTilesCounterCW,
 				 meshVectTilesCW, vTLBufCW, ref millis,
@@ -122,161 +122,161 @@ namespace LorlaRel.NDK
 				 ref dist, ref mi, ref imin, ref index, ref minMPatchZ, ref _ptg, tMin,
 				 ptgf, prec, useCalcH) )
 			{ if(ma>mi) {_pickPoint(1, _layer, ref k,
-					 ref mi, ref ma, ref lla, so, ref index, eo, ref imin,
-					 zst, to, ref nlp, ref _shp, ref _part) ;}
+					 ref mi, ref ma, ref lla, savedUid, ref index, savedPart, ref imin,
+					 savedDist, savedBufType, ref nlp, ref _shp, ref _part) ;}
 			else
-			{ _prepareSelForBuffer1(so, ref index, eo, ref imin,
-					 zst, ref mi, to, ref k) ;}
+			{ _prepareSelForBuffer1(savedUid, ref index, savedPart, ref imin,
+					 savedDist, ref mi, savedBufType, ref k) ;}
 			}
-			_prepareSelForBuffer(index, ref so, imin, ref eo, mi,
-				 ref zst, k, ref to);
+			_prepareSelForBuffer(index, ref savedUid, imin, ref savedPart, mi,
+				 ref savedDist, k, ref savedBufType);
 			if( _getColorVertexes( meshVectTilesCounterCR,
 				 meshVectTilesCR, vTLBufCR, ref millis,
 				 ref data8c, ref ptvert8c, ref minVectZ, ref minSpaceZ, ref minWallZ,
 				 ref dist, ref mi, ref imin, ref index, ref minMPatchZ, ref _ptg, tMin,
 				 ptgf, prec, useCalcH) )
 			{ if(ma>mi) {_pickPoint(2, _layer, ref k,
-					 ref mi, ref ma, ref lla, so, ref index, eo, ref imin,
-					 zst, to, ref nlp, ref _shp, ref _part) ;}
+					 ref mi, ref ma, ref lla, savedUid, ref index, savedPart, ref imin,
+					 savedDist, savedBufType, ref nlp, ref _shp, ref _part) ;}
 			else
-			{ _prepareSelForBuffer1(so, ref index, eo, ref imin,
-					 zst, ref mi, to, ref k) ;}
+			{ _prepareSelForBuffer1(savedUid, ref index, savedPart, ref imin,
+					 savedDist, ref mi, savedBufType, ref k) ;}
 			}
-			_prepareSelForBuffer(index, ref so, imin, ref eo, mi,
-				 ref zst, k, ref to);
+			_prepareSelForBuffer(index, ref savedUid, imin, ref savedPart, mi,
+				 ref savedDist, k, ref savedBufType);
 			if( _getColorTextureVertexes( meshVectTilesCounterTW,
 				 meshVectTilesTW, vTLBufTW, ref millis,
 				 ref data8 , ref ptvert8 , ref minVectZ, ref minSpaceZ, ref minWallZ,
 				 ref dist, ref mi, ref imin, ref index, ref minMPatchZ, ref _ptg, tMin,
 				 ptgf, prec, useCalcH) )
 			{ if(ma>mi) {_pickPoint(3, _layer, ref k,
-					 ref mi, ref ma, ref lla, so, ref index, eo, ref imin,
-					 zst, to, ref nlp, ref _shp, ref _part) ;}
+					 ref mi, ref ma, ref lla, savedUid, ref index, savedPart, ref imin,
+					 savedDist, savedBufType, ref nlp, ref _shp, ref _part) ;}
 			else
-			{ _prepareSelForBuffer1(so, ref index, eo, ref imin,
-					 zst, ref mi, to, ref k) ;}
+			{ _prepareSelForBuffer1(savedUid, ref index, savedPart, ref imin,
+					 savedDist, ref mi, savedBufType, ref k) ;}
 			}
-			_prepareSelForBuffer(index, ref so, imin, ref eo, mi,
-				 ref zst, k, ref to);
+			_prepareSelForBuffer(index, ref savedUid, imin, ref savedPart, mi,
+				 ref savedDist, k, ref savedBufType);
 			if( _getColorTextureVertexes( meshVectTilesCounterTR,
 				 meshVectTilesTR, vTLBufTR, ref millis,
 				 ref data8 , ref ptvert8 , ref minVectZ, ref minSpaceZ, ref minWallZ,
 				 ref dist, ref mi, ref imin, ref index, ref minMPatchZ, ref _ptg, tMin,
 				 ptgf, prec, useCalcH) )
 			{ if(ma>mi) {_pickPoint(4, _layer, ref k,
-					 ref mi, ref ma, ref lla, so, ref index, eo, ref imin,
-					 zst, to, ref nlp, ref _shp, ref _part) ;}
+					 ref mi, ref ma, ref lla, savedUid, ref index, savedPart, ref imin,
+					 savedDist, savedBufType, ref nlp, ref _shp, ref _part) ;}
 			else
-			{ _prepareSelForBuffer1(so, ref index, eo, ref imin,
-					 zst, ref mi, to, ref k) ;}
+			{ _prepareSelForBuffer1(savedUid, ref index, savedPart, ref imin,
+					 savedDist, ref mi, savedBufType, ref k) ;}
 			}
-			_prepareSelForBuffer(index, ref so, imin, ref eo, mi,
-				 ref zst, k, ref to);
+			_prepareSelForBuffer(index, ref savedUid, imin, ref savedPart, mi,
+				 ref savedDist, k, ref savedBufType);
 			// DEM tiles
 			if( _getColorTextureVertexes( meshDemTilesCounter, meshDemTiles,
 				 ref millis, ref data8 , ref ptvert8 , ref minVectZ,
 				 ref minSpaceZ, ref minWallZ, ref dist, ref mi, ref imin,
 				 ref index, ref minMPatchZ, ref _ptg, tMin, ptgf, prec, useCalcH) )
 			{ if(ma>mi) {_pickPoint(5, _layer, ref k,
-					 ref mi, ref ma, ref lla, so, ref index, eo, ref imin,
-					 zst, to, ref nlp, ref _shp, ref _part) ;}
+					 ref mi, ref ma, ref lla, savedUid, ref index, savedPart, ref imin,
+					 savedDist, savedBufType, ref nlp, ref _shp, ref _part) ;}
 			else
-			{ _prepareSelForBuffer1(so, ref index, eo, ref imin,
-					 zst, ref mi, to, ref k) ;}
+			{ _prepareSelForBuffer1(savedUid, ref index, savedPart, ref imin,
+					 savedDist, ref mi, savedBufType, ref k) ;}
 			}
-			_prepareSelForBuffer(index, ref so, imin, ref eo, mi,
-				 ref zst, k, ref to);
+			_prepareSelForBuffer(index, ref savedUid, imin, ref savedPart, mi,
+				 ref savedDist, k, ref savedBufType);
 			if( _getColorTextureVertexes1( meshWallTilesCounter, meshWallTiles,
 				 wTLBufT, ref millis, ref data8 , ref ptvert8 , ref minVectZ,
 				 ref minSpaceZ, ref minWallZ, ref dist, ref mi, ref imin,
 				 ref index, ref minMPatchZ, ref _ptg, tMin, ptgf, prec, useCalcH) )
 			{ if(ma>mi) {_pickPoint(6, _layer, ref k,
-					 ref mi, ref ma, ref lla, so, ref index, eo, ref imin,
-					 zst, to, ref nlp, ref _shp, ref _part) ;}
+					 ref mi, ref ma, ref lla, savedUid, ref index, savedPart, ref imin,
+					 savedDist, savedBufType, ref nlp, ref _shp, ref _part) ;}
 			else
-			{ _prepareSelForBuffer1(so, ref index, eo, ref imin,
-					 zst, ref mi, to, ref k) ;}
+			{ _prepareSelForBuffer1(savedUid, ref index, savedPart, ref imin,
+					 savedDist, ref mi, savedBufType, ref k) ;}
 			}
-			_prepareSelForBuffer(index, ref so, imin, ref eo, mi,
-				 ref zst, k, ref to);
+			_prepareSelForBuffer(index, ref savedUid, imin, ref savedPart, mi,
+				 ref savedDist, k, ref savedBufType);
 			if( _getColorVertexes( meshTinTilesCounterC, meshTinTilesC,
 				 tinBufC, ref millis, ref data8c, ref ptvert8c, ref minVectZ,
 				 ref minSpaceZ, ref minWallZ, ref dist, ref mi, ref imin,
 				 ref index, ref minMPatchZ, ref _ptg, tMin, ptgf, prec, useCalcH) )
 			{ if(ma>mi) {_pickPoint(7, _layer, ref k,
-					 ref mi, ref ma, ref lla, so, ref index, eo, ref imin,
-					 zst, to, ref nlp, ref _shp, ref _part) ;}
+					 ref mi, ref ma, ref lla, savedUid, ref index, savedPart, ref imin,
+					 savedDist, savedBufType, ref nlp, ref _shp, ref _part) ;}
 			else
-			{ _prepareSelForBuffer1(so, ref index, eo, ref imin,
-					 zst, ref mi, to, ref k) ;}
+			{ _prepareSelForBuffer1(savedUid, ref index, savedPart, ref imin,
+					 savedDist, ref mi, savedBufType, ref k) ;}
 			}
-			_prepareSelForBuffer(index, ref so, imin, ref eo, mi,
-				 ref zst, k, ref to);
+			_prepareSelForBuffer(index, ref savedUid, imin, ref savedPart, mi,
+				 ref savedDist, k, ref savedBufType);
 			if( _getColorTextureVertexes1( meshTinTilesCounterT, meshTinTilesT,
 				 tinBufT, ref millis, ref data8 , ref ptvert8 , ref minVectZ,
 				 ref minSpaceZ, ref minWallZ, ref dist, ref mi, ref imin,
 				 ref index, ref minMPatchZ, ref _ptg, tMin, ptgf, prec, useCalcH) )
 			{ if(ma>mi) {_pickPoint(8, _layer, ref k,
-					 ref mi, ref ma, ref lla, so, ref index, eo, ref imin,
-					 zst, to, ref nlp, ref _shp, ref _part) ;}
+					 ref mi, ref ma, ref lla, savedUid, ref index, savedPart, ref imin,
+					 savedDist, savedBufType, ref nlp, ref _shp, ref _part) ;}
 			else
-			{ _prepareSelForBuffer1(so, ref index, eo, ref imin,
-					 zst, ref mi, to, ref k) ;}
+			{ _prepareSelForBuffer1(savedUid, ref index, savedPart, ref imin,
+					 savedDist, ref mi, savedBufType, ref k) ;}
 			}
-			_prepareSelForBuffer(index, ref so, imin, ref eo, mi,
-				 ref zst, k, ref to);
+			_prepareSelForBuffer(index, ref savedUid, imin, ref savedPart, mi,
+				 ref savedDist, k, ref savedBufType);
 			if( _getColorVertexes( meshMPatchTilesCounterC,
 				 meshMPatchTilesC, mpatchBufC, ref millis, ref data8c, ref ptvert8c,
 				 ref minVectZ, ref minSpaceZ, ref minWallZ, ref dist, ref mi,
 				 ref imin, ref index, ref minMPatchZ, ref _ptg, tMin, ptgf, prec, useCalcH) )
 			{ if(ma>mi) {_pickPoint(9, _layer, ref k,
-					 ref mi, ref ma, ref lla, so, ref index, eo, ref imin,
-					 zst, to, ref nlp, ref _shp, ref _part) ;}
+					 ref mi, ref ma, ref lla, savedUid, ref index, savedPart, ref imin,
+					 savedDist, savedBufType, ref nlp, ref _shp, ref _part) ;}
 			else
-			{ _prepareSelForBuffer1(so, ref index, eo, ref imin,
-					 zst, ref mi, to, ref k) ;}
+			{ _prepareSelForBuffer1(savedUid, ref index, savedPart, ref imin,
+					 savedDist, ref mi, savedBufType, ref k) ;}
 			}
-			_prepareSelForBuffer(index, ref so, imin, ref eo, mi,
-				 ref zst, k, ref to);
+			_prepareSelForBuffer(index, ref savedUid, imin, ref savedPart, mi,
+				 ref savedDist, k, ref savedBufType);
 			if( _getColorTextureVertexes( meshMPatchTilesCounterT,
 				 meshMPatchTilesT, mpatchBufT, ref millis, ref data8
 				 ,ref ptvert8 , ref minVectZ, ref minSpaceZ, ref minWallZ, ref dist,
 				 ref mi, ref imin, ref index, ref minMPatchZ, ref _ptg, tMin, ptgf, prec, useCalcH) )
 			{ if(ma>mi) {_pickPoint(10, _layer,
-					 ref k, ref mi, ref ma, ref lla, so, ref index, eo,
-					 ref imin, zst, to, ref nlp, ref _shp, ref _part) ;}
+					 ref k, ref mi, ref ma, ref lla, savedUid, ref index, savedPart,
+					 ref imin, savedDist, savedBufType, ref nlp, ref _shp, ref _part) ;}
 			else
-			{ _prepareSelForBuffer1(so, ref index, eo, ref imin,
-					 zst, ref mi, to, ref k) ;}
+			{ _prepareSelForBuffer1(savedUid, ref index, savedPart, ref imin,
+					 savedDist, ref mi, savedBufType, ref k) ;}
 			}
-			_prepareSelForBuffer(index, ref so, imin, ref eo, mi,
-				 ref zst, k, ref to);
+			_prepareSelForBuffer(index, ref savedUid, imin, ref savedPart, mi,
+				 ref savedDist, k, ref savedBufType);
 			// Lines and points take part only when _mode is true; otherwise only surface and wall
 			// meshes compete for the nearest hit.
 			if( _mode && _getLines( meshLineTilesCounter, meshLineTiles,
 					 ptgf, ref minWallZ, ref mi, ref imin, ref index, ref _ptg,
 					 prec, useCalcH) )
 			{ if(ma>mi) {_pickPoint(11, _layer, ref k,
-					 ref mi, ref ma, ref lla, so, ref index, eo, ref imin,
-					 zst, to, ref nlp, ref _shp, ref _part) ;}
+					 ref mi, ref ma, ref lla, savedUid, ref index, savedPart, ref imin,
+					 savedDist, savedBufType, ref nlp, ref _shp, ref _part) ;}
 			else
-			{ _prepareSelForBuffer1(so, ref index, eo, ref imin,
-					 zst, ref mi, to, ref k) ;}
+			{ _prepareSelForBuffer1(savedUid, ref index, savedPart, ref imin,
+					 savedDist, ref mi, savedBufType, ref k) ;}
 			}
-			_prepareSelForBuffer(index, ref so, imin, ref eo, mi,
-				 ref zst, k, ref to);
+			_prepareSelForBuffer(index, ref savedUid, imin, ref savedPart, mi,
+				 ref savedDist, k, ref savedBufType);
 			if( _mode && _getPoints( meshPointTilesCounter,
 					 meshPointTiles, ptgf, ref minWallZ, ref mi, ref imin,
 					 ref index, ref _ptg, prec, useCalcH) )
 			{ if(ma>mi) {_pickPoint(12, _layer,
-					 ref k, ref mi, ref ma, ref lla, so, ref index, eo,
-					 ref imin, zst, to, ref nlp, ref _shp, ref _part) ;}
+					 ref k, ref mi, ref ma, ref lla, savedUid, ref index, savedPart,
+					 ref imin, savedDist, savedBufType, ref nlp, ref _shp, ref _part) ;}
 			else
-			{ _prepareSelForBuffer1(so, ref index, eo, ref imin,
-					 zst, ref mi, to, ref k) ;}
+			{ _prepareSelForBuffer1(savedUid, ref index, savedPart, ref imin,
+					 savedDist, ref mi, savedBufType, ref k) ;}
 			}
-			_prepareSelForBuffer(index, ref so, imin, ref eo, mi,
-				 ref zst, k, ref to);
+			_prepareSelForBuffer(index, ref savedUid, imin, ref savedPart, mi,
+				 ref savedDist, k, ref savedBufType);
 			// fill structures
 			if( _pickPositionLayer( _layer, k, ref minVectZ, ref minSpaceZ,
 					 ref minWallZ, ref mi, ref imin, ref index, ref minMPatchZ, ref _ptg ) )

@@ -439,20 +439,20 @@ namespace LorlaRel.NDK
 			return Result;
 		} // _pickPositionLayer
 
-		private void _prepareSelForBuffer( int day, ref int bt, int ns, ref int idx_buf, float fe, ref float mdist, int inte, ref int cs )
+		private void _prepareSelForBuffer( int srcUid, ref int dstUid, int srcPart, ref int dstPart, float srcDist, ref float dstDist, int srcBufType, ref int dstBufType )
 		{
-			bt = day;
-			idx_buf = ns;
-			mdist = fe;
-			cs = inte;
+			dstUid = srcUid;
+			dstPart = srcPart;
+			dstDist = srcDist;
+			dstBufType = srcBufType;
 		} // _prepareSelForBuffer
 
-		private void _prepareSelForBuffer1( int day, ref int bt, int ns, ref int idx_buf, float fe, ref float mdist, int inte, ref int cs )
+		private void _prepareSelForBuffer1( int srcUid, ref int dstUid, int srcPart, ref int dstPart, float srcDist, ref float dstDist, int srcBufType, ref int dstBufType )
 		{
-			bt = day;
-			idx_buf = ns;
-			mdist = fe;
-			cs = inte;
+			dstUid = srcUid;
+			dstPart = srcPart;
+			dstDist = srcDist;
+			dstBufType = srcBufType;
 		} // _prepareSelForBuffer1
 
 		/// <summary>
