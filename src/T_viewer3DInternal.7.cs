@@ -19,8 +19,8 @@ namespace LorlaRel.NDK {
          LorlaRel.NDK.DRAROVEL_ParamsSectionVector prms ;
          LorlaRel.NDK.DRAROVEL_ShapeComplex shpCB;
          int i, j;
-         double m = 0 ;
-         double iu = 0 ;
+         double labelZ = 0 ;
+         double labelBase = 0 ;
          LorlaRel.NDK.DRAROVEL_Point ptg ;
          System.Drawing.Color c ;
          object tmp ;
@@ -230,11 +230,11 @@ namespace LorlaRel.NDK {
       
          if ( stT == DRAROVEL_ShapeType.gisShapeTypeMultiPatch )  {
             
-            if ( ! DrawMultiPatch( shp , ref m , ref iu) ) isLabel = true ;
+            if ( ! DrawMultiPatch( shp , ref labelZ , ref labelBase) ) isLabel = true ;
       
             
-            wShpObj.LabelZ = m ;
-            wShpObj.LabelB = iu ;
+            wShpObj.LabelZ = labelZ ;
+            wShpObj.LabelB = labelBase ;
          } else {
             
             
