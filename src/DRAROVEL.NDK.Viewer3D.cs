@@ -353,8 +353,8 @@ namespace LorlaRel.NDK
             }
             // Ambient light is a grey of equal channels. A level of 50 gives Trunc(0.5 × 255) =
             // 127.
-            int v = (int)RTL.__Global.Trunc( shadowsLevel * 255 );
-            ambColor = D3D.__Global.D3DCOLOR_ARGB( 255, (int)v, (int)v, (int)v );
+            int grey = (int)RTL.__Global.Trunc( shadowsLevel * 255 );
+            ambColor = D3D.__Global.D3DCOLOR_ARGB( 255, grey, grey, grey );
         }
 
 
@@ -362,52 +362,52 @@ namespace LorlaRel.NDK
         public DRAROVEL_Point GetPixelSize()
         {
             DRAROVEL_Point Result;
-            DRAROVEL_Point3D x1;
-            DRAROVEL_Point3D x2;
+            DRAROVEL_Point3D probeMin;
+            DRAROVEL_Point3D probeMax;
             double xFactor;
 
 
             Result = new DRAROVEL_Point();
 
-            x1 = new DRAROVEL_Point3D();
-            x2 = new DRAROVEL_Point3D();
+            probeMin = new DRAROVEL_Point3D();
+            probeMax = new DRAROVEL_Point3D();
 
             // xFactor is half the horizontal scene width at distance dRadius for the current half
             // view angle. The two probe points at ±xFactor are converted to the map and divided by
             // the pixel count.
             xFactor = windowWidth * dRadius * RTL.__Global.Tan( RTL.__Global.DegToRad( cameraHalfViewAngle ) ) / windowHeight;
             
-            x1.X    = -xFactor ;
-            x1.Y    = 0      ;
-            x1.Z    = zLevel ;
-            x1.M    = 0      ;
+            probeMin.X    = -xFactor ;
+            probeMin.Y    = 0      ;
+            probeMin.Z    = zLevel ;
+            probeMin.M    = 0      ;
             
-            x1      = gll_PCinv(x1);
+            probeMin      = gll_PCinv(probeMin);
 
-            x2.X    =  xFactor ;
-            x2.Y    =  0       ;
-            x2.Z    =  zLevel  ;
-            x2.M    =  0       ;
-            x2      = gll_PCinv(x2);
+            probeMax.X    =  xFactor ;
+            probeMax.Y    =  0       ;
+            probeMax.Z    =  zLevel  ;
+            probeMax.M    =  0       ;
+            probeMax      = gll_PCinv(probeMax);
             
-            Result.X = ( x2.X - x1.X ) / windowWidth;
+            Result.X = ( probeMax.X - probeMin.X ) / windowWidth;
 
-            x1.X     =   0               ;
+            probeMin.X     =   0               ;
             // The vertical probe is scaled by scrRatio, so the Y size follows the window's aspect
             // ratio.
-            x1.Y     =   -xFactor * scrRatio ;
-            x1.Z     =   zLevel          ;
-            x1.M     =   0               ;
-            x1       = gll_PCinv(x1);
+            probeMin.Y     =   -xFactor * scrRatio ;
+            probeMin.Z     =   zLevel          ;
+            probeMin.M     =   0               ;
+            probeMin       = gll_PCinv(probeMin);
             
-            x2.X     =  0                ;
-            x2.Y     =  xFactor * scrRatio  ;
-            x2.Z     =  zLevel           ;
-            x2.M     =  0                ;
-            x2       = gll_PCinv(x2);
+            probeMax.X     =  0                ;
+            probeMax.Y     =  xFactor * scrRatio  ;
+            probeMax.Z     =  zLevel           ;
+            probeMax.M     =  0                ;
+            probeMax       = gll_PCinv(probeMax);
 
             
-            Result.Y = (x2.Y - x1.Y) / windowHeight;
+            Result.Y = (probeMax.Y - probeMin.Y) / windowHeight;
             return Result;
         }
 
@@ -796,9 +796,9 @@ namespace LorlaRel.NDK
         public void SetDemCachedSize( DRAROVEL_Viewer3DDemCacheSize _value )
         {
             object obj;
-            int iv;
+            int oldBufferSize;
 
-            iv = vertexBufferSize;
+            oldBufferSize = vertexBufferSize;
             enDemCachedSize = _value;
 
             // With neither DEM nor image, the cache is forced to medium (512) whatever was
@@ -828,7 +828,7 @@ namespace LorlaRel.NDK
             adjustRatio = scrRatio;
             // Sizes and ratios above are refreshed even when the buffer size is unchanged. Only
             // the buffer and grid rebuild is skipped.
-            if ( iv == vertexBufferSize ) { // no need to reconfigure
+            if ( oldBufferSize == vertexBufferSize ) { // no need to reconfigure
                 return;
             }
 
