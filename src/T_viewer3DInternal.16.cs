@@ -610,11 +610,11 @@ namespace LorlaRel.NDK
 
             polarRadiusEnd = moveRadius/polarRadius;
 
-            double  k1;
-            double  k2;
+            double  intercept;
+            double  quadB;
             double  sX;
-            double  i1;
-            double  i2;
+            double  quadA;
+            double  quadC;
             double  D;
             double  dNewX1;
             double  dNewY1;
@@ -622,31 +622,31 @@ namespace LorlaRel.NDK
             double  dNewY2;
             double  dDist1;
             double  dDist2;
-            double  k;
+            double  slope;
             double  dNewRefX;
             double  dNewRefY;
 
-            // This is the line through the old reference point and the mouse point, as y = k*x +
-            // k1.
-            k = ( oldRefY - pt.Y )/( oldRefX - pt.X );
-            k1 = -k*oldRefX + oldRefY;
+            // This is the line through the old reference point and the mouse point, as y = slope*x +
+            // intercept.
+            slope = ( oldRefY - pt.Y )/( oldRefX - pt.X );
+            intercept = -slope*oldRefX + oldRefY;
 
             // These are the quadratic coefficients for intersecting that line with a circle of
             // radius polarRadiusEnd. D is its discriminant, and the two roots are the candidate
             // new reference points.
             sX = pt.X;
-            i1 = k*k+1;
-            k2 = -2*(sX+k*k*sX);
-            i2 = (k*k+1)*sX*sX - polarRadiusEnd*polarRadiusEnd;
-            D  = k2*k2 - 4*i1*i2;
+            quadA = slope*slope+1;
+            quadB = -2*(sX+slope*slope*sX);
+            quadC = (slope*slope+1)*sX*sX - polarRadiusEnd*polarRadiusEnd;
+            D  = quadB*quadB - 4*quadA*quadC;
 
-            dNewX1 = ( -k2 + Math.Sqrt(D) )/( 2 * i1 );
-            dNewY1 = k*dNewX1 + k1;
+            dNewX1 = ( -quadB + Math.Sqrt(D) )/( 2 * quadA );
+            dNewY1 = slope*dNewX1 + intercept;
             dDist1 = Math.Sqrt(( dNewX1 - oldRefX )
                   *(dNewX1- oldRefX)+(dNewY1 - oldRefY)*(dNewY1 - oldRefY));
 
-            dNewX2 = ( -k2 - Math.Sqrt(D) )/2/i1;
-            dNewY2 = k*dNewX2 + k1;
+            dNewX2 = ( -quadB - Math.Sqrt(D) )/2/quadA;
+            dNewY2 = slope*dNewX2 + intercept;
 
             dDist2 = Math.Sqrt(
                   ( dNewX2- oldRefX )*(dNewX2 - oldRefX)
