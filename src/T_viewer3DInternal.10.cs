@@ -73,14 +73,14 @@ namespace LorlaRel.NDK
 			srcShpType = shpType;
 
 			price = -1;
-			int cefd;
-			cefd = vShpV.OutlineColor.ToArgb();
+			int outlineArgb;
+			outlineArgb = vShpV.OutlineColor.ToArgb();
 
-			int cefg;
-			cefg = vShpV.Color.ToArgb();
+			int fillArgb;
+			fillArgb = vShpV.Color.ToArgb();
 
-			int co = cefg;
-			int ig = cefd;
+			int fillColor = fillArgb;
+			int outlineColor = outlineArgb;
 
 			if( !vShpV.ShowCeiling )
 				noRoof = true;
@@ -105,11 +105,11 @@ namespace LorlaRel.NDK
 			// The selection colour replaces both the outline and the fill colour.
 			if( vShpV.IsSelected )
 			{
-				int cefv;
-				cefv = oGIS.SelectionColor.ToArgb();
+				int selArgb;
+				selArgb = oGIS.SelectionColor.ToArgb();
 
-				co = cefv;
-				ig = co;
+				fillColor = selArgb;
+				outlineColor = fillColor;
 			}
 
 			(polyRoof as T_Triangulate).InitVariables();
@@ -185,7 +185,7 @@ namespace LorlaRel.NDK
 						minBasement = pVBv[prSize].P.Z;
 				#endregion
 			
-					pVBv[prSize].Color = (uint)ig;
+					pVBv[prSize].Color = (uint)outlineColor;
 					if( JJ >= 1 )
 						total += Math.Sqrt( LorlaRel.RTL.__Global.Sqr( pVBv[prSize].P.X - pVBv[prSize - 2].P.X ) + LorlaRel.RTL.__Global.Sqr( pVBv[prSize].P.Y - pVBv[prSize - 2].P.Y ) );
 					prSize++;
@@ -197,7 +197,7 @@ namespace LorlaRel.NDK
 					if( pVBv[prSize].P.Z < minBasement1 )
 						minBasement1 = pVBv[prSize].P.Z;
 
-					pVBv[prSize].Color = (uint)ig;
+					pVBv[prSize].Color = (uint)outlineColor;
 
 					pVBv[prSize].P.X = pVBv[prSize - 1].P.X;
 					pVBv[prSize].P.Y = pVBv[prSize - 1].P.Y;
@@ -270,7 +270,7 @@ namespace LorlaRel.NDK
 				else
 					_addMeshTile( FreeBasementMap.MapRoofB, vShpV.Uid, 0 );
 
-				if( !DrawPolyRoof( co, price, vShpV, true ) )
+				if( !DrawPolyRoof( fillColor, price, vShpV, true ) )
 					return false;
 			}
 
@@ -304,7 +304,7 @@ namespace LorlaRel.NDK
 
 			#endregion
 
-			int ig, co;
+			int fillColor, outlineColor;
 
 			#region variables needed to support size like lines or markers
 
@@ -343,13 +343,13 @@ namespace LorlaRel.NDK
 			if( scrRatio > 1)
 				myScale *= scrRatio;
 
-			int cefd;
-			cefd = shpV.OutlineColor.ToArgb();
+			int outlineArgb;
+			outlineArgb = shpV.OutlineColor.ToArgb();
 
-			int cefg;
-			cefg = shpV.Color.ToArgb();
-			ig = cefg;
-			co = cefd;
+			int fillArgb;
+			fillArgb = shpV.Color.ToArgb();
+			fillColor = fillArgb;
+			outlineColor = outlineArgb;
 
 			if( !shpV.ShowCeiling )
 				noRoof = true;
@@ -373,9 +373,9 @@ namespace LorlaRel.NDK
 
 			if( shpV.IsSelected )
 			{
-				cefg = oGIS.SelectionColor.ToArgb();
-				ig = cefg;
-				co = ig;
+				fillArgb = oGIS.SelectionColor.ToArgb();
+				fillColor = fillArgb;
+				outlineColor = fillColor;
 			}
 
 			prSize1 = shpV.Size;
@@ -439,7 +439,7 @@ namespace LorlaRel.NDK
 						minBasement = pVBv[prSize].P.Z;
 			#endregion
 
-					pVBv[prSize].Color = (uint)co;
+					pVBv[prSize].Color = (uint)outlineColor;
 					if( SP >= 1 )
 						total += Math.Sqrt( LorlaRel.RTL.__Global.Sqr( pVBv[prSize].P.X - pVBv[prSize - 2].P.X ) + LorlaRel.RTL.__Global.Sqr( pVBv[prSize].P.Y - pVBv[prSize - 2].P.Y ) );
 
@@ -449,7 +449,7 @@ namespace LorlaRel.NDK
 					if( pVBv[prSize].P.Z < minBasement1 )
 						minBasement1 = pVBv[prSize].P.Z;
 
-					pVBv[prSize].Color = (uint)co;
+					pVBv[prSize].Color = (uint)outlineColor;
 
 					pVBv[prSize].P.X = pVBv[prSize - 1].P.X;
 					pVBv[prSize].P.Y = pVBv[prSize - 1].P.Y;
@@ -474,7 +474,7 @@ namespace LorlaRel.NDK
 
 					_addMeshTile( FreeBasementMap.MapMulti, shpV.Uid, NP );
 
-					paintMarker( shpV.Uid, NP, prSize, pVBv, (uint)ig,
+					paintMarker( shpV.Uid, NP, prSize, pVBv, (uint)fillColor,
 						shpV.Size );
 
 					oldImgH += myScale * shpV.Size;
@@ -490,7 +490,7 @@ namespace LorlaRel.NDK
 							pVBv[i].P.X = pVB1v[i].P.X;
 							pVBv[i].P.Y = pVB1v[i].P.Y;
 							pVBv[i].P.Z = pVB1v[i].P.Z;
-							pVBv[i].Color = (uint)co;
+							pVBv[i].Color = (uint)outlineColor;
 						}
 						// After widening, the strip holds the outline vertices. Setting prSize1 to
 						// the new count keeps the thin-line branch below from running.
@@ -547,7 +547,7 @@ namespace LorlaRel.NDK
 							if( prSize > 1 && !noRoof )
 							{
 								for( i = 0; i <= prSize - 1; i++ )
-									pVBv[i].Color = (uint)ig;
+									pVBv[i].Color = (uint)fillColor;
 
 								if( unlockColorVB( ref vStream, ref pVBv ) != 0 )
 									return false;
@@ -599,7 +599,7 @@ namespace LorlaRel.NDK
 							_addMeshTile( FreeBasementMap.MapRoofB, shpV.Uid, NP );
 
 						DrawRoofStrip( prSize1, ref pVBv, ref pVB1v,
-							ig, ref joinflag, ref shpType, shpV );
+							fillColor, ref joinflag, ref shpType, shpV );
 					}
 				}
 			}
@@ -668,7 +668,7 @@ namespace LorlaRel.NDK
 
 			double oldImgH, oldImgB, myScale;
 
-			int ig, co;
+			int fillColor, outlineColor;
 			T_shapeObject vShpV;
 			if( shp == null )
 				return true;
@@ -693,14 +693,14 @@ namespace LorlaRel.NDK
 			if( scrRatio > 1 )
 				myScale *= scrRatio;
 
-			int cefd;
-			cefd = vShpV.OutlineColor.ToArgb();
+			int outlineArgb;
+			outlineArgb = vShpV.OutlineColor.ToArgb();
 
-			int cefg;
-			cefg = vShpV.Color.ToArgb();
+			int fillArgb;
+			fillArgb = vShpV.Color.ToArgb();
 
-			co = cefd;
-			ig = cefg;
+			outlineColor = outlineArgb;
+			fillColor = fillArgb;
 
 			if( !vShpV.ShowCeiling )
 				noRoof = true;
@@ -726,9 +726,9 @@ namespace LorlaRel.NDK
 
 			if( vShpV.IsSelected )
 			{
-				cefg = oGIS.SelectionColor.ToArgb();
-				ig = cefg;
-				co = ig;
+				fillArgb = oGIS.SelectionColor.ToArgb();
+				fillColor = fillArgb;
+				outlineColor = fillColor;
 			}
 
 			for( IA = 0; IA <= vShpV.GetNumParts() - 1; IA++ )
@@ -778,7 +778,7 @@ namespace LorlaRel.NDK
 						minBasement = pVBv[prSize].P.Z;
 				#endregion
 
-					pVBv[prSize].Color = (uint)co;
+					pVBv[prSize].Color = (uint)outlineColor;
 					
 					prSize++;
 					pVBv[prSize].P.X = pVBv[prSize - 1].P.X;
@@ -788,7 +788,7 @@ namespace LorlaRel.NDK
 					if( pVBv[prSize].P.Z < minBasement1 )
 						minBasement1 = pVBv[prSize].P.Z;
 
-					pVBv[prSize].Color = (uint)co;
+					pVBv[prSize].Color = (uint)outlineColor;
 					oldImgH = pVBv[prSize].P.Z;
 					oldImgB = pVBv[prSize - 1].P.Z;
 
@@ -801,8 +801,8 @@ namespace LorlaRel.NDK
 
 					if( vShpV.Size <= 1 )
 					{
-						pVBv[prSize - 1].Color = (uint)ig;
-						pVBv[prSize].Color = (uint)ig;
+						pVBv[prSize - 1].Color = (uint)fillColor;
+						pVBv[prSize].Color = (uint)fillColor;
 
 						if( unlockColorVB( ref vStream, ref pVBv ) != 0 )
 							return false;
@@ -830,19 +830,19 @@ namespace LorlaRel.NDK
 						{
 							pVBv[0].P.Z = (float)( pVBv[0].P.Z - myScale * vShpV.Size / 2);
 							pVBv[1].P.Z = (float)( pVBv[1].P.Z + myScale * vShpV.Size / 2);
-							prSize = AddMarkerPoints(vShpV.Size, vShpV.MarkerStyle, ref pVBv, myScale, ig);
+							prSize = AddMarkerPoints(vShpV.Size, vShpV.MarkerStyle, ref pVBv, myScale, fillColor);
 							BuildvBufferSurfNormals( prSize, ref pVBv );
 						}
 
 						_addMeshTile( FreeBasementMap.MapMulti, vShpV.Uid, IA );
-						oldImgH = CreateMarkerVertices( vShpV.Size, vShpV.MarkerStyle, ref pVBv, myScale, ig );
+						oldImgH = CreateMarkerVertices( vShpV.Size, vShpV.MarkerStyle, ref pVBv, myScale, fillColor );
 						
 						if( unlockColorVB( ref vStream, ref pVBv ) != 0 )
 							return false;
 					}
 					else
 					{
-						prSize = AddMarkerPoints(vShpV.Size, vShpV.MarkerStyle, ref pVBv, myScale, co);
+						prSize = AddMarkerPoints(vShpV.Size, vShpV.MarkerStyle, ref pVBv, myScale, outlineColor);
 						DRAROVEL_ShapeType localType = DRAROVEL_ShapeType.gisShapeTypePolygon;
 						// Only top vertices (odd indices) feed the roof. The loop stops at prSize
 						// - 3, so the final top vertex is not added.
@@ -892,7 +892,7 @@ namespace LorlaRel.NDK
 							else
 								_addMeshTile( FreeBasementMap.MapRoofB, vShpV.Uid, IA );
 
-							if( !DrawPolyRoof( ig, pricePerMeter, vShpV, true ) )
+							if( !DrawPolyRoof( fillColor, pricePerMeter, vShpV, true ) )
 								return false;
 						}
 					}
