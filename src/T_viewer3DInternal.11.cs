@@ -12,54 +12,55 @@ namespace LorlaRel.NDK
   internal partial class T_viewer3DInternal : DRAROVEL_BaseObjectDisposable { 
 
   /// <summary>
-  /// Intersects the line through a and b with the plane through c, d and e. On success f is the hit
-  /// point and g its distance from a; false when the line is parallel to the plane.
+  /// Intersects the line through lineA and lineB with the plane through planeA, planeB and planeC.
+  /// On success hit is the hit point and hitDist its distance from lineA; false when the line is
+  /// parallel to the plane.
   /// </summary>
   private bool _intersectPlane( 
-    SharpDX.Vector3 a ,
-    SharpDX.Vector3 b ,
-    SharpDX.Vector3 c ,
-    SharpDX.Vector3 d ,
-    SharpDX.Vector3 e ,
-    out SharpDX.Vector3 f ,
-    out Double g ) {
+    SharpDX.Vector3 lineA ,
+    SharpDX.Vector3 lineB ,
+    SharpDX.Vector3 planeA ,
+    SharpDX.Vector3 planeB ,
+    SharpDX.Vector3 planeC ,
+    out SharpDX.Vector3 hit ,
+    out Double hitDist ) {
     SharpDX.Vector3 r ;
     SharpDX.Vector3 n = default(SharpDX.Vector3) ;
     Double t = 0, u, k ;
     r = new SharpDX.Vector3() ;
     n = new SharpDX.Vector3();
-    // Plane normal is the cross product (d-c) x (e-c), normalized on the next line so that t and u
-    // are in plane-distance units.
-    n.X = ( d.Y - c.Y ) * ( e.Z - c.Z ) - ( d.Z - c.Z ) * ( e.Y - c.Y );
-    n.Y = ( d.Z - c.Z ) * ( e.X - c.X ) - ( d.X - c.X ) * ( e.Z - c.Z );
-    n.Z = ( d.X - c.X ) * ( e.Y - c.Y ) - ( d.Y - c.Y ) * ( e.X - c.X );
+    // Plane normal is the cross product (planeB-planeA) x (planeC-planeA), normalized on the next
+    // line so that t and u are in plane-distance units.
+    n.X = ( planeB.Y - planeA.Y ) * ( planeC.Z - planeA.Z ) - ( planeB.Z - planeA.Z ) * ( planeC.Y - planeA.Y );
+    n.Y = ( planeB.Z - planeA.Z ) * ( planeC.X - planeA.X ) - ( planeB.X - planeA.X ) * ( planeC.Z - planeA.Z );
+    n.Z = ( planeB.X - planeA.X ) * ( planeC.Y - planeA.Y ) - ( planeB.Y - planeA.Y ) * ( planeC.X - planeA.X );
     LorlaRel.D3D.__Global.D3DXVec3Normalize( out n, n ) ;
 
-    // Plane equation n·p + k = 0 with k fixed by point c lying on the plane.
-    k = -n.X * c.X - n.Y * c.Y - n.Z * c.Z ;
-    t = n.X * ( b.X - a.X ) + n.Y * ( b.Y - a.Y ) + n.Z * ( b.Z - a.Z ) ;
+    // Plane equation n·p + k = 0 with k fixed by point planeA lying on the plane.
+    k = -n.X * planeA.X - n.Y * planeA.Y - n.Z * planeA.Z ;
+    t = n.X * ( lineB.X - lineA.X ) + n.Y * ( lineB.Y - lineA.Y ) + n.Z * ( lineB.Z - lineA.Z ) ;
 
-    // Near-zero t means the direction b-a is almost perpendicular to the normal, so the line is
-    // parallel to the plane and u would blow up; f comes back as a zero vector.
+    // Near-zero t means the direction lineB-lineA is almost perpendicular to the normal, so the
+    // line is parallel to the plane and u would blow up; hit comes back as a zero vector.
     if( LorlaRel.RTL.__Global.Abs( t ) < 0.0001 ) {
-      f = r ;
-      g = 0 ;
+      hit = r ;
+      hitDist = 0 ;
       return false ;
     }
-    // u is the line parameter, not clamped to [0,1], so the hit may lie before a or beyond b.
-    // Example: a at z=0, b at z=2, plane z=1 gives u=0.5.
-    u = -( k + n.X * a.X + n.Y * a.Y + n.Z * a.Z ) / t ;
+    // u is the line parameter, not clamped to [0,1], so the hit may lie before lineA or beyond
+    // lineB. Example: lineA at z=0, lineB at z=2, plane z=1 gives u=0.5.
+    u = -( k + n.X * lineA.X + n.Y * lineA.Y + n.Z * lineA.Z ) / t ;
 
-    r.X = (float)(a.X + u * ( b.X - a.X )) ;
-    r.Y = (float)(a.Y + u * ( b.Y - a.Y )) ;
-    r.Z = (float)(a.Z + u * ( b.Z - a.Z )) ;
-    f = r ;
-    // g is the Euclidean distance from a to the hit point, so it is never negative even when u is
-    // negative.
-    g = LorlaRel.RTL.__Global.Sqrt(
-          LorlaRel.RTL.__Global.Sqr( r.X - a.X ) +
-          LorlaRel.RTL.__Global.Sqr( r.Y - a.Y ) +
-          LorlaRel.RTL.__Global.Sqr( r.Z - a.Z )
+    r.X = (float)(lineA.X + u * ( lineB.X - lineA.X )) ;
+    r.Y = (float)(lineA.Y + u * ( lineB.Y - lineA.Y )) ;
+    r.Z = (float)(lineA.Z + u * ( lineB.Z - lineA.Z )) ;
+    hit = r ;
+    // hitDist is the Euclidean distance from lineA to the hit point, so it is never negative even
+    // when u is negative.
+    hitDist = LorlaRel.RTL.__Global.Sqrt(
+          LorlaRel.RTL.__Global.Sqr( r.X - lineA.X ) +
+          LorlaRel.RTL.__Global.Sqr( r.Y - lineA.Y ) +
+          LorlaRel.RTL.__Global.Sqr( r.Z - lineA.Z )
         ) ;
     return true ;
   }
@@ -333,22 +334,22 @@ namespace LorlaRel.NDK
   }
 
   /// <summary>
-  /// Rotates _p about Z by _n, then Y by _l, then X by _m, and only then moves it by _o; changing
+  /// Rotates _p about Z by _angleZ, then Y by _angleY, then X by _angleX, and only then moves it by
   /// the order gives a different result because rotations do not commute.
   /// </summary>
   private DRAROVEL_Point3D _rotatePoint(
     DRAROVEL_Point3D _p,
-    Double _m ,
-    Double _l ,
-    Double _n ,
-    DRAROVEL_Point3D _o
+    Double _angleX ,
+    Double _angleY ,
+    Double _angleZ ,
+    DRAROVEL_Point3D _offset
   ) {
-      Double cosM = LorlaRel.RTL.__Global.Cos(_m);
-      Double sinM = LorlaRel.RTL.__Global.Sin(_m);
-      Double cosL = LorlaRel.RTL.__Global.Cos(_l);
-      Double sinL = LorlaRel.RTL.__Global.Sin(_l);
-      Double cosN = LorlaRel.RTL.__Global.Cos(_n);
-      Double sinN = LorlaRel.RTL.__Global.Sin(_n);
+      Double cosM = LorlaRel.RTL.__Global.Cos(_angleX);
+      Double sinM = LorlaRel.RTL.__Global.Sin(_angleX);
+      Double cosL = LorlaRel.RTL.__Global.Cos(_angleY);
+      Double sinL = LorlaRel.RTL.__Global.Sin(_angleY);
+      Double cosN = LorlaRel.RTL.__Global.Cos(_angleZ);
+      Double sinN = LorlaRel.RTL.__Global.Sin(_angleZ);
       DRAROVEL_Point3D q;
       Double lX = _p.X;
       Double lY = _p.Y;
@@ -372,9 +373,9 @@ namespace LorlaRel.NDK
             lX, cosM, lY, sinM, lZ
           );
 
-    q.X += _o.X;
-    q.Y += _o.Y;
-    q.Z += _o.Z;
+    q.X += _offset.X;
+    q.Y += _offset.Y;
+    q.Z += _offset.Z;
 
     return q;
   }
