@@ -335,7 +335,7 @@ namespace LorlaRel.NDK
 
   /// <summary>
   /// Rotates _p about Z by _angleZ, then Y by _angleY, then X by _angleX, and only then moves it by
-  /// the order gives a different result because rotations do not commute.
+  /// _offset; changing the order gives a different result because rotations do not commute.
   /// </summary>
   private DRAROVEL_Point3D _rotatePoint(
     DRAROVEL_Point3D _p,
