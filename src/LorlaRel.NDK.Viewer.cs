@@ -258,9 +258,9 @@ public partial class DRAROVEL_Viewer : DRAROVEL_BaseControl {
 
 		// getBusyState is read after the push, so its value reflects the new top entry of
 		// FBusyText; below 2 the hourglass is used, below 1 the OnBusy event is also raised.
-		int go = getBusyState();
-		if (go < 2) HourglassPrepare() ;
-		if (go < 1) {
+		int busyState = getBusyState();
+		if (busyState < 2) HourglassPrepare() ;
+		if (busyState < 1) {
 			if (FOnBusy != null) FOnBusy(_sender, new DRAROVEL_BusyEventArgs (0, -1)) ;
 		}
 	} // BusyPrepare
@@ -284,10 +284,10 @@ public partial class DRAROVEL_Viewer : DRAROVEL_BaseControl {
 
 		// The state is read before the pop so release mirrors the prepare made for this same top
 		// entry; popping first would pair the release with the wrong entry.
-		int go = getBusyState();
+		int busyState = getBusyState();
 
-		if (go < 2) HourglassRelease() ;
-		if (go < 1) {
+		if (busyState < 2) HourglassRelease() ;
+		if (busyState < 1) {
 			if (FOnBusy!=null) FOnBusy(this, new DRAROVEL_BusyEventArgs(-1, -1));
 		}
 		// Popped last so that nested Prepare/Release pairs unwind in stack order.
@@ -323,11 +323,11 @@ public partial class DRAROVEL_Viewer : DRAROVEL_BaseControl {
 		if ( FBusyText.Count <= 0 )
 			throw new EGIS_Exception( __Global._rsrc( ref __Global.GIS_RS_ERR_BAD_CALL ), __Global._rsrc( ref __Global.GIS_RS_ERR_BUSYPREPARE_MSG ),0 );
 
-		int go = getBusyState();
+		int busyState = getBusyState();
 		// When the hourglass is skipped there is no Escape check, so the abort flag stays false
 		// unless the OnBusy handler sets it.
-		bool a = go < 2 ? this.HourglassShake() : false;
-		if ( go < 1 && FOnBusy != null ) {
+		bool hourglassAbort = busyState < 2 ? this.HourglassShake() : false;
+		if ( busyState < 1 && FOnBusy != null ) {
 			DRAROVEL_BusyEventArgs evt = new DRAROVEL_BusyEventArgs(_pos, _end, _abort);
 			try {
 				FOnBusy(_sender, evt);
@@ -342,7 +342,7 @@ public partial class DRAROVEL_Viewer : DRAROVEL_BaseControl {
 			}
 		}
 		else
-			_abort = a ;
+			_abort = hourglassAbort ;
 	} // BusyShake
 
 

@@ -390,13 +390,13 @@ namespace LorlaRel.NDK
             if ( Items.Count > 0 && dx > 0 && dy > 0 &&
                  w > 0 && h > 0
                ) {
-                double a = dx / w ;
-                double b = dy / h ;
+                double zoomX = dx / w ;
+                double zoomY = dy / h ;
 
                 // The smaller ratio is used so the whole extent fits in both directions. Example:
                 // 800 pixels over 400 units and 600 over 100 gives zoom 2.
-                if ( a < b )  _result = a ;
-                else          _result = b ;
+                if ( zoomX < zoomY )  _result = zoomX ;
+                else          _result = zoomY ;
             }
             else {
                 // With no layers or a degenerate window the zoom falls back to 1.
