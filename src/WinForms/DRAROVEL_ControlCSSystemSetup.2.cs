@@ -77,48 +77,43 @@ namespace LorlaRel.NDK.WinForms
 		{
 			Font = new Font( Font.Name, Font.Size, Font.Style, Font.Unit,
 							 LorlaRel.NDK.__Global.GisLocalizedCharset(), Font.GdiVerticalFont );
-			Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_DLG );
-			tabCS.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_GEOGCS );
-			tabGeogCS.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_PROJCS );
-			tabPrjCS.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_PROJCS_WKT );
+			Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_DLG );
+			tabCS.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_GEOGCS );
+			tabGeogCS.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_PROJCS );
+			tabPrjCS.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_PROJCS_WKT );
 
-			lbGeoEPSGDatum.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_DATUM );
-			lbGeoEPSGPrimeMeridian.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_PRIME_MERIDIAN );
-			lbGeoEPSGUnit.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_UNIT );
-			lbPrjEPSG.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_GEOGCS );
-			lbPrjUnit.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_UNIT );
-			lbPrjEPSGProjection.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_PROJECTION );
+			lbGeoEPSGDatum.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_DATUM );
+			lbGeoEPSGPrimeMeridian.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_PRIME_MERIDIAN );
+			lbGeoEPSGUnit.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_UNIT );
+			lbPrjEPSG.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_GEOGCS );
+			lbPrjUnit.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_UNIT );
+			lbPrjEPSGProjection.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_PROJECTION );
 
-			lbPrjCenteralMeridian.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_CENTRAL_MERIDIAN );
-			lbPrjLatitudeOfOrigin.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_LATITUDE_OF_ORIGIN );
-			lbPrjFalseEasting.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_FALSE_EASTING );
-			lbPrjFalseNorthing.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_FALSE_NORTHING );
-			lbPrjStandardParallel1.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_STANDARD_PARELLEL_1 );
-			lbPrjStandardParallel2.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_STANDARD_PARALLEL_2 );
-			lbPrjPseudoStandardParallel1.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_PSEUDO_STANDARD_PARALLEL_1 );
-			lbPrjZone.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_ZONE );
-			lbPrjScaleFactor.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_SCALE_FACTOR );
-			lbPrjAzimuth.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_AZIMUTH );
-			lbPrjLongitudeOfCenter.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_LONGITUDE_OF_CENTER );
-			lbPrjLatitudeOfCenter.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_LATITUDE_OF_CENTER );
-			lbPrjLongitudeOfPoint_1.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_LONGITUDE_OF_POINT_1 );
-			lbPrjLatitudeOfPoint_1.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_LATITUDE_OF_POINT_1 );
-			lbPrjLongitudeOfPoint_2.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_LONGITUDE_OF_POINT_2 );
-			lbPrjLatitudeOfPoint_2.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_LATITUDE_OF_POINT_2 );
-			lbPrjXScale.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_X_SCALE );
-			lbPrjYScale.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_Y_SCALE );
-			lbPrjXYPlaneRotation.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_XY_PLANE_ROTATION );
+			lbPrjCenteralMeridian.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_CENTRAL_MERIDIAN );
+			lbPrjLatitudeOfOrigin.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_LATITUDE_OF_ORIGIN );
+			lbPrjFalseEasting.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_FALSE_EASTING );
+			lbPrjFalseNorthing.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_FALSE_NORTHING );
+			lbPrjStandardParallel1.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_STANDARD_PARELLEL_1 );
+			lbPrjStandardParallel2.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_STANDARD_PARALLEL_2 );
+			lbPrjPseudoStandardParallel1.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_PSEUDO_STANDARD_PARALLEL_1 );
+			lbPrjZone.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_ZONE );
+			lbPrjScaleFactor.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_SCALE_FACTOR );
+			lbPrjAzimuth.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_AZIMUTH );
+			lbPrjLongitudeOfCenter.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_LONGITUDE_OF_CENTER );
+			lbPrjLatitudeOfCenter.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_LATITUDE_OF_CENTER );
+			lbPrjLongitudeOfPoint_1.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_LONGITUDE_OF_POINT_1 );
+			lbPrjLatitudeOfPoint_1.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_LATITUDE_OF_POINT_1 );
+			lbPrjLongitudeOfPoint_2.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_LONGITUDE_OF_POINT_2 );
+			lbPrjLatitudeOfPoint_2.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_LATITUDE_OF_POINT_2 );
+			lbPrjXScale.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_X_SCALE );
+			lbPrjYScale.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_Y_SCALE );
+			lbPrjXYPlaneRotation.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_XY_PLANE_ROTATION );
 
-			chPrettyWKT.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_PRETTY_WKT );
-			btSave.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_EXPORT );
-			btnOK.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_BTN_OK );
-			btnCancel.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_BTN_CANCEL );
-			btnHelp.Text = rs( ref LorlaRel.NDK.__Global.GIS_RS_BTN_HELP );
-		}
-
-		private static string rs( ref string _r )
-		{
-			return LorlaRel.NDK.__Global._rsrc( ref _r );
+			chPrettyWKT.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_PRETTY_WKT );
+			btSave.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_CSSETUP_EXPORT );
+			btnOK.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_BTN_OK );
+			btnCancel.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_BTN_CANCEL );
+			btnHelp.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_BTN_HELP );
 		}
 	}
 }
