@@ -14,7 +14,7 @@ namespace LorlaRel.NDK.WinForms
 		/// <summary>
         /// Set scale, query and legend labels.
         /// </summary>
-        private void label_Click(object a)
+        private void localizeSection(object a)
         {
             // Label captions come from localized resources, and both current-scale labels use the
             // same string.
@@ -169,7 +169,7 @@ namespace LorlaRel.NDK.WinForms
         /// <summary>
         /// form update.
         /// </summary>
-        private void tabPage_Enter(object a)
+        private void localizeRenderer(object a)
         {
             // Tab captions go through PrepareLabel, while plain labels use the resource text
             // directly.
@@ -212,7 +212,7 @@ namespace LorlaRel.NDK.WinForms
         /// <summary>
         /// form update.
         /// </summary>
-        private void checkBoxThemes_CheckedChanged(object a)
+        private void readRenderer(object a)
         {
             // Without the object that owns the Render parameters there is nothing to fill, so all
             // the controls keep their current values.

@@ -145,7 +145,7 @@ namespace LorlaRel.NDK.WinForms
               zoomExtent( _paramSender ) ;
         }
 
-        private void MLCJKMOAIIKEPKOOBFKAGLANKHKMCAANBKLH(
+        private void localizePixel(
             Object _paramSender
         )
         {
@@ -282,7 +282,7 @@ namespace LorlaRel.NDK.WinForms
             }
 
             // The band indices are copied onto the layer's own parameters only for the duration of
-            // LLENBDEHODGPELKOEBNHBIELMLLEIIOPFHBI and then restored. This redraws with the dialog's choice without
+            // redrawPreview and then restored. This redraws with the dialog's choice without
             // committing it to the layer. The restore must come after the call, or the preview
             // would show the old bands.
             if ( redraw )
@@ -298,7 +298,7 @@ namespace LorlaRel.NDK.WinForms
               lay.Params.Pixel.BlueBand  = DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL.Pixel.BlueBand ;
               lay.Params.Pixel.AlphaBand = DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL.Pixel.AlphaBand ;
 
-              LLENBDEHODGPELKOEBNHBIELMLLEIIOPFHBI( null, new EventArgs() ) ;
+              redrawPreview( null, new EventArgs() ) ;
 
               lay.Params.Pixel.RedBand   = old_RedBand ;
               lay.Params.Pixel.GreenBand = old_GreenBand ;
@@ -309,7 +309,7 @@ namespace LorlaRel.NDK.WinForms
                 updatePreview( _paramSender ) ;
         }
 
-        private void JMCHABMGMBEBAOPHNEDEOIFEIADFIHOBGMJF(
+        private void localizeGrid(
             Object _paramSender
         )
         {

@@ -1186,7 +1186,7 @@ namespace LorlaRel.NDK.WinForms
 		/// <summary>
 		///   Attaches the handlers of the pages to their controls.
 		/// </summary>
-		private void FIBKKMFEMCKBMGCNFJOKGICPPDMMNKKOFAPD()
+		private void attachPageHandlers()
 		{
 			KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.TextChanged += new System.EventHandler( DFPKLAMHHFBMIABPIKJLOKFFDDCJICIEMBII );
 			KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.SelectedIndexChanged += new System.EventHandler( MEGKNPBLCJLEMPEBNPCFJMBKJLOIDLPHJAFO );
@@ -1401,7 +1401,7 @@ namespace LorlaRel.NDK.WinForms
 			DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL = OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP as DRAROVEL_ParamsSectionPixel;
 
 			updateControl( a );
-			checkBoxThemes_CheckedChanged( a );
+			readRenderer( a );
 			readArea( a );
 			readParams( a );
 			DN_Global_ParamsToGui( a );
@@ -1440,7 +1440,7 @@ namespace LorlaRel.NDK.WinForms
 		///   Scale limit as shown in the section list: empty for no limit, the denominator for a
 		///   scale below 1.
 		/// </summary>
-		private string COLPPGIJBLMNICEDAGLLDCOHDPKKKLGACDBL( double _scale )
+		private string scaleLimitText( double _scale )
 		{
 			if ( ( _scale == 0 ) || ( _scale > 1e+300 ) )
 				return "";
@@ -1473,9 +1473,9 @@ namespace LorlaRel.NDK.WinForms
 		// only in a piece of another layout that stays out of the build; the full redraw and the
 		// state update after a change stand in no piece.
 
-		private void JMBFKGGCLFAEEFOKAENIDBOEFEDKEJCEKGHL( object a ) { } // layer page captions
+		private void localizeLayer( object a ) { } // layer page captions
 		private void doGeneralChange( object a, EventArgs b ) { } // layer page change
-		private void LLENBDEHODGPELKOEBNHBIELMLLEIIOPFHBI( object a, EventArgs b ) { } // full redraw of the preview
+		private void redrawPreview( object a, EventArgs b ) { } // full redraw of the preview
 		private void updateState( object a ) { } // state after a change
 
 		// controls

@@ -18,7 +18,7 @@ namespace LorlaRel.NDK.WinForms
 		/// Fills the captions with translated resource strings and rebuilds the combo lists. The
 		/// combos are cleared first so that calling this again does not append duplicate items.
 		/// </summary>
-		private void OAEMJGOFNIKCAFBPFJMMHNBPEKAFAABDFNDE(
+		private void localizeLabel(
 		object arg
 		)
 		{
@@ -138,7 +138,7 @@ namespace LorlaRel.NDK.WinForms
 				SetButtonBitmap( GNDFBIJAAOODOFEMNDBGFGLMHGPPJBMHACEP, lbl.RestoreBitmap() ) ;
 
 				// The enum value is used directly as the combo index. This relies on the pattern
-				// items added in OAEMJGOFNIKCAFBPFJMMHNBPEKAFAABDFNDE being in the same order as the enum.
+				// items added in localizeLabel being in the same order as the enum.
 				CHJEEAMLIEABCNLOGEEDDIBAIGNHFJHNBPGD.SelectedIndex = (Int32)lbl.Pattern ;
 
 				SetButtonFont( HJMPDBAHBENCGBGKJMHADECAJGNNDDMDKPME, lbl.Font, lbl.FontColor ) ;
@@ -188,7 +188,7 @@ namespace LorlaRel.NDK.WinForms
 				CNFLEGCIENALCIJEFIOGGHMDJNDOLAJGNIFC.Checked = !lbl.Duplicates;
 
 				// The enum value is used as the combo index, so the style items in
-				// OAEMJGOFNIKCAFBPFJMMHNBPEKAFAABDFNDE must follow the enum order, starting with "none" at 0.
+				// localizeLabel must follow the enum order, starting with "none" at 0.
 				OHOKCMFBGIGFKONHJBEJOIIICEOHNIKOLMBN.SelectedIndex = (Int32)lbl.OutlineStyle ;
 
 				// An outline width of -268435455 is taken as the renderer-supplied width. The spin

@@ -307,7 +307,7 @@ namespace LorlaRel.NDK.WinForms
 		/// Sets the captions for the chart tab and the two value tabs, and the labels inside them,
 		/// from resource strings. It then re-adds the three tabs in a fixed order.
 		/// </summary>
-		private void ELMLPGAAEOIPMKMELOCOBMFOBKBAJPMNGFBL( object sender )
+		private void localizeChart( object sender )
 		{
 			System.Windows.Forms.ComboBox.ObjectCollection items;
 

@@ -86,7 +86,7 @@ namespace LorlaRel.NDK.WinForms
 					{
 						layer.GridBand = DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL.Pixel.GridBand;
 					}
-					LLENBDEHODGPELKOEBNHBIELMLLEIIOPFHBI(null, new System.EventArgs());
+					redrawPreview(null, new System.EventArgs());
 					// Restores the band saved above so the layer keeps its own band once the
 					// redraw is done.
 					layer.GridBand = pGridBand;
@@ -418,7 +418,7 @@ namespace LorlaRel.NDK.WinForms
 						mzMin = prm.MinScale;
 						mzMax = prm.MaxScale;
 					}
-					IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.Items.Add(SectionDescription(vis, COLPPGIJBLMNICEDAGLLDCOHDPKKKLGACDBL(mzMin), COLPPGIJBLMNICEDAGLLDCOHDPKKKLGACDBL(mzMax), fQuery, fExpr));
+					IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.Items.Add(SectionDescription(vis, scaleLimitText(mzMin), scaleLimitText(mzMax), fQuery, fExpr));
 				}
 				// The selection is set after the list is refilled, because clearing the items
 				// drops the previous selection.

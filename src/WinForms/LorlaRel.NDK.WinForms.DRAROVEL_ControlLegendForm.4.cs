@@ -56,16 +56,16 @@ namespace LorlaRel.NDK.WinForms
 
                 // These calls each receive the form itself; they run after the captions are set
                 // and before the parameter list is created.
-                this.JMBFKGGCLFAEEFOKAENIDBOEFEDKEJCEKGHL(this);
-                this.label_Click(this);
-                this.tabPage_Enter(this);
+                this.localizeLayer(this);
+                this.localizeSection(this);
+                this.localizeRenderer(this);
                 this.initLineLabels(this);
                 this.localizeArea(this);
                 this.initLabels(this);
-                this.OAEMJGOFNIKCAFBPFJMMHNBPEKAFAABDFNDE(this);
-                this.ELMLPGAAEOIPMKMELOCOBMFOBKBAJPMNGFBL(this);
-                this.MLCJKMOAIIKEPKOOBFKAGLANKHKMCAANBKLH(this);
-                this.JMCHABMGMBEBAOPHNEDEOIFEIADFIHOBGMJF(this);
+                this.localizeLabel(this);
+                this.localizeChart(this);
+                this.localizePixel(this);
+                this.localizeGrid(this);
                 this.KKLGFPCHMMMEMEEJJDMFBJNNPJKOFAHKFHIO(this);
 
                 // A fresh parameter list is created on every initialisation.
@@ -539,7 +539,7 @@ namespace LorlaRel.NDK.WinForms
                 // The two setup calls run before InitForm, which expects the tab controls, buttons
                 // and dialogs it uses to already exist.
                 InitializeComponent() ;
-                FIBKKMFEMCKBMGCNFJOKGICPPDMMNKKOFAPD() ;
+                attachPageHandlers() ;
 
                 InitForm() ;
             }

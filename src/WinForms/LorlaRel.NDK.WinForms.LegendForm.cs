@@ -58,12 +58,12 @@ namespace LorlaRel.NDK.WinForms
       /// <summary>
       /// Zero clears the lower scale limit.
       /// </summary>
-      private void KLEGMFEBGLMLHDEAMMOKAIEPPFMBMHMAOKGK(object sender, System.EventArgs e) { DNEFAFCAEBDEGIEPDLBHHCEEDIMNCNPPFNJI.Value = 0; }
+      private void clearMinScaleClick(object sender, System.EventArgs e) { DNEFAFCAEBDEGIEPDLBHHCEEDIMNCNPPFNJI.Value = 0; }
       /// <summary>
       /// 1.7e+308 sits just under double.MaxValue, roughly 1.797e+308, so it stands for no upper
       /// scale limit without reaching the type's maximum.
       /// </summary>
-      private void HALGMHPBNJINFBEELLBDBPMGGDLJKIPMELLM(object sender, System.EventArgs e) { KNKNDKEAMFNBOJODIJMGBLMJKNHMHFFMFIEP.Value = 1.7e+308; }
+      private void clearMaxScaleClick(object sender, System.EventArgs e) { KNKNDKEAMFNBOJODIJMGBLMJKNHMHFFMFIEP.Value = 1.7e+308; }
 
       private void NEKOHBOLNKMPFLCADNHANLNDKMMHJBOEKIOE(object sender, System.EventArgs e)
       {
