@@ -45,47 +45,47 @@ namespace LorlaRel.NDK.WinForms
 				if (
 					!IsPaused( )
 				   ) {
-					AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.MinVal  = (
+					fSectionVector.  Render.MinVal  = (
 						FIECMMANLCNAMOCMBNCPHNNHCJKFFJJOCFFB.Value);
-				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.MaxVal  = (
+				fSectionVector.  Render.MaxVal  = (
 						JALFAPDPCIMGONJLLGKOFIADIJJPHBLHBBKG.Value);
-				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.StartColor  = (System.Drawing.Color)( 
+				fSectionVector.  Render.StartColor  = (System.Drawing.Color)( 
 						NIDFOBIOMIFKIPJFJMAIBIENDCBHHNMIIHLP.Tag);
-				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.EndColor  = (System.Drawing.Color)( 
+				fSectionVector.  Render.EndColor  = (System.Drawing.Color)( 
 						OHNFDGCCFNGOMODALLALEONPHJPEIJILGJNA.Tag);
 				// Sizes and zone counts are stored as whole numbers, so the decimal control values
 				// are rounded; for example 2.6 is stored as 3.
-				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.StartSize  = (int)LorlaRel.RTL.SystemUnit.Round(
+				fSectionVector.  Render.StartSize  = (int)LorlaRel.RTL.SystemUnit.Round(
 						DBHFIMNDGFHIGBDAFHMOPKNPELELJEIAMAPP.Value);
-				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.EndSize  = (int)LorlaRel.RTL.SystemUnit.Round(
+				fSectionVector.  Render.EndSize  = (int)LorlaRel.RTL.SystemUnit.Round(
 						LLJKNMELNFMGAIHAIKJNIJHMEOJOEOIFLFLD.Value);
-				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.Zones  = (int)LorlaRel.RTL.SystemUnit.Round(
+				fSectionVector.  Render.Zones  = (int)LorlaRel.RTL.SystemUnit.Round(
 						HABJFBJCDONCBMNLIDPCGNECFICADAJJBIIE.Value);
-				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.MinValEx  = (
+				fSectionVector.  Render.MinValEx  = (
 						KFCBAKGFMJFPBKACNDPGPCPICEKFIEDNNCED.Value);
-				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.MaxValEx  = (
+				fSectionVector.  Render.MaxValEx  = (
 						PBKGNMCIJANBOMKOLOBPAJFCMBEMEMLJOGLE.Value);
-				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.StartColorEx  = (System.Drawing.Color)( 
+				fSectionVector.  Render.StartColorEx  = (System.Drawing.Color)( 
 						FOKBFHMEMPOGJOCOIHFMNCBFIPAHGJNOGHFC.Tag);
-				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.EndColorEx  = (System.Drawing.Color)( 
+				fSectionVector.  Render.EndColorEx  = (System.Drawing.Color)( 
 						PKOPAIMEFPNGGACBAPDCOEBJNGMFJIEDBJEJ.Tag);
-				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.StartSizeEx  = (int)LorlaRel.RTL.SystemUnit.Round(
+				fSectionVector.  Render.StartSizeEx  = (int)LorlaRel.RTL.SystemUnit.Round(
 						DKOMACMPCBJIBEDFFJOPOCPCABMOMBPIIGDG.Value);
-				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.EndSizeEx  = (int)LorlaRel.RTL.SystemUnit.Round(
+				fSectionVector.  Render.EndSizeEx  = (int)LorlaRel.RTL.SystemUnit.Round(
 						ALCKIGOAFDAJDLLKEFNLLOBEEHEHOBPNFMEJ.Value);
-				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.ZonesEx  = (int)LorlaRel.RTL.SystemUnit.Round(
+				fSectionVector.  Render.ZonesEx  = (int)LorlaRel.RTL.SystemUnit.Round(
 						CFEHINFLJPLMNJBBIGJHFHAKEAFKLCKKACOC.Value);
-				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.ColorDefault  = (System.Drawing.Color)(
+				fSectionVector.  Render.ColorDefault  = (System.Drawing.Color)(
 						CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF.Tag);
-				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.SizeDefault  = (int)LorlaRel.RTL.SystemUnit.Round(
+				fSectionVector.  Render.SizeDefault  = (int)LorlaRel.RTL.SystemUnit.Round(
 						PDMBKIFBOKICIOGGLBPDHLDGNJEKOIOIBFHO.Value);
-				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.Round  = (int)LorlaRel.RTL.SystemUnit.Round(
+				fSectionVector.  Render.Round  = (int)LorlaRel.RTL.SystemUnit.Round(
 						LCBGNOMNEJLFHEEJHNCEEPLEPLAAGOKCIOJD.Value);
 				// An expression the parameters refuse is dropped silently; the red text set above
 				// is the only sign the user gets.
 				try
 				{
-				AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.Expression  = (string)(
+				fSectionVector.  Render.Expression  = (string)(
 						JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Text);
 				}
 				catch( System.Exception ) {
@@ -202,7 +202,7 @@ namespace LorlaRel.NDK.WinForms
 				   ) {
 					SetButtonColor(
 						NIDFOBIOMIFKIPJFJMAIBIENDCBHHNMIIHLP,
-						AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.StartColor
+						fSectionVector.  Render.StartColor
 					);
 				}
 				else {
@@ -215,7 +215,7 @@ namespace LorlaRel.NDK.WinForms
 				   ) {
 					SetButtonColor(
 						OHNFDGCCFNGOMODALLALEONPHJPEIJILGJNA,
-						AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.EndColor
+						fSectionVector.  Render.EndColor
 					);
 				}
 				else {
@@ -228,7 +228,7 @@ namespace LorlaRel.NDK.WinForms
 				   ) {
 					SetButtonColor(
 						CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF,
-						AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.ColorDefault
+						fSectionVector.  Render.ColorDefault
 					);
 				}
 				else {
@@ -241,7 +241,7 @@ namespace LorlaRel.NDK.WinForms
 				   ) {
 					SetButtonColor(
 						FOKBFHMEMPOGJOCOIHFMNCBFIPAHGJNOGHFC,
-						AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.StartColorEx
+						fSectionVector.  Render.StartColorEx
 					);
 				}
 				else {
@@ -254,7 +254,7 @@ namespace LorlaRel.NDK.WinForms
 				   ) {
 					SetButtonColor(
 						PKOPAIMEFPNGGACBAPDCOEBJNGMFJIEDBJEJ,
-						AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.EndColorEx
+						fSectionVector.  Render.EndColorEx
 					);
 				}
 				else {
@@ -269,7 +269,7 @@ namespace LorlaRel.NDK.WinForms
 					// colour of its own.
 					SetButtonColor(
 						KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI,
-						AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Render.ColorDefault
+						fSectionVector.  Render.ColorDefault
 					);
 				}
 				else {
@@ -427,7 +427,7 @@ namespace LorlaRel.NDK.WinForms
 		}
 		
 		/// <summary>
-		/// Fills the line, outline and smart-size controls from AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line, with updates
+		/// Fills the line, outline and smart-size controls from fSectionVector.Line, with updates
 		/// locked so that change handlers write nothing back while loading.
 		/// </summary>
 		private void readLineParams(
@@ -437,7 +437,7 @@ namespace LorlaRel.NDK.WinForms
 
 			if ( ProtectionRuntime.Guard.IsActive( 6192) ) {
 				// if no parameters are provided this function should exit
-				if (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG == null)
+				if (fSectionVector == null)
 				 return;
 
 				// avoid corruption of legend if action update is trigger during fill-in
@@ -446,7 +446,7 @@ namespace LorlaRel.NDK.WinForms
 				// UnlockPause in the finally block means updates are unlocked again even if a
 				// value is out of range and a setter throws.
 				try {
-					DRAROVEL_ParamsLine pm = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.  Line;
+					DRAROVEL_ParamsLine pm = fSectionVector.  Line;
 
 					cmbLineStyle.SelectedIndex = (int)(
 						pm.  Style);

@@ -37,53 +37,53 @@ namespace LorlaRel.NDK.WinForms
             LockPause();
             try
             {
-                if (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG != null)
+                if (fSectionVector != null)
                 {
                     // The font is rebuilt only to apply the layer's GdiCharSet, so the query text
                     // shows in the layer's character set. Name, size, style, unit and vertical
                     // flag are kept.
                     KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Font = new System.Drawing.Font(KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Font.Name,
                                         KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Font.Size, KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Font.Style,
-                                        KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Font.Unit, FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO.GdiCharSet,
+                                        KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Font.Unit, fLayer.GdiCharSet,
                                         KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Font.GdiVerticalFont);
-                    KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Text = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Query;
+                    KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Text = fSectionVector.Query;
                 }
-                ODDFODMHGAPJJLALIEEHOMBGHPOMCHDPLFCE.Checked = OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.Visible;
+                ODDFODMHGAPJJLALIEEHOMBGHPOMCHDPLFCE.Checked = fSection.Visible;
                 // Scale fields are derived from the zoom limits only when no scale limits are set,
                 // that is MinScale is 0 and MaxScale is above 8.5e+307, and at least one zoom
                 // limit is set. Otherwise the stored scale limits are shown as they are.
-                if ((OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.MinScale == 0) && (OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.MaxScale > 8.5e+307)
-                    && ((OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.MinZoom != 0) || (OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.MaxZoom < 8.5e+307)))
+                if ((fSection.MinScale == 0) && (fSection.MaxScale > 8.5e+307)
+                    && ((fSection.MinZoom != 0) || (fSection.MaxZoom < 8.5e+307)))
                 {
                     // Zoom limits are turned into scale values against the current view: scale
                     // divided by zoom gives the scale at zoom 1, which is then multiplied by the
                     // stored zoom. For example, scale 0.001 at zoom 4 gives 0.00025, and a MinZoom
                     // of 2 then shows as 0.0005.
-                    double baseScale = FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO.Viewer.ScaleAsFloat / FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO.Viewer.Zoom;
-                    double baseScaleEx = FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO.Viewer.ScaleAsFloat / FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO.Viewer.ZoomEx;
+                    double baseScale = fLayer.Viewer.ScaleAsFloat / fLayer.Viewer.Zoom;
+                    double baseScaleEx = fLayer.Viewer.ScaleAsFloat / fLayer.Viewer.ZoomEx;
                     // A non-negative zoom is scaled with ZoomEx. A negative one is negated and
                     // scaled with Zoom, so the field never receives a negative value from this
                     // branch.
-                    if (OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.MinZoom >= 0)
-                        DNEFAFCAEBDEGIEPDLBHHCEEDIMNCNPPFNJI.Value = baseScaleEx * OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.MinZoom;
+                    if (fSection.MinZoom >= 0)
+                        DNEFAFCAEBDEGIEPDLBHHCEEDIMNCNPPFNJI.Value = baseScaleEx * fSection.MinZoom;
                     else
-                        DNEFAFCAEBDEGIEPDLBHHCEEDIMNCNPPFNJI.Value = -baseScale * OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.MinZoom;
+                        DNEFAFCAEBDEGIEPDLBHHCEEDIMNCNPPFNJI.Value = -baseScale * fSection.MinZoom;
                     // Same rule as for MinZoom: the sign of the stored value picks Zoom or ZoomEx.
-                    if (OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.MaxZoom >= 0)
-                        KNKNDKEAMFNBOJODIJMGBLMJKNHMHFFMFIEP.Value = baseScaleEx * OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.MaxZoom;
+                    if (fSection.MaxZoom >= 0)
+                        KNKNDKEAMFNBOJODIJMGBLMJKNHMHFFMFIEP.Value = baseScaleEx * fSection.MaxZoom;
                     else
-                        KNKNDKEAMFNBOJODIJMGBLMJKNHMHFFMFIEP.Value = -baseScale * OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.MaxZoom;
+                        KNKNDKEAMFNBOJODIJMGBLMJKNHMHFFMFIEP.Value = -baseScale * fSection.MaxZoom;
                 }
                 else
                 {
-                    DNEFAFCAEBDEGIEPDLBHHCEEDIMNCNPPFNJI.Value = OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.MinScale;
-                    KNKNDKEAMFNBOJODIJMGBLMJKNHMHFFMFIEP.Value = OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.MaxScale;
+                    DNEFAFCAEBDEGIEPDLBHHCEEDIMNCNPPFNJI.Value = fSection.MinScale;
+                    KNKNDKEAMFNBOJODIJMGBLMJKNHMHFFMFIEP.Value = fSection.MaxScale;
                 }
                 HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD.Font = new System.Drawing.Font(HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD.Font.Name,
                                          HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD.Font.Size, HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD.Font.Style,
-                                         HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD.Font.Unit, FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO.GdiCharSet,
+                                         HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD.Font.Unit, fLayer.GdiCharSet,
                                          HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD.Font.GdiVerticalFont);
-                HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD.Text = OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.Legend;
+                HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD.Text = fSection.Legend;
             }
             finally
             {
@@ -115,7 +115,7 @@ namespace LorlaRel.NDK.WinForms
                     string wQuery, wLegend;
                     // Query and legend text are shown only for vector layers. Other layers get
                     // empty strings in the list item.
-                    if (FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO is LorlaRel.NDK.DRAROVEL_LayerVector)
+                    if (fLayer is LorlaRel.NDK.DRAROVEL_LayerVector)
                     { wQuery = KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Text; wLegend = JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Text; }
                     else { wQuery = ""; wLegend = ""; }
                     IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.Items[IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.SelectedIndex] = SectionDescription(
@@ -124,26 +124,26 @@ namespace LorlaRel.NDK.WinForms
                 }
                 finally { UnlockPause(); }
 
-                OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.Visible = ODDFODMHGAPJJLALIEEHOMBGHPOMCHDPLFCE.Checked;
+                fSection.Visible = ODDFODMHGAPJJLALIEEHOMBGHPOMCHDPLFCE.Checked;
                 // Editing either scale field drops the zoom limits: MinZoom goes to 0 and MaxZoom
                 // to 1.7e+308, the values that make the updateControl test choose the stored
                 // scales. This test must run before MinScale and MaxScale are assigned, or it
                 // would always compare equal.
-                if ((OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.MinScale != DNEFAFCAEBDEGIEPDLBHHCEEDIMNCNPPFNJI.Value) || (OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.MaxScale != KNKNDKEAMFNBOJODIJMGBLMJKNHMHFFMFIEP.Value))
+                if ((fSection.MinScale != DNEFAFCAEBDEGIEPDLBHHCEEDIMNCNPPFNJI.Value) || (fSection.MaxScale != KNKNDKEAMFNBOJODIJMGBLMJKNHMHFFMFIEP.Value))
                 {
-                    OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.MinZoom = 0;
-                    OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.MaxZoom = 1.7e+308;
+                    fSection.MinZoom = 0;
+                    fSection.MaxZoom = 1.7e+308;
                 }
-                OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.MinScale = DNEFAFCAEBDEGIEPDLBHHCEEDIMNCNPPFNJI.Value;
-                OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.MaxScale = KNKNDKEAMFNBOJODIJMGBLMJKNHMHFFMFIEP.Value;
-                OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.Legend = HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD.Text;
-                if (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG != null)
+                fSection.MinScale = DNEFAFCAEBDEGIEPDLBHHCEEDIMNCNPPFNJI.Value;
+                fSection.MaxScale = KNKNDKEAMFNBOJODIJMGBLMJKNHMHFFMFIEP.Value;
+                fSection.Legend = HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD.Text;
+                if (fSectionVector != null)
                 {
                     // A query the layer rejects leaves the previous query in place, and the
                     // exception is dropped so the other settings already written are kept.
                     try
                     {
-                        AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Query = KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Text;
+                        fSectionVector.Query = KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Text;
                     }
                     catch (System.Exception)
                     {
@@ -160,10 +160,10 @@ namespace LorlaRel.NDK.WinForms
             else CGCFCGFBOIKALBJMEHKIJFFDBMGEPEINEEAE.ImageIndex = -1;
             // Query and legend controls make sense only for vector layers. They are hidden for
             // every other layer type.
-            CNJIMCGAMDLMFCJAKPHGOKAKPIJHKDEFAKBF.Visible = (FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO is LorlaRel.NDK.DRAROVEL_LayerVector);
-            KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Visible = (FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO is LorlaRel.NDK.DRAROVEL_LayerVector);
-            GBAOOJIMOKLEFNMEMEAKAJIAFEPBJNOFAEDL.Visible = (FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO is LorlaRel.NDK.DRAROVEL_LayerVector);
-            HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD.Visible = (FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO is LorlaRel.NDK.DRAROVEL_LayerVector);
+            CNJIMCGAMDLMFCJAKPHGOKAKPIJHKDEFAKBF.Visible = (fLayer is LorlaRel.NDK.DRAROVEL_LayerVector);
+            KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Visible = (fLayer is LorlaRel.NDK.DRAROVEL_LayerVector);
+            GBAOOJIMOKLEFNMEMEAKAJIAFEPBJNOFAEDL.Visible = (fLayer is LorlaRel.NDK.DRAROVEL_LayerVector);
+            HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD.Visible = (fLayer is LorlaRel.NDK.DRAROVEL_LayerVector);
         }
 
         /// <summary>
@@ -216,11 +216,11 @@ namespace LorlaRel.NDK.WinForms
         {
             // Without the object that owns the Render parameters there is nothing to fill, so all
             // the controls keep their current values.
-            if (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG == null) return;
+            if (fSectionVector == null) return;
             LockPause();
             try
             {
-                LorlaRel.NDK.DRAROVEL_ParamsRender prm = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Render;
+                LorlaRel.NDK.DRAROVEL_ParamsRender prm = fSectionVector.Render;
                 FIECMMANLCNAMOCMBNCPHNNHCJKFFJJOCFFB.Value = prm.MinVal;
                 JALFAPDPCIMGONJLLGKOFIADIJJPHBLHBBKG.Value = prm.MaxVal;
                 SetButtonColor(NIDFOBIOMIFKIPJFJMAIBIENDCBHHNMIIHLP, prm.StartColor);
@@ -236,7 +236,7 @@ namespace LorlaRel.NDK.WinForms
                 // the query box.
                 JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Font = new System.Drawing.Font(JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Font.Name,
                                             JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Font.Size, JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Font.Style,
-                                            JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Font.Unit, FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO.GdiCharSet,
+                                            JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Font.Unit, fLayer.GdiCharSet,
                                             JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Font.GdiVerticalFont);
                 JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Text = prm.Expression;
                 KFCBAKGFMJFPBKACNDPGPCPICEKFIEDNNCED.Value = prm.MinValEx;

@@ -8,7 +8,7 @@ namespace LorlaRel.NDK.WinForms
 	internal partial class DRAROVEL_ControlLegendForm
 	{
 		/// <summary>
-		/// Handler for every line-style control: copies the controls into AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line unless
+		/// Handler for every line-style control: copies the controls into fSectionVector.Line unless
 		/// locked, then re-derives which controls are enabled and repaints previews from the stored
 		/// params, so the UI always reflects what was actually applied.
 		/// </summary>
@@ -19,7 +19,7 @@ namespace LorlaRel.NDK.WinForms
 			if ( !IsPaused() )
 			
 			{
-				LorlaRel.NDK.DRAROVEL_ParamsLine Prline = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line;
+				LorlaRel.NDK.DRAROVEL_ParamsLine Prline = fSectionVector.Line;
 				// Combo index is cast straight to the enum, so item order in cmbLineStyle must match
 				// DRAROVEL_PenStyle order.
 				Prline.Style = (DRAROVEL_PenStyle)cmbLineStyle.SelectedIndex;
@@ -96,27 +96,27 @@ namespace LorlaRel.NDK.WinForms
 			// is only editable when its default box is clear.
 			if ( __predLineWidth != null )
 			{
-				__predLineWidth.CheckField( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.WidthEx );
+				__predLineWidth.CheckField( fSectionVector.Line.WidthEx );
 				__predLineWidth.Enabled = !chkLineWidthRenderer.Checked ;
 			}
 			if ( __predLineColor != null )
 			{
-				__predLineColor.CheckField( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.ColorEx ,false,true );
+				__predLineColor.CheckField( fSectionVector.Line.ColorEx ,false,true );
 				__predLineColor.Enabled = !chkLineColorRenderer.Checked ;
 			}
 			if ( __predLineRotate != null )
-			__predLineRotate.CheckField( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.SymbolRotateEx ,false);
+			__predLineRotate.CheckField( fSectionVector.Line.SymbolRotateEx ,false);
 			if ( __predLineOutlineWidth != null )
 			{
-				__predLineOutlineWidth.CheckField( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.OutlineWidthEx );
+				__predLineOutlineWidth.CheckField( fSectionVector.Line.OutlineWidthEx );
 				__predLineOutlineWidth.Enabled = !chkOutlineWidthRenderer.Checked ;
 			}
 			if ( __predLineOutlineColor != null )
 			{
-				__predLineOutlineColor.CheckField( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.OutlineColorEx ,false,true );
+				__predLineOutlineColor.CheckField( fSectionVector.Line.OutlineColorEx ,false,true );
 				__predLineOutlineColor.Enabled = !chkOutlineColorRenderer.Checked ;
 			}
-			// Flags are read from AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line, not the controls, so they describe the stored
+			// Flags are read from fSectionVector.Line, not the controls, so they describe the stored
 			// state.
 			bool isFont;
 			bool isCgm;
@@ -125,14 +125,14 @@ namespace LorlaRel.NDK.WinForms
 			bool isLine;
 			bool isBitmap;
 			bool isOutlineBitmap;
-			isFont = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol != null &&  (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol is DRAROVEL_SymbolFont) ;
-			isCgm = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol != null &&  (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol is DRAROVEL_SymbolCGM) ;
-			isSvg = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol != null &&  (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol is DRAROVEL_SymbolSVG) ;
-			isPicture = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol != null &&  (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol is DRAROVEL_SymbolPicture) ;
-			isLine = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol != null && (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol is DRAROVEL_SymbolLine || AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol is DRAROVEL_SymbolLineEx );
+			isFont = fSectionVector.Line.Symbol != null &&  (fSectionVector.Line.Symbol is DRAROVEL_SymbolFont) ;
+			isCgm = fSectionVector.Line.Symbol != null &&  (fSectionVector.Line.Symbol is DRAROVEL_SymbolCGM) ;
+			isSvg = fSectionVector.Line.Symbol != null &&  (fSectionVector.Line.Symbol is DRAROVEL_SymbolSVG) ;
+			isPicture = fSectionVector.Line.Symbol != null &&  (fSectionVector.Line.Symbol is DRAROVEL_SymbolPicture) ;
+			isLine = fSectionVector.Line.Symbol != null && (fSectionVector.Line.Symbol is DRAROVEL_SymbolLine || fSectionVector.Line.Symbol is DRAROVEL_SymbolLineEx );
 			// A bitmap counts only when no symbol is set; a symbol takes precedence.
-			isBitmap = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Bitmap != null && AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol == null;
-			isOutlineBitmap = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.OutlineBitmap != null;
+			isBitmap = fSectionVector.Line.Bitmap != null && fSectionVector.Line.Symbol == null;
+			isOutlineBitmap = fSectionVector.Line.OutlineBitmap != null;
 			// Vector and font symbols: style, fill bitmap, pattern and most outline settings do
 			// not apply, but colour and outline colour do. __predLineRotate is used without a null
 			// check in every branch below.
@@ -143,7 +143,7 @@ namespace LorlaRel.NDK.WinForms
 			lblLineWidth.Enabled =  !chkLineWidthRenderer.Checked ;
 			edtLineWidth.Enabled =  !chkLineWidthRenderer.Checked ;
 			// The width spinner is hidden when the width is bound to a field.
-			edtLineWidth.Visible =  LorlaRel.NDK.__Global.IsStringEmpty( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.WidthEx.Field  ) ;
+			edtLineWidth.Visible =  LorlaRel.NDK.__Global.IsStringEmpty( fSectionVector.Line.WidthEx.Field  ) ;
 			chkLineWidthRenderer.Enabled = true;
 			lblLineColor.Enabled =  !chkLineColorRenderer.Checked ;
 			btnLineColor.Enabled =  !chkLineColorRenderer.Checked ;
@@ -178,7 +178,7 @@ namespace LorlaRel.NDK.WinForms
 			cmbLineStyle.Enabled = false;
 			lblLineWidth.Enabled =  !chkLineWidthRenderer.Checked ;
 			edtLineWidth.Enabled =  !chkLineWidthRenderer.Checked ;
-			edtLineWidth.Visible =  LorlaRel.NDK.__Global.IsStringEmpty( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.WidthEx.Field  ) ;
+			edtLineWidth.Visible =  LorlaRel.NDK.__Global.IsStringEmpty( fSectionVector.Line.WidthEx.Field  ) ;
 			chkLineWidthRenderer.Enabled = true;
 			lblLineColor.Enabled = false;
 			btnLineColor.Enabled = false;
@@ -213,7 +213,7 @@ namespace LorlaRel.NDK.WinForms
 			cmbLineStyle.Enabled = true;
 			lblLineWidth.Enabled =  !chkLineWidthRenderer.Checked ;
 			edtLineWidth.Enabled =  !chkLineWidthRenderer.Checked ;
-			edtLineWidth.Visible =  LorlaRel.NDK.__Global.IsStringEmpty( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.WidthEx.Field  ) ;
+			edtLineWidth.Visible =  LorlaRel.NDK.__Global.IsStringEmpty( fSectionVector.Line.WidthEx.Field  ) ;
 			chkLineWidthRenderer.Enabled = true;
 			lblLineColor.Enabled = false;
 			btnLineColor.Enabled = false;
@@ -250,7 +250,7 @@ namespace LorlaRel.NDK.WinForms
 			cmbLineStyle.Enabled = true;
 			lblLineWidth.Enabled =  !chkLineWidthRenderer.Checked ;
 			edtLineWidth.Enabled =  !chkLineWidthRenderer.Checked ;
-			edtLineWidth.Visible =  LorlaRel.NDK.__Global.IsStringEmpty( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.WidthEx.Field  ) ;
+			edtLineWidth.Visible =  LorlaRel.NDK.__Global.IsStringEmpty( fSectionVector.Line.WidthEx.Field  ) ;
 			chkLineWidthRenderer.Enabled = true;
 			lblLineColor.Enabled =  !chkLineColorRenderer.Checked ;
 			btnLineColor.Enabled =  !chkLineColorRenderer.Checked ;
@@ -288,7 +288,7 @@ namespace LorlaRel.NDK.WinForms
 			// rather than show a stale one.
 			if ( btnLineColor.Enabled )
 			{
-				SetButtonColor( btnLineColor,  AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Color );
+				SetButtonColor( btnLineColor,  fSectionVector.Line.Color );
 			}
 			else
 			{
@@ -296,7 +296,7 @@ namespace LorlaRel.NDK.WinForms
 			}
 			if ( btnLineBitmap.Enabled )
 			{
-				SetButtonBitmap( btnLineBitmap, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.RestoreBitmap() );
+				SetButtonBitmap( btnLineBitmap, fSectionVector.Line.RestoreBitmap() );
 			}
 			else
 			{
@@ -304,7 +304,7 @@ namespace LorlaRel.NDK.WinForms
 			}
 			if ( btnLineSymbol.Enabled )
 			{
-				SetButtonSymbol( btnLineSymbol, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.Symbol );
+				SetButtonSymbol( btnLineSymbol, fSectionVector.Line.Symbol );
 			}
 			else
 			{
@@ -312,7 +312,7 @@ namespace LorlaRel.NDK.WinForms
 			}
 			if ( btnOutlineColor.Enabled )
 			{
-				SetButtonColor( btnOutlineColor,  AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.OutlineColor );
+				SetButtonColor( btnOutlineColor,  fSectionVector.Line.OutlineColor );
 			}
 			else
 			{
@@ -320,7 +320,7 @@ namespace LorlaRel.NDK.WinForms
 			}
 			if ( btnOutlineBitmap.Enabled )
 			{
-				SetButtonBitmap( btnOutlineBitmap, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Line.RestoreOutlineBitmap() );
+				SetButtonBitmap( btnOutlineBitmap, fSectionVector.Line.RestoreOutlineBitmap() );
 			}
 			else
 			{

@@ -88,7 +88,7 @@ namespace LorlaRel.NDK.WinForms
 		/// </summary>
 		private void readArea( Object sender )
 		{
-			if ( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG == null )
+			if ( fSectionVector == null )
 				return ;
 			
 			// Command handlers are unregistered while values are assigned so the control changes
@@ -98,7 +98,7 @@ namespace LorlaRel.NDK.WinForms
 			
 			try
 			{
-				DRAROVEL_ParamsArea params1 = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area ;
+				DRAROVEL_ParamsArea params1 = fSectionVector.Area ;
 				// Each combo index is the enum value cast to int, so the item lists added in
 				// localizeArea must stay in enum order; reordering them shows the wrong pattern or
 				// style.

@@ -22,7 +22,7 @@ namespace LorlaRel.NDK.WinForms {
                 if( !IsPaused() ) {
 
                     DRAROVEL_ParamsMarker mp ;
-                    mp = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker ;
+                    mp = fSectionVector.Marker ;
                     mp.Style = (DRAROVEL_MarkerStyle)IHMFAEEGJEMPCICNNBNMPDMICBDJANBIKJIA.SelectedIndex ;
                     if ( KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked ) {
                         // When this box is checked, a fixed negative value is stored instead of
@@ -113,40 +113,40 @@ namespace LorlaRel.NDK.WinForms {
                 // shown the current expression for its property, then disabled when the matching
                 // fixed value box is checked.
                 if( HLBFIJBIDMACBHCEMAGDIAGLPOJKHEHIJBLK != null ) {
-                    HLBFIJBIDMACBHCEMAGDIAGLPOJKHEHIJBLK.CheckField( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.SizeEx ) ;
+                    HLBFIJBIDMACBHCEMAGDIAGLPOJKHEHIJBLK.CheckField( fSectionVector.Marker.SizeEx ) ;
                     HLBFIJBIDMACBHCEMAGDIAGLPOJKHEHIJBLK.Enabled = !KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked;
                 }
 
                 if ( DNPHCMNBKONKJJIPEMEMPGCJEAOLMHGDPGOH != null ) {
-                    DNPHCMNBKONKJJIPEMEMPGCJEAOLMHGDPGOH.CheckField( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.ColorEx, false, true ) ;
+                    DNPHCMNBKONKJJIPEMEMPGCJEAOLMHGDPGOH.CheckField( fSectionVector.Marker.ColorEx, false, true ) ;
                     DNPHCMNBKONKJJIPEMEMPGCJEAOLMHGDPGOH.Enabled = !BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Checked;
                 }
 
                 if ( EIFKGMBIIILHCOKAPHONEICGKOIOJODPHIBN != null ) {
-                    EIFKGMBIIILHCOKAPHONEICGKOIOJODPHIBN.CheckField( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.SymbolRotateEx, false ) ;
+                    EIFKGMBIIILHCOKAPHONEICGKOIOJODPHIBN.CheckField( fSectionVector.Marker.SymbolRotateEx, false ) ;
                 }
 
                 if ( ILOJOLCNHNAOGDJMOLKMLLEPBIILHAIBLBBM != null ) {
-                    ILOJOLCNHNAOGDJMOLKMLLEPBIILHAIBLBBM.CheckField( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.OutlineWidthEx ) ;
+                    ILOJOLCNHNAOGDJMOLKMLLEPBIILHAIBLBBM.CheckField( fSectionVector.Marker.OutlineWidthEx ) ;
                     ILOJOLCNHNAOGDJMOLKMLLEPBIILHAIBLBBM.Enabled = !GFJNCFJGANFCHJNJPIBBEEGNIDGEFFEDBHFF.Checked;
                 }
 
                 if ( PKKACFOMOLFGIJCPKEPCHMOCMFFMGPABJLEB != null ) {
-                    PKKACFOMOLFGIJCPKEPCHMOCMFFMGPABJLEB.CheckField( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.OutlineColorEx, false, true ) ;
+                    PKKACFOMOLFGIJCPKEPCHMOCMFFMGPABJLEB.CheckField( fSectionVector.Marker.OutlineColorEx, false, true ) ;
                     PKKACFOMOLFGIJCPKEPCHMOCMFFMGPABJLEB.Enabled = !KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Checked;
                 }
 
                 // Marker.Symbol is read back after the write above, so these flags describe the
                 // value that was just stored.
-                Boolean isFont = (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol != null) && (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol is DRAROVEL_SymbolFont);
-                Boolean isCgm  = (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol != null) && (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol is DRAROVEL_SymbolCGM );
-                Boolean isSvg  = (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol != null) && (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol is DRAROVEL_SymbolSVG );
-                Boolean isPict = (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol != null) && (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol is DRAROVEL_SymbolPicture );
+                Boolean isFont = (fSectionVector.Marker.Symbol != null) && (fSectionVector.Marker.Symbol is DRAROVEL_SymbolFont);
+                Boolean isCgm  = (fSectionVector.Marker.Symbol != null) && (fSectionVector.Marker.Symbol is DRAROVEL_SymbolCGM );
+                Boolean isSvg  = (fSectionVector.Marker.Symbol != null) && (fSectionVector.Marker.Symbol is DRAROVEL_SymbolSVG );
+                Boolean isPict = (fSectionVector.Marker.Symbol != null) && (fSectionVector.Marker.Symbol is DRAROVEL_SymbolPicture );
                 // isLine tests the Marker symbol. A line symbol on the marker puts the dialog into
                 // the font, CGM and SVG layout.
-                Boolean isLine = (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol != null) && ((AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol is DRAROVEL_SymbolLine ) || (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol is DRAROVEL_SymbolLineEx));
-                Boolean bmp    = (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Bitmap != null );
-                Boolean bmpo   = (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.OutlineBitmap != null );
+                Boolean isLine = (fSectionVector.Marker.Symbol != null) && ((fSectionVector.Marker.Symbol is DRAROVEL_SymbolLine ) || (fSectionVector.Marker.Symbol is DRAROVEL_SymbolLineEx));
+                Boolean bmp    = (fSectionVector.Marker.Bitmap != null );
+                Boolean bmpo   = (fSectionVector.Marker.OutlineBitmap != null );
                 // Order of the branches matters. A symbol wins over a bitmap, and a picture symbol
                 // comes before the bitmap test. Each branch sets the whole group of controls, so
                 // no state is left over from an earlier call.
@@ -157,7 +157,7 @@ namespace LorlaRel.NDK.WinForms {
                     JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Enabled = !KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked;
                     // The size spin is hidden whenever SizeEx is bound to a field, so the field
                     // editor takes its place.
-                    JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Visible = __Global.IsStringEmpty(AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.SizeEx.Field);
+                    JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Visible = __Global.IsStringEmpty(fSectionVector.Marker.SizeEx.Field);
                     KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Enabled = true ;
                     DNBKIGJJOMBILBOFMAHLJJCKKBOFIOGECODA.Enabled = !BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Checked;
                     OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP.Enabled = !BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Checked;
@@ -189,7 +189,7 @@ namespace LorlaRel.NDK.WinForms {
                     IHMFAEEGJEMPCICNNBNMPDMICBDJANBIKJIA.Enabled = false ;
                     LBFOHOFMDNFHHADDGNKOCKOGGDJBJFFJJNHK.Enabled = !KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked;
                     JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Enabled = !KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked;
-                    JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Visible = __Global.IsStringEmpty(AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.SizeEx.Field);
+                    JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Visible = __Global.IsStringEmpty(fSectionVector.Marker.SizeEx.Field);
                     KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Enabled = true ;
                     DNBKIGJJOMBILBOFMAHLJJCKKBOFIOGECODA.Enabled = false;
                     OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP.Enabled = false;
@@ -221,7 +221,7 @@ namespace LorlaRel.NDK.WinForms {
                     IHMFAEEGJEMPCICNNBNMPDMICBDJANBIKJIA.Enabled = false ;
                     LBFOHOFMDNFHHADDGNKOCKOGGDJBJFFJJNHK.Enabled = !KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked;
                     JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Enabled = !KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked;
-                    JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Visible = __Global.IsStringEmpty(AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.SizeEx.Field);
+                    JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Visible = __Global.IsStringEmpty(fSectionVector.Marker.SizeEx.Field);
                     KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Enabled = true ;
                     DNBKIGJJOMBILBOFMAHLJJCKKBOFIOGECODA.Enabled = false;
                     OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP.Enabled = false;
@@ -253,7 +253,7 @@ namespace LorlaRel.NDK.WinForms {
                     IHMFAEEGJEMPCICNNBNMPDMICBDJANBIKJIA.Enabled = true ;
                     LBFOHOFMDNFHHADDGNKOCKOGGDJBJFFJJNHK.Enabled = !KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked;
                     JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Enabled = !KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked;
-                    JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Visible = __Global.IsStringEmpty(AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.SizeEx.Field);
+                    JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Visible = __Global.IsStringEmpty(fSectionVector.Marker.SizeEx.Field);
                     KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Enabled = true ;
                     DNBKIGJJOMBILBOFMAHLJJCKKBOFIOGECODA.Enabled = !BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Checked;
                     OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP.Enabled = !BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Checked;
@@ -286,29 +286,29 @@ namespace LorlaRel.NDK.WinForms {
                 // Preview images are drawn only for enabled controls, and disabled ones are
                 // cleared. For this reason this step must follow the enabling block.
                 if( OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP.Enabled )
-                    SetButtonColor( OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Color) ;
+                    SetButtonColor( OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP, fSectionVector.Marker.Color) ;
                 else
                     OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP.Image = null ;
 
                 // The preview is drawn from RestoreBitmap on the stored marker, not from the file
                 // path in Tag.
                 if ( ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE.Enabled )
-                    SetButtonBitmap( ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.RestoreBitmap() ) ;
+                    SetButtonBitmap( ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE, fSectionVector.Marker.RestoreBitmap() ) ;
                 else 
                     ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE.Image = null ;
 
                 if ( BNJLGIFJGIKHOGLLNAPMIGADIDMNGABDJFPB.Enabled )
-                    SetButtonSymbol( BNJLGIFJGIKHOGLLNAPMIGADIDMNGABDJFPB, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.Symbol) ; 
+                    SetButtonSymbol( BNJLGIFJGIKHOGLLNAPMIGADIDMNGABDJFPB, fSectionVector.Marker.Symbol) ; 
                 else
                     BNJLGIFJGIKHOGLLNAPMIGADIDMNGABDJFPB.Image = null ;
 
                 if ( PHBLBAKEBJKAKJLCANEJADFIMGBNHMKPMAAM.Enabled )
-                    SetButtonColor(PHBLBAKEBJKAKJLCANEJADFIMGBNHMKPMAAM, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.OutlineColor ) ;
+                    SetButtonColor(PHBLBAKEBJKAKJLCANEJADFIMGBNHMKPMAAM, fSectionVector.Marker.OutlineColor ) ;
                 else
                     PHBLBAKEBJKAKJLCANEJADFIMGBNHMKPMAAM.Image = null ;
 
                 if ( KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM.Enabled ) 
-                    SetButtonBitmap(KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker.RestoreOutlineBitmap() ) ;
+                    SetButtonBitmap(KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM, fSectionVector.Marker.RestoreOutlineBitmap() ) ;
                 else
                     KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM.Image = null ;
 

@@ -20,7 +20,7 @@ namespace LorlaRel.NDK.WinForms
             Object _paramSender
         )
         {
-             if ( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG == null ) {
+             if ( fSectionVector == null ) {
               return ;
              }
              //
@@ -33,7 +33,7 @@ namespace LorlaRel.NDK.WinForms
               DRAROVEL_ParamsRender r ;
 
               // chart initialization
-              p = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Chart ;
+              p = fSectionVector.Chart ;
 
               // The combo item order must follow the DRAROVEL_ChartStyle enum order, because the index
               // is cast directly both ways.
@@ -47,7 +47,7 @@ namespace LorlaRel.NDK.WinForms
               LAMNKFEFDJJGJBLOHJMMJCOHJHIIGBAHHACN.Checked           = p.ShowLegend ;
 
               //values
-              r = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Render ;
+              r = fSectionVector.Render ;
 
               textBoxChartMin.Text     = getChartItem( r.Chart, 0 ) ;
               textBoxChartMax.Text     = getChartItem( r.Chart, 1 ) ;
@@ -60,7 +60,7 @@ namespace LorlaRel.NDK.WinForms
               MGFMCJBJFAGIHOCPDCLGFDLDEPAOOFDAADFM.Text  = getChartItem( r.Chart, 8 ) ;
               AKFNBHCDKDMAPLAPHOMELECLCEOOIHAGDNEM.Text  = getChartItem( r.Chart, 9 ) ;
 
-              p = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Chart ;
+              p = fSectionVector.Chart ;
 
               // legend initialization
 
@@ -87,7 +87,7 @@ namespace LorlaRel.NDK.WinForms
               // While locked, only the parameter write-back is skipped. The enabled states and the
               // preview refresh below still run.
               if ( !IsPaused() ) {
-               DRAROVEL_ParamsChart p = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Chart ;
+               DRAROVEL_ParamsChart p = fSectionVector.Chart ;
 
                p.Style = (DRAROVEL_ChartStyle)HHJIPKOBLBDJBNBJJEIAOGBCJAJFIBPBEGFH.SelectedIndex ;
                // When the checkbox is on, Size holds the fixed value -268435455 instead of the
@@ -101,7 +101,7 @@ namespace LorlaRel.NDK.WinForms
 
                // The order of the items fixes their index: min is 0, max is 1, then values 2..9.
                // This matches the indices read back by getChartItem in form_OnPopulate.
-               AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Render.Chart = formatChartItem( textBoxChartMin.Text    ) +
+               fSectionVector.Render.Chart = formatChartItem( textBoxChartMin.Text    ) +
                                            formatChartItem( textBoxChartMax.Text    ) +
                                            formatChartItem( GJNHBDLOJOKFDPKFCNMMGDGGHJJGKBCEKFPG.Text ) +
                                            formatChartItem( OCOHIKNGKKNOIFCLNMMLIJBGKFHCNELGDCGP.Text ) +
@@ -113,11 +113,11 @@ namespace LorlaRel.NDK.WinForms
                                            formatChartItem( AKFNBHCDKDMAPLAPHOMELECLCEOOIHAGDNEM.Text ) ;
                // Chart.Values is kept identical to Render.Chart, so both hold the same formatted
                // value list.
-               AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Chart.Values = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Render.Chart ;
+               fSectionVector.Chart.Values = fSectionVector.Render.Chart ;
                // The two leading empty items keep legend positions aligned with the value list,
                // whose first two slots are min and max. Legend labels therefore start at index 2
                // in both lists.
-               AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Chart.Legend = formatChartItem( ""                       ) +
+               fSectionVector.Chart.Legend = formatChartItem( ""                       ) +
                                            formatChartItem( ""                       ) +
                                            formatChartItem( BLPKNCBMCNCGFCFPAJABLPGJLEIHAIEHMCOI.Text ) +
                                            formatChartItem( PBGBNBBMBDNJIDMFGAJPLPCMPIGCOILOFFHB.Text ) +
@@ -134,10 +134,10 @@ namespace LorlaRel.NDK.WinForms
               FFFNFJJJJCEPFDJCAEJGIACMPFEFAEIBPGJJ.Enabled      = true ;
               // Min and max are editable only for the Bar style. Their stored text is kept and
               // written for every style.
-              GAHDLBPKHJGCBBEPLHDHEMAJCHHCNKKKGCME.Enabled          = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Chart.Style == DRAROVEL_ChartStyle.Bar ;
-              textBoxChartMin.Enabled        = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Chart.Style == DRAROVEL_ChartStyle.Bar ;
-              CBHAKEAFAKKEMOFCPKKENGEKEAFHOMGDFGDD.Enabled          = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Chart.Style == DRAROVEL_ChartStyle.Bar ;
-              textBoxChartMax.Enabled        = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Chart.Style == DRAROVEL_ChartStyle.Bar ;
+              GAHDLBPKHJGCBBEPLHDHEMAJCHHCNKKKGCME.Enabled          = fSectionVector.Chart.Style == DRAROVEL_ChartStyle.Bar ;
+              textBoxChartMin.Enabled        = fSectionVector.Chart.Style == DRAROVEL_ChartStyle.Bar ;
+              CBHAKEAFAKKEMOFCPKKENGEKEAFHOMGDFGDD.Enabled          = fSectionVector.Chart.Style == DRAROVEL_ChartStyle.Bar ;
+              textBoxChartMax.Enabled        = fSectionVector.Chart.Style == DRAROVEL_ChartStyle.Bar ;
 
               // Both the render/legend update and zoomExtent run for every change, including the
               // call made at the end of populate.
@@ -172,15 +172,15 @@ namespace LorlaRel.NDK.WinForms
             Object _paramSender
         )
         {
-              if ( DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL == null ) return ;
-              if ( ( FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO as DRAROVEL_LayerPixel ).IsGridImage ) return ;
+              if ( fSectionPixel == null ) return ;
+              if ( ( fLayer as DRAROVEL_LayerPixel ).IsGridImage ) return ;
 
               // The same lock-then-sync pattern as the chart page is used here, so filling the
               // combos does not fire pixelControl_Change for each control.
               LockPause() ;
               try {
                int i ;
-               DRAROVEL_ParamsPixel pix = DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL.Pixel ;
+               DRAROVEL_ParamsPixel pix = fSectionPixel.Pixel ;
 
                FDMLPMNBHBCKJBJJHJBIGMHJFDGPNNCJLLAO.Value           = pix.Red ;
                PIKECBFNJPNMHMDBALFFDKAIIBPPFAHIAMII.Value         = pix.Green ;
@@ -208,7 +208,7 @@ namespace LorlaRel.NDK.WinForms
                comboBoxBlueBand.Items.Clear()      ;
                comboBoxAlphaBand.Items.Clear()     ;
 
-               if ( FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO is DRAROVEL_LayerPixel ) {
+               if ( fLayer is DRAROVEL_LayerPixel ) {
                     comboBoxRedBand.Items.Add((Object)LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_OFF    )) ;
                     comboBoxGreenBand.Items.Add((Object)LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_OFF  )) ;
                     comboBoxBlueBand.Items.Add((Object)LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_OFF   )) ;
@@ -221,7 +221,7 @@ namespace LorlaRel.NDK.WinForms
 
                     // This adds one entry per band, labelled from 1. With BandsCount = 0, only
                     // "off" and "default" remain.
-                    for ( i=0; i<=( FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO as DRAROVEL_LayerPixel ).BandsCount-1; i++ ) {
+                    for ( i=0; i<=( fLayer as DRAROVEL_LayerPixel ).BandsCount-1; i++ ) {
                         comboBoxRedBand.Items.Add((Object)LorlaRel.RTL.__Global.IntToStr(i+1)) ;
                         comboBoxGreenBand.Items.Add((Object)LorlaRel.RTL.__Global.IntToStr(i+1)) ;
                         comboBoxBlueBand.Items.Add((Object)LorlaRel.RTL.__Global.IntToStr(i+1)) ;
@@ -241,7 +241,7 @@ namespace LorlaRel.NDK.WinForms
               finally {
                   UnlockPause() ;
                   // This runs after unlocking, so it writes the displayed values back into
-                  // DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL and refreshes the preview.
+                  // fSectionPixel and refreshes the preview.
                   pixelControl_Change( this , new EventArgs () ) ;
               }
         }
@@ -254,7 +254,7 @@ namespace LorlaRel.NDK.WinForms
 
             if ( IsPaused() == false ) {
               // pixel
-              DRAROVEL_ParamsPixel pix = DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL.Pixel ;
+              DRAROVEL_ParamsPixel pix = fSectionPixel.Pixel ;
 
               // Each numeric control value is rounded to an integer before it is stored in the
               // pixel parameters.
@@ -277,7 +277,7 @@ namespace LorlaRel.NDK.WinForms
               // The special redraw path is taken only when the layer has more than 3 bands and the
               // handlers are not locked. Otherwise the preview goes through updatePreview
               // like the other pages.
-              if ( ( FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO as DRAROVEL_LayerPixel ).BandsCount > 3 )
+              if ( ( fLayer as DRAROVEL_LayerPixel ).BandsCount > 3 )
                    redraw = true ;
             }
 
@@ -287,16 +287,16 @@ namespace LorlaRel.NDK.WinForms
             // would show the old bands.
             if ( redraw )
                { // special bitmap reset (only pixels)
-              var lay = FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO as DRAROVEL_LayerPixel ;
+              var lay = fLayer as DRAROVEL_LayerPixel ;
               int old_RedBand, old_GreenBand, old_BlueBand, old_AlphaBand ;
               old_RedBand   = lay.Params.Pixel.RedBand ;
               old_GreenBand = lay.Params.Pixel.GreenBand ;
               old_BlueBand  = lay.Params.Pixel.BlueBand ;
               old_AlphaBand = lay.Params.Pixel.AlphaBand ;
-              lay.Params.Pixel.RedBand   = DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL.Pixel.RedBand ;
-              lay.Params.Pixel.GreenBand = DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL.Pixel.GreenBand ;
-              lay.Params.Pixel.BlueBand  = DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL.Pixel.BlueBand ;
-              lay.Params.Pixel.AlphaBand = DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL.Pixel.AlphaBand ;
+              lay.Params.Pixel.RedBand   = fSectionPixel.Pixel.RedBand ;
+              lay.Params.Pixel.GreenBand = fSectionPixel.Pixel.GreenBand ;
+              lay.Params.Pixel.BlueBand  = fSectionPixel.Pixel.BlueBand ;
+              lay.Params.Pixel.AlphaBand = fSectionPixel.Pixel.AlphaBand ;
 
               redrawPreview( null, new EventArgs() ) ;
 
@@ -324,13 +324,13 @@ namespace LorlaRel.NDK.WinForms
             Object _paramSender
         )
         {
-              if ( DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL == null ) return ;
+              if ( fSectionPixel == null ) return ;
 
               LockPause() ;
               try {
                DRAROVEL_ParamsPixel pix ;
 
-               pix = DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL.Pixel ;
+               pix = fSectionPixel.Pixel ;
 
                FFPNDALPPDCOPHHAFIDBJPGIDCGMGEHBMMJJ.Checked = pix.GridShadow ;
                // The zone list is rebuilt from scratch so it mirrors AltitudeMapZones in the same
@@ -345,8 +345,8 @@ namespace LorlaRel.NDK.WinForms
                GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.Visible = true ;
                GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.Items.Clear() ;
 
-               if ( FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO is DRAROVEL_LayerPixel ) {
-                   var layp = FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO as DRAROVEL_LayerPixel ;
+               if ( fLayer is DRAROVEL_LayerPixel ) {
+                   var layp = fLayer as DRAROVEL_LayerPixel ;
 
                    GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.Items.Add((Object)LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_OFF ));
                    GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.Items.Add((Object)LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_DEFAULT ));

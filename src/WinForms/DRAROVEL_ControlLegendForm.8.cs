@@ -36,7 +36,7 @@ namespace LorlaRel.NDK.WinForms
                 IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.Visible = true;
                 // The label control is shown only when the source layer is vector, since only
                 // vector parameters have label settings.
-                LGPHFCFEDBOPLFFANEEHMNKDAOMKPGNGNPLE.Visible = (FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO is DRAROVEL_LayerVector);
+                LGPHFCFEDBOPLFFANEEHMNKDAOMKPGNGNPLE.Visible = (fLayer is DRAROVEL_LayerVector);
             }
             // With no sample layer there is nothing to style, so the method stops before touching
             // Items[0].
@@ -47,14 +47,14 @@ namespace LorlaRel.NDK.WinForms
             layer = (NDOKKFNEHEKMLAJGKHBMFBLIAJHKAPHGBOKO.Items[0] as DRAROVEL_LayerAbstract);
             // Assign overwrites the sample's whole parameter section, so every tab-specific change
             // below must come after this line.
-            layer.Params.Assign(MJEMGBMKKLJEPPOINLONAHIEHNGHDMGMHMJJ[(int)(MJEMGBMKKLJEPPOINLONAHIEHNGHDMGMHMJJ.Selected)]);
+            layer.Params.Assign(fParamsList[(int)(fParamsList.Selected)]);
             if (layer is DRAROVEL_LayerPixel) {
                 (layer as DRAROVEL_LayerPixel).Params.Pixel.GridNoValue = -99999;
             }
             // paramsVector stays null for non-vector sources; the tab branches dereference it, so
             // they assume those tabs are only active for vector layers.
             DRAROVEL_ParamsSectionVector paramsVector = null;
-            if (FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO is DRAROVEL_LayerVector) {
+            if (fLayer is DRAROVEL_LayerVector) {
                 paramsVector = (layer.Params as DRAROVEL_ParamsSectionVector);
             }
             // Lines tab: labels and charts are cleared so only the line symbol appears in the
@@ -151,12 +151,12 @@ namespace LorlaRel.NDK.WinForms
             } else if (DDEIEFHAGBFGKKIAFNFCPLHNJLIOLJGDBJAG.SelectedTab == BGNIFFMFAMDNKBPJMDDCJCEJGHMPGIJNHKFK) {
                 paramsVector.Marker.Size = 0;
                 values = (("(Name=\'{#NAZEV}\')") + ("&{#SORCE}$SORCE=\'AdRsCyDtP\'"));
-                if (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Render.ChartObj != null) {
+                if (fSectionVector.Render.ChartObj != null) {
                     // Adds one segment for each chart entry from index 2 on; a null entry adds
                     // 'nil' so the positions stay lined up. For example, a count of 5 adds three
                     // segments, for indices 2, 3 and 4.
-                    for (i = 2; i <= (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Render.ChartObj.Count - 1); i++) {
-                        if (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Render.ChartObj[i] != null) {
+                    for (i = 2; i <= (fSectionVector.Render.ChartObj.Count - 1); i++) {
+                        if (fSectionVector.Render.ChartObj[i] != null) {
                             values += (("|\'{#CHART}$CHART=\'AdRsCyDtP\'")) ; 
                         } else {
                             values += (("|\'nil\'")) ; 
@@ -173,7 +173,7 @@ namespace LorlaRel.NDK.WinForms
             }
             // The filter query is cleared so features that the source query would leave out still
             // show.
-            if (FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO is DRAROVEL_LayerVector) {
+            if (fLayer is DRAROVEL_LayerVector) {
                 paramsVector = (layer.Params as DRAROVEL_ParamsSectionVector);
                 paramsVector.Query = "";
             }

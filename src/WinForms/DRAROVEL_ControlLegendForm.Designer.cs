@@ -87,12 +87,12 @@ namespace LorlaRel.NDK.WinForms
 		private void readParams( object _sender )
 		{
 			DRAROVEL_ControlLegendForm frm = this ;
-			if( this.AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG == null ) return ;
+			if( this.fSectionVector == null ) return ;
 	
 			frm.LockPause();
 			try
 			{
-				DRAROVEL_ParamsMarker prm = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Marker ;
+				DRAROVEL_ParamsMarker prm = fSectionVector.Marker ;
 				
 				this.IHMFAEEGJEMPCICNNBNMPDMICBDJANBIKJIA.SelectedIndex = (int)prm.Style ;
 	

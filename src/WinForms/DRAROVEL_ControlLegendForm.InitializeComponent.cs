@@ -9,13 +9,13 @@ namespace LorlaRel.NDK.WinForms
 	internal partial class DRAROVEL_ControlLegendForm : System.Windows.Forms.Form
 	{
 		// state of the form
-		private int FLNGKDJIBFIEIEFAGDEMDLEPGAGJFLHPHJIO;
+		private int fPauseCount;
 		private int MFMFPABONEGGGNKEEBNBCJGHGGFFOEPFKDJL;
-		private DRAROVEL_LayerAbstract FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO;
-		private DRAROVEL_ParamsSection OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP;
-		private DRAROVEL_ParamsSectionVector AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG;
-		private DRAROVEL_ParamsSectionPixel DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL;
-		private DRAROVEL_ParamsList MJEMGBMKKLJEPPOINLONAHIEHNGHDMGMHMJJ;
+		private DRAROVEL_LayerAbstract fLayer;
+		private DRAROVEL_ParamsSection fSection;
+		private DRAROVEL_ParamsSectionVector fSectionVector;
+		private DRAROVEL_ParamsSectionPixel fSectionPixel;
+		private DRAROVEL_ParamsList fParamsList;
 
 		/// <summary>
 		///   Creates the controls, names them and puts each on its page.
@@ -1376,15 +1376,15 @@ namespace LorlaRel.NDK.WinForms
 									 DRAROVEL_HelpEvent _onhelp
 								   )
 		{
-			FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO = _layer;
+			fLayer = _layer;
 			pOnHelp = _onhelp;
 			KJAGBBDJCOKGMNJLAKCNEKEKICDADJPDPFPI.Visible = pOnHelp != null;
-			MJEMGBMKKLJEPPOINLONAHIEHNGHDMGMHMJJ.Assign( _layer.ParamsList );
+			fParamsList.Assign( _layer.ParamsList );
 			LKJEBODHMGENDGJHOGGLABLJOBFCKCBONEFF( this );
 
 			DialogResult result = ShowDialog();
 			if ( result == DialogResult.OK )
-				_layer.ParamsList.Assign( MJEMGBMKKLJEPPOINLONAHIEHNGHDMGMHMJJ );
+				_layer.ParamsList.Assign( fParamsList );
 			return result;
 		}
 
@@ -1395,10 +1395,10 @@ namespace LorlaRel.NDK.WinForms
 		{
 			if ( IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.SelectedIndex < 0 )
 				return;
-			MJEMGBMKKLJEPPOINLONAHIEHNGHDMGMHMJJ.Selected = IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.SelectedIndex;
-			OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP = MJEMGBMKKLJEPPOINLONAHIEHNGHDMGMHMJJ[MJEMGBMKKLJEPPOINLONAHIEHNGHDMGMHMJJ.Selected];
-			AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG = OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP as DRAROVEL_ParamsSectionVector;
-			DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL = OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP as DRAROVEL_ParamsSectionPixel;
+			fParamsList.Selected = IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.SelectedIndex;
+			fSection = fParamsList[fParamsList.Selected];
+			fSectionVector = fSection as DRAROVEL_ParamsSectionVector;
+			fSectionPixel = fSection as DRAROVEL_ParamsSectionPixel;
 
 			updateControl( a );
 			readRenderer( a );
@@ -1455,7 +1455,7 @@ namespace LorlaRel.NDK.WinForms
 		/// </summary>
 		private void IJAGIDJFOKEDGEKGKKJBGOFALGDDCFNHEJKM( object _sender, EventArgs _e )
 		{
-			AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.FalseZEx.Assign( ( _sender as DRAROVEL_FieldButton ).Field );
+			fSectionVector.FalseZEx.Assign( ( _sender as DRAROVEL_FieldButton ).Field );
 			GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA( _sender, _e );
 		}
 
@@ -1465,7 +1465,7 @@ namespace LorlaRel.NDK.WinForms
 		/// </summary>
 		private void AHFNHMKOAAFBDGPFKBBHDCNGDIBLMKKBLIBK( object _sender, EventArgs _e )
 		{
-			AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.FalseMEx.Assign( ( _sender as DRAROVEL_FieldButton ).Field );
+			fSectionVector.FalseMEx.Assign( ( _sender as DRAROVEL_FieldButton ).Field );
 			GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA( _sender, _e );
 		}
 

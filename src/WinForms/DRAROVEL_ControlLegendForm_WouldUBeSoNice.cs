@@ -108,14 +108,14 @@ namespace LorlaRel.NDK.WinForms
 		#region getters and setters_public
 
 		/// <summary>
-		/// Copies the layer's current label settings (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Labels) into the dialog controls.
-		/// Does nothing when AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG is null, so the controls keep whatever they held before.
+		/// Copies the layer's current label settings (fSectionVector.Labels) into the dialog controls.
+		/// Does nothing when fSectionVector is null, so the controls keep whatever they held before.
 		/// </summary>
 		private void DN_Global_ParamsToGui(
 		object arg
 		)
 		{
-			if ( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG == null ) return ;
+			if ( fSectionVector == null ) return ;
 
 
 			// Updates are locked while the controls are filled, so each control's change handler
@@ -124,7 +124,7 @@ namespace LorlaRel.NDK.WinForms
 			LockPause() ;
 			try
 			{
-				var lbl = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Labels ;
+				var lbl = fSectionVector.Labels ;
 
 				MCDDLNJNMKKLLGPNFHEDKJAMJBJJDEAJDLPG.Value = lbl.Width ;
 				MAGCIKPEBNBDBALLJAMONIBCNKINHFNPAPLL.Value = lbl.Height ;
@@ -147,14 +147,14 @@ namespace LorlaRel.NDK.WinForms
 				// code page display correctly. Only the charset changes.
 				JLKFGHMPEPGGBKMPAPABJGMMMPDBIBHKJMAO.Font = new System.Drawing.Font(
 					JLKFGHMPEPGGBKMPAPABJGMMMPDBIBHKJMAO.Font.Name, JLKFGHMPEPGGBKMPAPABJGMMMPDBIBHKJMAO.Font.Size, JLKFGHMPEPGGBKMPAPABJGMMMPDBIBHKJMAO.Font.Style,
-					JLKFGHMPEPGGBKMPAPABJGMMMPDBIBHKJMAO.Font.Unit, FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO.GdiCharSet, JLKFGHMPEPGGBKMPAPABJGMMMPDBIBHKJMAO.Font.GdiVerticalFont
+					JLKFGHMPEPGGBKMPAPABJGMMMPDBIBHKJMAO.Font.Unit, fLayer.GdiCharSet, JLKFGHMPEPGGBKMPAPABJGMMMPDBIBHKJMAO.Font.GdiVerticalFont
 				) ;
 				JLKFGHMPEPGGBKMPAPABJGMMMPDBIBHKJMAO.Text = lbl.Field ;
 
 				// The same charset rebuild is applied for the label value text.
 				OBDBPICJIMOGOHPELNKACKDPBKODNJEJHLJA.Font = new System.Drawing.Font(
 					OBDBPICJIMOGOHPELNKACKDPBKODNJEJHLJA.Font.Name, OBDBPICJIMOGOHPELNKACKDPBKODNJEJHLJA.Font.Size, OBDBPICJIMOGOHPELNKACKDPBKODNJEJHLJA.Font.Style,
-					OBDBPICJIMOGOHPELNKACKDPBKODNJEJHLJA.Font.Unit, FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO.GdiCharSet, OBDBPICJIMOGOHPELNKACKDPBKODNJEJHLJA.Font.GdiVerticalFont
+					OBDBPICJIMOGOHPELNKACKDPBKODNJEJHLJA.Font.Unit, fLayer.GdiCharSet, OBDBPICJIMOGOHPELNKACKDPBKODNJEJHLJA.Font.GdiVerticalFont
 				) ;
 				OBDBPICJIMOGOHPELNKACKDPBKODNJEJHLJA.Text = lbl.Value ;
 

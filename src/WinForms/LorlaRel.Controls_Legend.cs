@@ -19,7 +19,7 @@ namespace LorlaRel.NDK.WinForms
 				// below still run from the current area settings.
 				if (!IsPaused()) {
 					DRAROVEL_Bitmap bmp;
-					DRAROVEL_ParamsArea area = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area;
+					DRAROVEL_ParamsArea area = fSectionVector.Area;
 					// When the render box is checked, a fixed colour value is stored instead of
 					// the button colour. The colour field control is disabled to match this
 					// further down.
@@ -102,30 +102,30 @@ namespace LorlaRel.NDK.WinForms
 				// Each field control is optional, so it is checked for null before its expression
 				// is synced. Its enabled state follows the matching render box.
 				if (fldAreaColor != null) {
-					fldAreaColor.CheckField(AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.ColorEx, false, true);
+					fldAreaColor.CheckField(fSectionVector.Area.ColorEx, false, true);
 					fldAreaColor.Enabled = !LMKMBIFGPPHHFNNNODAAHJKBFCMPDEEODEEM.Checked;
 				}
 				if (fldAreaSymbolRotate != null) {
-					fldAreaSymbolRotate.CheckField(AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.SymbolRotateEx, false);
+					fldAreaSymbolRotate.CheckField(fSectionVector.Area.SymbolRotateEx, false);
 				}
 				if (fldAreaOutlineWidth != null) {
-					fldAreaOutlineWidth.CheckField(AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.OutlineWidthEx);
+					fldAreaOutlineWidth.CheckField(fSectionVector.Area.OutlineWidthEx);
 					fldAreaOutlineWidth.Enabled = !HKKFHMBCJEBPEPAAOPPEHMFAPINICFKJHONF.Checked;
 				}
 				if (fldAreaOutlineColor != null) {
-					fldAreaOutlineColor.CheckField(AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.OutlineColorEx, false, true);
+					fldAreaOutlineColor.CheckField(fSectionVector.Area.OutlineColorEx, false, true);
 					fldAreaOutlineColor.Enabled = !PDDCELPPJJAKKCNKCIPBOIEGIOPHGBDCFEII.Checked;
 				}
 				// The enabling below reads the settings as just written above, so it must come
 				// after the assignments.
-				isFont = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.Symbol != null && AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.Symbol is DRAROVEL_SymbolFont;
-				isCgm = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.Symbol != null && AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.Symbol is DRAROVEL_SymbolCGM;
-				isSvg = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.Symbol != null && AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.Symbol is DRAROVEL_SymbolSVG;
-				isPicture = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.Symbol != null && AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.Symbol is DRAROVEL_SymbolPicture;
-				isLine = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.Symbol != null && (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.Symbol is DRAROVEL_SymbolLine || AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.Symbol is DRAROVEL_SymbolLineEx);
+				isFont = fSectionVector.Area.Symbol != null && fSectionVector.Area.Symbol is DRAROVEL_SymbolFont;
+				isCgm = fSectionVector.Area.Symbol != null && fSectionVector.Area.Symbol is DRAROVEL_SymbolCGM;
+				isSvg = fSectionVector.Area.Symbol != null && fSectionVector.Area.Symbol is DRAROVEL_SymbolSVG;
+				isPicture = fSectionVector.Area.Symbol != null && fSectionVector.Area.Symbol is DRAROVEL_SymbolPicture;
+				isLine = fSectionVector.Area.Symbol != null && (fSectionVector.Area.Symbol is DRAROVEL_SymbolLine || fSectionVector.Area.Symbol is DRAROVEL_SymbolLineEx);
 				// A bitmap counts only when no symbol is set, so a symbol always takes precedence
 				// over the bitmap.
-				isBitmap = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.Bitmap != null && AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.Symbol == null;
+				isBitmap = fSectionVector.Area.Bitmap != null && fSectionVector.Area.Symbol == null;
 				// The branches are tested in order: vector-type symbols first, then picture, then
 				// bitmap, then plain pattern fill. The first match wins.
 				if (isFont || isCgm || isSvg || isLine) {
@@ -203,31 +203,31 @@ namespace LorlaRel.NDK.WinForms
 				// Button previews test the enabled state set above, so they must follow the
 				// enabling step. A disabled button has its image cleared.
 				if (ADMJMFGFDKOCAKLFGHLKAPFDOMJACPPACODM.Enabled) {
-					this.SetButtonBitmap(ADMJMFGFDKOCAKLFGHLKAPFDOMJACPPACODM, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.RestoreBitmap());
+					this.SetButtonBitmap(ADMJMFGFDKOCAKLFGHLKAPFDOMJACPPACODM, fSectionVector.Area.RestoreBitmap());
 				}
 				else {
 					ADMJMFGFDKOCAKLFGHLKAPFDOMJACPPACODM.Image = null;
 				}
 				if (OCGAJELMNKJMMLPADOGJBHPAEGOMMPOPOMNM.Enabled) {
-					this.SetButtonColor(OCGAJELMNKJMMLPADOGJBHPAEGOMMPOPOMNM, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.Color);
+					this.SetButtonColor(OCGAJELMNKJMMLPADOGJBHPAEGOMMPOPOMNM, fSectionVector.Area.Color);
 				}
 				else {
 					OCGAJELMNKJMMLPADOGJBHPAEGOMMPOPOMNM.Image = null;
 				}
 				if (GLHKIIGPANCDNHONMOJKLBBFABFMEMJDGHNJ.Enabled) {
-					this.SetButtonSymbol(GLHKIIGPANCDNHONMOJKLBBFABFMEMJDGHNJ, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.Symbol);
+					this.SetButtonSymbol(GLHKIIGPANCDNHONMOJKLBBFABFMEMJDGHNJ, fSectionVector.Area.Symbol);
 				}
 				else {
 					GLHKIIGPANCDNHONMOJKLBBFABFMEMJDGHNJ.Image = null;
 				}
 				// The outline is classified the same way as the fill, using the outline symbol and
 				// outline bitmap. The same variables are reused.
-				isFont = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.OutlineSymbol != null && AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.OutlineSymbol is DRAROVEL_SymbolFont;
-				isCgm = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.OutlineSymbol != null && AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.OutlineSymbol is DRAROVEL_SymbolCGM;
-				isSvg = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.OutlineSymbol != null && AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.OutlineSymbol is DRAROVEL_SymbolSVG;
-				isPicture = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.OutlineSymbol != null && AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.OutlineSymbol is DRAROVEL_SymbolPicture;
-				isLine = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.OutlineSymbol != null && (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.OutlineSymbol is DRAROVEL_SymbolLine || AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.OutlineSymbol is DRAROVEL_SymbolLineEx);
-				isBitmap = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.OutlineBitmap != null && AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.OutlineSymbol == null;
+				isFont = fSectionVector.Area.OutlineSymbol != null && fSectionVector.Area.OutlineSymbol is DRAROVEL_SymbolFont;
+				isCgm = fSectionVector.Area.OutlineSymbol != null && fSectionVector.Area.OutlineSymbol is DRAROVEL_SymbolCGM;
+				isSvg = fSectionVector.Area.OutlineSymbol != null && fSectionVector.Area.OutlineSymbol is DRAROVEL_SymbolSVG;
+				isPicture = fSectionVector.Area.OutlineSymbol != null && fSectionVector.Area.OutlineSymbol is DRAROVEL_SymbolPicture;
+				isLine = fSectionVector.Area.OutlineSymbol != null && (fSectionVector.Area.OutlineSymbol is DRAROVEL_SymbolLine || fSectionVector.Area.OutlineSymbol is DRAROVEL_SymbolLineEx);
+				isBitmap = fSectionVector.Area.OutlineBitmap != null && fSectionVector.Area.OutlineSymbol == null;
 				// The width controls stay tied to their render box in every branch. Only the
 				// style, colour, bitmap, pattern and symbol controls change per kind.
 				if (isFont || isCgm || isSvg || isLine) {
@@ -312,19 +312,19 @@ namespace LorlaRel.NDK.WinForms
 				}
 				// The outline previews likewise depend on the enabled state set just above.
 				if (EDIMKDCGCMNMGOGJLILNHMNKKDJFPEPJCJOE.Enabled) {
-					this.SetButtonBitmap(EDIMKDCGCMNMGOGJLILNHMNKKDJFPEPJCJOE, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.RestoreOutlineBitmap());
+					this.SetButtonBitmap(EDIMKDCGCMNMGOGJLILNHMNKKDJFPEPJCJOE, fSectionVector.Area.RestoreOutlineBitmap());
 				}
 				else {
 					EDIMKDCGCMNMGOGJLILNHMNKKDJFPEPJCJOE.Image = null;
 				}
 				if (CCPIEBPMFEAELMKFIDHPAMPMOIDGLCGPEDOL.Enabled) {
-					this.SetButtonColor(CCPIEBPMFEAELMKFIDHPAMPMOIDGLCGPEDOL, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.OutlineColor);
+					this.SetButtonColor(CCPIEBPMFEAELMKFIDHPAMPMOIDGLCGPEDOL, fSectionVector.Area.OutlineColor);
 				}
 				else {
 					CCPIEBPMFEAELMKFIDHPAMPMOIDGLCGPEDOL.Image = null;
 				}
 				if (FCBLKPPGMHBMHJGINKKFJKMEAFGHDBIPGAAB.Enabled) {
-					this.SetButtonSymbol(FCBLKPPGMHBMHJGINKKFJKMEAFGHDBIPGAAB, AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Area.OutlineSymbol);
+					this.SetButtonSymbol(FCBLKPPGMHBMHJGINKKFJKMEAFGHDBIPGAAB, fSectionVector.Area.OutlineSymbol);
 				}
 				else {
 					FCBLKPPGMHBMHJGINKKFJKMEAFGHDBIPGAAB.Image = null;

@@ -27,7 +27,7 @@ namespace LorlaRel.NDK.WinForms
 			// are refreshed from the current Labels.
 			if (!_this.IsPaused())
 			{
-				prm = _this.AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Labels;
+				prm = _this.fSectionVector.Labels;
 
                 prm.Width = (int)LorlaRel.RTL.__Global.Round(_this.MCDDLNJNMKKLLGPNFHEDKJAMJBJJDEAJDLPG.Value);
                 prm.Height = (int)LorlaRel.RTL.__Global.Round(_this.MAGCIKPEBNBDBALLJAMONIBCNKINHFNPAPLL.Value);
@@ -153,26 +153,26 @@ namespace LorlaRel.NDK.WinForms
 			// Each attached field control is refreshed from the matching extended property. Each
 			// one is checked for null because it may not be present.
 			if (_this.DFIPAJBGJNACLCDOMMLEDJAMHJDLDAPKELLP != null)
-				_this.DFIPAJBGJNACLCDOMMLEDJAMHJDLDAPKELLP.CheckField(_this.AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Labels.ColorEx, false, true);
+				_this.DFIPAJBGJNACLCDOMMLEDJAMHJDLDAPKELLP.CheckField(_this.fSectionVector.Labels.ColorEx, false, true);
 
 			if (_this.NGAIJHFFABCHJLBAOFHLEOKCNJJEJKLDHKNP != null)
-				_this.NGAIJHFFABCHJLBAOFHLEOKCNJJEJKLDHKNP.CheckField(_this.AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Labels.OutlineWidthEx);
+				_this.NGAIJHFFABCHJLBAOFHLEOKCNJJEJKLDHKNP.CheckField(_this.fSectionVector.Labels.OutlineWidthEx);
 
 			if (_this.ANJALDNPMNBGPLHNHNBNHKNPCIOCFIIJFAIC != null)
-				_this.ANJALDNPMNBGPLHNHNBNHKNPCIOCFIIJFAIC.CheckField(_this.AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Labels.OutlineColorEx, false, true);
+				_this.ANJALDNPMNBGPLHNHNBNHKNPCIOCFIIJFAIC.CheckField(_this.fSectionVector.Labels.OutlineColorEx, false, true);
 
 			if (_this.EHNHEDIPBMPFBMCAILINOBHIIPIGIHMEDHAK != null)
-				_this.EHNHEDIPBMPFBMCAILINOBHIIPIGIHMEDHAK.CheckField(_this.AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Labels.FontColorEx, false, true);
+				_this.EHNHEDIPBMPFBMCAILINOBHIIPIGIHMEDHAK.CheckField(_this.fSectionVector.Labels.FontColorEx, false, true);
 
 			if (_this.OGLLNPNOOOFGOIDGFPHDOAEEGMPHCOJJFLGN != null)
-				_this.OGLLNPNOOOFGOIDGFPHDOAEEGMPHCOJJFLGN.CheckField(_this.AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Labels.PositionEx);
+				_this.OGLLNPNOOOFGOIDGFPHDOAEEGMPHCOJJFLGN.CheckField(_this.fSectionVector.Labels.PositionEx);
 
 			if (_this.FGHGNJHDGMHJGNHHDGLABLIMDGJHEAIBDCLD != null)
-				_this.FGHGNJHDGMHJGNHHDGLABLIMDGJHEAIBDCLD.CheckField(_this.AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Labels.RotateEx, false);
+				_this.FGHGNJHDGMHJGNHHDGLABLIMDGJHEAIBDCLD.CheckField(_this.fSectionVector.Labels.RotateEx, false);
 
             // Reread from the layer, so the states below match the stored values even when the
             // copy above was skipped.
-            prm = _this.AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Labels;
+            prm = _this.fSectionVector.Labels;
 
             // Label controls are enabled only when a field or a fixed value is set; with both
             // empty, almost everything below is disabled.
@@ -182,7 +182,7 @@ namespace LorlaRel.NDK.WinForms
 			isFlat = (prm.Alignment != DRAROVEL_LabelAlignment.gisLabelAlignmentFollow);
 			// Bit 16 of SupportedShapes gates the Follow alignment option. The cast assumes the
 			// layer is a DRAROVEL_LayerVector; any other type gives null and throws here.
-			flatCurv = ((((int)(_this.FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO as DRAROVEL_LayerVector).SupportedShapes) & 16) != 0);
+			flatCurv = ((((int)(_this.fLayer as DRAROVEL_LayerVector).SupportedShapes) & 16) != 0);
 
             _this.LCPFAKPBCFGHFEDGKPLGHCGEHPPABAAMDIEI.Enabled = (enabled && isFlat);
             _this.ENGPDJJLMLAPEPFBELJPOBNNBBBBEBAGGGDA.Enabled = (enabled && isFlat);

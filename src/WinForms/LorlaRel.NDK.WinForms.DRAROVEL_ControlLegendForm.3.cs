@@ -23,7 +23,7 @@ namespace LorlaRel.NDK.WinForms
 				// and the redraw still run when they are not written.
 				if ( !IsPaused() )
 				{
-					DRAROVEL_ParamsPixel pars = DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL.Pixel;
+					DRAROVEL_ParamsPixel pars = fSectionPixel.Pixel;
 					pars.GridShadow = FFPNDALPPDCOPHHAFIDBJPGIDCGMGEHBMMJJ.Checked;
 					string sPar;
 					if ( CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.SelectedIndex >= 0 )
@@ -74,17 +74,17 @@ namespace LorlaRel.NDK.WinForms
 				{
 					// The band set on the layer here is only for the redraw below; the layer's own
 					// value is restored straight after it.
-					DRAROVEL_LayerPixel layer = (FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO as DRAROVEL_LayerPixel);
+					DRAROVEL_LayerPixel layer = (fLayer as DRAROVEL_LayerPixel);
 					int pGridBand = layer.GridBand;
 					// A parameter band below 1 is shown with band 1; the stored parameter keeps
 					// its own value.
-					if ( DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL.Pixel.GridBand < 1 )
+					if ( fSectionPixel.Pixel.GridBand < 1 )
 					{
 						layer.GridBand = 1;
 					}
 					else
 					{
-						layer.GridBand = DJFDOMMBGBBFNPIJKGIBGLDEELDOMADGBMEL.Pixel.GridBand;
+						layer.GridBand = fSectionPixel.Pixel.GridBand;
 					}
 					redrawPreview(null, new System.EventArgs());
 					// Restores the band saved above so the layer keeps its own band once the
@@ -211,7 +211,7 @@ namespace LorlaRel.NDK.WinForms
 				LockPause();
 				try
 				{
-					switch (FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO.View3D.Mode)
+					switch (fLayer.View3D.Mode)
 					{
 						case DRAROVEL_3DLayerType.gis3DLayerTypeOff:
 							MCIBLAPIPEKOMCBIKAAKGAJCOOGNJEBJLNPK.Checked = true;
@@ -228,15 +228,15 @@ namespace LorlaRel.NDK.WinForms
 					}
 					// Scales are shown as percentages, so a stored 1.5 is shown as 150; saving
 					// divides by 100 again.
-					DKDACILILCALALPHOENIMNBPOPGEIIOMFDAA.Value = LorlaRel.RTL.__Global.Round(OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.ScaleZ * 100);
-					NIJFDKGGIEKMIBGCNDBEDCNEMDAOBKFGMLGO.Value = OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.FalseZ;
+					DKDACILILCALALPHOENIMNBPOPGEIIOMFDAA.Value = LorlaRel.RTL.__Global.Round(fSection.ScaleZ * 100);
+					NIJFDKGGIEKMIBGCNDBEDCNEMDAOBKFGMLGO.Value = fSection.FalseZ;
 					// The M scale, ground and basement controls are loaded only when this object
 					// is not null; otherwise they keep their previous values.
-					if ( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG != null )
+					if ( fSectionVector != null )
 					{
-						LGHBACAGEECMPHILJHLDNPGMEAIFDEBKLHJK.Value = LorlaRel.RTL.__Global.Round(AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.ScaleM * 100);
-						FNMBFINHPBHKHIFOHMKKMCEGNMLFJGLECPPE.Value = AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.FalseM;
-						switch (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Ground)
+						LGHBACAGEECMPHILJHLDNPGMEAIFDEBKLHJK.Value = LorlaRel.RTL.__Global.Round(fSectionVector.ScaleM * 100);
+						FNMBFINHPBHKHIFOHMKKMCEGNMLFJGLECPPE.Value = fSectionVector.FalseM;
+						switch (fSectionVector.Ground)
 						{
 							case DRAROVEL_3DGroundType.gis3DGroundTypeAboveZero:
 								OBDDNMHMLNABAEGCELKOLLBDEBKNOGOKIOCM.SelectedIndex = 0;
@@ -251,7 +251,7 @@ namespace LorlaRel.NDK.WinForms
 								OBDDNMHMLNABAEGCELKOLLBDEBKNOGOKIOCM.SelectedIndex = 0;
 								break;
 						}
-						switch (AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Basement)
+						switch (fSectionVector.Basement)
 						{
 							case DRAROVEL_3DBasementType.gis3DBasementTypeOff:
 								GHMDEMLPLKLHLFDPGPJHMFLEEOBGHOJIJGLF.SelectedIndex = 0;
@@ -285,65 +285,65 @@ namespace LorlaRel.NDK.WinForms
 				// If no option is checked, the mode is left as it was.
 				if ( MCIBLAPIPEKOMCBIKAAKGAJCOOGNJEBJLNPK.Checked )
 				{
-					FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO.View3D.Mode = DRAROVEL_3DLayerType.gis3DLayerTypeOff;
+					fLayer.View3D.Mode = DRAROVEL_3DLayerType.gis3DLayerTypeOff;
 				}
 				else if ( MDHPJKJIHGCDAEOGFLIMJJJJKKFNGHOBCFEP.Checked )
 				{
-					FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO.View3D.Mode = DRAROVEL_3DLayerType.gis3DLayerTypeDem;
+					fLayer.View3D.Mode = DRAROVEL_3DLayerType.gis3DLayerTypeDem;
 				}
 				else if ( PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Checked )
 				{
-					FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO.View3D.Mode = DRAROVEL_3DLayerType.gis3DLayerTypeShapes;
+					fLayer.View3D.Mode = DRAROVEL_3DLayerType.gis3DLayerTypeShapes;
 				}
 				// Percent back to a factor: 150 becomes 1.5.
-				OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.ScaleZ = DKDACILILCALALPHOENIMNBPOPGEIIOMFDAA.Value / 100;
-				OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP.FalseZ = NIJFDKGGIEKMIBGCNDBEDCNEMDAOBKFGMLGO.Value;
-				if ( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG != null )
+				fSection.ScaleZ = DKDACILILCALALPHOENIMNBPOPGEIIOMFDAA.Value / 100;
+				fSection.FalseZ = NIJFDKGGIEKMIBGCNDBEDCNEMDAOBKFGMLGO.Value;
+				if ( fSectionVector != null )
 				{
-					AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.ScaleM = LGHBACAGEECMPHILJHLDNPGMEAIFDEBKLHJK.Value / 100;
-					AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.FalseM = FNMBFINHPBHKHIFOHMKKMCEGNMLFJGLECPPE.Value;
+					fSectionVector.ScaleM = LGHBACAGEECMPHILJHLDNPGMEAIFDEBKLHJK.Value / 100;
+					fSectionVector.FalseM = FNMBFINHPBHKHIFOHMKKMCEGNMLFJGLECPPE.Value;
 					// The combo indices 0..2 follow the item order set up in the caption method;
 					// any other index falls back to the first ground type.
 					switch (OBDDNMHMLNABAEGCELKOLLBDEBKNOGOKIOCM.SelectedIndex)
 					{
 						case 0:
-							AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Ground = DRAROVEL_3DGroundType.gis3DGroundTypeAboveZero;
+							fSectionVector.Ground = DRAROVEL_3DGroundType.gis3DGroundTypeAboveZero;
 							break;
 						case 1:
-							AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Ground = DRAROVEL_3DGroundType.gis3DGroundTypeAboveDem;
+							fSectionVector.Ground = DRAROVEL_3DGroundType.gis3DGroundTypeAboveDem;
 							break;
 						case 2:
-							AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Ground = DRAROVEL_3DGroundType.gis3DGroundTypeOnDem;
+							fSectionVector.Ground = DRAROVEL_3DGroundType.gis3DGroundTypeOnDem;
 							break;
 						default:
-							AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Ground = DRAROVEL_3DGroundType.gis3DGroundTypeAboveZero;
+							fSectionVector.Ground = DRAROVEL_3DGroundType.gis3DGroundTypeAboveZero;
 							break;
 					}
 					switch (GHMDEMLPLKLHLFDPGPJHMFLEEOBGHOJIJGLF.SelectedIndex)
 					{
 						case 0:
-							AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Basement = DRAROVEL_3DBasementType.gis3DBasementTypeOff;
+							fSectionVector.Basement = DRAROVEL_3DBasementType.gis3DBasementTypeOff;
 							break;
 						case 1:
-							AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Basement = DRAROVEL_3DBasementType.gis3DBasementTypeLowest;
+							fSectionVector.Basement = DRAROVEL_3DBasementType.gis3DBasementTypeLowest;
 							break;
 						default:
-							AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.Basement = DRAROVEL_3DBasementType.gis3DBasementTypeOff;
+							fSectionVector.Basement = DRAROVEL_3DBasementType.gis3DBasementTypeOff;
 							break;
 					}
 				}
 			}
 			// The solid-shapes option is shown only for vector and compound vector layers.
-			PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Visible = ((FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO is DRAROVEL_LayerVector) || (FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO is DRAROVEL_CompoundLayerVector));
+			PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Visible = ((fLayer is DRAROVEL_LayerVector) || (fLayer is DRAROVEL_CompoundLayerVector));
 			BMDPICEJNOFCGGAMFGFKKHPHOLOJJLPPCPGE.Visible = PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Checked;
-			if ( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG != null )
+			if ( fSectionVector != null )
 			{
-				BMDPICEJNOFCGGAMFGFKKHPHOLOJJLPPCPGE.CheckField(AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.FalseZEx);
+				BMDPICEJNOFCGGAMFGFKKHPHOLOJJLPPCPGE.CheckField(fSectionVector.FalseZEx);
 			}
 			KICOCJEEMJFNHDIIEJGBAMAPPEPIKINIMLPO.Visible = PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Checked;
-			if ( AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG != null )
+			if ( fSectionVector != null )
 			{
-				KICOCJEEMJFNHDIIEJGBAMAPPEPIKINIMLPO.CheckField(AJPEHHPNEFIBLADPDMIEOADFEDFBDCFEEGFG.FalseMEx);
+				KICOCJEEMJFNHDIIEJGBAMAPPEPIKINIMLPO.CheckField(fSectionVector.FalseMEx);
 			}
 			// The Z scale and Z offset controls apply to both the terrain and solid-shapes modes;
 			// the M controls and the ground and basement choices apply to solid shapes only.
@@ -374,17 +374,17 @@ namespace LorlaRel.NDK.WinForms
 			try
 			{
 				IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.Items.Clear();
-				for ( int i = 0, stop_ = MJEMGBMKKLJEPPOINLONAHIEHNGHDMGMHMJJ.Count - 1; i <= stop_; i++ )
+				for ( int i = 0, stop_ = fParamsList.Count - 1; i <= stop_; i++ )
 				{
-					bool vis = MJEMGBMKKLJEPPOINLONAHIEHNGHDMGMHMJJ[i].Visible;
+					bool vis = fParamsList[i].Visible;
 					string fQuery;
 					string fExpr;
 					// Query and expression are read only for vector layers; other layer kinds show
 					// them as empty text.
-					if ( FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO is DRAROVEL_LayerVector )
+					if ( fLayer is DRAROVEL_LayerVector )
 					{
-						fQuery = (MJEMGBMKKLJEPPOINLONAHIEHNGHDMGMHMJJ[i] as DRAROVEL_ParamsSectionVector).Query;
-						fExpr = (MJEMGBMKKLJEPPOINLONAHIEHNGHDMGMHMJJ[i] as DRAROVEL_ParamsSectionVector).Render.Expression;
+						fQuery = (fParamsList[i] as DRAROVEL_ParamsSectionVector).Query;
+						fExpr = (fParamsList[i] as DRAROVEL_ParamsSectionVector).Render.Expression;
 					}
 					else
 					{
@@ -393,14 +393,14 @@ namespace LorlaRel.NDK.WinForms
 					}
 					double mzMin; 
 					double mzMax;
-					DRAROVEL_ParamsSection prm = MJEMGBMKKLJEPPOINLONAHIEHNGHDMGMHMJJ[i];
+					DRAROVEL_ParamsSection prm = fParamsList[i];
 					// A section with the default full scale range and a zoom limit is shown by its
 					// zoom limits turned into scales. Values above 8.5E+307 count as unbounded.
 					if ( ( prm.MinScale == 0 ) && ( prm.MaxScale > 8.5E+307 ) && ( ( prm.MinZoom != 0 ) ||
 						( prm.MaxZoom < 8.5E+307 ) ) )
 					{
-						double cZf = FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO.Viewer.ScaleAsFloat / FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO.Viewer.Zoom;
-						double cZmf = FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO.Viewer.ScaleAsFloat / FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO.Viewer.ZoomEx;
+						double cZf = fLayer.Viewer.ScaleAsFloat / fLayer.Viewer.Zoom;
+						double cZmf = fLayer.Viewer.ScaleAsFloat / fLayer.Viewer.ZoomEx;
 						// A non-negative zoom limit uses the first factor; a negative one is
 						// negated and uses the second. For example, a scale of 0.001 at zoom 2
 						// gives a factor of 0.0005, so a limit of -4 becomes 0.002.
@@ -422,7 +422,7 @@ namespace LorlaRel.NDK.WinForms
 				}
 				// The selection is set after the list is refilled, because clearing the items
 				// drops the previous selection.
-				IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.SetSelected(MJEMGBMKKLJEPPOINLONAHIEHNGHDMGMHMJJ.Selected, true);
+				IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.SetSelected(fParamsList.Selected, true);
 				ECKEFAMBLNHOGGKNOKHJKBDPJFGOPCEAIIHJ(a, new System.EventArgs());
 			}
 			finally

@@ -69,7 +69,7 @@ namespace LorlaRel.NDK.WinForms
                 this.KKLGFPCHMMMEMEEJJDMFBJNNPJKOFAHKFHIO(this);
 
                 // A fresh parameter list is created on every initialisation.
-                MJEMGBMKKLJEPPOINLONAHIEHNGHDMGMHMJJ = new DRAROVEL_ParamsList();
+                fParamsList = new DRAROVEL_ParamsList();
 
                 // The wizard button is always hidden here even though it gets a caption above.
                 FKJAMNGFFLKBEGEBMBGJLNNIOBIPFACMEJFL.Visible = false;
@@ -452,7 +452,7 @@ namespace LorlaRel.NDK.WinForms
                 // Pause locks nest: each LockPause must be matched by one UnlockPause, and
                 // IsPaused stays true until the count returns to zero. An extra unlock drives the
                 // counter negative, and a later single lock then would not pause.
-                FLNGKDJIBFIEIEFAGDEMDLEPGAGJFLHPHJIO = FLNGKDJIBFIEIEFAGDEMDLEPGAGJFLHPHJIO + 1;
+                fPauseCount = fPauseCount + 1;
             }
 
             /// <summary>
@@ -461,7 +461,7 @@ namespace LorlaRel.NDK.WinForms
             private void UnlockPause(
                                     )
             {
-                FLNGKDJIBFIEIEFAGDEMDLEPGAGJFLHPHJIO = FLNGKDJIBFIEIEFAGDEMDLEPGAGJFLHPHJIO - 1;
+                fPauseCount = fPauseCount - 1;
             }
 
             /// <summary>
@@ -478,7 +478,7 @@ namespace LorlaRel.NDK.WinForms
                 // Paused while any lock is held (counter above zero) or while the referenced
                 // object is still null, so before that object is assigned the form always reports
                 // paused regardless of the counter.
-                result = ( FLNGKDJIBFIEIEFAGDEMDLEPGAGJFLHPHJIO > 0 ) || ( OLHJDEALGFNNMBIOEJBEEPBHBPNBKKLKODAP == null );
+                result = ( fPauseCount > 0 ) || ( fSection == null );
                 return result;
             }
 

@@ -45,7 +45,7 @@ namespace LorlaRel.NDK.WinForms
 
         // Only vector layers take the query-control step and this refresh. Any other layer goes to
         // the other handler instead.
-        isVector = FBIBGMBLGHDCBJMDOPAOBFCACNFJHNGFOBOO is LorlaRel.NDK.DRAROVEL_LayerVector;
+        isVector = fLayer is LorlaRel.NDK.DRAROVEL_LayerVector;
         if (isVector)
         {
           form.SyncTextWithCombo(
