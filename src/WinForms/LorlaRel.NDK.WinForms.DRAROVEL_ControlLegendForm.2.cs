@@ -16,7 +16,6 @@ namespace LorlaRel.NDK.WinForms
 		/// </summary>
 		private void FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(object sender, System.EventArgs e)
 		{
-			DRAROVEL_ControlLegendForm _this = this;
             DRAROVEL_Bitmap bmp;
             bool enabled;
             bool isFlat;
@@ -25,21 +24,21 @@ namespace LorlaRel.NDK.WinForms
 
 			// When this returns true, nothing is written to the layer and only the control states
 			// are refreshed from the current Labels.
-			if (!_this.IsPaused())
+			if (!IsPaused())
 			{
-				prm = _this.fSectionVector.Labels;
+				prm = fSectionVector.Labels;
 
-                prm.Width = (int)LorlaRel.RTL.__Global.Round(_this.MCDDLNJNMKKLLGPNFHEDKJAMJBJJDEAJDLPG.Value);
-                prm.Height = (int)LorlaRel.RTL.__Global.Round(_this.MAGCIKPEBNBDBALLJAMONIBCNKINHFNPAPLL.Value);
+                prm.Width = (int)LorlaRel.RTL.__Global.Round(MCDDLNJNMKKLLGPNFHEDKJAMJBJJDEAJDLPG.Value);
+                prm.Height = (int)LorlaRel.RTL.__Global.Round(MAGCIKPEBNBDBALLJAMONIBCNKINHFNPAPLL.Value);
 
-                if (_this.LFNLJCNFKBEJOAANMJPDCGEDGCHEIKEFLIOO.Checked)
+                if (LFNLJCNFKBEJOAANMJPDCGEDGCHEIKEFLIOO.Checked)
                     prm.Color = LorlaRel.NDK.__Global.ConvertColor(16750899);
                 else
-		            prm.Color = (System.Drawing.Color)_this.ALOKLGHAKJPAJDHFEFGKBOBOICAMKPLPCGLM.Tag;
+		            prm.Color = (System.Drawing.Color)ALOKLGHAKJPAJDHFEFGKBOBOICAMKPLPCGLM.Tag;
 
                 // An empty Tag means no fill bitmap was picked, so the bitmap is cleared. A null
                 // Tag is not equal to "" and takes the load branch.
-                if ((_this.GNDFBIJAAOODOFEMNDBGFGLMHGPPJBMHACEP.Tag as string) != "")
+                if ((GNDFBIJAAOODOFEMNDBGFGLMHGPPJBMHACEP.Tag as string) != "")
                 {
             	    // A fresh bitmap is built for each load. It is freed in the finally block even
             	    // when loading fails, so an exception from LoadFromFile leaves the layer's
@@ -47,7 +46,7 @@ namespace LorlaRel.NDK.WinForms
             	    bmp = null; bmp = new DRAROVEL_Bitmap(bmp);
             	    try
                     {
-				        bmp.LoadFromFile(_this.GNDFBIJAAOODOFEMNDBGFGLMHGPPJBMHACEP.Tag as string);
+				        bmp.LoadFromFile(GNDFBIJAAOODOFEMNDBGFGLMHGPPJBMHACEP.Tag as string);
                         prm.AssignBitmap(bmp);
                     }
                     finally
@@ -62,73 +61,73 @@ namespace LorlaRel.NDK.WinForms
 
             	// The list index is cast straight to the brush style, so the list items must stay
             	// in the enum's order.
-            	prm.Pattern = (DRAROVEL_BrushStyle)_this.CHJEEAMLIEABCNLOGEEDDIBAIGNHFJHNBPGD.SelectedIndex;
+            	prm.Pattern = (DRAROVEL_BrushStyle)CHJEEAMLIEABCNLOGEEDDIBAIGNHFJHNBPGD.SelectedIndex;
 
                 // Builds a new Font from the preview control's font settings rather than passing
                 // that control's Font object to the layer.
-                prm.Font = new System.Drawing.Font(_this.HJMPDBAHBENCGBGKJMHADECAJGNNDDMDKPME.Font.Name,
-                                                   _this.HJMPDBAHBENCGBGKJMHADECAJGNNDDMDKPME.Font.Size,
-                                                   _this.HJMPDBAHBENCGBGKJMHADECAJGNNDDMDKPME.Font.Style,
-                                                   _this.HJMPDBAHBENCGBGKJMHADECAJGNNDDMDKPME.Font.Unit,
-                                                   _this.HJMPDBAHBENCGBGKJMHADECAJGNNDDMDKPME.Font.GdiCharSet,
-                                                   _this.HJMPDBAHBENCGBGKJMHADECAJGNNDDMDKPME.Font.GdiVerticalFont);
-                prm.FontColor = _this.HJMPDBAHBENCGBGKJMHADECAJGNNDDMDKPME.ForeColor;
+                prm.Font = new System.Drawing.Font(HJMPDBAHBENCGBGKJMHADECAJGNNDDMDKPME.Font.Name,
+                                                   HJMPDBAHBENCGBGKJMHADECAJGNNDDMDKPME.Font.Size,
+                                                   HJMPDBAHBENCGBGKJMHADECAJGNNDDMDKPME.Font.Style,
+                                                   HJMPDBAHBENCGBGKJMHADECAJGNNDDMDKPME.Font.Unit,
+                                                   HJMPDBAHBENCGBGKJMHADECAJGNNDDMDKPME.Font.GdiCharSet,
+                                                   HJMPDBAHBENCGBGKJMHADECAJGNNDDMDKPME.Font.GdiVerticalFont);
+                prm.FontColor = HJMPDBAHBENCGBGKJMHADECAJGNNDDMDKPME.ForeColor;
 
-                prm.Field = _this.JLKFGHMPEPGGBKMPAPABJGMMMPDBIBHKJMAO.Text;
-                prm.Value = _this.OBDBPICJIMOGOHPELNKACKDPBKODNJEJHLJA.Text;
+                prm.Field = JLKFGHMPEPGGBKMPAPABJGMMMPDBIBHKJMAO.Text;
+                prm.Value = OBDBPICJIMOGOHPELNKACKDPBKODNJEJHLJA.Text;
                 // The form edits the angle in degrees; the layer stores it in radians, so 90
                 // becomes about 1.5708.
-                prm.Rotate = LorlaRel.RTL.__Global.DegToRad(_this.LBAMBILIJMJBFKFEOAGGDCADFFAOFMPDDKIH.Value);
+                prm.Rotate = LorlaRel.RTL.__Global.DegToRad(LBAMBILIJMJBFKFEOAGGDCADFFAOFMPDDKIH.Value);
 
                 // Starts from Undefined and ORs in one flag per checked box, so several positions
                 // can be set at once. With none checked, the position stays Undefined.
                 prm.Position = DRAROVEL_LabelPositions.gisLabelPositionUndefined;
-                if (_this.LCPFAKPBCFGHFEDGKPLGHCGEHPPABAAMDIEI.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionNorthWest;
-                if (_this.ENGPDJJLMLAPEPFBELJPOBNNBBBBEBAGGGDA.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionNorth;
-                if (_this.HPOBIIJGFGMBHIGEHHJPGMKBBAFBOPIGKFFM.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionNorthEast;
-                if (_this.JCBIDAAJJOAJGIOGFJJBIDPPLPGPDAIOBMMO.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionWest;
-                if (_this.NKNFLBKAOHJPGPIHNEFCONBOBEHKPLELMBJA.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionMiddle;
-                if (_this.KDJGIPHELEAFDMPLIDFEFAOGAADDLOANHNIJ.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionEast;
-                if (_this.JCPECBJMNKBFAPADMOKOHKKBEMGJLHCKCKMG.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionSouthWest;
-                if (_this.OGJNBCIDBIFGMKNFHLKHHJONFBHLACJNAHGC.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionSouth;
-                if (_this.OOFKPJOFCAPIFIAEBDLJNBOIMBFFFKJHEBFG.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionSouthEast;
-                if (_this.PFNLDDLPEGGNPICBLMFILBMAKPFEBILCPGMN.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionAlong;
+                if (LCPFAKPBCFGHFEDGKPLGHCGEHPPABAAMDIEI.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionNorthWest;
+                if (ENGPDJJLMLAPEPFBELJPOBNNBBBBEBAGGGDA.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionNorth;
+                if (HPOBIIJGFGMBHIGEHHJPGMKBBAFBOPIGKFFM.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionNorthEast;
+                if (JCBIDAAJJOAJGIOGFJJBIDPPLPGPDAIOBMMO.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionWest;
+                if (NKNFLBKAOHJPGPIHNEFCONBOBEHKPLELMBJA.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionMiddle;
+                if (KDJGIPHELEAFDMPLIDFEFAOGAADDLOANHNIJ.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionEast;
+                if (JCPECBJMNKBFAPADMOKOHKKBEMGJLHCKCKMG.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionSouthWest;
+                if (OGJNBCIDBIFGMKNFHLKHHJONFBHLACJNAHGC.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionSouth;
+                if (OOFKPJOFCAPIFIAEBDLJNBOIMBFFFKJHEBFG.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionSouthEast;
+                if (PFNLDDLPEGGNPICBLMFILBMAKPFEBILCPGMN.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionAlong;
 
                 // The first checked option wins. If none is checked, Alignment keeps its previous
                 // value.
-                if (_this.AIIFDKFFPNLJCACNHJJGJIGJCDHAHLLJOMPB.Checked) prm.Alignment = DRAROVEL_LabelAlignment.gisLabelAlignmentSingle;
-                else if (_this.KCLJJAIGFGHAIFBKCJMOMDEDOPNELJFJELHF.Checked) prm.Alignment = DRAROVEL_LabelAlignment.gisLabelAlignmentLeftJustify;
-                else if (_this.KKCPCKEODADNBOCFELCGACJIBFPHDBOHDFJM.Checked) prm.Alignment = DRAROVEL_LabelAlignment.gisLabelAlignmentCenter;
-                else if (_this.HFELKDHELDODLLNNNDHMGPEEANEOOPIONCAG.Checked) prm.Alignment = DRAROVEL_LabelAlignment.gisLabelAlignmentRightJustify;
-                else if (_this.CFEEPOOCEGHONBLMOKEDJOJLOEGHFNFGGLAJ.Checked) prm.Alignment = DRAROVEL_LabelAlignment.gisLabelAlignmentFollow;
+                if (AIIFDKFFPNLJCACNHJJGJIGJCDHAHLLJOMPB.Checked) prm.Alignment = DRAROVEL_LabelAlignment.gisLabelAlignmentSingle;
+                else if (KCLJJAIGFGHAIFBKCJMOMDEDOPNELJFJELHF.Checked) prm.Alignment = DRAROVEL_LabelAlignment.gisLabelAlignmentLeftJustify;
+                else if (KKCPCKEODADNBOCFELCGACJIBFPHDBOHDFJM.Checked) prm.Alignment = DRAROVEL_LabelAlignment.gisLabelAlignmentCenter;
+                else if (HFELKDHELDODLLNNNDHMGPEEANEOOPIONCAG.Checked) prm.Alignment = DRAROVEL_LabelAlignment.gisLabelAlignmentRightJustify;
+                else if (CFEEPOOCEGHONBLMOKEDJOJLOEGHFNFGGLAJ.Checked) prm.Alignment = DRAROVEL_LabelAlignment.gisLabelAlignmentFollow;
 
-                prm.Allocator = _this.AAKFCODCFLNEIPFNPPADPCPLJNLEEFEOHNAG.Checked;
+                prm.Allocator = AAKFCODCFLNEIPFNPPADPCPLJNLEEFEOHNAG.Checked;
                 // The checkbox is the inverse of Duplicates: checked means duplicates are off.
-                prm.Duplicates = !_this.CNFLEGCIENALCIJEFIOGGHMDJNDOLAJGNIFC.Checked;
+                prm.Duplicates = !CNFLEGCIENALCIJEFIOGGHMDJNDOLAJGNIFC.Checked;
 
                 // Same ordering rule as the fill pattern: the list index must match the pen style
                 // enum.
-                prm.OutlineStyle = (DRAROVEL_PenStyle)_this.OHOKCMFBGIGFKONHJBEJOIIICEOHNIKOLMBN.SelectedIndex;
+                prm.OutlineStyle = (DRAROVEL_PenStyle)OHOKCMFBGIGFKONHJBEJOIIICEOHNIKOLMBN.SelectedIndex;
                 // When this box is checked, a fixed sentinel width is stored instead of the spin
                 // value.
-                if (_this.IOLJNLLPBGHPIBOLMBFNEMMOFCMALAIFFKFC.Checked)
+                if (IOLJNLLPBGHPIBOLMBFNEMMOFCMALAIFFKFC.Checked)
                     prm.OutlineWidth = -268435455;
                 else
-				    prm.OutlineWidth = (int)LorlaRel.RTL.__Global.Round(_this.ADFGMLDAILILMEAGIKOKFAIFFFOJEIFINACJ.Value);
+				    prm.OutlineWidth = (int)LorlaRel.RTL.__Global.Round(ADFGMLDAILILMEAGIKOKFAIFFFOJEIFINACJ.Value);
 
-                if (_this.JNEDBDMFLACPPGHPBIKFOCANNLLEOIDOHAAP.Checked)
+                if (JNEDBDMFLACPPGHPBIKFOCANNLLEOIDOHAAP.Checked)
                     prm.OutlineColor = LorlaRel.NDK.__Global.ConvertColor(16750899);
                 else
-                    prm.OutlineColor = (System.Drawing.Color)_this.EGLPMEBDJNKOJBICIPFBIJMIEPEDBBKLNPDD.Tag;
+                    prm.OutlineColor = (System.Drawing.Color)EGLPMEBDJNKOJBICIPFBIJMIEPEDBBKLNPDD.Tag;
 
                 // Same rule as the fill bitmap: an empty Tag clears the outline bitmap, and the
                 // temporary bitmap is always freed.
-                if ((_this.AOKLBLOKEBEMODBACEAEEKBKHCMMINOEJCDK.Tag as string) != "")
+                if ((AOKLBLOKEBEMODBACEAEEKBKHCMMINOEJCDK.Tag as string) != "")
                 {
             	    bmp = null; bmp = new DRAROVEL_Bitmap(bmp);
             	    try
                     {
-				        bmp.LoadFromFile(_this.AOKLBLOKEBEMODBACEAEEKBKHCMMINOEJCDK.Tag as string);
+				        bmp.LoadFromFile(AOKLBLOKEBEMODBACEAEEKBKHCMMINOEJCDK.Tag as string);
                         prm.AssignOutlineBitmap(bmp);
                     }
                     finally
@@ -141,38 +140,38 @@ namespace LorlaRel.NDK.WinForms
 
                 // The list index is cast to the brush style, so the items must follow the enum's
                 // order.
-                prm.OutlinePattern = (DRAROVEL_BrushStyle)_this.LCBNNKAOJNDONJKMNCODMOCMNMALABIPIADB.SelectedIndex;
-                prm.SmartSize = (int)LorlaRel.RTL.__Global.Round(_this.FGLDCIIGIKAMNHPNBFLNIODDJKFFPFFMGJJL.Value);
+                prm.OutlinePattern = (DRAROVEL_BrushStyle)LCBNNKAOJNDONJKMNCODMOCMNMALABIPIADB.SelectedIndex;
+                prm.SmartSize = (int)LorlaRel.RTL.__Global.Round(FGLDCIIGIKAMNHPNBFLNIODDJKFFPFFMGJJL.Value);
 
-                prm.SmartSizeField = _this.MJNONMCIJIOJGFJKFJKPJFGLCELPIAHNFJJB.Text;
+                prm.SmartSizeField = MJNONMCIJIOJGFJKFJKPJFGLCELPIAHNFJJB.Text;
 
-                prm.ShowLegend = _this.HLBENILBFLOPMGIMLNAHAGPJODAJKPGLBBKC.Checked;
-                prm.Visible = _this.OCLBANLPJLMEPAKDAIFCLKMCNDGAFPNBLEIA.Checked;
+                prm.ShowLegend = HLBENILBFLOPMGIMLNAHAGPJODAJKPGLBBKC.Checked;
+                prm.Visible = OCLBANLPJLMEPAKDAIFCLKMCNDGAFPNBLEIA.Checked;
             }
 
 			// Each attached field control is refreshed from the matching extended property. Each
 			// one is checked for null because it may not be present.
-			if (_this.DFIPAJBGJNACLCDOMMLEDJAMHJDLDAPKELLP != null)
-				_this.DFIPAJBGJNACLCDOMMLEDJAMHJDLDAPKELLP.CheckField(_this.fSectionVector.Labels.ColorEx, false, true);
+			if (DFIPAJBGJNACLCDOMMLEDJAMHJDLDAPKELLP != null)
+				DFIPAJBGJNACLCDOMMLEDJAMHJDLDAPKELLP.CheckField(fSectionVector.Labels.ColorEx, false, true);
 
-			if (_this.NGAIJHFFABCHJLBAOFHLEOKCNJJEJKLDHKNP != null)
-				_this.NGAIJHFFABCHJLBAOFHLEOKCNJJEJKLDHKNP.CheckField(_this.fSectionVector.Labels.OutlineWidthEx);
+			if (NGAIJHFFABCHJLBAOFHLEOKCNJJEJKLDHKNP != null)
+				NGAIJHFFABCHJLBAOFHLEOKCNJJEJKLDHKNP.CheckField(fSectionVector.Labels.OutlineWidthEx);
 
-			if (_this.ANJALDNPMNBGPLHNHNBNHKNPCIOCFIIJFAIC != null)
-				_this.ANJALDNPMNBGPLHNHNBNHKNPCIOCFIIJFAIC.CheckField(_this.fSectionVector.Labels.OutlineColorEx, false, true);
+			if (ANJALDNPMNBGPLHNHNBNHKNPCIOCFIIJFAIC != null)
+				ANJALDNPMNBGPLHNHNBNHKNPCIOCFIIJFAIC.CheckField(fSectionVector.Labels.OutlineColorEx, false, true);
 
-			if (_this.EHNHEDIPBMPFBMCAILINOBHIIPIGIHMEDHAK != null)
-				_this.EHNHEDIPBMPFBMCAILINOBHIIPIGIHMEDHAK.CheckField(_this.fSectionVector.Labels.FontColorEx, false, true);
+			if (EHNHEDIPBMPFBMCAILINOBHIIPIGIHMEDHAK != null)
+				EHNHEDIPBMPFBMCAILINOBHIIPIGIHMEDHAK.CheckField(fSectionVector.Labels.FontColorEx, false, true);
 
-			if (_this.OGLLNPNOOOFGOIDGFPHDOAEEGMPHCOJJFLGN != null)
-				_this.OGLLNPNOOOFGOIDGFPHDOAEEGMPHCOJJFLGN.CheckField(_this.fSectionVector.Labels.PositionEx);
+			if (OGLLNPNOOOFGOIDGFPHDOAEEGMPHCOJJFLGN != null)
+				OGLLNPNOOOFGOIDGFPHDOAEEGMPHCOJJFLGN.CheckField(fSectionVector.Labels.PositionEx);
 
-			if (_this.FGHGNJHDGMHJGNHHDGLABLIMDGJHEAIBDCLD != null)
-				_this.FGHGNJHDGMHJGNHHDGLABLIMDGJHEAIBDCLD.CheckField(_this.fSectionVector.Labels.RotateEx, false);
+			if (FGHGNJHDGMHJGNHHDGLABLIMDGJHEAIBDCLD != null)
+				FGHGNJHDGMHJGNHHDGLABLIMDGJHEAIBDCLD.CheckField(fSectionVector.Labels.RotateEx, false);
 
             // Reread from the layer, so the states below match the stored values even when the
             // copy above was skipped.
-            prm = _this.fSectionVector.Labels;
+            prm = fSectionVector.Labels;
 
             // Label controls are enabled only when a field or a fixed value is set; with both
             // empty, almost everything below is disabled.
@@ -182,125 +181,125 @@ namespace LorlaRel.NDK.WinForms
 			isFlat = (prm.Alignment != DRAROVEL_LabelAlignment.gisLabelAlignmentFollow);
 			// Bit 16 of SupportedShapes gates the Follow alignment option. The cast assumes the
 			// layer is a DRAROVEL_LayerVector; any other type gives null and throws here.
-			flatCurv = ((((int)(_this.fLayer as DRAROVEL_LayerVector).SupportedShapes) & 16) != 0);
+			flatCurv = ((((int)(fLayer as DRAROVEL_LayerVector).SupportedShapes) & 16) != 0);
 
-            _this.LCPFAKPBCFGHFEDGKPLGHCGEHPPABAAMDIEI.Enabled = (enabled && isFlat);
-            _this.ENGPDJJLMLAPEPFBELJPOBNNBBBBEBAGGGDA.Enabled = (enabled && isFlat);
-            _this.HPOBIIJGFGMBHIGEHHJPGMKBBAFBOPIGKFFM.Enabled = (enabled && isFlat);
-            _this.JCBIDAAJJOAJGIOGFJJBIDPPLPGPDAIOBMMO.Enabled = (enabled && isFlat);
+            LCPFAKPBCFGHFEDGKPLGHCGEHPPABAAMDIEI.Enabled = (enabled && isFlat);
+            ENGPDJJLMLAPEPFBELJPOBNNBBBBEBAGGGDA.Enabled = (enabled && isFlat);
+            HPOBIIJGFGMBHIGEHHJPGMKBBAFBOPIGKFFM.Enabled = (enabled && isFlat);
+            JCBIDAAJJOAJGIOGFJJBIDPPLPGPDAIOBMMO.Enabled = (enabled && isFlat);
             // The middle and along positions stay available under Follow; the eight compass
             // positions do not.
-            _this.NKNFLBKAOHJPGPIHNEFCONBOBEHKPLELMBJA.Enabled = enabled;
-            _this.KDJGIPHELEAFDMPLIDFEFAOGAADDLOANHNIJ.Enabled = (enabled && isFlat);
-            _this.JCPECBJMNKBFAPADMOKOHKKBEMGJLHCKCKMG.Enabled = (enabled && isFlat);
-            _this.OGJNBCIDBIFGMKNFHLKHHJONFBHLACJNAHGC.Enabled = (enabled && isFlat);
-            _this.OOFKPJOFCAPIFIAEBDLJNBOIMBFFFKJHEBFG.Enabled = (enabled && isFlat);
-            _this.PFNLDDLPEGGNPICBLMFILBMAKPFEBILCPGMN.Enabled = enabled;
+            NKNFLBKAOHJPGPIHNEFCONBOBEHKPLELMBJA.Enabled = enabled;
+            KDJGIPHELEAFDMPLIDFEFAOGAADDLOANHNIJ.Enabled = (enabled && isFlat);
+            JCPECBJMNKBFAPADMOKOHKKBEMGJLHCKCKMG.Enabled = (enabled && isFlat);
+            OGJNBCIDBIFGMKNFHLKHHJONFBHLACJNAHGC.Enabled = (enabled && isFlat);
+            OOFKPJOFCAPIFIAEBDLJNBOIMBFFFKJHEBFG.Enabled = (enabled && isFlat);
+            PFNLDDLPEGGNPICBLMFILBMAKPFEBILCPGMN.Enabled = enabled;
 
-            _this.OGLLNPNOOOFGOIDGFPHDOAEEGMPHCOJJFLGN.Enabled = (enabled && isFlat);
+            OGLLNPNOOOFGOIDGFPHDOAEEGMPHCOJJFLGN.Enabled = (enabled && isFlat);
 
             // Each field-driven control is turned off while its matching checkbox is ticked,
             // because that checkbox supplies the value instead.
-            _this.DFIPAJBGJNACLCDOMMLEDJAMHJDLDAPKELLP.Enabled = (enabled && isFlat && !_this.LFNLJCNFKBEJOAANMJPDCGEDGCHEIKEFLIOO.Checked);
-            _this.NGAIJHFFABCHJLBAOFHLEOKCNJJEJKLDHKNP.Enabled = (enabled && isFlat && !_this.IOLJNLLPBGHPIBOLMBFNEMMOFCMALAIFFKFC.Checked);
-            _this.ANJALDNPMNBGPLHNHNBNHKNPCIOCFIIJFAIC.Enabled = (enabled && isFlat && !_this.JNEDBDMFLACPPGHPBIKFOCANNLLEOIDOHAAP.Checked);
+            DFIPAJBGJNACLCDOMMLEDJAMHJDLDAPKELLP.Enabled = (enabled && isFlat && !LFNLJCNFKBEJOAANMJPDCGEDGCHEIKEFLIOO.Checked);
+            NGAIJHFFABCHJLBAOFHLEOKCNJJEJKLDHKNP.Enabled = (enabled && isFlat && !IOLJNLLPBGHPIBOLMBFNEMMOFCMALAIFFKFC.Checked);
+            ANJALDNPMNBGPLHNHNBNHKNPCIOCFIIJFAIC.Enabled = (enabled && isFlat && !JNEDBDMFLACPPGHPBIKFOCANNLLEOIDOHAAP.Checked);
 
-            _this.EHNHEDIPBMPFBMCAILINOBHIIPIGIHMEDHAK.Enabled = (enabled && isFlat);
+            EHNHEDIPBMPFBMCAILINOBHIIPIGIHMEDHAK.Enabled = (enabled && isFlat);
            
-            _this.AIIFDKFFPNLJCACNHJJGJIGJCDHAHLLJOMPB.Enabled = enabled;
-            _this.KCLJJAIGFGHAIFBKCJMOMDEDOPNELJFJELHF.Enabled = enabled;
-            _this.KKCPCKEODADNBOCFELCGACJIBFPHDBOHDFJM.Enabled = enabled;
-            _this.HFELKDHELDODLLNNNDHMGPEEANEOOPIONCAG.Enabled = enabled;
-            _this.CFEEPOOCEGHONBLMOKEDJOJLOEGHFNFGGLAJ.Enabled = (enabled && flatCurv);
-            _this.AAKFCODCFLNEIPFNPPADPCPLJNLEEFEOHNAG.Enabled = enabled;
-            _this.CNFLEGCIENALCIJEFIOGGHMDJNDOLAJGNIFC.Enabled = enabled;
-            _this.BDOKLOPKFMKPMALOHNDMADMFGFJGEMFNGNCC.Enabled = enabled;
+            AIIFDKFFPNLJCACNHJJGJIGJCDHAHLLJOMPB.Enabled = enabled;
+            KCLJJAIGFGHAIFBKCJMOMDEDOPNELJFJELHF.Enabled = enabled;
+            KKCPCKEODADNBOCFELCGACJIBFPHDBOHDFJM.Enabled = enabled;
+            HFELKDHELDODLLNNNDHMGPEEANEOOPIONCAG.Enabled = enabled;
+            CFEEPOOCEGHONBLMOKEDJOJLOEGHFNFGGLAJ.Enabled = (enabled && flatCurv);
+            AAKFCODCFLNEIPFNPPADPCPLJNLEEFEOHNAG.Enabled = enabled;
+            CNFLEGCIENALCIJEFIOGGHMDJNDOLAJGNIFC.Enabled = enabled;
+            BDOKLOPKFMKPMALOHNDMADMFGFJGEMFNGNCC.Enabled = enabled;
 
-            _this.MCDDLNJNMKKLLGPNFHEDKJAMJBJJDEAJDLPG.Enabled = enabled;
-            _this.GJHHBHENOECKEPPLPMLEGEMNIHGCBPJANPFI.Enabled = enabled;
-            _this.MAGCIKPEBNBDBALLJAMONIBCNKINHFNPAPLL.Enabled = enabled;
+            MCDDLNJNMKKLLGPNFHEDKJAMJBJJDEAJDLPG.Enabled = enabled;
+            GJHHBHENOECKEPPLPMLEGEMNIHGCBPJANPFI.Enabled = enabled;
+            MAGCIKPEBNBDBALLJAMONIBCNKINHFNPAPLL.Enabled = enabled;
             // Colour controls are turned off while a fill bitmap is set, since the bitmap takes
             // the place of a plain colour.
-            _this.DLOCPFJIDFIDCHOJLFAOBEMMDDCACBLHEHHP.Enabled = enabled &&
+            DLOCPFJIDFIDCHOJLFAOBEMMDDCACBLHEHHP.Enabled = enabled &&
                                                                 (prm.Bitmap == null) &&
-                                                                !_this.LFNLJCNFKBEJOAANMJPDCGEDGCHEIKEFLIOO.Checked;
-            _this.ALOKLGHAKJPAJDHFEFGKBOBOICAMKPLPCGLM.Enabled = enabled &&
+                                                                !LFNLJCNFKBEJOAANMJPDCGEDGCHEIKEFLIOO.Checked;
+            ALOKLGHAKJPAJDHFEFGKBOBOICAMKPLPCGLM.Enabled = enabled &&
                                                                 (prm.Bitmap == null) &&
-                                                                !_this.LFNLJCNFKBEJOAANMJPDCGEDGCHEIKEFLIOO.Checked;
-            _this.LFNLJCNFKBEJOAANMJPDCGEDGCHEIKEFLIOO.Enabled = enabled &&
+                                                                !LFNLJCNFKBEJOAANMJPDCGEDGCHEIKEFLIOO.Checked;
+            LFNLJCNFKBEJOAANMJPDCGEDGCHEIKEFLIOO.Enabled = enabled &&
                                                                 (prm.Bitmap == null);
 
-            _this.ALAKOPFPKPCHLMMJHIFPICIEPFCDGGBMICHA.Enabled = enabled;
-            _this.GNDFBIJAAOODOFEMNDBGFGLMHGPPJBMHACEP.Enabled = enabled;
-            _this.DFGMOFGAGIJHBHNAJKNMIDJCODADHFEAFPDF.Enabled = enabled && (prm.Bitmap == null);
-            _this.CHJEEAMLIEABCNLOGEEDDIBAIGNHFJHNBPGD.Enabled = enabled && (prm.Bitmap == null);
+            ALAKOPFPKPCHLMMJHIFPICIEPFCDGGBMICHA.Enabled = enabled;
+            GNDFBIJAAOODOFEMNDBGFGLMHGPPJBMHACEP.Enabled = enabled;
+            DFGMOFGAGIJHBHNAJKNMIDJCODADHFEAFPDF.Enabled = enabled && (prm.Bitmap == null);
+            CHJEEAMLIEABCNLOGEEDDIBAIGNHFJHNBPGD.Enabled = enabled && (prm.Bitmap == null);
 
-            _this.FLBCFBIEAKLBCEMJLLDCHEPAACJEOKBBENHE.Enabled = enabled;
-            _this.HJMPDBAHBENCGBGKJMHADECAJGNNDDMDKPME.Enabled = enabled;
+            FLBCFBIEAKLBCEMJLLDCHEPAACJEOKBBENHE.Enabled = enabled;
+            HJMPDBAHBENCGBGKJMHADECAJGNNDDMDKPME.Enabled = enabled;
             // A fixed value replaces the field, so field selection is offered only while the value
             // text is empty.
-            _this.APFKEJFBNCHOOODKHCKLKCPNNNNMMFEPBHEH.Enabled = (_this.OBDBPICJIMOGOHPELNKACKDPBKODNJEJHLJA.Text == "");
-			_this.JLKFGHMPEPGGBKMPAPABJGMMMPDBIBHKJMAO.Enabled = (_this.OBDBPICJIMOGOHPELNKACKDPBKODNJEJHLJA.Text == "");
+            APFKEJFBNCHOOODKHCKLKCPNNNNMMFEPBHEH.Enabled = (OBDBPICJIMOGOHPELNKACKDPBKODNJEJHLJA.Text == "");
+			JLKFGHMPEPGGBKMPAPABJGMMMPDBIBHKJMAO.Enabled = (OBDBPICJIMOGOHPELNKACKDPBKODNJEJHLJA.Text == "");
 			// These two stay enabled even when nothing is set, otherwise there would be no way to
 			// enter a field or value.
-			_this.NDHPKOCJDPABEHAFFAHAFLDAANHKPMPGFIFO.Enabled = true;
-			_this.OBDBPICJIMOGOHPELNKACKDPBKODNJEJHLJA.Enabled = true;
-			_this.EJHFPPMBAMDILOKGDNDEIAODCMDMMOPMFGNH.Enabled = enabled;
+			NDHPKOCJDPABEHAFFAHAFLDAANHKPMPGFIFO.Enabled = true;
+			OBDBPICJIMOGOHPELNKACKDPBKODNJEJHLJA.Enabled = true;
+			EJHFPPMBAMDILOKGDNDEIAODCMDMMOPMFGNH.Enabled = enabled;
 
-            _this.OHOKCMFBGIGFKONHJBEJOIIICEOHNIKOLMBN.Enabled = enabled;
-            _this.AJJFJOHFKFHFINPHPMFCIODLCHFHMJDIEMKN.Enabled = (enabled && !_this.IOLJNLLPBGHPIBOLMBFNEMMOFCMALAIFFKFC.Checked);
-            _this.ADFGMLDAILILMEAGIKOKFAIFFFOJEIFINACJ.Enabled = (enabled && !_this.IOLJNLLPBGHPIBOLMBFNEMMOFCMALAIFFKFC.Checked);
-            _this.IOLJNLLPBGHPIBOLMBFNEMMOFCMALAIFFKFC.Enabled = enabled;
-            _this.EFOPBALAGDDGNCHGFOADMKBCEGGKDMEOGGPA.Enabled = (enabled && (prm.OutlineBitmap == null) && !_this.JNEDBDMFLACPPGHPBIKFOCANNLLEOIDOHAAP.Checked);
-            _this.EGLPMEBDJNKOJBICIPFBIJMIEPEDBBKLNPDD.Enabled = (enabled && (prm.OutlineBitmap == null) && !_this.JNEDBDMFLACPPGHPBIKFOCANNLLEOIDOHAAP.Checked);
-            _this.JNEDBDMFLACPPGHPBIKFOCANNLLEOIDOHAAP.Enabled = (enabled && (prm.OutlineBitmap == null));
+            OHOKCMFBGIGFKONHJBEJOIIICEOHNIKOLMBN.Enabled = enabled;
+            AJJFJOHFKFHFINPHPMFCIODLCHFHMJDIEMKN.Enabled = (enabled && !IOLJNLLPBGHPIBOLMBFNEMMOFCMALAIFFKFC.Checked);
+            ADFGMLDAILILMEAGIKOKFAIFFFOJEIFINACJ.Enabled = (enabled && !IOLJNLLPBGHPIBOLMBFNEMMOFCMALAIFFKFC.Checked);
+            IOLJNLLPBGHPIBOLMBFNEMMOFCMALAIFFKFC.Enabled = enabled;
+            EFOPBALAGDDGNCHGFOADMKBCEGGKDMEOGGPA.Enabled = (enabled && (prm.OutlineBitmap == null) && !JNEDBDMFLACPPGHPBIKFOCANNLLEOIDOHAAP.Checked);
+            EGLPMEBDJNKOJBICIPFBIJMIEPEDBBKLNPDD.Enabled = (enabled && (prm.OutlineBitmap == null) && !JNEDBDMFLACPPGHPBIKFOCANNLLEOIDOHAAP.Checked);
+            JNEDBDMFLACPPGHPBIKFOCANNLLEOIDOHAAP.Enabled = (enabled && (prm.OutlineBitmap == null));
 
-            _this.KDHLNFBBHONHCNOMICFIFDOHOBNPLADOGHEP.Enabled = enabled;
-            _this.AOKLBLOKEBEMODBACEAEEKBKHCMMINOEJCDK.Enabled = enabled;
-            _this.MBOADBOBHPMKPKODLAGOHEJPFIDGBFEGHPIN.Enabled = enabled && (prm.OutlineBitmap == null);
-            _this.LCBNNKAOJNDONJKMNCODMOCMNMALABIPIADB.Enabled = enabled && (prm.OutlineBitmap == null);
+            KDHLNFBBHONHCNOMICFIFDOHOBNPLADOGHEP.Enabled = enabled;
+            AOKLBLOKEBEMODBACEAEEKBKHCMMINOEJCDK.Enabled = enabled;
+            MBOADBOBHPMKPKODLAGOHEJPFIDGBFEGHPIN.Enabled = enabled && (prm.OutlineBitmap == null);
+            LCBNNKAOJNDONJKMNCODMOCMNMALABIPIADB.Enabled = enabled && (prm.OutlineBitmap == null);
 
 			// A smart-size field takes the place of the fixed smart size, so that spin box is only
 			// enabled while the field text is empty.
-			_this.EGHGIMJCBMHGIEKKFMOBJHLJBMHGLNKKFDOJ.Enabled = (enabled && _this.MJNONMCIJIOJGFJKFJKPJFGLCELPIAHNFJJB.Text == "");
-            _this.FGLDCIIGIKAMNHPNBFLNIODDJKFFPFFMGJJL.Enabled = (enabled && _this.MJNONMCIJIOJGFJKFJKPJFGLCELPIAHNFJJB.Text == "");
-            _this.JJACLKKGJCOHHHNLFNKCLIBGAJEHJJMPEEHN.Enabled = enabled;
+			EGHGIMJCBMHGIEKKFMOBJHLJBMHGLNKKFDOJ.Enabled = (enabled && MJNONMCIJIOJGFJKFJKPJFGLCELPIAHNFJJB.Text == "");
+            FGLDCIIGIKAMNHPNBFLNIODDJKFFPFFMGJJL.Enabled = (enabled && MJNONMCIJIOJGFJKFJKPJFGLCELPIAHNFJJB.Text == "");
+            JJACLKKGJCOHHHNLFNKCLIBGAJEHJJMPEEHN.Enabled = enabled;
 
-            _this.MJNONMCIJIOJGFJKFJKPJFGLCELPIAHNFJJB.Enabled = enabled;
+            MJNONMCIJIOJGFJKFJKPJFGLCELPIAHNFJJB.Enabled = enabled;
 
-            _this.HLBENILBFLOPMGIMLNAHAGPJODAJKPGLBBKC.Enabled = enabled;
-            _this.OCLBANLPJLMEPAKDAIFCLKMCNDGAFPNBLEIA.Enabled = enabled;
+            HLBENILBFLOPMGIMLNAHAGPJODAJKPGLBBKC.Enabled = enabled;
+            OCLBANLPJLMEPAKDAIFCLKMCNDGAFPNBLEIA.Enabled = enabled;
 
-            _this.FGHGNJHDGMHJGNHHDGLABLIMDGJHEAIBDCLD.Enabled = enabled;
-            _this.LBAMBILIJMJBFKFEOAGGDCADFFAOFMPDDKIH.Enabled = enabled;
-			_this.JPLDLKOHNNJOJBHBOKLGOGGGOCJJANPJOKGE.Enabled = ( enabled );
+            FGHGNJHDGMHJGNHHDGLABLIMDGJHEAIBDCLD.Enabled = enabled;
+            LBAMBILIJMJBFKFEOAGGDCADFFAOFMPDDKIH.Enabled = enabled;
+			JPLDLKOHNNJOJBHBOKLGOGGGOCJJANPJOKGE.Enabled = ( enabled );
 
             // A swatch is drawn only on an enabled control; disabled ones show no image, so a
             // stale colour or bitmap is not displayed.
-            if (_this.ALOKLGHAKJPAJDHFEFGKBOBOICAMKPLPCGLM.Enabled)
-            	_this.SetButtonColor(_this.ALOKLGHAKJPAJDHFEFGKBOBOICAMKPLPCGLM, prm.Color);
+            if (ALOKLGHAKJPAJDHFEFGKBOBOICAMKPLPCGLM.Enabled)
+            	SetButtonColor(ALOKLGHAKJPAJDHFEFGKBOBOICAMKPLPCGLM, prm.Color);
             else
-                _this.ALOKLGHAKJPAJDHFEFGKBOBOICAMKPLPCGLM.Image = null;
+                ALOKLGHAKJPAJDHFEFGKBOBOICAMKPLPCGLM.Image = null;
 
-            if (_this.GNDFBIJAAOODOFEMNDBGFGLMHGPPJBMHACEP.Enabled)
-            	_this.SetButtonBitmap(_this.GNDFBIJAAOODOFEMNDBGFGLMHGPPJBMHACEP, prm.RestoreBitmap());
+            if (GNDFBIJAAOODOFEMNDBGFGLMHGPPJBMHACEP.Enabled)
+            	SetButtonBitmap(GNDFBIJAAOODOFEMNDBGFGLMHGPPJBMHACEP, prm.RestoreBitmap());
             else
-                _this.GNDFBIJAAOODOFEMNDBGFGLMHGPPJBMHACEP.Image = null;
+                GNDFBIJAAOODOFEMNDBGFGLMHGPPJBMHACEP.Image = null;
 
-            if (_this.EGLPMEBDJNKOJBICIPFBIJMIEPEDBBKLNPDD.Enabled)
-            	_this.SetButtonColor(_this.EGLPMEBDJNKOJBICIPFBIJMIEPEDBBKLNPDD, prm.OutlineColor);
+            if (EGLPMEBDJNKOJBICIPFBIJMIEPEDBBKLNPDD.Enabled)
+            	SetButtonColor(EGLPMEBDJNKOJBICIPFBIJMIEPEDBBKLNPDD, prm.OutlineColor);
             else
-                _this.EGLPMEBDJNKOJBICIPFBIJMIEPEDBBKLNPDD.Image = null;
+                EGLPMEBDJNKOJBICIPFBIJMIEPEDBBKLNPDD.Image = null;
 
-            if (_this.AOKLBLOKEBEMODBACEAEEKBKHCMMINOEJCDK.Enabled)
-            	_this.SetButtonBitmap(_this.AOKLBLOKEBEMODBACEAEEKBKHCMMINOEJCDK, prm.RestoreOutlineBitmap());
+            if (AOKLBLOKEBEMODBACEAEEKBKHCMMINOEJCDK.Enabled)
+            	SetButtonBitmap(AOKLBLOKEBEMODBACEAEEKBKHCMMINOEJCDK, prm.RestoreOutlineBitmap());
             else
-                _this.AOKLBLOKEBEMODBACEAEEKBKHCMMINOEJCDK.Image = null;
+                AOKLBLOKEBEMODBACEAEEKBKHCMMINOEJCDK.Image = null;
 
 			// Runs after all Enabled states are final, so both follow-up calls see the updated
 			// form.
-			_this.updatePreview(sender);
-            _this.updateState(sender);
+			updatePreview(sender);
+            updateState(sender);
 		}
 
 		/// <summary>

@@ -12,7 +12,6 @@ namespace LorlaRel.NDK.WinForms
       /// </summary>
       private void DFPKLAMHHFBMIABPIKJLOKFFDDCJICIEMBII(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
         LorlaRel.NDK.DRAROVEL_SqlQuery query = new LorlaRel.NDK.DRAROVEL_SqlQuery();
         try
         {
@@ -33,14 +32,13 @@ namespace LorlaRel.NDK.WinForms
           query = (LorlaRel.NDK.DRAROVEL_SqlQuery)obj;
         }
 
-        form.MarkTextTag(
+        MarkTextTag(
           KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED, HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD);
         // The refresh runs on every edit, whether or not the query prepared without error.
-        form.checkBox_CheckedChanged(sender, e);
+        checkBox_CheckedChanged(sender, e);
       }
       private void MEGKNPBLCJLEMPEBNPCFJMBKJLOIDLPHJAFO(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
         bool isVector;
 
         // Only vector layers take the query-control step and this refresh. Any other layer goes to
@@ -48,12 +46,12 @@ namespace LorlaRel.NDK.WinForms
         isVector = fLayer is LorlaRel.NDK.DRAROVEL_LayerVector;
         if (isVector)
         {
-          form.SyncTextWithCombo(
+          SyncTextWithCombo(
             KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED, HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD);
-          form.checkBox_CheckedChanged(sender, e);
+          checkBox_CheckedChanged(sender, e);
         }
         else
-          form.checkBox_CheckedChanged(sender, e);
+          checkBox_CheckedChanged(sender, e);
       }
       /// <summary>
       /// Zero clears the lower scale limit.
@@ -67,38 +65,34 @@ namespace LorlaRel.NDK.WinForms
 
       private void NEKOHBOLNKMPFLCADNHANLNDKMMHJBOEKIOE(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
         // The refresh only runs when the guard accepts the sender. A rejected sender changes
         // nothing here.
-        if (form.PickButtonColor(sender))
-          form.doRenderControlsChange(sender, e);
+        if (PickButtonColor(sender))
+          doRenderControlsChange(sender, e);
       }
       private void CJLFBACEOAAOIIPAOABHELNIJJGMMLKOIACD(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
         // The guarded refresh comes before the colour sync, so a colour copied below gets a
         // refresh of its own afterwards.
-        if (form.PickButtonColor(sender))
-          form.doRenderControlsChange(sender, e);
+        if (PickButtonColor(sender))
+          doRenderControlsChange(sender, e);
         // Tag holds a boxed Color, and == on object compares references, not colour values. Two
         // equal colours boxed separately count as different, so the copy below still runs. The
         // early return only fires when both controls share the same box.
         if (CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF.Tag == KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI.Tag)
           return;
-        form.SetButtonColor(
+        SetButtonColor(
           KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI, (System.Drawing.Color)CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF.Tag);
         // This refresh follows the colour copy so that the copied colour is shown.
-        form.doRenderControlsChange(sender, e);
+        doRenderControlsChange(sender, e);
       }
       private void CJDCPCPENMKODCCJIPGEOBDBKNMJNNEJNEHA(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        if (form.PickButtonColor(sender))
-          form.doRenderControlsChange(sender, e);
+        if (PickButtonColor(sender))
+          doRenderControlsChange(sender, e);
       }
       private void CGPCFOIKNHIOHGAMLADAJCGBMNEOJBGDLJGD(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
         // The copy and refresh are skipped when both controls already hold the same value. This
         // also means assigning Text does not start another round of updates for a value that
         // hasn't changed.
@@ -107,271 +101,228 @@ namespace LorlaRel.NDK.WinForms
 
         // Copying Text instead of Value lets the target control parse the value in its own format.
         PDMBKIFBOKICIOGGLBPDHLDGNJEKOIOIBFHO.Text = GOCKIIIMHNGLJNAAEGOGHPAILHAOMJALMLJB.Text;
-        form.doRenderControlsChange(sender, e);
+        doRenderControlsChange(sender, e);
       }
 
       private void BFCNEEAKDHBIFMOFKBBHKEAGLMMIMLEIOFIP(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        if (form.PickButtonColor(sender))
-          form.doRenderControlsChange(sender, e);
+        if (PickButtonColor(sender))
+          doRenderControlsChange(sender, e);
       }
       private void IDDKGJFLOKMJJOAEKLLKJDJEOGEMFPKLGKEO(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        if (form.PickButtonColor(sender))
-          form.doRenderControlsChange(sender, e);
+        if (PickButtonColor(sender))
+          doRenderControlsChange(sender, e);
       }
       private void JABAOHFCMLKMNKBOOIEIKJMKLIHPGAFELBDL(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-
-        if (form.PickButtonColor(sender))
-          form.doRenderControlsChange(sender, e);
+        if (PickButtonColor(sender))
+          doRenderControlsChange(sender, e);
         // This is the same reference comparison on the boxed Tags as the other handler, with the
         // copy going the other way, from the second control to the first.
         if (CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF.Tag == KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI.Tag)
           return;
-        form.SetButtonColor(
+        SetButtonColor(
           CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF, (System.Drawing.Color)KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI.Tag);
-        form.doRenderControlsChange(sender, e);
+        doRenderControlsChange(sender, e);
       }
       private void BGDBOIOPFNGLDFPIGKCFAOHKIFNPEJFGILDI(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
         // The handlers below all use the same pattern: a sender check, then the refresh for their
         // own group of settings. Each handler calls one of three checks that differ by control
         // kind, so a handler must stay paired with the check that matches its control.
-        if (form.PickButtonColor(sender))
-          form.PNLSketchChanged(sender, e);
+        if (PickButtonColor(sender))
+          PNLSketchChanged(sender, e);
       }
       private void BMLGPGFOIJJGGGCCJKDIHJAMKCOLLLOGFONO(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        if (form.PickButtonBitmap(sender))
-          form.PNLSketchChanged(sender, e);
+        if (PickButtonBitmap(sender))
+          PNLSketchChanged(sender, e);
       }
       private void LLFHNJJEFOBADGABMKJIBIIGJIABEEMIKMPH(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        if (form.PickButtonSymbol(sender))
-          form.PNLSketchChanged(sender, e);
+        if (PickButtonSymbol(sender))
+          PNLSketchChanged(sender, e);
       }
       private void IMFNFGNPBJLKGOMOHNBAJJJCHFNEGPGNLION(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        if (form.PickButtonColor(sender))
-          form.PNLSketchChanged(sender, e);
+        if (PickButtonColor(sender))
+          PNLSketchChanged(sender, e);
       }
       private void FNNLIAJADNAFIEBOLBLKOPMFPIDLNPKCLMDC(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        if (form.PickButtonBitmap(sender))
-          form.PNLSketchChanged(sender, e);
+        if (PickButtonBitmap(sender))
+          PNLSketchChanged(sender, e);
       }
       private void GLCJOBFCCKHKDFBMBHHBCCGODLAJJFENAMGG(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        if (form.PickButtonColor(sender))
-          form.doAreaChange(sender, e);
+        if (PickButtonColor(sender))
+          doAreaChange(sender, e);
       }
       private void NPJMGEBPOMKCBIDEKFKANMKHKIBMMNFDIBBC(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        if (form.PickButtonBitmap(sender))
-          form.doAreaChange(sender, e);
+        if (PickButtonBitmap(sender))
+          doAreaChange(sender, e);
       }
       private void JHHAOPLEEKNFJDAIGCAOFDDLBAJLGLCEHDDL(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        if (form.PickButtonSymbol(sender))
-          form.doAreaChange(sender, e);
+        if (PickButtonSymbol(sender))
+          doAreaChange(sender, e);
       }
       private void OGDCNFKFDNADMMJIGGGKAOIGMBJPEKFKFEJP(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        if (form.PickButtonColor(sender))
-          form.doAreaChange(sender, e);
+        if (PickButtonColor(sender))
+          doAreaChange(sender, e);
       }
       private void PCAMCMKNCPNFOEIBNKJOMMHPBOKEPHOPCFGA(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        if (form.PickButtonBitmap(sender))
-          form.doAreaChange(sender, e);
+        if (PickButtonBitmap(sender))
+          doAreaChange(sender, e);
       }
       private void FAEJBAOFIHHLDCPLDIDADPFEPKOHDNAENHEJ(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        if (form.PickButtonSymbol(sender))
-          form.doAreaChange(sender, e);
+        if (PickButtonSymbol(sender))
+          doAreaChange(sender, e);
       }
       private void DGLDPGKLBMFEJJDKPCIKMEJPDFEMBPFJEEMH(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        if (form.PickButtonColor(sender))
-          form.doMarkerChange(sender, e);
+        if (PickButtonColor(sender))
+          doMarkerChange(sender, e);
       }
       private void DOCDPBBOIPGDGNBPJKEFAKLODBAOJFAIPANM(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        if (form.PickButtonSymbol(sender))
-          form.doMarkerChange(sender, e);
+        if (PickButtonSymbol(sender))
+          doMarkerChange(sender, e);
       }
       private void IKKKPEHMFGJCKBEJCFAAFBLEJOEBMPGCACPF(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        if (form.PickButtonBitmap(sender))
-          form.doMarkerChange(sender, e);
+        if (PickButtonBitmap(sender))
+          doMarkerChange(sender, e);
       }
       private void KNMKLFEAGIGLJOALCDLNKGGKMFHMOGNIAOHP(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        if (form.PickButtonColor(sender))
-          form.doMarkerChange(sender, e);
+        if (PickButtonColor(sender))
+          doMarkerChange(sender, e);
       }
       private void GFINFACKOJINNJOFMJPMLPADEIFDHJNDCIIL(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        if (form.PickButtonBitmap(sender))
-          form.doMarkerChange(sender, e);
+        if (PickButtonBitmap(sender))
+          doMarkerChange(sender, e);
       }
 
       private void NPEGIBBDKCEIGGBBOPOBKAPJDHOANFECKOBK(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        if (form.PickButtonColor(sender))
-          form.FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(sender, e);
+        if (PickButtonColor(sender))
+          FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(sender, e);
       }
       private void AOEIJINBCLMPOFPOGIOPBPEJPFLCGDIMBNMK(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        if (form.PickButtonBitmap(sender))
-          form.FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(sender, e);
+        if (PickButtonBitmap(sender))
+          FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(sender, e);
       }
       private void DKAFHFCBAIFMHMGCJEHMIFONBGDCBJPINLHG(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        if (form.PickButtonFont(sender))
-          form.FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(sender, e);
+        if (PickButtonFont(sender))
+          FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(sender, e);
       }
       private void GFHNINHNGIJDEFBHMAJNGGJDNLKJDIFMBDOL(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        if (form.PickButtonColor(sender))
-          form.FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(sender, e);
+        if (PickButtonColor(sender))
+          FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(sender, e);
       }
       private void HKLFFFPLJAGMCKOCABENBNIHNFCPADDKJLJM(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        if (form.PickButtonBitmap(sender))
-          form.FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(sender, e);
+        if (PickButtonBitmap(sender))
+          FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(sender, e);
       }
 
       private void ADAIIDIPJNKDHHDNBPHAKOAIJKGNNICIOGKE(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
         // The handlers below come in pairs over the same two controls. One calls one of the two
         // helpers and the other calls the other, then both end in the same refresh, so a new
         // control pair needs both handlers.
-        form.MarkTextTag(GJNHBDLOJOKFDPKFCNMMGDGGHJJGKBCEKFPG, BLPKNCBMCNCGFCFPAJABLPGJLEIHAIEHMCOI);
-        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        MarkTextTag(GJNHBDLOJOKFDPKFCNMMGDGGHJJGKBCEKFPG, BLPKNCBMCNCGFCFPAJABLPGJLEIHAIEHMCOI);
+        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void LJMAOENGHCPJKEPHGAMDLBFOLKALPPIKCLFA(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        form.SyncTextWithCombo(GJNHBDLOJOKFDPKFCNMMGDGGHJJGKBCEKFPG, BLPKNCBMCNCGFCFPAJABLPGJLEIHAIEHMCOI);
-        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        SyncTextWithCombo(GJNHBDLOJOKFDPKFCNMMGDGGHJJGKBCEKFPG, BLPKNCBMCNCGFCFPAJABLPGJLEIHAIEHMCOI);
+        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void CHIOBOCLPKHPKIHNKEFLDEBLKIEKALMAEDGD(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        form.MarkTextTag(OCOHIKNGKKNOIFCLNMMLIJBGKFHCNELGDCGP, PBGBNBBMBDNJIDMFGAJPLPCMPIGCOILOFFHB);
-        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        MarkTextTag(OCOHIKNGKKNOIFCLNMMLIJBGKFHCNELGDCGP, PBGBNBBMBDNJIDMFGAJPLPCMPIGCOILOFFHB);
+        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void KFHEKOCKFFOCMBEAKIMOFKCOBLDJKBIFNCGM(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        form.MarkTextTag(NABKMCFFAHLHIAIPLPDJOKPKHAEJIMCLPGKD, PHJPJHBNGHMMDMDCJGICCMJNEFOKBAPBJBLN);
-        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        MarkTextTag(NABKMCFFAHLHIAIPLPDJOKPKHAEJIMCLPGKD, PHJPJHBNGHMMDMDCJGICCMJNEFOKBAPBJBLN);
+        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void IPIMPCFMOPFNHLPPFEOBMKHAGGOGBHBEKJLE(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        form.SyncTextWithCombo(NABKMCFFAHLHIAIPLPDJOKPKHAEJIMCLPGKD, PHJPJHBNGHMMDMDCJGICCMJNEFOKBAPBJBLN);
-        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        SyncTextWithCombo(NABKMCFFAHLHIAIPLPDJOKPKHAEJIMCLPGKD, PHJPJHBNGHMMDMDCJGICCMJNEFOKBAPBJBLN);
+        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void MACLBCECMJMJDPLOCHAOEFMHCEENHNJKDOCL(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        form.MarkTextTag(KHAPBOFBJHBJAFEKPKKCKOFNLCKHPKHKMHJA, HNHEJOHKIMMLMIBNAFEFAINDJELKBMBAKAIO);
-        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        MarkTextTag(KHAPBOFBJHBJAFEKPKKCKOFNLCKHPKHKMHJA, HNHEJOHKIMMLMIBNAFEFAINDJELKBMBAKAIO);
+        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void JCDMLIMBFNOMFBELBLGMCGJMLMLFDLMBMIBI(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        form.SyncTextWithCombo(KHAPBOFBJHBJAFEKPKKCKOFNLCKHPKHKMHJA, HNHEJOHKIMMLMIBNAFEFAINDJELKBMBAKAIO);
-        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        SyncTextWithCombo(KHAPBOFBJHBJAFEKPKKCKOFNLCKHPKHKMHJA, HNHEJOHKIMMLMIBNAFEFAINDJELKBMBAKAIO);
+        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
     }
       private void OEIILANNPIBFPGOFOKKLPEEDMJDMMDNHJLOM(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        form.MarkTextTag(EHNCIOCEFCBJLAHJLACEPPGKBJJBLIBJFAAJ, JOFKKOILJGOKMDDEMGLAMDDFKCCPGKLEDHBH);
-        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        MarkTextTag(EHNCIOCEFCBJLAHJLACEPPGKBJJBLIBJFAAJ, JOFKKOILJGOKMDDEMGLAMDDFKCCPGKLEDHBH);
+        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void ICOIIIGENEPLGKIAEBPODGCEDFLINLNPIMGN(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        form.SyncTextWithCombo(EHNCIOCEFCBJLAHJLACEPPGKBJJBLIBJFAAJ, JOFKKOILJGOKMDDEMGLAMDDFKCCPGKLEDHBH);
-        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        SyncTextWithCombo(EHNCIOCEFCBJLAHJLACEPPGKBJJBLIBJFAAJ, JOFKKOILJGOKMDDEMGLAMDDFKCCPGKLEDHBH);
+        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void CMAJGHIILLDCEFCIOBMEBIKHFMILJHFMHHKL(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        form.MarkTextTag(EKEKPMJCAHIBIFHADLHENLDJFODADNNGGBDK, CKHNBLMDLAMBHAKLDGLFDMHBFKFGOOOPAGCE);
-        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        MarkTextTag(EKEKPMJCAHIBIFHADLHENLDJFODADNNGGBDK, CKHNBLMDLAMBHAKLDGLFDMHBFKFGOOOPAGCE);
+        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void KDJELMGECHOOFDEBIDCJKICLKKIKOCCLONMB(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        form.SyncTextWithCombo(EKEKPMJCAHIBIFHADLHENLDJFODADNNGGBDK, CKHNBLMDLAMBHAKLDGLFDMHBFKFGOOOPAGCE);
-        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        SyncTextWithCombo(EKEKPMJCAHIBIFHADLHENLDJFODADNNGGBDK, CKHNBLMDLAMBHAKLDGLFDMHBFKFGOOOPAGCE);
+        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void GHEKNBDEPIFMHLBKMMIOAEJFBOOFFBDOGPCF(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        form.SyncTextWithCombo(OCOHIKNGKKNOIFCLNMMLIJBGKFHCNELGDCGP, PBGBNBBMBDNJIDMFGAJPLPCMPIGCOILOFFHB);
-        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        SyncTextWithCombo(OCOHIKNGKKNOIFCLNMMLIJBGKFHCNELGDCGP, PBGBNBBMBDNJIDMFGAJPLPCMPIGCOILOFFHB);
+        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void EDBENPLGMGDAOIODGDPAKHOPPFJEKCCPKPCE(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        form.MarkTextTag(MGFMCJBJFAGIHOCPDCLGFDLDEPAOOFDAADFM, GHIJLAKIAAIDMKJBBEIIFGKDFAEHDLOIGEEC);
-        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        MarkTextTag(MGFMCJBJFAGIHOCPDCLGFDLDEPAOOFDAADFM, GHIJLAKIAAIDMKJBBEIIFGKDFAEHDLOIGEEC);
+        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void KLPKMNADNOPEKFBJDPLNAPBKONHNMDFBAOIJ(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        form.SyncTextWithCombo(MGFMCJBJFAGIHOCPDCLGFDLDEPAOOFDAADFM, GHIJLAKIAAIDMKJBBEIIFGKDFAEHDLOIGEEC);
-        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        SyncTextWithCombo(MGFMCJBJFAGIHOCPDCLGFDLDEPAOOFDAADFM, GHIJLAKIAAIDMKJBBEIIFGKDFAEHDLOIGEEC);
+        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void JPINLDHHIDCJDHJLKIKKPMLFKPHDFOLBCIPM(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        form.MarkTextTag(AKFNBHCDKDMAPLAPHOMELECLCEOOIHAGDNEM, IPIHDKIKEDLOIAHIFFFLLGFCOPJKJIKDFKFC);
-        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        MarkTextTag(AKFNBHCDKDMAPLAPHOMELECLCEOOIHAGDNEM, IPIHDKIKEDLOIAHIFFFLLGFCOPJKJIKDFKFC);
+        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void ACNPHCMKHNCOHJFAHMCOCNFFCIHANMCGOHMP(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-        form.SyncTextWithCombo(AKFNBHCDKDMAPLAPHOMELECLCEOOIHAGDNEM, IPIHDKIKEDLOIAHIFFFLLGFCOPJKJIKDFKFC);
-        form.ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        SyncTextWithCombo(AKFNBHCDKDMAPLAPHOMELECLCEOOIHAGDNEM, IPIHDKIKEDLOIAHIFFFLLGFCOPJKJIKDFKFC);
+        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void CMGMAHEJLDBCGINPBFKLEIDIMFEMPDCNPMLC(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
-
         // Update mode starts before the fields are reset, so the resets are applied as one batch.
-        form.LockPause();
+        LockPause();
         try
         {
           // All numeric fields go back to zero and all three check boxes are cleared.
@@ -388,16 +339,15 @@ namespace LorlaRel.NDK.WinForms
         {
           // Update mode is ended in finally, so the form never stays in update mode if a reset
           // throws. The refresh that follows passes this as the sender, not the original sender.
-          form.UnlockPause();
-          form.GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA(this, e);
+          UnlockPause();
+          GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA(this, e);
         }
       }
       private void KHKEEPBCJKILBKIKDGOLPDDJNBONHGAFCKBJ(object sender, System.EventArgs e)
       {
-        DRAROVEL_ControlLegendForm form = this;
         // The refresh only runs when the guard accepts the sender.
-        if (form.PickButtonColor(sender))
-          form.JFDHGKEONNPBJNEKFPFCDFPEMGHLMOPEEFII(sender, e);
+        if (PickButtonColor(sender))
+          JFDHGKEONNPBJNEKFPFCDFPEMGHLMOPEEFII(sender, e);
       }
 
         private void ELLAAGJCMKHHHBOGBLEKBCIEEIJIJFPNKAGE(object sender, System.Windows.Forms.DrawItemEventArgs e)
