@@ -47,20 +47,20 @@ namespace LorlaRel.NDK.WinForms {
                     // The Tag here holds a file path. An empty path clears the fill bitmap, and a
                     // non-empty path loads it.
                     if ( !__Global.IsStringEmpty( ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE.Tag as string ) ) {
-                        DRAROVEL_Bitmap b2 = null ;
+                        DRAROVEL_Bitmap bitmap = null ;
                         try {
-                            b2 = new DRAROVEL_Bitmap( b2 ) ;
+                            bitmap = new DRAROVEL_Bitmap( bitmap ) ;
                             // A file that cannot be loaded throws out of this handler. The finally
                             // block still frees the bitmap, and none of the settings after this
                             // line are written.
-                            b2.LoadFromFile( ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE.Tag as string ) ;
-                            // AssignBitmap is called before the finally block frees b2. The marker
-                            // must therefore not depend on b2 staying alive after this call.
-                            mp.AssignBitmap( b2 ) ;
+                            bitmap.LoadFromFile( ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE.Tag as string ) ;
+                            // AssignBitmap is called before the finally block frees bitmap. The marker
+                            // must therefore not depend on bitmap staying alive after this call.
+                            mp.AssignBitmap( bitmap ) ;
                         } finally {
                             // FreeObject takes the reference by ref, so the local is routed
                             // through an object and cast back afterward.
-                            object o7 = b2; __Global.FreeObject( ref o7 ); b2 = (DRAROVEL_Bitmap)o7;
+                            object obj = bitmap; __Global.FreeObject( ref obj ); bitmap = (DRAROVEL_Bitmap)obj;
                         }
                     }
                     else
@@ -88,13 +88,13 @@ namespace LorlaRel.NDK.WinForms {
                     // Follows the same load, assign and free sequence as the fill bitmap, but for
                     // the outline bitmap.
                     if ( !__Global.IsStringEmpty( KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM.Tag as string ) ) {
-                        DRAROVEL_Bitmap b2 = null ;
+                        DRAROVEL_Bitmap bitmap = null ;
                         try {
-                            b2 = new DRAROVEL_Bitmap( b2 ) ;
-                            b2.LoadFromFile( KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM.Tag as string ) ;
-                            mp.AssignOutlineBitmap( b2 ) ;
+                            bitmap = new DRAROVEL_Bitmap( bitmap ) ;
+                            bitmap.LoadFromFile( KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM.Tag as string ) ;
+                            mp.AssignOutlineBitmap( bitmap ) ;
                         } finally {
-                            object o7 = b2; __Global.FreeObject( ref o7 ); b2 = (DRAROVEL_Bitmap)o7;
+                            object obj = bitmap; __Global.FreeObject( ref obj ); bitmap = (DRAROVEL_Bitmap)obj;
                         }
                     }
                     else

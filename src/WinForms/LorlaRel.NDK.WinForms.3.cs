@@ -401,9 +401,9 @@ namespace LorlaRel.NDK.WinForms
             if( FMessage.Count < 1 ) return ;
 
             String  msg ;
-            String  i1, i2 ;
+            String  degreesText, minutesText ;
             int     wp ;
-            bool    dt ;
+            bool    parsed ;
             ushort  h, m, s ;
             ushort  d, mo, y ;
             String  pos ;
@@ -411,7 +411,7 @@ namespace LorlaRel.NDK.WinForms
 
             msg = FMessage[0] as String ;
 
-            dt = false ;
+            parsed = false ;
 
             if( FOnNmeaMessage != null )
                fireEventInvoke( NMEA_MESSAGE, new DRAROVEL_GpsNmeaMessageEventArgs( FContents.ToString() ) ) ;
@@ -457,7 +457,7 @@ namespace LorlaRel.NDK.WinForms
                        FPrecVal = Gis._rsrc( ref Gis.GIS_RS_GPS_UNDEFINED ) ;
                    }
                }
-               dt = true ;
+               parsed = true ;
             }
             else if( msg == Gis.NMEA_GPGGA ) {
                if( FMessage.Count < 10 ) return ;
@@ -495,10 +495,10 @@ namespace LorlaRel.NDK.WinForms
                    // whole degrees and the rest is minutes. For example, "5213.5" gives 52 +
                    // 13.5/60 degrees, stored in radians.
                    wp = Rtl.Pos( ".", pos ) ;
-                   i1 = Rtl.Copy( pos, Gis.StringFirst(), wp - 2 - Gis.StringFirst() ) ;
-                   i2 = Rtl.Copy( pos, wp - 2, 255 ) ;
+                   degreesText = Rtl.Copy( pos, Gis.StringFirst(), wp - 2 - Gis.StringFirst() ) ;
+                   minutesText = Rtl.Copy( pos, wp - 2, 255 ) ;
 
-                   FLatitude = Gis.DotStrToFloat( i1 ) * Math.PI / 180 + Gis.DotStrToFloat( i2 ) * Math.PI / 180 / 60 ;
+                   FLatitude = Gis.DotStrToFloat( degreesText ) * Math.PI / 180 + Gis.DotStrToFloat( minutesText ) * Math.PI / 180 / 60 ;
                    // Southern latitudes are stored as negative values.
                    if( FMessage[3] as String == "S" )
                       FLatitude = - FLatitude ;
@@ -513,10 +513,10 @@ namespace LorlaRel.NDK.WinForms
                    pos = FMessage[4] as String ;
                    if( Gis.IsStringEmpty( pos ) ) Rtl.Abort() ;
                    wp = Rtl.Pos( ".", pos ) ;
-                   i1 = Rtl.Copy( pos, Gis.StringFirst(), wp - 2 - Gis.StringFirst() ) ;
-                   i2 = Rtl.Copy( pos, wp - 2, 255 ) ;
+                   degreesText = Rtl.Copy( pos, Gis.StringFirst(), wp - 2 - Gis.StringFirst() ) ;
+                   minutesText = Rtl.Copy( pos, wp - 2, 255 ) ;
 
-                   FLongitude = Gis.DotStrToFloat( i1 ) * Math.PI / 180 + Gis.DotStrToFloat( i2 ) * Math.PI / 180 / 60 ;
+                   FLongitude = Gis.DotStrToFloat( degreesText ) * Math.PI / 180 + Gis.DotStrToFloat( minutesText ) * Math.PI / 180 / 60 ;
                    // Western longitudes are stored as negative values.
                    if( FMessage[5] as String == "W" )
                       FLongitude = - FLongitude ;
@@ -562,7 +562,7 @@ namespace LorlaRel.NDK.WinForms
                if( FOnPosition != null )
                   fireEventInvoke( NMEA_POSITION, new System.EventArgs() ) ;
 
-               dt = true ;
+               parsed = true ;
             }
             else if( msg == Gis.NMEA_GPRMC ) {
                if( FMessage.Count < 7 ) return ;
@@ -629,10 +629,10 @@ namespace LorlaRel.NDK.WinForms
                        pos = FMessage[3] as String ;
                        if( Gis.IsStringEmpty( pos ) ) Rtl.Abort() ;
                        wp = Rtl.Pos( ".", pos ) ;
-                       i1 = Rtl.Copy( pos, Gis.StringFirst(), wp - 2 - Gis.StringFirst() ) ;
-                       i2 = Rtl.Copy( pos, wp - 2, 255 ) ;
+                       degreesText = Rtl.Copy( pos, Gis.StringFirst(), wp - 2 - Gis.StringFirst() ) ;
+                       minutesText = Rtl.Copy( pos, wp - 2, 255 ) ;
 
-                       FLatitude = Gis.DotStrToFloat( i1 ) * Math.PI / 180 + Gis.DotStrToFloat( i2 ) * Math.PI / 180 / 60 ;
+                       FLatitude = Gis.DotStrToFloat( degreesText ) * Math.PI / 180 + Gis.DotStrToFloat( minutesText ) * Math.PI / 180 / 60 ;
                        if( FMessage[4] as String == "S" )
                           FLatitude = - FLatitude ;
 
@@ -646,10 +646,10 @@ namespace LorlaRel.NDK.WinForms
                        pos = FMessage[5] as String ;
                        if( Gis.IsStringEmpty( pos ) ) Rtl.Abort() ;
                        wp = Rtl.Pos( ".", pos ) ;
-                       i1 = Rtl.Copy( pos, Gis.StringFirst(), wp - 2 - Gis.StringFirst() ) ;
-                       i2 = Rtl.Copy( pos, wp - 2, 255 ) ;
+                       degreesText = Rtl.Copy( pos, Gis.StringFirst(), wp - 2 - Gis.StringFirst() ) ;
+                       minutesText = Rtl.Copy( pos, wp - 2, 255 ) ;
 
-                       FLongitude = Gis.DotStrToFloat( i1 ) * Math.PI / 180 + Gis.DotStrToFloat( i2 ) * Math.PI / 180 / 60 ;
+                       FLongitude = Gis.DotStrToFloat( degreesText ) * Math.PI / 180 + Gis.DotStrToFloat( minutesText ) * Math.PI / 180 / 60 ;
                        if( FMessage[6] as String == "W" )
                           FLongitude = - FLongitude ;
 
@@ -665,14 +665,14 @@ namespace LorlaRel.NDK.WinForms
                if( FOnPosition != null )
                   fireEventInvoke( NMEA_POSITION, new System.EventArgs() ) ;
 
-               dt = true ;
+               parsed = true ;
             }
 
             // Sentence names other than the three handled above still refresh the labels and raise
             // Nmea, with the data flag false.
             onUpdateControl() ;
             if( FOnNmea != null )
-               fireEventInvoke( NMEA, new DRAROVEL_GpsNmeaEventArgs( msg, FMessage, dt ) ) ;
+               fireEventInvoke( NMEA, new DRAROVEL_GpsNmeaEventArgs( msg, FMessage, parsed ) ) ;
         } catch (Exception) {}
         finally {
             // Both buffers are reset so the next sentence starts empty, even after an exception or

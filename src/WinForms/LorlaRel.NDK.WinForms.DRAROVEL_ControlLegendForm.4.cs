@@ -130,8 +130,8 @@ namespace LorlaRel.NDK.WinForms
                 if ( bmp != null )
                 {
                     // The picture is copied into a new System.Drawing.Bitmap for the button image.
-                    System.Drawing.Bitmap znb = new System.Drawing.Bitmap( bmp.Bitmap );
-                    AButton.Image = znb;
+                    System.Drawing.Bitmap image = new System.Drawing.Bitmap( bmp.Bitmap );
+                    AButton.Image = image;
                     AButton.ImageAlign = System.Drawing.ContentAlignment.MiddleCenter;
                     // Tag holds the bitmap path, or "" when there is none; PickButtonBitmap passes
                     // Tag on to the picker as the starting path.
@@ -147,15 +147,15 @@ namespace LorlaRel.NDK.WinForms
                    int w = AButton.DisplayRectangle.Width - 12;
                    int h = AButton.DisplayRectangle.Height - 12;
 
-                   System.Drawing.Bitmap znb = new System.Drawing.Bitmap( w, h );
+                   System.Drawing.Bitmap image = new System.Drawing.Bitmap( w, h );
                    Brush brush = new SolidBrush( this.BackColor );
                    Pen  pen = new Pen( ColorTranslator.FromWin32(0x00010816), 1 );
 
-                   Graphics graphics = System.Drawing.Graphics.FromImage( znb );
+                   Graphics graphics = System.Drawing.Graphics.FromImage( image );
 
                    graphics.FillRectangle( brush, 0, 0, w, h );
 
-                   AButton.Image = znb;
+                   AButton.Image = image;
                    AButton.ImageAlign = System.Drawing.ContentAlignment.MiddleCenter;
                    AButton.Tag = "";
                 }
