@@ -36,20 +36,20 @@ namespace LorlaRel.NDK.WinForms
 				// bitmap whose content is assigned to the line.
 				if ( !LorlaRel.NDK.__Global.IsStringEmpty( btnLineBitmap.Tag as string ) )
 				{
-					LorlaRel.NDK.DRAROVEL_Bitmap proj = null ;
-					proj = new LorlaRel.NDK.DRAROVEL_Bitmap( proj ) ;
+					LorlaRel.NDK.DRAROVEL_Bitmap bitmap = null ;
+					bitmap = new LorlaRel.NDK.DRAROVEL_Bitmap( bitmap ) ;
 					try
 					{
-						proj.LoadFromFile( btnLineBitmap.Tag as string ) ;
-						Prline.AssignBitmap( proj );
+						bitmap.LoadFromFile( btnLineBitmap.Tag as string ) ;
+						Prline.AssignBitmap( bitmap );
 					}
 					finally
 					{
 						// FreeObject takes an object by ref, so the bitmap goes through a local of
 						// type object and the result is cast back.
-						Object _object_storage_proj = (Object)proj;
-						LorlaRel.NDK.__Global.FreeObject( ref _object_storage_proj );
-						proj=(LorlaRel.NDK.DRAROVEL_Bitmap)_object_storage_proj;;
+						Object obj = bitmap;
+						LorlaRel.NDK.__Global.FreeObject( ref obj );
+						bitmap=(LorlaRel.NDK.DRAROVEL_Bitmap)obj;;
 					}
 				}
 				else
@@ -70,18 +70,18 @@ namespace LorlaRel.NDK.WinForms
 				else Prline.OutlineColor =  (System.Drawing.Color) ( btnOutlineColor.Tag ) ;
 				if ( !LorlaRel.NDK.__Global.IsStringEmpty( btnOutlineBitmap.Tag as string ) )
 				{
-					LorlaRel.NDK.DRAROVEL_Bitmap proj = null ;
-					proj = new LorlaRel.NDK.DRAROVEL_Bitmap( proj ) ;
+					LorlaRel.NDK.DRAROVEL_Bitmap bitmap = null ;
+					bitmap = new LorlaRel.NDK.DRAROVEL_Bitmap( bitmap ) ;
 					try
 					{
-						proj.LoadFromFile( btnOutlineBitmap.Tag as string ) ;
-						Prline.AssignOutlineBitmap( proj );
+						bitmap.LoadFromFile( btnOutlineBitmap.Tag as string ) ;
+						Prline.AssignOutlineBitmap( bitmap );
 					}
 					finally
 					{
-						Object _object_storage_proj = (Object)proj;
-						LorlaRel.NDK.__Global.FreeObject( ref _object_storage_proj );
-						proj=(LorlaRel.NDK.DRAROVEL_Bitmap)_object_storage_proj;;
+						Object obj = bitmap;
+						LorlaRel.NDK.__Global.FreeObject( ref obj );
+						bitmap=(LorlaRel.NDK.DRAROVEL_Bitmap)obj;;
 					}
 				}
 				else

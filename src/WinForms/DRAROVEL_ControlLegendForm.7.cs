@@ -209,23 +209,23 @@ namespace LorlaRel.NDK.WinForms
                comboBoxAlphaBand.Items.Clear()     ;
 
                if ( fLayer is DRAROVEL_LayerPixel ) {
-                    comboBoxRedBand.Items.Add((Object)LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_OFF    )) ;
-                    comboBoxGreenBand.Items.Add((Object)LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_OFF  )) ;
-                    comboBoxBlueBand.Items.Add((Object)LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_OFF   )) ;
-                    comboBoxAlphaBand.Items.Add((Object)LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_OFF  )) ;
+                    comboBoxRedBand.Items.Add(LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_OFF    )) ;
+                    comboBoxGreenBand.Items.Add(LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_OFF  )) ;
+                    comboBoxBlueBand.Items.Add(LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_OFF   )) ;
+                    comboBoxAlphaBand.Items.Add(LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_OFF  )) ;
 
-                    comboBoxRedBand.Items.Add((Object)LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_DEFAULT    ) ) ;
-                    comboBoxGreenBand.Items.Add((Object)LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_DEFAULT  ) ) ;
-                    comboBoxBlueBand.Items.Add((Object)LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_DEFAULT   ) ) ;
-                    comboBoxAlphaBand.Items.Add((Object)LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_DEFAULT  ) ) ;
+                    comboBoxRedBand.Items.Add(LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_DEFAULT    ) ) ;
+                    comboBoxGreenBand.Items.Add(LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_DEFAULT  ) ) ;
+                    comboBoxBlueBand.Items.Add(LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_DEFAULT   ) ) ;
+                    comboBoxAlphaBand.Items.Add(LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_DEFAULT  ) ) ;
 
                     // This adds one entry per band, labelled from 1. With BandsCount = 0, only
                     // "off" and "default" remain.
                     for ( i=0; i<=( fLayer as DRAROVEL_LayerPixel ).BandsCount-1; i++ ) {
-                        comboBoxRedBand.Items.Add((Object)LorlaRel.RTL.__Global.IntToStr(i+1)) ;
-                        comboBoxGreenBand.Items.Add((Object)LorlaRel.RTL.__Global.IntToStr(i+1)) ;
-                        comboBoxBlueBand.Items.Add((Object)LorlaRel.RTL.__Global.IntToStr(i+1)) ;
-                        comboBoxAlphaBand.Items.Add((Object)LorlaRel.RTL.__Global.IntToStr(i+1)) ;
+                        comboBoxRedBand.Items.Add(LorlaRel.RTL.__Global.IntToStr(i+1)) ;
+                        comboBoxGreenBand.Items.Add(LorlaRel.RTL.__Global.IntToStr(i+1)) ;
+                        comboBoxBlueBand.Items.Add(LorlaRel.RTL.__Global.IntToStr(i+1)) ;
+                        comboBoxAlphaBand.Items.Add(LorlaRel.RTL.__Global.IntToStr(i+1)) ;
                     }
 
                     // Each combo lists "off", then "default", then bands 1..BandsCount, so a
@@ -338,7 +338,7 @@ namespace LorlaRel.NDK.WinForms
                CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Items.Clear() ;
 
                for ( int i = 0; i<=pix.AltitudeMapZones.Count - 1; i++ ) {
-                CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Items.Add( (Object)pix.AltitudeMapZones[i] ) ;
+                CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Items.Add( pix.AltitudeMapZones[i] ) ;
                }
 
                labelGridBand.Visible = true ;
@@ -348,11 +348,11 @@ namespace LorlaRel.NDK.WinForms
                if ( fLayer is DRAROVEL_LayerPixel ) {
                    var layp = fLayer as DRAROVEL_LayerPixel ;
 
-                   GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.Items.Add((Object)LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_OFF ));
-                   GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.Items.Add((Object)LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_DEFAULT ));
+                   GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.Items.Add(LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_OFF ));
+                   GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.Items.Add(LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_DEFAULT ));
 
                    for ( int i=0; i<=layp.BandsCount-1; i++ ) {
-                      GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.Items.Add((Object)LorlaRel.RTL.__Global.IntToStr(i+1));
+                      GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.Items.Add(LorlaRel.RTL.__Global.IntToStr(i+1));
                    }
 
                    // This uses the same offset as the colour band combos: "off" at 0, "default" at
