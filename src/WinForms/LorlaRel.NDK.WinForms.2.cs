@@ -291,7 +291,7 @@ namespace LorlaRel.NDK.WinForms
 		/// </summary>
 		void updateCSSelection()
 		{
-			String o ;
+			String friendlyName ;
 			int i ;
 
 			if ( LorlaRel.NDK.__Global.IsStringEmpty(fSearchText) )
@@ -306,12 +306,12 @@ namespace LorlaRel.NDK.WinForms
 					if ( filterOut( fList[i] ) )
 						continue;
 
-					o = GetFriendlyName( fList[i] ) ;
-					int j = RTL.__Global.Pos( fSearchText, RTL.__Global.UpperCase(o) );
+					friendlyName = GetFriendlyName( fList[i] ) ;
+					int j = RTL.__Global.Pos( fSearchText, RTL.__Global.UpperCase(friendlyName) );
 					if ( j >= LorlaRel.NDK.__Global.StringFirst() )
 					{
                         selectedObject = fList[i];
-						fCB.Text            = o;
+						fCB.Text            = friendlyName;
 						// Pos counts from StringFirst(), while SelectionStart is zero-based. With
 						// StringFirst() of 1 and a match at Pos 3, the highlight starts at 2.
 						fCB.SelectionStart  = j - LorlaRel.NDK.__Global.StringFirst();
