@@ -71,7 +71,7 @@ namespace LorlaRel.NDK
 		/// <summary>
 		///   Row of the object class table.
 		/// </summary>
-		private T_S57ObjectClass BIIFDMEGIFPOMFOOBNIIICJNIKHBFLKDGALN( int _code, string _ac, string _oc, int _gt, int _dp, T_S57Style _st )
+		private T_S57ObjectClass makeObjectClass( int _code, string _ac, string _oc, int _gt, int _dp, T_S57Style _st )
 		{
 			var res = new T_S57ObjectClass() ;
 			res.code = _code ;
@@ -86,7 +86,7 @@ namespace LorlaRel.NDK
 		/// <summary>
 		///   Display style of a row: pen style, line colour, area colour.
 		/// </summary>
-		private T_S57Style IKGLEMGMFPBIEDGOJDPAJOJJMFJIBJELFBIO( int _style, int _lineColor, int _areaColor )
+		private T_S57Style makeStyle( int _style, int _lineColor, int _areaColor )
 		{
 			T_S57Style res ;
 			res.style     = _style ;
@@ -98,7 +98,7 @@ namespace LorlaRel.NDK
 		/// <summary>
 		///   Row of the attribute table.
 		/// </summary>
-		private T_S57Attr CFMDIFIKACHFPLDACNIDKLBGOKMFKCAJDDOI( int _code, string _name, char _type )
+		private T_S57Attr makeAttr( int _code, string _name, char _type )
 		{
 			var res = new T_S57Attr() ;
 			res.code = _code ;
