@@ -115,23 +115,23 @@ namespace LorlaRel.NDK
 				} else {
 					realBitCount               = 8;
 					realLineWidth              = ( ( FBitWidth * realBitCount + 7 ) / 8 ) ;
-					colorsNo                   = (int)(1 << realBitCount );
+					colorsNo                   = 1 << realBitCount ;
 				}
 
 				self.IsGridImage               = FStore.IsGrid ;
 				FIsNativeGridImage             = FStore.IsGrid ;
 
 				#region NativeBitmapInfo
-				bitmapInfo.bmiHeader.biWidth       = (int)0;
-				bitmapInfo.bmiHeader.biHeight      = (int)0;
-				bitmapInfo.bmiHeader.biPlanes      = (ushort)1;
+				bitmapInfo.bmiHeader.biWidth       = 0;
+				bitmapInfo.bmiHeader.biHeight      = 0;
+				bitmapInfo.bmiHeader.biPlanes      = 1;
 				bitmapInfo.bmiHeader.biBitCount    = (ushort)realBitCount;
-				bitmapInfo.bmiHeader.biCompression = (uint)0;
-				bitmapInfo.bmiHeader.biSizeImage   = (uint)0;
-				bitmapInfo.bmiHeader.biXPelsPerMeter  = (int)0;
-				bitmapInfo.bmiHeader.biYPelsPerMeter  = (int)0;
-				bitmapInfo.bmiHeader.biClrUsed        = (uint)0;
-				bitmapInfo.bmiHeader.biClrImportant   = (uint)0;
+				bitmapInfo.bmiHeader.biCompression = 0;
+				bitmapInfo.bmiHeader.biSizeImage   = 0;
+				bitmapInfo.bmiHeader.biXPelsPerMeter  = 0;
+				bitmapInfo.bmiHeader.biYPelsPerMeter  = 0;
+				bitmapInfo.bmiHeader.biClrUsed        = 0;
+				bitmapInfo.bmiHeader.biClrImportant   = 0;
 				#endregion NativeBitmapInfo
 
 				// Paletted data is expanded to 24 bits for drawing; the palette colour count is
@@ -146,7 +146,7 @@ namespace LorlaRel.NDK
 						isGrayScaleImage    =  true;
 
 					if ( FStore.FillColorMap( ref bitmapInfo ) )
-						colorsNo        =  (int)(1 << realBitCount);
+						colorsNo        =  1 << realBitCount;
 					else
 						colorsNo        =  0 ;
 				} else {

@@ -44,7 +44,7 @@ namespace LorlaRel.NDK
 			w = 0;
 			for (o=1;o<=999999;o++)
 			{
-				s = (this as DRAROVEL_Ini).FIniObj.ReadString(String.Empty + (String)"Layer"+"_"+RTL.__Global.IntToStr(o), "FileName", "");
+				s = FIniObj.ReadString(String.Empty + "Layer"+"_"+RTL.__Global.IntToStr(o), "FileName", "");
 				if (__Global.IsStringEmpty(s))
 					return w;
 				else
@@ -67,7 +67,7 @@ namespace LorlaRel.NDK
 		) {
 			// _index is passed straight to getSectionName, so 0 reads the Viewer section and n
 			// reads Layer_n.
-			string result = (this as DRAROVEL_Ini).FIniObj.ReadString(getSectionName(_index,0),
+			string result = FIniObj.ReadString(getSectionName(_index,0),
 					"Name", "");
 			return result;
 		}
@@ -84,7 +84,7 @@ namespace LorlaRel.NDK
 		protected string getPrjLayerPath(
 			int   _index
 		) {
-			string result = __Global.ParamString((this as DRAROVEL_Ini).FIniObj.ReadString(getSectionName(_index,0),
+			string result = __Global.ParamString(FIniObj.ReadString(getSectionName(_index,0),
 					"FileName", ""), "");
 			return result;
 		}
@@ -102,7 +102,7 @@ namespace LorlaRel.NDK
 			int   _index
 		) {
 			// When no Config key exists, the layer path is returned instead.
-			string result = (this as DRAROVEL_Ini).FIniObj.ReadString(getSectionName(_index,0),
+			string result = FIniObj.ReadString(getSectionName(_index,0),
 					"Config", get_PrjLayerPath(_index));
 			return result;
 		}
@@ -192,8 +192,8 @@ namespace LorlaRel.NDK
 				// l counts only persistent layers. Output sections are therefore renumbered
 				// without gaps, while i is the layer's old number in the file.
 				l = 0;
-				(this as DRAROVEL_Ini).FIniObj.ReadSections(sect);
-				(this as DRAROVEL_Ini).FIniObj.ReadSectionValues("Viewer", labs);
+				FIniObj.ReadSections(sect);
+				FIniObj.ReadSectionValues("Viewer", labs);
 				// Whatever the Viewer section held is emitted under a [Viewer] header.
 				lines.Append(RTL.__Global.Format("[{0}]", new object[] {"Viewer"}));
 				lines.AddStrings(labs);
@@ -216,7 +216,7 @@ namespace LorlaRel.NDK
 						sname = upp + "_";
 						tmp_full = upp + ":";
 
-						val      = String.Empty + (String)"_" + RTL.__Global.IntToStr(i) + ":";
+						val      = String.Empty + "_" + RTL.__Global.IntToStr(i) + ":";
 
 						for (j=0;j<=sect.Count-1;j++)
 						{
@@ -245,7 +245,7 @@ namespace LorlaRel.NDK
 								// in the file. Sub-sections are copied as they are.
 								if (upp==sect_upp)
 								{
-									(this as DRAROVEL_Ini).FIniObj.WriteString(
+									FIniObj.WriteString(
 										getSectionName(i,0),
 										"Name",
 										__Global.ConstructParamString(lay.Name) ) ;
@@ -253,10 +253,10 @@ namespace LorlaRel.NDK
 									// FileName is written only when WriteFull is set or the layer
 									// has a path. Path-less layers therefore keep no FileName
 									// unless a full write is requested.
-									if ( ( (this as DRAROVEL_Ini).WriteFull ) || ( !(__Global.IsStringEmpty(lay.Path)) ) )
-										(this as DRAROVEL_Ini).FIniObj.WriteString( getSectionName(i,0),
+									if ( ( WriteFull ) || ( !(__Global.IsStringEmpty(lay.Path)) ) )
+										FIniObj.WriteString( getSectionName(i,0),
 										"FileName",
-										__Global.ConstructParamString((this as DRAROVEL_Ini).getRelativePath(lay.PathWithDriver)) );
+										__Global.ConstructParamString(getRelativePath(lay.PathWithDriver)) );
 
 									if ( lay.SubLayers != null ) {
 										for (int sl_idx = 0; sl_idx < lay.SubLayers.Count; sl_idx ++) {
@@ -267,7 +267,7 @@ namespace LorlaRel.NDK
 										}
 									}
 								}
-								(this as DRAROVEL_Ini).FIniObj.ReadSectionValues(sect[j], labs);
+								FIniObj.ReadSectionValues(sect[j], labs);
 
 								// The header uses the new number l followed by whatever the old
 								// section name had after its layer prefix.
@@ -294,7 +294,7 @@ namespace LorlaRel.NDK
 											// new one, unless the file already holds a section of that name.
 											if (sect.IndexOf(tmp) == -1 )
 											{
-												(this as DRAROVEL_Ini).FIniObj.ReadSectionValues(getSubSectionName(i, sl_idx, 0), labs);
+												FIniObj.ReadSectionValues(getSubSectionName(i, sl_idx, 0), labs);
 												tmp = RTL.__Global.Format("[SubLayer_{0}]", new object[] { getSubSectionName(l,sl_idx,0) }) ;
 												lines.Append(tmp);
 												lines.AddStrings(labs);
@@ -315,10 +315,10 @@ namespace LorlaRel.NDK
 						lines.Append(tmp);
 						lines.Append( RTL.__Global.Format("{0}={1}",
 						new object[] { "Name", __Global.ConstructParamString(lay.Name) } ) );
-						if ( ( (this as DRAROVEL_Ini).WriteFull ) || ( !( __Global.IsStringEmpty(lay.Path) ) ))
+						if ( ( WriteFull ) || ( !( __Global.IsStringEmpty(lay.Path) ) ))
 							lines.Append( RTL.__Global.Format("{0}={1}",
 							new object[] { "FileName",
-							__Global.ConstructParamString((this as DRAROVEL_Ini).getRelativePath(lay.PathWithDriver))}));
+							__Global.ConstructParamString(getRelativePath(lay.PathWithDriver))}));
 
 						if ( lay.SubLayers != null ) {
 								for (int sl_idx = 0; sl_idx < lay.SubLayers.Count; sl_idx ++) {
@@ -331,8 +331,8 @@ namespace LorlaRel.NDK
 
 									// Unlike the main layer, a sublayer uses Path rather than
 									// PathWithDriver.
-									tmp = __Global.ConstructParamString( (this as DRAROVEL_Ini).getRelativePath( (lay.SubLayers [sl_idx] as DRAROVEL_LayerAbstract).Path ) );
-									if ( ( (this as DRAROVEL_Ini).WriteFull ) || ( !(__Global.IsStringEmpty(tmp)) ) )
+									tmp = __Global.ConstructParamString( getRelativePath( (lay.SubLayers [sl_idx] as DRAROVEL_LayerAbstract).Path ) );
+									if ( ( WriteFull ) || ( !(__Global.IsStringEmpty(tmp)) ) )
 										lines.Append( RTL.__Global.Format("{0}={1}",
 										new object[] { "FileName", tmp } ) );
 								}
@@ -368,7 +368,7 @@ namespace LorlaRel.NDK
 						}
 						else if ( RTL.__Global.Pos(upp, RTL.__Global.UpperCase(RTL.__Global.Trim(sect[j]))) != __Global.StringFirst() )
 						{
-							(this as DRAROVEL_Ini).FIniObj.ReadSectionValues(sect[j], labs);
+							FIniObj.ReadSectionValues(sect[j], labs);
 							tmp = RTL.__Global.Format("[{0}]", new object[] {sect[j]});
 							lines.Append(tmp);
 							lines.AddStrings(labs);
@@ -385,7 +385,7 @@ namespace LorlaRel.NDK
 					(labs as DRAROVEL_StringList).Text = ((_viewer as DRAROVEL_Viewer).Hierarchy).GetGroups();
 					lines.AddStrings(labs);
 				}
-				(this as DRAROVEL_Ini).FIniObj.SetStrings(lines);
+				FIniObj.SetStrings(lines);
 			}
 			finally
 			{
