@@ -10,8 +10,8 @@ namespace LorlaRel.NDK
   public class DRAROVEL_NetworkLinkEventArgs : System.EventArgs
   {
     #region Variables
-    private DRAROVEL_ShapeArc   sh ;
-    private DRAROVEL_NetworkLink lnk ;
+    private DRAROVEL_ShapeArc   FShape ;
+    private DRAROVEL_NetworkLink FLink ;
     #endregion Variables
 
     /// <summary>
@@ -24,8 +24,8 @@ namespace LorlaRel.NDK
       DRAROVEL_NetworkLink _link
     )
     {
-      sh = _shape;
-      lnk = _link;
+      FShape = _shape;
+      FLink = _link;
     }
 
     /// <summary>
@@ -33,7 +33,7 @@ namespace LorlaRel.NDK
     /// </summary>
     public DRAROVEL_ShapeArc Shape
 	  {
-		  get {return sh;}
+		  get {return FShape;}
 	  }
 
     /// <summary>
@@ -41,7 +41,7 @@ namespace LorlaRel.NDK
     /// </summary>
     public DRAROVEL_NetworkLink Link
     {
-        get {return lnk;}
+        get {return FLink;}
     }
   }
 }
