@@ -675,8 +675,7 @@ namespace LorlaRel.NDK
         {
             get
             {
-                DRAROVEL_BrushStyle fResult = getStyle();
-                return fResult ;
+                return getStyle() ;
             }
             set
             {

@@ -20,8 +20,7 @@ namespace LorlaRel.NDK
 			)
 		{
 			// Four bytes least significant first, the layout WriteInt32 writes.
-			var result = System.BitConverter.ToInt32(memory,position + _off) ;
-			return result ;
+			return System.BitConverter.ToInt32(memory,position + _off) ;
 		}
 	}
 }

@@ -813,8 +813,7 @@ namespace LorlaRel.NDK
        if( __Global.IsStringEmpty( _wkt ) )
          _wkt = "GEOGCS[Unknown]" ;
 
-       DRAROVEL_CSDatum darr = Add( -1, _wkt, _ellipsoid, _transform ) ;
-       return darr ;
+       return Add( -1, _wkt, _ellipsoid, _transform ) ;
      }
 
      private DRAROVEL_CSDatum ByTransformEPSG(int _epsg)

@@ -16,8 +16,7 @@ namespace LorlaRel.NDK
 		/// </summary>
 		private short FBufferToWord(IntPtr _ptr)
 		{
-			short Result = (short)((Marshal.ReadByte(_ptr, 0) << 8) | Marshal.ReadByte(_ptr, 1));
-			return Result;
+			return (short)((Marshal.ReadByte(_ptr, 0) << 8) | Marshal.ReadByte(_ptr, 1));
 		}
 
 		/// <summary>
@@ -71,8 +70,7 @@ namespace LorlaRel.NDK
 			digits.Append('e');
 			digits.Append((4 * (weight - ndigits + 1)).ToString(CultureInfo.InvariantCulture));
 
-			double Result = double.Parse(digits.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture);
-			return Result;
+			return double.Parse(digits.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture);
 		}
 	}
 }

@@ -471,8 +471,7 @@ namespace LorlaRel.NDK
         /// <returns>created command</returns>
         public TOCI_Command CreateCommand( string _sql )
         {
-            TOCI_Command oCmd = new TOCI_Command( this, _sql );
-            return oCmd;
+            return new TOCI_Command( this, _sql );
         }
 
         /// <summary>
@@ -534,8 +533,7 @@ namespace LorlaRel.NDK
                                );
             _phColList = new IntPtr( tmp );
 
-            bool result = true;
-            return result;
+            return true;
 
         }
 

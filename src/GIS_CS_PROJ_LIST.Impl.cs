@@ -280,8 +280,7 @@ namespace LorlaRel.NDK
 		{ 
 		  get {
 			   DRAROVEL_CSProjList pthis = this;
-		 	   DRAROVEL_CSProjAbstract Obj = pthis.getProjection( _idx );
-		     return Obj;
+		     return pthis.getProjection( _idx );
 		    } 
 		}
 }

@@ -493,8 +493,7 @@ namespace LorlaRel.NDK
             String sVal = lst2.get_Values(_rtl.Resources.Resource_3[456]);
             // A missing or empty entry reads as 0 rather than failing the parse. Any other text is
             // parsed with a dot as the decimal separator, whatever the current culture.
-            double res = IsStringEmpty(sVal) ? 0 : DotStrToFloat(sVal);
-            return res;
+            return IsStringEmpty(sVal) ? 0 : DotStrToFloat(sVal);
         }
 
         /// <summary>
@@ -511,8 +510,7 @@ namespace LorlaRel.NDK
             String sVal = lst2.get_Values(_rtl.Resources.Resource_3[457]);
             // The entry text goes to StrToInt unchanged, so a missing or non-numeric entry is
             // handled however StrToInt handles it.
-            int res = LorlaRel.RTL.__Global.StrToInt(sVal);
-            return res;
+            return LorlaRel.RTL.__Global.StrToInt(sVal);
         }
 
         /// <summary>
@@ -528,8 +526,7 @@ namespace LorlaRel.NDK
         {
             String sVal = lst2.get_Values(_rtl.Resources.Resource_3[458]);
             // The flag is true whenever the entry has any text at all, including text such as "0".
-            bool res = !IsStringEmpty(sVal);
-            return res;
+            return !IsStringEmpty(sVal);
         }
 
         /// <summary>
@@ -569,8 +566,7 @@ namespace LorlaRel.NDK
         static bool ReadStartZMUnitsSet(DRAROVEL_StringList lst2)
         {
             string sVal = lst2.get_Values(_rtl.Resources.Resource_3[463]);
-            bool res = !IsStringEmpty(sVal);
-            return res;
+            return !IsStringEmpty(sVal);
         }
 
         /// <summary>

@@ -265,15 +265,13 @@ namespace LorlaRel.NDK
         private double ab_Angle(
             double a, double b, double c
         ) {
-            double dd = utAacos( 0.5 * (a * a + b * b - c * c)/(a * b) ) ;
-            return dd;
+            return utAacos( 0.5 * (a * a + b * b - c * c)/(a * b) );
         }
 
         private double side_Angle(
             double a, double b, double c
         ) {
-            double dd = utAacos( 0.5 * (a * a + b * b - c * c)/(a * b) ) ;
-            return dd;
+            return utAacos( 0.5 * (a * a + b * b - c * c)/(a * b) );
         }
 
 #region MetaClass

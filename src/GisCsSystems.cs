@@ -122,8 +122,7 @@ namespace LorlaRel.NDK
 		{
 			// Factor is the size of one of this unit in the base unit, so 2 in a unit with factor
 			// 0.3048 gives 0.6096.
-			double dist = _value * FFactor;
-			return dist;
+			return _value * FFactor;
 		}
 
 
@@ -139,8 +138,7 @@ namespace LorlaRel.NDK
 		public double FromBase(double _value)
 		{
 			// A zero factor yields infinity or NaN; this is not checked.
-			double dist = _value / FFactor;
-			return dist;
+			return _value / FFactor;
 		}
 
 		/// <summary>
@@ -162,8 +160,7 @@ namespace LorlaRel.NDK
 			// Conversion always goes through the base unit, so both units must share the same
 			// base.
 			double d = thisObj.ToBase(_value );
-			double dist = _units.FromBase(d);
-			return dist;
+			return _units.FromBase(d);
 		}
 
 
@@ -184,8 +181,7 @@ namespace LorlaRel.NDK
             DRAROVEL_CSUnits thisObj = this;
 
 			double d = _units.ToBase(_value );
-			double dist = thisObj.FromBase(d);
-			return dist;
+			return thisObj.FromBase(d);
 		}
 
 		/// <summary>
@@ -848,8 +844,7 @@ namespace LorlaRel.NDK
 		/// <inheritdoc />
 		protected override String getDescription()
 		{
-			String s = FDescription;
-			return s;
+			return FDescription;
 		}
 
 		/// <summary>

@@ -214,9 +214,6 @@ public class DRAROVEL_Network : DRAROVEL_ObjectDisposable
     public void Delete(
     )
     {
-      DRAROVEL_Network nt ;
-      nt = this ;
-
       if (oStorage != null)
         oStorage.Dispose();
 
@@ -225,7 +222,7 @@ public class DRAROVEL_Network : DRAROVEL_ObjectDisposable
       if (oStorage != null)
         oStorage.Delete();
 
-      nt.Clean() ;
+      Clean() ;
     }
 
     /// <summary>
@@ -346,12 +343,7 @@ public class DRAROVEL_Network : DRAROVEL_ObjectDisposable
        DRAROVEL_Point _ptg, double _prec
     )
     {
-      DRAROVEL_Network nt ;
-      nt = this ;
-
-      DRAROVEL_NetworkNode Result = nt.FindNode( _ptg, _prec, 127 );
-
-      return Result;
+      return FindNode( _ptg, _prec, 127 );
     }
 
     /// <summary>
@@ -481,8 +473,6 @@ public class DRAROVEL_Network : DRAROVEL_ObjectDisposable
         LorlaRel.NDK.DRAROVEL_ShapeArc _shp, String _field
     )
     {
-        DRAROVEL_Network nt ;
-        nt = this ;
         // Zero-length shapes create no link and no nodes.
         if (_shp.Length() == 0)
             return;
@@ -524,11 +514,11 @@ public class DRAROVEL_Network : DRAROVEL_ObjectDisposable
 
         // NodeA and NodeB still hold what the event handler left there, and are used as the search
         // level for each end node before being replaced by that node's id.
-        nd1 = nt.AddNode(ptgA, (Int32)lnk.NodeA);
+        nd1 = AddNode(ptgA, (Int32)lnk.NodeA);
         lnk.NodeA = nd1.FObjectId;
         nd1.LinkAdd(lnk);
 
-        nd1 = nt.AddNode(ptgB, (Int32)lnk.NodeB);
+        nd1 = AddNode(ptgB, (Int32)lnk.NodeB);
         lnk.NodeB = nd1.FObjectId;
         nd1.LinkAdd(lnk);
     }
@@ -549,16 +539,13 @@ public class DRAROVEL_Network : DRAROVEL_ObjectDisposable
        DRAROVEL_Point _ptg, Int32 _level
     )
     {
-      DRAROVEL_Network nt ;
-      nt = this ;
-
       DRAROVEL_NetworkNode nd1, val;
       Int32 p;
       p = 0;
       // A precision of 0 joins only nodes at exactly the same point.
-      nd1 = nt.FindNode(_ptg, (double)0, (SByte)_level);
+      nd1 = FindNode(_ptg, (double)0, (SByte)_level);
       if (nd1 != null) {
-        if (nt.Ready)
+        if (Ready)
         {
             // With storage open, a found node is copied into the list unless already there, so new
             // links go onto a cached instance.
@@ -593,11 +580,7 @@ public class DRAROVEL_Network : DRAROVEL_ObjectDisposable
     public Boolean Ready
     {
       get {
-        DRAROVEL_Network nt ;
-        nt = this ;
-
-        Boolean Result = nt.doReady() ;
-        return Result;
+        return doReady();
       }
     }
 

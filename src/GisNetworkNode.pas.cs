@@ -31,8 +31,7 @@ namespace LorlaRel.NDK
         )
         {
             // Resolves the link id through the parent, which may read it from storage.
-            var link = FParent.GetLink( FLinks[_index] );
-            return link;
+            return FParent.GetLink( FLinks[_index] );
         }
 
         /// <summary>
@@ -195,11 +194,7 @@ namespace LorlaRel.NDK
         {
             get
             {
-                DRAROVEL_NetworkNode nd ;
-                nd = this ;
-
-                Int32 Result = nd.getLinkCount() ;
-                return Result ;
+                return getLinkCount() ;
             }
         }
 
@@ -212,11 +207,7 @@ namespace LorlaRel.NDK
         public DRAROVEL_NetworkLink this[Int32 _index]
         {
             get {
-                DRAROVEL_NetworkNode nd ;
-                nd = this ;
-
-                var result = nd.getLink( _index ) ;
-                return result;
+                return getLink( _index );
             }
         }
 

@@ -409,8 +409,7 @@ namespace LorlaRel.NDK
 			get {
 				// This is the highest contiguous Layer_n index that has a FileName, not the
 				// viewer's live layer count.
-				int result = getPrjLayersCount();
-				return result;
+				return getPrjLayersCount();
 			}
 		}
 
@@ -425,8 +424,7 @@ namespace LorlaRel.NDK
 			int _index
 		] {
 			get {
-				string result = getPrjLayerName(_index);
-				return result;
+				return getPrjLayerName(_index);
 			}
 		}
 		
@@ -440,8 +438,7 @@ namespace LorlaRel.NDK
 		public string get_PrjLayerPath(
 			int _index
 		) {
-			string result = getPrjLayerPath(_index);
-			return result;
+			return getPrjLayerPath(_index);
 		}
 
 		/// <summary>
@@ -454,8 +451,7 @@ namespace LorlaRel.NDK
 		public string get_PrjLayerConfig(
 			int _idx
 		) {
-			string result = getPrjLayerConfig(_idx);
-			return result;
+			return getPrjLayerConfig(_idx);
 		}
 
 		public DRAROVEL_IniProject(

@@ -728,8 +728,7 @@ namespace LorlaRel.NDK
       {
          get
          {
-            DRAROVEL_CSAbstract result = getWKTObject( _idx ) ;
-            return result ;
+            return getWKTObject( _idx ) ;
          }
       }
 

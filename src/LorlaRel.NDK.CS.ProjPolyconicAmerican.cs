@@ -90,8 +90,7 @@ namespace LorlaRel.NDK
         {
             // A copy is rebuilt from EPSG and WKT, so any state held only in fields is recomputed,
             // not copied.
-            var result = new DRAROVEL_CSProjPolyconicAmerican(EPSG, WKT);
-            return result;
+            return new DRAROVEL_CSProjPolyconicAmerican(EPSG, WKT);
         }
         #endregion CreateCopy
 

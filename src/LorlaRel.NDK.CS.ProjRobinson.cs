@@ -203,8 +203,7 @@ namespace LorlaRel.NDK
         /// <inheritdoc/>
         public override DRAROVEL_CSProjAbstract CreateCopy()
         {
-            var result = new DRAROVEL_CSProjRobinson(EPSG, WKT);
-            return result;
+            return new DRAROVEL_CSProjRobinson(EPSG, WKT);
         }
         #endregion CreateCopy
 
@@ -277,15 +276,13 @@ namespace LorlaRel.NDK
 
         private double nmC(double a, double b, double c, double d, double x)
         {
-            double result = a + x * (b + x * (c + x * d));
-            return result;
+            return a + x * (b + x * (c + x * d));
         }
 
         private double dnmC(double a, double b, double c, double d, double x)
         {
             // Derivative of nmC: b + 2cx + 3dx².
-            double result = b + x * (c + c + x * 3.0 * d);
-            return result;
+            return b + x * (c + c + x * 3.0 * d);
         }
         #endregion C# specific
     }

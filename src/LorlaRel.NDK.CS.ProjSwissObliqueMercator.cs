@@ -97,8 +97,7 @@ namespace LorlaRel.NDK
         /// <inheritdoc/>
         public override DRAROVEL_CSProjAbstract CreateCopy()
         {
-            var result = new DRAROVEL_CSProjSwissObliqueMercator(EPSG, WKT);
-            return result;
+            return new DRAROVEL_CSProjSwissObliqueMercator(EPSG, WKT);
         }
         #endregion CreateCopy
 

@@ -110,8 +110,7 @@ namespace LorlaRel.NDK {
 			//=========================================================================
 			/// <inheritdoc/>
 			public override DRAROVEL_CSProjAbstract CreateCopy() {
-				var result = new DRAROVEL_CSProjOblatedEqualArea(EPSG, WKT);
-				return result;
+				return new DRAROVEL_CSProjOblatedEqualArea(EPSG, WKT);
 			}
 			//=========================================================================
 			/// <inheritdoc/>

@@ -141,8 +141,7 @@ namespace LorlaRel.NDK {
 
 			/// <inheritdoc/>
 			public override DRAROVEL_CSProjAbstract CreateCopy() {
-				var result = new DRAROVEL_CSProjKrovak(EPSG, WKT);
-				return result;
+				return new DRAROVEL_CSProjKrovak(EPSG, WKT);
 			}
 			//=========================================================================
 			/// <inheritdoc/>

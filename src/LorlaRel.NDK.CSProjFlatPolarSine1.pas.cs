@@ -58,8 +58,7 @@ namespace LorlaRel.NDK
         {
             // Built through this class's constructor so the copy keeps these factors instead of
             // the parent's.
-            var result = new DRAROVEL_CSProjFlatPolarSine1( EPSG, WKT );
-            return result;
+            return new DRAROVEL_CSProjFlatPolarSine1( EPSG, WKT );
         }
 
         /// <inheritdoc/>

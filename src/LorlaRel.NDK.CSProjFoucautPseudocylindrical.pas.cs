@@ -59,8 +59,7 @@ namespace LorlaRel.NDK
         {
             // Built through this class's constructor so the copy keeps the tangent mode instead of
             // the parent's sine mode.
-            var result = new DRAROVEL_CSProjFoucautPseudocylindrical( EPSG, WKT );
-            return result;
+            return new DRAROVEL_CSProjFoucautPseudocylindrical( EPSG, WKT );
         }
 
         /// <inheritdoc/>

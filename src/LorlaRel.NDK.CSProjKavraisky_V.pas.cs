@@ -76,8 +76,7 @@ namespace LorlaRel.NDK
         /// <inheritdoc/>
         public override DRAROVEL_CSProjAbstract CreateCopy()
         {
-            var result = new DRAROVEL_CSProjKavraisky_V( EPSG, WKT );
-            return result;
+            return new DRAROVEL_CSProjKavraisky_V( EPSG, WKT );
         }
 
         /// <inheritdoc/>
