@@ -60,8 +60,8 @@ namespace LorlaRel.NDK
                 dphi = LorlaRel.RTL.__Global.RadToDeg(dphi - 0.08726646259971647 * i);
                 // 0.8487 and 1.3523 scale the tabulated length and ordinate into map units; the
                 // inverse divides by the same values.
-                x = nmC(X[i, 0], X[i, 1], X[i, 2], X[i, 3], dphi) * 0.8487 * lam;
-                y = nmC(Y[i, 0], Y[i, 1], Y[i, 2], Y[i, 3], dphi) * 1.3523;
+                x = cubic(X[i, 0], X[i, 1], X[i, 2], X[i, 3], dphi) * 0.8487 * lam;
+                y = cubic(Y[i, 0], Y[i, 1], Y[i, 2], Y[i, 3], dphi) * 1.3523;
                 if (phi < 0)
                     y = -y;
             }
@@ -108,9 +108,9 @@ namespace LorlaRel.NDK
                     tc[0]-=phi;
                     while (true)
                     {
-                        // Newton step with the cubic's derivative from dnmC, stopping below 1e-7
+                        // Newton step with the cubic's derivative, stopping below 1e-7
                         // degrees.
-                        var t = nmC(tc[0], tc[1], tc[2], tc[3], fphi) / dnmC(tc[0], tc[1], tc[2], tc[3], fphi);
+                        var t = cubic(tc[0], tc[1], tc[2], tc[3], fphi) / cubicDerivative(tc[0], tc[1], tc[2], tc[3], fphi);
                         fphi -= t;
                         if (LorlaRel.RTL.__Global.Abs(t) < 1e-7)
                             break;
@@ -118,7 +118,7 @@ namespace LorlaRel.NDK
                     phi = LorlaRel.RTL.__Global.DegToRad(5.0 * i + fphi);
                     if (y < 0)
                         phi = -phi;
-                    lam /= nmC(X[i, 0], X[i, 1], X[i, 2], X[i, 3], fphi);
+                    lam /= cubic(X[i, 0], X[i, 1], X[i, 2], X[i, 3], fphi);
                 }
                 // Longitude is clamped to ±π, so points outside the map width land on its edge.
                 lam = lam < -3.141592653589793 ? -3.141592653589793 : lam > 3.141592653589793 ? 3.141592653589793 : lam;
@@ -274,14 +274,14 @@ namespace LorlaRel.NDK
         }
         #endregion GetMetaClass
 
-        private double nmC(double a, double b, double c, double d, double x)
+        private double cubic(double a, double b, double c, double d, double x)
         {
             return a + x * (b + x * (c + x * d));
         }
 
-        private double dnmC(double a, double b, double c, double d, double x)
+        private double cubicDerivative(double a, double b, double c, double d, double x)
         {
-            // Derivative of nmC: b + 2cx + 3dx².
+            // Derivative of cubic: b + 2cx + 3dx².
             return b + x * (c + c + x * 3.0 * d);
         }
         #endregion C# specific
