@@ -103,13 +103,13 @@ namespace LorlaRel.NDK
         internal DRAROVEL_JSONObject FObj ;
 
         /// <summary>Subtree with smaller keys.</summary>
-        internal DRAROVEL_JSONItem FLt ;
+        internal DRAROVEL_JSONItem FLess ;
 
         /// <summary>Subtree with greater keys.</summary>
-        internal DRAROVEL_JSONItem FGt ;
+        internal DRAROVEL_JSONItem FGreater ;
 
-        /// <summary>Balance factor: height of FGt minus height of FLt.</summary>
-        internal int FBf ;
+        /// <summary>Balance factor: height of FGreater minus height of FLess.</summary>
+        internal int FBalance ;
 
         /// <summary>
         ///   Hash of a member name (FNV-1a of the UTF-16 code units), stable between runs.
@@ -189,7 +189,7 @@ namespace LorlaRel.NDK
             while ( _node != null )
             {
                 FStack.Push( _node ) ;
-                _node = _node.FLt ;
+                _node = _node.FLess ;
             }
         }
 
@@ -234,7 +234,7 @@ namespace LorlaRel.NDK
                 return ;
             }
             DRAROVEL_JSONItem node = FStack.Pop() ;
-            pushLeft( node.FGt ) ;
+            pushLeft( node.FGreater ) ;
             FCurrent = FStack.Count > 0 ? FStack.Peek() : null ;
         }
 
@@ -268,10 +268,10 @@ namespace LorlaRel.NDK
                 {
                     // The node follows the key, so it is still to be visited.
                     FStack.Push( node ) ;
-                    node = node.FLt ;
+                    node = node.FLess ;
                 }
                 else
-                    node = node.FGt ;
+                    node = node.FGreater ;
             }
 
             if ( ( last != null ) && ( ( FStack.Count == 0 ) || ( FStack.Peek() != last ) ) )

@@ -341,7 +341,7 @@ namespace LorlaRel.NDK
 
         /// <summary>
         /// Rebalances a node whose balance factor reached +2 or -2 and returns the new subtree
-        /// root. FBf is positive when the right subtree is deeper. The caller must relink the
+        /// root. FBalance is positive when the right subtree is deeper. The caller must relink the
         /// returned node into its parent.
         /// </summary>
         internal DRAROVEL_JSONItem balance( ref DRAROVEL_JSONItem _bal )
@@ -349,21 +349,21 @@ namespace LorlaRel.NDK
             DRAROVEL_JSONItem tmp1, tmp2 ;
             int          balance ;
 
-            if ( _bal.FBf > 0 ) // Right subtree deeper
+            if ( _bal.FBalance > 0 ) // Right subtree deeper
             {
-                tmp1 = _bal.FGt ;
+                tmp1 = _bal.FGreater ;
                 // Right-left case: the child leans the opposite way, so its inner grandchild is
                 // raised above both nodes.
-                if ( tmp1.FBf < 0 ) // Has Left subtree
+                if ( tmp1.FBalance < 0 ) // Has Left subtree
                 // Double rotate left
                 {
                     tmp2 = _bal ;
-                    _bal = tmp1.FLt;
-                    tmp2.FGt = _bal.FLt ;
-                    tmp1.FLt = _bal.FGt ;
-                    _bal.FLt = tmp2 ;
-                    _bal.FGt = tmp1 ;
-                    balance = _bal.FBf ;
+                    _bal = tmp1.FLess;
+                    tmp2.FGreater = _bal.FLess ;
+                    tmp1.FLess = _bal.FGreater ;
+                    _bal.FLess = tmp2 ;
+                    _bal.FGreater = tmp1 ;
+                    balance = _bal.FBalance ;
                     // The final factors depend on which side of the raised grandchild was taller.
                     // If it leaned right (+1), the old root gets -1; if it leaned left (-1), the
                     // old child gets +1.
@@ -371,96 +371,96 @@ namespace LorlaRel.NDK
                     {
                     case 1 :
                         {
-                            tmp2.FBf = -1;
-                            tmp1.FBf = 0;
+                            tmp2.FBalance = -1;
+                            tmp1.FBalance = 0;
                             break;
                         }
                     case -1 :
                         {
-                            tmp1.FBf = 1;
-                            tmp2.FBf = 0;
+                            tmp1.FBalance = 1;
+                            tmp2.FBalance = 0;
                             break;
                         }
                     default :
                         {
-                            tmp2.FBf = 0;
-                            tmp1.FBf = 0;
+                            tmp2.FBalance = 0;
+                            tmp1.FBalance = 0;
                             break;
                         }
                     }
-                    _bal.FBf = 0;
+                    _bal.FBalance = 0;
                 }
                 else // No left subtree
                 {
                     // Rotate left
-                    _bal.FGt = tmp1.FLt ;
-                    tmp1.FLt = _bal ;
+                    _bal.FGreater = tmp1.FLess ;
+                    tmp1.FLess = _bal ;
                     // A zero factor on the child only occurs when rebalancing after deletion. In
                     // that case the height stays unchanged and both nodes keep a lean.
-                    if ( tmp1.FBf == 0 )
+                    if ( tmp1.FBalance == 0 )
                     {
-                        tmp1.FBf = -1;
-                        _bal.FBf = 1;
+                        tmp1.FBalance = -1;
+                        _bal.FBalance = 1;
                     }
                     else
                     {
-                        tmp1.FBf = 0;
-                        _bal.FBf = 0;
+                        tmp1.FBalance = 0;
+                        _bal.FBalance = 0;
                     }
                     _bal = tmp1 ;
                 }
             }
             else // Left subtree deeper
             {
-                tmp1 = _bal.FLt ;
+                tmp1 = _bal.FLess ;
                 // Mirror of the right-left case above, for a left child that leans right.
-                if ( tmp1.FBf > 0 ) // Has right subtree
+                if ( tmp1.FBalance > 0 ) // Has right subtree
                 // Double rotate right
                 {
                     tmp2 = _bal ;
-                    _bal = tmp1.FGt ;
-                    tmp2.FLt = _bal.FGt ;
-                    tmp1.FGt = _bal.FLt ;
-                    _bal.FGt = tmp2 ;
-                    _bal.FLt = tmp1 ;
-                    balance = _bal.FBf ;
+                    _bal = tmp1.FGreater ;
+                    tmp2.FLess = _bal.FGreater ;
+                    tmp1.FGreater = _bal.FLess ;
+                    _bal.FGreater = tmp2 ;
+                    _bal.FLess = tmp1 ;
+                    balance = _bal.FBalance ;
                     switch ( balance )
                     {
                     case 1 :
                         {
-                            tmp1.FBf = -1;
-                            tmp2.FBf = 0;
+                            tmp1.FBalance = -1;
+                            tmp2.FBalance = 0;
                             break;
                         }
                     case -1 :
                         {
-                            tmp2.FBf = 1;
-                            tmp1.FBf = 0;
+                            tmp2.FBalance = 1;
+                            tmp1.FBalance = 0;
                             break;
                         }
                     default :
                         {
-                            tmp1.FBf = 0;
-                            tmp2.FBf = 0;
+                            tmp1.FBalance = 0;
+                            tmp2.FBalance = 0;
                             break;
                         }
                     }
-                    _bal.FBf = 0;
+                    _bal.FBalance = 0;
                 }
                 else // No right subtree
                 {
                     // Rotate right
-                    _bal.FLt = tmp1.FGt ;
-                    tmp1.FGt = _bal ;
-                    if ( tmp1.FBf == 0 )
+                    _bal.FLess = tmp1.FGreater ;
+                    tmp1.FGreater = _bal ;
+                    if ( tmp1.FBalance == 0 )
                     {
-                        tmp1.FBf = 1;
-                        _bal.FBf = -1;
+                        tmp1.FBalance = 1;
+                        _bal.FBalance = -1;
                     }
                     else
                     {
-                        tmp1.FBf = 0;
-                        _bal.FBf = 0;
+                        tmp1.FBalance = 0;
+                        _bal.FBalance = 0;
                     }
                     _bal = tmp1 ;
                 }
@@ -517,9 +517,9 @@ namespace LorlaRel.NDK
             int depth = 0, top = 0;
             // Incremented up front and undone in the duplicate branch below.
             FCount  ++ ;
-            _itm.FLt = null ;
-            _itm.FGt = null ;
-            _itm.FBf = 0 ;
+            _itm.FLess = null ;
+            _itm.FGreater = null ;
+            _itm.FBalance = 0 ;
 
             if ( FRoot == null )
             {
@@ -539,7 +539,7 @@ namespace LorlaRel.NDK
             {
                 // Remembers the deepest node with a nonzero factor, and its parent. Only this node
                 // can become unbalanced; nodes below it all had factor 0.
-                if ( tmp1.FBf != 0 )
+                if ( tmp1.FBalance != 0 )
                 {
                     _insItm  = tmp1 ;
                     _insItm2 = tmp2 ;
@@ -565,18 +565,18 @@ namespace LorlaRel.NDK
                 tmp2 = tmp1 ;
                 if ( cmp > 0 )
                 {
-                    tmp1 = tmp1.FGt ; _path.Add( depth ) ;
+                    tmp1 = tmp1.FGreater ; _path.Add( depth ) ;
                 }
                 else
                 {
-                    tmp1 = tmp1.FLt ; _path.Remove( depth ) ;
+                    tmp1 = tmp1.FLess ; _path.Remove( depth ) ;
                 }
                 depth ++ ;
             }
             while (tmp1 != null) ;
 
-            if ( cmp < 0 ) tmp2.FLt  = _itm;
-            else          tmp2.FGt = _itm;
+            if ( cmp < 0 ) tmp2.FLess  = _itm;
+            else          tmp2.FGreater = _itm;
 
             depth = top ;
             if ( _insItm == null ) tmp1 = FRoot ;
@@ -587,16 +587,16 @@ namespace LorlaRel.NDK
                 if ( _path.Contains( depth ) ) cmp = 1 ;
                 else                                        cmp = -1 ;
                 depth ++ ;
-                dir = _insItm.FBf ;
+                dir = _insItm.FBalance ;
                 if ( cmp < 0 ) dir -- ;
                 else          dir ++ ;
-                if ( cmp < 0 ) tmp1 = _insItm.FLt ;
-                else          tmp1 = _insItm.FGt ;
+                if ( cmp < 0 ) tmp1 = _insItm.FLess ;
+                else          tmp1 = _insItm.FGreater ;
                 // If the factor stays within -1..1, the height change is absorbed here and no
                 // rotation is needed.
                 if ( ( dir != -2 ) && ( dir != 2 ) )
                 {
-                    _insItm.FBf = dir ;
+                    _insItm.FBalance = dir ;
                     _insItm = null ;
                 }
             }
@@ -612,13 +612,13 @@ namespace LorlaRel.NDK
                     depth ++ ;
                     if ( cmp < 0 )
                     {
-                        tmp1.FBf = -1 ;
-                        tmp1 = tmp1.FLt ;
+                        tmp1.FBalance = -1 ;
+                        tmp1 = tmp1.FLess ;
                     }
                     else
                     {
-                        tmp1.FBf = 1 ;
-                        tmp1 = tmp1.FGt ;
+                        tmp1.FBalance = 1 ;
+                        tmp1 = tmp1.FGreater ;
                     }
                 }
             }
@@ -633,8 +633,8 @@ namespace LorlaRel.NDK
                     depth = top - 1 ;
                     if ( _path.Contains( depth ) ) cmp = 1 ;
                     else                                        cmp = -1 ;
-                    if ( cmp < 0 ) _insItm2.FLt = _insItm ;
-                    else          _insItm2.FGt = _insItm ;
+                    if ( cmp < 0 ) _insItm2.FLess = _insItm ;
+                    else          _insItm2.FGreater = _insItm ;
                 }
             }
 
@@ -682,17 +682,17 @@ namespace LorlaRel.NDK
             tmp1 = FRoot ;
             while ( tmp1 != null )
             {
-                if ( tmp1.FLt == null )
+                if ( tmp1.FLess == null )
                 {
-                    tmp2 = tmp1.FGt ;
+                    tmp2 = tmp1.FGreater ;
                     // With _all false, child values are freed without first being cleared.
                     doDeleteObj( ref tmp1, _all );
                 }
                 else
                 {
-                    tmp2 = tmp1.FLt ;
-                    tmp1.FLt = tmp2.FGt ;
-                    tmp2.FGt = tmp1 ;
+                    tmp2 = tmp1.FLess ;
+                    tmp1.FLess = tmp2.FGreater ;
+                    tmp2.FGreater = tmp1 ;
                 }
                 tmp1 = tmp2 ;
             }
