@@ -35,7 +35,7 @@ namespace LorlaRel.NDK
 				throw new EGIS_Exception( __Global._rsrc( ref __Global.GIS_RS_ERR_FILEBADFORMAT ), getPath(), 0 ) ;
 			if( hdr.Version > 6 )
 				throw new EGIS_Exception( __Global._rsrc( ref __Global.GIS_RS_ERR_FILENEWERVERSION ), getPath(), 0 ) ;
-			if( ( hdr.Commited != 73 ) && !fie )
+			if( ( hdr.Commited != 73 ) && !fInMemory )
 				throw new System.IO.InvalidDataException() ;
 
 			fFileHeader = hdr ;

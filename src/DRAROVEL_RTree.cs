@@ -40,7 +40,7 @@ namespace LorlaRel.NDK
 		private string fPath;
 		private DateTime fAge;
 		private bool fReadOnly;
-		private bool fie;
+		private bool fInMemory;
 		private Stream fStrm;
 		private DRAROVEL_RTreeHeader fFileHeader;
 		private bool fSync;
@@ -147,14 +147,14 @@ namespace LorlaRel.NDK
 					fReadOnly = false;
 					readFileHeader();
 				}
-				fie = false;
+				fInMemory = false;
 			}
 			else
 			{
 				fStrm = new MemoryStream();
 
 				initFile();
-				fie = true;
+				fInMemory = true;
 				fReadOnly = false;
 			}
 
@@ -252,7 +252,7 @@ namespace LorlaRel.NDK
 					pn = fFileHeader.PageCount - 1;
 
 					// Extend file. Writing blank page at end of file.
-					if (fie)
+					if (fInMemory)
 						LorlaRel.RTL.TStreamExtender.SetSize( fStrm as MemoryStream,
 						LorlaRel.RTL.TStreamExtender.Size( fStrm ) + PAGE_SIZE);
 					else{
@@ -823,7 +823,7 @@ namespace LorlaRel.NDK
 		{
 			get
 			{
-				return fie;
+				return fInMemory;
 			}
 		}
 
