@@ -67,7 +67,7 @@ namespace LorlaRel.NDK
             }
 
             // Coincident points have no defined azimuth, so both results are set to zero.
-            if( Math.Abs(Q_rv_r) > 1E-10 ) {
+            if( Math.Abs(Q_rv_r) > EPS10 ) {
                 Q_rv_az = LorlaRel.RTL.__Global.ArcTan2(
                     cosphi2 * Math.Sin(dlam),
                     cosphi1 * sinphi2 - sinphi1 * cosphi2 * cosdl

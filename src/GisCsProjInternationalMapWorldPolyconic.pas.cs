@@ -274,8 +274,8 @@ namespace LorlaRel.NDK
                    return ;
                }
 
-             } while( ( Math.Abs( xx - x ) > 1E-10 ) ||
-                      ( Math.Abs( yy - y ) > 1E-10 )
+             } while( ( Math.Abs( xx - x ) > EPS10 ) ||
+                      ( Math.Abs( yy - y ) > EPS10 )
                     );
 
             unprojectPost( ref _coords, lon, lat ) ;
@@ -306,7 +306,7 @@ namespace LorlaRel.NDK
             sig  = 0.5*( Q_phi_2 + Q_phi_1 );
             phi0 = sig ;
 
-            if( Math.Abs(del) < 1E-10 ||  Math.Abs(sig) < 1E-10 ) {
+            if( Math.Abs(del) < EPS10 ||  Math.Abs(sig) < EPS10 ) {
                 phi12 = -42;
             }
 

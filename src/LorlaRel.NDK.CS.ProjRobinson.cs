@@ -121,7 +121,7 @@ namespace LorlaRel.NDK
                     lam /= cubic(X[i, 0], X[i, 1], X[i, 2], X[i, 3], fphi);
                 }
                 // Longitude is clamped to ±π, so points outside the map width land on its edge.
-                lam = lam < -3.141592653589793 ? -3.141592653589793 : lam > 3.141592653589793 ? 3.141592653589793 : lam;
+                lam = lam < -PI ? -PI : lam > PI ? PI : lam;
             }
         }
 

@@ -124,8 +124,8 @@ namespace LorlaRel.NDK
           }
           else
           if ( sphi < 0.0 )
-            phi = -1.5707963267948966; 
-          else phi = 1.5707963267948966;
+            phi = -HALFPI; 
+          else phi = HALFPI;
         else {
           phi = LorlaRel.RTL.__Global.ArcSin( sphi );
         }

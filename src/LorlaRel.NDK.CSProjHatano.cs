@@ -119,7 +119,7 @@ namespace LorlaRel.NDK
 					  return;
           }
           else
-            th = th > 0.0 ? 1.5707963267948966 : -1.5707963267948966 ;
+            th = th > 0.0 ? HALFPI : -HALFPI ;
         else
           th = LorlaRel.RTL.__Global.ArcSin( th ) ;
 
@@ -143,7 +143,7 @@ namespace LorlaRel.NDK
 					  return;
           }
           else
-            phi = phi > 0.0 ? 1.5707963267948966 : -1.5707963267948966 ;
+            phi = phi > 0.0 ? HALFPI : -HALFPI ;
         else
           phi = LorlaRel.RTL.__Global.ArcSin( phi ) ;
         this.unprojectPost( ref _coords, x, phi ) ;
