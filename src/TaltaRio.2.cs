@@ -39,7 +39,7 @@ namespace LorlaRel.NDK {
 		public override string ProjectedTxt ( DRAROVEL_Point _coords )
 		{
 			 // With no precision given, the full five digits are used.
-			 string oResult=ProjectedTxt( _coords, 5 ); { } return oResult ;
+			 return ProjectedTxt( _coords, 5 ) ;
 			
 		}
 
@@ -141,7 +141,7 @@ namespace LorlaRel.NDK {
 
 		public override string ProjectedTxt ( DRAROVEL_Point _coords )
 		{
-			 string oResult=ProjectedTxt( _coords, 5 ); { } return oResult ;
+			 return ProjectedTxt( _coords, 5 ) ;
 		}
 
 		public override string ProjectedTxt ( DRAROVEL_Point _coords ,  int _prec )
@@ -230,7 +230,7 @@ namespace LorlaRel.NDK {
 					   result = "???";
 					FError=100;
 			  }
-			 { } return result ;
+			 return result ;
 		}
 
 		/// <summary>
@@ -467,7 +467,7 @@ namespace LorlaRel.NDK {
 				  LorlaRel.RTL.__Global.Abort() ;
 				  break ;
 			  }
-			 { } return result ;
+			 return result ;
 		}
 
 		/// <summary>
@@ -555,8 +555,7 @@ namespace LorlaRel.NDK {
 				  LorlaRel.RTL.__Global.Abort() ;
 				  break ;
 			  }
-			 int result = (int)b;
-			 { } return result ;
+			 return (int)b ;
 		}
 
 		/// <summary>

@@ -108,8 +108,8 @@ namespace LorlaRel.NDK
 			{
 				// The angle is negated from the drawing's direction. Atan2 uses both components,
 				// so an axis pointing left, such as (-1, 1), keeps its own quadrant.
-				shp.Params.Labels.Rotate = - Math.Atan2((double)xAxisDirection.y,
-				                                        (double)xAxisDirection.x);
+				shp.Params.Labels.Rotate = - Math.Atan2(xAxisDirection.y,
+				                                        xAxisDirection.x);
 			}
 			// The entity colour is used for both the label and the font, so the text appears in
 			// its drawing colour.
