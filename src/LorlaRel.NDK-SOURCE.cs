@@ -714,9 +714,7 @@ namespace LorlaRel.NDK
       (
       )
       {
-          IEnumerator result = new DRAROVEL_CSAbstractListEnumerator(this);
-
-         return result;
+         return new DRAROVEL_CSAbstractListEnumerator(this);
       }
 
 

@@ -57,9 +57,7 @@ namespace LorlaRel.NDK {
 		public override DRAROVEL_CSProjAbstract CreateCopy() {
 			// The copy is rebuilt from EPSG and WKT alone, so any parameter changed after
 			// construction is not carried over.
-			var result = new DRAROVEL_CSProjObliqueCylindricalEqualAreaTwoPoint(EPSG, WKT);
-			
-			return result;
+			return new DRAROVEL_CSProjObliqueCylindricalEqualAreaTwoPoint(EPSG, WKT);
 		}
 		//==============================================================================
 

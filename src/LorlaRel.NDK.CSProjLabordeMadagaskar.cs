@@ -120,10 +120,7 @@ namespace LorlaRel.NDK
 		/// <inheritdoc/>
 		public override DRAROVEL_CSProjAbstract CreateCopy()
 		{
-			DRAROVEL_CSProjLabordeMadagaskar __self = this;
-			DRAROVEL_CSProjAbstract projObj = new DRAROVEL_CSProjLabordeMadagaskar(__self.EPSG, __self.WKT);
-
-			return projObj;
+			return new DRAROVEL_CSProjLabordeMadagaskar(EPSG, WKT);
 		}
 
 		/// <inheritdoc/>
