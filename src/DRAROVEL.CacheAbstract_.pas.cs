@@ -42,64 +42,61 @@ namespace LorlaRel.NDK
 
 		private  void fset_MaxSize(  int _value )
 		{
-			 T_lruList self = this ;
 			 if ( _value < 0 )
 			{
 				 // A negative limit is clamped to zero, which empties the cache entirely.
-				 self.FMaxSize = 0 ;
+				 this.FMaxSize = 0 ;
 			}
 			else
 			{
-				 self.FMaxSize = _value ;
+				 this.FMaxSize = _value ;
 			}
 			
-			 int i = self.Count - 1 ;
+			 int i = this.Count - 1 ;
 			 T_lruItem item ;
 			 // This only runs when more items are held than the new limit allows. It trims from
 			 // the tail down until Count equals MaxSize.
-			 if ( i >= self.MaxSize )
+			 if ( i >= this.MaxSize )
 			{
 				 do 
 				{
-					 item = (T_lruItem)self[i] ;
+					 item = (T_lruItem)this[i] ;
 					 object oTmp0 = item ;
 					 __Global.FreeObject( ref oTmp0 ) ;
 					 item = (T_lruItem)oTmp0 ;
-					 self.Delete( i );
+					 this.Delete( i );
 					 i-- ;
 				}
-				while ( ! ((i == self.MaxSize - 1)) );
+				while ( ! ((i == this.MaxSize - 1)) );
 			}
 		}
 
 		private  void moveToTop(  int _index )
 		{
-			 T_lruList self = this ;
 			 // The front of the list holds the most recently used entry, so an item already there
 			 // needs no move.
 			 if ( _index == 0 )
 			 {
 				return ;
 			}
-			 T_lruItem item = (T_lruItem)self[_index] ;
-			self.Delete( _index );
-			self.Insert( 0, item );
+			 T_lruItem item = (T_lruItem)this[_index] ;
+			this.Delete( _index );
+			this.Insert( 0, item );
 		}
 
 		 protected virtual  void Dispose(  )
 		 {
-			 T_lruList self = this ;
-			 int i = self.Count - 1;
+			 int i = this.Count - 1;
 			 T_lruItem item ;
 			 if ( i >= 0 )
 			{
 				 do 
 				{
-					 item = (T_lruItem)self[i] ;
+					 item = (T_lruItem)this[i] ;
 					 object oTmp0 = item ;
 					 __Global.FreeObject( ref oTmp0 ) ;
 					 item = (T_lruItem)oTmp0 ;
-					 self.Delete( i );
+					 this.Delete( i );
 					 i-- ;
 				}
 				while ( ! ((i == 0 - 1)) );
@@ -123,10 +120,9 @@ namespace LorlaRel.NDK
 
 		 public  bool Fetch(  int _scopeFactor,  Point _scopePos )
 		 {
-			 T_lruList self = this ;
-			 for(  int idx = 0 ;idx <= self.Count - 1;idx++) 
+			 for(  int idx = 0 ;idx <= this.Count - 1;idx++) 
 			{
-				 T_lruItem item = (T_lruItem)self[idx] ;
+				 T_lruItem item = (T_lruItem)this[idx] ;
 				 if ( (item.ScopeFactor == _scopeFactor) && (item.ScopePos.X == _scopePos.X) && (item.ScopePos.Y == _scopePos.Y) )
 				{
 						if ( FPixelStore.FIsGrid )
@@ -147,7 +143,7 @@ namespace LorlaRel.NDK
 								FPixelStore.objBmp = __Global.Bitmap24Copy( bmpTmp ) ;
 						}
 						
-						 self.moveToTop( idx ) ;
+						 this.moveToTop( idx ) ;
 						return true ;
 				}
 				
@@ -157,14 +153,13 @@ namespace LorlaRel.NDK
 
 		 public  bool Update(  int _scopeFactor,  Point _scopePos )
 		 {
-			 T_lruList self = this ;
-			 for(  int idx = 0 ;idx <= self.Count - 1;idx++) 
+			 for(  int idx = 0 ;idx <= this.Count - 1;idx++) 
 			{
-				 T_lruItem item = (T_lruItem)self[idx] ;
+				 T_lruItem item = (T_lruItem)this[idx] ;
 				if ( (item.ScopeFactor == _scopeFactor) && (item.ScopePos.X == _scopePos.X) && (item.ScopePos.Y == _scopePos.Y) )
 				{
-						self.assignItem( item, _scopeFactor, _scopePos ) ;
-						self.moveToTop( idx ) ;
+						this.assignItem( item, _scopeFactor, _scopePos ) ;
+						this.moveToTop( idx ) ;
 						return true ;
 				}
 				
@@ -173,18 +168,18 @@ namespace LorlaRel.NDK
 			// The cache is full, so the entry at the tail, which is the least recently used one,
 			// is freed before the new one goes in. The count check keeps this from reading index
 			// -1 when MaxSize is 0.
-			if ( ( self.Count > 0 ) && ( self.Count >= self.MaxSize ) )
+			if ( ( this.Count > 0 ) && ( this.Count >= this.MaxSize ) )
 			 {
-					 T_lruItem item = (T_lruItem)self[self.Count - 1] ;
+					 T_lruItem item = (T_lruItem)this[this.Count - 1] ;
 					 object oTmp0 = item ;
 					 __Global.FreeObject( ref oTmp0 ) ;
 					 item = (T_lruItem)oTmp0 ;
-					 self.Delete( self.Count - 1 );
+					 this.Delete( this.Count - 1 );
 			}
 			
 			 T_lruItem newItem = new T_lruItem() ;
-			self.assignItem( newItem, _scopeFactor, _scopePos );
-			self.Insert( 0, newItem );
+			this.assignItem( newItem, _scopeFactor, _scopePos );
+			this.Insert( 0, newItem );
 			 // False means the entry was newly added. True means an existing entry was overwritten
 			 // and moved to the front.
 			 return false ;
@@ -196,8 +191,7 @@ namespace LorlaRel.NDK
 				return FMaxSize ;
 			}
 			set {
-				T_lruList self = this ;
-				self.fset_MaxSize( value );
+				this.fset_MaxSize( value );
 			}
 		}
 

@@ -567,8 +567,6 @@ namespace LorlaRel.NDK
             string TDOName = null;
             string schemaName = null;
 
-            TOCI_Connection owner = this ;
-
             #region IDisposable
             phField = IntPtr.Zero;
             #endregion
@@ -676,7 +674,7 @@ namespace LorlaRel.NDK
                 // A type not yet in the cache is described here, and describeType adds it. Each
                 // type is therefore described at most once per connection.
                 if ( _field.OCIObjectType == IntPtr.Zero )
-                    _field.OCIObjectType = owner.describeType( _field.OCITypeName );
+                    _field.OCIObjectType = this.describeType( _field.OCITypeName );
 
                 if ( _field.OCITypeName == unchecked( T_SDO_GEOMETRY.OBJECT_TYPE ) )
                     _field.SubDataType = TDataType.dtSdoGeometry;

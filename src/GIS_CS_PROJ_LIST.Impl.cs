@@ -279,8 +279,7 @@ namespace LorlaRel.NDK
 		public new DRAROVEL_CSProjAbstract this[int _idx] 
 		{ 
 		  get {
-			   DRAROVEL_CSProjList pthis = this;
-		     return pthis.getProjection( _idx );
+		     return this.getProjection( _idx );
 		    } 
 		}
 }

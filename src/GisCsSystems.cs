@@ -155,11 +155,9 @@ namespace LorlaRel.NDK
 		/// </returns>
 		public double ToUnits( DRAROVEL_CSUnits _units, double _value)
 		{
-            DRAROVEL_CSUnits thisObj = this;
-
 			// Conversion always goes through the base unit, so both units must share the same
 			// base.
-			double d = thisObj.ToBase(_value );
+			double d = this.ToBase(_value );
 			return _units.FromBase(d);
 		}
 
@@ -178,10 +176,8 @@ namespace LorlaRel.NDK
 		/// </returns>
 		public double FromUnits(DRAROVEL_CSUnits _units, double _value)
 		{
-            DRAROVEL_CSUnits thisObj = this;
-
 			double d = _units.ToBase(_value );
-			return thisObj.FromBase(d);
+			return this.FromBase(d);
 		}
 
 		/// <summary>
@@ -199,10 +195,8 @@ namespace LorlaRel.NDK
 		/// </returns>
 		public string AsLinear(double _value, bool _prec)
 		{
-            DRAROVEL_CSUnits thisObj = this;
-
 			double d = _value;
-			DRAROVEL_CSUnits un = thisObj.AutoSelect(false, ref d);
+			DRAROVEL_CSUnits un = this.AutoSelect(false, ref d);
             return BuildAreaAndLinearResult( un, d, _prec, "" );
 		}
 
@@ -224,10 +218,8 @@ namespace LorlaRel.NDK
 		/// </returns>
 		public string  AsAreal( double _value, bool _prec, String _format )
 		{
-            DRAROVEL_CSUnits thisObj = this;
-
 			double d = _value;
-			DRAROVEL_CSUnits un = thisObj.AutoSelect(true, ref d);
+			DRAROVEL_CSUnits un = this.AutoSelect(true, ref d);
             return BuildAreaAndLinearResult( un, d, _prec, _format );
 		}
 
@@ -246,14 +238,12 @@ namespace LorlaRel.NDK
 		/// </returns>
 		public string AsAngular(double _value, bool _prec)
 		{
-            DRAROVEL_CSUnits thisObj = this;
-
 			String resL;
 
 			if (_prec) 
-				resL = LorlaRel.RTL.__Global.Format("#0.00000000000 %s", _value,  thisObj.Symbol);
+				resL = LorlaRel.RTL.__Global.Format("#0.00000000000 %s", _value,  this.Symbol);
 			else
-				resL = LorlaRel.RTL.__Global.Format("#0.000 %s", _value,  thisObj.Symbol);
+				resL = LorlaRel.RTL.__Global.Format("#0.000 %s", _value,  this.Symbol);
 			return resL;
 		}
 
@@ -534,8 +524,6 @@ namespace LorlaRel.NDK
 		/// </param>
 		public void ToGeodetic_Ref(ref DRAROVEL_Point3D _ptg)
 		{
-			DRAROVEL_CSEllipsoid thisObj = this ;
-
 			double dlo;
 			double Rxy;
 			double Z;
@@ -573,7 +561,7 @@ namespace LorlaRel.NDK
 					// minus the semi-minor axis; the method returns before any division by zero.
 					_ptg.X = dlo;
 					_ptg.Y = Math.PI / 2;
-					_ptg.Z = -thisObj.SemiMinor;
+					_ptg.Z = -this.SemiMinor;
 					return;
 				}
 			}
@@ -587,12 +575,12 @@ namespace LorlaRel.NDK
 			double e2CZ = LorlaRel.RTL.__Global.Sqrt(Z * Z + x2y2CR);
 			gi = Z / e2CZ;
 			mi = Rxy / e2CZ;
-			DEC = _ptg.Z + thisObj.SemiMinor * EcntrMinor * (gi * gi * gi);
-			P = Rxy - thisObj.SemiMajor * EcntrMajor * (mi * mi * mi);
+			DEC = _ptg.Z + this.SemiMinor * EcntrMinor * (gi * gi * gi);
+			P = Rxy - this.SemiMajor * EcntrMajor * (mi * mi * mi);
 			n = LorlaRel.RTL.__Global.Sqrt(DEC * DEC + P * P);
 			SNEw = DEC / n;
 			TNEw = P / n;
-			C = thisObj.SemiMajor / LorlaRel.RTL.__Global.Sqrt(1 - (EcntrMajor * SNEw * SNEw));
+			C = this.SemiMajor / LorlaRel.RTL.__Global.Sqrt(1 - (EcntrMajor * SNEw * SNEw));
 
 			// The threshold is the cosine of 67.5 degrees. Height is taken from the horizontal
 			// radius when cos(lat) is large and from Z near the poles, which avoids dividing by a
@@ -623,8 +611,6 @@ namespace LorlaRel.NDK
 		/// </param>
 		public void ToGeocentric_Ref(ref DRAROVEL_Point3D _ptg)
 		{
-			DRAROVEL_CSEllipsoid thisObj = this;
-
 
 			// Latitude is clamped to plus or minus pi/2 and longitude to plus or minus pi, so
 			// out-of-range input is pinned, not wrapped.
@@ -647,7 +633,7 @@ namespace LorlaRel.NDK
 
 			// n is the prime vertical radius of curvature; EcntrMajor is used here as the squared
 			// eccentricity term.
-			n = thisObj.SemiMajor / LorlaRel.RTL.__Global.Sqrt(1.0 - (EcntrMajor * (sinPhi * sinPhi)));
+			n = this.SemiMajor / LorlaRel.RTL.__Global.Sqrt(1.0 - (EcntrMajor * (sinPhi * sinPhi)));
 			_ptg.X = (n + _ptg.Z) * cosPhi * LorlaRel.RTL.__Global.Cos(lam);
 			_ptg.Y = (n + _ptg.Z) * cosPhi * LorlaRel.RTL.__Global.Sin(lam);
 			_ptg.Z = ((n * (1.0 - EcntrMajor) + _ptg.Z) * sinPhi);
@@ -665,12 +651,10 @@ namespace LorlaRel.NDK
 		/// </returns>
 		public DRAROVEL_Point3D ToGeodetic( DRAROVEL_Point3D _coords)
 		{
-			DRAROVEL_CSEllipsoid thisObj = this;
-
 			// DRAROVEL_Point3D is copied into a local so the ref conversion does not touch the
 			// caller's value.
 			DRAROVEL_Point3D tmppt=_coords;
-			thisObj.ToGeodetic_Ref(ref tmppt);
+			this.ToGeodetic_Ref(ref tmppt);
 			return tmppt;
 		}
 
@@ -685,10 +669,8 @@ namespace LorlaRel.NDK
 		/// </returns>
 		public DRAROVEL_Point3D ToGeocentric( DRAROVEL_Point3D _coords)
 		{
-			DRAROVEL_CSEllipsoid thisObj = this;
-
 			DRAROVEL_Point3D tmppt=_coords;
-			thisObj.ToGeocentric_Ref(ref tmppt);
+			this.ToGeocentric_Ref(ref tmppt);
 			return tmppt ;
 		}
 

@@ -282,8 +282,6 @@ public class DRAROVEL_Network : DRAROVEL_ObjectDisposable
       DRAROVEL_NetworkNode nd ;
       Int32 found, tLevel ;
       Boolean fLast ;
-        DRAROVEL_Network thi;
-        thi = this;
 
         fLast = false;
         mindist = 1.7e+308 ;
@@ -292,7 +290,7 @@ public class DRAROVEL_Network : DRAROVEL_ObjectDisposable
         id1 = oRtree.FindFirst( 0, __Global.GisExtent( _ptg.X - _prec, _ptg.Y - _prec,
                                                        _ptg.X + _prec, _ptg.Y + _prec  ) ) ;
         while( id1 >= 0 ) {
-          nd = thi.GetNode( (UInt32)id1 ) ;
+          nd = this.GetNode( (UInt32)id1 ) ;
           // Level 127 matches nodes of any level.
           if( ( _level == 127 ) || ( nd.FLevel == _level ) ) {
             dist = __Global.GisPoint2Point( nd.FPos, _ptg ) ;
@@ -315,12 +313,12 @@ public class DRAROVEL_Network : DRAROVEL_ObjectDisposable
         DRAROVEL_NetworkNode Result;
         Result = null;
         if( fLast ) {
-            Result = thi.GetNode( (UInt32)found ) ;
+            Result = this.GetNode( (UInt32)found ) ;
         }
         else if( oStorage != null ) {
             found = oStorage.FindNode( _ptg, _prec, _level ) ;
             if( found >= 0 ) {
-            Result = thi.GetNode( (UInt32)found ) ;
+            Result = this.GetNode( (UInt32)found ) ;
             }
         }
         return Result;
@@ -451,11 +449,9 @@ public class DRAROVEL_Network : DRAROVEL_ObjectDisposable
         UInt32 _id
    )
    {
-       DRAROVEL_Network thi ;
-       thi = this ;
        LorlaRel.NDK.DRAROVEL_ShapeArc Result ;
        DRAROVEL_NetworkLink lnk;
-       lnk = thi.GetLink(_id);
+       lnk = this.GetLink(_id);
        Result = lnk.Layer.GetShape(lnk.ShapeUid) as DRAROVEL_ShapeArc;
        return Result ;
     }

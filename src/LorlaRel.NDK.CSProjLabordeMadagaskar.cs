@@ -33,7 +33,6 @@ namespace LorlaRel.NDK
 		/// <inheritdoc/>
 		protected internal  override void datumChanged  (                                )
 		{
-			DRAROVEL_CSProjLabordeMadagaskar ____self = this ;
 			if (!RuntimeGuard.IsActive(8372))
 			{
 				base.datumChanged() ;
@@ -80,7 +79,7 @@ namespace LorlaRel.NDK
 
 				// The validity window is ±0.17436 rad (about 10 degrees) around the central
 				// meridian and the origin latitude.
-				____self.setValidity( FParameters.CentralMeridian,  0.17435839227423353,
+				this.setValidity( FParameters.CentralMeridian,  0.17435839227423353,
 							  FParameters.LatitudeOfOrigin,  0.17435839227423353 );
 
 			}
@@ -126,7 +125,6 @@ namespace LorlaRel.NDK
 		/// <inheritdoc/>
 		public override void Project3D_Ref  (ref DRAROVEL_Point3D _coords )
 		{
-			DRAROVEL_CSProjLabordeMadagaskar ____self = this ;
 			if (RuntimeGuard.IsActive(8376))
 			{ 
 				double rand, t, us, vs, fac_a2,
@@ -138,7 +136,7 @@ namespace LorlaRel.NDK
 				double  xlam,xphi;
 				// After projectPre, coslam carries the longitude offset and sinlam the latitude,
 				// as the code below uses them.
-				____self.projectPre ( _coords, ref coslam, ref sinlam );
+				this.projectPre ( _coords, ref coslam, ref sinlam );
 			    // Lines 127 to 132 turn the ellipsoidal latitude into the latitude r2 on the
 			    // sphere, using the Q_A and Q_C from datumChanged.
 			    xphi = LorlaRel.RTL.__Global.Ln(LorlaRel.RTL.__Global.Tan(
@@ -174,14 +172,13 @@ namespace LorlaRel.NDK
 			    rand = y * sin4u - 3 * cos4u * y ;
 			    x = x + Q_Ca * t + Q_Cb * rand ;
 			    y = y + Q_Ca * rand - Q_Cb * t ;
-			    ____self.projectPost ( ref _coords, x, y );
+			    this.projectPost ( ref _coords, x, y );
       		}	
 		}
 
 		/// <inheritdoc/>
 		public override void Unproject3D_Ref  (ref DRAROVEL_Point3D _coords )
 		{
-			DRAROVEL_CSProjLabordeMadagaskar ____self = this ;
 			if (RuntimeGuard.IsActive(8380))
 			{ 
 				double t, r2, r4, rone_es;
@@ -189,7 +186,7 @@ namespace LorlaRel.NDK
 				double  coslam = 0.0, sinlam = 0.0;
 				double  xlam,xphi;		
 
-				____self.unprojectPre ( _coords, ref coslam, ref sinlam );
+				this.unprojectPre ( _coords, ref coslam, ref sinlam );
 
    				// The forward cubic correction is undone here, with fifth-order terms Q_Cc and
    				// Q_Cd added for accuracy.
@@ -242,7 +239,7 @@ namespace LorlaRel.NDK
    				ysum = cosz + u * (-n + xsum1 * u);
                 xsum = coslam * (xsum2 + u * (-r2 + u * r4));
 
-				____self.unprojectPost ( ref _coords, xsum, ysum );
+				this.unprojectPost ( ref _coords, xsum, ysum );
 			}
 		}
 

@@ -29,10 +29,9 @@ namespace LorlaRel.NDK {
 
 		public override DRAROVEL_CSProjAbstract CreateCopy ( )
 		{
-			 DRAROVEL_CSProjF16GRS oThis=this ;
 			 // The copy is rebuilt from the EPSG code and WKT only; any state changed after
 			 // construction is not carried over.
-			 DRAROVEL_CSProjAbstract oResult; { } oResult = new DRAROVEL_CSProjF16GRS( oThis.EPSG, oThis.WKT );return oResult ;
+			 return new DRAROVEL_CSProjF16GRS( EPSG, WKT ) ;
 			
 		}
 
@@ -135,8 +134,7 @@ namespace LorlaRel.NDK {
 
 		public override DRAROVEL_CSProjAbstract CreateCopy ( )
 		{
-			 DRAROVEL_CSProjGEOREF oThis=this ;
-			 DRAROVEL_CSProjAbstract oResult; { } oResult = new DRAROVEL_CSProjGEOREF( oThis.EPSG, oThis.WKT );return oResult ;
+			 return new DRAROVEL_CSProjGEOREF( EPSG, WKT ) ;
 		}
 
 		public override string ProjectedTxt ( DRAROVEL_Point _coords )
@@ -146,7 +144,6 @@ namespace LorlaRel.NDK {
 
 		public override string ProjectedTxt ( DRAROVEL_Point _coords ,  int _prec )
 		{
-			 DRAROVEL_CSProjGEOREF oThis=this ;
 			 double lon, lat ;
 			 int lonHigh, lonLow, latHigh, latLow ;
 			 string lonFrac, latFrac ;
@@ -164,7 +161,7 @@ namespace LorlaRel.NDK {
 					   // Longitude is shifted by +180 so it runs from 0 to 360 and can be cut into
 					   // 15-degree bands; utAdjlon is applied first so the input is brought into
 					   // range before the shift.
-					   lon = LorlaRel.RTL.__Global.RadToDeg(oThis.utAdjlon( _coords.X) ) +180 ;
+					   lon = LorlaRel.RTL.__Global.RadToDeg(this.utAdjlon( _coords.X) ) +180 ;
 					   // Latitude is shifted by +90 so it runs from 0 to 180 and can be cut into
 					   // 15-degree bands.
 					   lat = LorlaRel.RTL.__Global.RadToDeg(_coords.Y) + 90 ;
@@ -218,9 +215,9 @@ namespace LorlaRel.NDK {
 					 // The letter order is lon band, lat band, lon degree, lat degree, then the
 					 // lon digits followed by the lat digits. UnprojectedTxt reads the code back
 					 // in this same order.
-					 result = oThis.GEOREF_INTtoCHR(
-							  lonHigh) + oThis.GEOREF_INTtoCHR(latHigh) + oThis.GEOREF_INTtoCHR(lonLow) +
-							  oThis.GEOREF_INTtoCHR(latLow) + LorlaRel.RTL.__Global.Copy(lonFrac, __Global.StringFirst(), prec) +
+					 result = this.GEOREF_INTtoCHR(
+							  lonHigh) + this.GEOREF_INTtoCHR(latHigh) + this.GEOREF_INTtoCHR(lonLow) +
+							  this.GEOREF_INTtoCHR(latLow) + LorlaRel.RTL.__Global.Copy(lonFrac, __Global.StringFirst(), prec) +
 							  LorlaRel.RTL.__Global.Copy(latFrac, __Global.StringFirst(), prec) ;
 			  }
 			catch (System.Exception)
@@ -240,7 +237,6 @@ namespace LorlaRel.NDK {
 		/// </summary>
 		public override DRAROVEL_Point UnprojectedTxt ( string _coords )
 		{
-			 DRAROVEL_CSProjGEOREF oThis=this ;
 			 int i;
 			 char ch ;
 			 int cnt;
@@ -367,12 +363,12 @@ namespace LorlaRel.NDK {
 			 // The band letter gives band*15-180 degrees; the degree letter adds whole degrees on
 			 // top of the minutes already stored in Result.X.
 			 Result.X = Result.X + LorlaRel.RTL.__Global.DegToRad(
-			  (oThis.GEOREF_CHRtoINT(code[ 0 ]) * 15 - 180)) + LorlaRel.RTL.__Global.DegToRad(
-			  oThis.GEOREF_CHRtoINT(code[ 2 ])) ;
+			  (this.GEOREF_CHRtoINT(code[ 0 ]) * 15 - 180)) + LorlaRel.RTL.__Global.DegToRad(
+			  this.GEOREF_CHRtoINT(code[ 2 ])) ;
 
 			 Result.Y = Result.Y + LorlaRel.RTL.__Global.DegToRad(
-			  (oThis.GEOREF_CHRtoINT(code[ 1 ]) * 15 - 90)) + LorlaRel.RTL.__Global.DegToRad(
-			  oThis.GEOREF_CHRtoINT(code[ 3 ])) ;
+			  (this.GEOREF_CHRtoINT(code[ 1 ]) * 15 - 90)) + LorlaRel.RTL.__Global.DegToRad(
+			  this.GEOREF_CHRtoINT(code[ 3 ])) ;
 		   }
 		   catch (System.Exception)
 		   {
@@ -618,24 +614,21 @@ namespace LorlaRel.NDK {
 
 		public override DRAROVEL_CSProjAbstract CreateCopy ( )
 		{
-			 DRAROVEL_CSProjGeocentric oThis=this ;
-			 DRAROVEL_CSProjAbstract oResult; { } oResult = new DRAROVEL_CSProjGeocentric( oThis.EPSG, oThis.WKT );return oResult ;
+			 return new DRAROVEL_CSProjGeocentric( EPSG, WKT ) ;
 		}
 
 		public override void Project3D_Ref ( ref DRAROVEL_Point3D _coords )
 		{
-			 DRAROVEL_CSProjGeocentric oThis=this ;
 		  // The ellipsoid of the current datum is used to turn latitude/longitude/height into
 		  // Earth-centred XYZ, replacing the input point in place.
-		  _coords = oThis.Datum.Ellipsoid.ToGeocentric(_coords);
+		  _coords = this.Datum.Ellipsoid.ToGeocentric(_coords);
 		}
 
 		public override void Unproject3D_Ref ( ref DRAROVEL_Point3D _coords )
 		{
-			 DRAROVEL_CSProjGeocentric oThis=this ;
 		  // This is the inverse of Project3D_Ref: it turns XYZ back into latitude/longitude/height
 		  // on the same ellipsoid.
-		  _coords = oThis.Datum.Ellipsoid.ToGeodetic(_coords);
+		  _coords = this.Datum.Ellipsoid.ToGeodetic(_coords);
 		}
 
 		/// <inheritdoc/>
