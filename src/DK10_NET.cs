@@ -76,11 +76,9 @@ namespace LorlaRel.NDK
 			#region local variables
 
 			// local variables used by pascal translation
-			T_subLayerGeoraster self = null;
 			// end of local variables
 
 			#endregion local variables
-			self                                = this;
 
 			try
 			{
@@ -118,7 +116,7 @@ namespace LorlaRel.NDK
 					colorsNo                   = 1 << realBitCount ;
 				}
 
-				self.IsGridImage               = FStore.IsGrid ;
+				this.IsGridImage               = FStore.IsGrid ;
 				FIsNativeGridImage             = FStore.IsGrid ;
 
 				#region NativeBitmapInfo
@@ -141,7 +139,7 @@ namespace LorlaRel.NDK
 					intBitCount             = 24 ;
 					intLineWidth            = FBitWidth * 3        ;
 					bitmapInfo.bmiHeader.biBitCount = (ushort)intBitCount;
-					self.setBitmapPalette();
+					this.setBitmapPalette();
 					if ( realBitCount == 8 )
 						isGrayScaleImage    =  true;
 
@@ -170,14 +168,14 @@ namespace LorlaRel.NDK
 						});
 
 				}
-				self.setUpInternal2();
+				this.setUpInternal2();
 
 				scaleX                          = FStore.PixelSizeX;
 				scaleY                          = FStore.PixelSizeY;
 				// Map rows run downward, so the vertical pixel size is forced negative.
 				if ( scaleY > 0 )
 					scaleY                      = - scaleY;
-				self.Extent                   = FStore.Extent;
+				this.Extent                   = FStore.Extent;
 				SetCSByWKT( FStore.GetProjectionWKT() );
 
 				if( FStore.IsGrid )
@@ -190,9 +188,9 @@ namespace LorlaRel.NDK
 					// Without stored statistics, the minimum and maximum are found by scanning
 					// every tile.
 					if( !FStore.GetStatistic( ref FMinZ, ref FMaxZ,ref FNoDataValue   ) )
-						self.prepareMinMaxZ();
+						this.prepareMinMaxZ();
 
-					self.Params.Pixel.GridNoValue  = FNoDataValue;
+					this.Params.Pixel.GridNoValue  = FNoDataValue;
 					// Index zero of the transparency tables is marked transparent for grids.
 					redTransp[0]                = 1;
 					greenTransp[0]              = 1;
@@ -203,13 +201,13 @@ namespace LorlaRel.NDK
 			catch ( System.Exception exception) {
 				// The error names the table when no path is set, otherwise the path passed through
 				// GetSafeSQLPath.
-				if ( self.Path == "")
+				if ( this.Path == "")
 					throw new EGIS_Exception ( __Global._rsrc( ref __Global.GIS_RS_ERR_LAYERSQLERROR),
 						LorlaRel.RTL.__Global.Format(__Global._rsrc( ref __Global.GIS_RS_BADCONNECTION ), new object[]{FStore.TableName , exception.Message })                ,0
 					) ;
 				else
 					throw new EGIS_Exception ( __Global._rsrc( ref __Global.GIS_RS_ERR_LAYERSQLERROR) ,
-						LorlaRel.RTL.__Global.Format(__Global._rsrc( ref __Global.GIS_RS_BADLAYER ), new object[]{__Global.GetSafeSQLPath(self.Path) , exception.Message })         ,0
+						LorlaRel.RTL.__Global.Format(__Global._rsrc( ref __Global.GIS_RS_BADLAYER ), new object[]{__Global.GetSafeSQLPath(this.Path) , exception.Message })         ,0
 					) ;
 			}
 		}
@@ -226,7 +224,6 @@ namespace LorlaRel.NDK
 			#region local variables
 
 			// local variables used by pascal translation
-			T_subLayerGeoraster self = null;
 			int Result = default(int);
 			int i = default(int);
 			int index = default(int);
@@ -238,7 +235,6 @@ namespace LorlaRel.NDK
 			// end of local variables
 
 			#endregion local variables
-			self           = this;
 			Result          = 0;
 
 			if ( FStore.RasterBands == 0 )
@@ -288,7 +284,7 @@ namespace LorlaRel.NDK
 						}
 						else
 						{
-							pos                   =  (int)self.GetColorRamp( FStore.BandR.CellGrid[l][i] ) ;
+							pos                   =  (int)this.GetColorRamp( FStore.BandR.CellGrid[l][i] ) ;
 							_buffer[_offset+col]    = (byte)pos       ;
 							_buffer[_offset+col+1]  = (byte)(pos >> 8) ;
 							_buffer[_offset+col+2]  = (byte)(pos >> 16) ;
@@ -300,7 +296,7 @@ namespace LorlaRel.NDK
 						makeTransparent         =  true ;
 						pos                     = colorNoData ;
 					} else
-						pos                     = (int)self.GetColorRamp(FStore.BandR.CellGrid[l][start1+count1-1]);
+						pos                     = (int)this.GetColorRamp(FStore.BandR.CellGrid[l][start1+count1-1]);
 
 					// Stores the current shading state for this row; resetGridShadow sets these
 					// entries back to the no-data value.
@@ -315,7 +311,7 @@ namespace LorlaRel.NDK
 				catch(System.Exception)
 				{
 					throw new EGIS_Exception (__Global._rsrc( ref __Global.GIS_RS_ERR_FILEREAD),
-						__Global.GetSafeSQLPath(self.Path) ,0);
+						__Global.GetSafeSQLPath(this.Path) ,0);
 				}
 			}
 			else
@@ -366,7 +362,7 @@ namespace LorlaRel.NDK
 				catch(System.Exception)
 				{
 					throw new EGIS_Exception (__Global._rsrc( ref __Global.GIS_RS_ERR_FILEREAD),
-						__Global.GetSafeSQLPath(self.Path) ,0);
+						__Global.GetSafeSQLPath(this.Path) ,0);
 				}
 
 			}
@@ -384,13 +380,11 @@ namespace LorlaRel.NDK
 			#region local variables
 
 			// local variables used by pascal translation
-			T_subLayerGeoraster self = null;
 			int Result = default(int);
 			int i = default(int);
 			// end of local variables
 
 			#endregion local variables
-			self           = this;
 			Result          = 0;
 
 			if ( FStore.RasterBands == 0 )
@@ -416,7 +410,7 @@ namespace LorlaRel.NDK
 				catch(System.Exception)
 				{
 					throw new EGIS_Exception (__Global._rsrc( ref __Global.GIS_RS_ERR_FILEREAD),
-						__Global.GetSafeSQLPath(self.Path) ,0);
+						__Global.GetSafeSQLPath(this.Path) ,0);
 				}
 			}
 			else
@@ -458,13 +452,11 @@ namespace LorlaRel.NDK
 			#region local variables
 
 			// local variables used by pascal translation
-			T_subLayerGeoraster self = null;
 			int i = default(int);
 			int j = default(int);
 			// end of local variables
 
 			#endregion local variables
-			self                        = this;
 			if ( FStore.RasterBands == 0 )
 				return;
 			// Starts from the extremes of the float range so the first valid cell sets both
@@ -473,16 +465,16 @@ namespace LorlaRel.NDK
 			FMinZ                       =   3.4e+38f;
 
 			// Reads the whole extent at a scale of 500 units across its width.
-			FStore.SetScope( self.Extent,  500 / ( self.Extent.XMax - self.Extent.XMin ) ) ;
+			FStore.SetScope( this.Extent,  500 / ( this.Extent.XMax - this.Extent.XMin ) ) ;
 			FStore.MoveFirst() ;
 			while( !FStore.Eof() )
 			{
-				self.prepareCell();
+				this.prepareCell();
 				for ( i  = 0; i<= FStore.RowBlockSize-1; i++ )
 				{
 					for ( j = 0; j<=FStore.ColumnBlockSize-1; j++ )
 					{
-						if ( FStore.BandR.CellGrid[i][j] != self.NoDataValue )
+						if ( FStore.BandR.CellGrid[i][j] != this.NoDataValue )
 						{
 							if ( FStore.BandR.CellGrid[i][j] < FMinZ )
 								FMinZ              = FStore.BandR.CellGrid[i][j] ;
@@ -501,15 +493,13 @@ namespace LorlaRel.NDK
 			#region local variables
 
 			// local variables used by pascal translation
-			T_subLayerGeoraster self = null;
 			// end of local variables
 
 			#endregion local variables
-			self                       = this;
 
 			// gridCol is sized from FCellHeight before that field is updated from the current tile
 			// below.
-			if( self.IsGridImage && gridCol == null )
+			if( this.IsGridImage && gridCol == null )
 				LorlaRel.RTL.__Global.SetLength<float>( ref gridCol, FCellHeight, 2 ) ;
 
 			FCellWidth                  = FStore.ColumnBlockSize;
@@ -531,7 +521,7 @@ namespace LorlaRel.NDK
 				intLineWidth            = realLineWidth;
 			}
 
-			self.setUpInternal();
+			this.setUpInternal();
 		}
 
 		/// <inheritdoc/>
@@ -541,7 +531,6 @@ namespace LorlaRel.NDK
 			#region local variables
 
 			// local variables used by pascal translation
-			T_subLayerGeoraster self = null;
 			DRAROVEL_Extent extent1 = default(DRAROVEL_Extent);
 			DRAROVEL_Extent extent2 = default(DRAROVEL_Extent);
 			DRAROVEL_Extent extent3 = default(DRAROVEL_Extent);
@@ -551,42 +540,41 @@ namespace LorlaRel.NDK
 			// end of local variables
 
 			#endregion local variables
-			self                     = this;
 
-			if ( self.Viewer.InIncrementalPaint && !IncrementalPaint )
+			if ( this.Viewer.InIncrementalPaint && !IncrementalPaint )
 				return;
 			if ( FStore.RasterBands == 0 )
 				return;
 			// Scale passed to the store: viewer zoom adjusted by the ratio of projected width to
 			// layer width.
-			gridScale                = (double)(self.Viewer.Zoom*(baseProjectedExtent.XMax -baseProjectedExtent.XMin)/(FExtent.XMax - FExtent.XMin));
-			extent1                  = self.drawExtent();
+			gridScale                = (double)(this.Viewer.Zoom*(baseProjectedExtent.XMax -baseProjectedExtent.XMin)/(FExtent.XMax - FExtent.XMin));
+			extent1                  = this.drawExtent();
 
-			if( self.Viewer.RotationAngle != 0 )
-				extent2              = self.Viewer.UnrotatedExtent( extent1 );
+			if( this.Viewer.RotationAngle != 0 )
+				extent2              = this.Viewer.UnrotatedExtent( extent1 );
 			else
 				extent2              = extent1;
 
 			// When both layers have EPSG codes and they differ, the visible area is clipped to the
 			// projected extent and moved into the layer's own system before tiles are selected.
-			if( ( ( self.CS.EPSG > 0) && ( self.Viewer.CS.EPSG > 0) ) &&
-				( self.CS.EPSG != self.Viewer.CS.EPSG ) )
+			if( ( ( this.CS.EPSG > 0) && ( this.Viewer.CS.EPSG > 0) ) &&
+				( this.CS.EPSG != this.Viewer.CS.EPSG ) )
 			{
 				extent2              = __Global.GisCommonExtent( extent2, baseProjectedExtent );
-				extent3              = self.CS.ExtentFromCS( self.Viewer.CS, extent2 );
+				extent3              = this.CS.ExtentFromCS( this.Viewer.CS, extent2 );
 			}
 			else
 				extent3              = extent2;
 
-			FStore.SetScope( __Global.GisCommonExtent( extent3, self.Extent ), gridScale);
+			FStore.SetScope( __Global.GisCommonExtent( extent3, this.Extent ), gridScale);
 			FStore.MoveFirst();
 
 			oldBottom               = 0;
-			if (self.IsGridImage)
+			if (this.IsGridImage)
 			{
 				// Shading is reset at the start and each time the tile row changes, found by a new
 				// bottom edge, so it does not carry between rows.
-				self.resetGridShadow();
+				this.resetGridShadow();
 				gridExtent           = FStore.BandR.CellExtent ;
 				oldBottom            = gridExtent.YMin          ;
 			}
@@ -594,16 +582,16 @@ namespace LorlaRel.NDK
 			while( !FStore.Eof() )
 			{
 				// Stops drawing when HourglassShake returns true.
-				if(self.HourglassShake())break;
-				self.prepareCell();
-				self.drawInternalPS(FStore.BandR.CellExtent, false);
+				if(this.HourglassShake())break;
+				this.prepareCell();
+				this.drawInternalPS(FStore.BandR.CellExtent, false);
 				FStore.MoveNext();
 
-				if (self.IsGridImage)
+				if (this.IsGridImage)
 				{
 					gridExtent           = FStore.BandR.CellExtent ;
 					if (oldBottom != gridExtent.YMin)
-						self.resetGridShadow();
+						this.resetGridShadow();
 					oldBottom        = gridExtent.YMin;
 				}
 			}
@@ -618,7 +606,6 @@ namespace LorlaRel.NDK
 			#region local variables
 
 			// local variables used by pascal translation
-			T_subLayerGeoraster self = null;
 			bool Result = false;
 			bool ret_val = false;
 			DRAROVEL_Extent fullExtentNew = default(DRAROVEL_Extent);
@@ -629,42 +616,41 @@ namespace LorlaRel.NDK
 			// end of local variables
 
 			#endregion local variables
-			self                       = this;
 
 			Result                     =  false;
 			if ( FStore.RasterBands == 0 )
 				return Result;
-			fullExtentNew              =  self.ProjectedExtent;
+			fullExtentNew              =  this.ProjectedExtent;
 			// Each tile temporarily sets FExtent to its own extent so getGrid2 fills the matching
 			// part of the grid; both extents are restored afterwards.
-			FProjectedExtent           =  self.Extent;
-			fullExtentOld              =  self.Extent;
+			FProjectedExtent           =  this.Extent;
+			fullExtentOld              =  this.Extent;
 
-			if( self.Viewer.InIncrementalPaint && !IncrementalPaint )
+			if( this.Viewer.InIncrementalPaint && !IncrementalPaint )
 			{
 				FProjectedExtent       =  fullExtentNew;
 				return Result;
 			}
 
-			if( ( (self.CS.EPSG > 0) && (self.Viewer.CS.EPSG > 0)) &&
-				(self.CS.EPSG != self.Viewer.CS.EPSG ) )
+			if( ( (this.CS.EPSG > 0) && (this.Viewer.CS.EPSG > 0)) &&
+				(this.CS.EPSG != this.Viewer.CS.EPSG ) )
 			{
 				reqExtentIn            =  __Global.GisCommonExtent(
-					self.CS.ExtentFromCS( self.Viewer.CS, _extent ),
-					self.Extent ) ;
+					this.CS.ExtentFromCS( this.Viewer.CS, _extent ),
+					this.Extent ) ;
 			}
 			else
 				reqExtentIn            =  _extent;
-			extentIn                   =  __Global.GisCommonExtent( reqExtentIn, self.Extent );
+			extentIn                   =  __Global.GisCommonExtent( reqExtentIn, this.Extent );
 			// The zoom factor is grid rows per unit of width; a null grid gives zero.
 			zoomFactor                 =  ( _grid == null ? 0 : _grid.Length )/(extentIn.XMax - extentIn.XMin);
 			FStore.SetScope( extentIn, zoomFactor) ;
 			FStore.MoveFirst() ;
 			while( !FStore.Eof() )
 			{
-				self.prepareCell();
+				this.prepareCell();
 				FExtent                 =  FStore.BandR.CellExtent;
-				ret_val                 =  self.getGrid2( reqExtentIn, _grid ) ;
+				ret_val                 =  this.getGrid2( reqExtentIn, _grid ) ;
 				// True when any tile filled part of the grid.
 				Result                  = Result || ret_val;
 				FStore.MoveNext();
@@ -686,7 +672,6 @@ namespace LorlaRel.NDK
 			#region local variables
 
 			// local variables used by pascal translation
-			T_subLayerGeoraster self = null;
 			bool Result = false;
 			DRAROVEL_Point pt1 = default(DRAROVEL_Point);
 			DRAROVEL_Extent extent1 = default(DRAROVEL_Extent);
@@ -696,7 +681,6 @@ namespace LorlaRel.NDK
 			// end of local variables
 
 			#endregion local variables
-			self                    = this;
 
 			Result                  = false;
 			pt1                     = _ptg ;
@@ -704,12 +688,12 @@ namespace LorlaRel.NDK
 			if ( FStore.RasterBands == 0 )
 				return Result;
 			// Points outside the layer extent return false without reading tiles.
-			if (  _ptg.X < self.Extent.XMin || _ptg.X > self.Extent.XMax ||
-				  _ptg.Y < self.Extent.YMin || _ptg.Y > self.Extent.YMax
+			if (  _ptg.X < this.Extent.XMin || _ptg.X > this.Extent.XMax ||
+				  _ptg.Y < this.Extent.YMin || _ptg.Y > this.Extent.YMax
 			   )
 				return Result;
 
-			if( self.Viewer.InIncrementalPaint && !IncrementalPaint )
+			if( this.Viewer.InIncrementalPaint && !IncrementalPaint )
 				return Result;
 
 			extent1                = FStore.BandR.CellExtent ;
@@ -723,8 +707,8 @@ namespace LorlaRel.NDK
 				flag               = true;
 			else
 			{
-				FStore.SetScope( __Global.GisCommonExtent( self.drawExtent() , self.Extent ),
-					   self.Viewer.Zoom );
+				FStore.SetScope( __Global.GisCommonExtent( this.drawExtent() , this.Extent ),
+					   this.Viewer.Zoom );
 				FStore.MoveFirst() ;
 				while( !FStore.Eof() )
 				{
@@ -733,7 +717,7 @@ namespace LorlaRel.NDK
 						  _ptg.Y >= extent1.YMin && _ptg.Y <= extent1.YMax
 					   )
 					{
-						self.prepareCell();
+						this.prepareCell();
 						flag           =  true;
 						break;
 					}
@@ -746,11 +730,11 @@ namespace LorlaRel.NDK
 			{
 				// Converts the point from tile coordinates to layer coordinates, so getLocate
 				// works as if the tile covered the whole layer.
-				cellStepX           = self.CellWidth  / (extent1.XMax - extent1.XMin) * FStore.PixelSizeX;
-				cellStepY           = self.CellHeight / (extent1.YMax - extent1.YMin) * FStore.PixelSizeY;
-				pt1.X               = (  _ptg.X - extent1.XMin)          * cellStepX + self.Extent.XMin;
-				pt1.Y               = self.Extent.YMax - (extent1.YMax - _ptg.Y) * cellStepY;
-				Result              = self.getLocate(pt1, ref _rgbMapped, ref _nativesVals, ref _transparency ) ;
+				cellStepX           = this.CellWidth  / (extent1.XMax - extent1.XMin) * FStore.PixelSizeX;
+				cellStepY           = this.CellHeight / (extent1.YMax - extent1.YMin) * FStore.PixelSizeY;
+				pt1.X               = (  _ptg.X - extent1.XMin)          * cellStepX + this.Extent.XMin;
+				pt1.Y               = this.Extent.YMax - (extent1.YMax - _ptg.Y) * cellStepY;
+				Result              = this.getLocate(pt1, ref _rgbMapped, ref _nativesVals, ref _transparency ) ;
 			}
 
 			return Result;
@@ -765,7 +749,6 @@ namespace LorlaRel.NDK
 			#region local variables
 
 			// local variables used by pascal translation
-			T_subLayerGeoraster self = null;
 			bool Result = false;
 			bool ret_val = false;
 			DRAROVEL_Extent fullExtentOld = default(DRAROVEL_Extent);
@@ -775,28 +758,27 @@ namespace LorlaRel.NDK
 			// end of local variables
 
 			#endregion local variables
-			self                      = this;
 
 			Result                    =  false;
 			if ( FStore.RasterBands == 0 )
 				return Result;
-			fullExtentOld             =  self.ProjectedExtent;
-			if( self.Viewer.InIncrementalPaint && !IncrementalPaint )
+			fullExtentOld             =  this.ProjectedExtent;
+			if( this.Viewer.InIncrementalPaint && !IncrementalPaint )
 				return Result;
 			if( _bitmap == null )
 				return Result ;
-			FProjectedExtent          =  self.Extent;
+			FProjectedExtent          =  this.Extent;
 
-			if( ( (self.CS.EPSG > 0) && (self.Viewer.CS.EPSG > 0)) &&
-				(self.CS.EPSG != self.Viewer.CS.EPSG ) )
+			if( ( (this.CS.EPSG > 0) && (this.Viewer.CS.EPSG > 0)) &&
+				(this.CS.EPSG != this.Viewer.CS.EPSG ) )
 			{
 				reqExtentIn           =  __Global.GisCommonExtent(
-					self.CS.ExtentFromCS( self.Viewer.CS, _extent ),
-					self.Extent ) ;
+					this.CS.ExtentFromCS( this.Viewer.CS, _extent ),
+					this.Extent ) ;
 			}
 			else
 				reqExtentIn           =  _extent;
-			extentIn                  =  __Global.GisCommonExtent( reqExtentIn, self.Extent );
+			extentIn                  =  __Global.GisCommonExtent( reqExtentIn, this.Extent );
 			// Zoom factor is bitmap pixels per map unit across the requested width; SetScope turns
 			// it into bitmap pixels per source pixel.
 			zoomFactor                = _bitmap.Width/(extentIn.XMax - extentIn.XMin);
@@ -804,11 +786,11 @@ namespace LorlaRel.NDK
 			FStore.MoveFirst() ;
 			while( !FStore.Eof() )
 			{
-				self.prepareCell();
+				this.prepareCell();
 				// Each tile's extent is set as the projected extent while drawing it; the saved
 				// value is restored after the loop.
 				FProjectedExtent       =  FStore.BandR.CellExtent;
-				ret_val                =  self.getBitmapInternal2( reqExtentIn, _bitmap ) ;
+				ret_val                =  this.getBitmapInternal2( reqExtentIn, _bitmap ) ;
 				Result                 = Result || ret_val;
 				FStore.MoveNext();
 			}
@@ -829,20 +811,18 @@ namespace LorlaRel.NDK
 			#region local variables
 
 			// local variables used by pascal translation
-			T_subLayerGeoraster self = null;
 			int i = default(int);
 			// end of local variables
 
 			#endregion local variables
-			self                  = this;
 			// Both shading values and every gridCol row are set to the no-data value; gridCol must
 			// be sized to at least baseCellHeight rows.
 			prevShadow.value      = FNoDataValue;
 			prevShadow.delta      = FNoDataValue;
 			for ( i = 0; i <= baseCellHeight-1; i++)
 			{
-				gridCol[i][0]     = self.NoDataValue;
-				gridCol[i][1]     = self.NoDataValue;
+				gridCol[i][0]     = this.NoDataValue;
+				gridCol[i][1]     = this.NoDataValue;
 			}
 		}
 		#endregion JNI
