@@ -95,10 +95,9 @@ namespace LorlaRel.NDK
         protected bool getIsStandard() 
         {
             bool _result;
-            DRAROVEL_CSProjAbstract __self = this;
 
-            _result = ( __self.IsRevertible && !__self.IsGrid )
-                      && !__self.IsXYZ;
+            _result = ( this.IsRevertible && !this.IsGrid )
+                      && !this.IsXYZ;
 
             return _result;
         }
@@ -599,7 +598,6 @@ namespace LorlaRel.NDK
         /// </summary>
         protected DRAROVEL_CSProjParameters getParameters() 
         {
-            DRAROVEL_CSProjAbstract __self = this;
             DRAROVEL_CSProjParameters _result = new DRAROVEL_CSProjParameters();
 
             _result.CentralMeridian            = double.NaN;
@@ -622,44 +620,44 @@ namespace LorlaRel.NDK
             _result.YScale                     = double.NaN;
             _result.XYPlaneRotation            = double.NaN;
 
-            if (( 1 & (int)__self.ParametersSet ) != 0)
-               _result.CentralMeridian = __self.CentralMeridian;
-            if (( 2 & (int)__self.ParametersSet ) != 0)
-               _result.LatitudeOfOrigin = __self.LatitudeOfOrigin;
-            if (( 4 & (int)__self.ParametersSet ) != 0)
-               _result.FalseEasting = __self.FalseEasting;
-            if (( 8 & (int)__self.ParametersSet ) != 0)
-               _result.FalseNorthing = __self.FalseNorthing;
-            if (( 16 & (int)__self.ParametersSet ) != 0)
-               _result.StandardParallel_1 = __self.StandardParallel_1;
-            if (( 32 & (int)__self.ParametersSet ) != 0)
-               _result.StandardParallel_2 = __self.StandardParallel_2;
-            if (( 64 & (int)__self.ParametersSet ) != 0)
-               _result.PseudoStandardParallel_1 = __self.PseudoStandardParallel_1;
-            if (( 128 & (int)__self.ParametersSet ) != 0)
-               _result.Zone = __self.Zone;
-            if (( 256 & (int)__self.ParametersSet ) != 0)
-               _result.ScaleFactor = __self.ScaleFactor;
-            if (( 512 & (int)__self.ParametersSet ) != 0)
-               _result.LongitudeOfCenter = __self.LongitudeOfCenter;
-            if (( 1024 & (int)__self.ParametersSet ) != 0)
-               _result.LatitudeOfCenter = __self.LatitudeOfCenter;
-            if (( 2048 & (int)__self.ParametersSet ) != 0)
-               _result.Azimuth = __self.Azimuth;
-            if (( 4096 & (int)__self.ParametersSet ) != 0)
-               _result.LongitudeOfPoint_1 = __self.LongitudeOfPoint_1;
-            if (( 8192 & (int)__self.ParametersSet ) != 0)
-               _result.LatitudeOfPoint_1 = __self.LatitudeOfPoint_1;
-            if (( 16384 & (int)__self.ParametersSet ) != 0)
-               _result.LongitudeOfPoint_2 = __self.LongitudeOfPoint_2;
-            if (( 32768 & (int)__self.ParametersSet ) != 0)
-               _result.LatitudeOfPoint_2 = __self.LatitudeOfPoint_2;
-            if (( 65536 & (int)__self.ParametersSet ) != 0)
-               _result.XScale = __self.XScale;
-            if (( 131072 & (int)__self.ParametersSet ) != 0)
-               _result.YScale = __self.YScale;
-            if (( 262144 & (int)__self.ParametersSet ) != 0)
-               _result.XYPlaneRotation = __self.XYPlaneRotation;
+            if (( 1 & (int)this.ParametersSet ) != 0)
+               _result.CentralMeridian = this.CentralMeridian;
+            if (( 2 & (int)this.ParametersSet ) != 0)
+               _result.LatitudeOfOrigin = this.LatitudeOfOrigin;
+            if (( 4 & (int)this.ParametersSet ) != 0)
+               _result.FalseEasting = this.FalseEasting;
+            if (( 8 & (int)this.ParametersSet ) != 0)
+               _result.FalseNorthing = this.FalseNorthing;
+            if (( 16 & (int)this.ParametersSet ) != 0)
+               _result.StandardParallel_1 = this.StandardParallel_1;
+            if (( 32 & (int)this.ParametersSet ) != 0)
+               _result.StandardParallel_2 = this.StandardParallel_2;
+            if (( 64 & (int)this.ParametersSet ) != 0)
+               _result.PseudoStandardParallel_1 = this.PseudoStandardParallel_1;
+            if (( 128 & (int)this.ParametersSet ) != 0)
+               _result.Zone = this.Zone;
+            if (( 256 & (int)this.ParametersSet ) != 0)
+               _result.ScaleFactor = this.ScaleFactor;
+            if (( 512 & (int)this.ParametersSet ) != 0)
+               _result.LongitudeOfCenter = this.LongitudeOfCenter;
+            if (( 1024 & (int)this.ParametersSet ) != 0)
+               _result.LatitudeOfCenter = this.LatitudeOfCenter;
+            if (( 2048 & (int)this.ParametersSet ) != 0)
+               _result.Azimuth = this.Azimuth;
+            if (( 4096 & (int)this.ParametersSet ) != 0)
+               _result.LongitudeOfPoint_1 = this.LongitudeOfPoint_1;
+            if (( 8192 & (int)this.ParametersSet ) != 0)
+               _result.LatitudeOfPoint_1 = this.LatitudeOfPoint_1;
+            if (( 16384 & (int)this.ParametersSet ) != 0)
+               _result.LongitudeOfPoint_2 = this.LongitudeOfPoint_2;
+            if (( 32768 & (int)this.ParametersSet ) != 0)
+               _result.LatitudeOfPoint_2 = this.LatitudeOfPoint_2;
+            if (( 65536 & (int)this.ParametersSet ) != 0)
+               _result.XScale = this.XScale;
+            if (( 131072 & (int)this.ParametersSet ) != 0)
+               _result.YScale = this.YScale;
+            if (( 262144 & (int)this.ParametersSet ) != 0)
+               _result.XYPlaneRotation = this.XYPlaneRotation;
 
             return _result;
         }
@@ -734,9 +732,7 @@ namespace LorlaRel.NDK
         protected void setValidity( double _origin_x, double _zone_x, double _origin_y, double _zone_y, double _zone_y_min,
                          double _zone_y_max ) 
         {
-            DRAROVEL_CSProjAbstract __self = this;
-
-            __self.setValidity( _origin_x, _zone_x, _origin_y, _zone_y );
+            this.setValidity( _origin_x, _zone_x, _origin_y, _zone_y );
             FValidityExtentWGS.YMin = (   LorlaRel.RTL.__Global.Max( FValidityExtentWGS.YMin, _zone_y_min ) );
             FValidityExtentWGS.YMax = (   LorlaRel.RTL.__Global.Min( FValidityExtentWGS.YMax, _zone_y_max ) );
         }
@@ -748,9 +744,7 @@ namespace LorlaRel.NDK
         protected void setValidity( double _origin_x, double _zone_x, double _zone_x_min, double _zone_x_max, double _origin_y,
                          double _zone_y, double _zone_y_min, double _zone_y_max ) 
         {
-          DRAROVEL_CSProjAbstract __self = this;
-
-          __self.setValidity(  _origin_x,   _zone_x,  _origin_y,  _zone_y ) ;
+          this.setValidity(  _origin_x,   _zone_x,  _origin_y,  _zone_y ) ;
           FValidityExtentWGS.XMin = (   LorlaRel.RTL.__Global.Max( FValidityExtentWGS.XMin, _zone_x_min ) );
           FValidityExtentWGS.XMax = (   LorlaRel.RTL.__Global.Min( FValidityExtentWGS.XMax, _zone_x_max ) );
           FValidityExtentWGS.YMin = (   LorlaRel.RTL.__Global.Max(   (   LorlaRel.RTL.__Global.Max( FValidityExtentWGS.YMin, _zone_y_min ) ),   (   -Math.PI * 0.5 ) ) );
@@ -1314,14 +1308,12 @@ namespace LorlaRel.NDK
 	    }
         protected internal virtual void datumChanged()
         {
-          DRAROVEL_CSProjAbstract __self = this;
-
           // FEllipsoid must be assigned first because the Ellipsoid property reads it. FDatum must
           // not be null here.
           FEllipsoid      = FDatum.Ellipsoid;
 
-          P_a             =   ( __self.Ellipsoid.SemiMajor );
-          P_es            =   ( __self.Ellipsoid.EcntrMajor );
+          P_a             =   ( this.Ellipsoid.SemiMajor );
+          P_es            =   ( this.Ellipsoid.EcntrMajor );
           P_e             = (   LorlaRel.RTL.__Global.Sqrt( P_es ) );
 
           // P_a must be nonzero. Later steps multiply by P_ra instead of dividing by P_a.
@@ -1348,7 +1340,6 @@ namespace LorlaRel.NDK
 
         protected internal void projectPre( DRAROVEL_Point3D _coords, ref double _lp_lam, ref double _lp_phi )
         {
-          DRAROVEL_CSProjAbstract __self = this;
           double
               _sphi;
           DRAROVEL_Extent
@@ -1361,7 +1352,7 @@ namespace LorlaRel.NDK
           _lp_lam = (   _coords.X );
           _lp_phi = (   _coords.Y );
 
-          _ext = (   __self.ValidityExtentWGS );
+          _ext = (   this.ValidityExtentWGS );
 
           if ((   _lp_lam < _ext.XMin ))
               _lp_lam = (   _ext.XMin );
@@ -1409,7 +1400,7 @@ namespace LorlaRel.NDK
           _lp_lam -= (   P_lam0 );
 
           if ((   !P_over ))
-              _lp_lam = (   __self.utAdjlon( _lp_lam ) );
+              _lp_lam = (   this.utAdjlon( _lp_lam ) );
         }
 
         protected internal void projectPost( ref DRAROVEL_Point3D _coords, double _xy_x, double _xy_y )
@@ -1461,7 +1452,6 @@ namespace LorlaRel.NDK
 
         protected internal void unprojectPost( ref DRAROVEL_Point3D _coords, double _lp_lam, double _lp_phi )
         {
-          DRAROVEL_CSProjAbstract __self = this;
           double
               _x,
               _y;
@@ -1493,7 +1483,7 @@ namespace LorlaRel.NDK
               _x += (   P_lam0 );
 
               if ((   !P_over ))
-                  _x = (   __self.utAdjlon( _x ) );
+                  _x = (   this.utAdjlon( _x ) );
 
               // This inverts the geocentric step in projectPre, using atan((1 - es) * tan(phi)).
               // It is skipped within 1e-7 of a pole, as projectPre snaps those points.

@@ -53,10 +53,9 @@ namespace LorlaRel.NDK
 		/// </summary>
 		public  DRAROVEL_ThreadStorage New()
 		{
-			T_ThreadStorageList d = this;
 			// The lock is taken before the try so UnlockThread in finally only runs once the lock
 			// is actually held.
-			d.LockThread();
+			this.LockThread();
 			DRAROVEL_ThreadStorage c;
 			try
 			{
@@ -65,7 +64,7 @@ namespace LorlaRel.NDK
 			}
 			finally
 			{
-				d.UnlockThread();
+				this.UnlockThread();
 			}
 			// Returned outside the lock; the storage is already in the list, so a failure after
 			// this point cannot leave it unregistered.
