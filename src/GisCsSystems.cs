@@ -267,9 +267,9 @@ namespace LorlaRel.NDK
 			double val = 0;
 			DRAROVEL_CSUnits bestUn = null;
 
-            DRAROVEL_CSUnits thisObj = this;
+            DRAROVEL_CSUnits selected = this;
 
-			if ( thisObj.UnitsType == DRAROVEL_CSUnitsType.gisCSUnitsTypeComplex )
+			if ( selected.UnitsType == DRAROVEL_CSUnitsType.gisCSUnitsTypeComplex )
             {
 				val = 0;
 				bestUn = null;
@@ -313,29 +313,29 @@ namespace LorlaRel.NDK
 				// unit with EPSG code 9001 is returned instead.
 				if (bestUn != null) {
                     _value = val;
-					// Assigning to thisObj only changes the returned unit; this instance is not
+					// Assigning to selected only changes the returned unit; this instance is not
 					// modified.
-					thisObj = bestUn;
+					selected = bestUn;
 				} else {
-					thisObj = __Global.CSUnitsList().ByEPSG( 9001 );
+					selected = __Global.CSUnitsList().ByEPSG( 9001 );
 				}
 			} else {
 				// For a simple unit, a kind it cannot express sets the value to 0 rather than
 				// raising an error, and the unit itself is still returned.
 				switch ( _areal ) {
-					case false: switch ( thisObj.UnitsType ) {
-						case DRAROVEL_CSUnitsType.gisCSUnitsTypeLinear: _value = ( _value / ( thisObj.Factor ) ); break;
+					case false: switch ( selected.UnitsType ) {
+						case DRAROVEL_CSUnitsType.gisCSUnitsTypeLinear: _value = ( _value / ( selected.Factor ) ); break;
 						default: _value = 0; break;
 					} break;
-					case true: switch (thisObj.UnitsType) {
-						case DRAROVEL_CSUnitsType.gisCSUnitsTypeLinear: _value = (_value / (thisObj.Factor * thisObj.Factor)); break;
-						case DRAROVEL_CSUnitsType.gisCSUnitsTypeAreal: _value = (_value / (thisObj.Factor)); break;
+					case true: switch (selected.UnitsType) {
+						case DRAROVEL_CSUnitsType.gisCSUnitsTypeLinear: _value = (_value / (selected.Factor * selected.Factor)); break;
+						case DRAROVEL_CSUnitsType.gisCSUnitsTypeAreal: _value = (_value / (selected.Factor)); break;
 						default: _value = 0; break;
 					} break;
 				}
 			}
 
-			return thisObj;
+			return selected;
 		}
 
 		string BuildAreaAndLinearResult(DRAROVEL_CSUnits _un, double _d, bool _prec, string _format )

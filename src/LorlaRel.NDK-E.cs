@@ -335,7 +335,7 @@ namespace LorlaRel.NDK
 		/// <summary>
 		/// Points font.
 		/// </summary>
-		public  LorlaRel.NDK.DRAROVEL_Font PointsFont { get { return FPointsFont; } set { DRAROVEL_EditorEditingPointsStyle a    = this; a.setPointsFont(value); } }
+		public  LorlaRel.NDK.DRAROVEL_Font PointsFont { get { return FPointsFont; } set { setPointsFont(value); } }
 
 		/// <summary>
 		/// Active point editing points style.
