@@ -414,11 +414,11 @@ namespace LorlaRel.NDK
             // These three descriptors are looked up once per Open and are also cached in FTDOList
             // for GetNextField.
             hGeometryTDO
-                = describeType( unchecked( T_SDO_GEOMETRY.OBJECT_TYPE ) ) ;
+                = describeType( T_SDO_GEOMETRY.OBJECT_TYPE ) ;
             hElemArrayTDO
-                = describeType( unchecked( T_SDO_ELEM_INFO_ARRAY.ARRAY_TYPE ) ) ;
+                = describeType( T_SDO_ELEM_INFO_ARRAY.ARRAY_TYPE ) ;
             hOrdnArrayTDO
-                = describeType( unchecked( T_SDO_ORDINATE_ARRAY.ARRAY_TYPE ) ) ;
+                = describeType( T_SDO_ORDINATE_ARRAY.ARRAY_TYPE ) ;
 
         }
 
@@ -676,9 +676,9 @@ namespace LorlaRel.NDK
                 if ( _field.OCIObjectType == IntPtr.Zero )
                     _field.OCIObjectType = this.describeType( _field.OCITypeName );
 
-                if ( _field.OCITypeName == unchecked( T_SDO_GEOMETRY.OBJECT_TYPE ) )
+                if ( _field.OCITypeName == T_SDO_GEOMETRY.OBJECT_TYPE )
                     _field.SubDataType = TDataType.dtSdoGeometry;
-                else if ( _field.OCITypeName == unchecked( T_SDO_ELEM_INFO_ARRAY.ARRAY_TYPE ) )
+                else if ( _field.OCITypeName == T_SDO_ELEM_INFO_ARRAY.ARRAY_TYPE )
                     _field.SubDataType = TDataType.dtSdoDimArray;
             }
 
@@ -951,7 +951,7 @@ namespace LorlaRel.NDK
             _field.OCIScale = scale;
             // A column is required only when it is not nullable and is not the geometry field
             // named by T_SDO_GEOMETRY.OBJECT_FIELD.
-            _field.Required = ( bvalue == 0 ) && ( _field.OCIName != (string)unchecked( T_SDO_GEOMETRY.OBJECT_FIELD ) ) ;
+            _field.Required = ( bvalue == 0 ) && ( _field.OCIName != T_SDO_GEOMETRY.OBJECT_FIELD ) ;
 
             return true;
         }
