@@ -44,11 +44,11 @@ namespace LorlaRel.NDK
                               // "SRID=4326;".
                               if ( (_shp.Layer != null ) && (_shp.Layer.CS != null ) && (_shp.Layer.CS.EPSG > 0) && (_shp.Layer.CS.EPSG == _srid ) )
                               {
-                                  sBuf = RTL.__Global.Format( "SRID={0};", new object [] {(Object)(_shp.Layer.CS.EPSG)});
+                                  sBuf = RTL.__Global.Format( "SRID={0};", new object [] {_shp.Layer.CS.EPSG});
                               }
                               else
                               {
-                                  sBuf = RTL.__Global.Format( "SRID={0};", new object [] {(Object)(_srid)});
+                                  sBuf = RTL.__Global.Format( "SRID={0};", new object [] {_srid});
                               }
                           }
                           else
@@ -66,16 +66,16 @@ namespace LorlaRel.NDK
                           switch(_shp.Dimension){
                             case DRAROVEL_DimensionType.gisDimensionTypeUnknown :
                             case DRAROVEL_DimensionType.gisDimensionTypeXY :
-                              sBuf = RTL.__Global.Format( sBuf , new object [] {(Object)(""),(Object)("")} ) ;
+                              sBuf = RTL.__Global.Format( sBuf , new object [] {"",""} ) ;
                               break;
                             case DRAROVEL_DimensionType.gisDimensionTypeZ :
-                              sBuf = RTL.__Global.Format( sBuf , new object [] {part, (Object)('Z')} ) ;
+                              sBuf = RTL.__Global.Format( sBuf , new object [] {part, 'Z'} ) ;
                               break;
                             case DRAROVEL_DimensionType.gisDimensionTypeM :
-                              sBuf = RTL.__Global.Format( sBuf , new object [] {part, (Object)('M')} ) ;
+                              sBuf = RTL.__Global.Format( sBuf , new object [] {part, 'M'} ) ;
                               break;
                             case DRAROVEL_DimensionType.gisDimensionTypeZM :
-                              sBuf = RTL.__Global.Format( sBuf , new object [] {part, (Object)("ZM")} ) ;
+                              sBuf = RTL.__Global.Format( sBuf , new object [] {part, "ZM"} ) ;
                               break;
                             default :
                               break;
@@ -654,11 +654,11 @@ namespace LorlaRel.NDK
                           {
                               if ( (_shp.Layer != null ) && (_shp.Layer.CS != null ) && (_shp.Layer.CS.EPSG > 0) && (_shp.Layer.CS.EPSG == _srid ) )
                               {
-                                  sBuf = RTL.__Global.Format( "SRID={0};", new object [] {(Object)(_shp.Layer.CS.EPSG)});
+                                  sBuf = RTL.__Global.Format( "SRID={0};", new object [] {_shp.Layer.CS.EPSG});
                               }
                               else
                               {
-                                  sBuf = RTL.__Global.Format( "SRID={0};", new object [] {(Object)(_srid)});
+                                  sBuf = RTL.__Global.Format( "SRID={0};", new object [] {_srid});
                               }
                           }
                           else
@@ -675,16 +675,16 @@ namespace LorlaRel.NDK
                           switch(_shp.Dimension){
                             case DRAROVEL_DimensionType.gisDimensionTypeUnknown :
                             case DRAROVEL_DimensionType.gisDimensionTypeXY :
-                              sBuf = RTL.__Global.Format( sBuf , new object [] {(Object)(""),(Object)("")} ) ;
+                              sBuf = RTL.__Global.Format( sBuf , new object [] {"",""} ) ;
                               break;
                             case DRAROVEL_DimensionType.gisDimensionTypeZ :
-                              sBuf = RTL.__Global.Format( sBuf , new object [] {  part , (Object)('Z')} ) ;
+                              sBuf = RTL.__Global.Format( sBuf , new object [] {  part , 'Z'} ) ;
                               break;
                             case DRAROVEL_DimensionType.gisDimensionTypeM :
-                              sBuf = RTL.__Global.Format( sBuf , new object [] {  part , (Object)('M')} ) ;
+                              sBuf = RTL.__Global.Format( sBuf , new object [] {  part , 'M'} ) ;
                               break;
                             case DRAROVEL_DimensionType.gisDimensionTypeZM :
-                              sBuf = RTL.__Global.Format( sBuf , new object [] {  part , (Object)("ZM")} ) ;
+                              sBuf = RTL.__Global.Format( sBuf , new object [] {  part , "ZM"} ) ;
                               break;
                             default :
                               break;

@@ -204,13 +204,13 @@ namespace LorlaRel.NDK {
 					 // first prec digits are kept, so prec selects the output resolution.
 					 lonFrac = LorlaRel.RTL.__Global.Format( "%.5d", new object[]
 						 {
-						   (object) LorlaRel.RTL.__Global.Round(LorlaRel.RTL.__Global.Frac(lon) * 60 * 1000 )
+						   LorlaRel.RTL.__Global.Round(LorlaRel.RTL.__Global.Frac(lon) * 60 * 1000 )
 						 });
 					 latHigh = (int)LorlaRel.RTL.__Global.Trunc(lat/15);
 					 latLow = (int)LorlaRel.RTL.__Global.Trunc(lat - latHigh * 15);
 					 latFrac = LorlaRel.RTL.__Global.Format( "%.5d", new object[]
 						 {
-						   (object) LorlaRel.RTL.__Global.Round(LorlaRel.RTL.__Global.Frac(lat) * 60 * 1000 )
+						   LorlaRel.RTL.__Global.Round(LorlaRel.RTL.__Global.Frac(lat) * 60 * 1000 )
 						 });
 					 // The letter order is lon band, lat band, lon degree, lat degree, then the
 					 // lon digits followed by the lat digits. UnprojectedTxt reads the code back
