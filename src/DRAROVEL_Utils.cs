@@ -702,18 +702,18 @@ namespace LorlaRel.NDK
       } catch (System.Exception)
       {
         // special fallback
-        FontFamily fff = new FontFamily(Name);
+        FontFamily fontFamily = new FontFamily(Name);
         // Reached only when the Font constructor threw. If the family does supply the requested
         // style, the failure has another cause, so the family is released and the exception is
         // rethrown.
-        if (!fff.IsStyleAvailable(fs))
+        if (!fontFamily.IsStyleAvailable(fs))
         {
           // try anything available
           try
           {
             // Try the styles in a fixed order: Regular, then Bold, then Italic. Style is
             // overwritten as well, so the stored style matches the font that was actually built.
-            if (fff.IsStyleAvailable(FontStyle.Regular))
+            if (fontFamily.IsStyleAvailable(FontStyle.Regular))
             {
               fs = FontStyle.Regular;
               // Assigning Style here sets FChanged again. The snapshot taken earlier still holds
@@ -722,21 +722,21 @@ namespace LorlaRel.NDK
             }
             else
             {
-              if (fff.IsStyleAvailable(FontStyle.Bold))
+              if (fontFamily.IsStyleAvailable(FontStyle.Bold))
               {
                 fs = FontStyle.Bold;
                 Style = new Set<TFontStyle>(TFontStyle.fsBold);
               }
               else
               {
-                if (fff.IsStyleAvailable(FontStyle.Italic))
+                if (fontFamily.IsStyleAvailable(FontStyle.Italic))
                 {
                   fs = FontStyle.Italic;
                   Style = new Set<TFontStyle>(TFontStyle.fsItalic);
                 }
                 else
                 {
-                  if (fff.IsStyleAvailable(FontStyle.Regular))
+                  if (fontFamily.IsStyleAvailable(FontStyle.Regular))
                   {
                     fs = FontStyle.Regular;
                     Style = new Set<TFontStyle>(TFontStyle.fsBold, TFontStyle.fsItalic);
@@ -762,20 +762,20 @@ namespace LorlaRel.NDK
           {
             // The FontFamily is freed on every path out of the fallback, including when the second
             // Font constructor throws.
-            obj = fff;
+            obj = fontFamily;
             __Global.FreeObject(
               ref obj
             );
-            fff = (FontFamily)obj;
+            fontFamily = (FontFamily)obj;
           }
         }
         else
         {
-          obj = fff;
+          obj = fontFamily;
           __Global.FreeObject(
             ref obj
           );
-          fff = (FontFamily)obj;
+          fontFamily = (FontFamily)obj;
           throw;
         }
       }
