@@ -171,7 +171,7 @@ namespace LorlaRel.NDK {
                 conn = makeFileNameAbsolute( conn ) ;
             }
 
-            LorlaRel.RTL.__Global.CrtSctShrdCnctns().Enter();
+            LorlaRel.NDK.__Global.CriticalSectionSharedConnections().Enter();
             try
             {
                 {
@@ -230,7 +230,7 @@ namespace LorlaRel.NDK {
             }
             finally
             {
-                LorlaRel.RTL.__Global.CrtSctShrdCnctns().Leave();
+                LorlaRel.NDK.__Global.CriticalSectionSharedConnections().Leave();
             }
         }
 
@@ -248,10 +248,10 @@ namespace LorlaRel.NDK {
             int i ;
             T_sharedConnection sc;
 
-            if( LorlaRel.RTL.__Global.oCrtSctShrdCnctns == null )
+            if( LorlaRel.NDK.__Global.oCriticalSectionSharedConnections == null )
                 return;
 
-            LorlaRel.RTL.__Global.CrtSctShrdCnctns().Enter();
+            LorlaRel.NDK.__Global.CriticalSectionSharedConnections().Enter();
             try
             {
                 if( _conn == null )
@@ -283,7 +283,7 @@ namespace LorlaRel.NDK {
             }
             finally
             {
-                LorlaRel.RTL.__Global.CrtSctShrdCnctns().Leave();
+                LorlaRel.NDK.__Global.CriticalSectionSharedConnections().Leave();
             }
         }
 
@@ -311,7 +311,7 @@ namespace LorlaRel.NDK {
         {
             DRAROVEL_SharedConnections self = this;
 
-            LorlaRel.RTL.__Global.CrtSctShrdCnctns().Enter();
+            LorlaRel.NDK.__Global.CriticalSectionSharedConnections().Enter();
             try
             {
                 int i ;
@@ -394,7 +394,7 @@ namespace LorlaRel.NDK {
             }
             finally
             {
-                LorlaRel.RTL.__Global.CrtSctShrdCnctns().Leave();
+                LorlaRel.NDK.__Global.CriticalSectionSharedConnections().Leave();
             }
         }
 
@@ -412,10 +412,10 @@ namespace LorlaRel.NDK {
             int i ;
             T_sharedConnection sc;
 
-            if( LorlaRel.RTL.__Global.oCrtSctShrdCnctns == null )
+            if( LorlaRel.NDK.__Global.oCriticalSectionSharedConnections == null )
                 return ;
 
-            LorlaRel.RTL.__Global.CrtSctShrdCnctns().Enter();
+            LorlaRel.NDK.__Global.CriticalSectionSharedConnections().Enter();
             try
             {
                 if( _conn == null )
@@ -447,7 +447,7 @@ namespace LorlaRel.NDK {
             }
             finally
             {
-                LorlaRel.RTL.__Global.CrtSctShrdCnctns().Leave();
+                LorlaRel.NDK.__Global.CriticalSectionSharedConnections().Leave();
             }
         }
 
@@ -469,7 +469,7 @@ namespace LorlaRel.NDK {
         {
             DRAROVEL_SharedConnections self = this;
 
-            LorlaRel.RTL.__Global.CrtSctShrdCnctns().Enter();
+            LorlaRel.NDK.__Global.CriticalSectionSharedConnections().Enter();
             try
             {
                 int i ;
@@ -531,7 +531,7 @@ namespace LorlaRel.NDK {
             }
             finally
             {
-                LorlaRel.RTL.__Global.CrtSctShrdCnctns().Leave();
+                LorlaRel.NDK.__Global.CriticalSectionSharedConnections().Leave();
             }
         }
 
@@ -549,10 +549,10 @@ namespace LorlaRel.NDK {
             int i ;
             T_sharedConnection sc;
 
-            if( LorlaRel.RTL.__Global.oCrtSctShrdCnctns == null )
+            if( LorlaRel.NDK.__Global.oCriticalSectionSharedConnections == null )
                 return ;
 
-            LorlaRel.RTL.__Global.CrtSctShrdCnctns().Enter();
+            LorlaRel.NDK.__Global.CriticalSectionSharedConnections().Enter();
             try
             {
                 if( _conn == null )
@@ -584,7 +584,7 @@ namespace LorlaRel.NDK {
             }
             finally
             {
-                LorlaRel.RTL.__Global.CrtSctShrdCnctns().Leave();
+                LorlaRel.NDK.__Global.CriticalSectionSharedConnections().Leave();
             }
         }
 

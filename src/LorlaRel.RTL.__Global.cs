@@ -375,18 +375,6 @@ namespace LorlaRel.RTL
       LorlaRel.NDK.__Global.finalizeIniContext( _ini );
     }
 
-    /// <summary>Critical section guarding the shared connections.</summary>
-    internal static TCriticalSection CrtSctShrdCnctns()
-    {
-      return LorlaRel.NDK.__Global.CrtSctShrdCnctns();
-    }
-
-    /// <summary>The critical section guarding the shared connections, null before first use.</summary>
-    internal static TCriticalSection oCrtSctShrdCnctns
-    {
-      get { return LorlaRel.NDK.__Global.oCrtSctShrdCnctns; }
-    }
-
     /// <summary>Resource string (see LorlaRel.NDK.__Global._rsrc).</summary>
     internal static string _rsrc( ref string _r )
     {

@@ -22,7 +22,7 @@ namespace LorlaRel.NDK
       #region privates (global)
 
         internal static DRAROVEL_SharedConnections oSharedConnections ;
-        internal static TRTL.TCriticalSection oCrtSctShrdCnctns ;
+        internal static TRTL.TCriticalSection oCriticalSectionSharedConnections ;
         internal static DRAROVEL_SymbolList   oSymbolList ;
         internal static System.Drawing.Point[] symbolBuffer;
         internal static TPatrolRead      oPatrolRead ;
@@ -64,14 +64,14 @@ namespace LorlaRel.NDK
         /// Global method giving the critical section guarding shared connections.
         /// </summary>
         /// <returns></returns>
-        internal static TRTL.TCriticalSection CrtSctShrdCnctns()
+        internal static TRTL.TCriticalSection CriticalSectionSharedConnections()
         {
             // The instance is created on first use. Every later caller gets the same critical
             // section object.
-            if ( oCrtSctShrdCnctns == null )
-                System.Threading.Interlocked.CompareExchange( ref oCrtSctShrdCnctns, new TRTL.TCriticalSection(), null ) ; 
+            if ( oCriticalSectionSharedConnections == null )
+                System.Threading.Interlocked.CompareExchange( ref oCriticalSectionSharedConnections, new TRTL.TCriticalSection(), null ) ; 
 
-            return oCrtSctShrdCnctns ;
+            return oCriticalSectionSharedConnections ;
         }
 
         /// <summary>
