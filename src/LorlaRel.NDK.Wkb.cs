@@ -8,39 +8,39 @@ namespace LorlaRel.NDK
   public static partial class __Global
   {
 	internal const System.Double FUDGE_EXACT = 0.001;
-	private static System.UInt32 readUInt32 ( System.Boolean le , System.Byte [] vr , ref System.Int32 vr_off ) {
+	private static System.UInt32 readUInt32 ( System.Boolean le , System.Byte [] gdo , ref System.Int32 offset ) {
         System.UInt32 result ;
 		if( le )
-		result = readUInt32LE( vr , ref vr_off ); else
-		result = readUInt32BE( vr , ref vr_off );
+		result = readUInt32LE( gdo , ref offset ); else
+		result = readUInt32BE( gdo , ref offset );
 		return result ;
 	}
-	private static System.UInt32 readWkbUInt32 ( System.Boolean le , System.Byte [] _wkb , ref System.Int32 vr_off ) {
+	private static System.UInt32 readWkbUInt32 ( System.Boolean le , System.Byte [] _wkb , ref System.Int32 offset ) {
         System.UInt32 result ;
 		if( le )
-		result = readUInt32LE( _wkb , ref vr_off ); else
-		result = readUInt32BE( _wkb , ref vr_off );
+		result = readUInt32LE( _wkb , ref offset ); else
+		result = readUInt32BE( _wkb , ref offset );
 		return result ;
 	}
-	private static System.Double readDoubleLE ( System.Byte [] vr , ref System.Int32 vr_off ) {
+	private static System.Double readDoubleLE ( System.Byte [] gdo , ref System.Int32 offset ) {
         System.Double result ;
 		System.Byte [] dbl = new System.Byte [ 8 ] ; // double
-		read_gdo( vr , ref vr_off , ref dbl , (System.UInt32 ) LorlaRel.RTL.__Global.Length (dbl ) );
+		read_gdo( gdo , ref offset , ref dbl , (System.UInt32 ) LorlaRel.RTL.__Global.Length (dbl ) );
 		result = System . BitConverter . ToDouble ( dbl , 0 );
 		return result ;
 	}
-	private static System.Double readWkbDoubleLE ( System.Byte [] _wkb , ref System.Int32 vr_off ) {
+	private static System.Double readWkbDoubleLE ( System.Byte [] _wkb , ref System.Int32 offset ) {
         System.Double result ;
 		System.Byte [] dbl = new System.Byte [ 8 ] ; // double
-		read_wkb( _wkb , ref vr_off , ref dbl , (System.UInt32 ) LorlaRel.RTL.__Global.Length (dbl ) );
+		read_wkb( _wkb , ref offset , ref dbl , (System.UInt32 ) LorlaRel.RTL.__Global.Length (dbl ) );
 		result = System . BitConverter . ToDouble ( dbl , 0 );
 		return result ;
 	}
-	private static System.Double readDoubleBE ( System.Byte [] vr , ref System.Int32 vr_off ) {
+	private static System.Double readDoubleBE ( System.Byte [] gdo , ref System.Int32 offset ) {
         System.Double result ;
         {
             System.Byte[] dbl = new System.Byte[8]; // double
-            read_gdo(vr, ref vr_off, ref dbl, 8);
+            read_gdo(gdo, ref offset, ref dbl, 8);
             System.Int32 i = 0;
             System.Byte b;
             System.Int32 stop_3 = 3;
@@ -56,11 +56,11 @@ namespace LorlaRel.NDK
         }
         return result;
 	}
-	private static System.Double readWkbDoubleBE ( System.Byte [] _wkb , ref System.Int32 vr_off ) {
+	private static System.Double readWkbDoubleBE ( System.Byte [] _wkb , ref System.Int32 offset ) {
         System.Double result ;
         {
             System.Byte[] dbl = new System.Byte[8]; // double
-            read_wkb(_wkb, ref vr_off, ref dbl, 8);
+            read_wkb(_wkb, ref offset, ref dbl, 8);
             System.Int32 i = 0;
             System.Byte b;
             System.Int32 stop_3 = 3;
@@ -76,141 +76,141 @@ namespace LorlaRel.NDK
         }
         return result;
 	}
-	private static System.Double readDouble ( System.Boolean le , System.Byte [] vr , ref System.Int32 vr_off ) {
+	private static System.Double readDouble ( System.Boolean le , System.Byte [] gdo , ref System.Int32 offset ) {
         System.Double result ;
 		if( le )
-		result = readDoubleLE( vr , ref vr_off ); else
-		result = readDoubleBE( vr , ref vr_off );
+		result = readDoubleLE( gdo , ref offset ); else
+		result = readDoubleBE( gdo , ref offset );
 		return result ;
 	}
-	private static System.UInt16 readGeometryType ( ref System.Int32 vr_off , System.Boolean le , System.Byte [] vr ) {
+	private static System.UInt16 readGeometryType ( ref System.Int32 offset , System.Boolean le , System.Byte [] gdo ) {
         System.UInt16 result ;
         {
-            System.UInt16 __result = readUInt16( le, vr, ref vr_off);
+            System.UInt16 __result = readUInt16( le, gdo, ref offset);
             result = __result;
-            SkipGdo(ref vr_off, 14);
+            SkipGdo(ref offset, 14);
             return result;
         }
 	}
-	private static System.Guid readGuid ( System.Byte [] vr , ref System.Int32 vr_off , System.Boolean le ) {
+	private static System.Guid readGuid ( System.Byte [] gdo , ref System.Int32 offset , System.Boolean le ) {
 		System . Guid result ;
 		System . Int32 a ;
 		System . Int16 b , c ;
 		System.Byte [] vd = new System.Byte [ 8 ] ; // Guid rest
-		a = (System.Int32 ) readUInt32( le , vr , ref vr_off ) ;
-		b = (System . Int16 ) readUInt16( le , vr , ref vr_off ) ;
-		c = (System . Int16 ) readUInt16( le , vr , ref vr_off ) ;
-		read_gdo( vr , ref vr_off , ref vd , (System.UInt32 ) LorlaRel.RTL.__Global.Length (vd ) );
+		a = (System.Int32 ) readUInt32( le , gdo , ref offset ) ;
+		b = (System . Int16 ) readUInt16( le , gdo , ref offset ) ;
+		c = (System . Int16 ) readUInt16( le , gdo , ref offset ) ;
+		read_gdo( gdo , ref offset , ref vd , (System.UInt32 ) LorlaRel.RTL.__Global.Length (vd ) );
 		result = new System . Guid ( a , b , c , vd ) ;
 		return result ;
 	}
-	private static DRAROVEL_Point readPointLE ( System.Byte [] vr , ref System.Int32 vr_off ) {
+	private static DRAROVEL_Point readPointLE ( System.Byte [] gdo , ref System.Int32 offset ) {
         DRAROVEL_Point result ;
-		result . X = readDoubleLE( vr , ref vr_off ) ;
-		result . Y = readDoubleLE( vr , ref vr_off ) ;
+		result . X = readDoubleLE( gdo , ref offset ) ;
+		result . Y = readDoubleLE( gdo , ref offset ) ;
 		return result ;
 	}
-	private static DRAROVEL_Point readWkbPointLE ( System.Byte [] _wkb , ref System.Int32 vr_off ) {
+	private static DRAROVEL_Point readWkbPointLE ( System.Byte [] _wkb , ref System.Int32 offset ) {
         DRAROVEL_Point result ;
-		result . X = readWkbDoubleLE( _wkb , ref vr_off ) ;
-		result . Y = readWkbDoubleLE( _wkb , ref vr_off ) ;
+		result . X = readWkbDoubleLE( _wkb , ref offset ) ;
+		result . Y = readWkbDoubleLE( _wkb , ref offset ) ;
 		return result ;
 	}
-	private static DRAROVEL_Point readPointBE ( System.Byte [] vr , ref System.Int32 vr_off ) {
+	private static DRAROVEL_Point readPointBE ( System.Byte [] gdo , ref System.Int32 offset ) {
         DRAROVEL_Point result ;
-		result . X = readDoubleBE( vr , ref vr_off ) ;
-		result . Y = readDoubleBE( vr , ref vr_off ) ;
+		result . X = readDoubleBE( gdo , ref offset ) ;
+		result . Y = readDoubleBE( gdo , ref offset ) ;
 		return result ;
 	}
-	private static DRAROVEL_Point readWkbPointBE ( System.Byte [] _wkb , ref System.Int32 vr_off ) {
+	private static DRAROVEL_Point readWkbPointBE ( System.Byte [] _wkb , ref System.Int32 offset ) {
         DRAROVEL_Point result ;
-		result . X = readWkbDoubleBE( _wkb , ref vr_off ) ;
-		result . Y = readWkbDoubleBE( _wkb , ref vr_off ) ;
+		result . X = readWkbDoubleBE( _wkb , ref offset ) ;
+		result . Y = readWkbDoubleBE( _wkb , ref offset ) ;
 		return result ;
 	}
-	private static DRAROVEL_Point readPoint ( System.Boolean le , System.Byte [] vr , ref System.Int32 vr_off ) {
-        DRAROVEL_Point result ;
-		if( le )
-		result = readPointLE( vr , ref vr_off ); else
-		result = readPointBE( vr , ref vr_off );
-		return result ;
-	}
-	private static DRAROVEL_Point readWkbPoint ( System.Boolean le , System.Byte [] _wkb , ref System.Int32 vr_off ) {
+	private static DRAROVEL_Point readPoint ( System.Boolean le , System.Byte [] gdo , ref System.Int32 offset ) {
         DRAROVEL_Point result ;
 		if( le )
-		result = readWkbPointLE( _wkb , ref vr_off ); else
-		result = readWkbPointBE( _wkb , ref vr_off );
+		result = readPointLE( gdo , ref offset ); else
+		result = readPointBE( gdo , ref offset );
 		return result ;
 	}
-	private static DRAROVEL_Point3D readPoint3DLE ( System.Byte [] vr , ref System.Int32 vr_off ) {
+	private static DRAROVEL_Point readWkbPoint ( System.Boolean le , System.Byte [] _wkb , ref System.Int32 offset ) {
+        DRAROVEL_Point result ;
+		if( le )
+		result = readWkbPointLE( _wkb , ref offset ); else
+		result = readWkbPointBE( _wkb , ref offset );
+		return result ;
+	}
+	private static DRAROVEL_Point3D readPoint3DLE ( System.Byte [] gdo , ref System.Int32 offset ) {
         DRAROVEL_Point3D result ;
-		result.X = readDoubleLE( vr , ref vr_off ) ;
-		result.Y = readDoubleLE( vr , ref vr_off ) ;
-		result.Z = readDoubleLE( vr , ref vr_off ) ;
+		result.X = readDoubleLE( gdo , ref offset ) ;
+		result.Y = readDoubleLE( gdo , ref offset ) ;
+		result.Z = readDoubleLE( gdo , ref offset ) ;
 		result.M = 0.0 ;
 		return result ;
 	}
-	private static DRAROVEL_Point3D readWkbPoint3DLE ( System.Int32 wkbDim , System.Byte [] _wkb , ref System.Int32 vr_off ) {
+	private static DRAROVEL_Point3D readWkbPoint3DLE ( System.Int32 wkbDim , System.Byte [] _wkb , ref System.Int32 offset ) {
         DRAROVEL_Point3D result = default(DRAROVEL_Point3D) ;
-		result.X = readWkbDoubleLE( _wkb , ref vr_off ) ;
-		result.Y = readWkbDoubleLE( _wkb , ref vr_off ) ;
+		result.X = readWkbDoubleLE( _wkb , ref offset ) ;
+		result.Y = readWkbDoubleLE( _wkb , ref offset ) ;
 		switch ( wkbDim )
 		{
 			case 1 : // z
-				result.Z = readWkbDoubleLE( _wkb , ref vr_off ) ;
+				result.Z = readWkbDoubleLE( _wkb , ref offset ) ;
 				break ;
 			case 2 : // m
-				result.M = readWkbDoubleLE( _wkb , ref vr_off ) ;
+				result.M = readWkbDoubleLE( _wkb , ref offset ) ;
 				break ;
 			case 3 : // z m
-				result.Z = readWkbDoubleLE( _wkb , ref vr_off ) ;
-				result.M = readWkbDoubleLE( _wkb , ref vr_off ) ;
+				result.Z = readWkbDoubleLE( _wkb , ref offset ) ;
+				result.M = readWkbDoubleLE( _wkb , ref offset ) ;
 				break ;
 		}
 		return result ;
 	}
-	private static DRAROVEL_Point3D readPoint3DBE ( System.Byte [] vr , ref System.Int32 vr_off ) {
+	private static DRAROVEL_Point3D readPoint3DBE ( System.Byte [] gdo , ref System.Int32 offset ) {
         DRAROVEL_Point3D result ;
-		result.X = readDoubleBE( vr , ref vr_off ) ;
-		result.Y = readDoubleBE( vr , ref vr_off ) ;
-		result.Z = readDoubleBE( vr , ref vr_off ) ;
+		result.X = readDoubleBE( gdo , ref offset ) ;
+		result.Y = readDoubleBE( gdo , ref offset ) ;
+		result.Z = readDoubleBE( gdo , ref offset ) ;
 		result.M = 0.0 ;
 		return result ;
 	}
-	private static DRAROVEL_Point3D readWkbPoint3DBE ( System.Int32 wkbDim , System.Byte [] _wkb , ref System.Int32 vr_off ) {
+	private static DRAROVEL_Point3D readWkbPoint3DBE ( System.Int32 wkbDim , System.Byte [] _wkb , ref System.Int32 offset ) {
         DRAROVEL_Point3D result = default(DRAROVEL_Point3D) ;
-		result.X = readWkbDoubleBE( _wkb , ref vr_off ) ;
-		result.Y = readWkbDoubleBE( _wkb , ref vr_off ) ;
+		result.X = readWkbDoubleBE( _wkb , ref offset ) ;
+		result.Y = readWkbDoubleBE( _wkb , ref offset ) ;
 		switch ( wkbDim )
 		{
 			case 1 : // z
-				result.Z = readWkbDoubleBE( _wkb , ref vr_off ) ;
+				result.Z = readWkbDoubleBE( _wkb , ref offset ) ;
 				break ;
 			case 2 : // m
-				result.M = readWkbDoubleBE( _wkb , ref vr_off ) ;
+				result.M = readWkbDoubleBE( _wkb , ref offset ) ;
 				break ;
 			case 3 : // z m
-				result.Z = readWkbDoubleBE( _wkb , ref vr_off ) ;
-				result.M = readWkbDoubleBE( _wkb , ref vr_off ) ;
+				result.Z = readWkbDoubleBE( _wkb , ref offset ) ;
+				result.M = readWkbDoubleBE( _wkb , ref offset ) ;
 				break ;
 		}
 		return result ;
 	}
-	private static DRAROVEL_Point3D readPoint3D ( System.Boolean le , System.Byte [] vr , ref System.Int32 vr_off ) {
+	private static DRAROVEL_Point3D readPoint3D ( System.Boolean le , System.Byte [] gdo , ref System.Int32 offset ) {
         DRAROVEL_Point3D result ;
 		if( le )
-		result = readPoint3DLE( vr , ref vr_off ); else
-		result = readPoint3DBE( vr , ref vr_off );
+		result = readPoint3DLE( gdo , ref offset ); else
+		result = readPoint3DBE( gdo , ref offset );
 		return result ;
 	}
-	private static DRAROVEL_Point3D readWkbPoint3D ( System.Boolean le , System.Int32 wkbDim , System.Byte [] _wkb , ref System.Int32 vr_off ) {
+	private static DRAROVEL_Point3D readWkbPoint3D ( System.Boolean le , System.Int32 wkbDim , System.Byte [] _wkb , ref System.Int32 offset ) {
         DRAROVEL_Point3D result ;
 		if( le )
-		result = readWkbPoint3DLE( wkbDim , _wkb , ref vr_off ); else
-		result = readWkbPoint3DBE( wkbDim , _wkb , ref vr_off );
+		result = readWkbPoint3DLE( wkbDim , _wkb , ref offset ); else
+		result = readWkbPoint3DBE( wkbDim , _wkb , ref offset );
 		return result ;
 	}
-	private static System.String readLabel ( System.Int32 _size , System.Byte [] vr , System.Int32 vr_off ) {
+	private static System.String readLabel ( System.Int32 _size , System.Byte [] gdo , System.Int32 offset ) {
 		System.Byte [] dat = null ;
 		System.Int32 opt ;
 		System.String lbl = "";
@@ -219,7 +219,7 @@ namespace LorlaRel.NDK
             {
                 opt = 15;
                 LorlaRel.RTL.__Global.SetLength<System.Byte>(ref dat, _size);
-                System.Buffer.BlockCopy(vr, vr_off, dat, 0, _size);
+                System.Buffer.BlockCopy(gdo, offset, dat, 0, _size);
                 if (LorlaRel.RTL.Windows.IsTextUnicode(dat, _size, opt))
                     lbl = System.Text.Encoding.Unicode.GetString(dat, 0, _size);
                 else
@@ -229,16 +229,16 @@ namespace LorlaRel.NDK
         }
         return lbl;
 	}
-	private static void parsePoint ( ref System.Boolean le , ref System.UInt16 gdoType , DRAROVEL_Shape res , System.Boolean multiParts , ref System.Int32 vr_off , DRAROVEL_LayerVector _layer , System.Byte [] vr ) {
+	private static void parsePoint ( ref System.Boolean le , ref System.UInt16 gdoType , DRAROVEL_Shape res , System.Boolean multiParts , ref System.Int32 offset , DRAROVEL_LayerVector _layer , System.Byte [] gdo ) {
         if (eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(16424))
         {
             le = true;
-            gdoType = readGeometryType(ref vr_off, le, vr);
+            gdoType = readGeometryType(ref offset, le, gdo);
             if ((gdoType == ((System.UInt16)65472)) || (gdoType == ((System.UInt16)65480)))
             {
                 if (res.IsEmpty || multiParts)
                     res.AddPart();
-                res.AddPoint3D(readPoint3D(le, vr, ref vr_off));
+                res.AddPoint3D(readPoint3D(le, gdo, ref offset));
             }
             else
             {
@@ -246,10 +246,10 @@ namespace LorlaRel.NDK
                 {
                     if (res.IsEmpty || multiParts)
                         res.AddPart();
-                    res.AddPoint3D(readPoint3D(le, vr, ref vr_off));
-                    System.Double angle = -LorlaRel.RTL.__Global.DegToRad(readDouble(le, vr, ref vr_off));
-                    SkipGdo(ref vr_off, 26);
-                    System.Byte alignV = (System.Byte)readByte(vr, ref vr_off);
+                    res.AddPoint3D(readPoint3D(le, gdo, ref offset));
+                    System.Double angle = -LorlaRel.RTL.__Global.DegToRad(readDouble(le, gdo, ref offset));
+                    SkipGdo(ref offset, 26);
+                    System.Byte alignV = (System.Byte)readByte(gdo, ref offset);
                     System.Int32 hasLabel;
                     if (((alignV == ((System.Byte)1)) || (alignV == ((System.Byte)2))))
                         hasLabel = 1;
@@ -264,7 +264,7 @@ namespace LorlaRel.NDK
                                 {
                                     DRAROVEL_ParamsSectionVector prv = res.Params;
                                     prv.Labels.Rotate = angle;
-                                    alignV = (System.Byte)readByte(vr, ref vr_off);
+                                    alignV = (System.Byte)readByte(gdo, ref offset);
                                     switch ((alignV))
                                     {
                                         case 0x00000000:
@@ -315,10 +315,10 @@ namespace LorlaRel.NDK
 
                                     } // switch alignV
                                     prv.Labels.Width = -1000;
-                                    prv.Labels.Value = readLabel(((System.Int32)readUInt32(le, vr, ref vr_off)), vr, vr_off);
+                                    prv.Labels.Value = readLabel(((System.Int32)readUInt32(le, gdo, ref offset)), gdo, offset);
                                 }
                                 else
-                                    readByte(vr, ref vr_off);
+                                    readByte(gdo, ref offset);
                             }
                             catch
                             {
@@ -329,7 +329,7 @@ namespace LorlaRel.NDK
             } // if else gdoType
         }
 	}
-	private static void parseArc ( ref System.Boolean le , ref System.UInt16 gdoType , DRAROVEL_Shape res , System.Boolean multiParts , ref System.Int32 vr_off , System.Byte [] vr ) {
+	private static void parseArc ( ref System.Boolean le , ref System.UInt16 gdoType , DRAROVEL_Shape res , System.Boolean multiParts , ref System.Int32 offset , System.Byte [] gdo ) {
         if (eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(16428))
         {
         } //endif
@@ -339,13 +339,13 @@ namespace LorlaRel.NDK
             System.Double rds, dx2, hgt;
             DRAROVEL_Point3D fcs1=default(DRAROVEL_Point3D), fcs2=default(DRAROVEL_Point3D);
             le = true;
-            gdoType = readGeometryType( ref vr_off, le, vr);
+            gdoType = readGeometryType( ref offset, le, gdo);
             if ( res.IsEmpty || multiParts )
                 res.AddPart();
-            ptl = readPoint3D(le, vr, ref vr_off);
-            ptr = readPoint3D(le, vr, ref vr_off);
-            ptc = readPoint3D(le, vr, ref vr_off);
-            rds = Math.Abs(readDouble(le, vr, ref vr_off));
+            ptl = readPoint3D(le, gdo, ref offset);
+            ptr = readPoint3D(le, gdo, ref offset);
+            ptc = readPoint3D(le, gdo, ref offset);
+            rds = Math.Abs(readDouble(le, gdo, ref offset));
             dx2 = Math.Sqrt(LorlaRel.RTL.__Global.Sqr((ptr.X - ptl.X)) + LorlaRel.RTL.__Global.Sqr((ptr.Y - ptl.Y)));
             if (dx2 == 0)
                 dx2 = FUDGE_EXACT;
@@ -375,61 +375,61 @@ namespace LorlaRel.NDK
             } // else if (ptc.Z == 1.0)
         }
 	}
-	private static void parseLine ( ref System.Boolean le , ref System.UInt16 gdoType , DRAROVEL_Shape res , System.Boolean multiParts , ref System.Int32 vr_off , System.Byte [] vr ) {
+	private static void parseLine ( ref System.Boolean le , ref System.UInt16 gdoType , DRAROVEL_Shape res , System.Boolean multiParts , ref System.Int32 offset , System.Byte [] gdo ) {
 		System . Int32 i ;
 		le = true ;
-		gdoType = readGeometryType( ref vr_off , le , vr ) ;
+		gdoType = readGeometryType( ref offset , le , gdo ) ;
 		if( res . IsEmpty || multiParts )
 		res . AddPart() ;
 		for ( i = 0 ; i <= 1 ; i += 1) 
-		res.AddPoint3D( readPoint3D( le , vr , ref vr_off ) );
+		res.AddPoint3D( readPoint3D( le , gdo , ref offset ) );
 	}
-	private static void parsePolyline ( ref System.Boolean le , ref System.UInt16 gdoType , DRAROVEL_Shape res , System.Boolean multiParts , ref System.Int32 vr_off , System.Byte [] vr ) {
+	private static void parsePolyline ( ref System.Boolean le , ref System.UInt16 gdoType , DRAROVEL_Shape res , System.Boolean multiParts , ref System.Int32 offset , System.Byte [] gdo ) {
         if (!(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(16432)))
         {
             System.Int32 i, cnt;
             le = true;
-            gdoType = readGeometryType(ref vr_off, le, vr);
+            gdoType = readGeometryType(ref offset, le, gdo);
             if (res.IsEmpty || multiParts)
                 res.AddPart();
-            cnt = (System.Int32)(readUInt32(le, vr, ref vr_off));
+            cnt = (System.Int32)(readUInt32(le, gdo, ref offset));
             for (i = 0; i <= (cnt - 1); i += 1)
-                res.AddPoint3D(readPoint3D(le, vr, ref vr_off));
+                res.AddPoint3D(readPoint3D(le, gdo, ref offset));
         }
 	}
-	private static void parsePolygon ( ref System.Boolean le , ref System.UInt16 gdoType , DRAROVEL_Shape res , ref System.Int32 vr_off , System.Byte [] vr ) {
+	private static void parsePolygon ( ref System.Boolean le , ref System.UInt16 gdoType , DRAROVEL_Shape res , ref System.Int32 offset , System.Byte [] gdo ) {
 		System . Int32 i , cnt ;
 		le = true ;
-		gdoType = readGeometryType( ref vr_off , le , vr ) ;
+		gdoType = readGeometryType( ref offset , le , gdo ) ;
 		res.AddPart() ;
-		cnt = (System.Int32 ) readUInt32( le , vr , ref vr_off ) ;
+		cnt = (System.Int32 ) readUInt32( le , gdo , ref offset ) ;
 		for ( i = 0 ; i <= ( cnt - 1 ) ; i += 1) 
-		res.AddPoint3D( readPoint3D( le , vr , ref vr_off ) );
+		res.AddPoint3D( readPoint3D( le , gdo , ref offset ) );
 	}
-	private static void parseRectangle ( ref System.Boolean le , ref System.UInt16 gdoType , DRAROVEL_Shape res , ref System.Int32 vr_off , System.Byte [] vr ) {
+	private static void parseRectangle ( ref System.Boolean le , ref System.UInt16 gdoType , DRAROVEL_Shape res , ref System.Int32 offset , System.Byte [] gdo ) {
         if (!(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(16436)))
         {
             le = true;
-            gdoType = readGeometryType(ref vr_off, le, vr);
+            gdoType = readGeometryType(ref offset, le, gdo);
             if (res.IsEmpty)
                 res.AddPart();
-            DRAROVEL_Point3D prv = readPoint3D(le, vr, ref vr_off);
-            System.Double width = readDouble(le, vr, ref vr_off);
-            System.Double height = readDouble(le, vr, ref vr_off);
+            DRAROVEL_Point3D prv = readPoint3D(le, gdo, ref offset);
+            System.Double width = readDouble(le, gdo, ref offset);
+            System.Double height = readDouble(le, gdo, ref offset);
             res.AddPoint(GisPoint(prv.X, prv.Y));
             res.AddPoint(GisPoint(prv.X + width, prv.Y));
             res.AddPoint(GisPoint(prv.X + width, prv.Y + height));
             res.AddPoint(GisPoint(prv.X, prv.Y + height));
         }
 	}
-	private static void parseGeometry ( ref System.Int32 vr_off , ref System.UInt16 gdoType , ref System.Boolean collection , DRAROVEL_Shape _source , DRAROVEL_Bytes _ptr , System.Boolean _mapped , System.Int32 _uid , DRAROVEL_LayerVector _layer , ref DRAROVEL_Shape res , ref System.Boolean le , System.Byte [] vr , ref System.Boolean multiParts ) {
+	private static void parseGeometry ( ref System.Int32 offset , ref System.UInt16 gdoType , ref System.Boolean collection , DRAROVEL_Shape _source , DRAROVEL_Bytes _ptr , System.Boolean _mapped , System.Int32 _uid , DRAROVEL_LayerVector _layer , ref DRAROVEL_Shape res , ref System.Boolean le , System.Byte [] gdo , ref System.Boolean multiParts ) {
         if (eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(16440))
         {
             {
-                System.Int32 skip = (System.Int32)(readUInt32(le, vr, ref vr_off));
-                System.Int32 vr_off_sav = vr_off;
-                gdoType = readGeometryType(ref vr_off, le, vr);
-                vr_off = vr_off_sav;
+                System.Int32 skip = (System.Int32)(readUInt32(le, gdo, ref offset));
+                System.Int32 savedOffset = offset;
+                gdoType = readGeometryType(ref offset, le, gdo);
+                offset = savedOffset;
                 if ((collection))
                     switch ((gdoType))
                     {
@@ -469,86 +469,86 @@ namespace LorlaRel.NDK
                     case 0x0000FFC8:
                     case 0x0000FFC9:
                         {
-                            parsePoint(ref le, ref gdoType, res, multiParts, ref vr_off, _layer, vr);
+                            parsePoint(ref le, ref gdoType, res, multiParts, ref offset, _layer, gdo);
                             break; // case 
                         }
                     case 0x0000FFC1:
                         {
-                            parseLine(ref le, ref gdoType, res, multiParts, ref vr_off, vr);
+                            parseLine(ref le, ref gdoType, res, multiParts, ref offset, gdo);
                             break; // case 
                         }
                     case 0x0000FFC2:
                         {
-                            parsePolyline(ref le, ref gdoType, res, multiParts, ref vr_off, vr);
+                            parsePolyline(ref le, ref gdoType, res, multiParts, ref offset, gdo);
                             break; // case 
                         }
                     case 0x0000FFC3:
                         {
-                            parsePolygon(ref le, ref gdoType, res, ref vr_off, vr);
+                            parsePolygon(ref le, ref gdoType, res, ref offset, gdo);
                             break; // case 
                         }
                     case 0x0000FFC5:
                         {
-                            parseBoundary(ref le, ref gdoType, ref vr_off, vr, ref collection, _source, _ptr, _mapped, _uid, _layer, ref res, ref multiParts);
+                            parseBoundary(ref le, ref gdoType, ref offset, gdo, ref collection, _source, _ptr, _mapped, _uid, _layer, ref res, ref multiParts);
                             break; // case 
                         }
                     case 0x0000FFC6:
                         {
-                            parseCollection(ref le, ref gdoType, ref collection, ref multiParts, ref vr_off, vr, _source, _ptr, _mapped, _uid, _layer, ref res);
+                            parseCollection(ref le, ref gdoType, ref collection, ref multiParts, ref offset, gdo, _source, _ptr, _mapped, _uid, _layer, ref res);
                             break; // case 
                         }
                     case 0x0000FFC7:
                         {
-                            parseRectangle(ref le, ref gdoType, res, ref vr_off, vr);
+                            parseRectangle(ref le, ref gdoType, res, ref offset, gdo);
                             break; // case 
                         }
                     case 0x0000FFCA:
                         {
-                            parseArc(ref le, ref gdoType, res, multiParts, ref vr_off, vr);
+                            parseArc(ref le, ref gdoType, res, multiParts, ref offset, gdo);
                             break; // case 
                         }
                     case 0x0000FFCB:
                         {
-                            parseCompositePolyline(ref le, ref gdoType, ref multiParts, ref vr_off, vr, ref collection, _source, _ptr, _mapped, _uid, _layer, ref res);
+                            parseCompositePolyline(ref le, ref gdoType, ref multiParts, ref offset, gdo, ref collection, _source, _ptr, _mapped, _uid, _layer, ref res);
                             break; // case 
                         }
                     case 0x0000FFCC:
                         {
-                            parseCompositePolygon(ref le, ref gdoType, ref res, ref vr_off, vr, ref collection, _source, _ptr, _mapped, _uid, _layer, ref multiParts);
+                            parseCompositePolygon(ref le, ref gdoType, ref res, ref offset, gdo, ref collection, _source, _ptr, _mapped, _uid, _layer, ref multiParts);
                             break; // case 
                         }
                 } // switch gdoType
-                vr_off = vr_off_sav;
-                SkipGdo(ref vr_off, (System.UInt32)skip);
+                offset = savedOffset;
+                SkipGdo(ref offset, (System.UInt32)skip);
             }
         }
 	}
-	private static void parseCompositePolyline ( ref System.Boolean le , ref System.UInt16 gdoType , ref System.Boolean multiParts , ref System.Int32 vr_off , System.Byte [] vr , ref System.Boolean collection , DRAROVEL_Shape _source , DRAROVEL_Bytes _ptr , System.Boolean _mapped , System.Int32 _uid , DRAROVEL_LayerVector _layer , ref DRAROVEL_Shape res ) {
+	private static void parseCompositePolyline ( ref System.Boolean le , ref System.UInt16 gdoType , ref System.Boolean multiParts , ref System.Int32 offset , System.Byte [] gdo , ref System.Boolean collection , DRAROVEL_Shape _source , DRAROVEL_Bytes _ptr , System.Boolean _mapped , System.Int32 _uid , DRAROVEL_LayerVector _layer , ref DRAROVEL_Shape res ) {
         if (!(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(16444)))
         {
             System.Int32 i, cnt;
             le = true;
-            gdoType = readGeometryType(ref vr_off, le, vr);
+            gdoType = readGeometryType(ref offset, le, gdo);
             multiParts = true;
-            cnt = (System.Int32)(readUInt32(le, vr, ref vr_off));
+            cnt = (System.Int32)(readUInt32(le, gdo, ref offset));
             for (i = 0; i <= (cnt - 1); i += 1)
-                parseGeometry(ref vr_off, ref gdoType, ref collection, _source, _ptr, _mapped, _uid, _layer, ref res, ref le, vr, ref multiParts);
+                parseGeometry(ref offset, ref gdoType, ref collection, _source, _ptr, _mapped, _uid, _layer, ref res, ref le, gdo, ref multiParts);
             multiParts = false;
         }
 	}
-	private static void parseCompositePolygon ( ref System.Boolean le , ref System.UInt16 gdoType , ref DRAROVEL_Shape res , ref System.Int32 vr_off , System.Byte [] vr , ref System.Boolean collection , DRAROVEL_Shape _source , DRAROVEL_Bytes _ptr , System.Boolean _mapped , System.Int32 _uid , DRAROVEL_LayerVector _layer , ref System.Boolean multiParts ) {
+	private static void parseCompositePolygon ( ref System.Boolean le , ref System.UInt16 gdoType , ref DRAROVEL_Shape res , ref System.Int32 offset , System.Byte [] gdo , ref System.Boolean collection , DRAROVEL_Shape _source , DRAROVEL_Bytes _ptr , System.Boolean _mapped , System.Int32 _uid , DRAROVEL_LayerVector _layer , ref System.Boolean multiParts ) {
         if ((System.Boolean)(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(16448)))
         {
             System.Int32 i, cnt;
             le = true;
-            gdoType = readGeometryType(ref vr_off, le, vr);
+            gdoType = readGeometryType(ref offset, le, gdo);
             res.AddPart();
-            cnt = (System.Int32)(readUInt32(le, vr, ref vr_off));
+            cnt = (System.Int32)(readUInt32(le, gdo, ref offset));
             for (i = 0; i <= (cnt - 1); i += 1)
-                parseGeometry(ref vr_off, ref gdoType, ref collection, _source, _ptr, _mapped, _uid, _layer, ref res, ref le, vr, ref multiParts);
+                parseGeometry(ref offset, ref gdoType, ref collection, _source, _ptr, _mapped, _uid, _layer, ref res, ref le, gdo, ref multiParts);
         }
 	}
-	private static void parseCollection ( ref System.Boolean le , ref System.UInt16 gdoType , ref System.Boolean collection , ref System.Boolean multiParts , ref System.Int32 vr_off , System.Byte [] vr , DRAROVEL_Shape _source , DRAROVEL_Bytes _ptr , System.Boolean _mapped , System.Int32 _uid , DRAROVEL_LayerVector _layer , ref DRAROVEL_Shape res ) {
+	private static void parseCollection ( ref System.Boolean le , ref System.UInt16 gdoType , ref System.Boolean collection , ref System.Boolean multiParts , ref System.Int32 offset , System.Byte [] gdo , DRAROVEL_Shape _source , DRAROVEL_Bytes _ptr , System.Boolean _mapped , System.Int32 _uid , DRAROVEL_LayerVector _layer , ref DRAROVEL_Shape res ) {
         if ((eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(16452)))
         {
         } //endif
@@ -556,21 +556,21 @@ namespace LorlaRel.NDK
         {
             System.Int32 i, cnt;
             le = true;
-            gdoType = readGeometryType(ref vr_off, le, vr);
-            cnt = (System.Int32)(readUInt32(le, vr, ref vr_off));
+            gdoType = readGeometryType(ref offset, le, gdo);
+            cnt = (System.Int32)(readUInt32(le, gdo, ref offset));
             if ((collection) && (cnt > 1))
                 multiParts = true;
             for (i = 0; i <= (cnt - 1); i += 1)
-                parseGeometry(ref vr_off, ref gdoType, ref collection, _source, _ptr, _mapped, _uid, _layer, ref res, ref le, vr, ref multiParts);
+                parseGeometry(ref offset, ref gdoType, ref collection, _source, _ptr, _mapped, _uid, _layer, ref res, ref le, gdo, ref multiParts);
             multiParts = false;
         }
 	}
-	private static void parseBoundary ( ref System.Boolean le , ref System.UInt16 gdoType , ref System.Int32 vr_off , System.Byte [] vr , ref System.Boolean collection , DRAROVEL_Shape _source , DRAROVEL_Bytes _ptr , System.Boolean _mapped , System.Int32 _uid , DRAROVEL_LayerVector _layer , ref DRAROVEL_Shape res , ref System.Boolean multiParts ) {
+	private static void parseBoundary ( ref System.Boolean le , ref System.UInt16 gdoType , ref System.Int32 offset , System.Byte [] gdo , ref System.Boolean collection , DRAROVEL_Shape _source , DRAROVEL_Bytes _ptr , System.Boolean _mapped , System.Int32 _uid , DRAROVEL_LayerVector _layer , ref DRAROVEL_Shape res , ref System.Boolean multiParts ) {
 		System . Int32 i ;
 		le = true ;
-		gdoType = readGeometryType( ref vr_off , le , vr ) ;
+		gdoType = readGeometryType( ref offset , le , gdo ) ;
 		for ( i = 1 ; i <= 2 ; i += 1) 
-		parseGeometry( ref vr_off , ref gdoType , ref collection , _source , _ptr , _mapped , _uid , _layer , ref res , ref le , vr , ref multiParts ) ;
+		parseGeometry( ref offset , ref gdoType , ref collection , _source , _ptr , _mapped , _uid , _layer , ref res , ref le , gdo , ref multiParts ) ;
 	}
 	private static void skipSeparators ( ref System.Int32 ipos , System.Int32 ilen , System.String _ewkt ) {
 		while( true) {
