@@ -44,7 +44,7 @@ namespace LorlaRel.NDK {
 		protected override void doDestroy() {
 			unchecked {
 				Reset();
-				{ object t84 = FBuffer; __Global.FreeObject( ref t84 ); FBuffer = (System.Text.StringBuilder)t84; }
+				{ object obj = FBuffer; __Global.FreeObject( ref obj ); FBuffer = (System.Text.StringBuilder)obj; }
 				base.doDestroy();
 			}
 		}
@@ -133,11 +133,11 @@ namespace LorlaRel.NDK {
 		/// </summary>
 		private void ProcessChar( char _c, ref LorlaRel.NDK.DRAROVEL_JSONObject _obj) {
 			unchecked {
-				int ch;
-				double dv;
-				int tb;
+				int intValue;
+				double floatValue;
+				int errorPos;
 				; {
-					ch = 0; dv = 0; tb = 0; switch (FTokens[FDepth].curState) {
+					intValue = 0; floatValue = 0; errorPos = 0; switch (FTokens[FDepth].curState) {
 					      case LorlaRel.NDK.DRAROVEL_JSONTokenerState.tsEatws:
 					        if ( !__Global.CharInSet(  _c, FWhitespaceSet ) ) {
 					          // '/' always starts a comment while skipping whitespace; FBuffer is
@@ -384,12 +384,12 @@ namespace LorlaRel.NDK {
 					          // the value it is processed again in whitespace skipping, where it
 					          // can be a separator or closing bracket.
 					          if ( FIsFloat == 0 ) {
-					            LorlaRel.RTL.__Global.Val( FBuffer.ToString(), ref ch, ref tb );
-					            FTokens[FDepth].currentObj = new LorlaRel.NDK.DRAROVEL_JSONObject( ch );
+					            LorlaRel.RTL.__Global.Val( FBuffer.ToString(), ref intValue, ref errorPos );
+					            FTokens[FDepth].currentObj = new LorlaRel.NDK.DRAROVEL_JSONObject( intValue );
 					          }
 					          else if ( FIsFloat != 0 ) {
-					            LorlaRel.RTL.__Global.Val( FBuffer.ToString(), ref dv, ref tb );
-					            FTokens[FDepth].currentObj = new LorlaRel.NDK.DRAROVEL_JSONObject( dv );
+					            LorlaRel.RTL.__Global.Val( FBuffer.ToString(), ref floatValue, ref errorPos );
+					            FTokens[FDepth].currentObj = new LorlaRel.NDK.DRAROVEL_JSONObject( floatValue );
 					          }
 					          else {
 					            return;
