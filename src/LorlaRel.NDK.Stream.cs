@@ -338,9 +338,9 @@ namespace LorlaRel.NDK
 
 				if ( b == 13 )
 				{
-					// A CR ends the line. NxtCh then takes one more byte, so that CRLF and CRCR
+					// A CR ends the line. NextChar then takes one more byte, so that CRLF and CRCR
 					// count as a single break and any other byte is kept for the next call.
-					NxtCh( 13, ref b ) ;
+					NextChar( 13, ref b ) ;
 					break;
 				}
 
@@ -763,7 +763,7 @@ namespace LorlaRel.NDK
         /// break. Any other byte is kept in FIndex for the next ReadLine. If the read fails at end
         /// of stream, nothing is kept.
         /// </summary>
-        private void NxtCh(byte a, ref byte b )
+        private void NextChar(byte a, ref byte b )
 		{
 			if ( this.Read( ref b, 1 ) == 1 )
 			{
