@@ -26,21 +26,21 @@ internal class DRAROVEL_GDALObject : LorlaRel.NDK.DRAROVEL_ObjectDisposable
         System.IntPtr size = DRAROVEL_GDALLib.GDALGetMetadata ( ___t.Handle,null )  ;
         int SCount  ;
         int i  ;
-        int oftm  ;
+        int loopEnd  ;
         if ( __Global.AssignedPtr ( size )  )
           {
           SCount = DRAROVEL_GDALLib.CSLCount ( size )  ;
           i =   0;
-          oftm = SCount - 1  ;
-          if (  ( i <= oftm )  )
+          loopEnd = SCount - 1  ;
+          if (  ( i <= loopEnd )  )
             {
-            oftm ++;
+            loopEnd ++;
             do
               {
               FMetadata.Add ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL (469272) + __Global.asString ( DRAROVEL_GDALLib.CSLGetField ( size, i ) )  )  ;
               i +=  1 ;
               }
-             while ( i != oftm ) ;
+             while ( i != loopEnd ) ;
             }
           }
         size = DRAROVEL_GDALLib.GDALGetMetadata ( ___t.Handle, __Global.toAPI ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL (469280) )   )  ;
@@ -53,16 +53,16 @@ internal class DRAROVEL_GDALObject : LorlaRel.NDK.DRAROVEL_ObjectDisposable
             FMetadata.Add ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL (469314)  )  ;
             }
           i =   0;
-          oftm = SCount - 1  ;
-          if (  ( i <= oftm )  )
+          loopEnd = SCount - 1  ;
+          if (  ( i <= loopEnd )  )
             {
-            oftm ++;
+            loopEnd ++;
             do
               {
               FMetadata.Add ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL (469370) + __Global.asString ( DRAROVEL_GDALLib.CSLGetField ( size, i ) )  )  ;
               i +=  1 ;
               }
-             while ( i != oftm ) ;
+             while ( i != loopEnd ) ;
             }
           }
         size = DRAROVEL_GDALLib.GDALGetMetadata ( ___t.Handle, __Global.toAPI ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL (469378) )   )  ;
@@ -74,16 +74,16 @@ internal class DRAROVEL_GDALObject : LorlaRel.NDK.DRAROVEL_ObjectDisposable
             FMetadata.Add ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL (469404)  )  ;
             }
           i =   0;
-          oftm = SCount - 1  ;
-          if (  ( i <= oftm )  )
+          loopEnd = SCount - 1  ;
+          if (  ( i <= loopEnd )  )
             {
-            oftm ++;
+            loopEnd ++;
             do
               {
               FMetadata.Add ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL (469434) + __Global.asString ( DRAROVEL_GDALLib.CSLGetField ( size, i ) )  )  ;
               i +=  1 ;
               }
-             while ( i != oftm ) ;
+             while ( i != loopEnd ) ;
             }
           }
         }
@@ -248,9 +248,9 @@ internal class DRAROVEL_GDALDataset : LorlaRel.NDK.DRAROVEL_GDALObject
     LorlaRel.NDK.DRAROVEL_GDALDataset __t = this ;
     if (  eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm (9428) )
       {
-      System.IntPtr dps  ;
+      System.IntPtr transformBuf  ;
       int temp  ;
-      int bs  = 0 ;
+      int gcpTransformLength  = 0 ;
       if (
        !__t.IsValid   ?   false   :   __t.IsLibrary    )
         {
@@ -273,8 +273,8 @@ internal class DRAROVEL_GDALDataset : LorlaRel.NDK.DRAROVEL_GDALObject
           {
           temp = 0 ;
           }
-        dps = System.Runtime.InteropServices.Marshal.AllocHGlobal ( temp * 8 ) ;
-        DRAROVEL_GDALLib.GDALGetGeoTransform ( __t.Handle, dps ) ;
+        transformBuf = System.Runtime.InteropServices.Marshal.AllocHGlobal ( temp * 8 ) ;
+        DRAROVEL_GDALLib.GDALGetGeoTransform ( __t.Handle, transformBuf ) ;
         double[] s2 =  FGeoTransform ;
         int s3 ;
         if (  s2 != null  )
@@ -287,9 +287,9 @@ internal class DRAROVEL_GDALDataset : LorlaRel.NDK.DRAROVEL_GDALObject
           }
         // GDALGetGeoTransform writes six doubles into an unmanaged buffer of 6 × 8 = 48 bytes,
         // sized from FGeoTransform, and they are copied back here before the buffer is freed.
-        System.Runtime.InteropServices.Marshal.Copy ( dps, FGeoTransform, 0,
+        System.Runtime.InteropServices.Marshal.Copy ( transformBuf, FGeoTransform, 0,
                                                  s3 ) ;
-        System.Runtime.InteropServices.Marshal.FreeHGlobal ( dps ) ;
+        System.Runtime.InteropServices.Marshal.FreeHGlobal ( transformBuf ) ;
 
         // These are the standard six affine coefficients: [0] and [3] are the top-left corner, [1]
         // and [5] the pixel width and height, and [2] and [4] the rotation terms. [5] is negative
@@ -309,23 +309,23 @@ internal class DRAROVEL_GDALDataset : LorlaRel.NDK.DRAROVEL_GDALObject
           double[] s4 =  FGCPTransform ;
           if (  s4 != null  )
             {
-            bs = ((System.Array)s4).Length ;
+            gcpTransformLength = ((System.Array)s4).Length ;
             }
           else
             {
-            bs = 0 ;
+            gcpTransformLength = 0 ;
             }
-          dps = System.Runtime.InteropServices.Marshal.AllocHGlobal ( bs * 8 ) ;
+          transformBuf = System.Runtime.InteropServices.Marshal.AllocHGlobal ( gcpTransformLength * 8 ) ;
           // The GCPs are fitted to an affine transform with approximation allowed (the last
           // argument is 1). FHasGCPTransform is true only when the native call returns 1.
-          FHasGCPTransform =  DRAROVEL_GDALLib.GDALGCPsToGeoTransform ( temp, DRAROVEL_GDALLib.GDALGetGCPs ( __t.Handle ), dps, 1 ) == 1  ;
-          System.Runtime.InteropServices.Marshal.Copy ( dps, FGCPTransform, 0,
-                                                   bs ) ;
-          System.Runtime.InteropServices.Marshal.FreeHGlobal ( dps ) ;
+          FHasGCPTransform =  DRAROVEL_GDALLib.GDALGCPsToGeoTransform ( temp, DRAROVEL_GDALLib.GDALGetGCPs ( __t.Handle ), transformBuf, 1 ) == 1  ;
+          System.Runtime.InteropServices.Marshal.Copy ( transformBuf, FGCPTransform, 0,
+                                                   gcpTransformLength ) ;
+          System.Runtime.InteropServices.Marshal.FreeHGlobal ( transformBuf ) ;
           }
         // A successful GCP fit overrides the geotransform values read above, so origin, pixel
         // size, scale and rotation then come from the ground control points.
-        if (   ( bs  >   0 )   &&   FHasGCPTransform   )
+        if (   ( gcpTransformLength  >   0 )   &&   FHasGCPTransform   )
           {
           FOrigin.X = FGCPTransform[0] ;
           FOrigin.Y = FGCPTransform[3] ;
@@ -407,12 +407,12 @@ internal class DRAROVEL_GDALDataset : LorlaRel.NDK.DRAROVEL_GDALObject
     int m  ;
     LorlaRel.NDK.DRAROVEL_GDALRasterBand res = null  ;
     m =   0;
-    int oftm = FBands.Count - 1  ;
+    int loopEnd = FBands.Count - 1  ;
     // The guard skips the do-while when the list is empty. Otherwise the loop visits indices 0 to
-    // Count - 1, because oftm is moved one past the last index.
-    if (  ( m <= oftm )  )
+    // Count - 1, because loopEnd is moved one past the last index.
+    if (  ( m <= loopEnd )  )
       {
-      oftm ++;
+      loopEnd ++;
       do
         {
         if (   ( FBands[ m ] as LorlaRel.NDK.DRAROVEL_GDALRasterBand  ) .Id ==  _bandId )
@@ -422,7 +422,7 @@ internal class DRAROVEL_GDALDataset : LorlaRel.NDK.DRAROVEL_GDALObject
           }
         m +=  1 ;
         }
-       while ( m != oftm ) ;
+       while ( m != loopEnd ) ;
       }
     return res ;
   }
@@ -443,10 +443,10 @@ internal class DRAROVEL_GDALDataset : LorlaRel.NDK.DRAROVEL_GDALObject
       }
     readProperties (   )  ;
     i =   1;
-    int oftm = FBandCount  ;
-    if (  ( i <= oftm )  )
+    int loopEnd = FBandCount  ;
+    if (  ( i <= loopEnd )  )
       {
-      oftm ++;
+      loopEnd ++;
       do
         {
         // Band wrappers are numbered from 1, matching the native band indices. Open adds them
@@ -454,7 +454,7 @@ internal class DRAROVEL_GDALDataset : LorlaRel.NDK.DRAROVEL_GDALObject
         FBands.Add ( new LorlaRel.NDK.DRAROVEL_GDALRasterBand ( this,i )  )  ;
         i +=  1 ;
         }
-       while ( i != oftm ) ;
+       while ( i != loopEnd ) ;
       }
     return res ;
   }
@@ -464,17 +464,17 @@ internal class DRAROVEL_GDALDataset : LorlaRel.NDK.DRAROVEL_GDALObject
                      LorlaRel.NDK.DRAROVEL_CSCoordinateSystem _cs )
   {
     LorlaRel.NDK.DRAROVEL_GDALDataset ___t = this ;
-    int X  ;
-    double[] tgt  ;
+    int bandIndex  ;
+    double[] geoTransform  ;
     double nodatavalue  ;
-    System.IntPtr LOctp = default (System.IntPtr)  ;
+    System.IntPtr transformBuf = default (System.IntPtr)  ;
     bool res = default (bool)  ;
     if (  eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm (9432) )
       {
       }
     else
       {
-      tgt = new double[6] ;
+      geoTransform = new double[6] ;
       res = ___t.IsValid  ;
       if (  !res  )
         {
@@ -488,13 +488,13 @@ internal class DRAROVEL_GDALDataset : LorlaRel.NDK.DRAROVEL_GDALObject
       // pixels the result is [0, 10, 0, 500, 0, -10]: the origin is the top-left corner and the Y
       // step is negative because rows run downward. A zero width or height divides by zero and
       // yields an infinite step.
-      tgt[   0 ] =  _extent.XMin   ;
-      tgt[   1 ] =  ( _extent.XMax -  _extent.XMin )  /  _width   ;
-      tgt[   2 ] =  0   ;
-      tgt[   3 ] =  _extent.YMax   ;
-      tgt[   4 ] =  0   ;
-      tgt[   5 ] =  -(  ( _extent.YMax -  _extent.YMin )  /  _height )   ;
-      double[] s1 =  tgt   ;
+      geoTransform[   0 ] =  _extent.XMin   ;
+      geoTransform[   1 ] =  ( _extent.XMax -  _extent.XMin )  /  _width   ;
+      geoTransform[   2 ] =  0   ;
+      geoTransform[   3 ] =  _extent.YMax   ;
+      geoTransform[   4 ] =  0   ;
+      geoTransform[   5 ] =  -(  ( _extent.YMax -  _extent.YMin )  /  _height )   ;
+      double[] s1 =  geoTransform   ;
       int temp ;
       if (  s1 != null  )
         {
@@ -506,8 +506,8 @@ internal class DRAROVEL_GDALDataset : LorlaRel.NDK.DRAROVEL_GDALObject
         }
       // The six doubles are marshalled into a 48-byte unmanaged buffer because the native call
       // takes a raw pointer.
-      LOctp = System.Runtime.InteropServices.Marshal.AllocHGlobal ( temp * 8 ) ;
-      double[] s2 =  tgt   ;
+      transformBuf = System.Runtime.InteropServices.Marshal.AllocHGlobal ( temp * 8 ) ;
+      double[] s2 =  geoTransform   ;
       int s3 ;
       if (  s2 != null  )
         {
@@ -518,89 +518,89 @@ internal class DRAROVEL_GDALDataset : LorlaRel.NDK.DRAROVEL_GDALObject
         s3 = 0 ;
         }
       System.Runtime.InteropServices.Marshal.Copy (
-        tgt, 0, LOctp,   s3 ) ;
-      DRAROVEL_GDALLib.GDALSetGeoTransform ( ___t.Handle, LOctp ) ;
+        geoTransform, 0, transformBuf,   s3 ) ;
+      DRAROVEL_GDALLib.GDALSetGeoTransform ( ___t.Handle, transformBuf ) ;
       }
-    // LOctp stays zero when the else branch is skipped, and FreeHGlobal on a zero pointer does
+    // transformBuf stays zero when the else branch is skipped, and FreeHGlobal on a zero pointer does
     // nothing.
-    System.Runtime.InteropServices.Marshal.FreeHGlobal ( LOctp ) ;
+    System.Runtime.InteropServices.Marshal.FreeHGlobal ( transformBuf ) ;
     // The properties are re-read so the cached origin, pixel size and band count reflect the
     // transform just written.
     readProperties (   )  ;
     // Every band of a built dataset gets this fixed no-data value.
     nodatavalue =  -99999 ;
-    X =   1;
-    int oftm = FBandCount  ;
-    if (  ( X <= oftm )  )
+    bandIndex =   1;
+    int loopEnd = FBandCount  ;
+    if (  ( bandIndex <= loopEnd )  )
       {
-      oftm ++;
+      loopEnd ++;
       do
         {
-        FBands.Add ( new DRAROVEL_GDALRasterBand ( this,X )  )  ;
+        FBands.Add ( new DRAROVEL_GDALRasterBand ( this,bandIndex )  )  ;
         // GetRasterBand finds the band by its Id, so the band must be added to FBands before this
         // lookup.
         DRAROVEL_GDALLib.GDALSetRasterNoDataValue (
-            ___t.GetRasterBand ( X ).Handle,
+            ___t.GetRasterBand ( bandIndex ).Handle,
             nodatavalue
           ) ;
-        X +=  1 ;
+        bandIndex +=  1 ;
         }
-       while ( X != oftm ) ;
+       while ( bandIndex != loopEnd ) ;
       }
     return res ;
   }
   public override  string GetInfo ( )
   {
     LorlaRel.NDK.DRAROVEL_GDALDataset ___t = this ;
-    int MSecs  ;
-    LorlaRel.NDK.DRAROVEL_StringList sw = new LorlaRel.NDK.DRAROVEL_StringList (  )  ;
+    int bandIndex  ;
+    LorlaRel.NDK.DRAROVEL_StringList infoLines = new LorlaRel.NDK.DRAROVEL_StringList (  )  ;
     try
 {
       // FDriver must be non-null here. Open and Build create it through readProperties when the
       // handle is valid.
-      sw.Add ( LorlaRel.RTL.__Global.Format ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL (469442), new object[]{FDriver.GetInfo () })  )  ;
-      sw.Add ( LorlaRel.RTL.__Global.Format ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL (469466), new object[]{FXSize, FYSize })  )  ;
-      sw.Add ( LorlaRel.RTL.__Global.Format ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL (469492), new object[]{FBandCount })  )  ;
-      sw.Add ( LorlaRel.RTL.__Global.Format ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL (469514), new object[]{FOrigin.X, FOrigin.Y })  )  ;
-      sw.Add ( LorlaRel.RTL.__Global.Format ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL (469554), new object[]{ FPixelSize.X, FPixelSize.Y })  )  ;
+      infoLines.Add ( LorlaRel.RTL.__Global.Format ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL (469442), new object[]{FDriver.GetInfo () })  )  ;
+      infoLines.Add ( LorlaRel.RTL.__Global.Format ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL (469466), new object[]{FXSize, FYSize })  )  ;
+      infoLines.Add ( LorlaRel.RTL.__Global.Format ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL (469492), new object[]{FBandCount })  )  ;
+      infoLines.Add ( LorlaRel.RTL.__Global.Format ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL (469514), new object[]{FOrigin.X, FOrigin.Y })  )  ;
+      infoLines.Add ( LorlaRel.RTL.__Global.Format ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL (469554), new object[]{ FPixelSize.X, FPixelSize.Y })  )  ;
       if (  !__Global.IsStringEmpty ( FProjection )  )
         {
-        sw.Add ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL (469600)  )  ;
-        sw.Add ( FProjection )  ;
+        infoLines.Add ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL (469600)  )  ;
+        infoLines.Add ( FProjection )  ;
         }
       if (  !__Global.IsStringEmpty ( FProjectionGC )  )
         {
-        sw.Add ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL (469626)  )  ;
-        sw.Add ( FProjectionGC )  ;
+        infoLines.Add ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL (469626)  )  ;
+        infoLines.Add ( FProjectionGC )  ;
         }
       // The metadata block is followed by an empty line so the band sections start separately.
       if (  !__Global.IsStringEmpty ( ___t.Metadata )  )
         {
-        sw.Add ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL (469660)  )  ;
-        sw.Add ( ___t.Metadata )  ;
-        sw.Add ( "" )  ;
+        infoLines.Add ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL (469660)  )  ;
+        infoLines.Add ( ___t.Metadata )  ;
+        infoLines.Add ( "" )  ;
         }
-      MSecs =   0;
-      int oftm = FBandCount - 1  ;
-      if (  ( MSecs <= oftm )  )
+      bandIndex =   0;
+      int loopEnd = FBandCount - 1  ;
+      if (  ( bandIndex <= loopEnd )  )
         {
-        oftm ++;
+        loopEnd ++;
         do
           {
-          sw.Add ( ( FBands[ MSecs ] as LorlaRel.NDK.DRAROVEL_GDALRasterBand ) .GetInfo (  )  )  ;
-          sw.Add ( ""  )  ;
-          MSecs +=  1 ;
+          infoLines.Add ( ( FBands[ bandIndex ] as LorlaRel.NDK.DRAROVEL_GDALRasterBand ) .GetInfo (  )  )  ;
+          infoLines.Add ( ""  )  ;
+          bandIndex +=  1 ;
           }
-         while ( MSecs != oftm ) ;
+         while ( bandIndex != loopEnd ) ;
         }
       // The text is taken before the finally block frees the string list.
-      return sw.Text ;
+      return infoLines.Text ;
       }
      finally
 {
-      System.Object refobj0  = sw  ;
+      System.Object refobj0  = infoLines  ;
       LorlaRel.RTL.__Global.FreeObject ( ref refobj0 )  ;
-      sw = (LorlaRel.NDK.DRAROVEL_StringList)refobj0 ;
+      infoLines = (LorlaRel.NDK.DRAROVEL_StringList)refobj0 ;
    }
   }
 public int XSize
