@@ -86,8 +86,7 @@ namespace LorlaRel.NDK
 	private static System.UInt16 readGeometryType ( ref System.Int32 offset , System.Boolean le , System.Byte [] gdo ) {
         System.UInt16 result ;
         {
-            System.UInt16 __result = readUInt16( le, gdo, ref offset);
-            result = __result;
+            result = readUInt16( le, gdo, ref offset);
             SkipGdo(ref offset, 14);
             return result;
         }
@@ -224,7 +223,7 @@ namespace LorlaRel.NDK
                     lbl = System.Text.Encoding.Unicode.GetString(dat, 0, _size);
                 else
                     lbl = ConvertAnsiString(dat);
-                lbl = LorlaRel.RTL.__Global.Trim((System.String)(lbl));
+                lbl = LorlaRel.RTL.__Global.Trim(lbl);
             } // if _size
         }
         return lbl;
@@ -249,7 +248,7 @@ namespace LorlaRel.NDK
                     res.AddPoint3D(readPoint3D(le, gdo, ref offset));
                     System.Double angle = -LorlaRel.RTL.__Global.DegToRad(readDouble(le, gdo, ref offset));
                     SkipGdo(ref offset, 26);
-                    System.Byte alignV = (System.Byte)readByte(gdo, ref offset);
+                    System.Byte alignV = readByte(gdo, ref offset);
                     System.Int32 hasLabel;
                     if (((alignV == ((System.Byte)1)) || (alignV == ((System.Byte)2))))
                         hasLabel = 1;
@@ -260,11 +259,11 @@ namespace LorlaRel.NDK
                         {
                             try
                             {
-                                if ((_layer != null) && ((System.Boolean)(IsStringEmpty(_layer.Params.Labels.Value))) && (!_layer.IgnoreShapeParams))
+                                if ((_layer != null) && IsStringEmpty(_layer.Params.Labels.Value) && (!_layer.IgnoreShapeParams))
                                 {
                                     DRAROVEL_ParamsSectionVector prv = res.Params;
                                     prv.Labels.Rotate = angle;
-                                    alignV = (System.Byte)readByte(gdo, ref offset);
+                                    alignV = readByte(gdo, ref offset);
                                     switch ((alignV))
                                     {
                                         case 0x00000000:
