@@ -65,7 +65,7 @@ namespace LorlaRel.NDK
 		/// </summary>
 		public T_S57Metadata() : base()
 		{
-			JCDMPDJAGCCHLOBOIFPIHFLFOKFMJMIGLABA() ;
+			fillTables() ;
 		}
 
 		/// <summary>

@@ -11,7 +11,7 @@ namespace LorlaRel.NDK
 		/// for lookup by key, but every key in each table appears only once in this method, and any
 		/// new row should keep it that way.
 		/// </summary>
-		private void JCDMPDJAGCCHLOBOIFPIHFLFOKFMJMIGLABA()
+		private void fillTables()
 		{
 			// The instance is held in a local so that every builder call below goes through the
 			// same reference; this captures no state beyond 'this'.
