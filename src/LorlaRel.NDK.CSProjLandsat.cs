@@ -96,7 +96,7 @@ namespace LorlaRel.NDK
 		/// </summary>
 		protected internal  override void datumChanged  (                                )
 		{
-			DRAROVEL_CSProjLandsat ____self = this ;
+			DRAROVEL_CSProjLandsat self = this ;
 			if (RuntimeGuard.IsActive(8384))
 			{		
 				base.datumChanged() ;
@@ -164,18 +164,18 @@ namespace LorlaRel.NDK
                 // weights 1,4,2,4,…,2,4,1. The 4-weights fall on 9, 27, 45, 63, 81 and the
                 // 2-weights on 18, 36, 54, 72. The .0001 in the loop bounds absorbs floating drift
                 // in alf.
-                ____self.accumulateSeries (0.0, 1.0);
+                self.accumulateSeries (0.0, 1.0);
                 alf = 9.0;
                 do {   
-                    ____self.accumulateSeries(alf, 4.0);
+                    self.accumulateSeries(alf, 4.0);
 			  		alf += 18;
                 } while (alf <= 81.0001);
                 alf = 18.0;
                 do {   
-                    ____self.accumulateSeries(alf, 2.0);
+                    self.accumulateSeries(alf, 2.0);
 			  		alf += 18;
                 } while (alf <= 72.0001);
-                ____self.accumulateSeries(90.0, 1.0);
+                self.accumulateSeries(90.0, 1.0);
                 // These divisions scale the Simpson sums into Fourier coefficients. Together with
                 // the 1/3 step factor, 30 corresponds to 2/(3·20)·…; the divisors must change
                 // along with the weights.
