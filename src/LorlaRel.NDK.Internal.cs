@@ -557,7 +557,7 @@ namespace LorlaRel.NDK
 			{
 				// iLen is the last index to write, not a count. A null or empty palette gives -1,
 				// so the loop does not run.
-				iLen = ((_paletteEntry == null) ? 0 : ((System.Array)_paletteEntry).Length) - 1;
+				iLen = ((_paletteEntry == null) ? 0 : _paletteEntry.Length) - 1;
 				// Palette writes are capped at 256 entries, indexes 0 to 255; any extra colors are
 				// ignored.
 				if (((iLen > 255)))

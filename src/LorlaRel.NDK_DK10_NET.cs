@@ -267,7 +267,7 @@ internal class DRAROVEL_GDALDataset : LorlaRel.NDK.DRAROVEL_GDALObject
         double[] s1 =  FGeoTransform ;
         if (  s1 != null  )
           {
-          temp = ((System.Array)s1).Length ;
+          temp = s1.Length ;
           }
         else
           {
@@ -279,7 +279,7 @@ internal class DRAROVEL_GDALDataset : LorlaRel.NDK.DRAROVEL_GDALObject
         int s3 ;
         if (  s2 != null  )
           {
-          s3 = ((System.Array)s2).Length ;
+          s3 = s2.Length ;
           }
         else
           {
@@ -309,7 +309,7 @@ internal class DRAROVEL_GDALDataset : LorlaRel.NDK.DRAROVEL_GDALObject
           double[] s4 =  FGCPTransform ;
           if (  s4 != null  )
             {
-            gcpTransformLength = ((System.Array)s4).Length ;
+            gcpTransformLength = s4.Length ;
             }
           else
             {
@@ -498,7 +498,7 @@ internal class DRAROVEL_GDALDataset : LorlaRel.NDK.DRAROVEL_GDALObject
       int temp ;
       if (  s1 != null  )
         {
-        temp = ((System.Array)s1).Length ;
+        temp = s1.Length ;
         }
       else
         {
@@ -511,7 +511,7 @@ internal class DRAROVEL_GDALDataset : LorlaRel.NDK.DRAROVEL_GDALObject
       int s3 ;
       if (  s2 != null  )
         {
-        s3 = ((System.Array)s2).Length ;
+        s3 = s2.Length ;
         }
       else
         {

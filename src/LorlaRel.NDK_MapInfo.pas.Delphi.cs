@@ -858,7 +858,7 @@ namespace LorlaRel.NDK
                 // so 10 bytes at height 2.0 give width 12.0. The estimate is stored in FWidth, so
                 // later calls reuse it instead of recomputing it.
                 if( FWidth == 0 && FText != null && FText.Length > 0 )
-                    FWidth = 0.6 * FHeight * ((System.Array)FText).Length ;
+                    FWidth = 0.6 * FHeight * FText.Length ;
                 x[0] = t1;
                 y[0] = t2;
                 x[1] = t1 + FWidth;

@@ -68,22 +68,22 @@ namespace LorlaRel.NDK
 			}
 			// The array is grown by one before parsing; a null arStyle counts as length 0, so the
 			// first entry starts a new array.
-			LorlaRel.RTL.__Global.SetLength(ref arStyle, (((System.Array)arStyle)==null?0:((System.Array)arStyle).Length) + 1);
+			LorlaRel.RTL.__Global.SetLength(ref arStyle, (arStyle==null?0:arStyle.Length) + 1);
 			try
 			{ 
 				// StrToInt failure is caught and stored as 0, so unparsable text is treated like a
 				// zero entry.
-				arStyle[(((System.Array)arStyle)==null?0:((System.Array)arStyle).Length) - 1] = LorlaRel.RTL.__Global.StrToInt(a);
+				arStyle[(arStyle==null?0:arStyle.Length) - 1] = LorlaRel.RTL.__Global.StrToInt(a);
 			} 
 			catch (System.Exception)
 			{ 
-				arStyle[(((System.Array)arStyle)==null?0:((System.Array)arStyle).Length) - 1] = 0;
+				arStyle[(arStyle==null?0:arStyle.Length) - 1] = 0;
 			}
 			// Zero entries, parsed or from failed parsing, are removed again, so arStyle never
 			// keeps a zero.
-			if (arStyle[(((System.Array)arStyle)==null?0:((System.Array)arStyle).Length) - 1] == 0)
+			if (arStyle[(arStyle==null?0:arStyle.Length) - 1] == 0)
 			{ 
-				LorlaRel.RTL.__Global.SetLength(ref arStyle, (((System.Array)arStyle)==null?0:((System.Array)arStyle).Length) - 1);
+				LorlaRel.RTL.__Global.SetLength(ref arStyle, (arStyle==null?0:arStyle.Length) - 1);
 			}
 		}
 		
