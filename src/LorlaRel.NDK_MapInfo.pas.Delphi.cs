@@ -723,7 +723,7 @@ namespace LorlaRel.NDK
                 bcobj.StartNewFeature() ;
                 int data_addr = bcobj.GetCurAddress();
 
-                int data_size = ( FText != null ) ? ( (System.Array)FText ).Length : 0;
+                int data_size = ( FText != null ) ? FText.Length : 0;
                 // Empty or null text writes no bytes and stores address 0 rather than the current
                 // block address.
                 if ( data_size > 0 )

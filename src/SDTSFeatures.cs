@@ -539,13 +539,13 @@ namespace LorlaRel.NDK
 
 		// The vertex and ring-start data are copied first, because the code below rewrites
 		// arX/arY/arZ and arRingStart in place.
-		x = LorlaRel.RTL.__Global.Copy( arX, 0, arX != null ? ((System.Array)arX).Length : 0 )  ;
-		y = LorlaRel.RTL.__Global.Copy( arY, 0, arY != null ? ((System.Array)arY).Length : 0 )  ;
-		z = LorlaRel.RTL.__Global.Copy( arZ, 0, arZ != null ? ((System.Array)arZ).Length : 0 )  ;
+		x = LorlaRel.RTL.__Global.Copy( arX, 0, arX != null ? arX.Length : 0 )  ;
+		y = LorlaRel.RTL.__Global.Copy( arY, 0, arY != null ? arY.Length : 0 )  ;
+		z = LorlaRel.RTL.__Global.Copy( arZ, 0, arZ != null ? arZ.Length : 0 )  ;
 
-		LorlaRel.RTL.__Global.SetLength( ref edge_order, this.arRingStart != null ? ((System.Array)this.arRingStart).Length : 0 ) ;
+		LorlaRel.RTL.__Global.SetLength( ref edge_order, this.arRingStart != null ? this.arRingStart.Length : 0 ) ;
 
-		for ( i = 0; i < ( this.arRingStart != null ? ((System.Array)this.arRingStart).Length : 0 ); i++ ) { 
+		for ( i = 0; i < ( this.arRingStart != null ? this.arRingStart.Length : 0 ); i++ ) { 
 		  edge_order[i] = this.arRingStart[i] ;
 		}
 
