@@ -329,7 +329,7 @@ namespace LorlaRel.NDK
 						{
 							case DRAROVEL_DDFBinaryFormat.UInt:
 								if (this.FBytesAlreadyKnown == 1)
-									dfValue = (double)(auValue[0]);
+									dfValue = auValue[0];
 								else if (this.FBytesAlreadyKnown == 2)
 									dfValue = System.BitConverter.ToUInt16( auValue, 0);
 								else if (this.FBytesAlreadyKnown == 4)
@@ -340,7 +340,7 @@ namespace LorlaRel.NDK
 
 							case DRAROVEL_DDFBinaryFormat.SInt:
 								if (this.FBytesAlreadyKnown == 1)
-									dfValue = (double)unchecked((sbyte)auValue[0]);
+									dfValue = unchecked((sbyte)auValue[0]);
 								else if (this.FBytesAlreadyKnown == 2)
 									dfValue = System.BitConverter.ToInt16( auValue, 0 );
 								else if (this.FBytesAlreadyKnown == 4)
@@ -437,7 +437,7 @@ namespace LorlaRel.NDK
 						{
 							case DRAROVEL_DDFBinaryFormat.UInt:
 								if (FBytesAlreadyKnown == 1)
-									iValue = (int)(auValue[0]);
+									iValue = auValue[0];
 								else if (FBytesAlreadyKnown == 2)
 									iValue = System.BitConverter.ToUInt16( auValue, 0 );
 								else if (FBytesAlreadyKnown == 4)
@@ -452,7 +452,7 @@ namespace LorlaRel.NDK
 								else if (FBytesAlreadyKnown == 2)
 									iValue = System.BitConverter.ToInt16(auValue, 0 );
 								else if (FBytesAlreadyKnown == 4)
-									iValue = (int)System.BitConverter.ToInt32(auValue, 0 );
+									iValue = System.BitConverter.ToInt32(auValue, 0 );
 								else
 									iValue = 0 ;
 								break ;

@@ -317,9 +317,9 @@ namespace LorlaRel.NDK
 						}
 
 						if ( lDelim )
-							item     = unquote( LorlaRel.RTL.__Global.Copy(_str, i, (int)startI - (int)i) );
+							item     = unquote( LorlaRel.RTL.__Global.Copy(_str, i, startI - i) );
 						else
-							item     = LorlaRel.RTL.__Global.Copy(_str, i, (int)startI - (int)i);
+							item     = LorlaRel.RTL.__Global.Copy(_str, i, startI - i);
 
 						// This steps past the closing quote. An unclosed quote has already run
 						// past stopI.
@@ -333,7 +333,7 @@ namespace LorlaRel.NDK
 
 						// Blanks before the field were skipped by skipBlanks, and trimmedEnd drops
 						// those after it.
-						item     = LorlaRel.RTL.__Global.Copy(_str, i, (int)trimmedEnd(i, startI, _str) - (int)i);
+						item     = LorlaRel.RTL.__Global.Copy(_str, i, trimmedEnd(i, startI, _str) - i);
 					}
 
 					FResult.Add( item ) ;

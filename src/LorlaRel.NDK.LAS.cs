@@ -93,30 +93,30 @@ namespace LorlaRel.NDK
           for (int ii = 0; ii < _geokeys.NumberOfKeys; ii++ ) {
             TLAS_VLRKeyEntry en = _geokeys.FKeys[ii];
             switch ( en.KeyID ) {
-                      case 1024: GTModelTypeGeoKey         = (int)GetGeoKeyValueAs_ushort   (en, _doubleParams, _asciiParams); break ;
-                      case 1025: GTRasterTypeGeoKey        = (int)GetGeoKeyValueAs_ushort   (en, _doubleParams, _asciiParams); break ;
+                      case 1024: GTModelTypeGeoKey         = GetGeoKeyValueAs_ushort   (en, _doubleParams, _asciiParams); break ;
+                      case 1025: GTRasterTypeGeoKey        = GetGeoKeyValueAs_ushort   (en, _doubleParams, _asciiParams); break ;
                       case 1026: GTCitationGeoKey          = GetGeoKeyValueAs_String        (en, _doubleParams, _asciiParams); break ;
 
-                      case 2048: GeographicTypeGeoKey      = (int)GetGeoKeyValueAs_ushort   (en, _doubleParams, _asciiParams); break ;
+                      case 2048: GeographicTypeGeoKey      = GetGeoKeyValueAs_ushort   (en, _doubleParams, _asciiParams); break ;
                       case 2049: GeogCitationGeoKey        = GetGeoKeyValueAs_String        (en, _doubleParams, _asciiParams); break ;
-                      case 2050: GeogGeodeticDatumGeoKey   = (int)GetGeoKeyValueAs_ushort   (en, _doubleParams, _asciiParams); break ;
-                      case 2051: GeogPrimeMeridianGeoKey   = (int)GetGeoKeyValueAs_ushort   (en, _doubleParams, _asciiParams); break ;
-                      case 2052: GeogLinearUnitsGeoKey     = (int)GetGeoKeyValueAs_ushort   (en, _doubleParams, _asciiParams); break ;
+                      case 2050: GeogGeodeticDatumGeoKey   = GetGeoKeyValueAs_ushort   (en, _doubleParams, _asciiParams); break ;
+                      case 2051: GeogPrimeMeridianGeoKey   = GetGeoKeyValueAs_ushort   (en, _doubleParams, _asciiParams); break ;
+                      case 2052: GeogLinearUnitsGeoKey     = GetGeoKeyValueAs_ushort   (en, _doubleParams, _asciiParams); break ;
                       case 2053: GeogLinearUnitSizeGeoKey  = GetGeoKeyValueAs_double        (en, _doubleParams, _asciiParams); break ;
-                      case 2054: GeogAngularUnitsGeoKey    = (int)GetGeoKeyValueAs_ushort   (en, _doubleParams, _asciiParams); break ;
+                      case 2054: GeogAngularUnitsGeoKey    = GetGeoKeyValueAs_ushort   (en, _doubleParams, _asciiParams); break ;
                       case 2055: GeogAngularUnitSizeGeoKey = GetGeoKeyValueAs_double        (en, _doubleParams, _asciiParams); break ;
-                      case 2056: GeogEllipsoidGeoKey       = (int)GetGeoKeyValueAs_ushort   (en, _doubleParams, _asciiParams); break ;
+                      case 2056: GeogEllipsoidGeoKey       = GetGeoKeyValueAs_ushort   (en, _doubleParams, _asciiParams); break ;
                       case 2057: GeogSemiMajorAxisGeoKey   = GetGeoKeyValueAs_double        (en, _doubleParams, _asciiParams); break ;
                       case 2058: GeogSemiMinorAxisGeoKey   = GetGeoKeyValueAs_double        (en, _doubleParams, _asciiParams); break ;
                       case 2059: GeogInvFlatteningGeoKey   = GetGeoKeyValueAs_double        (en, _doubleParams, _asciiParams); break ;
                       case 2060: break;
                       case 2061: GeogPrimeMeridianLongGeoKey = GetGeoKeyValueAs_double      (en, _doubleParams, _asciiParams); break ;
 
-                      case 3072: ProjectedCSTypeGeoKey     = (int)GetGeoKeyValueAs_ushort   (en, _doubleParams, _asciiParams); break ;
+                      case 3072: ProjectedCSTypeGeoKey     = GetGeoKeyValueAs_ushort   (en, _doubleParams, _asciiParams); break ;
                       case 3073: PCSCitationGeoKey         = GetGeoKeyValueAs_String        (en, _doubleParams, _asciiParams); break ;
-                      case 3074: ProjectionGeoKey          = (int)GetGeoKeyValueAs_ushort   (en, _doubleParams, _asciiParams); break ;
-                      case 3075: if ((ProjCoordTransGeoKey = (int)GetGeoKeyValueAs_ushort(en, _doubleParams, _asciiParams)) == 32767) return cs;break ;
-                      case 3076: ProjLinearUnitsGeoKey     = (int)GetGeoKeyValueAs_ushort   (en, _doubleParams, _asciiParams); break ;
+                      case 3074: ProjectionGeoKey          = GetGeoKeyValueAs_ushort   (en, _doubleParams, _asciiParams); break ;
+                      case 3075: if ((ProjCoordTransGeoKey = GetGeoKeyValueAs_ushort(en, _doubleParams, _asciiParams)) == 32767) return cs;break ;
+                      case 3076: ProjLinearUnitsGeoKey     = GetGeoKeyValueAs_ushort   (en, _doubleParams, _asciiParams); break ;
                       case 3077: ProjLinearUnitSizeGeoKey  = GetGeoKeyValueAs_double        (en, _doubleParams, _asciiParams); break ;
                       case 3078: ProjStdParallel1GeoKey    = GetGeoKeyValueAs_double        (en, _doubleParams, _asciiParams); break ;
                       case 3079: ProjStdParallel2GeoKey    = GetGeoKeyValueAs_double        (en, _doubleParams, _asciiParams); break ;

@@ -606,8 +606,8 @@ namespace LorlaRel.NDK
         {
             if( !_compres )
             {
-              WriteInt32((Int32)_pt.X);
-              WriteInt32((Int32)_pt.Y);
+              WriteInt32(_pt.X);
+              WriteInt32(_pt.Y);
             }
             else
             {

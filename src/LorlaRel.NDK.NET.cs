@@ -623,7 +623,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_JSONTokenizer toks = new DRAROVEL_JSONTokenizer() ;
 			try {
 			// A parse that yields no root object leaves the result null.
-			DRAROVEL_JSONObject iroot = (DRAROVEL_JSONObject)toks.Parse(_json) ;
+			DRAROVEL_JSONObject iroot = toks.Parse(_json) ;
 			if( iroot != null )
 				result = buildShapeFromJSON(iroot, _source, _ptr, _mapped, _uid, _layer ) ;
 			}

@@ -63,7 +63,7 @@ namespace LorlaRel.NDK
             {
                 // Without callbacks, this polls the view info for about five ticks after the last
                 // read, or until every block in the view is available.
-                while (((uint)LorlaRel.RTL.__Global.GetTickCount() - el.viewState.lastreadtime) <= 5)
+                while ((LorlaRel.RTL.__Global.GetTickCount() - el.viewState.lastreadtime) <= 5)
 
                 {
                     ncsGetViewInfo(_fileView, out ppFileViewSetInfo);

@@ -233,7 +233,7 @@ namespace LorlaRel.NDK
         {
             le = true;
             gdoType = readGeometryType(ref offset, le, gdo);
-            if ((gdoType == ((System.UInt16)65472)) || (gdoType == ((System.UInt16)65480)))
+            if ((gdoType == 65472) || (gdoType == 65480))
             {
                 if (res.IsEmpty || multiParts)
                     res.AddPart();
@@ -241,7 +241,7 @@ namespace LorlaRel.NDK
             }
             else
             {
-                if (gdoType == ((System.UInt16)65481))
+                if (gdoType == 65481)
                 {
                     if (res.IsEmpty || multiParts)
                         res.AddPart();
@@ -250,7 +250,7 @@ namespace LorlaRel.NDK
                     SkipGdo(ref offset, 26);
                     System.Byte alignV = readByte(gdo, ref offset);
                     System.Int32 hasLabel;
-                    if (((alignV == ((System.Byte)1)) || (alignV == ((System.Byte)2))))
+                    if (((alignV == 1) || (alignV == 2)))
                         hasLabel = 1;
                     else
                         hasLabel = 0;
@@ -574,7 +574,7 @@ namespace LorlaRel.NDK
 	private static void skipSeparators ( ref System.Int32 ipos , System.Int32 ilen , System.String _ewkt ) {
 		while( true) {
 			if( ipos >= ilen ) break;
-			if( !( (System . Boolean ) ( _ewkt[ ipos ] == ' ' || _ewkt[ ipos ] == '\t' || _ewkt[ ipos ] == '\n' || _ewkt[ ipos ] == '\r' || _ewkt[ ipos ] == ';' ) ) ) break ;
+			if( !( _ewkt[ ipos ] == ' ' || _ewkt[ ipos ] == '\t' || _ewkt[ ipos ] == '\n' || _ewkt[ ipos ] == '\r' || _ewkt[ ipos ] == ';' ) ) break ;
 			ipos = ipos + 1 ;
 		} ;
 	}

@@ -397,9 +397,9 @@ namespace LorlaRel.NDK
 					normal2 = CalcNormal(current, next, afterNext);
 				}
 				LorlaRel.D3D.__Global.D3DXVec3Add(out normal, normal1, normal2);
-				normal.X = (float)(normal.X / 2);
-				normal.Y = (float)(normal.Y / 2);
-				normal.Z = (float)(normal.Z / 2);
+				normal.X = normal.X / 2;
+				normal.Y = normal.Y / 2;
+				normal.Z = normal.Z / 2;
 				vertices[j].N = normal;
 				vertices[j + 1].N = normal;
 				j += 2;

@@ -422,9 +422,9 @@ namespace LorlaRel.NDK
                                       ushort _size
                                     )
             {
-                FSymbolDef.nSymbolNo = (ushort)_no;
+                FSymbolDef.nSymbolNo = _no;
                 FSymbolDef.rgbColor = _color;
-                FSymbolDef.nPointSize = (ushort)_size;
+                FSymbolDef.nPointSize = _size;
 
                 // Clearing the font name makes Validate choose the plain symbol point type 2
                 // rather than the font point type 41.
@@ -739,12 +739,12 @@ namespace LorlaRel.NDK
                 // The angle is stored in tenths of a degree, rounded; 45.26 degrees becomes 453.
                 s_obj.nAngle = (int)Math.Round( FAngle * 10 );
                 s_obj.nFontStyle = FFontStyle;
-                s_obj.nFGColorR = (byte)LorlaRel.RTL.__Global.GetRValue( (uint)FForeground );
-                s_obj.nFGColorG = (byte)LorlaRel.RTL.__Global.GetGValue( (uint)FForeground );
-                s_obj.nFGColorB = (byte)LorlaRel.RTL.__Global.GetBValue( (uint)FForeground );
-                s_obj.nBGColorR = (byte)LorlaRel.RTL.__Global.GetRValue( (uint)FBackground );
-                s_obj.nBGColorG = (byte)LorlaRel.RTL.__Global.GetGValue( (uint)FBackground );
-                s_obj.nBGColorB = (byte)LorlaRel.RTL.__Global.GetBValue( (uint)FBackground );
+                s_obj.nFGColorR = LorlaRel.RTL.__Global.GetRValue( (uint)FForeground );
+                s_obj.nFGColorG = LorlaRel.RTL.__Global.GetGValue( (uint)FForeground );
+                s_obj.nFGColorB = LorlaRel.RTL.__Global.GetBValue( (uint)FForeground );
+                s_obj.nBGColorR = LorlaRel.RTL.__Global.GetRValue( (uint)FBackground );
+                s_obj.nBGColorG = LorlaRel.RTL.__Global.GetGValue( (uint)FBackground );
+                s_obj.nBGColorB = LorlaRel.RTL.__Global.GetBValue( (uint)FBackground );
 
                 // Passing null recomputes only the floating-point extent and leaves FBoundingRect
                 // as it was; the integer rect for this object is built locally just below.

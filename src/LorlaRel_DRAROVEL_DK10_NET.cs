@@ -126,7 +126,7 @@ namespace LorlaRel.NDK
       }
       aStart1 = aStart;
       for (int i = aStart1; i <= aEnd; i++)
-        res.Set_((int)i, false);
+        res.Set_(i, false);
 
       return res;
     }
@@ -170,7 +170,7 @@ namespace LorlaRel.NDK
       }
       aStart1 = aStart;
       for (int i = aStart1; i <= aEnd; i++)
-        res.Set_((int)i, true);
+        res.Set_(i, true);
 
       return res;
     }
@@ -206,7 +206,7 @@ namespace LorlaRel.NDK
           res = new PublicAPI.Set<T>(fValue);
       }
 
-      res.Set_((int)i, false);
+      res.Set_(i, false);
       return res;
     }
 
@@ -243,7 +243,7 @@ namespace LorlaRel.NDK
           res = new PublicAPI.Set<T>(fValue);
       }
 
-      res.Set_((int)i, true);
+      res.Set_(i, true);
       return res;
     }
 
@@ -534,7 +534,7 @@ namespace LorlaRel.NDK
 
     private static int ToInt32(T val)
     {
-      return (Int32)Convert.ToInt32(val);
+      return Convert.ToInt32(val);
     }
 
     private static int ToInt64(T val)
@@ -590,7 +590,7 @@ namespace LorlaRel.NDK
     System.Collections.IEnumerator
       System.Collections.IEnumerable.GetEnumerator()
     {
-      IEnumerator enm = (IEnumerator)GetEnumerator();
+      IEnumerator enm = GetEnumerator();
       return enm;
     }
 

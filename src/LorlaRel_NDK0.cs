@@ -377,7 +377,7 @@ namespace LorlaRel.NDK
 			// base.doDestroy so the object is released while this instance is still intact.
 			object dummy0 = FObject ;
 			LorlaRel.RTL.__Global.FreeObject( ref dummy0 ) ;
-			FObject = (object)dummy0 ;
+			FObject = dummy0 ;
 			base.doDestroy();
 		}
 		#region protected ;

@@ -362,12 +362,12 @@ namespace LorlaRel.NDK {
 			public int Count
 			{
 				get {
-				  DRAROVEL_RTreePage __instance = (DRAROVEL_RTreePage)this;
+				  DRAROVEL_RTreePage __instance = this;
 				  int result = __instance.getCount(); 
 				return result;
 				}
        			set {
-       		  DRAROVEL_RTreePage __instance = (DRAROVEL_RTreePage)this;
+       		  DRAROVEL_RTreePage __instance = this;
        		  __instance.setCount(value);
        			}
 			}
@@ -379,7 +379,7 @@ namespace LorlaRel.NDK {
 			public int this[int _idx]
 			{
 				get {
-       		  DRAROVEL_RTreePage __instance = (DRAROVEL_RTreePage)this;
+       		  DRAROVEL_RTreePage __instance = this;
        		  int result = __instance.getUid(_idx);
        		return result;
 				}
@@ -391,7 +391,7 @@ namespace LorlaRel.NDK {
 			[System.Runtime.CompilerServices.SpecialName]
 			public DRAROVEL_Extent get_Extent( int _idx )
 			{
-       		  DRAROVEL_RTreePage __instance = (DRAROVEL_RTreePage)this;
+       		  DRAROVEL_RTreePage __instance = this;
        		  DRAROVEL_Extent result = __instance.getExtent(_idx);
        		return result;
 			}
@@ -402,14 +402,14 @@ namespace LorlaRel.NDK {
 			[System.Runtime.CompilerServices.SpecialName]
 			public DRAROVEL_RTreeItem get_Item( int _idx )
 			{
-				DRAROVEL_RTreePage __instance = (DRAROVEL_RTreePage)this;
+				DRAROVEL_RTreePage __instance = this;
        		  DRAROVEL_RTreeItem result = __instance.getItem(_idx);
        		return result;
 			}
 			[System.Runtime.CompilerServices.SpecialName]
 			public void set_Item( int _idx, DRAROVEL_RTreeItem value )
 			{
-       		  DRAROVEL_RTreePage __instance = (DRAROVEL_RTreePage)this;
+       		  DRAROVEL_RTreePage __instance = this;
        		  __instance.setItem(_idx, value);
 			}
 
@@ -419,7 +419,7 @@ namespace LorlaRel.NDK {
 			public bool IsLeaf
 			{
 				get {
-				  DRAROVEL_RTreePage __instance = (DRAROVEL_RTreePage)this;
+				  DRAROVEL_RTreePage __instance = this;
 				  bool result = __instance.getIsLeaf(); 
 				return result;
 				}
@@ -431,7 +431,7 @@ namespace LorlaRel.NDK {
 			public bool IsRoot
 			{
 				get {
-				  DRAROVEL_RTreePage __instance = (DRAROVEL_RTreePage)this;
+				  DRAROVEL_RTreePage __instance = this;
 				  bool result = __instance.getIsRoot(); 
 				return result;
 				}
@@ -443,7 +443,7 @@ namespace LorlaRel.NDK {
 			public bool IsFull
 			{
 				get {
-				  DRAROVEL_RTreePage __instance = (DRAROVEL_RTreePage)this;
+				  DRAROVEL_RTreePage __instance = this;
 				  bool result = __instance.getIsFull(); 
 				return result;
 				}
@@ -455,7 +455,7 @@ namespace LorlaRel.NDK {
 			public bool IsHalfFull
 			{
 				get {
-				  DRAROVEL_RTreePage __instance = (DRAROVEL_RTreePage)this;
+				  DRAROVEL_RTreePage __instance = this;
 				  bool result = __instance.getIsHalfFull(); 
 				return result;
 				}
@@ -528,7 +528,7 @@ namespace LorlaRel.NDK {
 
         protected bool getIsFull(
 		){
-			 	DRAROVEL_RTreePage __self = (DRAROVEL_RTreePage)this;
+			 	DRAROVEL_RTreePage __self = this;
   			 	// 14 is the slot count of the page, so a full page cannot take another Insert
   			 	// without splitting.
   			 	bool result = ( __self.Count == 14 ) ;
@@ -538,7 +538,7 @@ namespace LorlaRel.NDK {
 
         protected bool getIsHalfFull(
 		){
-			 	DRAROVEL_RTreePage __self = (DRAROVEL_RTreePage)this;
+			 	DRAROVEL_RTreePage __self = this;
   			 	// The test is true below 7 entries, that is, under half of the 14 slots, not at
   			 	// exactly half.
   			 	bool result = ( __self.Count < 7 ) ;
@@ -550,7 +550,7 @@ namespace LorlaRel.NDK {
            int _idx,
            DRAROVEL_Extent _ext
 		){
-			DRAROVEL_RTreePage __self = (DRAROVEL_RTreePage)this;
+			DRAROVEL_RTreePage __self = this;
   			DRAROVEL_Extent e = __self.get_Extent( _idx );
   			// This is the area growth needed to cover _ext as well. For example, an entry
   			// (0,0)-(2,2) with a point at (3,3) grows to (0,0)-(3,3): 9 - 4 = 5.

@@ -247,7 +247,7 @@ namespace LorlaRel.RTL
 			// string.
 			System.Xml.XmlAttribute andb = FNode.Attributes[ _name ];
 			if (andb != null)
-				return andb.Value as Object;
+				return andb.Value;
 			else
 				return null;
 		} // fget_Attributes
