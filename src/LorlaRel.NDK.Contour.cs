@@ -135,23 +135,23 @@ namespace LorlaRel.NDK {
             _p.PartChanged = !_p.PartChanged;
             int j = _p.VerticesList.Count - 1;
             int i = 0;
-            T_Vertex vrtxI, vrtxJ, tmpPtr;
+            T_Vertex vertexI, vertexJ, tmpPtr;
             // Swaps from both ends toward the middle. With 5 vertices the pairs are (0,4) and
             // (1,3), and index 2 is handled after the loop. With 4 vertices the pairs are (0,3)
             // and (1,2), and the loop ends with i > j.
             do {
-                vrtxI = _p.VerticesList[i] as T_Vertex;
-                tmpPtr = vrtxI.PrevVertex;
-                vrtxI.PrevVertex = vrtxI.NextVertex;
-                vrtxI.NextVertex = tmpPtr;
+                vertexI = _p.VerticesList[i] as T_Vertex;
+                tmpPtr = vertexI.PrevVertex;
+                vertexI.PrevVertex = vertexI.NextVertex;
+                vertexI.NextVertex = tmpPtr;
 
-                vrtxJ = _p.VerticesList[j] as T_Vertex;
-                tmpPtr = vrtxJ.PrevVertex;
-                vrtxJ.PrevVertex = vrtxJ.NextVertex;
-                vrtxJ.NextVertex = tmpPtr;
+                vertexJ = _p.VerticesList[j] as T_Vertex;
+                tmpPtr = vertexJ.PrevVertex;
+                vertexJ.PrevVertex = vertexJ.NextVertex;
+                vertexJ.NextVertex = tmpPtr;
 
-                _p.VerticesList[i] = vrtxJ;
-                _p.VerticesList[j] = vrtxI;
+                _p.VerticesList[i] = vertexJ;
+                _p.VerticesList[j] = vertexI;
                 i++;
                 j--;
             } while (i < j);
@@ -159,10 +159,10 @@ namespace LorlaRel.NDK {
             // Odd count: the middle vertex keeps its list position but still needs its links
             // swapped.
             if (i == j) {
-                vrtxI = _p.VerticesList[i] as T_Vertex;
-                tmpPtr = vrtxI.PrevVertex;
-                vrtxI.PrevVertex = vrtxI.NextVertex;
-                vrtxI.NextVertex = tmpPtr;
+                vertexI = _p.VerticesList[i] as T_Vertex;
+                tmpPtr = vertexI.PrevVertex;
+                vertexI.PrevVertex = vertexI.NextVertex;
+                vertexI.NextVertex = tmpPtr;
             }
         }
 
@@ -240,8 +240,8 @@ namespace LorlaRel.NDK {
                         T_ContourPart parentKA = partK.ParentPart;
                         partK.ParentPart = listOfParts[l] as T_ContourPart;
 
-                        DRAROVEL_Topology topolog = new DRAROVEL_Topology();
-                        topolog.Tolerance = _topology.interTolerance;
+                        DRAROVEL_Topology topology = new DRAROVEL_Topology();
+                        topology.Tolerance = _topology.interTolerance;
 
                         T_Contour outerK = new T_Contour();
                         // Grid step for the temporary overlay, derived from the intersection
@@ -277,7 +277,7 @@ namespace LorlaRel.NDK {
                         partK.SetOwner(outerL);
                         outerL.FExtent = partK.Extent;
 
-                        T_Contour intrsct = topolog.combineCPolygons(outerK, outerL, DRAROVEL_TopologyCombineType.gisTopologyCombineTypeIntersection) as T_Contour;
+                        T_Contour intersection = topology.combineCPolygons(outerK, outerL, DRAROVEL_TopologyCombineType.gisTopologyCombineTypeIntersection) as T_Contour;
 
                         // Clears the crossing and edge-site data the overlay left on the vertices,
                         // so later overlays start from a clean state.
@@ -286,7 +286,7 @@ namespace LorlaRel.NDK {
 
                         // No intersection: K and L are disjoint. The earlier parent and
                         // orientation are restored.
-                        if (intrsct == null) {
+                        if (intersection == null) {
                             partK.SetOwner(this);
                             partK.ParentPart.SetOwner(this);
                             if (partK.ParentPart.ParentPart != null && partK.ParentPart.ParentPart.SignedArea2 < 0d) {
@@ -309,16 +309,16 @@ namespace LorlaRel.NDK {
                             freeObject(ref outerK);
                             freeObject(ref outerL.listOfParts);
                             freeObject(ref outerL);
-                            freeObject(ref topolog);
+                            freeObject(ref topology);
                         } else {
                             // A single intersection piece whose area equals K's area, within
                             // gridStep005, means K lies wholly inside L. K then stays intact as a
                             // hole of L.
-                            if (intrsct.FPartsCount == 1) {
+                            if (intersection.FPartsCount == 1) {
                                 partK.SetSignedArea2();
 
-                                if (LorlaRel.RTL.__Global.Abs(partK.SignedArea2 - intrsct.FPartVertices.SignedArea2) < gridStep005) {
-                                    freeObject(ref intrsct);
+                                if (LorlaRel.RTL.__Global.Abs(partK.SignedArea2 - intersection.FPartVertices.SignedArea2) < gridStep005) {
+                                    freeObject(ref intersection);
 
                                     partK.SetOwner(this);
                                     partK.ParentPart.SetOwner(this);
@@ -339,15 +339,15 @@ namespace LorlaRel.NDK {
                                     freeObject(ref outerK);
                                     freeObject(ref outerL.listOfParts);
                                     freeObject(ref outerL);
-                                    freeObject(ref topolog);
+                                    freeObject(ref topology);
                                     continue;
                                 }
                             }
 
                             // K overlaps L only partly. K minus the intersection gives the pieces
                             // outside L. If that is empty, K is treated as having no parent.
-                            T_Contour difrnct = topolog.combineCPolygons(outerL, intrsct, DRAROVEL_TopologyCombineType.gisTopologyCombineTypeDifference) as T_Contour;
-                            if (difrnct == null) {
+                            T_Contour difference = topology.combineCPolygons(outerL, intersection, DRAROVEL_TopologyCombineType.gisTopologyCombineTypeDifference) as T_Contour;
+                            if (difference == null) {
                                 outerL.Reinitialize();
 
                                 partK.SetOwner(this);
@@ -358,17 +358,17 @@ namespace LorlaRel.NDK {
 
                                 partK.ParentPart = null;
 
-                                freeObject(ref intrsct);
+                                freeObject(ref intersection);
                                 freeObject(ref outerK.listOfParts);
                                 freeObject(ref outerK);
                                 freeObject(ref outerL.listOfParts);
                                 freeObject(ref outerL);
-                                freeObject(ref topolog);
+                                freeObject(ref topology);
                             } else {
                                 // K is replaced: it is freed and deleted, and the difference
                                 // pieces and the intersection pieces are appended. Intersection
                                 // pieces are reversed and given L as parent.
-                                intrsct.Reinitialize();
+                                intersection.Reinitialize();
 
                                 freeObject(ref partK);
 
@@ -382,34 +382,34 @@ namespace LorlaRel.NDK {
 
                                 FPartsCount--;
 
-                                int difCount = difrnct.listOfParts.Count;
+                                int difCount = difference.listOfParts.Count;
                                 for (int i = 0; i < difCount; i++) {
-                                    (difrnct.listOfParts[i] as T_ContourPart).SetOwner(this);
-                                    listOfParts.Add(difrnct.listOfParts[i]);
+                                    (difference.listOfParts[i] as T_ContourPart).SetOwner(this);
+                                    listOfParts.Add(difference.listOfParts[i]);
                                 }
 
-                                FPartsCount += difrnct.listOfParts.Count;
+                                FPartsCount += difference.listOfParts.Count;
 
-                                freeObject(ref difrnct.listOfParts);
-                                freeObject(ref difrnct);
+                                freeObject(ref difference.listOfParts);
+                                freeObject(ref difference);
 
-                                int intCount = intrsct.listOfParts.Count;
+                                int intCount = intersection.listOfParts.Count;
                                 for (int i = 0; i < intCount; i++) {
-                                    (intrsct.listOfParts[i] as T_ContourPart).SetOwner(this);
-                                    redefPartVertices(intrsct.listOfParts[i] as T_ContourPart);
-                                    listOfParts.Add(intrsct.listOfParts[i]);
-                                    (intrsct.listOfParts[i] as T_ContourPart).ParentPart = partL;
+                                    (intersection.listOfParts[i] as T_ContourPart).SetOwner(this);
+                                    redefPartVertices(intersection.listOfParts[i] as T_ContourPart);
+                                    listOfParts.Add(intersection.listOfParts[i]);
+                                    (intersection.listOfParts[i] as T_ContourPart).ParentPart = partL;
                                 }
 
-                                FPartsCount += intrsct.listOfParts.Count;
+                                FPartsCount += intersection.listOfParts.Count;
 
-                                freeObject(ref intrsct.listOfParts);
-                                freeObject(ref intrsct);
+                                freeObject(ref intersection.listOfParts);
+                                freeObject(ref intersection);
                                 freeObject(ref outerK.listOfParts);
                                 freeObject(ref outerK);
                                 freeObject(ref outerL.listOfParts);
                                 freeObject(ref outerL);
-                                freeObject(ref topolog);
+                                freeObject(ref topology);
 
                                 // The list changed under the loops, so both loops end and the
                                 // do-while starts a fresh sorted pass.
