@@ -182,8 +182,8 @@ namespace LorlaRel.NDK
 
 				lQSt = false;
 
-				int htmp = 0;
-				int Idtmp = 0;
+				int tokenLength = 0;
+				int tokenStart = 0;
 
 				startI = __Global.StringFirst();
 				for ( int StopI = __Global.StringLast(tmp); startI <= StopI; startI ++ )
@@ -234,25 +234,25 @@ namespace LorlaRel.NDK
 
 					if ( lDelim )
 					{
-						// htmp counts the current token's characters and Idtmp is where it starts.
+						// tokenLength counts the current token's characters and tokenStart is where it starts.
 						// Empty tokens are never added.
-						if ( htmp > 0 )
-							FResult.Add(unquote(LorlaRel.RTL.__Global.Copy(tmp, Idtmp, htmp)));
+						if ( tokenLength > 0 )
+							FResult.Add(unquote(LorlaRel.RTL.__Global.Copy(tmp, tokenStart, tokenLength)));
 
-						htmp = 0;
+						tokenLength = 0;
 					}
 					else
 					{
-						if ( htmp == 0  )
-							Idtmp = startI;
+						if ( tokenLength == 0  )
+							tokenStart = startI;
 
-						htmp += 1;
+						tokenLength += 1;
 					}
 				}
 
 				// The last token has no delimiter after it, so it is added here.
-				if ( htmp > 0 )
-					FResult.Add(unquote(LorlaRel.RTL.__Global.Copy(tmp, Idtmp, htmp)));
+				if ( tokenLength > 0 )
+					FResult.Add(unquote(LorlaRel.RTL.__Global.Copy(tmp, tokenStart, tokenLength)));
 			} // Exec
 
 			public  void ExecuteEx(
