@@ -170,7 +170,7 @@ namespace LorlaRel.NDK
 			int nIndex                 = 0 ;
 			int nRCNM2                 = 0 ;
 			int nRCID2                 = 0 ;
-			int nWkA                   = 0 ;
+			int nConsumedBytes                   = 0 ;
 			byte[] abyData             = default( byte[] ) ;
 
 			DRAROVEL_Point3D lP = new DRAROVEL_Point3D();
@@ -256,27 +256,27 @@ namespace LorlaRel.NDK
 				(oLyr as DRAROVEL_FileS57).FOnAddPart();
 
 				ptg.Y =
-					poYCOORD.GetIntData( abyData, nCurrentSize, ref nWkA ) /
+					poYCOORD.GetIntData( abyData, nCurrentSize, ref nConsumedBytes ) /
 					( 1.0 * nClassCount ) ;
 
-				nCurrentSize -= nWkA ;
-				abyData = LorlaRel.RTL.__Global.Copy( abyData, nWkA, abyData.Length ) ;
+				nCurrentSize -= nConsumedBytes ;
+				abyData = LorlaRel.RTL.__Global.Copy( abyData, nConsumedBytes, abyData.Length ) ;
 
 				ptg.X =
-					poXYFmt.GetIntData( abyData, nCurrentSize, ref nWkA ) /
+					poXYFmt.GetIntData( abyData, nCurrentSize, ref nConsumedBytes ) /
 					( 1.0 * nClassCount ) ;
 
-				nCurrentSize -= nWkA ;
-				abyData = LorlaRel.RTL.__Global.Copy( abyData, nWkA, abyData.Length ) ;
+				nCurrentSize -= nConsumedBytes ;
+				abyData = LorlaRel.RTL.__Global.Copy( abyData, nConsumedBytes, abyData.Length ) ;
 
 				if ( poZCOORD != null )
 				{
 					ptg.Z =
-						poZCOORD.GetIntData( abyData, nCurrentSize, ref nWkA ) /
+						poZCOORD.GetIntData( abyData, nCurrentSize, ref nConsumedBytes ) /
 						( 1.0 * nWidth ) ;
 
-					nCurrentSize -= nWkA ;
-					abyData = LorlaRel.RTL.__Global.Copy( abyData, nWkA, abyData.Length ) ;
+					nCurrentSize -= nConsumedBytes ;
+					abyData = LorlaRel.RTL.__Global.Copy( abyData, nConsumedBytes, abyData.Length ) ;
 				}
 				else
 					ptg.Z = 0 ;
