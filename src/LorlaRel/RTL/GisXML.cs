@@ -467,7 +467,7 @@ namespace LorlaRel.RTL
 
 
 		
-		private IXMLNode fget_Nodes( Object _ion )
+		private IXMLNode fget_Nodes( Object _indexOrName )
 		{
             IXMLNodeList self = this ;
 			IXMLNode res;
@@ -477,19 +477,19 @@ namespace LorlaRel.RTL
 				{
 					// A string argument looks up a node by name; anything else is cast to an int
 					// index. Attribute lists always go by index.
-					if ( __Global.VarType( _ion ) == VarType.String )
-						res = self.FindNode( _ion as String );
+					if ( __Global.VarType( _indexOrName ) == VarType.String )
+						res = self.FindNode( _indexOrName as String );
 					else
-						res = new IXMLNode( FNodeList.Item((int)_ion) );
+						res = new IXMLNode( FNodeList.Item((int)_indexOrName) );
 				}
 				else
-					res = new IXMLNode( FAttributeList.Item((int)_ion) );
+					res = new IXMLNode( FAttributeList.Item((int)_indexOrName) );
 			} 
 			catch ( Exception )
 			{
 				// A failed index lookup, whether from a bad cast or a null item, falls back to a
 				// name lookup. A non-string argument then turns into a null name.
-				res = self.FindNode( _ion as String );
+				res = self.FindNode( _indexOrName as String );
 			}
 			// A miss never returns null; the caller gets a wrapper around an empty node.
 			if ( ( res == null ) || ( res.Node == null ) )
@@ -544,11 +544,11 @@ namespace LorlaRel.RTL
 		///   [Read-only] Node at a given index.
 		/// </summary>
 		[System.Runtime.CompilerServices.IndexerName("Nodes")]
-		public IXMLNode this[ Object _ion ]
+		public IXMLNode this[ Object _indexOrName ]
 		{ // indexed property
 			get
 			{
-				return fget_Nodes( _ion );
+				return fget_Nodes( _indexOrName );
 			} // getter
 		} // item
 
