@@ -232,7 +232,7 @@ void addSpline(
 void startFindCursor(
     int  _cursor  ,
     ref int  _from  ,
-    int  _toa
+    int  _to
 ) {
     /// Initialize find tab structures.
     /// 
@@ -263,7 +263,7 @@ void startFindCursor(
         cursorDgn[_cursor].arBookmarkPos[itm] = FCellPos ;
         cursorDgn[_cursor].arBookmarkUid[itm] = FCellOffset ;
       } else {
-        cursorDgn[_cursor].arBookmarkPos[itm] = _toa ;
+        cursorDgn[_cursor].arBookmarkPos[itm] = _to ;
         cursorDgn[_cursor].arBookmarkUid[itm] = _from ;
       }
     }
@@ -272,13 +272,13 @@ void startFindCursor(
 void createArcShape(
     int _cursor,
     ref int _from,
-    int _toa
+    int _to
 ) {
     /// Initialize Arc shape.
     /// 
     ///  @ internal
 
-    startFindCursor(_cursor, ref _from, _toa);
+    startFindCursor(_cursor, ref _from, _to);
 
     // The Z dimension is requested only when this flag is set; otherwise the shape is built 2D.
     if( is3D ) {
@@ -322,13 +322,13 @@ void createArcShape(
 void createPointShape(
     int _cursor,
     ref int _from,
-    int _toa
+    int _to
 ) {
     /// Initialize Point shape
     /// 
     ///  @ internal
 
-    startFindCursor(_cursor, ref _from, _toa);
+    startFindCursor(_cursor, ref _from, _to);
 
     if( is3D ) {
        cursorDgn[_cursor].currPoint.Recreate(null, null, false, currentShapeUid, this,
@@ -358,13 +358,13 @@ void createPointShape(
 void createPolygonShape(
     int _cursor,
     ref int _from,
-    int _toa
+    int _to
 ) {
     /// Initialize Polygon shape
     /// 
     ///  @ internal
 
-    startFindCursor(_cursor, ref _from, _toa);
+    startFindCursor(_cursor, ref _from, _to);
 
     if( is3D ) {
        cursorDgn[_cursor].currPolygon.Recreate(null, null, false, currentShapeUid, this, DRAROVEL_DimensionType.gisDimensionTypeZ );
@@ -399,13 +399,13 @@ void createPolygonShape(
 void createMultiLineShape(
     int _cursor,
     ref int _from,
-    int _toa
+    int _to
 ) {
     /// Initialize MultiLine shape.
     /// 
     ///  @ internal
 
-    startFindCursor(_cursor, ref _from, _toa);
+    startFindCursor(_cursor, ref _from, _to);
 
     if( is3D ) {
        cursorDgn[_cursor].currMultiLine.Recreate(null, null, false, currentShapeUid, this,
@@ -440,13 +440,13 @@ void createMultiLineShape(
     cursorDgn[_cursor].currMultiLine.AddPart();
 }
 
-void createMultiPolygonShape(int _cursor, ref int _from, int _toa)
+void createMultiPolygonShape(int _cursor, ref int _from, int _to)
 {
     /// Initialize MultiPolygon shape.
     /// 
     ///  @ internal
 
-    startFindCursor(_cursor, ref _from, _toa);
+    startFindCursor(_cursor, ref _from, _to);
 
     if( is3D ) {
       cursorDgn[_cursor].currMultiShape.Recreate(null, null, false, currentShapeUid, this,
