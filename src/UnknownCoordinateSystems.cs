@@ -295,7 +295,7 @@ public class DRAROVEL_CSGeographicCoordinateSystemList : DRAROVEL_CSAbstractList
    {
        DRAROVEL_CSGeographicCoordinateSystem result ;
        int f ;
-       DRAROVEL_CSAbstract mindobj ;
+       DRAROVEL_CSAbstract datumObj ;
        int proper_datum ;
        int proper_meridian ;
        int proper_units ;
@@ -313,18 +313,18 @@ public class DRAROVEL_CSGeographicCoordinateSystemList : DRAROVEL_CSAbstractList
             proper_datum    = _datum;
             // Each EPSG code is passed through its list so that the code stored on the found
             // object is used; if the list has no such entry the caller's code is kept unchanged.
-            mindobj         = __Global.CSDatumList().ByEPSG(proper_datum);
-            if( mindobj != null )
-                proper_datum = mindobj.EPSG;
+            datumObj         = __Global.CSDatumList().ByEPSG(proper_datum);
+            if( datumObj != null )
+                proper_datum = datumObj.EPSG;
 
             proper_meridian = _prime_meridian;
-            mindobj         = __Global.CSPrimeMeridianList().ByEPSG(proper_meridian);
-            if( mindobj != null )
-                proper_meridian = mindobj.EPSG ;
+            datumObj         = __Global.CSPrimeMeridianList().ByEPSG(proper_meridian);
+            if( datumObj != null )
+                proper_meridian = datumObj.EPSG ;
             proper_units    = _units;
-            mindobj         = __Global.CSUnitsList().ByEPSG(proper_units);
-            if( mindobj != null )
-                proper_units = mindobj.EPSG ;
+            datumObj         = __Global.CSUnitsList().ByEPSG(proper_units);
+            if( datumObj != null )
+                proper_units = datumObj.EPSG ;
 
             use_current     = true ;
 
@@ -773,7 +773,7 @@ public class DRAROVEL_CSProjectedCoordinateSystemList : DRAROVEL_CSAbstractList 
    {
 	   DRAROVEL_CSProjectedCoordinateSystem result ;
        int f ;
-       DRAROVEL_CSAbstract mindobj ;
+       DRAROVEL_CSAbstract datumObj ;
        int proper_geogcs ;
        int proper_proj   ;
        int proper_units  ;
@@ -788,19 +788,19 @@ public class DRAROVEL_CSProjectedCoordinateSystemList : DRAROVEL_CSAbstractList 
             proper_geogcs    = _geogcs;
             // The geographic system code is resolved through the datum list, not a geographic
             // system list; it is replaced only when a datum with that code exists there.
-            mindobj          = __Global.CSDatumList().ByEPSG(proper_geogcs);
-            if( mindobj != null )
-                proper_geogcs = mindobj.EPSG;
+            datumObj          = __Global.CSDatumList().ByEPSG(proper_geogcs);
+            if( datumObj != null )
+                proper_geogcs = datumObj.EPSG;
 
             proper_proj      = _projection;
-            mindobj          = __Global.CSProjList().ByEPSG(proper_proj);
-            if( mindobj != null )
-                proper_proj  = mindobj.EPSG;
+            datumObj          = __Global.CSProjList().ByEPSG(proper_proj);
+            if( datumObj != null )
+                proper_proj  = datumObj.EPSG;
 
             proper_units     = _units;
-            mindobj          = __Global.CSUnitsList().ByEPSG(proper_units);
-            if( mindobj != null )
-                proper_units = mindobj.EPSG;
+            datumObj          = __Global.CSUnitsList().ByEPSG(proper_units);
+            if( datumObj != null )
+                proper_units = datumObj.EPSG;
 
             use_current = true ;
 
