@@ -138,7 +138,7 @@ namespace LorlaRel.NDK
 				 Graphics _graphics
 			   )
 			{
-				Init(_graphics, (int)FWidth, (int)FHeight);
+				Init(_graphics, FWidth, FHeight);
 			}
 
 			/// <summary>
@@ -320,7 +320,7 @@ namespace LorlaRel.NDK
 				{
 					// The Graphics records into the metafile. The canvas is created only when a
 					// metafile exists and no canvas is open, so repeat calls keep the current one.
-					FCanvas = Graphics.FromImage( (Image)oMetafile );
+					FCanvas = Graphics.FromImage( oMetafile );
 
 				FCanvas.PageUnit = GraphicsUnit.Pixel;
 				FCanvas.SmoothingMode = SmoothingMode.AntiAlias;

@@ -46,7 +46,7 @@ namespace LorlaRel.NDK
 			  { 
 				iCnt -- ;
 				do{ 
-				  RTL.__Global.FreeObjectNotNil( this[ i] as object);
+				  RTL.__Global.FreeObjectNotNil( this[ i]);
 				  this.Delete( i);
 				  i -- ;
 				 }while(! ( i == iCnt));
@@ -142,7 +142,7 @@ namespace LorlaRel.NDK
 				( Count >= MaxSize )
 			   ) 
 			{
-			    LorlaRel.RTL.__Global.FreeObjectNotNil(this[ Count - 1] as object);
+			    LorlaRel.RTL.__Global.FreeObjectNotNil(this[ Count - 1]);
 				Delete( Count - 1);
 			}
 			img = new T_CacheItem();

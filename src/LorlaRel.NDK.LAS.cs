@@ -597,7 +597,7 @@ namespace LorlaRel.NDK
           val = _ent.ValueOffset ;
         }
         else if ( _ent.TIFFTagLocation == 34736 ) {
-          int idx = (int)_ent.ValueOffset ;
+          int idx = _ent.ValueOffset ;
           if ( _doubleParams != null && idx >= 0 && idx < _doubleParams.Length )
             val = _doubleParams[ idx ] ;
         }
@@ -764,7 +764,7 @@ namespace LorlaRel.NDK
     public void MoveFirst( int _cursor
                          )
     {
-      headerfilestream.Position = (long)pubHeaderBlk.OffsetToPointData ;
+      headerfilestream.Position = pubHeaderBlk.OffsetToPointData ;
       cursor[_cursor].curPosition = headerfilestream.Position ;
 
       CreatePointRecord(_cursor);

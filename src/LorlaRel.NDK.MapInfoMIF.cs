@@ -704,8 +704,8 @@ namespace LorlaRel.NDK
             nMaxY = -1000000000;
 
             GotoByteInBlock(0);
-            WriteInt16((System.Int16)3);
-            WriteInt16((System.Int16)0);
+            WriteInt16(3);
+            WriteInt16(0);
             WriteInt32(0);
 
             return 0;
@@ -720,7 +720,7 @@ namespace LorlaRel.NDK
                 return;
 
             GotoByteInBlock(0);
-            WriteInt16((System.Int16)3);
+            WriteInt16(3);
             WriteInt16((System.Int16)(nSizeUsed - 8));
             WriteInt32(nNextCoordBlock);
 

@@ -92,7 +92,7 @@ namespace LorlaRel.NDK
     /// <param name="aEnd">Ending value to be cleared.</param>
     public PublicAPI.Set<T> ClearRange(T aStart, T aEnd)
     {
-      return ClearRange((int)fConvertFrom(aStart), (int)fConvertFrom(aEnd));
+      return ClearRange(fConvertFrom(aStart), fConvertFrom(aEnd));
     }
 
     /// <summary>
@@ -365,7 +365,7 @@ namespace LorlaRel.NDK
       int dMax = -1;
 
       for (int i = 0; i <= (aData != null ? aData.Length : 0) - 1; i++)
-        dMax = Math.Max(dMax, (int)fConvertFrom(aData[i]));
+        dMax = Math.Max(dMax, fConvertFrom(aData[i]));
       PublicAPI.Set<T> res = new PublicAPI.Set<T>(dMax + 1);
 
       for (int i = 0; i <= (aData != null ? aData.Length : 0) - 1; i++)
@@ -631,7 +631,7 @@ namespace LorlaRel.NDK
       {
         get
         {
-          return (Object)Current;
+          return Current;
         }
       }
       public T Current

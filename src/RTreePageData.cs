@@ -218,7 +218,7 @@ namespace LorlaRel.NDK {
 			  {
 			   // At most 256 characters are copied. Each character is cut to its low byte, and
 			   // shorter text is padded with the zeros already in the buffer.
-			   for (int i = 0; i <= ((int)Math.Min(Copyright.Length-1, 255)); i++) result[idx+i] = 
+			   for (int i = 0; i <= (Math.Min(Copyright.Length-1, 255)); i++) result[idx+i] = 
 			   	(byte)(Copyright[i+__Global.StringFirst()]);
 			  } 
 			  // The offset always moves by the full 256 bytes, whatever the text length, so later
