@@ -344,10 +344,10 @@ namespace LorlaRel.NDK
             return br;
         }
 
-        internal static DRAROVEL_StreamMode getStreamMode(Boolean _boo)
+        internal static DRAROVEL_StreamMode getStreamMode(Boolean _create)
         {
             DRAROVEL_StreamMode sm;
-            if (_boo)
+            if (_create)
                 sm = DRAROVEL_StreamMode.gisStreamCreate;
             else
                 sm = DRAROVEL_StreamMode.gisStreamRead;
@@ -360,13 +360,13 @@ namespace LorlaRel.NDK
         /// </summary>
         internal static double MITAB_AREA(T_BoundingRect _br)
         {
-            long vhl, vlo, vho, vll;
+            long yMax, yMin, xMax, xMin;
             double r;
-            vll = _br.XMin;
-            vlo = _br.YMin;
-            vho = _br.XMax;
-            vhl = _br.YMax;
-            r = (vho - vll) * (vhl - vlo);
+            xMin = _br.XMin;
+            yMin = _br.YMin;
+            xMax = _br.XMax;
+            yMax = _br.YMax;
+            r = (xMax - xMin) * (yMax - yMin);
             return r;
         }
     }
