@@ -503,34 +503,34 @@ namespace LorlaRel.NDK
 		public override string GetInfo(  )
 		{
 			DRAROVEL_GDALRasterBand self = this;
-			LorlaRel.NDK.DRAROVEL_StringList b = new LorlaRel.NDK.DRAROVEL_StringList();
+			LorlaRel.NDK.DRAROVEL_StringList infoLines = new LorlaRel.NDK.DRAROVEL_StringList();
 			try {
-				b.Add(LorlaRel.RTL.__Global.Format(LorlaRel.RTL.__Global._Dat(469806),
+				infoLines.Add(LorlaRel.RTL.__Global.Format(LorlaRel.RTL.__Global._Dat(469806),
 					new object[]{FId}));
-				b.Add(LorlaRel.RTL.__Global.Format(LorlaRel.RTL.__Global._Dat(469834),
+				infoLines.Add(LorlaRel.RTL.__Global.Format(LorlaRel.RTL.__Global._Dat(469834),
 					new object[]{FDataTypeName}));
-				b.Add(LorlaRel.RTL.__Global.Format(LorlaRel.RTL.__Global._Dat(469864),
+				infoLines.Add(LorlaRel.RTL.__Global.Format(LorlaRel.RTL.__Global._Dat(469864),
 					new object[]{FXSize, FYSize}));
-				b.Add(LorlaRel.RTL.__Global.Format(LorlaRel.RTL.__Global._Dat(469890),
+				infoLines.Add(LorlaRel.RTL.__Global.Format(LorlaRel.RTL.__Global._Dat(469890),
 					new object[]{self.BlockXSize, self.BlockYSize}));
-				b.Add(LorlaRel.RTL.__Global.Format(LorlaRel.RTL.__Global._Dat(469928),
+				infoLines.Add(LorlaRel.RTL.__Global.Format(LorlaRel.RTL.__Global._Dat(469928),
 					new object[]{FColorTableCount}));
-				b.Add(LorlaRel.RTL.__Global.Format(LorlaRel.RTL.__Global._Dat(469972),
+				infoLines.Add(LorlaRel.RTL.__Global.Format(LorlaRel.RTL.__Global._Dat(469972),
 					new object[]{FColorIntName}));
-				b.Add(LorlaRel.RTL.__Global.Format(LorlaRel.RTL.__Global._Dat(470008),
+				infoLines.Add(LorlaRel.RTL.__Global.Format(LorlaRel.RTL.__Global._Dat(470008),
 					new object[]{FMinValue}));
-				b.Add(LorlaRel.RTL.__Global.Format(LorlaRel.RTL.__Global._Dat(470030),
+				infoLines.Add(LorlaRel.RTL.__Global.Format(LorlaRel.RTL.__Global._Dat(470030),
 					new object[]{FMaxValue}));
-				b.Add(LorlaRel.RTL.__Global.Format(LorlaRel.RTL.__Global._Dat(470052),
+				infoLines.Add(LorlaRel.RTL.__Global.Format(LorlaRel.RTL.__Global._Dat(470052),
 					new object[]{FNoDataValue}));
 				if (!(__Global.IsStringEmpty(self.Metadata)))
 				{
-					b.Add(LorlaRel.RTL.__Global._Dat(470080));
-					b.Add(self.Metadata);
+					infoLines.Add(LorlaRel.RTL.__Global._Dat(470080));
+					infoLines.Add(self.Metadata);
 				}
-				return b.Text;
+				return infoLines.Text;
 			} finally {
-				object obj = b;
+				object obj = infoLines;
 				__Global.FreeObject(ref obj);
 			}
 		}
