@@ -70,25 +70,25 @@ namespace LorlaRel.NDK
 						try
 						{
 							bool lEntityTest = false;
-							while ( (!isEof) && (!GIS_LAYERDXF_FLAG1(0,
+							while ( (!isEof) && (!isGroup(0,
 												CODE_EOF)) )
 							{
-								if( GIS_LAYERDXF_FLAG1(9,
+								if( isGroup(9,
 												VAR_ACADVER))
 									readLineStyle();
-								else if( GIS_LAYERDXF_FLAG1(2,
+								else if( isGroup(2,
 												SECTION_TABLES))
 									ReadTables();
-								else if( GIS_LAYERDXF_FLAG1(0,
+								else if( isGroup(0,
 												CODE_BLOCK))
 									registerBlock();
-								else if( GIS_LAYERDXF_FLAG1(9,
+								else if( isGroup(9,
 												VAR_EXTMIN))
 									readExtMin();
-								else if( GIS_LAYERDXF_FLAG1(9,
+								else if( isGroup(9,
 												VAR_EXTMAX))
 									readExtMax();
-								else if ( GIS_LAYERDXF_FLAG1(2,
+								else if ( isGroup(2,
 												SECTION_ENTITIES))
 								{
 									// The start of the ENTITIES section ends the section loop and is
@@ -100,7 +100,7 @@ namespace LorlaRel.NDK
 
 								// Advance on every pass, matched or not, so an unrecognised group
 								// cannot stall the loop.
-								GIS_LAYERDXF_FLAG2();
+								readGroup();
 							}
 
 							// When this list is still empty after the sections, it is seeded from
@@ -123,63 +123,63 @@ namespace LorlaRel.NDK
 							{
 								// Step past the ENTITIES group that ended the section loop
 								// before scanning entities.
-								GIS_LAYERDXF_FLAG2();
-								while ( (!isEof) && (!GIS_LAYERDXF_FLAG1(0,
+								readGroup();
+								while ( (!isEof) && (!isGroup(0,
 											CODE_EOF)) )
 								{
-									if( GIS_LAYERDXF_FLAG1(0,
+									if( isGroup(0,
 											CODE_POINT))
 										ReadPoint();
-									else if( GIS_LAYERDXF_FLAG1(0,
+									else if( isGroup(0,
 											CODE_LINE))
 										ReadLine();
-									else if( GIS_LAYERDXF_FLAG1(0,
+									else if( isGroup(0,
 											CODE_POLYLINE))
 										ReadPolyline();
-									else if( GIS_LAYERDXF_FLAG1(0,
+									else if( isGroup(0,
 											CODE_LWPOLYLINE))
 										readLwPolyline();
-									else if( GIS_LAYERDXF_FLAG1(0,
+									else if( isGroup(0,
 											CODE_TEXT))
 										ReadPoint();
-									else if( GIS_LAYERDXF_FLAG1(0,
+									else if( isGroup(0,
 											CODE_MTEXT))
 										ReadPoint();
-									else if( GIS_LAYERDXF_FLAG1(0,
+									else if( isGroup(0,
 											CODE_ARC))
 										ReadArc();
-									else if( GIS_LAYERDXF_FLAG1(0,
+									else if( isGroup(0,
 											CODE_CIRCLE))
 										ReadCircle();
-									else if( GIS_LAYERDXF_FLAG1(0,
+									else if( isGroup(0,
 											CODE_DIMENSION))
 										ReadPoint();
-									else if( GIS_LAYERDXF_FLAG1(0,
+									else if( isGroup(0,
 											CODE_INSERT))
 										DoProcessINSERT(null);
-									else if( GIS_LAYERDXF_FLAG1(0,
+									else if( isGroup(0,
 											CODE_ELLIPSE))
 										ReadArcEllipse();
-									else if( GIS_LAYERDXF_FLAG1(0,
+									else if( isGroup(0,
 											CODE_SPLINE))
 										readSPLINE();
-									else if( GIS_LAYERDXF_FLAG1(0,
+									else if( isGroup(0,
 											CODE_SOLID))
 										doProcessSOLID();
-									else if( GIS_LAYERDXF_FLAG1(0,
+									else if( isGroup(0,
 											CODE_3DFACE))
 										ReadFace3D();
-									else if( GIS_LAYERDXF_FLAG1(0,
+									else if( isGroup(0,
 											CODE_TRACE))
 										doProcessSOLID();
-									else if( GIS_LAYERDXF_FLAG1(0,
+									else if( isGroup(0,
 											CODE_ATTDEF))
 										ReadPoint();
-									else if( GIS_LAYERDXF_FLAG1(0,
+									else if( isGroup(0,
 											CODE_POINTCLOUD))
 										skipToEnd();
 									else
-										GIS_LAYERDXF_FLAG2();
+										readGroup();
 								}
 							}
 

@@ -52,8 +52,8 @@ namespace LorlaRel.NDK
 					lock_z = false ;
 
 					this.layerName = gisEtMain;
-					this.GIS_LAYERDXF_FLAG2();
-					if ( this.GIS_LAYERDXF_FLAG1( 8, "" ) &&
+					this.readGroup();
+					if ( this.isGroup( 8, "" ) &&
 							  !this.isLayerVisible( currentValue ) )
 						return ;
 
@@ -63,46 +63,46 @@ namespace LorlaRel.NDK
 					listpos = ( int )this.dxfStream.Position ;
 
 					while ( !isEof &&
-							  !this.GIS_LAYERDXF_FLAG1( 0, "" ) )
+							  !this.isGroup( 0, "" ) )
 					{
-						if ( this.GIS_LAYERDXF_FLAG1( 2    , "" ) )                // Block name
+						if ( this.isGroup( 2    , "" ) )                // Block name
 							blockname = currentValue ;
 						else
-						if ( this.GIS_LAYERDXF_FLAG1( 8    , "" ) )                // Layer name
+						if ( this.isGroup( 8    , "" ) )                // Layer name
 							layerName = currentValue ;
 						else
-						if ( this.GIS_LAYERDXF_FLAG1( 10, "" ) )                // Insertion pt.x
+						if ( this.isGroup( 10, "" ) )                // Insertion pt.x
 							basePoint.X = __Global.DotStrToFloat( currentValue ) ;
 						else
-						if ( this.GIS_LAYERDXF_FLAG1( 20, "" ) )                // Insertion pt.y
+						if ( this.isGroup( 20, "" ) )                // Insertion pt.y
 							basePoint.Y = __Global.DotStrToFloat( currentValue ) ;
 						else
-						if ( this.GIS_LAYERDXF_FLAG1( 30, "" ) )                // Insertion pt.z
+						if ( this.isGroup( 30, "" ) )                // Insertion pt.z
 							basePoint.Z = __Global.DotStrToFloat( currentValue ) ;
 						else
-						if ( this.GIS_LAYERDXF_FLAG1( 41, "" ) )                // Block scale x
+						if ( this.isGroup( 41, "" ) )                // Block scale x
 							insertScale.X = __Global.DotStrToFloat( currentValue ) ;
 						else
-						if ( this.GIS_LAYERDXF_FLAG1( 42, "" ) )                // Block scale y
+						if ( this.isGroup( 42, "" ) )                // Block scale y
 							insertScale.Y = __Global.DotStrToFloat( currentValue ) ;
 						else
-						if ( this.GIS_LAYERDXF_FLAG1( 43, "" ) )                // Block scale z
+						if ( this.isGroup( 43, "" ) )                // Block scale z
 							insertScale.Z = __Global.DotStrToFloat( currentValue ) ;
 						else
-						if ( this.GIS_LAYERDXF_FLAG1( 50, "" ) )                // Block angle
+						if ( this.isGroup( 50, "" ) )                // Block angle
 							angle = LorlaRel.RTL.__Global.DegToRad( __Global.DotStrToFloat( currentValue ) ) ;
 						else
-						if ( this.GIS_LAYERDXF_FLAG1( 210, "" ) )                // Extrusion direction x
+						if ( this.isGroup( 210, "" ) )                // Extrusion direction x
 							pt.X = __Global.DotStrToFloat( currentValue ) ;
 						else
-						if ( this.GIS_LAYERDXF_FLAG1( 220, "" ) )                // Extrusion direction y
+						if ( this.isGroup( 220, "" ) )                // Extrusion direction y
 							pt.Y = __Global.DotStrToFloat( currentValue ) ;
 						else
-						if ( this.GIS_LAYERDXF_FLAG1( 230, "" ) )                // Extrusion direction z
+						if ( this.isGroup( 230, "" ) )                // Extrusion direction z
 							pt.Z = __Global.DotStrToFloat( currentValue ) ;
 
 						listpos = ( int )this.dxfStream.Position ;
-						this.GIS_LAYERDXF_FLAG2();
+						this.readGroup();
 					}
 
 					this.prepareInsertMatrix( pt, insertScale, angle, basePoint );
@@ -129,30 +129,30 @@ namespace LorlaRel.NDK
 					// Jump to where the block definition starts and read its entities from there.
 					listpos = ( int )blockPositions.get_Objects( index ) ;
 					this.dxfStream.Position = ( long )listpos ;
-					this.GIS_LAYERDXF_FLAG2() ;
+					this.readGroup() ;
 					insertDepth++ ;
 
 					while ( !isEof &&
-							  !this.GIS_LAYERDXF_FLAG1( 0, CODE_END_TYPE )
+							  !this.isGroup( 0, CODE_END_TYPE )
 							)
 					{
 						// The block's base point is read once. The lock is set by its z value or,
 						// when z is missing, by the first code 0 group, with z taken as 0.
 						if ( !lock_z )
 						{
-							if ( this.GIS_LAYERDXF_FLAG1( 10, "" ) )                // Base pt x
+							if ( this.isGroup( 10, "" ) )                // Base pt x
 								base_pt.X = __Global.DotStrToFloat( currentValue ) ;
 							else
-							if ( this.GIS_LAYERDXF_FLAG1( 20, "" ) )                // Base pt y
+							if ( this.isGroup( 20, "" ) )                // Base pt y
 								base_pt.Y = __Global.DotStrToFloat( currentValue ) ;
 							else
-							if ( this.GIS_LAYERDXF_FLAG1( 30, "" ) )                // Base pt z
+							if ( this.isGroup( 30, "" ) )                // Base pt z
 							{
 								base_pt.Z = __Global.DotStrToFloat( currentValue ) ;
 								lock_z = true;
 							}
 							else
-							if ( this.GIS_LAYERDXF_FLAG1( 0, "" ) )
+							if ( this.isGroup( 0, "" ) )
 							{
 								base_pt.Z = 0 ;
 								lock_z = true;
@@ -172,55 +172,55 @@ namespace LorlaRel.NDK
 
 						// Each entity handler reads its own groups. Any other group is skipped one
 						// at a time, so unknown entities do not stop the block.
-						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_END_BLOCK ) )
+						if ( this.isGroup( 0, CODE_END_BLOCK ) )
 							this.skipToEnd() ;
 						else
-						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_INSERT ) )
+						if ( this.isGroup( 0, CODE_INSERT ) )
 							this.DoProcessINSERT( blockname ) ;
 						else
-						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_ARC ) )
+						if ( this.isGroup( 0, CODE_ARC ) )
 							this.ReadArc() ;
 						else
-						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_CIRCLE ) )
+						if ( this.isGroup( 0, CODE_CIRCLE ) )
 							this.ReadCircle() ;
 						else
-						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_SOLID ) )
+						if ( this.isGroup( 0, CODE_SOLID ) )
 							this.doProcessSOLID() ;
 						else
-						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_POINT ) )
+						if ( this.isGroup( 0, CODE_POINT ) )
 							this.ReadPoint() ;
 						else
-						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_POLYLINE ) )
+						if ( this.isGroup( 0, CODE_POLYLINE ) )
 							this.ReadPolyline() ;
 						else
-						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_LINE ) )
+						if ( this.isGroup( 0, CODE_LINE ) )
 							this.ReadLine() ;
 						else
-						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_TEXT ) )
+						if ( this.isGroup( 0, CODE_TEXT ) )
 							this.ReadPoint() ;
 						else
-						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_ATTDEF ) )
+						if ( this.isGroup( 0, CODE_ATTDEF ) )
 							this.ReadPoint() ;
 						else
-						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_MTEXT ) )
+						if ( this.isGroup( 0, CODE_MTEXT ) )
 							this.ReadPoint() ;
 						else
-						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_LWPOLYLINE ) )
+						if ( this.isGroup( 0, CODE_LWPOLYLINE ) )
 							this.readLwPolyline() ;
 						else
-						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_3DFACE ) )
+						if ( this.isGroup( 0, CODE_3DFACE ) )
 							this.ReadFace3D() ;
 						else
-						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_ELLIPSE ) )
+						if ( this.isGroup( 0, CODE_ELLIPSE ) )
 							this.ReadArcEllipse() ;
 						else
-						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_SPLINE ) )
+						if ( this.isGroup( 0, CODE_SPLINE ) )
 							this.readSPLINE() ;
 						else
-						if ( this.GIS_LAYERDXF_FLAG1( 0, CODE_HATCH ) )
+						if ( this.isGroup( 0, CODE_HATCH ) )
 							this.readHatch() ;
 						else
-							this.GIS_LAYERDXF_FLAG2() ;
+							this.readGroup() ;
 
 					}
 
@@ -228,7 +228,7 @@ namespace LorlaRel.NDK
 
 					// Return to the group that ended the INSERT entity in the outer list.
 					this.dxfStream.Position = ( long )level ;
-					this.GIS_LAYERDXF_FLAG2() ;
+					this.readGroup() ;
 				}
 				finally
 				{
@@ -244,15 +244,15 @@ namespace LorlaRel.NDK
 				DRAROVEL_Tokenizer strParams = null ;
 				object         obj ;
 
-				this.GIS_LAYERDXF_FLAG2();
+				this.readGroup();
 				// Reads extended text groups of the form name=value until the end marker or an
 				// INSERT text group.
 				while ( !isEof &&
-					    !this.GIS_LAYERDXF_FLAG1( 1002, CODE_END_TYPE ) &&
-					    !this.GIS_LAYERDXF_FLAG1( 1000, "INSERT" )
+					    !this.isGroup( 1002, CODE_END_TYPE ) &&
+					    !this.isGroup( 1000, "INSERT" )
 					  )
 				{
-					if ( this.GIS_LAYERDXF_FLAG1( 1000, "" ) )
+					if ( this.isGroup( 1000, "" ) )
 					{
 						strParams = new DRAROVEL_Tokenizer() ;
 						try
@@ -306,7 +306,7 @@ namespace LorlaRel.NDK
 						}
 					}
 
-					this.GIS_LAYERDXF_FLAG2() ;
+					this.readGroup() ;
 				}
 			}
 
@@ -330,8 +330,8 @@ namespace LorlaRel.NDK
 				// are absent.
 				pn       = __Global.GisPoint3D( 0, 0, 1 )   ;
 
-				this.GIS_LAYERDXF_FLAG2();
-				if ( this.GIS_LAYERDXF_FLAG1( 8, "" ) &&
+				this.readGroup();
+				if ( this.isGroup( 8, "" ) &&
 					 !this.isLayerVisible( currentValue ) )
 					return ;
 
@@ -345,12 +345,12 @@ namespace LorlaRel.NDK
 				currentShape.SetField( FLD_ENTITY, CODE_SOLID );
 
 				while ( !isEof &&
-						  !this.GIS_LAYERDXF_FLAG1( 0, "" ) )
+						  !this.isGroup( 0, "" ) )
 				{
-					if ( this.GIS_LAYERDXF_FLAG1( 5, "" ) )
+					if ( this.isGroup( 5, "" ) )
 						currentShape.SetField( FLD_HANDLE, currentValue );
 					else
-					if ( this.GIS_LAYERDXF_FLAG1( 8, "" ) )
+					if ( this.isGroup( 8, "" ) )
 					{
 						// An entity on the main layer inside an inserted block takes the layer of
 						// the insert.
@@ -360,21 +360,21 @@ namespace LorlaRel.NDK
 						this.ApplyColor( layer, 0 ) ;
 					}
 					else
-					if ( this.GIS_LAYERDXF_FLAG1( 62, "" ) )
+					if ( this.isGroup( 62, "" ) )
 						this.ApplyColor( "", LorlaRel.RTL.__Global.StrToInt( currentValue ) ) ;
 					else
 
-					if ( this.GIS_LAYERDXF_FLAG1( 10, "" ) )
+					if ( this.isGroup( 10, "" ) )
 					{
 						p1.X = __Global.DotStrToFloat( currentValue ) ;
 						// The corners are counted by their x groups: 10, 11, 12 and 13.
 						i++ ;
 					}
 					else
-					if ( this.GIS_LAYERDXF_FLAG1( 20, "" ) )
+					if ( this.isGroup( 20, "" ) )
 						p1.Y = __Global.DotStrToFloat( currentValue ) ;
 					else
-					if ( this.GIS_LAYERDXF_FLAG1( 30, "" )
+					if ( this.isGroup( 30, "" )
 					   )
 					{
 						p1.Z = __Global.DotStrToFloat( currentValue ) ;
@@ -382,52 +382,52 @@ namespace LorlaRel.NDK
 						currentShape.SetField( FLD_ELEV, p1.Z );
 					}
 					else
-					if ( this.GIS_LAYERDXF_FLAG1( 11, "" ) )
+					if ( this.isGroup( 11, "" ) )
 					{
 						p2.X = __Global.DotStrToFloat( currentValue ) ;
 						i++ ;
 					}
 					else
-					if ( this.GIS_LAYERDXF_FLAG1( 21, "" ) )
+					if ( this.isGroup( 21, "" ) )
 						p2.Y = __Global.DotStrToFloat( currentValue ) ;
 					else
-					if ( this.GIS_LAYERDXF_FLAG1( 31, "" ) )
+					if ( this.isGroup( 31, "" ) )
 						p2.Z = __Global.DotStrToFloat( currentValue ) ;
 					else
-					if ( this.GIS_LAYERDXF_FLAG1( 12, "" ) )
+					if ( this.isGroup( 12, "" ) )
 					{
 						p3.X = __Global.DotStrToFloat( currentValue ) ;
 						i++ ;
 					}
 					else
-					if ( this.GIS_LAYERDXF_FLAG1( 22, "" ) )
+					if ( this.isGroup( 22, "" ) )
 						p3.Y = __Global.DotStrToFloat( currentValue ) ;
 					else
-					if ( this.GIS_LAYERDXF_FLAG1( 32, "" ) )
+					if ( this.isGroup( 32, "" ) )
 						p3.Z = __Global.DotStrToFloat( currentValue ) ;
 					else
-					if ( this.GIS_LAYERDXF_FLAG1( 13, "" ) )
+					if ( this.isGroup( 13, "" ) )
 					{
 						p4.X = __Global.DotStrToFloat( currentValue ) ;
 						i++ ;
 					}
 					else
-					if ( this.GIS_LAYERDXF_FLAG1( 23, "" ) )
+					if ( this.isGroup( 23, "" ) )
 						p4.Y = __Global.DotStrToFloat( currentValue ) ;
 					else
-					if ( this.GIS_LAYERDXF_FLAG1( 33, "" ) )
+					if ( this.isGroup( 33, "" ) )
 						p4.Z = __Global.DotStrToFloat( currentValue ) ;
 					else
-					if ( this.GIS_LAYERDXF_FLAG1( 210, "" ) )
+					if ( this.isGroup( 210, "" ) )
 						pn.X = __Global.DotStrToFloat( currentValue ) ;
 					else
-					if ( this.GIS_LAYERDXF_FLAG1( 220, "" ) )
+					if ( this.isGroup( 220, "" ) )
 						pn.Y = __Global.DotStrToFloat( currentValue ) ;
 					else
-					if ( this.GIS_LAYERDXF_FLAG1( 230, "" ) )
+					if ( this.isGroup( 230, "" ) )
 						pn.Z = __Global.DotStrToFloat( currentValue ) ;
 
-					this.GIS_LAYERDXF_FLAG2();
+					this.readGroup();
 				}
 
 				// The extrusion is set before the corners go through the transform, so it is part

@@ -25,11 +25,11 @@ namespace LorlaRel.NDK
             p1 = default( DRAROVEL_Point3D ) ;
             p2 = default( DRAROVEL_Point3D ) ;
             i = 0 ;
-            GIS_LAYERDXF_FLAG2() ;
+            readGroup() ;
             flag = 0 ;
             ext = __Global.GisPoint3D( 0, 0, 1 ) ;
 
-            if ( GIS_LAYERDXF_FLAG1( 8, "" ) && !isLayerVisible( currentValue ) )
+            if ( isGroup( 8, "" ) && !isLayerVisible( currentValue ) )
                 return ;
 
             currentShape = CreateShape( DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ );
@@ -38,13 +38,13 @@ namespace LorlaRel.NDK
 
             currentShape.SetField( "Width", "0.01" ) ;
 
-            while ( !isEof && !GIS_LAYERDXF_FLAG1( 0, "" ) )
+            while ( !isEof && !isGroup( 0, "" ) )
             {
-                if ( GIS_LAYERDXF_FLAG1( 5, "" ) )
+                if ( isGroup( 5, "" ) )
                 {
                     currentShape.SetField( "Handle", currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 8, "" ) )
+                else if ( isGroup( 8, "" ) )
                 {
                     bname = currentValue ;
                     if ( bname == "0" )
@@ -52,69 +52,69 @@ namespace LorlaRel.NDK
                     currentShape.SetField( "Layer", bname ) ;
                     ApplyColor(bname, 0) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 62, "" ) )
+                else if ( isGroup( 62, "" ) )
                 {
                     ApplyColor( "",LorlaRel.RTL.__Global.StrToInt( currentValue ) ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 10, "" ) ) //start x
+                else if ( isGroup( 10, "" ) ) //start x
                 {
                     start.X  = __Global.DotStrToFloat( currentValue ) ;
                     i++;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 20, "" ) )
+                else if ( isGroup( 20, "" ) )
                 {
                     start.Y  = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 30, "" ) )
+                else if ( isGroup( 30, "" ) )
                 {
                     start.Z  = __Global.DotStrToFloat( currentValue ) ;
                     currentShape.SetField( "Z", start.Z ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 11, "" ) ) //end x
+                else if ( isGroup( 11, "" ) ) //end x
                 {
                     end.X = __Global.DotStrToFloat( currentValue ) ;
                     i++;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 21, "" ) )
+                else if ( isGroup( 21, "" ) )
                 {
                     end.Y = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 31, "" ) )
+                else if ( isGroup( 31, "" ) )
                 {
                     end.Z = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 12, "" ) ) //third corner x
+                else if ( isGroup( 12, "" ) ) //third corner x
                 {
                     p1.X = __Global.DotStrToFloat( currentValue ) ;
                     i++;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 22, "" ) )
+                else if ( isGroup( 22, "" ) )
                 {
                     p1.Y = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 32, "" ) )
+                else if ( isGroup( 32, "" ) )
                 {
                     p1.Z = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 13, "" ) ) //fourth corner x
+                else if ( isGroup( 13, "" ) ) //fourth corner x
                 {
                     p2.X = __Global.DotStrToFloat( currentValue ) ;
                     i++;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 23, "" ) )
+                else if ( isGroup( 23, "" ) )
                 {
                     p2.Y = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 33, "" ) )
+                else if ( isGroup( 33, "" ) )
                 {
                     p2.Z = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 70, "" ) ) // invisible edge flags
+                else if ( isGroup( 70, "" ) ) // invisible edge flags
                 {
                     flag = LorlaRel.RTL.__Global.StrToInt( currentValue ) ;
                 }
 
-                GIS_LAYERDXF_FLAG2() ;
+                readGroup() ;
             }
 
            prepareOcsMatrix( ext ) ;
@@ -177,9 +177,9 @@ namespace LorlaRel.NDK
 
             point = default( DRAROVEL_Point3D ) ;
             p = default( DRAROVEL_Point3D ) ;
-            GIS_LAYERDXF_FLAG2();
+            readGroup();
 
-            if ( GIS_LAYERDXF_FLAG1( 8, "" ) && !isLayerVisible( currentValue ) )
+            if ( isGroup( 8, "" ) && !isLayerVisible( currentValue ) )
                 return ;
             ext = __Global.GisPoint3D( 0, 0, 1 ) ;
             currentShape = CreateShape( DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ );
@@ -188,13 +188,13 @@ namespace LorlaRel.NDK
 
             currentShape.SetField( "Angle", "0" ) ;
 
-            while( !isEof && !GIS_LAYERDXF_FLAG1( 0, "" ) )
+            while( !isEof && !isGroup( 0, "" ) )
             {
-                if ( GIS_LAYERDXF_FLAG1( 5, "" ) )
+                if ( isGroup( 5, "" ) )
                 {
                     currentShape.SetField( "Handle", currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 8, "" ) )
+                else if ( isGroup( 8, "" ) )
                 {
                     bname = currentValue ;
                     if ( bname == "0" )
@@ -202,45 +202,45 @@ namespace LorlaRel.NDK
                     currentShape.SetField( "Layer", bname ) ;
                     ApplyColor(bname, 0) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 62, "" ) )
+                else if ( isGroup( 62, "" ) )
                 {
                     ApplyColor( "",LorlaRel.RTL.__Global.StrToInt( currentValue ) ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 6, "" ) )
+                else if ( isGroup( 6, "" ) )
                 {
                     ApplyLineStyle( currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 370, "" ) )
+                else if ( isGroup( 370, "" ) )
                 {
                     UpdateLineWeight( currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 10, "" ) ) //start x
+                else if ( isGroup( 10, "" ) ) //start x
                 {
                     point.X  = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 20, "" ) )
+                else if ( isGroup( 20, "" ) )
                 {
                     point.Y  = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 30, "" ) )
+                else if ( isGroup( 30, "" ) )
                 {
                     point.Z  = __Global.DotStrToFloat( currentValue ) ;
                     currentShape.SetField( "Z", point.Z ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 11, "" ) ) //end x
+                else if ( isGroup( 11, "" ) ) //end x
                 {
                     p.X = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 21, "" ) )
+                else if ( isGroup( 21, "" ) )
                 {
                     p.Y = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 31, "" ) )
+                else if ( isGroup( 31, "" ) )
                 {
                     p.Z = __Global.DotStrToFloat( currentValue ) ;
                 }
 
-                GIS_LAYERDXF_FLAG2() ;
+                readGroup() ;
             }
             prepareOcsMatrix( ext ) ;
             currentShape.AddPoint3D( transformPoint( point ) ) ;
@@ -259,9 +259,9 @@ namespace LorlaRel.NDK
             point = default( DRAROVEL_Point3D ) ;
             i = 0 ;
             stage = -1 ;
-            GIS_LAYERDXF_FLAG2() ;
+            readGroup() ;
 
-            if ( GIS_LAYERDXF_FLAG1( 8, "" ) && !isLayerVisible( currentValue ) )
+            if ( isGroup( 8, "" ) && !isLayerVisible( currentValue ) )
                 return ;
             ext = __Global.GisPoint3D( 0, 0, 1 ) ;
             currentShape = CreateShape( DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ );
@@ -270,13 +270,13 @@ namespace LorlaRel.NDK
 
             currentShape.SetField( "Width", "0.01" ) ;
 
-            while ( !isEof && !GIS_LAYERDXF_FLAG1( 0, "" ) )
+            while ( !isEof && !isGroup( 0, "" ) )
             {
-                if ( GIS_LAYERDXF_FLAG1( 5, "" ) )
+                if ( isGroup( 5, "" ) )
                 {
                     currentShape.SetField( "Handle", currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 8, "" ) )
+                else if ( isGroup( 8, "" ) )
                 {
                     bname = currentValue ;
                     if ( bname == "0" )
@@ -284,49 +284,49 @@ namespace LorlaRel.NDK
                     currentShape.SetField( "Layer", bname ) ;
                     ApplyColor(bname, 0) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 62, "" ) )
+                else if ( isGroup( 62, "" ) )
                 {
                     ApplyColor( "",LorlaRel.RTL.__Global.StrToInt( currentValue ) ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 6, "" ) )
+                else if ( isGroup( 6, "" ) )
                 {
                     ApplyLineStyle( currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 370, "" ) )
+                else if ( isGroup( 370, "" ) )
                 {
                     UpdateLineWeight( currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 10, "" ) ) //start x
+                else if ( isGroup( 10, "" ) ) //start x
                 {
                     point.X  = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 20, "" ) )
+                else if ( isGroup( 20, "" ) )
                 {
                     point.Y  = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 30, "" ) )
+                else if ( isGroup( 30, "" ) )
                 {
                     point.Z  = __Global.DotStrToFloat( currentValue ) ;
                     currentShape.SetField( "Z", point.Z ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 11, "" ) ) // vertex x
+                else if ( isGroup( 11, "" ) ) // vertex x
                 {
                     stage++ ;
                     if ( stage >= 0 && stage < i ) {
                         vertexBuffer[stage].X = __Global.DotStrToFloat( currentValue ) ;
                     }
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 21, "" ) )
+                else if ( isGroup( 21, "" ) )
                 {
                     if ( stage >= 0 && stage < i )
                         vertexBuffer[stage].Y = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 31, "" ) )
+                else if ( isGroup( 31, "" ) )
                 {
                     if ( stage >= 0 && stage < i )
                         vertexBuffer[stage].Z = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 72, "" ) )
+                else if ( isGroup( 72, "" ) )
                 {
                     i = LorlaRel.RTL.__Global.StrToInt( currentValue ) ;
                     if ( i < 0 )
@@ -334,7 +334,7 @@ namespace LorlaRel.NDK
                     LorlaRel.RTL.__Global.SetLength( ref vertexBuffer, i );
                 }
 
-                GIS_LAYERDXF_FLAG2() ;
+                readGroup() ;
             }
 
             prepareOcsMatrix( ext ) ;

@@ -26,11 +26,11 @@ namespace LorlaRel.NDK
 			// The extrusion defaults to (0,0,1), so entities without codes 210, 220 and 230 keep
 			// the normal Z-up orientation.
 			__oCenter = __Global.GisPoint3D (0,0,1);
-			__oBody.GIS_LAYERDXF_FLAG2() ;
+			__oBody.readGroup() ;
 
 			// The first line after the entity start is checked for a layer name; when isLayerVisible
 			// rejects that layer, the whole entity is dropped before any shape is created.
-			if (__oBody.GIS_LAYERDXF_FLAG1(8,"") && !__oBody.isLayerVisible(currentValue))
+			if (__oBody.isGroup(8,"") && !__oBody.isLayerVisible(currentValue))
 				return;
 
 			// Missing codes leave radius and angles at zero, so an arc with no data becomes a zero
@@ -47,13 +47,13 @@ namespace LorlaRel.NDK
 
 			// The loop stops at the next group code 0, which starts the following entity, leaving
 			// that line unread for the caller.
-			while ( (!isEof) && ( !__oBody.GIS_LAYERDXF_FLAG1(0,"")) )
+			while ( (!isEof) && ( !__oBody.isGroup(0,"")) )
 			{
-				if (__oBody.GIS_LAYERDXF_FLAG1(5,""))	// Handle
+				if (__oBody.isGroup(5,""))	// Handle
 				{
 					currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482400), currentValue);
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(8,""))	// Layer
+				else if (__oBody.isGroup(8,""))	// Layer
 				{
           __oLayer = currentValue ;
 
@@ -66,59 +66,59 @@ namespace LorlaRel.NDK
           // overrides that colour.
           __oBody.ApplyColor(__oLayer, 0);
         }
-				else if (__oBody.GIS_LAYERDXF_FLAG1(62,""))	// Color
+				else if (__oBody.isGroup(62,""))	// Color
 				{
           __oBody.ApplyColor("", LorlaRel.RTL.__Global.StrToInt(currentValue));
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(6,""))		// Linetype
+				else if (__oBody.isGroup(6,""))		// Linetype
 				{
           __oBody.ApplyLineStyle(currentValue) ;
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(370,""))		// Lineweight
+				else if (__oBody.isGroup(370,""))		// Lineweight
 				{
 					__oBody.UpdateLineWeight(currentValue) ;
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(10,""))
+				else if (__oBody.isGroup(10,""))
 				{
 					__l1.X = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(20,""))
+				else if (__oBody.isGroup(20,""))
 				{
 					__l1.Y = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(30,""))
+				else if (__oBody.isGroup(30,""))
 				{
 					__l1.Z = __Global.DotStrToFloat(currentValue);
 					// The elevation is stored as a field as soon as it is read, independent of any
 					// later extrusion handling.
 					currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482452), __l1.Z);
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(40,""))
+				else if (__oBody.isGroup(40,""))
 				{
 					__dRadius = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(50,""))
+				else if (__oBody.isGroup(50,""))
 				{
 					__dStartAngle = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(51,""))
+				else if (__oBody.isGroup(51,""))
 				{
 					__dEndAngle = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(210,""))
+				else if (__oBody.isGroup(210,""))
 				{
 					__oCenter.X = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(220,""))
+				else if (__oBody.isGroup(220,""))
 				{
 					__oCenter.Y = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(230,""))
+				else if (__oBody.isGroup(230,""))
 				{
 					__oCenter.Z = __Global.DotStrToFloat(currentValue);
 				}
 
-				__oBody.GIS_LAYERDXF_FLAG2() ;
+				__oBody.readGroup() ;
 			}
 
 			// The extrusion must be read before AddEllipticArc, which uses the accumulated normal to
@@ -162,9 +162,9 @@ namespace LorlaRel.NDK
 
 
 			__oCenter = __Global.GisPoint3D (0,0,1);
-			__oBody.GIS_LAYERDXF_FLAG2() ;
+			__oBody.readGroup() ;
 
-			if (__oBody.GIS_LAYERDXF_FLAG1(8,"") && !__oBody.isLayerVisible(currentValue))
+			if (__oBody.isGroup(8,"") && !__oBody.isLayerVisible(currentValue))
 				return;
 
 			__dEndAngle = 0;__dStartAngle = 0;__dRadiusMinor = 0;
@@ -176,13 +176,13 @@ namespace LorlaRel.NDK
 			currentShape.AddPart() ;
 			currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482482),LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482502));
 
-			while ( (!isEof) && ( !__oBody.GIS_LAYERDXF_FLAG1(0,"")) )
+			while ( (!isEof) && ( !__oBody.isGroup(0,"")) )
 			{
-				if (__oBody.GIS_LAYERDXF_FLAG1(5,""))	// Handle
+				if (__oBody.isGroup(5,""))	// Handle
 				{
 					currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482512), currentValue);
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(8,""))	// Layer
+				else if (__oBody.isGroup(8,""))	// Layer
 				{
           __oLayer = currentValue ;
 
@@ -193,74 +193,74 @@ namespace LorlaRel.NDK
 					currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482542), __oLayer);
           __oBody.ApplyColor(__oLayer, 0);
         }
-				else if (__oBody.GIS_LAYERDXF_FLAG1(62,""))	// Color
+				else if (__oBody.isGroup(62,""))	// Color
 				{
           __oBody.ApplyColor("", LorlaRel.RTL.__Global.StrToInt(currentValue));
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(6,""))		// Linetype
+				else if (__oBody.isGroup(6,""))		// Linetype
 				{
           __oBody.ApplyLineStyle(currentValue) ;
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(370,""))		// Lineweight
+				else if (__oBody.isGroup(370,""))		// Lineweight
 				{
 					__oBody.UpdateLineWeight(currentValue) ;
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(10,""))
+				else if (__oBody.isGroup(10,""))
 				{
 					__l1.X = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(11,""))  // point
+				else if (__oBody.isGroup(11,""))  // point
 				{
 					// Adding __l1 assumes codes 10, 20 and 30 have already been read; if the axis
 					// comes first, it is offset from a zero or partial centre instead.
 					__l2.X = __Global.DotStrToFloat(currentValue) + __l1.X;
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(20,""))
+				else if (__oBody.isGroup(20,""))
 				{
 					// This adds the existing Y to the new value, so the centre Y is correct only
 					// while __l1.Y is still zero when code 20 arrives.
 					__l1.Y = __Global.DotStrToFloat(currentValue) + __l1.Y;
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(21,""))  // point
+				else if (__oBody.isGroup(21,""))  // point
 				{
 					__l2.Y = __Global.DotStrToFloat(currentValue) + __l1.Y;
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(30,""))
+				else if (__oBody.isGroup(30,""))
 				{
 					__l1.Z = __Global.DotStrToFloat(currentValue);
 					currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482564), __l1.Z);
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(31,""))  // point
+				else if (__oBody.isGroup(31,""))  // point
 				{
 					__l2.Z = __Global.DotStrToFloat(currentValue) + __l1.Z;
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(40,""))
+				else if (__oBody.isGroup(40,""))
 				{
 					__dRadiusMinor = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(41,""))
+				else if (__oBody.isGroup(41,""))
 				{
 					__dStartAngle = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(42,""))
+				else if (__oBody.isGroup(42,""))
 				{
 					__dEndAngle = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(210,""))
+				else if (__oBody.isGroup(210,""))
 				{
 					__oCenter.X = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(220,""))
+				else if (__oBody.isGroup(220,""))
 				{
 					__oCenter.Y = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(230,""))
+				else if (__oBody.isGroup(230,""))
 				{
 					__oCenter.Z = __Global.DotStrToFloat(currentValue);
 				}
 
 
-				__oBody.GIS_LAYERDXF_FLAG2() ;
+				__oBody.readGroup() ;
 			}
 
 			__oBody.prepareOcsMatrix(__oCenter);
@@ -301,9 +301,9 @@ namespace LorlaRel.NDK
 			String __oLayer = null;
 
 			__oCenter = __Global.GisPoint3D (0,0,1);
-			__oBody.GIS_LAYERDXF_FLAG2() ;
+			__oBody.readGroup() ;
 
-			if (__oBody.GIS_LAYERDXF_FLAG1(8,"") && !__oBody.isLayerVisible(currentValue))
+			if (__oBody.isGroup(8,"") && !__oBody.isLayerVisible(currentValue))
 				return;
 
 			da = 0; dr = 0;
@@ -314,13 +314,13 @@ namespace LorlaRel.NDK
 			currentShape.AddPart() ;
 			currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482594),LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482614));
 
-			while ( (!isEof) && ( !__oBody.GIS_LAYERDXF_FLAG1(0,"")) )
+			while ( (!isEof) && ( !__oBody.isGroup(0,"")) )
 			{
-        if (__oBody.GIS_LAYERDXF_FLAG1(5,""))	// Handle
+        if (__oBody.isGroup(5,""))	// Handle
 				{
 					currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482630), currentValue);
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(8,""))	// Layer
+				else if (__oBody.isGroup(8,""))	// Layer
 				{
           __oLayer = currentValue ;
 
@@ -331,46 +331,46 @@ namespace LorlaRel.NDK
 					currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482660), __oLayer);
           __oBody.ApplyColor(__oLayer, 0);
         }
-				else if (__oBody.GIS_LAYERDXF_FLAG1(62,""))	// Color
+				else if (__oBody.isGroup(62,""))	// Color
 				{
           __oBody.ApplyColor("", LorlaRel.RTL.__Global.StrToInt(currentValue));
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(6,""))		// Linetype
+				else if (__oBody.isGroup(6,""))		// Linetype
 				{
           __oBody.ApplyLineStyle(currentValue) ;
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(10,""))
+				else if (__oBody.isGroup(10,""))
 				{
 					__l1.X = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(20,""))
+				else if (__oBody.isGroup(20,""))
 				{
 					__l1.Y = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(30,""))
+				else if (__oBody.isGroup(30,""))
 				{
 					__l1.Z = __Global.DotStrToFloat(currentValue);
 					currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482682), __l1.Z);
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(40,""))
+				else if (__oBody.isGroup(40,""))
 				{
 					dr = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(210,""))
+				else if (__oBody.isGroup(210,""))
 				{
 					__oCenter.X = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(220,""))
+				else if (__oBody.isGroup(220,""))
 				{
 					__oCenter.Y = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.GIS_LAYERDXF_FLAG1(230,""))
+				else if (__oBody.isGroup(230,""))
 				{
 					__oCenter.Z = __Global.DotStrToFloat(currentValue);
 				}
 
 
-				__oBody.GIS_LAYERDXF_FLAG2() ;
+				__oBody.readGroup() ;
 			}
 
 			__oBody.prepareOcsMatrix(__oCenter);

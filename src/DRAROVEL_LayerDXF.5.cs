@@ -39,12 +39,12 @@ namespace LorlaRel.NDK
             layer  = currentValue ;
             ext    = __Global.GisPoint3D(0,0,1);
 
-            GIS_LAYERDXF_FLAG2() ;
+            readGroup() ;
             pt1    = __Global.GisPoint3D( 0, 0, 0 );
             pt2    = __Global.GisPoint3D( 0, 0, 1 );
 
 
-            if ( GIS_LAYERDXF_FLAG1(8,"") && !isLayerVisible( currentValue ) )
+            if ( isGroup(8,"") && !isLayerVisible( currentValue ) )
                 return ;
 
             currentShape = CreateShape( DRAROVEL_ShapeType.gisShapeTypePoint, DRAROVEL_DimensionType.gisDimensionTypeZ ) ;
@@ -53,11 +53,11 @@ namespace LorlaRel.NDK
             currentShape.AddPart();
             currentShape.SetField( FLD_ENTITY, layer );
 
-            while (!isEof && !GIS_LAYERDXF_FLAG1(0, ""))
+            while (!isEof && !isGroup(0, ""))
             {
-                if (GIS_LAYERDXF_FLAG1(5, ""))
+                if (isGroup(5, ""))
                     currentShape.SetField( FLD_HANDLE, currentValue);
-                else if (GIS_LAYERDXF_FLAG1(8, ""))
+                else if (isGroup(8, ""))
                 {
                     block_name = currentValue;
                     if(block_name == gisEtMain)
@@ -65,49 +65,49 @@ namespace LorlaRel.NDK
                     currentShape.SetField( FLD_LAYER, block_name );
                     ApplyColor( block_name, 0 );
                 }
-                else if (GIS_LAYERDXF_FLAG1(62, ""))
+                else if (isGroup(62, ""))
                     ApplyColor( "", LorlaRel.RTL.__Global.StrToInt( currentValue ) );
-                else if ( GIS_LAYERDXF_FLAG1(10, ""))
+                else if ( isGroup(10, ""))
                     pt1.X = __Global.DotStrToFloat( currentValue );
-                else if ( GIS_LAYERDXF_FLAG1(20, ""))
+                else if ( isGroup(20, ""))
                     pt1.Y = __Global.DotStrToFloat( currentValue );
-                else if ( GIS_LAYERDXF_FLAG1(30, ""))
+                else if ( isGroup(30, ""))
                 {
                     pt1.Z = __Global.DotStrToFloat( currentValue );
                     currentShape.SetField( FLD_ELEV, pt1.Z );
                 }
-                else if ( GIS_LAYERDXF_FLAG1(11, ""))
+                else if ( isGroup(11, ""))
                     pt2.X = __Global.DotStrToFloat( currentValue );
-                else if (GIS_LAYERDXF_FLAG1(21, ""))
+                else if (isGroup(21, ""))
                     pt2.Y = __Global.DotStrToFloat(currentValue);
-                else if (GIS_LAYERDXF_FLAG1(31, ""))
+                else if (isGroup(31, ""))
                     pt2.Z = __Global.DotStrToFloat(currentValue);
-                else if (GIS_LAYERDXF_FLAG1(1, ""))
+                else if (isGroup(1, ""))
                 {
                     currentShape.SetField(FLD_LABEL_TEXT, getText());
                     currentShape.Params.Marker.Size = 1;
                     currentShape.Params.Labels.Alignment = DRAROVEL_LabelAlignment.gisLabelAlignmentCenter;
                     currentShape.Params.Labels.Field = FLD_LABEL_TEXT;
                 }
-                else if (GIS_LAYERDXF_FLAG1(50, ""))
+                else if (isGroup(50, ""))
                 {
                     currentShape.Params.Labels.Rotate = -LorlaRel.RTL.__Global.DegToRad(__Global.DotStrToFloat(currentValue));
                     currentShape.SetField(FLD_LABEL_ANGLE, __Global.DotStrToFloat(currentValue));
                 }
-                else if (GIS_LAYERDXF_FLAG1(40, ""))
+                else if (isGroup(40, ""))
                     currentShape.SetField(FLD_LABEL_HEIGHT, __Global.DotStrToFloat(currentValue));
-                else if (GIS_LAYERDXF_FLAG1(72, ""))
+                else if (isGroup(72, ""))
                     sl = LorlaRel.RTL.__Global.StrToInt(currentValue);
-                else if (GIS_LAYERDXF_FLAG1(73, ""))
+                else if (isGroup(73, ""))
                     passes = LorlaRel.RTL.__Global.StrToInt(currentValue);
-                else if (GIS_LAYERDXF_FLAG1(74, ""))
+                else if (isGroup(74, ""))
                     passes = LorlaRel.RTL.__Global.StrToInt(currentValue);
-                else if (GIS_LAYERDXF_FLAG1(1001, "APPID"))
+                else if (isGroup(1001, "APPID"))
                 {
                     doProcessATTRIB();
                     continue;
                 }
-                GIS_LAYERDXF_FLAG2();
+                readGroup();
             }
 
             currentShape.Params.Labels.Position = GetLabelPosition(sl, passes);

@@ -52,24 +52,24 @@ namespace LorlaRel.NDK
 			faceIndices = null;
 			// Returns before reading anything further when group 8 is current and the check on its
 			// value fails.
-			if (layer.GIS_LAYERDXF_FLAG1(8, "") && !layer.isLayerVisible(currentValue))
+			if (layer.isGroup(8, "") && !layer.isLayerVisible(currentValue))
 			{
 				return ;
 			}
-			layer.GIS_LAYERDXF_FLAG2();
+			layer.readGroup();
 			// Header loop. Each recognised group overwrites the previous value, so a repeated code
 			// keeps the last one.
 			while (true)
 			{
-				if (isEof || layer.GIS_LAYERDXF_FLAG1(0, ""))
+				if (isEof || layer.isGroup(0, ""))
 				{
 					break;
 				}
-				if (layer.GIS_LAYERDXF_FLAG1(5, ""))
+				if (layer.isGroup(5, ""))
 				{
 					handle = currentValue;
 				}
-				else if (layer.GIS_LAYERDXF_FLAG1(8, ""))
+				else if (layer.isGroup(8, ""))
 				{
 					layerName = currentValue;
 					// A layer name equal to this string is replaced by the value of
@@ -79,89 +79,89 @@ namespace LorlaRel.NDK
 						layerName = this.layerName;
 					}
 				}
-				else if (layer.GIS_LAYERDXF_FLAG1(62, ""))
+				else if (layer.isGroup(62, ""))
 				{
 					color = LorlaRel.RTL.__Global.StrToInt(currentValue);
 				}
-				else if (layer.GIS_LAYERDXF_FLAG1(6, ""))
+				else if (layer.isGroup(6, ""))
 				{
 					lineType = currentValue;
 				}
-				else if (layer.GIS_LAYERDXF_FLAG1(370, ""))
+				else if (layer.isGroup(370, ""))
 				{
 					lineWeight = currentValue;
 				}
-				else if (layer.GIS_LAYERDXF_FLAG1(30, ""))
+				else if (layer.isGroup(30, ""))
 				{
 					elevation = __Global.DotStrToFloat(currentValue);
 				}
-				else if (layer.GIS_LAYERDXF_FLAG1(210, ""))
+				else if (layer.isGroup(210, ""))
 				{
 					extrusion.X = __Global.DotStrToFloat(currentValue);
 				}
-				else if (layer.GIS_LAYERDXF_FLAG1(220, ""))
+				else if (layer.isGroup(220, ""))
 				{
 					extrusion.Y = __Global.DotStrToFloat(currentValue);
 				}
-				else if (layer.GIS_LAYERDXF_FLAG1(230, ""))
+				else if (layer.isGroup(230, ""))
 				{
 					extrusion.Z = __Global.DotStrToFloat(currentValue);
 				}
-				else if (layer.GIS_LAYERDXF_FLAG1(70, ""))
+				else if (layer.isGroup(70, ""))
 				{
 					flags = LorlaRel.RTL.__Global.StrToInt(currentValue);
 				}
-				else if (layer.GIS_LAYERDXF_FLAG1(71, ""))
+				else if (layer.isGroup(71, ""))
 				{
 					countM = LorlaRel.RTL.__Global.StrToInt(currentValue);
 				}
-				else if (layer.GIS_LAYERDXF_FLAG1(72, ""))
+				else if (layer.isGroup(72, ""))
 				{
 					countN = LorlaRel.RTL.__Global.StrToInt(currentValue);
 				}
-				else if (layer.GIS_LAYERDXF_FLAG1(73, ""))
+				else if (layer.isGroup(73, ""))
 				{
 					densityM = LorlaRel.RTL.__Global.StrToInt(currentValue);
 				}
-				else if (layer.GIS_LAYERDXF_FLAG1(74, ""))
+				else if (layer.isGroup(74, ""))
 				{
 					densityN = LorlaRel.RTL.__Global.StrToInt(currentValue);
 				}
-				else if (layer.GIS_LAYERDXF_FLAG1(1001, eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(483206)))
+				else if (layer.isGroup(1001, eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(483206)))
 				{
 					layer.AddCircle(extrusion, flags, handle, layerName, elevation, color, lineType, lineWeight);
 					layer.doProcessATTRIB();
 				}
-				layer.GIS_LAYERDXF_FLAG2();
+				layer.readGroup();
 			}
 			layer.prepareOcsMatrix(extrusion);
 			// Reads vertex entities until group 0 carries the end string, or until
 			// isEof is set.
 			while (true)
 			{
-				if (isEof || layer.GIS_LAYERDXF_FLAG1(0, eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(483216)))
+				if (isEof || layer.isGroup(0, eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(483216)))
 				{
 					break;
 				}
-				if (layer.GIS_LAYERDXF_FLAG1(0, eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(483232)))
+				if (layer.isGroup(0, eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(483232)))
 				{
 					layer.ReadVertex(elevation);
 				}
 				else
 				{
-					layer.GIS_LAYERDXF_FLAG2();
+					layer.readGroup();
 				}
 			}
 			// Skips the groups of the end entity up to the next group 0, so the caller resumes at
 			// the next entity.
-			layer.GIS_LAYERDXF_FLAG2();
+			layer.readGroup();
 			while (true)
 			{
-				if (isEof || layer.GIS_LAYERDXF_FLAG1(0, ""))
+				if (isEof || layer.isGroup(0, ""))
 				{
 					break;
 				}
-				layer.GIS_LAYERDXF_FLAG2();
+				layer.readGroup();
 			}
 			// With no vertices read, no shape is built and only the null check below runs.
 			if ((vertexBuffer == null ? 0 : vertexBuffer.Length) > 0)
@@ -348,29 +348,29 @@ namespace LorlaRel.NDK
 			{
 				return ;
 			}
-			layer.GIS_LAYERDXF_FLAG2();
+			layer.readGroup();
 			// All coordinates start at 0, so any of groups 10, 20, 30 or 42 that is absent leaves
 			// 0 in place.
 			DRAROVEL_Point3D vertex = __Global.GisPoint3D(0, 0, 0, 0);
 			while (true)
 			{
-				if (isEof || layer.GIS_LAYERDXF_FLAG1(0, ""))
+				if (isEof || layer.isGroup(0, ""))
 				{
 					break;
 				}
-				if (layer.GIS_LAYERDXF_FLAG1(10, ""))
+				if (layer.isGroup(10, ""))
 				{
 					vertex.X = __Global.DotStrToFloat(currentValue);
 				}
-				else if (layer.GIS_LAYERDXF_FLAG1(20, ""))
+				else if (layer.isGroup(20, ""))
 				{
 					vertex.Y = __Global.DotStrToFloat(currentValue);
 				}
-				else if (layer.GIS_LAYERDXF_FLAG1(30, ""))
+				else if (layer.isGroup(30, ""))
 				{
 					vertex.Z = __Global.DotStrToFloat(currentValue);
 				}
-				else if (layer.GIS_LAYERDXF_FLAG1(42, ""))
+				else if (layer.isGroup(42, ""))
 				{
 					// If group 42 fails to parse, M stays 0 and the vertex is treated as a plain
 					// point.
@@ -382,7 +382,7 @@ namespace LorlaRel.NDK
 					{
 					}
 				}
-				else if (layer.GIS_LAYERDXF_FLAG1(70, ""))
+				else if (layer.isGroup(70, ""))
 				{
 					int vertexFlags = LorlaRel.RTL.__Global.StrToInt(currentValue);
 					if ((vertexFlags & 64) == 0)
@@ -393,35 +393,35 @@ namespace LorlaRel.NDK
 						LorlaRel.RTL.__Global.SetLength<int>(ref faceIndices, (faceIndices == null ? 0 : faceIndices.Length) + 1, 4);
 					}
 				}
-				else if (layer.GIS_LAYERDXF_FLAG1(71, ""))
+				else if (layer.isGroup(71, ""))
 				{
 					if (faceIndices != null && faceIndices.Length > 0)
 					{
 						faceIndices[faceIndices.Length - 1][0] = LorlaRel.RTL.__Global.StrToInt(currentValue);
 					}
 				}
-				else if (layer.GIS_LAYERDXF_FLAG1(72, ""))
+				else if (layer.isGroup(72, ""))
 				{
 					if (faceIndices != null && faceIndices.Length > 0)
 					{
 						faceIndices[faceIndices.Length - 1][1] = LorlaRel.RTL.__Global.StrToInt(currentValue);
 					}
 				}
-				else if (layer.GIS_LAYERDXF_FLAG1(73, ""))
+				else if (layer.isGroup(73, ""))
 				{
 					if (faceIndices != null && faceIndices.Length > 0)
 					{
 						faceIndices[faceIndices.Length - 1][2] = LorlaRel.RTL.__Global.StrToInt(currentValue);
 					}
 				}
-				else if (layer.GIS_LAYERDXF_FLAG1(74, ""))
+				else if (layer.isGroup(74, ""))
 				{
 					if (faceIndices != null && faceIndices.Length > 0)
 					{
 						faceIndices[faceIndices.Length - 1][3] = LorlaRel.RTL.__Global.StrToInt(currentValue);
 					}
 				}
-				layer.GIS_LAYERDXF_FLAG2();
+				layer.readGroup();
 			}
 			LorlaRel.RTL.__Global.SetLength<DRAROVEL_Point3D>(ref vertexBuffer, (vertexBuffer == null ? 0 : vertexBuffer.Length) + 1);
 			vertexBuffer[vertexBuffer.Length - 1] = vertex;

@@ -32,13 +32,13 @@ namespace LorlaRel.NDK
 			elevation = 0;
 			i = 0;
 
-			GIS_LAYERDXF_FLAG2(
+			readGroup(
 			);
 
 			// The first pair is read before the loop. When it is a layer name that the filter
 			// rejects, the whole entity is dropped before any shape is created.
 			if (
-				  ( this.GIS_LAYERDXF_FLAG1(8,"") )
+				  ( this.isGroup(8,"") )
 				  &&
 				  ( !(this.isLayerVisible(currentValue)) )
 			   )
@@ -46,11 +46,11 @@ namespace LorlaRel.NDK
 
 			// Reading stops at the next group 0, which starts the next entity, or when the end
 			// flag is set. That group 0 pair is left as the current pair for the caller.
-			while ( !(isEof) && !(this.GIS_LAYERDXF_FLAG1(0,"")) )
+			while ( !(isEof) && !(this.isGroup(0,"")) )
 			{
-				if ( GIS_LAYERDXF_FLAG1(5,"") )
+				if ( isGroup(5,"") )
 					handle = currentValue;
-				else if ( GIS_LAYERDXF_FLAG1(8,"") )
+				else if ( isGroup(8,"") )
 				{
 					layerName = currentValue;
 					// A layer name equal to this special value is replaced by a field value before
@@ -58,15 +58,15 @@ namespace LorlaRel.NDK
 					if ( layerName == Protector.Runtime.GetString(483248) )
 						layerName = this.layerName;
 				}
-				else if ( GIS_LAYERDXF_FLAG1(62,"") )
+				else if ( isGroup(62,"") )
 					color = LorlaRel.RTL.__Global.StrToInt(currentValue);
-				else if ( GIS_LAYERDXF_FLAG1(6,"") )
+				else if ( isGroup(6,"") )
 					lineType = currentValue;
-				else if ( GIS_LAYERDXF_FLAG1(370,"") )
+				else if ( isGroup(370,"") )
 					lineWeight = currentValue;
-				else if ( GIS_LAYERDXF_FLAG1(70,"") )
+				else if ( isGroup(70,"") )
 					flags = LorlaRel.RTL.__Global.StrToInt(currentValue);
-				else if ( GIS_LAYERDXF_FLAG1(10,"") )
+				else if ( isGroup(10,"") )
 				{
 					// Each group 10 opens a new vertex. The group 20 and 42 values that follow are
 					// written into that vertex, so they must come after their 10. A 20 or 42
@@ -81,31 +81,31 @@ namespace LorlaRel.NDK
 					// already had.
 					points[i - 1].Z = elevation;
 				}
-				else if ( GIS_LAYERDXF_FLAG1(20,"") )
+				else if ( isGroup(20,"") )
 				{
 					points[i - 1].Y = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( GIS_LAYERDXF_FLAG1(38,"") )
+				else if ( isGroup(38,"") )
 				{
 					elevation = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( GIS_LAYERDXF_FLAG1(42,"") )
+				else if ( isGroup(42,"") )
 				{
 					points[i - 1].M = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( GIS_LAYERDXF_FLAG1(210,"") )
+				else if ( isGroup(210,"") )
 				{
 					extrusion.X = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( GIS_LAYERDXF_FLAG1(220,"") )
+				else if ( isGroup(220,"") )
 				{
 					extrusion.Y = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( GIS_LAYERDXF_FLAG1(230,"") )
+				else if ( isGroup(230,"") )
 				{
 					extrusion.Z = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( GIS_LAYERDXF_FLAG1(1001,Protector.Runtime.GetString(483254)) )
+				else if ( isGroup(1001,Protector.Runtime.GetString(483254)) )
 				{
 					// A shape is created as soon as the extended data group appears, so that the
 					// "name=value" pairs of that block are stored in its fields. The same call after
@@ -116,7 +116,7 @@ namespace LorlaRel.NDK
 					);
 				}
 
-				GIS_LAYERDXF_FLAG2(
+				readGroup(
 				);
 			}// while
 
@@ -190,37 +190,37 @@ namespace LorlaRel.NDK
 			elevation = 0;
 			i = 0;
 
-			GIS_LAYERDXF_FLAG2(
+			readGroup(
 			);
 
 			if (
-				  ( this.GIS_LAYERDXF_FLAG1(8,"") )
+				  ( this.isGroup(8,"") )
 				  &&
 				  ( !(this.isLayerVisible(currentValue)) )
 			   )
 				return;
 
-			while ( !(isEof) && !(this.GIS_LAYERDXF_FLAG1(0,"")) )
+			while ( !(isEof) && !(this.isGroup(0,"")) )
 			{
-				if ( GIS_LAYERDXF_FLAG1(5,"") )
+				if ( isGroup(5,"") )
 					handle = currentValue;
-				else if ( GIS_LAYERDXF_FLAG1(8,"") )
+				else if ( isGroup(8,"") )
 				{
 					layerName = currentValue;
 					if ( layerName == Protector.Runtime.GetString(483264) )
 						layerName = this.layerName;
 				}
-				else if ( GIS_LAYERDXF_FLAG1(62,"") )
+				else if ( isGroup(62,"") )
 					color = LorlaRel.RTL.__Global.StrToInt(currentValue);
-				else if ( GIS_LAYERDXF_FLAG1(6,"") )
+				else if ( isGroup(6,"") )
 					lineType = currentValue;
-				else if ( GIS_LAYERDXF_FLAG1(370,"") )
+				else if ( isGroup(370,"") )
 					lineWeight = currentValue;
-				else if ( GIS_LAYERDXF_FLAG1(70,"") )
+				else if ( isGroup(70,"") )
 				{
 
 				}
-				else if ( GIS_LAYERDXF_FLAG1(10,"") )
+				else if ( isGroup(10,"") )
 				{
 					i++;
 
@@ -228,24 +228,24 @@ namespace LorlaRel.NDK
 
 					points[i - 1].X = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( GIS_LAYERDXF_FLAG1(20,"") )
+				else if ( isGroup(20,"") )
 				{
 					points[i - 1].Y = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( GIS_LAYERDXF_FLAG1(210,"") )
+				else if ( isGroup(210,"") )
 				{
 					extrusion.X = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( GIS_LAYERDXF_FLAG1(220,"") )
+				else if ( isGroup(220,"") )
 				{
 					extrusion.Y = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( GIS_LAYERDXF_FLAG1(230,"") )
+				else if ( isGroup(230,"") )
 				{
 					extrusion.Z = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
 
-				GIS_LAYERDXF_FLAG2(
+				readGroup(
 				);
 			} // while
 
@@ -315,33 +315,33 @@ namespace LorlaRel.NDK
 			pathCount = 0;
 			ignoreSeeds = false;
 
-			GIS_LAYERDXF_FLAG2(
+			readGroup(
 			);
 
 			if (
-				  ( this.GIS_LAYERDXF_FLAG1(8,"") )
+				  ( this.isGroup(8,"") )
 				  &&
 				  ( !(this.isLayerVisible(currentValue)) )
 			   )
 				return;
 
-			while ( !(isEof) && !(this.GIS_LAYERDXF_FLAG1(0,"")) )
+			while ( !(isEof) && !(this.isGroup(0,"")) )
 			{
-				if ( GIS_LAYERDXF_FLAG1(5,"") )
+				if ( isGroup(5,"") )
 					handle = currentValue;
-				else if ( GIS_LAYERDXF_FLAG1(8,"") )
+				else if ( isGroup(8,"") )
 				{
 					layerName = currentValue;
 					if ( layerName == Protector.Runtime.GetString(483270) )
 						layerName = this.layerName;
 				}
-				else if ( GIS_LAYERDXF_FLAG1(62,"") )
+				else if ( isGroup(62,"") )
 					color = LorlaRel.RTL.__Global.StrToInt(currentValue);
-				else if ( GIS_LAYERDXF_FLAG1(6,"") )
+				else if ( isGroup(6,"") )
 					lineType = currentValue;
-				else if ( GIS_LAYERDXF_FLAG1(370,"") )
+				else if ( isGroup(370,"") )
 					lineWeight = currentValue;
-				else if ( GIS_LAYERDXF_FLAG1(92,"") )     // boundary path type flag
+				else if ( isGroup(92,"") )     // boundary path type flag
 				{
 					// The polygon shape is created by the first boundary path, so a hatch with no
 					// group 92 yields no shape. Each later 92 first flushes the path collected
@@ -364,20 +364,20 @@ namespace LorlaRel.NDK
 					startCount = 0;
 					endCount = 0;
 				}
-				else if ( GIS_LAYERDXF_FLAG1(93,"") )
+				else if ( isGroup(93,"") )
 					vertexLimit = LorlaRel.RTL.__Global.StrToInt(currentValue) + 1;
-				else if ( GIS_LAYERDXF_FLAG1(72,"") )     // edge type
+				else if ( isGroup(72,"") )     // edge type
 				{
 					if ( !(isPolylinePath) )
 						edgeType = LorlaRel.RTL.__Global.StrToInt(currentValue);
 				}
-				else if ( GIS_LAYERDXF_FLAG1(75,"") )
+				else if ( isGroup(75,"") )
 					ignoreSeeds = true;
-				else if ( GIS_LAYERDXF_FLAG1(98,"") )
+				else if ( isGroup(98,"") )
 				{
 					ignoreSeeds = true;
 				}
-				else if ( GIS_LAYERDXF_FLAG1(10,"") )
+				else if ( isGroup(10,"") )
 				{
 					if ( !(ignoreSeeds) )
 					{
@@ -396,7 +396,7 @@ namespace LorlaRel.NDK
 							ellipseCenter.X = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 					}
 				}
-				else if ( GIS_LAYERDXF_FLAG1(20,"") )
+				else if ( isGroup(20,"") )
 				{
 					if ( !(ignoreSeeds) )
 					{
@@ -412,7 +412,7 @@ namespace LorlaRel.NDK
 							ellipseCenter.Y = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 					}
 				}
-				else if ( GIS_LAYERDXF_FLAG1(11,"") )
+				else if ( isGroup(11,"") )
 				{
 					if ( pathFlags > -1 && !(endCount > vertexLimit) && edgeType < 2 )
 					{
@@ -423,7 +423,7 @@ namespace LorlaRel.NDK
 					if ( edgeType == 3 )
 						axisEnd.X = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( GIS_LAYERDXF_FLAG1(21,"") )
+				else if ( isGroup(21,"") )
 				{
 					if ( pathFlags > -1 && !(endCount > vertexLimit + 1) && edgeType < 2 )
 					{
@@ -432,33 +432,33 @@ namespace LorlaRel.NDK
 					if ( edgeType == 3 )
 						axisEnd.Y = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( GIS_LAYERDXF_FLAG1(40,"") )
+				else if ( isGroup(40,"") )
 					radius = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
-				else if ( GIS_LAYERDXF_FLAG1(50,"") )
+				else if ( isGroup(50,"") )
 					startAngle = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
-				else if ( GIS_LAYERDXF_FLAG1(51,"") )
+				else if ( isGroup(51,"") )
 					endAngle = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
-				else if ( GIS_LAYERDXF_FLAG1(42,"") )     // bulge
+				else if ( isGroup(42,"") )     // bulge
 				{
 					// The bulge is stored in M of the last collected start vertex. This requires
 					// that a group 10 has already been read for the current path.
 					if ( pathFlags > -1 && !(startCount > vertexLimit + 1) )
 						startPoints[startCount - 1].M = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( GIS_LAYERDXF_FLAG1(210,"") )
+				else if ( isGroup(210,"") )
 				{
 					extrusion.X = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( GIS_LAYERDXF_FLAG1(220,"") )
+				else if ( isGroup(220,"") )
 				{
 					extrusion.Y = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
-				else if ( GIS_LAYERDXF_FLAG1(230,"") )
+				else if ( isGroup(230,"") )
 				{
 					extrusion.Z = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
 
-				GIS_LAYERDXF_FLAG2(
+				readGroup(
 				);
 			} // while
 			// The last path is flushed here only when a seed group was seen. Without groups 75 or
@@ -478,7 +478,7 @@ namespace LorlaRel.NDK
 		{
 			if (Protector.Runtime.IsBlocked(10508)) return;
 
-			GIS_LAYERDXF_FLAG2(
+			readGroup(
 			);
 
 			// The line-type name read from the pair is mapped to a style value. Any name not in

@@ -33,23 +33,23 @@ namespace LorlaRel.NDK
             string lName;
             int iFlags;
             for (; !isEof &&
-                GIS_LAYERDXF_FLAG1(0, StringTable.eRBOVaylL(483826)
+                isGroup(0, StringTable.eRBOVaylL(483826)
                 ) == false; )
             {
                 // A layer table entry. The values are keyed by the layer name from code 2, so code
                 // 2 must come before the other codes of the same entry.
-                if (GIS_LAYERDXF_FLAG1(0, StringTable.eRBOVaylL(483844)
+                if (isGroup(0, StringTable.eRBOVaylL(483844)
                     ))
                 {
                     // These are reset once per table, not per entry. A value not overwritten in a
                     // later entry carries over from the previous one.
                     l1 = ""; vLevel = 0; iSection = 1; vCoords = 0; iFlags = 0;
-                    GIS_LAYERDXF_FLAG2();
-                    for (; !GIS_LAYERDXF_FLAG1(0, StringTable.eRBOVaylL(483858)
+                    readGroup();
+                    for (; !isGroup(0, StringTable.eRBOVaylL(483858)
                         ); )
                     {
                         bool isOff = false;
-                        if (GIS_LAYERDXF_FLAG1(2, ""))
+                        if (isGroup(2, ""))
                         {
                             l1 = currentValue;
                         } 
@@ -57,7 +57,7 @@ namespace LorlaRel.NDK
                         // Code 62 is the colour index. A negative value marks the layer as off,
                         // and the sign is kept in the stored value. ApplyColor takes its absolute
                         // value.
-                        if (GIS_LAYERDXF_FLAG1(62, ""))
+                        if (isGroup(62, ""))
                         {
                             if (!__Global.IsStringEmpty(LorlaRel.RTL.__Global.Trim(currentValue)))
                             {
@@ -69,7 +69,7 @@ namespace LorlaRel.NDK
                             if (vLevel < 0) isOff = true;
                         } 
 
-                        if (GIS_LAYERDXF_FLAG1(70, ""))
+                        if (isGroup(70, ""))
                         {
                             if (!__Global.IsStringEmpty(LorlaRel.RTL.__Global.Trim(currentValue)))
                             {
@@ -92,7 +92,7 @@ namespace LorlaRel.NDK
                         // Code 6 names the layer's line type. If the name was already collected by
                         // the line type table, its pattern index is stored for the layer;
                         // otherwise vCoords keeps its earlier value.
-                        if (GIS_LAYERDXF_FLAG1(6, "") && !__Global.IsStringEmpty(LorlaRel.RTL.__Global.Trim(currentValue)))
+                        if (isGroup(6, "") && !__Global.IsStringEmpty(LorlaRel.RTL.__Global.Trim(currentValue)))
                         {
                             lName = currentValue;
                             if (lineTypes.Find(lName, ref l_idx))
@@ -103,7 +103,7 @@ namespace LorlaRel.NDK
                         } 
 
                         // Code 370 is the line weight. An empty value keeps the previous iFlags.
-                        if (GIS_LAYERDXF_FLAG1(370, ""))
+                        if (isGroup(370, ""))
                         {
                             if (!__Global.IsStringEmpty(LorlaRel.RTL.__Global.Trim(currentValue)))
                             {
@@ -112,29 +112,29 @@ namespace LorlaRel.NDK
                             layerLineWeights.AddObject(l1, iFlags);
                         } 
 
-                        GIS_LAYERDXF_FLAG2();
+                        readGroup();
                     }
                 } 
 
                 // A line type table entry: code 2 is the name, code 3 the description, and code 73
                 // the number of pattern elements that follow.
-                if (GIS_LAYERDXF_FLAG1(0, StringTable.eRBOVaylL(483874)
+                if (isGroup(0, StringTable.eRBOVaylL(483874)
                     ))
                 {
                     l1 = "";
-                    GIS_LAYERDXF_FLAG2();
-                    for (; !GIS_LAYERDXF_FLAG1(0, StringTable.eRBOVaylL(483888)
+                    readGroup();
+                    for (; !isGroup(0, StringTable.eRBOVaylL(483888)
                         ); )
                     {
-                        if (GIS_LAYERDXF_FLAG1(2, ""))
+                        if (isGroup(2, ""))
                         {
                             l1 = currentValue;
                         }
-                        if (GIS_LAYERDXF_FLAG1(3, ""))
+                        if (isGroup(3, ""))
                         {
                             lX = currentValue;
                         }
-                        if (GIS_LAYERDXF_FLAG1(73, ""))
+                        if (isGroup(73, ""))
                         {
                             vLevel = LorlaRel.RTL.__Global.StrToInt(currentValue);
                             lCoords = new double[0];
@@ -144,15 +144,15 @@ namespace LorlaRel.NDK
                             // one more pair.
                             for (l_idx = 0; l_idx <= vLevel - 1; l_idx++)
                             {
-                                GIS_LAYERDXF_FLAG2();
-                                if (GIS_LAYERDXF_FLAG1(0, StringTable.eRBOVaylL(483902)
+                                readGroup();
+                                if (isGroup(0, StringTable.eRBOVaylL(483902)
                                     ))
                                 {
                                     break;
                                 }
-                                if (GIS_LAYERDXF_FLAG1(340, ""))
+                                if (isGroup(340, ""))
                                 {
-                                    GIS_LAYERDXF_FLAG2();
+                                    readGroup();
                                 }
                                 if (lCoords.Length <= l_idx)
                                 {
@@ -171,7 +171,7 @@ namespace LorlaRel.NDK
                             {
                                 oTkz = new DRAROVEL_Tokenizer();
 
-                                lX = GIS_LAYERDXF_PROC1(lX, lCoords);
+                                lX = lineTypeDescription(lX, lCoords);
 
                                 // The description is split on spaces and its words are matched to
                                 // give 1 = dash, 2 = dash-dot, 3 = dash-dot-dot, 4 = dot. These
@@ -249,16 +249,16 @@ namespace LorlaRel.NDK
                             lineTypes.AddObject(l1, iCoords);
                             break;
                         }
-                        GIS_LAYERDXF_FLAG2();
+                        readGroup();
                     }
                 } 
 
                 // Advances only when not already on a 0 group. This keeps a marker reached by the
                 // inner loops visible to the tests of the outer loop.
-                if (!GIS_LAYERDXF_FLAG1(0, StringTable.eRBOVaylL(484060)
+                if (!isGroup(0, StringTable.eRBOVaylL(484060)
                     ))
                 {
-                    GIS_LAYERDXF_FLAG2();
+                    readGroup();
                 } 
             } 
 
@@ -554,7 +554,7 @@ namespace LorlaRel.NDK
         /// <summary>
         /// Returns the description unchanged. vCoords is not used.
         /// </summary>
-        private string GIS_LAYERDXF_PROC1(
+        private string lineTypeDescription(
                 string vValue, double[] vCoords)
         {
             string Result = vValue;
@@ -565,7 +565,7 @@ namespace LorlaRel.NDK
         /// Reads the next group code and value into the current pair, then updates the progress
         /// counters.
         /// </summary>
-        private void GIS_LAYERDXF_FLAG2()
+        private void readGroup()
         {
             if (!StringTable.eIyZVkxnm(10536)) return;
             bool abort;
@@ -644,16 +644,16 @@ namespace LorlaRel.NDK
             }
         }
 
-        private bool GIS_LAYERDXF_FLAG1(int a)
+        private bool isGroup(int a)
         {
-            return this.GIS_LAYERDXF_FLAG1(a, "");
+            return this.isGroup(a, "");
         }
 
         /// <summary>
         /// True when the current group code equals a. A non-empty b also requires the current value
         /// to equal b exactly. An empty b matches any value.
         /// </summary>
-        private bool GIS_LAYERDXF_FLAG1(int a, string b)
+        private bool isGroup(int a, string b)
         {
             bool result =
                 currentCode == a;

@@ -237,9 +237,9 @@ namespace LorlaRel.NDK
         /// </summary>
         private void skipToGroup( string _value )
         {
-            GIS_LAYERDXF_FLAG2() ;
-            while ( !isEof && !GIS_LAYERDXF_FLAG1( 0, _value ) )
-                GIS_LAYERDXF_FLAG2() ;
+            readGroup() ;
+            while ( !isEof && !isGroup( 0, _value ) )
+                readGroup() ;
         }
 
         /// <summary>
@@ -461,8 +461,8 @@ namespace LorlaRel.NDK
             int                cnt ;
             int                i ;
 
-            GIS_LAYERDXF_FLAG2() ;
-            if ( GIS_LAYERDXF_FLAG1( 8, "" ) && !isLayerVisible( currentValue ) )
+            readGroup() ;
+            if ( isGroup( 8, "" ) && !isLayerVisible( currentValue ) )
                 return ;
 
             currentShape = CreateShape( DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ ) ;
@@ -470,46 +470,46 @@ namespace LorlaRel.NDK
             currentShape.AddPart() ;
             currentShape.SetField( FLD_ENTITY, CODE_SPLINE ) ;
 
-            while ( !isEof && !GIS_LAYERDXF_FLAG1( 0, "" ) )
+            while ( !isEof && !isGroup( 0, "" ) )
             {
-                if ( GIS_LAYERDXF_FLAG1( 5, "" ) )
+                if ( isGroup( 5, "" ) )
                     currentShape.SetField( FLD_HANDLE, currentValue ) ;
-                else if ( GIS_LAYERDXF_FLAG1( 8, "" ) )
+                else if ( isGroup( 8, "" ) )
                 {
                     layer = ( currentValue == gisEtMain ) ? layerName : currentValue ;
                     currentShape.SetField( FLD_LAYER, layer ) ;
                     ApplyColor( layer, 0 ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 62, "" ) )
+                else if ( isGroup( 62, "" ) )
                     ApplyColor( "", LorlaRel.RTL.__Global.StrToInt( currentValue ) ) ;
-                else if ( GIS_LAYERDXF_FLAG1( 6, "" ) )
+                else if ( isGroup( 6, "" ) )
                     ApplyLineStyle( currentValue ) ;
-                else if ( GIS_LAYERDXF_FLAG1( 370, "" ) )
+                else if ( isGroup( 370, "" ) )
                     UpdateLineWeight( currentValue ) ;
-                else if ( GIS_LAYERDXF_FLAG1( 71, "" ) )
+                else if ( isGroup( 71, "" ) )
                     degree = LorlaRel.RTL.__Global.StrToInt( currentValue ) ;
-                else if ( GIS_LAYERDXF_FLAG1( 10, "" ) )
+                else if ( isGroup( 10, "" ) )
                 {
                     nctrl++ ;
                     LorlaRel.RTL.__Global.SetLength( ref ctrl, nctrl ) ;
                     ctrl[nctrl - 1].X = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 20, "" ) && ( nctrl > 0 ) )
+                else if ( isGroup( 20, "" ) && ( nctrl > 0 ) )
                     ctrl[nctrl - 1].Y = __Global.DotStrToFloat( currentValue ) ;
-                else if ( GIS_LAYERDXF_FLAG1( 30, "" ) && ( nctrl > 0 ) )
+                else if ( isGroup( 30, "" ) && ( nctrl > 0 ) )
                     ctrl[nctrl - 1].Z = __Global.DotStrToFloat( currentValue ) ;
-                else if ( GIS_LAYERDXF_FLAG1( 11, "" ) )
+                else if ( isGroup( 11, "" ) )
                 {
                     nfit++ ;
                     LorlaRel.RTL.__Global.SetLength( ref fit, nfit ) ;
                     fit[nfit - 1].X = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 21, "" ) && ( nfit > 0 ) )
+                else if ( isGroup( 21, "" ) && ( nfit > 0 ) )
                     fit[nfit - 1].Y = __Global.DotStrToFloat( currentValue ) ;
-                else if ( GIS_LAYERDXF_FLAG1( 31, "" ) && ( nfit > 0 ) )
+                else if ( isGroup( 31, "" ) && ( nfit > 0 ) )
                     fit[nfit - 1].Z = __Global.DotStrToFloat( currentValue ) ;
 
-                GIS_LAYERDXF_FLAG2() ;
+                readGroup() ;
             }
 
             prepareOcsMatrix( __Global.GisPoint3D( 0, 0, 1 ) ) ;

@@ -224,49 +224,49 @@ namespace LorlaRel.NDK {
 
         private void readExtMin (  )
         {
-            GIS_LAYERDXF_FLAG2 (  ) ;
-            while ( ! ( isEof || GIS_LAYERDXF_FLAG1( 0 , string.Empty ) ) )
+            readGroup (  ) ;
+            while ( ! ( isEof || isGroup( 0 , string.Empty ) ) )
             {
-                if ( GIS_LAYERDXF_FLAG1( 10 , string.Empty ) )
+                if ( isGroup( 10 , string.Empty ) )
                 {
                     headerExtent.XMin = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 20 , string.Empty ) )
+                else if ( isGroup( 20 , string.Empty ) )
                 {
                     headerExtent.YMin = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 30 , string.Empty ) )
+                else if ( isGroup( 30 , string.Empty ) )
                 {
                     headerExtent.ZMin = __Global.DotStrToFloat( currentValue ) ;
                     // The scan stops once Z is read, so values after it are left for the caller.
                     break ;
                 }
 
-                GIS_LAYERDXF_FLAG2 (  ) ;
+                readGroup (  ) ;
             }
         }
 
         private void readExtMax (  )
         {
-            GIS_LAYERDXF_FLAG2 (  ) ;
-            while ( ! ( isEof || GIS_LAYERDXF_FLAG1( 0 , string.Empty ) ) )
+            readGroup (  ) ;
+            while ( ! ( isEof || isGroup( 0 , string.Empty ) ) )
             {
-                if ( GIS_LAYERDXF_FLAG1( 10 , string.Empty ) )
+                if ( isGroup( 10 , string.Empty ) )
                 {
                     headerExtent.XMax = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 20 , string.Empty ) )
+                else if ( isGroup( 20 , string.Empty ) )
                 {
                     headerExtent.YMax = __Global.DotStrToFloat( currentValue ) ;
                 }
-                else if ( GIS_LAYERDXF_FLAG1( 30 , string.Empty ) )
+                else if ( isGroup( 30 , string.Empty ) )
                 {
                     headerExtent.ZMax = __Global.DotStrToFloat( currentValue ) ;
                     // This stops after Z, in the same way as readExtMin.
                     break ;
                 }
 
-                GIS_LAYERDXF_FLAG2 (  ) ;
+                readGroup (  ) ;
             }
         }
 
@@ -276,16 +276,16 @@ namespace LorlaRel.NDK {
             // this block's data begins. The cast to int limits offsets to the int range.
             int position = ( int )dxfStream.Position ;
             bool isFirst = true ;
-            while ( ! ( isEof || GIS_LAYERDXF_FLAG1( 0 , CODE_END_BLOCK ) || GIS_LAYERDXF_FLAG1( 1 , "BLOCK" ) ) )
+            while ( ! ( isEof || isGroup( 0 , CODE_END_BLOCK ) || isGroup( 1 , "BLOCK" ) ) )
             {
                 // Only the first code 2 value is used as the block name. Later code 2 values in
                 // the same block are ignored.
-                if ( isFirst && GIS_LAYERDXF_FLAG1( 2 , string.Empty ) )
+                if ( isFirst && isGroup( 2 , string.Empty ) )
                 {
                     blockPositions.AddObject( currentValue , position ) ;
                     isFirst = false ;
                 }
-                GIS_LAYERDXF_FLAG2 (  ) ;
+                readGroup (  ) ;
             }
         }
 
