@@ -162,9 +162,9 @@ namespace LorlaRel.NDK
                         // multiplied by scale so the weights still sum to about 256. Weights are
                         // fixed point with 256 meaning 1.0.
                         if (dfXscale < 1.0)
-                            iWeight = ( int )( Math.Round(qnp ((dfX - j) * dfXscale) * dfXscale * 256) ) ;
+                            iWeight = ( int )( Math.Round(cubicKernel ((dfX - j) * dfXscale) * dfXscale * 256) ) ;
                         else
-                            iWeight = ( int )( Math.Round(qnp (dfX - j) * 256) );
+                            iWeight = ( int )( Math.Round(cubicKernel (dfX - j) * 256) );
                     
                         // Zero-weight taps are dropped, so num can be smaller than the window
                         // length.
@@ -251,9 +251,9 @@ namespace LorlaRel.NDK
                     for ( j = iStartEntry ; j <= iEndEntry ; j++)
                     {
                         if ( dfYscale < 1.0 )
-                            iWeight = ( int )( Math.Round( qnp ((dfY - j) * dfYscale) * dfYscale * 256) ) ;
+                            iWeight = ( int )( Math.Round( cubicKernel ((dfY - j) * dfYscale) * dfYscale * 256) ) ;
                         else
-                            iWeight = ( int )(Math.Round(qnp(dfY - j) * 256)) ;
+                            iWeight = ( int )(Math.Round(cubicKernel(dfY - j) * 256)) ;
 
                         if ( iWeight != 0 )
                         {
@@ -616,7 +616,7 @@ namespace LorlaRel.NDK
 
         #region private operations
 
-        private float qnp(
+        private float cubicKernel(
                             float _value
                           )
         {
@@ -657,7 +657,7 @@ namespace LorlaRel.NDK
                 }
                 else
                 {
-                    _weightsL[lastIndex] = qnp((float)(_valWT - tmpGridIndex));
+                    _weightsL[lastIndex] = cubicKernel((float)(_valWT - tmpGridIndex));
                 }
                 lastIndex++;
 
@@ -675,7 +675,7 @@ namespace LorlaRel.NDK
             }
         }
 
-        private float cjrp(float _value)
+        private float bSplineKernel(float _value)
         {
             float d ;
             float absValue ;
@@ -698,7 +698,7 @@ namespace LorlaRel.NDK
             return absValue ;
         }
 
-        private float cjiSinc(int _leftBoder,
+        private float weightedGridValue(int _leftBoder,
                               int _rightBoder,
                               int _width,
                               float[] _arrGridW,
@@ -1061,10 +1061,10 @@ namespace LorlaRel.NDK
         
         private bool calcImgRects(DRAROVEL_Extent _ext,
                                   ref DRAROVEL_Extent _tmpWorkF,
-                                  ref int _1,
-                                  ref int _2,
-                                  ref int _3,
-                                  ref int _4,
+                                  ref int _left,
+                                  ref int _top,
+                                  ref int _right,
+                                  ref int _bottom,
                                   ref Rectangle _tmpWorkI,
                                   Rectangle _rcTmpDest,
                                   DRAROVEL_Extent _scrExt,
@@ -1088,12 +1088,12 @@ namespace LorlaRel.NDK
             _tmpWorkF.YMin = _ext.YMin * extZoom ;
             _tmpWorkF.YMax = _ext.YMax * extZoom ;
             
-            _1 = (int)LorlaRel.RTL.__Global.Trunc( _tmpWorkF.XMin );
-            _2 = (int)LorlaRel.RTL.__Global.Trunc(_tmpWorkF.YMin);
-            _3 = (int)( Math.Round( _tmpWorkF.XMax ) - 1L ) ;
-            _4 = (int)(Math.Round(_tmpWorkF.YMax) - 1L);
+            _left = (int)LorlaRel.RTL.__Global.Trunc( _tmpWorkF.XMin );
+            _top = (int)LorlaRel.RTL.__Global.Trunc(_tmpWorkF.YMin);
+            _right = (int)( Math.Round( _tmpWorkF.XMax ) - 1L ) ;
+            _bottom = (int)(Math.Round(_tmpWorkF.YMax) - 1L);
 
-            _tmpWorkI = LorlaRel.RTL.__Global.Rect(_1, _2, _3, _4);
+            _tmpWorkI = LorlaRel.RTL.__Global.Rect(_left, _top, _right, _bottom);
             workSrcRect = _tmpWorkI;
             // The destination rectangle is also stored with inclusive right and bottom edges.
             workDestRect = LorlaRel.RTL.__Global.Rect( _rcTmpDest.Left, _rcTmpDest.Top, _rcTmpDest.Right - 1, _rcTmpDest.Bottom - 1);
@@ -1145,7 +1145,7 @@ namespace LorlaRel.NDK
             return __Global.DotStrToFloat(LorlaRel.RTL.__Global.Trim(temp));
         }
 
-        private int  function1(int _color, double _lightDif)
+        private int  setColorLightness(int _color, double _lightDif)
         {
             double H =0, S=0, L=0 ;
             __Global.ColorToHSL(_color, ref H, ref S, ref L);
@@ -1153,7 +1153,7 @@ namespace LorlaRel.NDK
             return __Global.GisSafeColor( __Global.HSLToColor(H, S, _lightDif) );
         }
 
-        private int  function2(int _color, double _lightZoom)
+        private int  scaleColorLightness(int _color, double _lightZoom)
         {
               double H =0, S=0, L=0 ;
               __Global.ColorToHSL(_color, ref H, ref S, ref L);
@@ -1194,18 +1194,18 @@ namespace LorlaRel.NDK
                 if (z_dew > 0)   //id altitude rises above the shadow
                 {
                     O = O / Const;
-                    tempColor = function2(tempColor, 0.8 + O) ;
+                    tempColor = scaleColorLightness(tempColor, 0.8 + O) ;
                 }
                 else if (z_dew < 0) //if he falls
                 {
                     O = O / Const;
                     O = O * 3 / 2;
-                    tempColor = function2(tempColor, 0.8 + O) ;
+                    tempColor = scaleColorLightness(tempColor, 0.8 + O) ;
                 }
                 else //If not falling
                 {
                     O = 0;
-                    tempColor = function2(tempColor, 0.8 + O) ;
+                    tempColor = scaleColorLightness(tempColor, 0.8 + O) ;
                 }
             }
             else

@@ -773,7 +773,7 @@ namespace NDK
 					left = (int)LorlaRel.RTL.__Global.Trunc( tmp ) - 1 ;
 					upper = (int)LorlaRel.RTL.__Global.Trunc( tmp ) + 1 ;
 					this.calcContribs( left, upper, gridInterpolate, tmp, right );
-					intValue =  cjiSinc( left, upper, right, _srcbuffer, gridInterpolate );
+					intValue =  weightedGridValue( left, upper, right, _srcbuffer, gridInterpolate );
 					if ( intValue != NoDataValue )
 						_dstbuffer[i] = intValue ;
 				}
