@@ -230,30 +230,30 @@ namespace LorlaRel.NDK
                 // Bookmarks are stored every 512 uids, so uid 1300 starts the scan at bookmark 2.
                 // Uids beyond the last bookmark start from the last one.
                 pos = _uid / 512;
-                long rp1 = pos;
-                int[] rtls2 = cursorDgn[_cursor].arBookmarkPos;
-                int rp3;
-                if (rtls2 != null)
+                long bookmarkIndex = pos;
+                int[] bookmarkPositions = cursorDgn[_cursor].arBookmarkPos;
+                int bookmarkCount;
+                if (bookmarkPositions != null)
                 {
-                    rp3 = rtls2.Length;
+                    bookmarkCount = bookmarkPositions.Length;
                 }
                 else
                 {
-                    rp3 = 0;
+                    bookmarkCount = 0;
                 }
-                if (rp1 > (rp3 - 1))
+                if (bookmarkIndex > (bookmarkCount - 1))
                 {
-                    int[] rtls4 = cursorDgn[_cursor].arBookmarkPos;
-                    int rp5;
-                    if (rtls4 != null)
+                    int[] lastBookmarkPositions = cursorDgn[_cursor].arBookmarkPos;
+                    int lastBookmarkCount;
+                    if (lastBookmarkPositions != null)
                     {
-                        rp5 = rtls4.Length;
+                        lastBookmarkCount = lastBookmarkPositions.Length;
                     }
                     else
                     {
-                        rp5 = 0;
+                        lastBookmarkCount = 0;
                     }
-                    pos = rp5 - 1;
+                    pos = lastBookmarkCount - 1;
                 }
                 elementCount = 0;
                 // Moves the stream to the bookmarked record, then scans forward one shape at a
@@ -742,30 +742,30 @@ namespace LorlaRel.NDK
             if (eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(11108))
             {
                 LorlaRel.NDK.DRAROVEL_Point3D[] Points = null;
-                LorlaRel.NDK.DRAROVEL_Point3D[] rg0 = _points;
-                int rp1;
+                LorlaRel.NDK.DRAROVEL_Point3D[] arrayForSize = _points;
+                int inputCount;
                 if (_points != null)
                 {
-                    rp1 = rg0.Length;
+                    inputCount = arrayForSize.Length;
                 }
                 else
                 {
-                    rp1 = 0;
+                    inputCount = 0;
                 }
                 // Two extra slots hold the mirrored end points; the real points are copied into
                 // indices 1..PointCount.
-                LorlaRel.RTL.__Global.SetLength<LorlaRel.NDK.DRAROVEL_Point3D>(ref Points, rp1 + 2);
-                LorlaRel.NDK.DRAROVEL_Point3D[] rg2 = _points;
-                int rp3;
+                LorlaRel.RTL.__Global.SetLength<LorlaRel.NDK.DRAROVEL_Point3D>(ref Points, inputCount + 2);
+                LorlaRel.NDK.DRAROVEL_Point3D[] arrayForCount = _points;
+                int inputLength;
                 if (_points != null)
                 {
-                    rp3 = rg2.Length;
+                    inputLength = arrayForCount.Length;
                 }
                 else
                 {
-                    rp3 = 0;
+                    inputLength = 0;
                 }
-                int PointCount = rp3;
+                int PointCount = inputLength;
                 int NumElems;
                 {
                     int i = 0, ii = 0;
@@ -812,30 +812,30 @@ namespace LorlaRel.NDK
             if (eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(11112))
             {
                 LorlaRel.NDK.DRAROVEL_Point3D[] Points = null;
-                LorlaRel.NDK.DRAROVEL_Point3D[] rg0 = _points;
-                int rp1;
+                LorlaRel.NDK.DRAROVEL_Point3D[] arrayForSize = _points;
+                int inputCount;
                 if (_points != null)
                 {
-                    rp1 = rg0.Length;
+                    inputCount = arrayForSize.Length;
                 }
                 else
                 {
-                    rp1 = 0;
+                    inputCount = 0;
                 }
                 // Two extra slots hold the mirrored end points; the real points are copied into
                 // indices 1..PointCount.
-                LorlaRel.RTL.__Global.SetLength<LorlaRel.NDK.DRAROVEL_Point3D>(ref Points, rp1 + 2);
-                LorlaRel.NDK.DRAROVEL_Point3D[] rg2 = _points;
-                int rp3;
+                LorlaRel.RTL.__Global.SetLength<LorlaRel.NDK.DRAROVEL_Point3D>(ref Points, inputCount + 2);
+                LorlaRel.NDK.DRAROVEL_Point3D[] arrayForCount = _points;
+                int inputLength;
                 if (_points != null)
                 {
-                    rp3 = rg2.Length;
+                    inputLength = arrayForCount.Length;
                 }
                 else
                 {
-                    rp3 = 0;
+                    inputLength = 0;
                 }
-                int PointCount = rp3;
+                int PointCount = inputLength;
                 int NumElems;
                 {
                     int i = 0, ii = 0;
@@ -923,11 +923,11 @@ namespace LorlaRel.NDK
 
         private LorlaRel.NDK.DRAROVEL_Point3D curvePointAt(double _t, int _pointCount, int _numElems, LorlaRel.NDK.DRAROVEL_Point3D[] _points)
         {
-            int i = default(int), bcs1, bcs2;
+            int i = default(int), firstKnot, lastKnot;
             double arg, coef;
             float t = default(float);
             LorlaRel.NDK.DRAROVEL_Point3D rv = default(LorlaRel.NDK.DRAROVEL_Point3D);
-            int rp1 = default(int);
+            int loopEnd = default(int);
             // Cubic-Bezier curve represents a third-degree polynomial
             if (!eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(11124))
             {
@@ -941,26 +941,26 @@ namespace LorlaRel.NDK
                 // Maps _t in [0,1] onto knot positions 1.._numElems in the padded array; for 5
                 // points, t=0.5 gives position 3, the third real point.
                 t = (float)(((_numElems - 1) * _t) + 1);
-                bcs1 = (int)LorlaRel.RTL.__Global.Trunc(t - 1);
-                if (bcs1 < 0)
+                firstKnot = (int)LorlaRel.RTL.__Global.Trunc(t - 1);
+                if (firstKnot < 0)
                 {
-                    bcs1 = 0;
+                    firstKnot = 0;
                 }
                 // A cubic B-spline point is influenced by at most four neighbouring control
-                // points, so the window spans bcs1..bcs1+3.
-                bcs2 = bcs1 + 3;
+                // points, so the window spans firstKnot..firstKnot+3.
+                lastKnot = firstKnot + 3;
                 // The upper bound of the window is not clamped, so the padded array must hold the
                 // two extra end points for indices up to _pointCount+1 to be read.
-                if (bcs1 > (_pointCount + 1))
+                if (firstKnot > (_pointCount + 1))
                 {
-                    bcs1 = _pointCount + 1;
+                    firstKnot = _pointCount + 1;
                 }
-                i = bcs1;
-                rp1 = bcs2;
+                i = firstKnot;
+                loopEnd = lastKnot;
             }
-            if ((i) <= (rp1))
+            if ((i) <= (loopEnd))
             {
-                rp1++;
+                loopEnd++;
                 do
                 {
                     // Distance from the sample position to control point i; points two or more
@@ -986,18 +986,18 @@ namespace LorlaRel.NDK
                     }
                     i++;
                 }
-                while (!(i == rp1));
+                while (!(i == loopEnd));
             }
             return rv;
         }
 
         private LorlaRel.NDK.DRAROVEL_Point3D curvePointAtForCursor(double _t, int _pointCount, int _numElems, LorlaRel.NDK.DRAROVEL_Point3D[] _points)
         {
-            int i = default(int), bcs1, bcs2;
+            int i = default(int), firstKnot, lastKnot;
             double arg, coef;
             float t = default(float);
             LorlaRel.NDK.DRAROVEL_Point3D rv = default(LorlaRel.NDK.DRAROVEL_Point3D);
-            int rp1 = default(int);
+            int loopEnd = default(int);
             // Cubic-Bezier curve represents a third-degree polynomial
             if (!eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(11128))
             {
@@ -1009,22 +1009,22 @@ namespace LorlaRel.NDK
                     return rv;
                 }
                 t = (float)(((_numElems - 1) * _t) + 1);
-                bcs1 = (int)LorlaRel.RTL.__Global.Trunc(t - 1);
-                if (bcs1 < 0)
+                firstKnot = (int)LorlaRel.RTL.__Global.Trunc(t - 1);
+                if (firstKnot < 0)
                 {
-                    bcs1 = 0;
+                    firstKnot = 0;
                 }
-                bcs2 = bcs1 + 3;
-                if (bcs1 > (_pointCount + 1))
+                lastKnot = firstKnot + 3;
+                if (firstKnot > (_pointCount + 1))
                 {
-                    bcs1 = _pointCount + 1;
+                    firstKnot = _pointCount + 1;
                 }
-                i = bcs1;
-                rp1 = bcs2;
+                i = firstKnot;
+                loopEnd = lastKnot;
             }
-            if ((i) <= (rp1))
+            if ((i) <= (loopEnd))
             {
-                rp1++;
+                loopEnd++;
                 do
                 {
                     arg = LorlaRel.RTL.__Global.Abs((double)(i - t));
@@ -1044,7 +1044,7 @@ namespace LorlaRel.NDK
                     }
                     i++;
                 }
-                while (!(i == rp1));
+                while (!(i == loopEnd));
             }
             return rv;
         }
