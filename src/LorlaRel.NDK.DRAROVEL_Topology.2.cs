@@ -18,11 +18,11 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
                                     DRAROVEL_TopologyCombineType _operation)
     {
       DRAROVEL_Shape   oshape ;
-      DRAROVEL_Topology acl = this ;
+      DRAROVEL_Topology self = this ;
       T_Contour contourOut ;
       T_Contour contourA ;
       T_Contour contourB ;
-      Object fo ;
+      Object toFree ;
 
       oshape = null ;
 
@@ -34,7 +34,7 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
         {
           oshape = new DRAROVEL_ShapeArc( null, null, false, 0, null, _shpA.Dimension ) ;
           oshape.Lock( DRAROVEL_Lock.gisLockExtent ) ;
-          acl.appendShapeParts(_shpA, oshape) ;
+          self.appendShapeParts(_shpA, oshape) ;
           oshape.Unlock() ;
         }
 
@@ -44,21 +44,21 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
       pshape1 = _shpA ;
       pshape2 = _shpB ;
 
-      acl.computeTolerance() ;
+      self.computeTolerance() ;
 
       contourA = new T_Contour(true, _shpA, this) ;
       // An empty first contour leaves only the second shape for union and symmetric difference;
       // intersection and difference return null.
       if(contourA.Count == 0)
       {
-        fo = contourA; __Global.FreeObject(ref fo); contourA = (T_Contour) fo;
+        toFree = contourA; __Global.FreeObject(ref toFree); contourA = (T_Contour) toFree;
 
         if(_operation == DRAROVEL_TopologyCombineType.SymetricalDifference
           || _operation == DRAROVEL_TopologyCombineType.Union)
         {
           oshape = new DRAROVEL_ShapeArc( null, null, false, 0, null, _shpB.Dimension ) ;
           oshape.Lock( DRAROVEL_Lock.gisLockExtent ) ;
-          acl.appendShapeParts(_shpB, oshape) ;
+          self.appendShapeParts(_shpB, oshape) ;
           oshape.Unlock() ;
         }
 
@@ -68,16 +68,16 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
       contourB = new T_Contour(true, _shpB, this);
       if(contourB.Count == 0)
       {
-        fo = contourA; __Global.FreeObject(ref fo); contourA = (T_Contour) fo;
-        fo = contourB;
-        __Global.FreeObject(ref fo);
-        contourB = (T_Contour) fo;
+        toFree = contourA; __Global.FreeObject(ref toFree); contourA = (T_Contour) toFree;
+        toFree = contourB;
+        __Global.FreeObject(ref toFree);
+        contourB = (T_Contour) toFree;
 
         if(_operation != DRAROVEL_TopologyCombineType.Intersection)
         {
           oshape = new DRAROVEL_ShapeArc( null, null, false, 0, null, _shpA.Dimension ) ;
           oshape.Lock( DRAROVEL_Lock.gisLockExtent ) ;
-          acl.appendShapeParts(_shpA, oshape ) ;
+          self.appendShapeParts(_shpA, oshape ) ;
           oshape.Unlock() ;
         }
 
@@ -101,19 +101,19 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
 
         contourOut.Write2Shape(ref oshape);
 
-        fo = contourOut; __Global.FreeObject(ref fo); contourOut = (T_Contour) fo;
+        toFree = contourOut; __Global.FreeObject(ref toFree); contourOut = (T_Contour) toFree;
 
         oshape.Unlock() ;
       }
       else
         oshape = null;
 
-      fo = contour1;
-      __Global.FreeObject(ref fo);
-      contour1 = (Object) fo;
-      fo = contour2;
-      __Global.FreeObject(ref fo);
-      contour2 = (Object) fo;
+      toFree = contour1;
+      __Global.FreeObject(ref toFree);
+      contour1 = (Object) toFree;
+      toFree = contour2;
+      __Global.FreeObject(ref toFree);
+      contour2 = (Object) toFree;
 
       return oshape;
     }
@@ -133,10 +133,10 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
       DRAROVEL_List     oedgesList = null;
       T_Contour od       ;
       Object o;
-      Object fo;
+      Object toFree;
       Int32 numOfIters ;
       Int32 stop;
-      DRAROVEL_Topology acl = this ;
+      DRAROVEL_Topology self = this ;
 
 
       o = null ;
@@ -148,17 +148,17 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
 
       // Crossing vertices have to be fixed before edges are composed, because edge walking below
       // follows CommonVertex links at crossings.
-      acl.fixCrossVertices() ;
+      self.fixCrossVertices() ;
 
       oedgesList = new DRAROVEL_List() ;
       // get size
       oedgesList.Capacity = (contour1 as T_Contour).getVertexNo() +
                             (contour2 as T_Contour).getVertexNo() ;
 
-      acl.setSharedEdgeSites( contour1 as T_Contour, ref oleastList, ref overtex )  ;
+      self.setSharedEdgeSites( contour1 as T_Contour, ref oleastList, ref overtex )  ;
       // transfer contour to list
-      acl.buildEdges(contour1 as T_Contour, oedgesList) ;
-      acl.buildEdges(contour2 as T_Contour, oedgesList) ;
+      self.buildEdges(contour1 as T_Contour, oedgesList) ;
+      self.buildEdges(contour2 as T_Contour, oedgesList) ;
 
       switch (_operation)
       {
@@ -238,7 +238,7 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
               (oclonedVertex.NextEdge.CommonEdge == null) &&
               (!oclonedVertex.NextEdge.Marked))
           {
-            overtex = acl.findNextBreakVertex(oclonedVertex, od) ;
+            overtex = self.findNextBreakVertex(oclonedVertex, od) ;
             // Stops when the search leads back to the twin vertex or to where this walk began,
             // which would otherwise produce a closed loop.
             if( overtex == oclonedVertex.CommonVertex)
@@ -253,7 +253,7 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
                 && (oclonedVertex.PrevEdge.CommonEdge == null)
                 && (!oclonedVertex.PrevEdge.Marked))
             {
-              overtex = acl.findPrevBreakVertex(oclonedVertex, od) ;
+              overtex = self.findPrevBreakVertex(oclonedVertex, od) ;
               if (overtex == oclonedVertex.CommonVertex)
                 break;
               if (overtex == ocheckStart)
@@ -265,7 +265,7 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
           }
         }
 
-        acl.traceContourPart( overtex, direction, outputPart) ;
+        self.traceContourPart( overtex, direction, outputPart) ;
         // A part is committed only once it holds at least two vertices; a single-vertex part is
         // reused for the next edge and freed at the end if still unfinished.
         if (outputPart.VerticesList.Count > 1)
@@ -293,12 +293,12 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
       }
 
       // Both input contours are freed here, so callers must not use them after this call.
-      fo = contour1;
-      __Global.FreeObject(ref fo);
-      contour1 = (Object) fo;
-      fo = contour2;
-      __Global.FreeObject(ref fo);
-      contour2 = (Object) fo;
+      toFree = contour1;
+      __Global.FreeObject(ref toFree);
+      contour1 = (Object) toFree;
+      toFree = contour2;
+      __Global.FreeObject(ref toFree);
+      contour2 = (Object) toFree;
 
       return o;
     }
@@ -313,7 +313,7 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
       Boolean isSet;
       Boolean lb1;
       DRAROVEL_Shape oshape;
-      DRAROVEL_Topology acl = this ;
+      DRAROVEL_Topology self = this ;
 
       DRAROVEL_Shape result = null;
 
@@ -353,7 +353,7 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
           if(lb1)
           {
             if(_operation == DRAROVEL_TopologyCombineType.Intersection)
-              acl.addVertexToShape( ref isSet, oshape, pointA ) ;
+              self.addVertexToShape( ref isSet, oshape, pointA ) ;
           }
           else
           {
@@ -362,33 +362,33 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
             if(_operation == DRAROVEL_TopologyCombineType.Intersection)
             {
               if((contour1 as T_Contour).SnapToContour(pointA, FTolerance))
-                acl.addVertexToShape(ref isSet, oshape, pointA);
+                self.addVertexToShape(ref isSet, oshape, pointA);
             }
             else
             {
               if(!(contour1 as T_Contour).SnapToContour(pointA, FTolerance))
-                acl.addVertexToShape(ref isSet, oshape, pointA);
+                self.addVertexToShape(ref isSet, oshape, pointA);
             }
           }
         } // pt
       } // part
 
-      Object fo;
-      fo = pointA;
-      __Global.FreeObject(ref fo);
-      pointA = (T_Vertex) fo;
-      fo = contour1;
-      __Global.FreeObject(ref fo);
-      contour1 = (Object) fo;
+      Object toFree;
+      toFree = pointA;
+      __Global.FreeObject(ref toFree);
+      pointA = (T_Vertex) toFree;
+      toFree = contour1;
+      __Global.FreeObject(ref toFree);
+      contour1 = (Object) toFree;
 
       result = oshape ;
       // An empty result is freed and null returned; otherwise the extent lock taken at creation is
       // released.
       if (result.IsEmpty)
       {
-        fo = result ;
-        __Global.FreeObject(ref fo);
-        result = (DRAROVEL_Shape) fo;
+        toFree = result ;
+        __Global.FreeObject(ref toFree);
+        result = (DRAROVEL_Shape) toFree;
       }
       else
         result.Unlock();
@@ -404,7 +404,7 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
       Int32 ptCount ;
       Boolean isSet;
       DRAROVEL_Shape oshape ;
-      DRAROVEL_Topology acl = this ;
+      DRAROVEL_Topology self = this ;
 
       DRAROVEL_Shape result = null ;
 
@@ -441,30 +441,30 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
           if(_operation==DRAROVEL_TopologyCombineType.Intersection)
           {
             if ((contour1 as T_Contour).SnapToContour(pointA, FTolerance))
-              acl.addVertexToShape(ref isSet, oshape, pointA);
+              self.addVertexToShape(ref isSet, oshape, pointA);
           }
           else
           {
             if (!(contour1 as T_Contour).SnapToContour(pointA, FTolerance))
-              acl.addVertexToShape(ref isSet, oshape, pointA);
+              self.addVertexToShape(ref isSet, oshape, pointA);
           }
         } // pt
       } // part
 
-      Object fo;
-      fo = pointA;
-      __Global.FreeObject(ref fo);
-      pointA = (T_Vertex) fo;
-      fo = contour1;
-      __Global.FreeObject(ref fo);
-      contour1 = (Object) fo;
+      Object toFree;
+      toFree = pointA;
+      __Global.FreeObject(ref toFree);
+      pointA = (T_Vertex) toFree;
+      toFree = contour1;
+      __Global.FreeObject(ref toFree);
+      contour1 = (Object) toFree;
 
       result = oshape ;
       if (result.IsEmpty)
       {
-        fo = result;
-        __Global.FreeObject(ref fo);
-        result = (DRAROVEL_Shape) fo;
+        toFree = result;
+        __Global.FreeObject(ref toFree);
+        result = (DRAROVEL_Shape) toFree;
       }
       else
         result.Unlock();
@@ -484,7 +484,7 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
       Boolean foundEqual ;
       DRAROVEL_Point wROOTPoint;
       DRAROVEL_Shape result ;
-      DRAROVEL_Topology acl = this ;
+      DRAROVEL_Topology self = this ;
 
       wROOTPoint = new DRAROVEL_Point();
 
@@ -545,13 +545,13 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
                 // point of the current shape is added only when it has no partner within tolerance
                 // or when scanning the first shape.
                 if (phere == 0)
-                  acl.addPointToShape(ref isSet, result, wPointA);
+                  self.addPointToShape(ref isSet, result, wPointA);
                 else
                 if (dstMin < 0)
-                  acl.addPointToShape(ref isSet, result, wPointA);
+                  self.addPointToShape(ref isSet, result, wPointA);
                 else
                 if (phere == 1)
-                  acl.addPointToShape(ref isSet, result, wPointA);
+                  self.addPointToShape(ref isSet, result, wPointA);
                 break;
               case DRAROVEL_TopologyCombineType.Intersection:
                 if (dstMin >= 0)
@@ -559,18 +559,18 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
                   // The matched point of the other shape replaces the scanned point, so a
                   // tolerance match yields that shape's coordinates rather than this one's.
                   wPointA = wROOTPoint;
-                  acl.addPointToShape(ref isSet, result, wPointA);
+                  self.addPointToShape(ref isSet, result, wPointA);
                 }
                 break;
               case DRAROVEL_TopologyCombineType.Difference:
                 if (dstMin < 0)
-                  acl.addPointToShape(ref isSet, result, wPointA);
+                  self.addPointToShape(ref isSet, result, wPointA);
                 break;
               case DRAROVEL_TopologyCombineType.SymetricalDifference:
                 // With two passes, unmatched points of both shapes are kept and every pair within
                 // tolerance is dropped from both sides.
                 if (dstMin < 0)
-                  acl.addPointToShape(ref isSet, result, wPointA);
+                  self.addPointToShape(ref isSet, result, wPointA);
                 break;
             }
           } //pt
@@ -584,9 +584,9 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
       DRAROVEL_Shape fr = result;
       if (fr.IsEmpty)
       {
-        Object fo = fr;
-        __Global.FreeObject(ref fo);
-        fr = (DRAROVEL_Shape) fo;
+        Object toFree = fr;
+        __Global.FreeObject(ref toFree);
+        fr = (DRAROVEL_Shape) toFree;
       }
       else
          fr.Unlock();
@@ -713,9 +713,9 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
       DRAROVEL_Shape fr = result;
       if (fr.IsEmpty)
       {
-        Object fo = fr;
-        __Global.FreeObject(ref fo);
-        fr = (DRAROVEL_Shape) fo;
+        Object toFree = fr;
+        __Global.FreeObject(ref toFree);
+        fr = (DRAROVEL_Shape) toFree;
       }
       else {
           // A one-point result is read out before the multi-point is freed, then returned as a
@@ -724,9 +724,9 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
               (fr.GetNumPoints() == 1)
             ) {
             pointA = fr.GetPoint(0, 0);
-            Object fo = fr;
-            __Global.FreeObject(ref fo);
-            fr = (DRAROVEL_Shape) fo;
+            Object toFree = fr;
+            __Global.FreeObject(ref toFree);
+            fr = (DRAROVEL_Shape) toFree;
             fr = new DRAROVEL_ShapePoint( null, null, false, 0, _shpA.Layer ) ;
             fr.Lock( DRAROVEL_Lock.gisLockExtent ) ;
             fr.AddPart();
@@ -777,9 +777,9 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
       DRAROVEL_Shape fr = result;
       if (fr.IsEmpty)
       {
-        Object fo = fr;
-        __Global.FreeObject(ref fo);
-        fr = (DRAROVEL_Shape) fo;
+        Object toFree = fr;
+        __Global.FreeObject(ref toFree);
+        fr = (DRAROVEL_Shape) toFree;
       }
       else {
           if( (fr.ShapeType == DRAROVEL_ShapeType.MultiPoint) &&
@@ -788,9 +788,9 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
             // A single survivor is read out before the multi-point is freed, then returned as a
             // point shape.
             ppA = fr.GetPoint(0, 0);
-            Object fo = fr;
-            __Global.FreeObject(ref fo);
-            fr = (DRAROVEL_Shape) fo;
+            Object toFree = fr;
+            __Global.FreeObject(ref toFree);
+            fr = (DRAROVEL_Shape) toFree;
             fr = new DRAROVEL_ShapePoint( null, null, false, 0, _shpA.Layer ) ;
             fr.Lock( DRAROVEL_Lock.gisLockExtent ) ;
             fr.AddPart();

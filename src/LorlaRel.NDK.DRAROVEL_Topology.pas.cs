@@ -419,8 +419,8 @@ namespace LorlaRel.NDK
                         // replacement then takes over the cache, or the cache is cleared if
                         // preparation fails.
                         _geomChanged = ( contour1 as T_Contour ).Persistent;
-                        object _o2 = contour1;
-                        __Global.FreeObject( ref _o2 ); contour1 = _o2;
+                        object freeContour1 = contour1;
+                        __Global.FreeObject( ref freeContour1 ); contour1 = freeContour1;
                         prepareContoursRet = self.firstInteriorNotUsed( ref  _err );
                         if( !prepareContoursRet ) {
                             if( _geomChanged ) {
@@ -432,10 +432,10 @@ namespace LorlaRel.NDK
 
                         _resultPolygon = self.makeDPoly( _shape1 );
                         contour1 = new T_Contour( false, _resultPolygon, this, false );
-                        object _o3 = _resultPolygon;
+                        object freeShape1 = _resultPolygon;
                         // The temporary polygon from makeDPoly is freed right after the contour is
                         // built from it.
-                        __Global.FreeObject( ref _o3 ); _resultPolygon = _o3 as DRAROVEL_ShapePolygon;
+                        __Global.FreeObject( ref freeShape1 ); _resultPolygon = freeShape1 as DRAROVEL_ShapePolygon;
                         if( _geomChanged ) {
                             pcontourPrepared = contour1;
                             ( contour1 as T_Contour ).Persistent = _geomChanged;
@@ -462,8 +462,8 @@ namespace LorlaRel.NDK
                     }
                     if( ( contour2 as T_Contour ).Count == 0 ) {
                         _geomChanged = ( contour2 as T_Contour ).Persistent;
-                        object _o5 = contour2;
-                        __Global.FreeObject( ref _o5 ); contour2 = _o5;
+                        object freeContour2 = contour2;
+                        __Global.FreeObject( ref freeContour2 ); contour2 = freeContour2;
                         prepareContoursRet = self.secondInteriorNotUsed( ref  _err );
                         if( !prepareContoursRet ) {
                             if( _geomChanged ) {
@@ -475,8 +475,8 @@ namespace LorlaRel.NDK
 
                         _resultPolygon = self.makeDPoly( _shape2 );
                         contour2 = new T_Contour( false, _resultPolygon, this, false );
-                        object _o6 = _resultPolygon;
-                        __Global.FreeObject( ref _o6 ); _resultPolygon = _o6 as DRAROVEL_ShapePolygon;
+                        object freeShape2 = _resultPolygon;
+                        __Global.FreeObject( ref freeShape2 ); _resultPolygon = freeShape2 as DRAROVEL_ShapePolygon;
                         if( _geomChanged ) {
                             pcontourPrepared = contour2;
                             ( contour2 as T_Contour ).Persistent = _geomChanged;
@@ -493,13 +493,13 @@ namespace LorlaRel.NDK
             catch( System.Exception ) {
                 if( ( contour1 != null ) &&
                     ( !( contour1 as T_Contour ).Persistent ) ) {
-                    object _o7 = contour1;
-                    __Global.FreeObject( ref _o7 ); contour1 = _o7;
+                    object freeContour1 = contour1;
+                    __Global.FreeObject( ref freeContour1 ); contour1 = freeContour1;
                 }
                 if( ( contour2 != null ) &&
                     ( !( contour2 as T_Contour ).Persistent ) ) {
-                    object _o8 = contour2;
-                    __Global.FreeObject( ref _o8 ); contour2 = _o8;
+                    object freeContour2 = contour2;
+                    __Global.FreeObject( ref freeContour2 ); contour2 = freeContour2;
                 }
                 prepareContoursRet = false;
             }
@@ -542,8 +542,8 @@ namespace LorlaRel.NDK
                     }
                     if( ( contour1 as T_Contour ).Count == 0 ) {
                         _geomChanged = ( contour1 as T_Contour ).Persistent;
-                        object _o2 = contour1;
-                        __Global.FreeObject( ref _o2 ); contour1 = _o2;
+                        object freeContour1 = contour1;
+                        __Global.FreeObject( ref freeContour1 ); contour1 = freeContour1;
                         prepareContoursRet = self.firstInteriorNotUsed( ref  _err );
                         if( !prepareContoursRet ) {
                             if( _geomChanged ) {
@@ -555,8 +555,8 @@ namespace LorlaRel.NDK
 
                         _resultArc = self.makeDArc( _shape1 );
                         contour1 = new T_Contour( true, _resultArc, this, false );
-                        object _o3 = _resultArc;
-                        __Global.FreeObject( ref _o3 ); _resultArc = _o3 as DRAROVEL_ShapeArc;
+                        object freeShape1 = _resultArc;
+                        __Global.FreeObject( ref freeShape1 ); _resultArc = freeShape1 as DRAROVEL_ShapeArc;
                         if( _geomChanged ) {
                             pcontourPrepared = contour1;
                             ( contour1 as T_Contour ).Persistent = _geomChanged;
@@ -583,8 +583,8 @@ namespace LorlaRel.NDK
                     }
                     if( ( contour2 as T_Contour ).Count == 0 ) {
                         _geomChanged = ( contour2 as T_Contour ).Persistent;
-                        object _o5 = contour2;
-                        __Global.FreeObject( ref _o5 ); contour2 = _o5;
+                        object freeContour2 = contour2;
+                        __Global.FreeObject( ref freeContour2 ); contour2 = freeContour2;
                         prepareContoursRet = self.secondInteriorNotUsed( ref  _err );
                         if( !prepareContoursRet ) {
                             if( _geomChanged ) {
@@ -596,8 +596,8 @@ namespace LorlaRel.NDK
 
                         _resultPolygon = self.makeDPoly( _shape2 );
                         contour2 = new T_Contour( false, _resultPolygon, this, false );
-                        object _o6 = _resultPolygon;
-                        __Global.FreeObject( ref _o6 ); _resultPolygon = _o6 as DRAROVEL_ShapePolygon;
+                        object freeShape2 = _resultPolygon;
+                        __Global.FreeObject( ref freeShape2 ); _resultPolygon = freeShape2 as DRAROVEL_ShapePolygon;
                         if( _geomChanged ) {
                             pcontourPrepared = contour2;
                             ( contour2 as T_Contour ).Persistent = _geomChanged;
@@ -612,13 +612,13 @@ namespace LorlaRel.NDK
             catch( System.Exception ) {
                 if( ( contour1 != null ) &&
                     ( !( contour1 as T_Contour ).Persistent ) ) {
-                    object _o7 = contour1;
-                    __Global.FreeObject( ref _o7 ); contour1 = _o7;
+                    object freeContour1 = contour1;
+                    __Global.FreeObject( ref freeContour1 ); contour1 = freeContour1;
                 }
                 if( ( contour2 != null ) &&
                     ( !( contour2 as T_Contour ).Persistent ) ) {
-                    object _o8 = contour2;
-                    __Global.FreeObject( ref _o8 ); contour2 = _o8;
+                    object freeContour2 = contour2;
+                    __Global.FreeObject( ref freeContour2 ); contour2 = freeContour2;
                 }
                 prepareContoursRet = false;
             }
@@ -661,8 +661,8 @@ namespace LorlaRel.NDK
                     }
                     if( ( contour1 as T_Contour ).Count == 0 ) {
                         _geomChanged = ( contour1 as T_Contour ).Persistent;
-                        object _o2 = contour1;
-                        __Global.FreeObject( ref _o2 ); contour1 = _o2;
+                        object freeContour1 = contour1;
+                        __Global.FreeObject( ref freeContour1 ); contour1 = freeContour1;
                         prepareContoursRet = self.firstInteriorNotUsed( ref  _err );
                         if( !prepareContoursRet ) {
                             if( _geomChanged ) {
@@ -674,8 +674,8 @@ namespace LorlaRel.NDK
 
                         _resultArc = self.makeDArc( _shape1 );
                         contour1 = new T_Contour( true, _resultArc, this, false );
-                        object _o3 = _resultArc;
-                        __Global.FreeObject( ref _o3 ); _resultArc = _o3 as DRAROVEL_ShapeArc;
+                        object freeShape1 = _resultArc;
+                        __Global.FreeObject( ref freeShape1 ); _resultArc = freeShape1 as DRAROVEL_ShapeArc;
                         if( _geomChanged ) {
                             pcontourPrepared = contour1;
                             ( contour1 as T_Contour ).Persistent = _geomChanged;
@@ -702,8 +702,8 @@ namespace LorlaRel.NDK
                     }
                     if( ( contour2 as T_Contour ).Count == 0 ) {
                         _geomChanged = ( contour2 as T_Contour ).Persistent;
-                        object _o5 = contour2;
-                        __Global.FreeObject( ref _o5 ); contour2 = _o5;
+                        object freeContour2 = contour2;
+                        __Global.FreeObject( ref freeContour2 ); contour2 = freeContour2;
                         prepareContoursRet = self.secondInteriorNotUsed( ref  _err );
                         if( !prepareContoursRet ) {
                             if( _geomChanged ) {
@@ -715,8 +715,8 @@ namespace LorlaRel.NDK
 
                         _resultArc = self.makeDArc( _shape2 );
                         contour2 = new T_Contour( true, _resultArc, this, false );
-                        object _o6 = _resultArc;
-                        __Global.FreeObject( ref _o6 ); _resultArc = _o6 as DRAROVEL_ShapeArc;
+                        object freeShape2 = _resultArc;
+                        __Global.FreeObject( ref freeShape2 ); _resultArc = freeShape2 as DRAROVEL_ShapeArc;
                         if( _geomChanged ) {
                             pcontourPrepared = contour2;
                             ( contour2 as T_Contour ).Persistent = _geomChanged;
@@ -732,13 +732,13 @@ namespace LorlaRel.NDK
             catch( System.Exception ) {
                 if( ( contour1 != null ) &&
                     ( !( contour1 as T_Contour ).Persistent ) ) {
-                    object _o7 = contour1;
-                    __Global.FreeObject( ref _o7 ); contour1 = _o7;
+                    object freeContour1 = contour1;
+                    __Global.FreeObject( ref freeContour1 ); contour1 = freeContour1;
                 }
                 if( ( contour2 != null ) &&
                     ( !( contour2 as T_Contour ).Persistent ) ) {
-                    object _o8 = contour2;
-                    __Global.FreeObject( ref _o8 ); contour2 = _o8;
+                    object freeContour2 = contour2;
+                    __Global.FreeObject( ref freeContour2 ); contour2 = freeContour2;
                 }
                 prepareContoursRet = false;
             }
