@@ -477,7 +477,7 @@ namespace LorlaRel.NDK
         IList centerList = null ;
         IList partList ;
         DRAROVEL_Extent bounds;
-        double ddd ;
+        double endsDistance ;
         p1 = new DRAROVEL_Point ( ) ;
 				try 
 				{
@@ -620,11 +620,11 @@ namespace LorlaRel.NDK
 
 					p1 = thshp.GetFirstPoint();
   				p2 = thshp.GetLastPoint();                             
-					ddd = __Global.GisPoint2Point( p1, p2 );					
+					endsDistance = __Global.GisPoint2Point( p1, p2 );					
 
 					// A single part whose ends meet within tolerance is treated as a closed
 					// cutter; any other arc is an open contour.
-					if (( (thshp.GetNumParts() == 1) && ( ddd <= FTolerance ) ) )
+					if (( (thshp.GetNumParts() == 1) && ( endsDistance <= FTolerance ) ) )
 					{
 						contour2  = new T_Contour( false, ( thshp ), this  ) ;
 					}

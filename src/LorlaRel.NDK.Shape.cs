@@ -439,7 +439,7 @@ namespace LorlaRel.NDK
       Int32  xx, yy ;
       Int32  px, py ;
       Int32  xShift, yShift ;
-      double zzz ;
+      double zoom ;
       double xPage, yPage ;
       double sz ;
 
@@ -460,11 +460,11 @@ namespace LorlaRel.NDK
 
       prepareTrackingPoints() ;
 
-      zzz = Viewer.Zoom ;
+      zoom = Viewer.Zoom ;
 
       // A zoom of zero or less would collapse or mirror the map-to-pixel mapping, so drawing is
       // aborted.
-      if ( zzz <= 0 ) Delphi.__Global.Abort();
+      if ( zoom <= 0 ) Delphi.__Global.Abort();
 
       xShift = Viewer.ViewportOffset.X  + Viewer.PrintShiftPt.X;
       yShift = Viewer.ViewportOffset.Y  + Viewer.PrintShiftPt.Y;
@@ -488,8 +488,8 @@ namespace LorlaRel.NDK
             // This maps map units to pixels. For example, with Extent.XMin = 100, Viewport.X = 0,
             // zoom 2 and shift 0, a vertex at x = 105 lands at pixel (105 − 100) × 2 = 10. Y is
             // negated because screen rows grow downward.
-            xx = (Int32)(Delphi.__Global.Trunc( ( dx + xPage ) * zzz ) + xShift);
-            yy = (Int32)(Delphi.__Global.Trunc( (-dy + yPage ) * zzz ) + yShift);
+            xx = (Int32)(Delphi.__Global.Trunc( ( dx + xPage ) * zoom ) + xShift);
+            yy = (Int32)(Delphi.__Global.Trunc( (-dy + yPage ) * zoom ) + yShift);
 
             // A handle is skipped when its city-block distance from the last drawn handle is under
             // 2·sz. With sz = 4, vertices less than 8 px from the previous handle get no ellipse
