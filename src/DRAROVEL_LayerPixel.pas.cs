@@ -67,7 +67,7 @@ namespace LorlaRel.NDK
             DRAROVEL_Extent tmpProjectedExt   ;
             DRAROVEL_Extent procProjectedExt  ;
             DRAROVEL_CSCoordinateSystem wgsCS ;
-            double pom                    ;
+            double divisor                    ;
             double buffSqrX               ;
             double buffSqrY               ;
             bool projNeed                 ;
@@ -160,9 +160,9 @@ namespace LorlaRel.NDK
               // The cell diagonal is used as the divisor so the margin also holds up after
               // rotation. The margin is raised to extent/diagonal when that is larger. Example:
               // 300x400 cells give a diagonal of 500.
-              pom = LorlaRel.RTL.__Global.Sqrt(LorlaRel.RTL.__Global.Sqr(o_baseCellWidth)+LorlaRel.RTL.__Global.Sqr(o_baseCellHeight));           
-              buffSqrX =(_extent.XMax - _extent.XMin)/ pom;
-              buffSqrY =(_extent.YMax - _extent.YMin)/ pom;
+              divisor = LorlaRel.RTL.__Global.Sqrt(LorlaRel.RTL.__Global.Sqr(o_baseCellWidth)+LorlaRel.RTL.__Global.Sqr(o_baseCellHeight));           
+              buffSqrX =(_extent.XMax - _extent.XMin)/ divisor;
+              buffSqrY =(_extent.YMax - _extent.YMin)/ divisor;
 
               if (scrSqrtX < buffSqrX)
                  scrSqrtX = buffSqrX;
@@ -197,14 +197,14 @@ namespace LorlaRel.NDK
               // that lies outside the clipped area. Example: with 1000 cells over an extent of 100
               // units, clipping 10 units on the left removes 100 cells.
               procExt = _extent;
-              pom = procExt.XMax - procExt.XMin;
+              divisor = procExt.XMax - procExt.XMin;
               if (procExt.XMin < tmpExt.XMin)
               {
-                 baseCellWidth -= (int)(LorlaRel.RTL.__Global.Round((tmpExt.XMin - procExt.XMin) / pom * o_baseCellWidth));
+                 baseCellWidth -= (int)(LorlaRel.RTL.__Global.Round((tmpExt.XMin - procExt.XMin) / divisor * o_baseCellWidth));
               }
               if (procExt.XMax > tmpExt.XMax)
               {
-                 baseCellWidth -= (int)(LorlaRel.RTL.__Global.Round((procExt.XMax - tmpExt.XMax) / pom * o_baseCellWidth));
+                 baseCellWidth -= (int)(LorlaRel.RTL.__Global.Round((procExt.XMax - tmpExt.XMax) / divisor * o_baseCellWidth));
               }
               if (procExt.YMin < tmpExt.YMin)
               {
