@@ -9,44 +9,44 @@ namespace LorlaRel.NDK
 {
     public abstract partial class DRAROVEL_Shape : DRAROVEL_ShapeAbstract
     {
-        private unsafe void DeleteMultiPart(ref int _first, int _prm, int _scn, int _lt, int _ll)
+        private unsafe void DeleteMultiPart(ref int _numPoints, int _partOffset, int _pos, int _lastPart, int _part)
         {
             DRAROVEL_Point ptg;
-            int _lrc;
+            int index;
 
              ptg = default(DRAROVEL_Point);
 
-            // _first is changed to the current point count, and the loops that follow use it as
+            // _numPoints is changed to the current point count, and the loops that follow use it as
             // their upper bound. Whatever the caller passed in is therefore ignored on entry.
-            _first = GetNumPoints();
+            _numPoints = GetNumPoints();
 
-            _lrc = _prm + _scn + 1;
-            int _cf, _ct;
-            double _tzd;
-            double _tmd;
+            index = _partOffset + _pos + 1;
+            int srcOffset, dstOffset;
+            double zValue;
+            double mValue;
             // If the start index is beyond the last point, every move loop is skipped. Only the
             // part adjustment below can then change anything.
-            if (_lrc <= (_first - 1))
+            if (index <= (_numPoints - 1))
             {
                 do
                 {
-                    // Each pass moves one point down by one slot, from slot _lrc into slot
-                    // _lrc - 1, working from index _prm + _scn + 1 to the last point, the same way
+                    // Each pass moves one point down by one slot, from slot index into slot
+                    // index - 1, working from index _partOffset + _pos + 1 to the last point, the same way
                     // as the Z and M values below.
-                    _cf = _lrc * sizeof(DRAROVEL_Point);
-                    _ct = _cf - sizeof(DRAROVEL_Point);
+                    srcOffset = index * sizeof(DRAROVEL_Point);
+                    dstOffset = srcOffset - sizeof(DRAROVEL_Point);
 
-                    ptg.X = FPoints.ReadDouble(_cf);
-                    _cf += sizeof(double);
-                    ptg.Y = FPoints.ReadDouble(_cf);
+                    ptg.X = FPoints.ReadDouble(srcOffset);
+                    srcOffset += sizeof(double);
+                    ptg.Y = FPoints.ReadDouble(srcOffset);
 
-                    FPoints.WriteDouble(_ct, ptg.X);
-                    _ct += sizeof(double);
-                    FPoints.WriteDouble(_ct, ptg.Y);
+                    FPoints.WriteDouble(dstOffset, ptg.X);
+                    dstOffset += sizeof(double);
+                    FPoints.WriteDouble(dstOffset, ptg.Y);
 
-                    ++_lrc;
+                    ++index;
                 }
-                while (_lrc != (_first - 1) + 1);
+                while (index != (_numPoints - 1) + 1);
             }
 
             if ((FDimension == DRAROVEL_DimensionType.gisDimensionTypeZM) ||
@@ -54,59 +54,59 @@ namespace LorlaRel.NDK
             {
                 // Z and M are separate buffers that the X/Y loop does not touch. They are only
                 // processed when the shape's dimension includes that coordinate.
-                _lrc = _prm + _scn + 1;
-                if (_lrc <= (_first - 1))
+                index = _partOffset + _pos + 1;
+                if (index <= (_numPoints - 1))
                 {
                     do
                     {
-                        // Each Z value is read from slot _lrc and written one slot lower, at _lrc
+                        // Each Z value is read from slot index and written one slot lower, at index
                         // - 1. The step is one double (8 bytes), not one point.
-                        _ct = _lrc * sizeof(double);
-                        _tzd = FPointsZ.ReadDouble(_ct);
-                        _ct -= sizeof(double);
-                        FPointsZ.WriteDouble(_ct, _tzd);
+                        dstOffset = index * sizeof(double);
+                        zValue = FPointsZ.ReadDouble(dstOffset);
+                        dstOffset -= sizeof(double);
+                        FPointsZ.WriteDouble(dstOffset, zValue);
 
-                        ++_lrc;
+                        ++index;
                     }
-                    while (_lrc != (_first - 1) + 1);
+                    while (index != (_numPoints - 1) + 1);
                 }
             }
 
             if ((FDimension == DRAROVEL_DimensionType.gisDimensionTypeZM) ||
                (FDimension == DRAROVEL_DimensionType.gisDimensionTypeM))
             {
-                _lrc = _prm + _scn + 1;
-                if (_lrc <= (_first - 1))
+                index = _partOffset + _pos + 1;
+                if (index <= (_numPoints - 1))
                 {
                     do
                     {
-                        // M values move the same way as Z, from slot _lrc to slot _lrc - 1. This
+                        // M values move the same way as Z, from slot index to slot index - 1. This
                         // only happens when the dimension is M or ZM.
-                        _ct = _lrc * sizeof(double);
-                        _tmd = FPointsM.ReadDouble(_ct);
-                        _ct -= sizeof(double);
-                        FPointsM.WriteDouble(_ct, _tmd);
+                        dstOffset = index * sizeof(double);
+                        mValue = FPointsM.ReadDouble(dstOffset);
+                        dstOffset -= sizeof(double);
+                        FPointsM.WriteDouble(dstOffset, mValue);
 
-                        ++_lrc;
+                        ++index;
                     }
-                    while (_lrc != (_first - 1) + 1);
+                    while (index != (_numPoints - 1) + 1);
                 }
             }
 
-            // When _ll is greater than or equal to _lt, no part entry is adjusted.
-            _lrc = _ll + 1;
-            if (_lrc <= _lt)
+            // When _part is greater than or equal to _lastPart, no part entry is adjusted.
+            index = _part + 1;
+            if (index <= _lastPart)
             {
                 do
                 {
                     // The part entries start at byte offset 40 in FParts. Every part index from
-                    // _ll + 1 up to _lt has its stored value decremented by one. For example, with
-                    // _ll = 0 and _lt = 2, the ints at bytes 44 and 48 are each reduced by 1.
-                    FParts.Dec(40 + _lrc * sizeof(int));
+                    // _part + 1 up to _lastPart has its stored value decremented by one. For example, with
+                    // _part = 0 and _lastPart = 2, the ints at bytes 44 and 48 are each reduced by 1.
+                    FParts.Dec(40 + index * sizeof(int));
 
-                    ++_lrc;
+                    ++index;
                 }
-                while (_lrc != _lt + 1);
+                while (index != _lastPart + 1);
             }
         }
 
@@ -164,7 +164,7 @@ namespace LorlaRel.NDK
                              ref System.Data.DataTable _table)
         {
             bool Result;
-            DRAROVEL_LayerVector _lv;
+            DRAROVEL_LayerVector layer;
             int i, _c;
 
             Result = false;
@@ -174,17 +174,17 @@ namespace LorlaRel.NDK
             _iter += 1;
 
             Result = true;
-            _lv = Layer;
+            layer = Layer;
             // Reset starts out true. It is only cleared when the current foreign value is no more
             // than _value. In that case the seek can carry on forward without rewinding.
-            _lv.rJoin.Reset = true; // must be in every find
+            layer.rJoin.Reset = true; // must be in every find
 
             if (_reconnect)
             {
-                if (_lv.JoinNET is System.Data.IDataReader)
+                if (layer.JoinNET is System.Data.IDataReader)
                 {
-                    _connection = (System.Data.IDataReader)_lv.JoinNET;
-                    _lv.rJoin.ForeignRowNET = null;
+                    _connection = (System.Data.IDataReader)layer.JoinNET;
+                    layer.rJoin.ForeignRowNET = null;
 
                     i = 0;
                     _c = (_connection).GetSchemaTable().Rows.Count;
@@ -196,9 +196,9 @@ namespace LorlaRel.NDK
                             // matches JoinForeign. The matching row becomes the field descriptor
                             // used when values are converted.
                             if ((_connection).GetSchemaTable().Rows[i]["ColumnName"]
-                             .ToString() == _lv.JoinForeign)
+                             .ToString() == layer.JoinForeign)
                             {
-                                _lv.rJoin.ForeignRowNET = _connection.GetSchemaTable().Rows[i];
+                                layer.rJoin.ForeignRowNET = _connection.GetSchemaTable().Rows[i];
                                 break;
                             }
                             ++i;
@@ -210,37 +210,37 @@ namespace LorlaRel.NDK
                     if (!_connection.NextResult())
                     {
                         _reset = false;
-                        _out = __Global.ConvertNETFieldCP(_connection, _lv.rJoin.ForeignRowNET, _lv.JoinCodePage,
-                                                          _lv.OutCodePage);
+                        _out = __Global.ConvertNETFieldCP(_connection, layer.rJoin.ForeignRowNET, layer.JoinCodePage,
+                                                          layer.OutCodePage);
                         if (compareValues(_out, _value) <= 0)
-                            _lv.rJoin.Reset = false;
+                            layer.rJoin.Reset = false;
                     }
                 }
-                else if (_lv.JoinNET is System.Data.DataTable)
+                else if (layer.JoinNET is System.Data.DataTable)
                 {
-                    _table = (System.Data.DataTable)_lv.JoinNET;
-                    _lv.rJoin.ForeignColNET = _table.Columns[_lv.JoinForeign];
+                    _table = (System.Data.DataTable)layer.JoinNET;
+                    layer.rJoin.ForeignColNET = _table.Columns[layer.JoinForeign];
 
                     // When RowNET equals the row count, the table has been read to the end. No
                     // comparison is made, so Reset stays true and the table is rewound to row 0.
-                    if (_lv.rJoin.RowNET != _table.Rows.Count)
+                    if (layer.rJoin.RowNET != _table.Rows.Count)
                     {
                         _reset = false;
-                        _out = __Global.ConvertNETFieldCP(_table.Rows[_lv.rJoin.RowNET], _lv.rJoin.ForeignColNET, _lv.JoinCodePage,
-                                                          _lv.OutCodePage);
+                        _out = __Global.ConvertNETFieldCP(_table.Rows[layer.rJoin.RowNET], layer.rJoin.ForeignColNET, layer.JoinCodePage,
+                                                          layer.OutCodePage);
                         if (compareValues(_out, _value) <= 0)
-                            _lv.rJoin.Reset = false;
+                            layer.rJoin.Reset = false;
                     }
                 }
             }
 
             // On a rewind, Prev is set to Unassigned, so the next comparison against Prev treats
             // Prev as empty.
-            if (_lv.rJoin.Reset)
+            if (layer.rJoin.Reset)
             {
-                if (_lv.JoinNET is System.Data.IDataReader)
+                if (layer.JoinNET is System.Data.IDataReader)
                 {
-                    _connection = (System.Data.IDataReader)_lv.JoinNET;
+                    _connection = (System.Data.IDataReader)layer.JoinNET;
                     // The reader is advanced to its first row before the foreign column descriptor
                     // is looked up again.
                     _connection.Read();
@@ -252,23 +252,23 @@ namespace LorlaRel.NDK
                         do
                         {
                             if ((_connection).GetSchemaTable().Rows[i]["ColumnName"]
-                             .ToString() == _lv.JoinForeign)
-                                _lv.rJoin.ForeignRowNET = _connection.GetSchemaTable().Rows[i];
+                             .ToString() == layer.JoinForeign)
+                                layer.rJoin.ForeignRowNET = _connection.GetSchemaTable().Rows[i];
                             ++i;
                         }
                         while (i != _c);
                     }
                 }
-                else if (_lv.JoinNET is System.Data.DataTable)
+                else if (layer.JoinNET is System.Data.DataTable)
                 {
-                    _table = (System.Data.DataTable)_lv.JoinNET;
+                    _table = (System.Data.DataTable)layer.JoinNET;
 
-                    _lv.rJoin.RowNET = 0;
-                    _lv.rJoin.ForeignColNET = _table.Columns[_lv.JoinForeign];
+                    layer.rJoin.RowNET = 0;
+                    layer.rJoin.ForeignColNET = _table.Columns[layer.JoinForeign];
                 }
 
-                _lv.rJoin.Reset = false;
-                _lv.rJoin.Prev = LorlaRel.RTL.__Global.Unassigned();
+                layer.rJoin.Reset = false;
+                layer.rJoin.Prev = LorlaRel.RTL.__Global.Unassigned();
             }
 
             return Result;
@@ -286,7 +286,7 @@ namespace LorlaRel.NDK
                                  object _value)
         {
             bool Result;
-            DRAROVEL_LayerVector _lv;
+            DRAROVEL_LayerVector layer;
 
             Result = false;
             if (_iter > 0)
@@ -295,33 +295,33 @@ namespace LorlaRel.NDK
             _iter += 1;
 
             Result = true;
-            _lv = Layer;
-            _lv.rJoin.Reset = true; // must be in every find
+            layer = Layer;
+            layer.rJoin.Reset = true; // must be in every find
 
             if (_reconnect)
             {
-                _lv.rJoin.ForeignADO = (Layer.JoinADO as _Recordset).Fields[_lv.JoinForeign];
+                layer.rJoin.ForeignADO = (Layer.JoinADO as _Recordset).Fields[layer.JoinForeign];
 
                 // If the recordset is already at EOF, there is no current value to compare. Reset
                 // then stays true and the recordset is rewound.
                 if (!(Layer.JoinADO as _Recordset).EOF)
                 {
                     _reset = false;
-                    _out = __Global.ConvertADOFieldCP(_lv.rJoin.ForeignADO, _lv.JoinCodePage,
-                                                      _lv.OutCodePage);
+                    _out = __Global.ConvertADOFieldCP(layer.rJoin.ForeignADO, layer.JoinCodePage,
+                                                      layer.OutCodePage);
 
                     if (compareValues(_out, _value) <= 0)
-                        _lv.rJoin.Reset = false;
+                        layer.rJoin.Reset = false;
                 }
             }
 
-            if (_lv.rJoin.Reset)
+            if (layer.rJoin.Reset)
             {
                 (Layer.JoinADO as _Recordset).MoveFirst();
-                _lv.rJoin.ForeignADO = (Layer.JoinADO as _Recordset).Fields[_lv.JoinForeign];
+                layer.rJoin.ForeignADO = (Layer.JoinADO as _Recordset).Fields[layer.JoinForeign];
 
-                _lv.rJoin.Reset = false;
-                _lv.rJoin.Prev = LorlaRel.RTL.__Global.Unassigned();
+                layer.rJoin.Reset = false;
+                layer.rJoin.Prev = LorlaRel.RTL.__Global.Unassigned();
             }
 
             return Result;
@@ -335,37 +335,37 @@ namespace LorlaRel.NDK
         /// </summary>
         bool findJoinRecordEx(
                               bool _active,
-                              int _lv,
+                              int _cursor,
                               ref object _value,
                               ref bool _reset,
                               ref object _out,
                               ref int _iter)
         {
             bool Result;
-            DRAROVEL_LayerVector _ll;
+            DRAROVEL_LayerVector layer;
 
             Result = _active;
 
-            _ll = Layer;
+            layer = Layer;
 
             try
             {
-                if (_ll.rJoin.ForeignADO == null)
-                    _ll.rJoin.ForeignADO = (Layer.JoinADO as _Recordset).Fields[_ll.JoinForeign];
+                if (layer.rJoin.ForeignADO == null)
+                    layer.rJoin.ForeignADO = (Layer.JoinADO as _Recordset).Fields[layer.JoinForeign];
 
                 // A negative Primary means the primary field has not been bound yet. It is bound
                 // once here and the stored index is reused after that.
-                if (_ll.rJoin.Primary < 0)
-                    _ll.rJoin.Primary = _ll.bindField(_ll.JoinPrimary, _lv);
-                _value = _ll.getBindedField(this, _ll.rJoin.Primary, _lv);
+                if (layer.rJoin.Primary < 0)
+                    layer.rJoin.Primary = layer.bindField(layer.JoinPrimary, _cursor);
+                _value = layer.getBindedField(this, layer.rJoin.Primary, _cursor);
 
-                if (_ll.rJoin.Reset)
+                if (layer.rJoin.Reset)
                 {
                     findJoinADORecord(true, ref _iter, ref _reset, ref _out, _value);
                 }
                 // If the new key sorts before the previous one, a forward-only scan could miss the
                 // match, so the recordset is rewound first.
-                if (compareValues(_ll.rJoin.Prev, _value) > 0)
+                if (compareValues(layer.rJoin.Prev, _value) > 0)
                 {
                     findJoinADORecord(false, ref _iter, ref _reset, ref _out, _value);
                 }
@@ -378,8 +378,8 @@ namespace LorlaRel.NDK
                         break;
 
                     _reset = false;
-                    _out = __Global.ConvertADOFieldCP(_ll.rJoin.ForeignADO, _ll.JoinCodePage,
-                                                      _ll.OutCodePage);
+                    _out = __Global.ConvertADOFieldCP(layer.rJoin.ForeignADO, layer.JoinCodePage,
+                                                      layer.OutCodePage);
 
                     if (compareValues(_out, _value) >= 0)
                         break;
@@ -390,14 +390,14 @@ namespace LorlaRel.NDK
 
                 // Prev records the key just searched. The next call uses it to decide whether a
                 // rewind is needed.
-                _ll.rJoin.Prev = _value;
+                layer.rJoin.Prev = _value;
 
                 // If there is no row at or after the key, or the first such row has a larger
                 // value, there is no match. LastUid is set to -1 to show that.
                 if (_reset || (compareValues(_out, _value) != 0))
                 {
                     Result = false;
-                    _ll.rJoin.LastUid = -1;
+                    layer.rJoin.LastUid = -1;
                     return Result;
                 }
             }
@@ -406,7 +406,7 @@ namespace LorlaRel.NDK
                 Result = false;
                 // Any failure during the lookup turns the join off for the whole layer, not only
                 // for this shape.
-                _ll.rJoin.Active = false;
+                layer.rJoin.Active = false;
             }
             return Result;
         }
