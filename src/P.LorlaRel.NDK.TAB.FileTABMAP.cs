@@ -133,17 +133,17 @@ namespace LorlaRel.NDK
 		{
 			// Positive offset means check before a read, negative means check after a read, zero
 			// means always follow the chain.
-			uint tmp1 = (uint)Position;
+			uint address = (uint)Position;
 
 			if (_offset > 0)
 			{
 				// Reading
-				int tmp2 = (int)(tmp1) + _offset & (512 - 1);
+				int blockOffset = (int)(address) + _offset & (512 - 1);
 				// The masked value is (position + offset) mod 512. Zero means the read ends
 				// exactly at the block end. A value above offset means it stays inside the current
 				// block, e.g. position 100 with offset 4 gives 104. In both cases no jump is
 				// needed.
-				if ((tmp2 == 0) || (tmp2 > _offset)) // we could be lotus style 'at the end of block'
+				if ((blockOffset == 0) || (blockOffset > _offset)) // we could be lotus style 'at the end of block'
 					return;
 			}
 			else if (_offset < 0)
@@ -157,19 +157,19 @@ namespace LorlaRel.NDK
 
 			// Go back to the start of the block that holds the last byte read, then 4 bytes in,
 			// where the next-block pointer sits. For position 1024 this gives 516.
-			Position = ((tmp1 - 1) / 512 * 512) + 4;
-			this.Read(ref tmp1, 4);
+			Position = ((address - 1) / 512 * 512) + 4;
+			this.Read(ref address, 4);
 			// A set high bit means this block is chained to the physically following block; step
 			// 512 ahead and resolve again.
-			if ((tmp1 & 0x80000000) != 0)
+			if ((address & 0x80000000) != 0)
 			{ // Chained block
 				Position = Position + 512;
 				NextBlock(0);
 			}
-			else if ((tmp1 <= (ulong)this.Size) && (tmp1 != 0))
+			else if ((address <= (ulong)this.Size) && (address != 0))
 			{
 				// Jump past the next block's 8-byte header to its data.
-				Position = tmp1 + 8; // It is normal block, skip pointer + blocksize
+				Position = address + 8; // It is normal block, skip pointer + blocksize
 			}
 		}
 		/// <summary>
@@ -181,14 +181,14 @@ namespace LorlaRel.NDK
 		public void Move(int _offset)
 		{
 			int March;
-			int tmp2;
+			int blockOffset;
 
 			March = _offset;
 			while (March > 0)
 			{
 				// Offset inside the current 512-byte block.
-				tmp2 = (int)(Position - (Position / 512) * 512);
-				if (March + tmp2 < 512)
+				blockOffset = (int)(Position - (Position / 512) * 512);
+				if (March + blockOffset < 512)
 				{ // maximum size of read can be block size - current position
 					Position = Position + March;
 					March = 0;
@@ -197,7 +197,7 @@ namespace LorlaRel.NDK
 				{
 					// Only whole 4-byte units of the remaining block count as consumed before
 					// moving to the next block.
-					March = March - (512 - tmp2) / 4 * 4;
+					March = March - (512 - blockOffset) / 4 * 4;
 					NextBlock(0);
 				}
 			}
@@ -212,12 +212,12 @@ namespace LorlaRel.NDK
 			// position after reading.
 			NextBlock(1); // for 1 byte so no need to split read in 2
 
-			byte tmp1 = new byte();
-			if (this.Read(ref tmp1, 1) != 1)
+			byte value = new byte();
+			if (this.Read(ref value, 1) != 1)
 				throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEBADFORMAT), Path, 0);
 
 			NextBlock(-1);
-			return tmp1;
+			return value;
 		}
 
 		/// <summary>
@@ -227,12 +227,12 @@ namespace LorlaRel.NDK
 		{
 			NextBlock(4);
 
-			uint tmp1 = new uint();
-			if (this.Read(ref tmp1, 4) != 4)
+			uint value = new uint();
+			if (this.Read(ref value, 4) != 4)
 				throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEBADFORMAT), Path, 0);
 
 			NextBlock(-1);
-			return tmp1;
+			return value;
 		}
 
 		/// <summary>
@@ -242,14 +242,14 @@ namespace LorlaRel.NDK
 		{
 			NextBlock(2);
 
-			ushort tmp1 = new ushort();
+			ushort value = new ushort();
 
-			if (this.Read(ref tmp1, 2) != 2)
+			if (this.Read(ref value, 2) != 2)
 				throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEBADFORMAT), Path, 0);
 
 			NextBlock(-1);
 
-			return tmp1;
+			return value;
 		}
 
 		/// <summary>
@@ -259,14 +259,14 @@ namespace LorlaRel.NDK
 		{
 			NextBlock(4);
 
-			int tmp1 = new int();
+			int value = new int();
 
-			if (this.Read(ref tmp1, 4) != 4)
+			if (this.Read(ref value, 4) != 4)
 				throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEBADFORMAT), Path, 0);
 
 			NextBlock(-1);
 
-			return tmp1;
+			return value;
 		}
 
 		/// <summary>
@@ -276,14 +276,14 @@ namespace LorlaRel.NDK
 		{
 			NextBlock(2);
 
-			short tmp1 = new short();
+			short value = new short();
 
-			if (this.Read(ref tmp1, 2) != 2)
+			if (this.Read(ref value, 2) != 2)
 				throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEBADFORMAT), Path, 0);
 
 			NextBlock(-1);
 
-			return tmp1;
+			return value;
 		}
 
 		/// <summary>
@@ -313,7 +313,7 @@ namespace LorlaRel.NDK
 		{
 			int X;
 			int Y;
-			DRAROVEL_Point tmp4 = new DRAROVEL_Point();
+			DRAROVEL_Point point = new DRAROVEL_Point();
 			if (_compression)
 			{
 				// Compressed values are 16-bit deltas from the record centre set by ReadCenter or
@@ -334,10 +334,10 @@ namespace LorlaRel.NDK
 				case 0:
 				case 2:
 				case 3:
-					tmp4.X = -(X + XDispl) / XScale;
+					point.X = -(X + XDispl) / XScale;
 					break;
 				default:
-					tmp4.X = (X - XDispl) / XScale;
+					point.X = (X - XDispl) / XScale;
 					break;
 			}
 
@@ -346,13 +346,13 @@ namespace LorlaRel.NDK
 				case 0:
 				case 3:
 				case 4:
-					tmp4.Y = -(Y + YDispl) / YScale;
+					point.Y = -(Y + YDispl) / YScale;
 					break;
 				default:
-					tmp4.Y = (Y - YDispl) / YScale;
+					point.Y = (Y - YDispl) / YScale;
 					break;
 			}
-            return tmp4;
+            return point;
 		}
 
 		/// <summary>
@@ -375,11 +375,11 @@ namespace LorlaRel.NDK
 
 		public System.Drawing.Point ReadCenterFromBlock(int _cursor)
 		{
-			int tmp4 = (int)Position;
-			int currBlock = tmp4;
+			int startPos = (int)Position;
+			int currBlock = startPos;
 			// Seek to offset 2 of the current block header, skip one word, and read the centre
 			// stored in the block.
-			Position = ((tmp4 - 1) / 512 * 512) + 2;
+			Position = ((startPos - 1) / 512 * 512) + 2;
 			ReadWord();
 			fCursorState[_cursor].currRecord.CenterX = ReadLongint();
 			fCursorState[_cursor].currRecord.CenterY = ReadLongint();
@@ -401,16 +401,16 @@ namespace LorlaRel.NDK
 		/// </param>
 		public DRAROVEL_Extent ReadExtent(bool _compression, int _cursor)
 		{
-			DRAROVEL_Extent tmp0 = new DRAROVEL_Extent();
+			DRAROVEL_Extent extent = new DRAROVEL_Extent();
 			// The first coordinate is the minimum corner and the second is the maximum; both go
 			// through the same quadrant transform.
 			DRAROVEL_Point tmpPoint = ReadCoordinate( _compression, _cursor );
-			tmp0.XMin = tmpPoint.X;
-			tmp0.YMin = tmpPoint.Y;
+			extent.XMin = tmpPoint.X;
+			extent.YMin = tmpPoint.Y;
 			tmpPoint = ReadCoordinate( _compression, _cursor );
-			tmp0.XMax = tmpPoint.X;
-			tmp0.YMax = tmpPoint.Y;
-			return tmp0;
+			extent.XMax = tmpPoint.X;
+			extent.YMax = tmpPoint.Y;
+			return extent;
 		}
 
 		/// <summary>
@@ -418,7 +418,7 @@ namespace LorlaRel.NDK
 		/// </summary>
 		public override void ReadAllToolDefs()
 		{
-			byte tmp3;
+			byte blockType;
 			byte curByte;
 			byte curGreen;
 			byte curBlue;
@@ -428,10 +428,10 @@ namespace LorlaRel.NDK
 			while (true)
 			{
 				// Read first character which determines block type
-				tmp3 = ReadByte();
+				blockType = ReadByte();
 				// Definitions are read back to back until a type byte other than 1 to 4 is found,
 				// which ends the loop.
-				switch (tmp3)
+				switch (blockType)
 				{
 					case 1: // pen definition
 						// Initialize pointer
