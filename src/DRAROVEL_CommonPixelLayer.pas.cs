@@ -710,9 +710,7 @@ namespace LorlaRel.NDK
 
        public override Boolean DrawLabel ()
        {
-            Boolean res = false;
-
-            return res;
+            return false;
         }
 
        public override void PaintChart ()
@@ -721,9 +719,7 @@ namespace LorlaRel.NDK
 
        public override Boolean DrawChart ()
        {
-            Boolean res = false;
-
-            return res;
+            return false;
         }
 
        public override void RevertAll ()
@@ -737,9 +733,7 @@ namespace LorlaRel.NDK
 
        public override Boolean MustSave ()
        {
-         Boolean res = false;
-
-         return res ;
+         return false;
         }
 
        public override void RecalcExtent ()

@@ -333,8 +333,7 @@ namespace LorlaRel.NDK
             // collide with uids already in the file.
             GetLastUid();
             lastUid = lastUid + 1;
-            int Result = lastUid;
-            return Result;
+            return lastUid;
         }
 
         /// <summary>

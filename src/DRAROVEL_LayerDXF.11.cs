@@ -421,16 +421,12 @@ namespace LorlaRel.NDK
     private double ModAngle(double a, double b)
     {
       int t = (int)Math.Truncate(a / b);
-      double value = a - b * t;
-
-      return value;
+      return a - b * t;
     }
     private double ModValue(double aT, double _param)
     {
       int t = (int)Math.Truncate(aT / _param);
-      double result = aT - _param * t;
-
-      return result;
+      return aT - _param * t;
     }
 
 

@@ -557,8 +557,7 @@ namespace LorlaRel.NDK
         private string lineTypeDescription(
                 string vValue, double[] vCoords)
         {
-            string Result = vValue;
-            return Result;
+            return vValue;
         }
 
         /// <summary>

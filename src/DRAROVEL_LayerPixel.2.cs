@@ -157,8 +157,7 @@ namespace LorlaRel.NDK {
 		) {
 			// The base layer never rescales, so this returns 1. getBitmapData reduces resolution
 			// only when an override returns a value below 1.
-			double result = 1;
-			return result;
+			return 1;
 		}
 
 		/// <summary>

@@ -126,18 +126,14 @@ namespace LorlaRel.NDK
 			if ( fixGEOUID < 0 )
 				fixGEOUID = oGisDb.sqlQueryNameGEOUID( getCmdGEOUID( 0 ), getCmdGEOUID( 1 ), _cursor ) ;
 
-			  string _result = getCmdGEOUID( fixGEOUID ) ;
-			
-			return _result ;
+			  return getCmdGEOUID( fixGEOUID );
 		}
 
 		override protected internal  object sqlQueryGetGEOUID(
 			int           _cursor
 		)
 		{
-			  object _result = oGisDb.sqlQueryGetGEOUID( sqlQueryNameGEOUID( _cursor ), _cursor ) ;
-			
-			return _result ;
+			  return oGisDb.sqlQueryGetGEOUID( sqlQueryNameGEOUID( _cursor ), _cursor );
 		}
 
 		override protected internal  void sqlTableAppend(
@@ -205,9 +201,7 @@ namespace LorlaRel.NDK
 														int 	_cursor
 													  )
 		{
-			  int _result = oGisDb.sqlBindField( _field, _cursor ) ;
-			
-			return _result ;
+			  return oGisDb.sqlBindField( _field, _cursor );
 		}
 
 		override protected internal  object getBindedFieldInternal(
@@ -284,9 +278,7 @@ namespace LorlaRel.NDK
 		)
 		{  
 			 // Paths with the POSTGRESQL prefix are recognised.
-			 bool _result = oGisDb.PreRecognize( _path, "POSTGRESQL", 1 ) ;
-			
-			return _result ;
+			 return oGisDb.PreRecognize( _path, "POSTGRESQL", 1 );
 		}
 
     override public DRAROVEL_LayerAbstract.MetaClass GetMetaClass()
@@ -364,25 +356,21 @@ namespace LorlaRel.NDK
       if (fixGEOUID < 0)
         fixGEOUID = oGisDb.sqlQueryNameGEOUID(getCmdGEOUID(0), getCmdGEOUID(1), _cursor);
 
-      string _result = getCmdGEOUID(fixGEOUID);
-
-      return _result;
+      return getCmdGEOUID(fixGEOUID);
     }
 
     override protected object sqlQueryGetGEOUID(
       int _cursor
     )
     {
-      object _result = oGisDb.sqlQueryGetGEOUID(sqlQueryNameGEOUID(_cursor), _cursor);
-      return _result;
+      return oGisDb.sqlQueryGetGEOUID(sqlQueryNameGEOUID(_cursor), _cursor);
     }
 
     override protected internal int bindFieldInternal(string _field,
                             int     _cursor
                            )
     {
-      int _result = oGisDb.sqlBindField(_field, _cursor);
-      return _result;
+      return oGisDb.sqlBindField(_field, _cursor);
     }
 
     override protected internal object getBindedFieldInternal(

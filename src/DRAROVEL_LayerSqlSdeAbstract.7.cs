@@ -647,8 +647,7 @@ namespace LorlaRel.NDK {
             /// <returns>True if EOF was reached</returns>
             protected internal override bool cursorEof(int _cursor = 0 )
             {
-                bool r = cursorSql[_cursor].isEof ;
-                return r ;
+                return cursorSql[_cursor].isEof;
             }
 
             /// <summary>

@@ -1112,8 +1112,7 @@ namespace LorlaRel.NDK
                 string sType = null ;
 
                 __Global.GetSQLParamFromPath( _path, "", ref sType ) ;
-                bool retOK = RTL.__Global.CompareText( sType, "" ) == 0 ;
-                return retOK ;
+                return RTL.__Global.CompareText( sType, "" ) == 0;
             }
 
             /// <inheritdoc/>
@@ -1188,9 +1187,7 @@ namespace LorlaRel.NDK
             /// </summary>
             public string TableName {
                 get {
-                    string result = getTable();
-
-                    return result ;
+                    return getTable();
                 }
             }
 

@@ -941,8 +941,7 @@ namespace LorlaRel.NDK {
           double _distance
         )                                                       // as LorlaRel.NDK.DRAROVEL_Shape.AddPointBearing
         {
-            bool result = AddPointBearing( _bearing, _distance, false ) ;
-            return result ;
+            return AddPointBearing( _bearing, _distance, false );
         }
 
         /// <summary>
@@ -1281,8 +1280,7 @@ namespace LorlaRel.NDK {
         public virtual DRAROVEL_Point GetFirstPoint(
         )                                                       // as DRAROVEL_Shape.GetFirstPoint
         {
-            DRAROVEL_Point result = GetPoint( 0, 0 );
-            return result ;
+            return GetPoint( 0, 0 );
         }
 
         /// <summary>
@@ -1294,8 +1292,7 @@ namespace LorlaRel.NDK {
         {
             // On an empty shape this asks for point -1 of part -1. Callers must make sure there
             // are points first.
-            DRAROVEL_Point result = GetPoint( GetNumParts() - 1, GetPartSize( GetNumParts() - 1 ) - 1 );
-            return result ;
+            return GetPoint( GetNumParts() - 1, GetPartSize( GetNumParts() - 1 ) - 1 );
         }
 
         /// <summary>
@@ -1305,8 +1302,7 @@ namespace LorlaRel.NDK {
         public virtual DRAROVEL_Point3D GetLastPoint3D(
         )                                                       // as LorlaRel.NDK.DRAROVEL_Shape.GetLastPoint3D
         {
-            DRAROVEL_Point3D result = GetPoint3D( GetNumParts() - 1, GetPartSize( GetNumParts() - 1 ) - 1 );
-            return result ;
+            return GetPoint3D( GetNumParts() - 1, GetPartSize( GetNumParts() - 1 ) - 1 );
         }
 
         /// <summary>
@@ -1316,8 +1312,7 @@ namespace LorlaRel.NDK {
         public virtual DRAROVEL_Point3D GetFirstPoint3D(
         )                                                       // as LorlaRel.NDK.DRAROVEL_Shape.GetFirstPoint3D
         {
-            DRAROVEL_Point3D result = GetPoint3D( 0, 0 );
-            return result ;
+            return GetPoint3D( 0, 0 );
         }
 
         /// <summary>

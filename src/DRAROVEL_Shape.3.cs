@@ -222,8 +222,7 @@ namespace LorlaRel.NDK
 		{
 		    // Base implementation always gives 0; the method is virtual so shape types can supply
 		    // their own.
-		    double value = 0.0;
-		    return value;
+		    return 0.0;
 		}
 
 		/// <summary>
@@ -275,8 +274,7 @@ namespace LorlaRel.NDK
 		{
 		    // Base implementation always gives 0; the method is virtual so shape types can supply
 		    // their own.
-		    double value = 0.0;
-		    return value;
+		    return 0.0;
 		}
 
 		/// <summary>
@@ -328,8 +326,7 @@ namespace LorlaRel.NDK
 		public virtual  double PartLength(int _part)
 		{
 		    // Base implementation always gives 0 whatever the part number.
-		    double value = 0.0;
-		    return value;
+		    return 0.0;
 		}
 
 		/// <summary>
@@ -396,8 +393,7 @@ namespace LorlaRel.NDK
 		{
 		    // Base implementation always answers false; the method is virtual so shape types can
 		    // supply their own.
-		    bool value = false;
-		    return value;
+		    return false;
 		}
 
 		/// <summary>
@@ -526,8 +522,7 @@ namespace LorlaRel.NDK
 						 )
 		{
 		    // Base implementation always answers false.
-		    bool value = false;
-		    return value;
+		    return false;
 		}
 
 		/// <summary>
@@ -545,8 +540,7 @@ namespace LorlaRel.NDK
 						 )
 		{
 		    // Base implementation always answers false.
-		    bool value = false;
-		    return value;
+		    return false;
 		}
 
 		/// <summary>

@@ -557,8 +557,7 @@ namespace LorlaRel.NDK
                 _y = _pt.Y;
             }
 
-            System.Drawing.Point _ptRsult = LorlaRel.RTL.__Global.Point(_x, _y);
-            return _ptRsult;
+            return LorlaRel.RTL.__Global.Point(_x, _y);
         }
 
         /// <summary>
@@ -920,15 +919,13 @@ namespace LorlaRel.NDK
 // Compare strings
         bool compareStrings(string _a, string _b)
         {
-            bool Result = LorlaRel.RTL.__Global.CompareText(_b, _a) == 0;
-            return Result;
+            return LorlaRel.RTL.__Global.CompareText(_b, _a) == 0;
         }
 
 // Compare strings
         bool compareStringsEx(string _a, string _b)
         {
-            bool Result = LorlaRel.RTL.__Global.CompareText(_b, _a) == 0;
-            return Result;
+            return LorlaRel.RTL.__Global.CompareText(_b, _a) == 0;
         }
 
         object GetADOField(string _name)
@@ -987,14 +984,12 @@ namespace LorlaRel.NDK
 
         double dot2d(DRAROVEL_Point _a, DRAROVEL_Point _b)
         {
-            double Result = (_a.X * _b.X) + (_a.Y * _b.Y);
-            return Result;
+            return (_a.X * _b.X) + (_a.Y * _b.Y);
         }
 
         double dot3d(DRAROVEL_Point3D _a, DRAROVEL_Point3D _b)
         {
-            double Result = (_a.X * _b.X) + (_a.Y * _b.Y) + (_a.Z * _b.Z);
-            return Result;
+            return (_a.X * _b.X) + (_a.Y * _b.Y) + (_a.Z * _b.Z);
         }
     }
 

@@ -14,14 +14,12 @@ namespace LorlaRel.NDK
 					LorlaRel.NDK.DRAROVEL_Shape __self = this ;
 				// The squared length avoids a square root. Callers that only compare distances
 				// should use it.
-				double result = __self.dot2d( _ptg, _ptg );
-				return result;
+				return __self.dot2d( _ptg, _ptg );
 			}
 
 		private double vectorLengthSqr3D(LorlaRel.NDK.DRAROVEL_Point3D _ptg ) {
 				LorlaRel.NDK.DRAROVEL_Shape __self = this ;
-			double result = __self.dot3d( _ptg, _ptg );
-			return result;
+			return __self.dot3d( _ptg, _ptg );
 		}
 
 
@@ -29,14 +27,12 @@ namespace LorlaRel.NDK
 				LorlaRel.NDK.DRAROVEL_Shape __self = this ;
 				// This is a plain Euclidean length. For example, the point (3,4) gives sqrt(25) =
 				// 5.
-				double result = LorlaRel.RTL.__Global.Sqrt( __self.vectorLengthSqr( _ptg ) ) ;
-			return result;
+				return LorlaRel.RTL.__Global.Sqrt( __self.vectorLengthSqr( _ptg ) );
 		}
 
 		private double vectorLength3D(LorlaRel.NDK.DRAROVEL_Point3D _ptg ) {
 				LorlaRel.NDK.DRAROVEL_Shape __self = this ;
-			double result = LorlaRel.RTL.__Global.Sqrt( __self.vectorLengthSqr3D( _ptg ) );
-			return result;
+			return LorlaRel.RTL.__Global.Sqrt( __self.vectorLengthSqr3D( _ptg ) );
 		}
 
 		/// <summary>
@@ -588,8 +584,7 @@ namespace LorlaRel.NDK
             double _value, double _divisor ) {
                 // The quotient must fit in an int.
                 int quotient = (int)LorlaRel.RTL.__Global.Trunc(_value / _divisor);
-                double res = _value - (_divisor * quotient);
-            return res;			
+                return _value - (_divisor * quotient);			
         }
 		#endregion private 
 

@@ -133,8 +133,7 @@ namespace LorlaRel.NDK
                 buffer[7-i] = temp;
             }
 
-            double result = BitConverter.ToDouble( buffer, 0 );
-            return result;
+            return BitConverter.ToDouble( buffer, 0 );
         }
 
         /// <summary>

@@ -554,8 +554,7 @@ namespace LorlaRel.NDK
     /// </returns>
     protected string  getCmdSHAPETYPE()
     {
-      string result = getCmd(90);
-      return result;
+      return getCmd(90);
     }
 
     /// <summary>
@@ -566,8 +565,7 @@ namespace LorlaRel.NDK
     /// </returns>
     protected string  getCmdXMIN()
     {
-      string result = getCmd(85);
-      return result;
+      return getCmd(85);
     }
 
     /// <summary>
@@ -578,8 +576,7 @@ namespace LorlaRel.NDK
     /// </returns>
     protected string  getCmdYMIN()
     {
-      string result = getCmd(87);
-      return result;
+      return getCmd(87);
     }
 
     /// <summary>
@@ -2800,8 +2797,7 @@ namespace LorlaRel.NDK
       _guaranted = false;
       // This is the table's maximum UID plus one. An empty or unreadable table gives 1, because
       // macroUidLast returns 0 there.
-      int result = macroUidLast() + 1;
-      return result;
+      return macroUidLast() + 1;
     }
 
     /// <summary>
@@ -3526,8 +3522,7 @@ namespace LorlaRel.NDK
       int _cursor
     )
     {
-      bool result = cursorSql[_cursor].isEof;
-      return result;
+      return cursorSql[_cursor].isEof;
     }
 
     /// <inheritdoc/>
@@ -4425,8 +4420,7 @@ namespace LorlaRel.NDK
       else { first = __Global.StringFirst() ; quoted = false ; }
       strLast = __Global.StringLast( _str ) ;
       if( ( quoted ) && ( _str[ strLast ] == '"' ) ) { last = strLast - 1 ; } else { last = strLast ; }
-      string result = LorlaRel.RTL.__Global.Copy( _str, first, last - first + 1 );
-      return result ;
+      return LorlaRel.RTL.__Global.Copy( _str, first, last - first + 1 );
     }
 
 

@@ -35,8 +35,7 @@ namespace LorlaRel.NDK
         public virtual  int OpenEx(  string _pszFname )
         {
             // The base class cannot open anything, so it always reports failure with -1.
-            int Result = -1;
-            return Result;
+            return -1;
         }
 
         public virtual  void Close()

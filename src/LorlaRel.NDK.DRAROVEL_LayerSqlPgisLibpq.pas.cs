@@ -231,8 +231,7 @@ namespace LorlaRel.NDK
                  int _cursor
                  )
         {
-            int result = oGisDb.sqlBindField(_field, _cursor);
-            return result;
+            return oGisDb.sqlBindField(_field, _cursor);
         }
 
         /// <inheritdoc/>

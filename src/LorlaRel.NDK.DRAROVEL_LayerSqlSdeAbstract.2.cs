@@ -881,8 +881,7 @@ namespace LorlaRel.NDK
           /// </returns>
           public override int GetNewUid()
           {
-              int res = macroUidReserve() ;
-              return res;
+              return macroUidReserve();
           }
 
           /// <summary>
@@ -1033,8 +1032,7 @@ namespace LorlaRel.NDK
               {
                   unsafe
                   {
-                      String ret = getTableMaster() ;
-                      return ret ;
+                      return getTableMaster();
                   }
               }
           } // TableMaster
@@ -1048,8 +1046,7 @@ namespace LorlaRel.NDK
               {
                   unsafe
                   {
-                      String ret = getTableGeometry() ;
-                      return ret ;
+                      return getTableGeometry();
                   }
               }
           } // TableGeometry
@@ -1063,8 +1060,7 @@ namespace LorlaRel.NDK
               {
                   unsafe
                   {
-                      String ret = getTableIndex() ;
-                      return ret ;
+                      return getTableIndex();
                   }
               }
           } // TableIndex
@@ -1078,8 +1074,7 @@ namespace LorlaRel.NDK
               {
                   unsafe
                   {
-                      String ret = getTableFeatures() ;
-                      return ret ;
+                      return getTableFeatures();
                   }
               }
           } // TableFeatures
@@ -1093,8 +1088,7 @@ namespace LorlaRel.NDK
               {
                   unsafe
                   {
-                      String ret = getDatabaseSchema() ;
-                      return ret ;
+                      return getDatabaseSchema();
                   }
               }
           } // DatabaseSchema

@@ -708,8 +708,7 @@ namespace LorlaRel.NDK
             DRAROVEL_Topology topology_tmp = new DRAROVEL_Topology();
             try
             {
-                DRAROVEL_ShapePolygon polygon = topology_tmp.FixShapeEx(_shape, true, ref _useAsIs) as DRAROVEL_ShapePolygon;
-                return polygon;
+                return topology_tmp.FixShapeEx(_shape, true, ref _useAsIs) as DRAROVEL_ShapePolygon;
             }
             finally {
                 Object topology_obj = topology_tmp;

@@ -552,22 +552,19 @@ namespace LorlaRel.NDK
     /// <inheritdoc cref="DRAROVEL_ShapeAbstract.GetFieldEx"/>
     public virtual Object GetFieldEx( String _name )
     {
-      Object obj = GetFieldEx( _name, 0 ) ;
-      return obj ;
+      return GetFieldEx( _name, 0 );
     }
 
     /// <inheritdoc cref="DRAROVEL_ShapeAbstract.GetFieldEx(String, Int32)"/>
     public virtual Object GetFieldEx( String _name, Int32 _cursor )
     {
-      Object obj = GetFieldEx( _name, _cursor, false ) ;
-      return obj ;
+      return GetFieldEx( _name, _cursor, false );
     }
 
     /// <inheritdoc cref="DRAROVEL_ShapeAbstract.GetFieldEx(String, Boolean)"/>
     public virtual Object GetFieldEx( String _name, bool _rule )
     {
-      Object obj = GetFieldEx( _name, 0, _rule ) ;
-      return obj ;
+      return GetFieldEx( _name, 0, _rule );
     }
 
     /// <inheritdoc cref="DRAROVEL_ShapeAbstract.GetFieldEx(String, Int32, Boolean)"/>
@@ -1004,8 +1001,7 @@ namespace LorlaRel.NDK
     /// <inheritdoc cref="DRAROVEL_ShapeAbstract.GetLabel"/>
     public virtual String GetLabel()
     {
-      String l = getLabelInternal();
-      return l;
+      return getLabelInternal();
     }
 
     /// <inheritdoc cref="DRAROVEL_ShapeAbstract.GetLabelPlain"/>

@@ -573,8 +573,7 @@ namespace LorlaRel.NDK
 				layer.plotLineBGR(_bytes, buffer, offset, _buffer, _offset);
 			else
 				layer.plotLineBGRA(len, buffer, offset, _buffer, _offset);
-			int result = _bytes;
-			return result;
+			return _bytes;
 		}
 
 		/// <summary>
@@ -618,8 +617,7 @@ namespace LorlaRel.NDK
 	
 			if (FBandsCount <= 3)
 			{
-				int res2 = base.getAlphaLine(ref _buffer, _offset, _linenr, _start, _bytes);
-				return res2;
+				return base.getAlphaLine(ref _buffer, _offset, _linenr, _start, _bytes);
 			}
 
 			start = _start;
@@ -670,8 +668,7 @@ namespace LorlaRel.NDK
 				}
 			}
 
-			int result = _bytes;
-			return result;
+			return _bytes;
 		}
 
 		/// <summary>

@@ -386,8 +386,7 @@ namespace LorlaRel.NDK
 			// Restore the caller's position; only the cursor state changes, and the returned point
 			// stays at zero.
 			Position = currBlock;
-			System.Drawing.Point tmpCenter = new System.Drawing.Point();
-			return tmpCenter;
+			return new System.Drawing.Point();
 		}
 
 		/// <summary>

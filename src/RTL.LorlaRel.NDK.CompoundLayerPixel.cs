@@ -39,8 +39,7 @@ namespace LorlaRel.NDK
         public bool Locate(DRAROVEL_Point _ptg, ref DRAROVEL_RGBTriple _rgbMapped, ref double[] _nativesVals,
                            ref bool _transparency)
         {
-            bool result = false ;
-            return result ;
+            return false;
         }
 
 
