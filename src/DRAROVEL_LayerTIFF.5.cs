@@ -57,10 +57,7 @@ public partial class DRAROVEL_LayerTIFF : DRAROVEL_LayerPixel {
     			double second = double.NaN,
     			double third = double.NaN
     		) {
-    		var
-    			self = this ;
-    		
-    		return LorlaRel.RTL.__Global.DegToRad( self.IfNaN(
+    		return LorlaRel.RTL.__Global.DegToRad( IfNaN(
     				fallback,
     				first,
     				second,
