@@ -135,7 +135,7 @@ namespace LorlaRel.NDK
 			{
 				oTmp = contour1 ;
 				__Global.FreeObject( ref oTmp );
-				contour1 = (Object) oTmp ;
+				contour1 = oTmp ;
 				oTmp = shpAdd ;
 				__Global.FreeObject( ref oTmp );
 				shpAdd = (DRAROVEL_Shape) oTmp ;
@@ -164,10 +164,10 @@ namespace LorlaRel.NDK
 			{
 				oTmp = contour1 ;
 				__Global.FreeObject( ref oTmp );
-				contour1 = (Object) oTmp ;
+				contour1 = oTmp ;
 				oTmp = contour2 ;
 				__Global.FreeObject( ref oTmp );
-				contour2 = (Object) oTmp ;
+				contour2 = oTmp ;
 				oTmp = shpAdd ;
 				__Global.FreeObject( ref oTmp );
 				shpAdd = (DRAROVEL_Shape) oTmp ;
@@ -213,10 +213,10 @@ namespace LorlaRel.NDK
 
 			oTmp = contour1 ;
 			__Global.FreeObject( ref oTmp );
-			contour1 = (Object) oTmp ;
+			contour1 = oTmp ;
 			oTmp = contour2 ;
 			__Global.FreeObject( ref oTmp );
-			contour2 = (Object) oTmp ;
+			contour2 = oTmp ;
 			oTmp = shpAdd ;
 			__Global.FreeObject( ref oTmp );
 			shpAdd = (DRAROVEL_Shape) oTmp ;

@@ -110,10 +110,10 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
 
       toFree = contour1;
       __Global.FreeObject(ref toFree);
-      contour1 = (Object) toFree;
+      contour1 = toFree;
       toFree = contour2;
       __Global.FreeObject(ref toFree);
-      contour2 = (Object) toFree;
+      contour2 = toFree;
 
       return oshape;
     }
@@ -295,10 +295,10 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
       // Both input contours are freed here, so callers must not use them after this call.
       toFree = contour1;
       __Global.FreeObject(ref toFree);
-      contour1 = (Object) toFree;
+      contour1 = toFree;
       toFree = contour2;
       __Global.FreeObject(ref toFree);
-      contour2 = (Object) toFree;
+      contour2 = toFree;
 
       return o;
     }
@@ -379,7 +379,7 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
       pointA = (T_Vertex) toFree;
       toFree = contour1;
       __Global.FreeObject(ref toFree);
-      contour1 = (Object) toFree;
+      contour1 = toFree;
 
       result = oshape ;
       // An empty result is freed and null returned; otherwise the extent lock taken at creation is
@@ -457,7 +457,7 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
       pointA = (T_Vertex) toFree;
       toFree = contour1;
       __Global.FreeObject(ref toFree);
-      contour1 = (Object) toFree;
+      contour1 = toFree;
 
       result = oshape ;
       if (result.IsEmpty)
