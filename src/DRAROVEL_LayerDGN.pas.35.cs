@@ -613,14 +613,14 @@ namespace LorlaRel.NDK
             // The angle is shifted by a quarter turn, and the x/y roles are swapped when the point
             // is rotated below, so that angle zero lines up with the file's reference axis.
             double Ang = _startAngle + System.Math.PI / 2;
-            double rv, xp, yp;
+            double radius, xp, yp;
             double SinRot = LorlaRel.RTL.__Global.Sin(_rotation);
             double CosRot = LorlaRel.RTL.__Global.Cos(_rotation);
-            double x, y, rvu;
-            double rvx1 = _axes.X * _axes.X;
-            double rvy1 = _axes.Y * _axes.Y;
-            double xyArc = rvy1 * rvx1;
-            double dy = rvy1 - rvx1;
+            double x, y, radiusDenominator;
+            double axisXSqr = _axes.X * _axes.X;
+            double axisYSqr = _axes.Y * _axes.Y;
+            double xyArc = axisYSqr * axisXSqr;
+            double dy = axisYSqr - axisXSqr;
             // Seg is always positive, so the loop emits Seg+1 points, covering both the start and
             // the end angle.
             if ((0) <= (Seg))
@@ -632,19 +632,19 @@ namespace LorlaRel.NDK
                     y = LorlaRel.RTL.__Global.Sin(Ang);
                     // Polar radius of an ellipse: r = ab / sqrt(b²cos² + a²sin²), written with the
                     // sine term only. Equal axes give r equal to the radius at every angle.
-                    rvu = rvx1 + dy * y * y;
+                    radiusDenominator = axisXSqr + dy * y * y;
                     // Zero-length axes would divide by zero here, so such arcs collapse onto the
                     // centre point.
-                    if (rvu != 0)
+                    if (radiusDenominator != 0)
                     {
-                        rv = LorlaRel.RTL.__Global.Sqrt(xyArc / rvu);
+                        radius = LorlaRel.RTL.__Global.Sqrt(xyArc / radiusDenominator);
                     }
                     else
                     {
-                        rv = 0;
+                        radius = 0;
                     }
-                    yp = rv * (x * CosRot + -y * SinRot);
-                    xp = rv * (x * SinRot + y * CosRot);
+                    yp = radius * (x * CosRot + -y * SinRot);
+                    xp = radius * (x * SinRot + y * CosRot);
                     // Y is subtracted because yp is computed with the opposite sign to xp in the
                     // rotation above.
                     l.addPoint(__Global.GisPoint3D(_center.X + xp, _center.Y - yp, _center.Z));
@@ -697,14 +697,14 @@ namespace LorlaRel.NDK
                 }
                 double StepAngle = dang / Seg;
                 double Ang = _startAngle + System.Math.PI / 2;
-                double rv, xp, yp;
+                double radius, xp, yp;
                 double SinRot = LorlaRel.RTL.__Global.Sin(_rotation);
                 double CosRot = LorlaRel.RTL.__Global.Cos(_rotation);
-                double x, y, rvu;
-                double rvx1 = _axes.X * _axes.X;
-                double rvy1 = _axes.Y * _axes.Y;
-                double xyArc = rvy1 * rvx1;
-                double dy = rvy1 - rvx1;
+                double x, y, radiusDenominator;
+                double axisXSqr = _axes.X * _axes.X;
+                double axisYSqr = _axes.Y * _axes.Y;
+                double xyArc = axisYSqr * axisXSqr;
+                double dy = axisYSqr - axisXSqr;
                 // Emits Seg+1 points straight into the cursor's current shape, without the
                 // coordinate range filter used by addPoint.
                 if ((0) <= (Seg))
@@ -714,17 +714,17 @@ namespace LorlaRel.NDK
                     {
                         x = LorlaRel.RTL.__Global.Cos(Ang);
                         y = LorlaRel.RTL.__Global.Sin(Ang);
-                        rvu = rvx1 + dy * y * y;
-                        if (rvu != 0)
+                        radiusDenominator = axisXSqr + dy * y * y;
+                        if (radiusDenominator != 0)
                         {
-                            rv = LorlaRel.RTL.__Global.Sqrt(xyArc / rvu);
+                            radius = LorlaRel.RTL.__Global.Sqrt(xyArc / radiusDenominator);
                         }
                         else
                         {
-                            rv = 0;
+                            radius = 0;
                         }
-                        yp = rv * (x * CosRot + -y * SinRot);
-                        xp = rv * (x * SinRot + y * CosRot);
+                        yp = radius * (x * CosRot + -y * SinRot);
+                        xp = radius * (x * SinRot + y * CosRot);
                         cursorDgn[_cursor].currShape.AddPoint3D(__Global.GisPoint3D(_center.X + xp, _center.Y - yp, _center.Z));
                         Ang += StepAngle;
                         i++;
