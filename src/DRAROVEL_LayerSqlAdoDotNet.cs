@@ -55,20 +55,20 @@ namespace LorlaRel.NDK
 			cursorSql[_cursor].currShape = null;
       // The geometry column name is stripped of double quotes before the query; a null value means
       // the row has no geometry.
-      object _g = readGeometry( oGisDb.sqlQueryGetGeomVAR( LorlaRel.RTL.__Global.AnsiDequotedStr(getCmdGEOMETRY(), '\"'), "", _cursor, true ), oGisDb.sqlQueryGeometryIsText( _cursor ) );
-      object _g2 = cursorSql[_cursor].currShape;
+      object geometry = readGeometry( oGisDb.sqlQueryGetGeomVAR( LorlaRel.RTL.__Global.AnsiDequotedStr(getCmdGEOMETRY(), '\"'), "", _cursor, true ), oGisDb.sqlQueryGeometryIsText( _cursor ) );
+      object shapeToFree = cursorSql[_cursor].currShape;
       // The shape left from the previous row is released before a new one is parsed, so each
       // cursor holds at most one parsed shape.
-      __Global.FreeObject( ref _g2) ;
-      cursorSql[_cursor].currShape = (DRAROVEL_Shape)(_g2);
+      __Global.FreeObject( ref shapeToFree) ;
+      cursorSql[_cursor].currShape = (DRAROVEL_Shape)(shapeToFree);
       // Any failure while parsing the WKB leaves the cursor without a current shape instead of
       // raising, so one bad row does not stop the read.
       try
 			{
-        if (LorlaRel.RTL.__Global.VarIsNull( _g ))
+        if (LorlaRel.RTL.__Global.VarIsNull( geometry ))
           cursorSql[ _cursor ].currShape = null ;
         else
-          cursorSql[ _cursor ].currShape = __Global.GisCreateShapeFromWKB( _g, null, null, false, -1, this ) ;
+          cursorSql[ _cursor ].currShape = __Global.GisCreateShapeFromWKB( geometry, null, null, false, -1, this ) ;
 			}
 			catch( Exception )
 			{
@@ -84,31 +84,31 @@ namespace LorlaRel.NDK
 			{
         case DRAROVEL_ShapeType.gisShapeTypePoint :
               cursorSql[_cursor].currPoint.Recreate( cursorSql[_cursor].currShape, null, false, _uid, this ) ;
-              _g2 = cursorSql[_cursor].currShape;
-              __Global.FreeObject( ref _g2) ;
-              cursorSql[_cursor].currShape = (DRAROVEL_Shape)(_g2);
+              shapeToFree = cursorSql[_cursor].currShape;
+              __Global.FreeObject( ref shapeToFree) ;
+              cursorSql[_cursor].currShape = (DRAROVEL_Shape)(shapeToFree);
               // The cursor's shape now refers to the reusable object, not the released temporary.
               cursorSql[_cursor].currShape = cursorSql[_cursor].currPoint ;
               break ;
         case DRAROVEL_ShapeType.gisShapeTypeMultiPoint :
               cursorSql[_cursor].currMultipoint.Recreate( cursorSql[_cursor].currShape, null, false, _uid, this ) ;
-              _g2 = cursorSql[_cursor].currShape;
-              __Global.FreeObject( ref _g2) ;
-              cursorSql[_cursor].currShape = (DRAROVEL_Shape)(_g2);
+              shapeToFree = cursorSql[_cursor].currShape;
+              __Global.FreeObject( ref shapeToFree) ;
+              cursorSql[_cursor].currShape = (DRAROVEL_Shape)(shapeToFree);
               cursorSql[_cursor].currShape = cursorSql[_cursor].currMultipoint ;
               break ;
         case DRAROVEL_ShapeType.gisShapeTypeArc :
               cursorSql[_cursor].currArc.Recreate(cursorSql[_cursor].currShape, null, false, _uid, this);
-              _g2 = cursorSql[_cursor].currShape;
-              __Global.FreeObject( ref _g2) ;
-              cursorSql[_cursor].currShape = (DRAROVEL_Shape)(_g2);
+              shapeToFree = cursorSql[_cursor].currShape;
+              __Global.FreeObject( ref shapeToFree) ;
+              cursorSql[_cursor].currShape = (DRAROVEL_Shape)(shapeToFree);
               cursorSql[_cursor].currShape = cursorSql[_cursor].currArc;
               break;
         case DRAROVEL_ShapeType.gisShapeTypePolygon :
               cursorSql[_cursor].currPolygon.Recreate( cursorSql[_cursor].currShape, null, false, _uid, this ) ;
-              _g2 = cursorSql[_cursor].currShape;
-              __Global.FreeObject( ref _g2) ;
-              cursorSql[_cursor].currShape = (DRAROVEL_Shape)(_g2);
+              shapeToFree = cursorSql[_cursor].currShape;
+              __Global.FreeObject( ref shapeToFree) ;
+              cursorSql[_cursor].currShape = (DRAROVEL_Shape)(shapeToFree);
               cursorSql[_cursor].currShape = cursorSql[_cursor].currPolygon ;
               break ;
 				default :
@@ -191,9 +191,9 @@ namespace LorlaRel.NDK
 			if ( (oGisDb as DRAROVEL_DbAdo).UseTextParameters )
 				oGisDb.sqlTableSetGeometry( _id, _name, LorlaRel.RTL.__Global.Format( getCmdGEOMETRY_CAST(), new object[] { __Global.VarToString( writeGeometry( _shp, true ) ), srId } ), null ) ;
 			else {
-                object _g = writeGeometry(_shp, false);
-                oGisDb.sqlTableSetGeometry(_id, _name, _g, null);
-                (_g) = LorlaRel.RTL.__Global.Unassigned();
+                object geometry = writeGeometry(_shp, false);
+                oGisDb.sqlTableSetGeometry(_id, _name, geometry, null);
+                (geometry) = LorlaRel.RTL.__Global.Unassigned();
             }
 		}
 
@@ -237,9 +237,9 @@ namespace LorlaRel.NDK
 		override protected  void doDestroy()
 		{
       // The database object is released before the base class is destroyed.
-      object _g = oGisDb;
-      __Global.FreeObject( ref _g );
-      oGisDb = (DRAROVEL_DbAbstract)(_g);
+      object dbToFree = oGisDb;
+      __Global.FreeObject( ref dbToFree );
+      oGisDb = (DRAROVEL_DbAbstract)(dbToFree);
       base.doDestroy() ;
 		}
 
@@ -399,9 +399,9 @@ namespace LorlaRel.NDK
 
     override protected  void doDestroy()
     {
-      object _g = oGisDb;
-      __Global.FreeObject( ref _g );
-      oGisDb = (DRAROVEL_DbAbstract)(_g);
+      object dbToFree = oGisDb;
+      __Global.FreeObject( ref dbToFree );
+      oGisDb = (DRAROVEL_DbAbstract)(dbToFree);
       base.doDestroy();
     }
 
