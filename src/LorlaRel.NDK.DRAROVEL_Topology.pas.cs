@@ -23,36 +23,36 @@ namespace LorlaRel.NDK
         {
             object obj;
             int pt;
-            object _o;
+            object toFree;
 
             if( _list1 != null ) {
                 for( pt = _list1.Count - 1; pt >=  0; pt-- ) {
                     obj = _list1[ pt ];
-                    _o = obj;
-                    __Global.FreeObject( ref _o ); obj = _o;
+                    toFree = obj;
+                    __Global.FreeObject( ref toFree ); obj = toFree;
                 }
-                _o = _list1;
-                __Global.FreeObject( ref _o ); _list1 = _o as DRAROVEL_List;
+                toFree = _list1;
+                __Global.FreeObject( ref toFree ); _list1 = toFree as DRAROVEL_List;
             }
 
             if( _list2 != null ) {
                 for( pt = _list2.Count - 1; pt >=  0; pt-- ) {
                     obj = _list2[ pt ];
-                    _o = obj;
-                    __Global.FreeObject( ref _o ); obj = _o;
+                    toFree = obj;
+                    __Global.FreeObject( ref toFree ); obj = toFree;
                 }
-                _o = _list2;
-                __Global.FreeObject( ref _o ); _list2 = _o as DRAROVEL_List;
+                toFree = _list2;
+                __Global.FreeObject( ref toFree ); _list2 = toFree as DRAROVEL_List;
             }
 
             if( _list3 != null ) {
                 for( pt = _list3.Count - 1; pt >=  0; pt-- ) {
                    obj = _list3[ pt ];
-                   _o = obj;
-                   __Global.FreeObject( ref _o ); obj = _o;
+                   toFree = obj;
+                   __Global.FreeObject( ref toFree ); obj = toFree;
                 }
-                _o = _list3;
-                __Global.FreeObject( ref _o ); _list3 = _o as DRAROVEL_List;
+                toFree = _list3;
+                __Global.FreeObject( ref toFree ); _list3 = toFree as DRAROVEL_List;
             }
             busyUsed = false;
             FOnBusy( this, new DRAROVEL_BusyEventArgs( -1, -1, doBreak ) );
