@@ -8,7 +8,7 @@ namespace LorlaRel.NDK
         /// <inheritdoc/>
         protected internal override void cursorNext(int _cursor)
         {
-            DRAROVEL_LayerDGN l = this;
+            DRAROVEL_LayerDGN self = this;
             if (eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(11084))
             {
                 if (isVersion7)
@@ -19,7 +19,7 @@ namespace LorlaRel.NDK
                         refreshCounter++;
                         // Every 1000 records the hourglass is given a chance to cancel; a cancel
                         // clears the current shape, and the loop exits as end of file.
-                        if (((refreshCounter % 1000) == 0) && l.HourglassShake())
+                        if (((refreshCounter % 1000) == 0) && self.HourglassShake())
                         {
                             cursorDgn[_cursor].currShape = null;
                         }
@@ -31,13 +31,13 @@ namespace LorlaRel.NDK
                             {
                                 if (FColParts == 14)
                                 {
-                                    cursorDgn[_cursor].currShape = l.getEdited(cursorDgn[_cursor].currMultiShape);
+                                    cursorDgn[_cursor].currShape = self.getEdited(cursorDgn[_cursor].currMultiShape);
                                 }
                                 else
                                 {
                                     if (FColParts == 12)
                                     {
-                                        cursorDgn[_cursor].currShape = l.getEdited(cursorDgn[_cursor].currMultiLine);
+                                        cursorDgn[_cursor].currShape = self.getEdited(cursorDgn[_cursor].currMultiLine);
                                     }
                                 }
                                 FComplexFinished = false;
@@ -47,7 +47,7 @@ namespace LorlaRel.NDK
                                 cursorDgn[_cursor].currShape = null;
                                 // Reads the next record; if no shape was produced and the file is
                                 // not exhausted, the loop keeps reading.
-                                if (!endOfFile && !l.lDecodeElem25(_cursor))
+                                if (!endOfFile && !self.lDecodeElem25(_cursor))
                                 {
                                     continue;
                                 }
@@ -135,13 +135,13 @@ namespace LorlaRel.NDK
         /// <inheritdoc/>
         public override void RecalcExtent()
         {
-            DRAROVEL_LayerDGN l = this;
+            DRAROVEL_LayerDGN self = this;
             if (eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(11092))
             {
                 return;
             }
             // Once shapes are held in memory, their extent takes priority over a file scan.
-            if (l.Items.Count > 0)
+            if (self.Items.Count > 0)
             {
                 base.RecalcExtent();
                 return;
@@ -158,7 +158,7 @@ namespace LorlaRel.NDK
                     // calc extend (scan all records)
                     while (true)
                     {
-                        if (!(!endOfFile && l.readHeader())) break;
+                        if (!(!endOfFile && self.readHeader())) break;
                         if (!elementDeleted)
                         {
                             System.UInt16 i = elementType;
@@ -166,28 +166,28 @@ namespace LorlaRel.NDK
                             // 9 instead updates the header values below.
                             if (((i >= 2) & (i <= 4)) || (i == 6) || (i == 11) || (i == 15) || (i == 16) || (i == 17) || (i == 21))
                             {
-                                l.addExtents(ref Ext);
+                                self.addExtents(ref Ext);
                             }
                             else
                             {
                                 if (elementType == 9)
                                 {
-                                    l.validateVectorWithMask();
+                                    self.validateVectorWithMask();
                                     elementOffset = 1108;
-                                    FSubPerMaster = l.ReadElementInt32();
+                                    FSubPerMaster = self.ReadElementInt32();
                                     elementOffset = 1112;
-                                    FUorPerSub = l.ReadElementInt32();
+                                    FUorPerSub = self.ReadElementInt32();
                                     // The scale is set only when both header factors are non-zero,
                                     // which avoids a division by zero. For example, factors 10 and
                                     // 1000 give a scale of 1e-5.
                                     if ((FSubPerMaster != 0) && (FUorPerSub != 0))
                                     {
                                         elementOffset = 1116;
-                                        FMasterUnitName = l.getStringValue(2);
-                                        FSubUnitName = l.getStringValue(2);
+                                        FMasterUnitName = self.getStringValue(2);
+                                        FSubUnitName = self.getStringValue(2);
                                         elementOffset = 1236;
-                                        globalOrigin.X = l.getDoubleValue();
-                                        globalOrigin.Y = l.getDoubleValue();
+                                        globalOrigin.X = self.getDoubleValue();
+                                        globalOrigin.Y = self.getDoubleValue();
                                         coordinateScale = 1d / (FUorPerSub * FSubPerMaster);
                                     }
                                 }
@@ -195,7 +195,7 @@ namespace LorlaRel.NDK
                         }
                     }
                 }
-                l.Extent = Ext;
+                self.Extent = Ext;
             }
         }
 
@@ -287,10 +287,10 @@ namespace LorlaRel.NDK
         /// <inheritdoc/>
         public override int GetLastUid()
         {
-            DRAROVEL_LayerDGN l = this;
+            DRAROVEL_LayerDGN self = this;
             LorlaRel.NDK.DRAROVEL_Shape shp;
             // The scope is saved and restored because the full scan below resets the cursor query.
-            string sctemp = l.Scope;
+            string sctemp = self.Scope;
             try
             {
                 // A negative value means the last uid has not been computed yet; the first call
@@ -322,7 +322,7 @@ namespace LorlaRel.NDK
             }
             finally
             {
-                l.Scope = sctemp;
+                self.Scope = sctemp;
             }
         }
 
@@ -387,16 +387,16 @@ namespace LorlaRel.NDK
 
         private int lineWidthToTwips(int _width)
         {
-            DRAROVEL_LayerDGN l = this;
+            DRAROVEL_LayerDGN self = this;
             int Result;
             // Negative widths fall back to a width of one twip.
             if (_width >= 0)
             {
-                if (l.Viewer != null)
+                if (self.Viewer != null)
                 {
                     // A width of 0 still draws one pixel, because the value is shifted by one
                     // before conversion.
-                    Result = l.Viewer.PixelsToTwips(_width + 1);
+                    Result = self.Viewer.PixelsToTwips(_width + 1);
                 }
                 else
                 {
@@ -568,7 +568,7 @@ namespace LorlaRel.NDK
 
         private void addArcPoints(LorlaRel.NDK.DRAROVEL_Point3D _center, LorlaRel.NDK.DRAROVEL_Point3D _axes, double _rotation, double _startAngle, double _endAngle)
         {
-            DRAROVEL_LayerDGN l = this;
+            DRAROVEL_LayerDGN self = this;
             // How many segments to create?
             if (eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(11100))
             {
@@ -647,7 +647,7 @@ namespace LorlaRel.NDK
                     xp = radius * (x * SinRot + y * CosRot);
                     // Y is subtracted because yp is computed with the opposite sign to xp in the
                     // rotation above.
-                    l.addPoint(__Global.GisPoint3D(_center.X + xp, _center.Y - yp, _center.Z));
+                    self.addPoint(__Global.GisPoint3D(_center.X + xp, _center.Y - yp, _center.Z));
                     Ang += StepAngle;
                     i++;
                 }
@@ -736,7 +736,7 @@ namespace LorlaRel.NDK
 
         private void addCurvePoints(LorlaRel.NDK.DRAROVEL_Point3D[] _points, int _steps)
         {
-            DRAROVEL_LayerDGN l = this;
+            DRAROVEL_LayerDGN self = this;
             // Draw Curve
             if (eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(11108))
             {
@@ -784,7 +784,7 @@ namespace LorlaRel.NDK
                 NumElems = PointCount;
                 // Works on the array in place, filling index 0 and index PointCount+1 before
                 // sampling begins.
-                l.extendCurveEnds(NumElems, Points);
+                self.extendCurveEnds(NumElems, Points);
                 {
                     int i = 0;
                     // Samples _steps+1 points, so both t=0 and t=1 are included; _steps must not
@@ -795,7 +795,7 @@ namespace LorlaRel.NDK
                         stop++;
                         do
                         {
-                            l.addPoint(l.curvePointAt((1.0 * i) / _steps, PointCount, NumElems, Points));
+                            self.addPoint(self.curvePointAt((1.0 * i) / _steps, PointCount, NumElems, Points));
                             i++;
                         }
                         while (!(i == stop));
@@ -806,7 +806,7 @@ namespace LorlaRel.NDK
 
         private void addCurvePointsToCursor(LorlaRel.NDK.DRAROVEL_Point3D[] _points, int _steps, int _cursor)
         {
-            DRAROVEL_LayerDGN l = this;
+            DRAROVEL_LayerDGN self = this;
             // Draw Curve
             if (eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(11112))
             {
@@ -854,7 +854,7 @@ namespace LorlaRel.NDK
                 NumElems = PointCount;
                 // Works on the array in place, filling index 0 and index PointCount+1 before
                 // sampling begins.
-                l.extendCurveEndsForCursor(NumElems, Points);
+                self.extendCurveEndsForCursor(NumElems, Points);
                 {
                     int i = 0;
                     // Samples _steps+1 points, so both t=0 and t=1 are included; _steps must not
@@ -865,7 +865,7 @@ namespace LorlaRel.NDK
                         stop++;
                         do
                         {
-                            cursorDgn[_cursor].currShape.AddPoint3D(l.curvePointAtForCursor((1.0 * i) / _steps, PointCount, NumElems, Points));
+                            cursorDgn[_cursor].currShape.AddPoint3D(self.curvePointAtForCursor((1.0 * i) / _steps, PointCount, NumElems, Points));
                             i++;
                         }
                         while (!(i == stop));
@@ -1050,7 +1050,7 @@ namespace LorlaRel.NDK
 
         private void mergeComplexShape(LorlaRel.NDK.DRAROVEL_Topology _topology, ref LorlaRel.NDK.DRAROVEL_Shape _union, ref LorlaRel.NDK.DRAROVEL_Shape _added)
         {
-            DRAROVEL_LayerDGN l = this;
+            DRAROVEL_LayerDGN self = this;
             // Re-create full shapes
             if (eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(11132))
             {
@@ -1078,14 +1078,14 @@ namespace LorlaRel.NDK
                                     // layer stores its own shape, so the converted temporary is
                                     // freed afterwards.
                                     newShape = _union.AsPolygon();
-                                    _added = l.AddShape(newShape);
+                                    _added = self.AddShape(newShape);
                                     tmp = newShape;
                                     __Global.FreeObject(ref tmp);
                                     newShape = (LorlaRel.NDK.DRAROVEL_Shape)tmp;
                                 }
                                 else
                                 {
-                                    _added = l.AddShape(_union);
+                                    _added = self.AddShape(_union);
                                 }
                                 if (cursorDgn[0].currShape != null)
                                 {

@@ -11,7 +11,7 @@ namespace LorlaRel.NDK
   		private void ReadArc()
 		{
 			
-			DRAROVEL_LayerDXF __oBody = this ;
+			DRAROVEL_LayerDXF self = this ;
 
 			if (LorlaRel.RTL.__Declarations.ldr56pzzz3aowvffhd(10464))
 			{
@@ -26,11 +26,11 @@ namespace LorlaRel.NDK
 			// The extrusion defaults to (0,0,1), so entities without codes 210, 220 and 230 keep
 			// the normal Z-up orientation.
 			__oCenter = __Global.GisPoint3D (0,0,1);
-			__oBody.readGroup() ;
+			self.readGroup() ;
 
 			// The first line after the entity start is checked for a layer name; when isLayerVisible
 			// rejects that layer, the whole entity is dropped before any shape is created.
-			if (__oBody.isGroup(8,"") && !__oBody.isLayerVisible(currentValue))
+			if (self.isGroup(8,"") && !self.isLayerVisible(currentValue))
 				return;
 
 			// Missing codes leave radius and angles at zero, so an arc with no data becomes a zero
@@ -38,7 +38,7 @@ namespace LorlaRel.NDK
 			__dEndAngle = 0;__dStartAngle = 0;__dRadius = 0;
 			__l1 = __Global.GisPoint3D (0,0,0,0) ;
 
-			currentShape = __oBody.CreateShape(DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ);
+			currentShape = self.CreateShape(DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ);
 			// Projection is locked while the shape is built and released only after the geometry
 			// is added; an early return after CreateShape would leave it locked.
 			currentShape.Lock(DRAROVEL_Lock.gisLockProjection);
@@ -47,13 +47,13 @@ namespace LorlaRel.NDK
 
 			// The loop stops at the next group code 0, which starts the following entity, leaving
 			// that line unread for the caller.
-			while ( (!isEof) && ( !__oBody.isGroup(0,"")) )
+			while ( (!isEof) && ( !self.isGroup(0,"")) )
 			{
-				if (__oBody.isGroup(5,""))	// Handle
+				if (self.isGroup(5,""))	// Handle
 				{
 					currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482400), currentValue);
 				}
-				else if (__oBody.isGroup(8,""))	// Layer
+				else if (self.isGroup(8,""))	// Layer
 				{
           __oLayer = currentValue ;
 
@@ -64,66 +64,66 @@ namespace LorlaRel.NDK
 					currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482430), __oLayer);
           // Passing 0 as the colour applies only the layer's settings; a later code 62 then
           // overrides that colour.
-          __oBody.ApplyColor(__oLayer, 0);
+          self.ApplyColor(__oLayer, 0);
         }
-				else if (__oBody.isGroup(62,""))	// Color
+				else if (self.isGroup(62,""))	// Color
 				{
-          __oBody.ApplyColor("", LorlaRel.RTL.__Global.StrToInt(currentValue));
+          self.ApplyColor("", LorlaRel.RTL.__Global.StrToInt(currentValue));
 				}
-				else if (__oBody.isGroup(6,""))		// Linetype
+				else if (self.isGroup(6,""))		// Linetype
 				{
-          __oBody.ApplyLineStyle(currentValue) ;
+          self.ApplyLineStyle(currentValue) ;
 				}
-				else if (__oBody.isGroup(370,""))		// Lineweight
+				else if (self.isGroup(370,""))		// Lineweight
 				{
-					__oBody.UpdateLineWeight(currentValue) ;
+					self.UpdateLineWeight(currentValue) ;
 				}
-				else if (__oBody.isGroup(10,""))
+				else if (self.isGroup(10,""))
 				{
 					__l1.X = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.isGroup(20,""))
+				else if (self.isGroup(20,""))
 				{
 					__l1.Y = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.isGroup(30,""))
+				else if (self.isGroup(30,""))
 				{
 					__l1.Z = __Global.DotStrToFloat(currentValue);
 					// The elevation is stored as a field as soon as it is read, independent of any
 					// later extrusion handling.
 					currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482452), __l1.Z);
 				}
-				else if (__oBody.isGroup(40,""))
+				else if (self.isGroup(40,""))
 				{
 					__dRadius = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.isGroup(50,""))
+				else if (self.isGroup(50,""))
 				{
 					__dStartAngle = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.isGroup(51,""))
+				else if (self.isGroup(51,""))
 				{
 					__dEndAngle = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.isGroup(210,""))
+				else if (self.isGroup(210,""))
 				{
 					__oCenter.X = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.isGroup(220,""))
+				else if (self.isGroup(220,""))
 				{
 					__oCenter.Y = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.isGroup(230,""))
+				else if (self.isGroup(230,""))
 				{
 					__oCenter.Z = __Global.DotStrToFloat(currentValue);
 				}
 
-				__oBody.readGroup() ;
+				self.readGroup() ;
 			}
 
 			// The extrusion must be read before AddEllipticArc, which uses the accumulated normal to
 			// orient the arc.
-			__oBody.prepareOcsMatrix(__oCenter);
+			self.prepareOcsMatrix(__oCenter);
 
 			// Angles in group codes 50 and 51 are in degrees; when the end is below the start the
 			// arc crosses 0°, so a full turn is added. For example, a start of 350 and an end of
@@ -136,20 +136,20 @@ namespace LorlaRel.NDK
 			// The same radius is passed for both axes, so a circular arc goes through the
 			// elliptical arc routine with equal axes; the angles are converted to radians only
 			// here.
-			__oBody.AddEllipticArc(__l1, __dRadius, __dRadius,
+			self.AddEllipticArc(__l1, __dRadius, __dRadius,
 										 LorlaRel.RTL.__Global.DegToRad(__dStartAngle),
 										 LorlaRel.RTL.__Global.DegToRad(__dSweepAngle));
 
 				currentShape.Unlock() ;
 			// The layer is resolved after reading, so a null name applies when no code 8 was
 			// present.
-			currentShape.Layer = __oBody.getExtLayer(__oLayer);
+			currentShape.Layer = self.getExtLayer(__oLayer);
 		}
 
   		private void ReadArcEllipse()
 		{
 			
-			DRAROVEL_LayerDXF __oBody = this ;
+			DRAROVEL_LayerDXF self = this ;
 
 			if (!LorlaRel.RTL.__Declarations.ldr56pzzz3aowvffhd(10468))
 			{
@@ -162,27 +162,27 @@ namespace LorlaRel.NDK
 
 
 			__oCenter = __Global.GisPoint3D (0,0,1);
-			__oBody.readGroup() ;
+			self.readGroup() ;
 
-			if (__oBody.isGroup(8,"") && !__oBody.isLayerVisible(currentValue))
+			if (self.isGroup(8,"") && !self.isLayerVisible(currentValue))
 				return;
 
 			__dEndAngle = 0;__dStartAngle = 0;__dRadiusMinor = 0;
 			__l1 = __Global.GisPoint3D (0,0,0,0) ;
 			__l2 = __Global.GisPoint3D (0,0,0,0) ;
 
-			currentShape = __oBody.CreateShape(DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ);
+			currentShape = self.CreateShape(DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ);
 			currentShape.Lock(DRAROVEL_Lock.gisLockProjection);
 			currentShape.AddPart() ;
 			currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482482),LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482502));
 
-			while ( (!isEof) && ( !__oBody.isGroup(0,"")) )
+			while ( (!isEof) && ( !self.isGroup(0,"")) )
 			{
-				if (__oBody.isGroup(5,""))	// Handle
+				if (self.isGroup(5,""))	// Handle
 				{
 					currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482512), currentValue);
 				}
-				else if (__oBody.isGroup(8,""))	// Layer
+				else if (self.isGroup(8,""))	// Layer
 				{
           __oLayer = currentValue ;
 
@@ -191,79 +191,79 @@ namespace LorlaRel.NDK
             __oLayer = layerName ;
 
 					currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482542), __oLayer);
-          __oBody.ApplyColor(__oLayer, 0);
+          self.ApplyColor(__oLayer, 0);
         }
-				else if (__oBody.isGroup(62,""))	// Color
+				else if (self.isGroup(62,""))	// Color
 				{
-          __oBody.ApplyColor("", LorlaRel.RTL.__Global.StrToInt(currentValue));
+          self.ApplyColor("", LorlaRel.RTL.__Global.StrToInt(currentValue));
 				}
-				else if (__oBody.isGroup(6,""))		// Linetype
+				else if (self.isGroup(6,""))		// Linetype
 				{
-          __oBody.ApplyLineStyle(currentValue) ;
+          self.ApplyLineStyle(currentValue) ;
 				}
-				else if (__oBody.isGroup(370,""))		// Lineweight
+				else if (self.isGroup(370,""))		// Lineweight
 				{
-					__oBody.UpdateLineWeight(currentValue) ;
+					self.UpdateLineWeight(currentValue) ;
 				}
-				else if (__oBody.isGroup(10,""))
+				else if (self.isGroup(10,""))
 				{
 					__l1.X = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.isGroup(11,""))  // point
+				else if (self.isGroup(11,""))  // point
 				{
 					// Adding __l1 assumes codes 10, 20 and 30 have already been read; if the axis
 					// comes first, it is offset from a zero or partial centre instead.
 					__l2.X = __Global.DotStrToFloat(currentValue) + __l1.X;
 				}
-				else if (__oBody.isGroup(20,""))
+				else if (self.isGroup(20,""))
 				{
 					// This adds the existing Y to the new value, so the centre Y is correct only
 					// while __l1.Y is still zero when code 20 arrives.
 					__l1.Y = __Global.DotStrToFloat(currentValue) + __l1.Y;
 				}
-				else if (__oBody.isGroup(21,""))  // point
+				else if (self.isGroup(21,""))  // point
 				{
 					__l2.Y = __Global.DotStrToFloat(currentValue) + __l1.Y;
 				}
-				else if (__oBody.isGroup(30,""))
+				else if (self.isGroup(30,""))
 				{
 					__l1.Z = __Global.DotStrToFloat(currentValue);
 					currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482564), __l1.Z);
 				}
-				else if (__oBody.isGroup(31,""))  // point
+				else if (self.isGroup(31,""))  // point
 				{
 					__l2.Z = __Global.DotStrToFloat(currentValue) + __l1.Z;
 				}
-				else if (__oBody.isGroup(40,""))
+				else if (self.isGroup(40,""))
 				{
 					__dRadiusMinor = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.isGroup(41,""))
+				else if (self.isGroup(41,""))
 				{
 					__dStartAngle = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.isGroup(42,""))
+				else if (self.isGroup(42,""))
 				{
 					__dEndAngle = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.isGroup(210,""))
+				else if (self.isGroup(210,""))
 				{
 					__oCenter.X = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.isGroup(220,""))
+				else if (self.isGroup(220,""))
 				{
 					__oCenter.Y = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.isGroup(230,""))
+				else if (self.isGroup(230,""))
 				{
 					__oCenter.Z = __Global.DotStrToFloat(currentValue);
 				}
 
 
-				__oBody.readGroup() ;
+				self.readGroup() ;
 			}
 
-			__oBody.prepareOcsMatrix(__oCenter);
+			self.prepareOcsMatrix(__oCenter);
 			// The major radius is the planar length of the axis vector. Codes 11, 21 and 31 are
 			// read relative to the centre, so the length from __l1 to __l2 gives the radius; for
 			// example, a centre at (5,5) with an axis of (3,4) gives 5.
@@ -279,16 +279,16 @@ namespace LorlaRel.NDK
 			else
 				__dSweepAngle = __dEndAngle - __dStartAngle;
 
-			__oBody.AddEllipticArc(__l1, __dRadius, __dRadiusMinor,__dStartAngle, __dSweepAngle);
+			self.AddEllipticArc(__l1, __dRadius, __dRadiusMinor,__dStartAngle, __dSweepAngle);
 
 				currentShape.Unlock() ;
-			currentShape.Layer = __oBody.getExtLayer(__oLayer);
+			currentShape.Layer = self.getExtLayer(__oLayer);
 		}
 
   		private void ReadCircle()
 		{
 			
-			DRAROVEL_LayerDXF __oBody = this ;
+			DRAROVEL_LayerDXF self = this ;
 
 			if (LorlaRel.RTL.__Declarations.ldr56pzzz3aowvffhd(10472))
 			{
@@ -301,26 +301,26 @@ namespace LorlaRel.NDK
 			String __oLayer = null;
 
 			__oCenter = __Global.GisPoint3D (0,0,1);
-			__oBody.readGroup() ;
+			self.readGroup() ;
 
-			if (__oBody.isGroup(8,"") && !__oBody.isLayerVisible(currentValue))
+			if (self.isGroup(8,"") && !self.isLayerVisible(currentValue))
 				return;
 
 			da = 0; dr = 0;
       __l1 = __Global.GisPoint3D (0,0,0,0) ;
 
-			currentShape = __oBody.CreateShape(DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ);
+			currentShape = self.CreateShape(DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ);
 			currentShape.Lock(DRAROVEL_Lock.gisLockProjection);
 			currentShape.AddPart() ;
 			currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482594),LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482614));
 
-			while ( (!isEof) && ( !__oBody.isGroup(0,"")) )
+			while ( (!isEof) && ( !self.isGroup(0,"")) )
 			{
-        if (__oBody.isGroup(5,""))	// Handle
+        if (self.isGroup(5,""))	// Handle
 				{
 					currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482630), currentValue);
 				}
-				else if (__oBody.isGroup(8,""))	// Layer
+				else if (self.isGroup(8,""))	// Layer
 				{
           __oLayer = currentValue ;
 
@@ -329,55 +329,55 @@ namespace LorlaRel.NDK
             __oLayer = layerName ;
 
 					currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482660), __oLayer);
-          __oBody.ApplyColor(__oLayer, 0);
+          self.ApplyColor(__oLayer, 0);
         }
-				else if (__oBody.isGroup(62,""))	// Color
+				else if (self.isGroup(62,""))	// Color
 				{
-          __oBody.ApplyColor("", LorlaRel.RTL.__Global.StrToInt(currentValue));
+          self.ApplyColor("", LorlaRel.RTL.__Global.StrToInt(currentValue));
 				}
-				else if (__oBody.isGroup(6,""))		// Linetype
+				else if (self.isGroup(6,""))		// Linetype
 				{
-          __oBody.ApplyLineStyle(currentValue) ;
+          self.ApplyLineStyle(currentValue) ;
 				}
-				else if (__oBody.isGroup(10,""))
+				else if (self.isGroup(10,""))
 				{
 					__l1.X = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.isGroup(20,""))
+				else if (self.isGroup(20,""))
 				{
 					__l1.Y = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.isGroup(30,""))
+				else if (self.isGroup(30,""))
 				{
 					__l1.Z = __Global.DotStrToFloat(currentValue);
 					currentShape.SetField(LorlaRel.RTL.__Global.ldr56pzzz3aowvffhl(482682), __l1.Z);
 				}
-				else if (__oBody.isGroup(40,""))
+				else if (self.isGroup(40,""))
 				{
 					dr = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.isGroup(210,""))
+				else if (self.isGroup(210,""))
 				{
 					__oCenter.X = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.isGroup(220,""))
+				else if (self.isGroup(220,""))
 				{
 					__oCenter.Y = __Global.DotStrToFloat(currentValue);
 				}
-				else if (__oBody.isGroup(230,""))
+				else if (self.isGroup(230,""))
 				{
 					__oCenter.Z = __Global.DotStrToFloat(currentValue);
 				}
 
 
-				__oBody.readGroup() ;
+				self.readGroup() ;
 			}
 
-			__oBody.prepareOcsMatrix(__oCenter);
+			self.prepareOcsMatrix(__oCenter);
 			b1= dr;
-			__l2 = __oBody.transformPoint ( __Global.GisPoint3D ( __l1.X-b1,__l1.Y-b1,__l1.Z-b1)) ;
-			__l3 = __oBody.transformPoint ( __Global.GisPoint3D ( __l1.X+b1,__l1.Y+b1,__l1.Z+b1)) ;
-			__l1 = __oBody.transformPoint ( __l1 ) ;
+			__l2 = self.transformPoint ( __Global.GisPoint3D ( __l1.X-b1,__l1.Y-b1,__l1.Z-b1)) ;
+			__l3 = self.transformPoint ( __Global.GisPoint3D ( __l1.X+b1,__l1.Y+b1,__l1.Z+b1)) ;
+			__l1 = self.transformPoint ( __l1 ) ;
       // The centre is rebuilt as the midpoint of the two transformed corners offset by the radius,
       // so it matches the projected extent rather than the raw point from the preceding line.
       __l1 = __Global.GisPoint3D ( __l2.X+(__l3.X-__l2.X)/2,__l2.Y+(__l3.Y-__l2.Y)/2,__l2.Z+(__l3.Z-__l2.Z)/2) ;
@@ -404,7 +404,7 @@ namespace LorlaRel.NDK
 			}
 
 				currentShape.Unlock() ;
-			currentShape.Layer = __oBody.getExtLayer(__oLayer);
+			currentShape.Layer = self.getExtLayer(__oLayer);
 		}
 
   }

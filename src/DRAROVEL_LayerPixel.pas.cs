@@ -622,9 +622,9 @@ namespace LorlaRel.NDK
         /// </summary>
         protected internal void setUpInternal()
         {
-            DRAROVEL_LayerPixel Me = this;
+            DRAROVEL_LayerPixel self = this;
 
-            Me.prepCorTbl();
+            self.prepCorTbl();
             colorsNo = 256;
             switch (realBitCount)
             {
@@ -659,7 +659,7 @@ namespace LorlaRel.NDK
 
         protected internal override void setUp()
         {
-            DRAROVEL_LayerPixel Me = this;
+            DRAROVEL_LayerPixel self = this;
             base.setUp();
 
             // A zero cell size means the format did not set one, so the bitmap size is used.
@@ -672,12 +672,12 @@ namespace LorlaRel.NDK
                 FCellHeight = FBitHeight;
             }
 
-            if ((!FIsGridImage) && (Me.Params.Pixel.GridBand > 0))
+            if ((!FIsGridImage) && (self.Params.Pixel.GridBand > 0))
             {
                FIsGridImage = true;
             }
 
-            Me.setUpInternal();
+            self.setUpInternal();
 
             // Formats that report no pages are treated as single-page, with page 1 current.
             if (FPagesCount == 0)
@@ -713,7 +713,7 @@ namespace LorlaRel.NDK
             baseCellWidth = FCellWidth;
             baseCellHeight = FCellHeight;
 
-            DRAROVEL_Extent E = Me.Extent;
+            DRAROVEL_Extent E = self.Extent;
             // Without a georeference, a unit pixel scale is used from the origin, with negative Y.
             if ((scaleX == 0) || (scaleY == 0))
             {
@@ -727,14 +727,14 @@ namespace LorlaRel.NDK
             // For an empty extent, one is built from the cell counts, shifted by half a cell so
             // that pixel centres land on whole coordinates. Example: 100x50 cells at scale 1/-1
             // give an X range from -0.5 to 99.5.
-            if (__Global.GisIsEmptyExtent( Me.Extent ))
+            if (__Global.GisIsEmptyExtent( self.Extent ))
             {
                 E.XMin = E.XMin - 0.5 * scaleX;
                 E.YMax = E.YMax - 0.5 * scaleY;
                 E.XMax = E.XMin + FCellWidth * scaleX;
                 E.YMin = E.YMax + FCellHeight * scaleY;
 
-                Me.Extent = E;
+                self.Extent = E;
 
             }
 
@@ -742,15 +742,15 @@ namespace LorlaRel.NDK
                 this.makeBitmapPaletteSafe();
 
             // Other pixel layers in the viewer are made dormant when this one is set up.
-            if (Me.Viewer != null)
+            if (self.Viewer != null)
             {
                int I;
-               int StopVal = Me.Viewer.Items.Count - 1;
+               int StopVal = self.Viewer.Items.Count - 1;
                for (I = 0; I <= StopVal; I++)
                {
-                  if ((Me.Viewer.Items[I] is DRAROVEL_LayerPixel) &&
-                    (Me.Viewer.Items[I] != (object)this))
-                     (Me.Viewer.Items[I] as DRAROVEL_LayerAbstract).Dormant();
+                  if ((self.Viewer.Items[I] is DRAROVEL_LayerPixel) &&
+                    (self.Viewer.Items[I] != (object)this))
+                     (self.Viewer.Items[I] as DRAROVEL_LayerAbstract).Dormant();
                }
             }
             
@@ -777,40 +777,40 @@ namespace LorlaRel.NDK
 
         protected internal override void applyConfigOptions(DRAROVEL_Ini _ini)
         {
-            DRAROVEL_LayerPixel Me = this;
+            DRAROVEL_LayerPixel self = this;
 
             base.applyConfigOptions(_ini);
 
             // The stored page is applied through the CurrentPage property. A missing key keeps the
             // current page.
-            Me.CurrentPage = _ini.ReadInteger("CurrentPage", Me.CurrentPage);
+            self.CurrentPage = _ini.ReadInteger("CurrentPage", self.CurrentPage);
         }
 
         protected internal override void storeConfigOptions(DRAROVEL_Ini _ini)
         {
-            DRAROVEL_LayerPixel Me = this;
+            DRAROVEL_LayerPixel self = this;
 
             base.storeConfigOptions(_ini);
 
-            _ini.WriteInteger("CurrentPage", Me.CurrentPage, 0);
+            _ini.WriteInteger("CurrentPage", self.CurrentPage, 0);
         }
 
         protected internal virtual void setupParams()
         {
-            DRAROVEL_LayerPixel Me = this;
+            DRAROVEL_LayerPixel self = this;
             
-            if (Me.Viewer == null)
+            if (self.Viewer == null)
                 return;
 
             // An AlphaBand of -1 turns partial transparency off, 0 uses the format default, and
             // any positive value selects that band.
-            if (Me.Params.Pixel.AlphaBand == -1)
+            if (self.Params.Pixel.AlphaBand == -1)
             {
                 isPartialTransparent = false;
             }
             else
             {
-                if (Me.Params.Pixel.AlphaBand == 0)
+                if (self.Params.Pixel.AlphaBand == 0)
                 {
                     isPartialTransparent = this.defaultPartialTransparent;
                 }
@@ -822,7 +822,7 @@ namespace LorlaRel.NDK
 
             // Partial transparency is only effective with cached painting. Without it,
             // makeTransparent handles it below through the mask path.
-            if (!Me.Viewer.CachedPaint)
+            if (!self.Viewer.CachedPaint)
             {
                 isEffectivePartialTransparent = false;
             }
@@ -833,7 +833,7 @@ namespace LorlaRel.NDK
 
             int foundTransparentBands = 0;
 
-            if ((!FIsGridImage) && (Me.Params.Pixel.GridBand > 0))
+            if ((!FIsGridImage) && (self.Params.Pixel.GridBand > 0))
             {
                 FIsGridImage = true;
             }
@@ -842,7 +842,7 @@ namespace LorlaRel.NDK
             {
                 // A GridBand of -1 means automatic selection. Grid images then count as three
                 // transparent bands, which turns on black-keyed transparency below.
-                if (Me.Params.Pixel.GridBand == -1) //auto
+                if (self.Params.Pixel.GridBand == -1) //auto
                 {
                     if ((FIsNativeGridImage)||(FIsGridImage))
                     { 
@@ -851,17 +851,17 @@ namespace LorlaRel.NDK
                 }
                 else
                 {
-                    if (Me.Params.Pixel.GridBand == 0) Me.Params.Pixel.GridBand = 1;
+                    if (self.Params.Pixel.GridBand == 0) self.Params.Pixel.GridBand = 1;
                     else
                     {
-                        if (Me.Params.Pixel.GridBand > FBandsCount)
+                        if (self.Params.Pixel.GridBand > FBandsCount)
                         {
-                            Me.Params.Pixel.GridBand = 1;
+                            self.Params.Pixel.GridBand = 1;
                         }
                     }
                 }
                 if (FGridBand == 0)
-                    FGridBand = Me.Params.Pixel.GridBand;
+                    FGridBand = self.Params.Pixel.GridBand;
                 bandsMap[0] = 0;
                 bandsMap[1] = 1;
                 bandsMap[2] = 2;
@@ -871,11 +871,11 @@ namespace LorlaRel.NDK
                 // Band numbers in Params are 1-based and bandsMap is 0-based. A value of 0 keeps
                 // the natural band, and a negative value marks the channel as transparent and
                 // counts it.
-                if (Me.Params.Pixel.RedBand > 0)
-                    bandsMap[0] = Me.Params.Pixel.RedBand - 1;
+                if (self.Params.Pixel.RedBand > 0)
+                    bandsMap[0] = self.Params.Pixel.RedBand - 1;
                 else
                 {
-                    if (Me.Params.Pixel.RedBand == 0)
+                    if (self.Params.Pixel.RedBand == 0)
                         bandsMap[0] = 0;
                     else
                     {
@@ -884,11 +884,11 @@ namespace LorlaRel.NDK
                     }
                 }
 
-                if (Me.Params.Pixel.GreenBand > 0)
-                    bandsMap[1] = Me.Params.Pixel.GreenBand - 1;
+                if (self.Params.Pixel.GreenBand > 0)
+                    bandsMap[1] = self.Params.Pixel.GreenBand - 1;
                 else
                 {
-                    if (Me.Params.Pixel.GreenBand == 0)
+                    if (self.Params.Pixel.GreenBand == 0)
                         bandsMap[1] = 1;
                     else
                     {
@@ -897,11 +897,11 @@ namespace LorlaRel.NDK
                     }
                 }
 
-                if (Me.Params.Pixel.BlueBand > 0)
-                    bandsMap[2] = Me.Params.Pixel.BlueBand - 1;
+                if (self.Params.Pixel.BlueBand > 0)
+                    bandsMap[2] = self.Params.Pixel.BlueBand - 1;
                 else
                 {
-                    if (Me.Params.Pixel.BlueBand == 0)
+                    if (self.Params.Pixel.BlueBand == 0)
                         bandsMap[2] = 2;
                     else
                     {
@@ -910,11 +910,11 @@ namespace LorlaRel.NDK
                     }
                 }
 
-                if (Me.Params.Pixel.AlphaBand > 0)
-                    bandsMap[3] = Me.Params.Pixel.AlphaBand - 1;
+                if (self.Params.Pixel.AlphaBand > 0)
+                    bandsMap[3] = self.Params.Pixel.AlphaBand - 1;
                 else
                 {
-                    if (Me.Params.Pixel.AlphaBand == 0)
+                    if (self.Params.Pixel.AlphaBand == 0)
                         bandsMap[3] = 3;
                     else
                     {
@@ -962,7 +962,7 @@ namespace LorlaRel.NDK
                 }
                 if (makeTransparent != true)
                 {
-                    Me.prepTransparent();
+                    self.prepTransparent();
                     makeTransparent = true;
                 }
             }
@@ -973,13 +973,13 @@ namespace LorlaRel.NDK
             // through all three channels. An out-of-range band falls back to band 1.
             if (!FIsGridImage)
             {
-                if (Me.Params.Pixel.GridBand != 0)
+                if (self.Params.Pixel.GridBand != 0)
                 {
-                    if (Me.Params.Pixel.GridBand > FBandsCount)
+                    if (self.Params.Pixel.GridBand > FBandsCount)
                     {
-                        Me.Params.Pixel.GridBand = 1;
+                        self.Params.Pixel.GridBand = 1;
                     }
-                    FGridBand = Me.Params.Pixel.GridBand;
+                    FGridBand = self.Params.Pixel.GridBand;
                     FIsGridImage = true;
                     bandsIdxReMapArray[0] = 0;
                     bandsMap[0] = FGridBand - 1;
@@ -994,61 +994,61 @@ namespace LorlaRel.NDK
                 bandsMap[2] = bandsMap[0];
             }
             
-            FGridBand = Me.Params.Pixel.GridBand;
-            if (Me.IsGridImage)
+            FGridBand = self.Params.Pixel.GridBand;
+            if (self.IsGridImage)
             {
                 prepAltitudeMapTbl();
             }
 
             // Transparent zones always enable masking. Otherwise masking is needed for a
             // transparent colour or for partial transparency that cached painting does not handle.
-            if (Me.Params.Pixel.TransparentZones.Count > 0)
+            if (self.Params.Pixel.TransparentZones.Count > 0)
                 makeTransparent = true;
             else
                 makeTransparent = (((internalTransparentColor.rgbReserved == 255) || isPartialTransparent) && !isEffectivePartialTransparent);
 
-            makeGrayMap = Me.Params.Pixel.GrayMapZones.Count > 0;
-            makeRedMap = Me.Params.Pixel.RedMapZones.Count > 0;
-            makeGreenMap = Me.Params.Pixel.GreenMapZones.Count > 0;
-            makeBlueMap = Me.Params.Pixel.BlueMapZones.Count > 0;
-            makeFullRGBMap = Me.Params.Pixel.FullRGBMapZones.Count > 0;
+            makeGrayMap = self.Params.Pixel.GrayMapZones.Count > 0;
+            makeRedMap = self.Params.Pixel.RedMapZones.Count > 0;
+            makeGreenMap = self.Params.Pixel.GreenMapZones.Count > 0;
+            makeBlueMap = self.Params.Pixel.BlueMapZones.Count > 0;
+            makeFullRGBMap = self.Params.Pixel.FullRGBMapZones.Count > 0;
 
             if ((makeTransparent) && (!isBasicHistogram))
-                Me.prepTransparent();
+                self.prepTransparent();
 
-            if ((Me.Params.Pixel.Histogram) && (!isBasicHistogram) && (!isFromNet))
+            if ((self.Params.Pixel.Histogram) && (!isBasicHistogram) && (!isFromNet))
             {
-                Me.makeHistogram();
+                self.makeHistogram();
             }
 
             if (makeFullRGBMap)
-                Me.prepFullRGBMapTbl();
+                self.prepFullRGBMapTbl();
 
             // Per-channel maps or any nonzero colour, brightness or contrast adjustment needs the
             // RGB mapping table.
             makeRGBMap = (!((!makeRedMap) &&
                             (!makeGreenMap) &&
                             (!makeBlueMap) &&
-                            (Me.Params.Pixel.Red == 0) &&
-                            (Me.Params.Pixel.Blue == 0) &&
-                            (Me.Params.Pixel.Green == 0) &&
-                            (Me.Params.Pixel.Brightness == 0) &&
-                            (Me.Params.Pixel.Contrast == 0)));
+                            (self.Params.Pixel.Red == 0) &&
+                            (self.Params.Pixel.Blue == 0) &&
+                            (self.Params.Pixel.Green == 0) &&
+                            (self.Params.Pixel.Brightness == 0) &&
+                            (self.Params.Pixel.Contrast == 0)));
 
             makeSomeCorrection = ((makeTransparent) || (makeRGBMap) ||
-                                  (Me.Params.Pixel.Inversion) ||
-                                  (Me.Params.Pixel.Histogram) || (Me.Params.Pixel.GrayScale));
+                                  (self.Params.Pixel.Inversion) ||
+                                  (self.Params.Pixel.Histogram) || (self.Params.Pixel.GrayScale));
 
             // Changing the inversion setting invalidates the histogram table so that it is
             // rebuilt.
-            if (isInverted != Me.Params.Pixel.Inversion)
+            if (isInverted != self.Params.Pixel.Inversion)
             {
                 isHistogram = false;
-                isInverted = Me.Params.Pixel.Inversion;
+                isInverted = self.Params.Pixel.Inversion;
             }
 
             if (makeSomeCorrection)          
-                Me.prepFinalCorTable();
+                self.prepFinalCorTable();
 
             if ((FIsGridImage))
             {
@@ -1059,8 +1059,8 @@ namespace LorlaRel.NDK
                     FMaxZ = 255;
                 }
                 // The layer's no-data value overrides the Params value.
-                if( FNoDataValue != (float)Me.Params.Pixel.GridNoValue)
-                   Me.Params.Pixel.GridNoValue = FNoDataValue;
+                if( FNoDataValue != (float)self.Params.Pixel.GridNoValue)
+                   self.Params.Pixel.GridNoValue = FNoDataValue;
             }
            
             if (((FIsGridImage)&&(!FIsNativeGridImage)&&(iGridBand == 0))&&(FIsGridImage)&&(FBandsCount < 3))
@@ -1071,7 +1071,7 @@ namespace LorlaRel.NDK
             }
 
             if (makeTransparent)
-                Me.prepTransparent();
+                self.prepTransparent();
         }
 
         #endregion

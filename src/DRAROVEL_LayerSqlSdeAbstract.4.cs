@@ -24,7 +24,7 @@ namespace LorlaRel.NDK
             protected internal virtual void macroInitSetUp(
                 )
             {
-                DRAROVEL_LayerSqlSdeAbstract lThis = this;
+                DRAROVEL_LayerSqlSdeAbstract self = this;
 
                 DRAROVEL_Extent lExtent = default(DRAROVEL_Extent);
 
@@ -53,12 +53,12 @@ namespace LorlaRel.NDK
                 // With no catalog, the empty strCatalog is passed as is. Otherwise it is wrapped
                 // by command 197 here, but by command 195 for the later queries.
                 if (IsStringEmpty(strCatalog) == true)
-                    oGisDb.sqlQueryOpen(Format(lThis.getCmd(25),
+                    oGisDb.sqlQueryOpen(Format(self.getCmd(25),
                             new object[] { strCatalog, strSchema, strName }
                         ), 0);
                 else
-                    oGisDb.sqlQueryOpen(Format(lThis.getCmd(25),
-                            new object[] { Format(lThis.getCmd(197), new object[] { strCatalog }), strSchema, strName }
+                    oGisDb.sqlQueryOpen(Format(self.getCmd(25),
+                            new object[] { Format(self.getCmd(197), new object[] { strCatalog }), strSchema, strName }
                         ), 0);
 
                 // No row means the layer is not registered. The query is closed before throwing so
@@ -76,34 +76,34 @@ namespace LorlaRel.NDK
 
                 // These fields come from the current row of cursor 0, so they must be read before
                 // the next sqlQueryOpen on cursor 0 replaces it.
-                falseX = VarToDouble(oGisDb.sqlQueryGetField(lThis.getCmd(229), 0));
-                falseY = VarToDouble(oGisDb.sqlQueryGetField(lThis.getCmd(230), 0));
-                falseZ = VarToDouble(oGisDb.sqlQueryGetField(lThis.getCmd(231), 0));
-                falseM = VarToDouble(oGisDb.sqlQueryGetField(lThis.getCmd(232), 0));
+                falseX = VarToDouble(oGisDb.sqlQueryGetField(self.getCmd(229), 0));
+                falseY = VarToDouble(oGisDb.sqlQueryGetField(self.getCmd(230), 0));
+                falseZ = VarToDouble(oGisDb.sqlQueryGetField(self.getCmd(231), 0));
+                falseM = VarToDouble(oGisDb.sqlQueryGetField(self.getCmd(232), 0));
 
-                scaleXY = VarToDouble(oGisDb.sqlQueryGetField(lThis.getCmd(233), 0));
-                scaleZ = VarToDouble(oGisDb.sqlQueryGetField(lThis.getCmd(234), 0));
-                scaleM = VarToDouble(oGisDb.sqlQueryGetField(lThis.getCmd(235), 0));
+                scaleXY = VarToDouble(oGisDb.sqlQueryGetField(self.getCmd(233), 0));
+                scaleZ = VarToDouble(oGisDb.sqlQueryGetField(self.getCmd(234), 0));
+                scaleM = VarToDouble(oGisDb.sqlQueryGetField(self.getCmd(235), 0));
 
-                v = oGisDb.sqlQueryGetField(lThis.getCmd(239), 0);
+                v = oGisDb.sqlQueryGetField(self.getCmd(239), 0);
                 // A null or empty WKT leaves the current coordinate system unchanged.
                 if ((!VarIsNull(v) )&&(!VarIsEmpty(v)))
                     SetCSByWKT(VarToString(v));
  
                 if (IsStringEmpty(strCatalog) == true)
-                    oGisDb.sqlQueryOpen(Format(lThis.getCmd(26),
+                    oGisDb.sqlQueryOpen(Format(self.getCmd(26),
                         new object[] { strCatalog, strSchema, strName }
                         ), 0);
                 else
-                     oGisDb.sqlQueryOpen(Format(lThis.getCmd(26),
-                        new object[] { Format(lThis.getCmd(195), new object[] { strCatalog }), strSchema, strName }
+                     oGisDb.sqlQueryOpen(Format(self.getCmd(26),
+                        new object[] { Format(self.getCmd(195), new object[] { strCatalog }), strSchema, strName }
                         ), 0);
 
                 try
                 {
                     try
                     {
-                        eflags = VarToInt32(oGisDb.sqlQueryGetField(lThis.getCmd(225), 0));
+                        eflags = VarToInt32(oGisDb.sqlQueryGetField(self.getCmd(225), 0));
 
                         // The multipoint test must stay ahead of the plain bit-2 test. Both need
                         // bit 2, so with the order swapped a multipoint layer would open as
@@ -111,38 +111,38 @@ namespace LorlaRel.NDK
                         if ((eflags & 2) == 2 &&
                             (eflags & 262144) == 262144)
                         {
-                            lThis.SupportedShapes = ConvertShapeSet(new Set<DRAROVEL_ShapeType>(
+                            self.SupportedShapes = ConvertShapeSet(new Set<DRAROVEL_ShapeType>(
                                 DRAROVEL_ShapeType.gisShapeTypeMultiPoint
                                 ));
-                            lThis.DefaultShapeType = DRAROVEL_ShapeType.gisShapeTypeMultiPoint;
+                            self.DefaultShapeType = DRAROVEL_ShapeType.gisShapeTypeMultiPoint;
                         }
                         else if ((eflags & 2) == 2)
                         {
-                            lThis.SupportedShapes = ConvertShapeSet(new Set<DRAROVEL_ShapeType>(
+                            self.SupportedShapes = ConvertShapeSet(new Set<DRAROVEL_ShapeType>(
                                 DRAROVEL_ShapeType.gisShapeTypePoint)
                                 );
-                            lThis.DefaultShapeType = DRAROVEL_ShapeType.gisShapeTypePoint;
+                            self.DefaultShapeType = DRAROVEL_ShapeType.gisShapeTypePoint;
                         }
                         else if ((eflags & 4) == 4)
                         {
-                            lThis.SupportedShapes = ConvertShapeSet(new Set<DRAROVEL_ShapeType>(
+                            self.SupportedShapes = ConvertShapeSet(new Set<DRAROVEL_ShapeType>(
                                 DRAROVEL_ShapeType.gisShapeTypeArc
                                 ));
-                            lThis.DefaultShapeType = DRAROVEL_ShapeType.gisShapeTypeArc;
+                            self.DefaultShapeType = DRAROVEL_ShapeType.gisShapeTypeArc;
                         }
                         else if ((eflags & 16) == 16)
                         {
-                            lThis.SupportedShapes = ConvertShapeSet(new Set<DRAROVEL_ShapeType>(
+                            self.SupportedShapes = ConvertShapeSet(new Set<DRAROVEL_ShapeType>(
                                 DRAROVEL_ShapeType.gisShapeTypePolygon
                                 ));
-                            lThis.DefaultShapeType = DRAROVEL_ShapeType.gisShapeTypePolygon;
+                            self.DefaultShapeType = DRAROVEL_ShapeType.gisShapeTypePolygon;
                         }
                         else
                         {
-                            lThis.SupportedShapes = ConvertShapeSet(new Set<DRAROVEL_ShapeType>(
+                            self.SupportedShapes = ConvertShapeSet(new Set<DRAROVEL_ShapeType>(
                                 DRAROVEL_ShapeType.gisShapeTypePoint)
                                 );
-                            lThis.DefaultShapeType = DRAROVEL_ShapeType.gisShapeTypePoint;
+                            self.DefaultShapeType = DRAROVEL_ShapeType.gisShapeTypePoint;
                         }
 
                         // Z and M are separate flag bits, so all four combinations are possible
@@ -152,35 +152,35 @@ namespace LorlaRel.NDK
 
                         if (hasElevation && hasMeasure)
                         {
-                            lThis.SupportedDimensions = ConvertDimensionSet(new Set<DRAROVEL_DimensionType>(
+                            self.SupportedDimensions = ConvertDimensionSet(new Set<DRAROVEL_DimensionType>(
                                 DRAROVEL_DimensionType.gisDimensionType2D, DRAROVEL_DimensionType.gisDimensionTypeZ,
                                 DRAROVEL_DimensionType.gisDimensionTypeZM
                                 ));
-                            lThis.DefaultDimension = DRAROVEL_DimensionType.gisDimensionTypeZM;
+                            self.DefaultDimension = DRAROVEL_DimensionType.gisDimensionTypeZM;
                         }
                         else if (hasElevation)
                         {
-                            lThis.SupportedDimensions = ConvertDimensionSet(new Set<DRAROVEL_DimensionType>(
+                            self.SupportedDimensions = ConvertDimensionSet(new Set<DRAROVEL_DimensionType>(
                                 DRAROVEL_DimensionType.gisDimensionType2D, DRAROVEL_DimensionType.gisDimensionTypeZ
                                 ));
-                            lThis.DefaultDimension = DRAROVEL_DimensionType.gisDimensionTypeZ;
+                            self.DefaultDimension = DRAROVEL_DimensionType.gisDimensionTypeZ;
                         }
                         else if (hasMeasure)
                         {
-                            lThis.SupportedDimensions = ConvertDimensionSet(new Set<DRAROVEL_DimensionType>(
+                            self.SupportedDimensions = ConvertDimensionSet(new Set<DRAROVEL_DimensionType>(
                                 DRAROVEL_DimensionType.gisDimensionType2D, DRAROVEL_DimensionType.gisDimensionTypeM
                                 ));
-                            lThis.DefaultDimension = DRAROVEL_DimensionType.gisDimensionTypeM;
+                            self.DefaultDimension = DRAROVEL_DimensionType.gisDimensionTypeM;
                         }
                         else
                         {
-                            lThis.SupportedDimensions = ConvertDimensionSet(new Set<DRAROVEL_DimensionType>(
+                            self.SupportedDimensions = ConvertDimensionSet(new Set<DRAROVEL_DimensionType>(
                                 DRAROVEL_DimensionType.gisDimensionType2D
                                 ));
-                            lThis.DefaultDimension = DRAROVEL_DimensionType.gisDimensionType2D;
+                            self.DefaultDimension = DRAROVEL_DimensionType.gisDimensionType2D;
                         }
 
-                        switch ( lThis.DefaultDimension )
+                        switch ( self.DefaultDimension )
                         {
                             // The coordinate count per vertex: 2D gives 2, Z or M alone gives 3,
                             // ZM gives 4.
@@ -217,7 +217,7 @@ namespace LorlaRel.NDK
                             if (oGisDb.IsMsSql)
                             {
                                 storageType = 134217728;
-                                layerConfig = LowerCase(VarToString(oGisDb.sqlQueryGetField(lThis.getCmd(187), 0)));
+                                layerConfig = LowerCase(VarToString(oGisDb.sqlQueryGetField(self.getCmd(187), 0)));
 
                                 // "geometry" is rewritten to the native spelling so the next test
                                 // also matches; both give DBSG. "geography" gives DBSH. Any other
@@ -264,7 +264,7 @@ namespace LorlaRel.NDK
                         // unknown storage kind. The layer then opens as points with storage
                         // 16777216, and shapes and dimensions keep whatever was set before the
                         // failure.
-                        lThis.DefaultShapeType = DRAROVEL_ShapeType.gisShapeTypePoint;
+                        self.DefaultShapeType = DRAROVEL_ShapeType.gisShapeTypePoint;
                         storageType = 16777216;
                         storageName = UpperCase(GIS_TAIL_DBC);
                     }
@@ -273,9 +273,9 @@ namespace LorlaRel.NDK
                     {
 
                         // If the grid sizes cannot be read, the defaults are 1000, 0 and 0.
-                        idxGridSize1 = VarToDouble(oGisDb.sqlQueryGetField(lThis.getCmd(226), 0));
-                        idxGridSize2 = VarToDouble(oGisDb.sqlQueryGetField(lThis.getCmd(227), 0));
-                        idxGridSize3 = VarToDouble(oGisDb.sqlQueryGetField(lThis.getCmd(228), 0));
+                        idxGridSize1 = VarToDouble(oGisDb.sqlQueryGetField(self.getCmd(226), 0));
+                        idxGridSize2 = VarToDouble(oGisDb.sqlQueryGetField(self.getCmd(227), 0));
+                        idxGridSize3 = VarToDouble(oGisDb.sqlQueryGetField(self.getCmd(228), 0));
                     }
                     catch (Exception)
                     {
@@ -286,22 +286,22 @@ namespace LorlaRel.NDK
 
                     try
                     {
-                        lExtent.XMin = VarToDouble(oGisDb.sqlQueryGetField(lThis.getCmd(178), 0));
-                        lExtent.XMax = VarToDouble(oGisDb.sqlQueryGetField(lThis.getCmd(179), 0));
-                        lExtent.YMin = VarToDouble(oGisDb.sqlQueryGetField(lThis.getCmd(180), 0));
-                        lExtent.YMax = VarToDouble(oGisDb.sqlQueryGetField(lThis.getCmd(181), 0));
-                        lThis.Extent = lExtent;
+                        lExtent.XMin = VarToDouble(oGisDb.sqlQueryGetField(self.getCmd(178), 0));
+                        lExtent.XMax = VarToDouble(oGisDb.sqlQueryGetField(self.getCmd(179), 0));
+                        lExtent.YMin = VarToDouble(oGisDb.sqlQueryGetField(self.getCmd(180), 0));
+                        lExtent.YMax = VarToDouble(oGisDb.sqlQueryGetField(self.getCmd(181), 0));
+                        self.Extent = lExtent;
                     }
                     catch (Exception)
                     {
                         // If the extent cannot be read, the layer covers the whole world.
-                        lThis.Extent = GisWholeWorld();
+                        self.Extent = GisWholeWorld();
                     }
 
                     try
                     {
-                        ZMin = VarToDouble(oGisDb.sqlQueryGetField(lThis.getCmd(182), 0));
-                        ZMax = VarToDouble(oGisDb.sqlQueryGetField(lThis.getCmd(183), 0));
+                        ZMin = VarToDouble(oGisDb.sqlQueryGetField(self.getCmd(182), 0));
+                        ZMax = VarToDouble(oGisDb.sqlQueryGetField(self.getCmd(183), 0));
                     }
                     catch (Exception)
                     {
@@ -312,8 +312,8 @@ namespace LorlaRel.NDK
 
                     try
                     {
-                        MMin = VarToDouble(oGisDb.sqlQueryGetField(lThis.getCmd(184), 0));
-                        MMax = VarToDouble(oGisDb.sqlQueryGetField(lThis.getCmd(185), 0));
+                        MMin = VarToDouble(oGisDb.sqlQueryGetField(self.getCmd(184), 0));
+                        MMax = VarToDouble(oGisDb.sqlQueryGetField(self.getCmd(185), 0));
                     }
                     catch (Exception)
                     {
@@ -333,12 +333,12 @@ namespace LorlaRel.NDK
                 try
                 {
                     if (IsStringEmpty(strCatalog) == true)
-                        oGisDb.sqlQueryOpen(Format(lThis.getCmd(30),
+                        oGisDb.sqlQueryOpen(Format(self.getCmd(30),
                                 new object[] { strCatalog, strSchema, strName}
                             ), 0);
                     else
-                        oGisDb.sqlQueryOpen(Format(lThis.getCmd(30),
-                                new object[] { Format(lThis.getCmd(195), new object[] { strCatalog }), strSchema, strName}
+                        oGisDb.sqlQueryOpen(Format(self.getCmd(30),
+                                new object[] { Format(self.getCmd(195), new object[] { strCatalog }), strSchema, strName}
                             ), 0);
 
                     try
@@ -349,16 +349,16 @@ namespace LorlaRel.NDK
 
                             // A second SRID row overwrites the second set of offsets and scales.
                             // Its WKT replaces the coordinate system set from the first row.
-                            falseX2 = VarToDouble(oGisDb.sqlQueryGetField(lThis.getCmd(229), 0));
-                            falseY2 = VarToDouble(oGisDb.sqlQueryGetField(lThis.getCmd(230), 0));
-                            falseZ2 = VarToDouble(oGisDb.sqlQueryGetField(lThis.getCmd(231), 0));
-                            falseM2 = VarToDouble(oGisDb.sqlQueryGetField(lThis.getCmd(232), 0));
+                            falseX2 = VarToDouble(oGisDb.sqlQueryGetField(self.getCmd(229), 0));
+                            falseY2 = VarToDouble(oGisDb.sqlQueryGetField(self.getCmd(230), 0));
+                            falseZ2 = VarToDouble(oGisDb.sqlQueryGetField(self.getCmd(231), 0));
+                            falseM2 = VarToDouble(oGisDb.sqlQueryGetField(self.getCmd(232), 0));
 
-                            scaleXY2 = VarToDouble(oGisDb.sqlQueryGetField(lThis.getCmd(233), 0));
-                            scaleZ2 = VarToDouble(oGisDb.sqlQueryGetField(lThis.getCmd(234), 0));
-                            scaleM2 = VarToDouble(oGisDb.sqlQueryGetField(lThis.getCmd(235), 0));
+                            scaleXY2 = VarToDouble(oGisDb.sqlQueryGetField(self.getCmd(233), 0));
+                            scaleZ2 = VarToDouble(oGisDb.sqlQueryGetField(self.getCmd(234), 0));
+                            scaleM2 = VarToDouble(oGisDb.sqlQueryGetField(self.getCmd(235), 0));
 
-                            v = oGisDb.sqlQueryGetField(lThis.getCmd(239), 0);
+                            v = oGisDb.sqlQueryGetField(self.getCmd(239), 0);
                             if ((!VarIsNull(v)) && (!VarIsEmpty(v)))
                                 SetCSByWKT(VarToString(v));
                        }
@@ -390,9 +390,9 @@ namespace LorlaRel.NDK
 #region macroMasterCreate
             protected internal virtual void macroMasterCreate()
             {
-                DRAROVEL_LayerSqlSdeAbstract lThis = this;
+                DRAROVEL_LayerSqlSdeAbstract self = this;
 
-                if (lThis.IsReadOnly) return;
+                if (self.IsReadOnly) return;
             }
 #endregion
 
@@ -409,17 +409,17 @@ namespace LorlaRel.NDK
          DRAROVEL_DimensionType _dim  
         )
         {
-            DRAROVEL_LayerSqlSdeAbstract lThis = this;
+            DRAROVEL_LayerSqlSdeAbstract self = this;
 
             if ( true )
             {
-                if (lThis.IsReadOnly)
+                if (self.IsReadOnly)
                     return;
 
                 // Adds the written type to the supported set instead of replacing it, so earlier
                 // shape kinds stay supported.
-                lThis.SupportedShapes = ConvertShapeSet(ConvertShapeSet(lThis.SupportedShapes) + new Set<DRAROVEL_ShapeType>(_type));
-                lThis.DefaultShapeType = _type;
+                self.SupportedShapes = ConvertShapeSet(ConvertShapeSet(self.SupportedShapes) + new Set<DRAROVEL_ShapeType>(_type));
+                self.DefaultShapeType = _type;
 
                 // All cursors and tables are closed before the catalogue statements run on the
                 // same connection.
@@ -445,7 +445,7 @@ namespace LorlaRel.NDK
                 int eShapeDim;
 
                 // Z, M and ZM all give 3 here, unlike FDimension, which gives 4 for ZM.
-                if (lThis.DefaultDimension == DRAROVEL_DimensionType.gisDimensionTypeUnknown || lThis.DefaultDimension == DRAROVEL_DimensionType.gisDimensionType2D)
+                if (self.DefaultDimension == DRAROVEL_DimensionType.gisDimensionTypeUnknown || self.DefaultDimension == DRAROVEL_DimensionType.gisDimensionType2D)
                 {
                     eShapeDim = 2;
                 }
@@ -456,14 +456,14 @@ namespace LorlaRel.NDK
 
 
 
-                eflags = lThis.prepareEflags(_type, lThis.DefaultDimension);
+                eflags = self.prepareEflags(_type, self.DefaultDimension);
 
 
                 // create some things before inserting a new layer 
 
                     try
                     {
-                        oGisDb.sqlExec(Format(lThis.getCmd(99)
+                        oGisDb.sqlExec(Format(self.getCmd(99)
                             , new object[] { eShapeType, eShapeDim, strCatalog, strSchema, strName}
                             ));
                     }
@@ -479,13 +479,13 @@ namespace LorlaRel.NDK
                 String HomogenizeMMin = "null";
                 String HomogenizeMMax = "null";
 
-                if ((lThis.DefaultDimension == DRAROVEL_DimensionType.gisDimensionTypeZM) || (lThis.DefaultDimension == DRAROVEL_DimensionType.gisDimensionTypeZ))
+                if ((self.DefaultDimension == DRAROVEL_DimensionType.gisDimensionTypeZM) || (self.DefaultDimension == DRAROVEL_DimensionType.gisDimensionTypeZ))
                 {
                     HomogenizeZMin = DotFloatToStr(ZMin);
                     HomogenizeZMax = DotFloatToStr(ZMax);
                 }
 
-                if ((lThis.DefaultDimension == DRAROVEL_DimensionType.gisDimensionTypeZM) || (lThis.DefaultDimension == DRAROVEL_DimensionType.gisDimensionTypeM))
+                if ((self.DefaultDimension == DRAROVEL_DimensionType.gisDimensionTypeZM) || (self.DefaultDimension == DRAROVEL_DimensionType.gisDimensionTypeM))
                 {
                     HomogenizeMMin = DotFloatToStr(MMin);
                     HomogenizeMMax = DotFloatToStr(MMax);
@@ -500,7 +500,7 @@ namespace LorlaRel.NDK
                     {
                         // Argument order must match the placeholders of command 100: flags, three
                         // grid sizes, XY extent, Z and M ranges, then catalog, schema and name.
-                        oGisDb.sqlExec(Format(lThis.getCmd(100),
+                        oGisDb.sqlExec(Format(self.getCmd(100),
                                 new object[]
                                 { 
                                     eflags, DotFloatToStr(idxGridSize1),DotFloatToStr(idxGridSize2),DotFloatToStr(idxGridSize3),
@@ -524,7 +524,7 @@ namespace LorlaRel.NDK
                 {
                     try
                     {
-                        oGisDb.sqlExec(Format(lThis.getCmd(100),
+                        oGisDb.sqlExec(Format(self.getCmd(100),
                                 new object[]
                                 { 
                                     eflags, DotFloatToStr(idxGridSize1),DotFloatToStr(idxGridSize2),DotFloatToStr(idxGridSize3),
@@ -534,7 +534,7 @@ namespace LorlaRel.NDK
                                     HomogenizeZMax,
                                     HomogenizeMMin,
                                     HomogenizeMMax,
-                                    Format(lThis.getCmd(195), new object[] { strCatalog }),
+                                    Format(self.getCmd(195), new object[] { strCatalog }),
                                     strSchema, strName
                                 }
                             ));
@@ -550,7 +550,7 @@ namespace LorlaRel.NDK
                     {
                         try
                         {
-                            oGisDb.sqlExec(Format(lThis.getCmd(103),
+                            oGisDb.sqlExec(Format(self.getCmd(103),
                                 new object[]
                                 { 
                                     DotFloatToStr(falseX), DotFloatToStr(falseY), DotFloatToStr(scaleXY),
@@ -569,7 +569,7 @@ namespace LorlaRel.NDK
                         {
                             // The table name is built from schema and layer id, e.g. schema "dbo"
                             // with layerId 12 gives "dbo.S12_I".
-                            oGisDb.sqlExec(Format(lThis.getCmd(20),
+                            oGisDb.sqlExec(Format(self.getCmd(20),
                                 new object[]
                                 { 
                                     strSchema + "." + "S" +IntToStr(layerId) + "_I"
@@ -586,11 +586,11 @@ namespace LorlaRel.NDK
                         {
                             // Index table name built the same way, e.g. "dbo.G12_X" for layerId
                             // 12.
-                            oGisDb.sqlExec(Format(lThis.getCmd(249),
+                            oGisDb.sqlExec(Format(self.getCmd(249),
                                 new object[]
                                 { 
                                     strSchema + "." + "G" + IntToStr(layerId) + "_X",
-                                    lThis.TableFeatures,
+                                    self.TableFeatures,
                                     idxGridSize1, idxGridSize2, idxGridSize3,
                                     authSrId
                                 }
@@ -606,7 +606,7 @@ namespace LorlaRel.NDK
                     {
                         // Runs for every storage kind, with srId, while the block above uses
                         // authSrId.
-                        oGisDb.sqlExec(Format(lThis.getCmd(102),
+                        oGisDb.sqlExec(Format(self.getCmd(102),
                             new object[]
                             { 
                                  DotFloatToStr(falseX), DotFloatToStr(falseY), DotFloatToStr(scaleXY),
@@ -625,7 +625,7 @@ namespace LorlaRel.NDK
                 {
                     try
                     {
-                        oGisDb.sqlQueryOpen(Format(lThis.getCmd(38),
+                        oGisDb.sqlQueryOpen(Format(self.getCmd(38),
                            new object[] { strSchema, strName }
                            ), 0);
 
@@ -638,14 +638,14 @@ namespace LorlaRel.NDK
                             // DBPG registration also passes the current layer extent; DBIF passes
                             // only id, table and geometry column.
                             if (storageName == UpperCase(GIS_TAIL_DBPG))
-                                oGisDb.sqlExec(Format(lThis.getCmd(252),
-                                    new object[] { layerId, lThis.TableFeatures, nameColumnGeometry,
-                                    DotFloatToStr(lThis.Extent.XMin), DotFloatToStr(lThis.Extent.YMin),
-                                    DotFloatToStr(lThis.Extent.XMax), DotFloatToStr(lThis.Extent.YMax) }
+                                oGisDb.sqlExec(Format(self.getCmd(252),
+                                    new object[] { layerId, self.TableFeatures, nameColumnGeometry,
+                                    DotFloatToStr(self.Extent.XMin), DotFloatToStr(self.Extent.YMin),
+                                    DotFloatToStr(self.Extent.XMax), DotFloatToStr(self.Extent.YMax) }
                                     ));
                             else
-                                oGisDb.sqlExec(Format(lThis.getCmd(253),
-                                     new object[] { layerId, lThis.TableFeatures, nameColumnGeometry }
+                                oGisDb.sqlExec(Format(self.getCmd(253),
+                                     new object[] { layerId, self.TableFeatures, nameColumnGeometry }
                                     ));
                         }
 
@@ -661,14 +661,14 @@ namespace LorlaRel.NDK
                 if ( oGisDb.IsMsSql)
                     try
                     {
-                        oGisDb.sqlExec(Format(lThis.getCmd(137),
-                            new object[] { lThis.TableGeometry }
+                        oGisDb.sqlExec(Format(self.getCmd(137),
+                            new object[] { self.TableGeometry }
                         ));
-                        oGisDb.sqlExec(Format(lThis.getCmd(137),
-                            new object[] { lThis.TableFeatures }
+                        oGisDb.sqlExec(Format(self.getCmd(137),
+                            new object[] { self.TableFeatures }
                         ));
-                        oGisDb.sqlExec(Format(lThis.getCmd(137),
-                            new object[] { lThis.TableIndex }
+                        oGisDb.sqlExec(Format(self.getCmd(137),
+                            new object[] { self.TableIndex }
                         ));
                     }
                     catch (Exception)
@@ -676,14 +676,14 @@ namespace LorlaRel.NDK
                     }
                 else if (oGisDb.IsOracle)
                     try {
-                        oGisDb.sqlExec( Format(lThis.getCmd(138),
-                            new object[] { lThis.TableGeometry }
+                        oGisDb.sqlExec( Format(self.getCmd(138),
+                            new object[] { self.TableGeometry }
                         ) );
-                        oGisDb.sqlExec( Format(lThis.getCmd(138),
-                            new object[] { lThis.TableFeatures }
+                        oGisDb.sqlExec( Format(self.getCmd(138),
+                            new object[] { self.TableFeatures }
                         ) );
-                        oGisDb.sqlExec( Format(lThis.getCmd(138),
-                            new object[] { lThis.TableIndex }
+                        oGisDb.sqlExec( Format(self.getCmd(138),
+                            new object[] { self.TableIndex }
                         ) );
                     } 
                     catch (Exception ) {

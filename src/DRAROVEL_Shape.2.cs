@@ -69,7 +69,7 @@ namespace LorlaRel.NDK {
         {
             #region CLASS START: drawEditingPointsWithoutLines
 
-          var ep = this ;
+          var self = this ;
 
             int    lx           ;
             int    ly           ;
@@ -95,16 +95,16 @@ namespace LorlaRel.NDK {
 
             {
                 // Hidden, deleted and empty shapes have no handles.
-                if( ep.IsHidden || ep.IsDeleted ||
-                    ep.IsEmpty
+                if( self.IsHidden || self.IsDeleted ||
+                    self.IsEmpty
                   ) {
                     return ;
                 }
-                viewer        = ep.Viewer ;
+                viewer        = self.Viewer ;
                 extent        = viewer.VisibleExtent ;
 
                 // Negative twips, converted to pixels, give the half-size of a handle.
-                aHalfPtWidth = ep.Viewer.TwipsToPixels( -3 ) ;
+                aHalfPtWidth = self.Viewer.TwipsToPixels( -3 ) ;
                 viewer.Canvas.Font.Name   = "Arial" ;
                 viewer.Canvas.Font.Size   = 7 ;
                 viewer.Canvas.Font.Color  = __Global.ConvertColor( __Global.GisSafeColor( 0x00FFFFFF ) );
@@ -157,9 +157,9 @@ namespace LorlaRel.NDK {
                             // Handles of the part being edited are drawn in the active style, and
                             // others in the inactive style.
                             if ( i == viewer.Editor.Part )
-                                ep.prepareEditingPointsActive() ;
+                                self.prepareEditingPointsActive() ;
                             else
-                                ep.prepareEditingPointsInactive() ;
+                                self.prepareEditingPointsInactive() ;
 
                             // check whether to draw point but not a close one
 
@@ -179,7 +179,7 @@ namespace LorlaRel.NDK {
                                 {
                                     lxTxt = lx ;
                                     lyTxt = ly ;
-                                    if ( ep.Viewer.Editor.ShowPointsNumbers )
+                                    if ( self.Viewer.Editor.ShowPointsNumbers )
                                     {
                                         // draw number of the point
                                         viewer.Canvas.TextOut(
@@ -188,7 +188,7 @@ namespace LorlaRel.NDK {
                                                                LorlaRel.RTL.__Global.IntToStr( k )
                                                              ) ;
                                         // draw z coordinate
-                                        if ( ep.Viewer.Editor.ShowPoints3D )
+                                        if ( self.Viewer.Editor.ShowPoints3D )
                                         {
                                             // A non-zero Z gets a different background colour from
                                             // a zero Z.
@@ -205,7 +205,7 @@ namespace LorlaRel.NDK {
                                                                    LorlaRel.RTL.__Global.Format( " (z=0.0###)", new object[] { p3d.Z } )
                                                                  ) ;
                                         }
-                                    } // if ( ep.Viewer.Editor.ShowPointsNumbers )
+                                    } // if ( self.Viewer.Editor.ShowPointsNumbers )
                                 }
                             } // if ( Math.Abs ...
                         }
@@ -217,7 +217,7 @@ namespace LorlaRel.NDK {
                 if ( ( viewer.Editor.PointPos >= 0 ) &&
                      ( viewer.Editor.PointPos < GetPartSize( viewer.Editor.Part ) )
                    ) {
-                    ep.prepareEditingPointsSelected() ;
+                    self.prepareEditingPointsSelected() ;
                     // draw selected point
                     GetPointEx( viewer.Editor.Part, viewer.Editor.PointPos, ref lx1, ref ly1 ) ;
                     if ( ( lx1 < extent.XMin ) || ( lx1 > extent.XMax ) ||
@@ -357,7 +357,7 @@ namespace LorlaRel.NDK {
         ) {                                                     // as DRAROVEL_Shape.Recreate
 
             #region CLASS START: DRAROVEL_Shape
-            var o = this ;
+            var self = this ;
             {
 
             // R-tree management is turned off while the geometry is being replaced.
@@ -367,7 +367,7 @@ namespace LorlaRel.NDK {
             if( FParts != null )
             {
                 // Mapped buffers point into file memory, so they are not reset, only released.
-                if( !o.IsMapped )
+                if( !self.IsMapped )
                     FParts.Reset() ;
                 object   tokenize = FParts ;
                 __Global.FreeObject(ref tokenize) ;
@@ -376,7 +376,7 @@ namespace LorlaRel.NDK {
             }
             if( FPartTypes != null )
             {
-                if( !o.IsMapped )
+                if( !self.IsMapped )
                     FPartTypes.Reset() ;
                 object   tokenize = FPartTypes ;
                 __Global.FreeObject(ref tokenize) ;
@@ -385,7 +385,7 @@ namespace LorlaRel.NDK {
             }
             if( FPoints != null )
             {
-                if( !o.IsMapped )
+                if( !self.IsMapped )
                     FPoints.Reset() ;
                 object   tokenize = FPoints ;
                 __Global.FreeObject(ref tokenize) ;
@@ -394,7 +394,7 @@ namespace LorlaRel.NDK {
             }
             if( FPointsZ != null )
             {
-                if( !o.IsMapped )
+                if( !self.IsMapped )
                     FPointsZ.Reset() ;
                 object   tokenize = FPointsZ ;
                 __Global.FreeObject(ref tokenize) ;
@@ -403,7 +403,7 @@ namespace LorlaRel.NDK {
             }
             if( FPointsM != null )
             {
-                if( !o.IsMapped )
+                if( !self.IsMapped )
                     FPointsM.Reset() ;
                 object   tokenize = FPointsM ;
                 __Global.FreeObject(ref tokenize) ;
@@ -459,8 +459,8 @@ namespace LorlaRel.NDK {
                 FIsHidden   = _source.FIsHidden   ;
                 FIsSelected = _source.FIsSelected ;
 
-                o.Tag            = _source.Tag ;
-                o.TagPointer     = _source.TagPointer ;
+                self.Tag            = _source.Tag ;
+                self.TagPointer     = _source.TagPointer ;
 
                 // assign uid
                 if( _uid == 0 )
@@ -489,7 +489,7 @@ namespace LorlaRel.NDK {
                 FIsHidden   = false ;
                 FIsSelected = false ;
 
-                o.Tag = 0 ;
+                self.Tag = 0 ;
             }
 
             // Only dimensions from Z through ZM are treated as 3D. Readers then use GetPoint3D and
@@ -509,18 +509,18 @@ namespace LorlaRel.NDK {
 
             // create basic geometry if present
             if( _ptr != null )
-                o.prepareGeometry( _ptr ) ;
+                self.prepareGeometry( _ptr ) ;
 
             FIsMapped   = lMapped ;
             FUid        = lUid ;
             FLayer      = lLayer ;
 
             // determine empty flag
-            FIsEmpty    = o.getIsEmpty() ;
+            FIsEmpty    = self.getIsEmpty() ;
 
             // duplicate geometry by request
-            if( !o.IsEmpty && !o.IsMapped  )
-                o.duplicateGeometry() ;
+            if( !self.IsEmpty && !self.IsMapped  )
+                self.duplicateGeometry() ;
 
             // Params and mapped fields get new containers filled from the source, so later edits
             // do not reach the source.
@@ -536,7 +536,7 @@ namespace LorlaRel.NDK {
                 _source.mappedFields.CopyTo( mappedFields ) ;
             }
 
-            o.TagInternal     = 0 ;
+            self.TagInternal     = 0 ;
             }
             #endregion // CLASS START: DRAROVEL_Shape
         }
@@ -643,7 +643,7 @@ namespace LorlaRel.NDK {
 
         {
             #region CLASS START: SetPosition
-            var o = this ;
+            var self = this ;
             {
 
                 DRAROVEL_Point       lPtg  ;
@@ -656,8 +656,8 @@ namespace LorlaRel.NDK {
                 DRAROVEL_Lock       oldLock   = lockMode ;
 
                 // unproject target point if needed
-                if ( ( lockMode < DRAROVEL_Lock.gisLockProjection ) && ( o.Layer != null ) )
-                    lPtg = o.Layer.Unproject( _ptg ) ;
+                if ( ( lockMode < DRAROVEL_Lock.gisLockProjection ) && ( self.Layer != null ) )
+                    lPtg = self.Layer.Unproject( _ptg ) ;
                 else
                     lPtg = _ptg;
 
@@ -666,8 +666,8 @@ namespace LorlaRel.NDK {
                 {
                     // Snapping runs in projected space, so the target is projected when the shape
                     // is already locked.
-                    if ( ( lockMode >= DRAROVEL_Lock.gisLockProjection ) && ( o.Layer != null ) )
-                        wPtg = o.Layer.Project( _ptg ) ;
+                    if ( ( lockMode >= DRAROVEL_Lock.gisLockProjection ) && ( self.Layer != null ) )
+                        wPtg = self.Layer.Project( _ptg ) ;
                     else
                         wPtg = _ptg ;
 
@@ -678,7 +678,7 @@ namespace LorlaRel.NDK {
                     if ( lShp != null )
                     {
                         // back to layer coordinates
-                        lPtg = o.Layer.Unproject( wPtg ) ;
+                        lPtg = self.Layer.Unproject( wPtg ) ;
                     }
                 }
 
@@ -689,7 +689,7 @@ namespace LorlaRel.NDK {
                 try
                 {
                     // check if moving to the same location as now
-                    if ( !o.IsEmpty )
+                    if ( !self.IsEmpty )
                     {
                         // A move to the current centroid changes nothing, and the early return
                         // still restores the old lock.
@@ -710,8 +710,8 @@ namespace LorlaRel.NDK {
                         if ( oldLock == DRAROVEL_Lock.gisLockNone )
                             Unlock();
 
-                        if ( o.Layer != null )
-                            Invalidate( !( o.Layer as DRAROVEL_LayerVector).DirectMode );
+                        if ( self.Layer != null )
+                            Invalidate( !( self.Layer as DRAROVEL_LayerVector).DirectMode );
                         return ;
                     }
 
@@ -749,10 +749,10 @@ namespace LorlaRel.NDK {
                             // The old copy is hidden and then invalidated, so its former screen
                             // area is redrawn without it.
                             lShp.IsHidden = true ;
-                            if ( o.Layer != null )
+                            if ( self.Layer != null )
                             {
-                                lShp.Invalidate( !( o.Layer as DRAROVEL_LayerVector).DirectMode );
-                                Invalidate( !( o.Layer as DRAROVEL_LayerVector).DirectMode );
+                                lShp.Invalidate( !( self.Layer as DRAROVEL_LayerVector).DirectMode );
+                                Invalidate( !( self.Layer as DRAROVEL_LayerVector).DirectMode );
                             }
                         }
                         finally
@@ -801,7 +801,7 @@ namespace LorlaRel.NDK {
         {
 
             #region CLASS START: DRAROVEL_Shape
-              var o = this ;
+              var self = this ;
               {
 
                 DRAROVEL_Lock owLock    ;
@@ -816,7 +816,7 @@ namespace LorlaRel.NDK {
                 if ( lockMode == DRAROVEL_Lock.gisLockExtent )
                 {
                     if ( lockModified )
-                        o.extendEmptyShape(ref newExt) ;
+                        self.extendEmptyShape(ref newExt) ;
                     lockModified = false ;
                     return ;
                 }
@@ -829,9 +829,9 @@ namespace LorlaRel.NDK {
                     // do all the operation on projected points
                          if (!( lockModified ))
                             return;
-                         if ( o.IsMapped)
+                         if ( self.IsMapped)
                             return;
-                         if ( o.IsEmpty)
+                         if ( self.IsEmpty)
                             return;
 
                       // Ring closing and the extent scan work on stored coordinates. Switching to
@@ -894,9 +894,9 @@ namespace LorlaRel.NDK {
                         oldExt.YMax = FParts.ReadDouble( 24 ) ;
 
                         // scan whole shape once again
-                        o.extendEmptyShape(ref newExt) ;
+                        self.extendEmptyShape(ref newExt) ;
 
-                        if ( o.Layer == null )
+                        if ( self.Layer == null )
                             return ;
 
 						// The 3D extent combines the new XY extent with the Z and M ranges kept
@@ -909,8 +909,8 @@ namespace LorlaRel.NDK {
                         if ( !__Global.GisIsSameExtent( newExt, oldExt ) )
                         {
                             if ( owLock < DRAROVEL_Lock.gisLockInternal )
-                                o.Layer.Extent3D = __Global.GisMaxExtent3D(o.Layer.Extent3D, ext3d );
-                            o.UpdateIndex();
+                                self.Layer.Extent3D = __Global.GisMaxExtent3D(self.Layer.Extent3D, ext3d );
+                            self.UpdateIndex();
                         }
                     }
                 }
@@ -970,7 +970,7 @@ namespace LorlaRel.NDK {
         {
 
             #region CLASS START: AddPointBearing
-            var o = this;
+            var self = this;
             {
             #region PROC BLOCK
 
@@ -1030,7 +1030,7 @@ namespace LorlaRel.NDK {
 
                     // The segment's own bearing is added to the relative turn. A bearing of 0
                     // continues straight on.
-                    angle = o.calculateAngle( pt2.X - pt1.X, pt2.Y - pt1.Y );
+                    angle = self.calculateAngle( pt2.X - pt1.X, pt2.Y - pt1.Y );
                     angle += _bearing;
                 }
 
@@ -1060,22 +1060,22 @@ namespace LorlaRel.NDK {
         {
 
             #region CLASS START: DRAROVEL_Shape
-            var o = this ;
+            var self = this ;
             {
 
                 DRAROVEL_Extent      parts_extent = default(DRAROVEL_Extent) ;
 
                 // Mapped geometry is read-only file memory. It must be turned into owned memory
                 // before the header is written.
-                o.unmapGeometry();
+                self.unmapGeometry();
                 FIsFixed      = false ;
 
-                if( o.IsEmpty )
+                if( self.IsEmpty )
                 {
                     // This is the first part of an empty shape. The header is built from scratch
                     // with zero points, one part starting at point 0, and a zero extent. Unlock
                     // later rescans the real extent.
-                    o.reallocGeometry() ; // allocate minimal geometry
+                    self.reallocGeometry() ; // allocate minimal geometry
                     // clear number of points
                     FParts.WriteInt32( 36, 0 ) ;
                     // set number of parts
@@ -1096,22 +1096,22 @@ namespace LorlaRel.NDK {
                         FPartTypes.WriteInt32( 0, 5 ) ; // ring
                 }
                 // add new blank part maintaining part list
-                else if( o.GetPartSize( o.GetNumParts() - 1 ) > 0 )
+                else if( self.GetPartSize( self.GetNumParts() - 1 ) > 0 )
                 {
                     // A new part is added only if the last part already has points. Calling
                     // AddPart twice in a row therefore leaves a single empty trailing part rather
                     // than zero-length parts in the middle.
-                    o.reallocGeometry() ; // need to enlarge the memory
+                    self.reallocGeometry() ; // need to enlarge the memory
                     // set number of parts
                     FParts.Inc( 32 );
                     // set start of new part
-                    FParts.WriteInt32( 40 + (o.GetNumParts() - 1) * 4, o.GetNumPoints() ) ;
+                    FParts.WriteInt32( 40 + (self.GetNumParts() - 1) * 4, self.GetNumPoints() ) ;
                     if ( FPartTypes != null )
-                        FPartTypes.WriteInt32( ( o.GetNumParts() - 1 ) * 4, 5 ) ; // ring
+                        FPartTypes.WriteInt32( ( self.GetNumParts() - 1 ) * 4, 5 ) ; // ring
                 }
 
                 // This flags the change so that Unlock recomputes the extent and index.
-                o.layerModified(true) ;
+                self.layerModified(true) ;
               }
               #endregion // CLASS START: DRAROVEL_Shape
         }
@@ -1129,7 +1129,7 @@ namespace LorlaRel.NDK {
         {
 
             #region FUNCTION START: DRAROVEL_Shape.GetPoint
-            var o = this;
+            var self = this;
             {
                 DRAROVEL_Point result = default(DRAROVEL_Point);
                 int lPos;
@@ -1153,8 +1153,8 @@ namespace LorlaRel.NDK {
                 // Stored coordinates are in layer units and are projected on read only while the
                 // lock is below gisLockProjection. Under a projection lock, callers get raw stored
                 // values, so reads and writes inside a lock stay in the same space.
-                if ((lockMode < DRAROVEL_Lock.gisLockProjection) && (o.Layer != null)) {
-                    o.Layer.Project_Ref(ref result);
+                if ((lockMode < DRAROVEL_Lock.gisLockProjection) && (self.Layer != null)) {
+                    self.Layer.Project_Ref(ref result);
                 }
 
                 return result;
@@ -1177,7 +1177,7 @@ namespace LorlaRel.NDK {
         )                                                       // as GetPointEx
         {
             #region CLASS START: DRAROVEL_Shape
-            var o = this ;
+            var self = this ;
             {
 
                   DRAROVEL_Point      lPt = default(DRAROVEL_Point)  ;
@@ -1214,8 +1214,8 @@ namespace LorlaRel.NDK {
 
                         // The whole 3D point is projected, but only X and Y are returned to the
                         // caller.
-                        if ( ( lockMode < DRAROVEL_Lock.gisLockProjection ) && ( o.Layer != null ) )
-                            o.Layer.Project3D_Ref( ref lPt3 ) ;
+                        if ( ( lockMode < DRAROVEL_Lock.gisLockProjection ) && ( self.Layer != null ) )
+                            self.Layer.Project3D_Ref( ref lPt3 ) ;
 
                         _x = lPt3.X ;
                         _y = lPt3.Y ;
@@ -1230,8 +1230,8 @@ namespace LorlaRel.NDK {
                       lPt.Y = FPoints.ReadDouble(
                                             offset + 8
                                         ) ;
-                      if ( ( lockMode < DRAROVEL_Lock.gisLockProjection ) && ( o.Layer != null ) )
-                            o.Layer.Project_Ref( ref lPt ) ;
+                      if ( ( lockMode < DRAROVEL_Lock.gisLockProjection ) && ( self.Layer != null ) )
+                            self.Layer.Project_Ref( ref lPt ) ;
                       _x = lPt.X ;
                       _y = lPt.Y ;
                   }
@@ -1409,7 +1409,7 @@ namespace LorlaRel.NDK {
         {
 
             #region CLASS START: DRAROVEL_Shape
-            var o = this ;
+            var self = this ;
             {
 
             #region PROC BLOCK
@@ -1418,7 +1418,7 @@ namespace LorlaRel.NDK {
                 DRAROVEL_PartType  result ;
                 result = DRAROVEL_PartType.gisPartTypeRing ;
 
-                if( o.IsEmpty )
+                if( self.IsEmpty )
                     return result ;
 
                 if( FParts != null )
@@ -1473,7 +1473,7 @@ namespace LorlaRel.NDK {
         {
 
             #region CLASS START: DRAROVEL_Shape
-            var o = this;
+            var self = this;
             {
 
             #region PROC BLOCK
@@ -1517,7 +1517,7 @@ namespace LorlaRel.NDK {
             if( FPartTypes != null && _part < numParts )
                 FPartTypes.WriteInt32( _part * 4, val );
 
-            o.layerModified(true);
+            self.layerModified(true);
 
             #endregion PROC BLOCK
                 }
