@@ -436,8 +436,8 @@ namespace LorlaRel.NDK
             double aNext = angle( _vertex.WorkPoint2, _vertex.NextVertex.WorkPoint2 );
             double aPrev = angle( _vertex.WorkPoint2, _vertex.PrevVertex.WorkPoint2 );
             double aLine = angle( _vertex.WorkPoint2, _pt );
-            double toPrev = cw( aNext, aPrev );
-            double toLine = cw( aNext, aLine );
+            double toPrev = clockwiseTurn( aNext, aPrev );
+            double toLine = clockwiseTurn( aNext, aLine );
             return ( toLine > 0 ) && ( toLine < toPrev );
         }
 
@@ -447,7 +447,7 @@ namespace LorlaRel.NDK
         }
 
         // clockwise turn from _a to _b in 0 .. 2*Pi
-        private static double cw( double _a, double _b )
+        private static double clockwiseTurn( double _a, double _b )
         {
             double d = _a - _b;
             while ( d < 0 ) d += 2 * Math.PI;
