@@ -762,7 +762,7 @@ namespace LorlaRel.NDK
       return result;
     }
 
-    internal LorlaRel.NDK.DRAROVEL_Shape make_cpy( LorlaRel.NDK.DRAROVEL_Shape _shp )
+    internal LorlaRel.NDK.DRAROVEL_Shape makeCopy( LorlaRel.NDK.DRAROVEL_Shape _shp )
     {
       LorlaRel.NDK.DRAROVEL_Shape result;
       int i;

@@ -524,7 +524,7 @@ namespace LorlaRel.NDK
 			    resultShp = null ;
 				Pf = default( DRAROVEL_Point ) ;
 
-				shpCpy = make_cpy( _shp );
+				shpCpy = makeCopy( _shp );
 				if ( shpCpy == null ) {
 					return resultShp;
 				}
