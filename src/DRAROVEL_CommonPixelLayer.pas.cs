@@ -678,9 +678,9 @@ namespace LorlaRel.NDK
                }
                finally
                {
-                   object e_A = e;
-                   __Global.FreeObject(ref e_A);
-                   e = e_A as DRAROVEL_PaintLayerEventArgs;
+                   object eventToFree = e;
+                   __Global.FreeObject(ref eventToFree);
+                   e = eventToFree as DRAROVEL_PaintLayerEventArgs;
                }
            }
            else

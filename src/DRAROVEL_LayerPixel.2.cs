@@ -26,7 +26,7 @@ namespace LorlaRel.NDK {
 			double sc, sY, sX;
 			string ext, fname;
 			DRAROVEL_BufferedFileStream fs;
-			DRAROVEL_FileTAB fk;
+			DRAROVEL_FileTAB tabFile;
 			DRAROVEL_Extent extentTmp;
 			object obj;
 
@@ -108,16 +108,16 @@ namespace LorlaRel.NDK {
 				FExtent = extentTmp;
 			}
 			else if( __Global.SafeFileExists(fname) ) {
-				fk = new DRAROVEL_FileTAB( fname, false );
+				tabFile = new DRAROVEL_FileTAB( fname, false );
 				try {
 					// A TAB file is used only if it is recognised as type 3 and names this image
 					// file, compared without regard to case.
-					if( ( fk.Prerecognize() == 3 ) &&
-						( LorlaRel.RTL.__Global.CompareText( fk.FilePath, LorlaRel.RTL.__Global.ExtractFileName( Path ) ) == 0 ) )
-						fk.ReadRaster( this );
+					if( ( tabFile.Prerecognize() == 3 ) &&
+						( LorlaRel.RTL.__Global.CompareText( tabFile.FilePath, LorlaRel.RTL.__Global.ExtractFileName( Path ) ) == 0 ) )
+						tabFile.ReadRaster( this );
 				}
 				finally {
-					obj = fk;
+					obj = tabFile;
 					__Global.FreeObject( ref obj );
 				}
 			}

@@ -218,11 +218,11 @@ namespace LorlaRel.NDK
             {
                 _shp.ExportToWKB(ref fld);
             }
-            object fg = fld;
-            oGisDb.sqlTableSetGeometry(_id, _name, fg, null);
+            object geometry = fld;
+            oGisDb.sqlTableSetGeometry(_id, _name, geometry, null);
             // Drops the local reference to the exported buffer once the database layer has taken
             // the value.
-            fg = LorlaRel.RTL.__Global.Unassigned();
+            geometry = LorlaRel.RTL.__Global.Unassigned();
         }
 
         /// <inheritdoc/>
@@ -273,9 +273,9 @@ namespace LorlaRel.NDK
         {
             // The database object is freed before the base teardown and the field is set to what
             // FreeObject hands back.
-            object fcf = oGisDb;
-            __Global.FreeObject(ref fcf);
-            oGisDb = (DRAROVEL_DbAbstract)fcf;
+            object dbToFree = oGisDb;
+            __Global.FreeObject(ref dbToFree);
+            oGisDb = (DRAROVEL_DbAbstract)dbToFree;
             base.doDestroy();
         }
         public DRAROVEL_LayerSqlPgisLibpq()

@@ -131,7 +131,7 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
       T_EdgeDirection direction;
       T_Edge a;
       DRAROVEL_List     oedgesList = null;
-      T_Contour od       ;
+      T_Contour ownerContour       ;
       Object o;
       Object toFree;
       Int32 numOfIters ;
@@ -215,7 +215,7 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
         direction = T_EdgeDirection.gedForward;
         overtex = a.PrevVertex;
 
-        od = overtex.Owner;
+        ownerContour = overtex.Owner;
 
         if(outputPart == null)
           outputPart = new T_ContourPart();
@@ -238,7 +238,7 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
               (oclonedVertex.NextEdge.CommonEdge == null) &&
               (!oclonedVertex.NextEdge.Marked))
           {
-            overtex = self.findNextBreakVertex(oclonedVertex, od) ;
+            overtex = self.findNextBreakVertex(oclonedVertex, ownerContour) ;
             // Stops when the search leads back to the twin vertex or to where this walk began,
             // which would otherwise produce a closed loop.
             if( overtex == oclonedVertex.CommonVertex)
@@ -253,7 +253,7 @@ public partial class DRAROVEL_Topology : DRAROVEL_ObjectDisposable
                 && (oclonedVertex.PrevEdge.CommonEdge == null)
                 && (!oclonedVertex.PrevEdge.Marked))
             {
-              overtex = self.findPrevBreakVertex(oclonedVertex, od) ;
+              overtex = self.findPrevBreakVertex(oclonedVertex, ownerContour) ;
               if (overtex == oclonedVertex.CommonVertex)
                 break;
               if (overtex == ocheckStart)
