@@ -61,38 +61,38 @@ namespace LorlaRel.NDK
 			return sb.ToString();
 		}
 
-		private void CountOpenParts(ref int i, ref bool b, ref T_ContourPart c)
+		private void CountOpenParts(ref int _openEnds, ref bool _computed, ref T_ContourPart _part)
 		{
-			i = 0;
-			b = true;
+			_openEnds = 0;
+			_computed = true;
 			for (int n = 0; n < (contour1 as T_Contour).PartsCount; n++)
 			{
-				c = (contour1 as T_Contour).listOfParts[n] as T_ContourPart;
-				var v1 = c.VerticesList[0] as T_Vertex;
-				var v2 = c.VerticesList[c.VerticesList.Count - 1] as T_Vertex;
+				_part = (contour1 as T_Contour).listOfParts[n] as T_ContourPart;
+				var v1 = _part.VerticesList[0] as T_Vertex;
+				var v2 = _part.VerticesList[_part.VerticesList.Count - 1] as T_Vertex;
 				// Each part whose ends are farther apart than gridStep09 counts as open and adds
 				// two free ends.
-				if (__Global.GisPoint2Point(v1.WorkPoint2, v2.WorkPoint2) > gridStep09) i = i + 2;
+				if (__Global.GisPoint2Point(v1.WorkPoint2, v2.WorkPoint2) > gridStep09) _openEnds = _openEnds + 2;
 			}
 		}
 
-		private bool CheckPointAtPartEnd(ref T_ContourPart c, ref T_Vertex p, DRAROVEL_Point p1)
+		private bool CheckPointAtPartEnd(ref T_ContourPart _part, ref T_Vertex _vertex, DRAROVEL_Point _ptg)
 		{
 			var tmpProp = false;
 			
 			for (int n = 0; n < (contour1 as T_Contour).PartsCount; n++)
 			{
-				c = (contour1 as T_Contour).listOfParts[n] as T_ContourPart;
-				p = c.VerticesList[0] as T_Vertex;
+				_part = (contour1 as T_Contour).listOfParts[n] as T_ContourPart;
+				_vertex = _part.VerticesList[0] as T_Vertex;
 				//If objects overlay exactly
-				if (__Global.GisPoint2Point(p1, p.WorkPoint2) <= gridStep09)
+				if (__Global.GisPoint2Point(_ptg, _vertex.WorkPoint2) <= gridStep09)
 				{
 					tmpProp = true;
 				}
-				p = c.VerticesList[c.VerticesList.Count - 1] as T_Vertex;
-				if (__Global.GisPoint2Point(p1, p.WorkPoint2) <= gridStep09)
+				_vertex = _part.VerticesList[_part.VerticesList.Count - 1] as T_Vertex;
+				if (__Global.GisPoint2Point(_ptg, _vertex.WorkPoint2) <= gridStep09)
 				{
-					// Returns true when exactly one end of a part lies at p1; a part with both
+					// Returns true when exactly one end of a part lies at _ptg; a part with both
 					// ends there, or neither, is passed over.
 					if (!tmpProp) return true;
 					tmpProp = false;
@@ -103,19 +103,19 @@ namespace LorlaRel.NDK
 			return false;
 		}
 
-		private bool IsPointAtAllPartEnds(ref T_ContourPart c, ref T_Vertex p, DRAROVEL_Point p1)
+		private bool IsPointAtAllPartEnds(ref T_ContourPart _part, ref T_Vertex _vertex, DRAROVEL_Point _ptg)
 		{
 			for (int n = 0; n < (contour1 as T_Contour).PartsCount; n++)
 			{
-				c = (contour1 as T_Contour).listOfParts[n] as T_ContourPart;
-				p = c.VerticesList[0] as T_Vertex;
-				if (__Global.GisPoint2Point(p1, p.WorkPoint2) > gridStep09)
+				_part = (contour1 as T_Contour).listOfParts[n] as T_ContourPart;
+				_vertex = _part.VerticesList[0] as T_Vertex;
+				if (__Global.GisPoint2Point(_ptg, _vertex.WorkPoint2) > gridStep09)
 				{
 					return false;
 				}
 
-				p = c.VerticesList[c.VerticesList.Count - 1] as T_Vertex;
-				if (__Global.GisPoint2Point(p1, p.WorkPoint2) > gridStep09)
+				_vertex = _part.VerticesList[_part.VerticesList.Count - 1] as T_Vertex;
+				if (__Global.GisPoint2Point(_ptg, _vertex.WorkPoint2) > gridStep09)
 				{
 					return false;
 				}
