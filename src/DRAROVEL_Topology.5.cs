@@ -190,16 +190,16 @@ namespace LorlaRel.NDK
 			}
 		}
 
-		private bool FindConnectedCrossVertices(ref T_ContourPart c, ref T_Vertex v1, ref T_Vertex v2)
+		private bool FindConnectedCrossVertices(ref T_ContourPart _part, ref T_Vertex v1, ref T_Vertex v2)
 		{
 			var tmpRes = false;
 
 			for (int n = 0; n < (contour1 as T_Contour).PartsCount; n++)
 			{
-				c = (contour1 as T_Contour).listOfParts[n] as T_ContourPart;
+				_part = (contour1 as T_Contour).listOfParts[n] as T_ContourPart;
 
 				//We need to check both extremities of the part
-				v1 = c.VerticesList[0] as T_Vertex;
+				v1 = _part.VerticesList[0] as T_Vertex;
 				if (v1.IsCrossVertex)
 				{
 					if (makeOwnerSet(v1))
@@ -228,7 +228,7 @@ namespace LorlaRel.NDK
 						continue;
 				}
 
-				v1 = c.VerticesList[c.VerticesList.Count - 1] as T_Vertex;
+				v1 = _part.VerticesList[_part.VerticesList.Count - 1] as T_Vertex;
 				if (v1.IsCrossVertex)
 				{
 					if (makeOwnerSet(v1))
