@@ -643,22 +643,22 @@ namespace LorlaRel.NDK
             }
         }
 
-        private bool isGroup(int a)
+        private bool isGroup(int _code)
         {
-            return this.isGroup(a, "");
+            return this.isGroup(_code, "");
         }
 
         /// <summary>
-        /// True when the current group code equals a. A non-empty b also requires the current value
-        /// to equal b exactly. An empty b matches any value.
+        /// True when the current group code equals _code. A non-empty _value also requires the current value
+        /// to equal _value exactly. An empty _value matches any value.
         /// </summary>
-        private bool isGroup(int a, string b)
+        private bool isGroup(int _code, string _value)
         {
             bool result =
-                currentCode == a;
-            if (result && !__Global.IsStringEmpty(b))
+                currentCode == _code;
+            if (result && !__Global.IsStringEmpty(_value))
             {
-                result = result && (currentValue == b);
+                result = result && (currentValue == _value);
                 }
             return result;
         }
