@@ -1,6 +1,0 @@
-namespace LorlaRel.NDK
-{
-    public static partial class __Global
-    {
-    }
-}
