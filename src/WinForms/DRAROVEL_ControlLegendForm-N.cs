@@ -24,10 +24,10 @@ namespace LorlaRel.NDK.WinForms
 				{
 					// Prepare returning zero or more marks the expression as failing, so the text
 					// turns red; a negative result restores the form's normal text colour.
-					if (q.Prepare(JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Text) >= 0)
-					  JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.ForeColor = Color.Red;
+					if (q.Prepare(edtRendererExpression.Text) >= 0)
+					  edtRendererExpression.ForeColor = Color.Red;
 					else
-					  JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.ForeColor = this.ForeColor;
+					  edtRendererExpression.ForeColor = this.ForeColor;
 				}
 				finally
 				{
@@ -46,47 +46,47 @@ namespace LorlaRel.NDK.WinForms
 					!IsPaused( )
 				   ) {
 					fSectionVector.  Render.MinVal  = (
-						FIECMMANLCNAMOCMBNCPHNNHCJKFFJJOCFFB.Value);
+						edtRendererMinVal.Value);
 				fSectionVector.  Render.MaxVal  = (
-						JALFAPDPCIMGONJLLGKOFIADIJJPHBLHBBKG.Value);
+						edtRendererMaxVal.Value);
 				fSectionVector.  Render.StartColor  = (System.Drawing.Color)( 
-						NIDFOBIOMIFKIPJFJMAIBIENDCBHHNMIIHLP.Tag);
+						btnRendererStartColor.Tag);
 				fSectionVector.  Render.EndColor  = (System.Drawing.Color)( 
-						OHNFDGCCFNGOMODALLALEONPHJPEIJILGJNA.Tag);
+						btnRendererEndColor.Tag);
 				// Sizes and zone counts are stored as whole numbers, so the decimal control values
 				// are rounded; for example 2.6 is stored as 3.
 				fSectionVector.  Render.StartSize  = (int)LorlaRel.RTL.SystemUnit.Round(
-						DBHFIMNDGFHIGBDAFHMOPKNPELELJEIAMAPP.Value);
+						edtRendererStartSize.Value);
 				fSectionVector.  Render.EndSize  = (int)LorlaRel.RTL.SystemUnit.Round(
-						LLJKNMELNFMGAIHAIKJNIJHMEOJOEOIFLFLD.Value);
+						edtRendererEndSize.Value);
 				fSectionVector.  Render.Zones  = (int)LorlaRel.RTL.SystemUnit.Round(
-						HABJFBJCDONCBMNLIDPCGNECFICADAJJBIIE.Value);
+						edtRendererZones.Value);
 				fSectionVector.  Render.MinValEx  = (
-						KFCBAKGFMJFPBKACNDPGPCPICEKFIEDNNCED.Value);
+						edtRendererMinValEx.Value);
 				fSectionVector.  Render.MaxValEx  = (
-						PBKGNMCIJANBOMKOLOBPAJFCMBEMEMLJOGLE.Value);
+						edtRendererMaxValEx.Value);
 				fSectionVector.  Render.StartColorEx  = (System.Drawing.Color)( 
-						FOKBFHMEMPOGJOCOIHFMNCBFIPAHGJNOGHFC.Tag);
+						btnRendererStartColorEx.Tag);
 				fSectionVector.  Render.EndColorEx  = (System.Drawing.Color)( 
-						PKOPAIMEFPNGGACBAPDCOEBJNGMFJIEDBJEJ.Tag);
+						btnRendererEndColorEx.Tag);
 				fSectionVector.  Render.StartSizeEx  = (int)LorlaRel.RTL.SystemUnit.Round(
-						DKOMACMPCBJIBEDFFJOPOCPCABMOMBPIIGDG.Value);
+						edtRendererStartSizeEx.Value);
 				fSectionVector.  Render.EndSizeEx  = (int)LorlaRel.RTL.SystemUnit.Round(
-						ALCKIGOAFDAJDLLKEFNLLOBEEHEHOBPNFMEJ.Value);
+						edtRendererEndSizeEx.Value);
 				fSectionVector.  Render.ZonesEx  = (int)LorlaRel.RTL.SystemUnit.Round(
-						CFEHINFLJPLMNJBBIGJHFHAKEAFKLCKKACOC.Value);
+						edtRendererZonesEx.Value);
 				fSectionVector.  Render.ColorDefault  = (System.Drawing.Color)(
-						CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF.Tag);
+						btnRendererDefaultColor.Tag);
 				fSectionVector.  Render.SizeDefault  = (int)LorlaRel.RTL.SystemUnit.Round(
-						PDMBKIFBOKICIOGGLBPDHLDGNJEKOIOIBFHO.Value);
+						edtRendererDefaultSize.Value);
 				fSectionVector.  Render.Round  = (int)LorlaRel.RTL.SystemUnit.Round(
-						LCBGNOMNEJLFHEEJHNCEEPLEPLAAGOKCIOJD.Value);
+						edtRendererRound.Value);
 				// An expression the parameters refuse is dropped silently; the red text set above
 				// is the only sign the user gets.
 				try
 				{
 				fSectionVector.  Render.Expression  = (string)(
-						JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Text);
+						edtRendererExpression.Text);
 				}
 				catch( System.Exception ) {
 					/* do nothing */
@@ -97,52 +97,52 @@ namespace LorlaRel.NDK.WinForms
 
 				// An expression of only spaces counts as empty, so the zone and rounding controls
 				// stay disabled until real text is entered.
-				bool b = LorlaRel.RTL.__Global.Trim(JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Text) != "";
+				bool b = LorlaRel.RTL.__Global.Trim(edtRendererExpression.Text) != "";
 
-				BPAFLKEDOBHLDIDFAIFLBPDMPDKIHDDGLKPO.Enabled
+				lblRendererZones.Enabled
 				= b;
-				HABJFBJCDONCBMNLIDPCGNECFICADAJJBIIE.Enabled
+				edtRendererZones.Enabled
 				= b;
-				AOAALIPIDLAOBLEGMFAFFBCOFCMKCCFPCMOJ.Enabled
+				lblRendererRound.Enabled
 				= b;
-				LCBGNOMNEJLFHEEJHNCEEPLEPLAAGOKCIOJD.Enabled
+				edtRendererRound.Enabled
 				= b;
 
 				// Range, size and colour controls also need at least one zone; with zero zones
 				// they stay disabled even when an expression is set.
-				b = b && (HABJFBJCDONCBMNLIDPCGNECFICADAJJBIIE.Value != 0);
+				b = b && (edtRendererZones.Value != 0);
 
-				JMIEJJCLMKIGBNIOKEMCOLDMBCCKAFKEBPCD.Enabled
+				lblRendererMinVal.Enabled
 				= b;
-				FIECMMANLCNAMOCMBNCPHNNHCJKFFJJOCFFB.Enabled
+				edtRendererMinVal.Enabled
 				= b;
-				LCLJPPDBMJKIDELKONPOECFFCALJOBCJCLNE.Enabled
+				lblRendererMaxVal.Enabled
 				= b;
-				JALFAPDPCIMGONJLLGKOFIADIJJPHBLHBBKG.Enabled
+				edtRendererMaxVal.Enabled
 				= b;
-				BHCGHIIPMGDFIMEGDICEJDJIMCFBGBDDFMHL.Enabled
+				lblRendererStartSize.Enabled
 				= b;
-				DBHFIMNDGFHIGBDAFHMOPKNPELELJEIAMAPP.Enabled
+				edtRendererStartSize.Enabled
 				= b;
-				ICFJKDNOAOGIBNJCDKOCMHBONBKEBHMBJHEK.Enabled
+				lblRendererEndSize.Enabled
 				= b;
-				LLJKNMELNFMGAIHAIKJNIJHMEOJOEOIFLFLD.Enabled
+				edtRendererEndSize.Enabled
 				= b;
-				HKOCHPMEBMHLNFNCEBECGCAIAKIGLJGHIEGE.Enabled
+				lblRendererDefaultSize.Enabled
 				= b;
-				PDMBKIFBOKICIOGGLBPDHLDGNJEKOIOIBFHO.Enabled
+				edtRendererDefaultSize.Enabled
 				= b;
-				FDMDNOFFMHACOOFFJMMBBNBFHIAAHHBNHCMK.Enabled
+				lblRendererStartColor.Enabled
 				= b;
-				NIDFOBIOMIFKIPJFJMAIBIENDCBHHNMIIHLP.Enabled
+				btnRendererStartColor.Enabled
 				= b;
-				HOICAEDKJAJCPPHNHPGHHGPIMLJNAFIHPBJE.Enabled
+				lblRendererEndColor.Enabled
 				= b;
-				OHNFDGCCFNGOMODALLALEONPHJPEIJILGJNA.Enabled
+				btnRendererEndColor.Enabled
 				= b;
-				MKGOMNCFOMIEGJDPBNGADEIEMIDMFMJKEKJD.Enabled
+				lblRendererDefaultColor.Enabled
 				= b;
-				CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF.Enabled
+				btnRendererDefaultColor.Enabled
 				= b;
 
 				#endregion
@@ -151,46 +151,46 @@ namespace LorlaRel.NDK.WinForms
 
 				// The second graduated group is enabled from the same expression, but it depends
 				// on its own zone count, not the first one.
-				b = LorlaRel.RTL.__Global.Trim(JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Text) != "";
+				b = LorlaRel.RTL.__Global.Trim(edtRendererExpression.Text) != "";
 
-				BIJCCNDMACEGKOBBLPMNGDNMOBAMHDDJCABL.Enabled
+				lblRendererZonesEx.Enabled
 				= b;
-				CFEHINFLJPLMNJBBIGJHFHAKEAFKLCKKACOC.Enabled
+				edtRendererZonesEx.Enabled
 				= b;
 
-				b = b && (CFEHINFLJPLMNJBBIGJHFHAKEAFKLCKKACOC.Value != 0);
+				b = b && (edtRendererZonesEx.Value != 0);
 
-				FNCOGKBHALOGNNIKHNIHAFJIHGAAPKMHKLOO.Enabled
+				lblRendererMinValEx.Enabled
 				= b;
-				KFCBAKGFMJFPBKACNDPGPCPICEKFIEDNNCED.Enabled
+				edtRendererMinValEx.Enabled
 				= b;
-				BKBFJEFEDJOIJCCFAGPPGDKBLGFKDECIJPBJ.Enabled
+				lblRendererMaxValEx.Enabled
 				= b;
-				PBKGNMCIJANBOMKOLOBPAJFCMBEMEMLJOGLE.Enabled
+				edtRendererMaxValEx.Enabled
 				= b;
-				EKCHLKLOAKPOCGNJHJCFOBCILGCIKMEJBHCM.Enabled
+				lblRendererStartSizeEx.Enabled
 				= b;
-				DKOMACMPCBJIBEDFFJOPOCPCABMOMBPIIGDG.Enabled
+				edtRendererStartSizeEx.Enabled
 				= b;
-				NDMLJNHJJEBIBAIGKHDALJOHLJKHBIKJMAMN.Enabled
+				lblRendererEndSizeEx.Enabled
 				= b;
-				ALCKIGOAFDAJDLLKEFNLLOBEEHEHOBPNFMEJ.Enabled
+				edtRendererEndSizeEx.Enabled
 				= b;
-				BANJFIOEFOPEKLCHCDDEHJOIADCMDMEGMOKN.Enabled
+				lblRendererDefaultSizeEx.Enabled
 				= b;
-				GOCKIIIMHNGLJNAAEGOGHPAILHAOMJALMLJB.Enabled
+				edtRendererDefaultSizeEx.Enabled
 				= b;
-				DBHANCDDKONHPAPGJHJEBBELNJOHMDAFPFKE.Enabled
+				lblRendererStartColorEx.Enabled
 				= b;
-				FOKBFHMEMPOGJOCOIHFMNCBFIPAHGJNOGHFC.Enabled
+				btnRendererStartColorEx.Enabled
 				= b;
-				JIPEDOCHMGHLIMLDADLCDDPJIGCAMONAOMDM.Enabled
+				lblRendererEndColorEx.Enabled
 				= b;
-				PKOPAIMEFPNGGACBAPDCOEBJNGMFJIEDBJEJ.Enabled
+				btnRendererEndColorEx.Enabled
 				= b;
-				EFCBENHNKHCLGFHPOBAONOKOCLELKBOGAING.Enabled
+				lblRendererDefaultColorEx.Enabled
 				= b;
-				KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI.Enabled
+				btnRendererDefaultColorEx.Enabled
 				= b;
 
 				#endregion
@@ -198,82 +198,82 @@ namespace LorlaRel.NDK.WinForms
 				// The colour swatches follow the enabled state set above, so this must run after
 				// both graduated groups; a disabled button shows no image.
 				if (
-					NIDFOBIOMIFKIPJFJMAIBIENDCBHHNMIIHLP.Enabled
+					btnRendererStartColor.Enabled
 				   ) {
 					SetButtonColor(
-						NIDFOBIOMIFKIPJFJMAIBIENDCBHHNMIIHLP,
+						btnRendererStartColor,
 						fSectionVector.  Render.StartColor
 					);
 				}
 				else {
-					NIDFOBIOMIFKIPJFJMAIBIENDCBHHNMIIHLP.Image
+					btnRendererStartColor.Image
 					= (System.Drawing.Image)(null);
 				}
 
 				if (
-					OHNFDGCCFNGOMODALLALEONPHJPEIJILGJNA.Enabled
+					btnRendererEndColor.Enabled
 				   ) {
 					SetButtonColor(
-						OHNFDGCCFNGOMODALLALEONPHJPEIJILGJNA,
+						btnRendererEndColor,
 						fSectionVector.  Render.EndColor
 					);
 				}
 				else {
-					OHNFDGCCFNGOMODALLALEONPHJPEIJILGJNA.Image
+					btnRendererEndColor.Image
 					= (System.Drawing.Image)(null);
 				}
 
 				if (
-					CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF.Enabled
+					btnRendererDefaultColor.Enabled
 				   ) {
 					SetButtonColor(
-						CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF,
+						btnRendererDefaultColor,
 						fSectionVector.  Render.ColorDefault
 					);
 				}
 				else {
-					CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF.Image
+					btnRendererDefaultColor.Image
 					= (System.Drawing.Image)(null);
 				}
 
 				if (
-					FOKBFHMEMPOGJOCOIHFMNCBFIPAHGJNOGHFC.Enabled
+					btnRendererStartColorEx.Enabled
 				   ) {
 					SetButtonColor(
-						FOKBFHMEMPOGJOCOIHFMNCBFIPAHGJNOGHFC,
+						btnRendererStartColorEx,
 						fSectionVector.  Render.StartColorEx
 					);
 				}
 				else {
-					FOKBFHMEMPOGJOCOIHFMNCBFIPAHGJNOGHFC.Image
+					btnRendererStartColorEx.Image
 					= (System.Drawing.Image)(null);
 				}
 
 				if (
-					PKOPAIMEFPNGGACBAPDCOEBJNGMFJIEDBJEJ.Enabled
+					btnRendererEndColorEx.Enabled
 				   ) {
 					SetButtonColor(
-						PKOPAIMEFPNGGACBAPDCOEBJNGMFJIEDBJEJ,
+						btnRendererEndColorEx,
 						fSectionVector.  Render.EndColorEx
 					);
 				}
 				else {
-					PKOPAIMEFPNGGACBAPDCOEBJNGMFJIEDBJEJ.Image
+					btnRendererEndColorEx.Image
 					= (System.Drawing.Image)(null);
 				}
 
 				if (
-					KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI.Enabled
+					btnRendererDefaultColorEx.Enabled
 				   ) {
 					// This button shows ColorDefault, the same colour as the first group, not a
 					// colour of its own.
 					SetButtonColor(
-						KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI,
+						btnRendererDefaultColorEx,
 						fSectionVector.  Render.ColorDefault
 					);
 				}
 				else {
-					KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI.Image
+					btnRendererDefaultColorEx.Image
 					= (System.Drawing.Image)(null);
 				}
 
@@ -295,7 +295,7 @@ namespace LorlaRel.NDK.WinForms
 		{
 
 			if ( !ProtectionRuntime.Guard.IsActive( 6188) ) {
-				KELHCHHMLBNNNOEBAJEEEFODOLHKCAACJDMF.Text
+				tabLineMain.Text
 				= __Global.PrepareLabel(
 					LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_TAB_LINE ));
 

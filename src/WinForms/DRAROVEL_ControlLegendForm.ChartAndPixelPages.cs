@@ -162,9 +162,9 @@ namespace LorlaRel.NDK.WinForms
               labelGreenBand.Text        = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_GREENBAND ) ;
               labelBlueBand.Text         = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_BLUEBAND ) ;
               labelAlphaBand.Text        = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_ALPHABAND ) ;
-              JLAPLBDBFGGNGNABINEGPELCEIDFHCPLGNFA.Text        = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_INVERSION ) ;
-              MDIDNPAPACLCHDNMHDEMHEEFENMLNGMJPOKF.Text     = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_GRAYSCALE ) ;
-              MBDMOPAJDFACOGFPPCKOLAIINHIINDJDHJHK.Text     = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_HISTOGRAM ) ;
+              chkPixelInversion.Text        = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_INVERSION ) ;
+              chkPixelGrayScale.Text     = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_GRAYSCALE ) ;
+              chkPixelHistogram.Text     = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_HISTOGRAM ) ;
               buttonReset.Text           = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_BTN_RESET ) ;
         }
 
@@ -182,14 +182,14 @@ namespace LorlaRel.NDK.WinForms
                int i ;
                DRAROVEL_ParamsPixel pix = fSectionPixel.Pixel ;
 
-               FDMLPMNBHBCKJBJJHJBIGMHJFDGPNNCJLLAO.Value           = pix.Red ;
-               PIKECBFNJPNMHMDBALFFDKAIIBPPFAHIAMII.Value         = pix.Green ;
-               KLAHNPIFJEOMCKCHOFFJOPKEOBJDLENACFNJ.Value          = pix.Blue ;
-               IMMHELMGGBFIKLHJFEHNJDHKKBPCFPIOBMGN.Value    = pix.Brightness ;
-               OPKEPODPJLABMFMIKEAJFCLEOHHIENFPKILH.Value      = pix.Contrast ;
-               JLAPLBDBFGGNGNABINEGPELCEIDFHCPLGNFA.Checked           = pix.Inversion ;
-               MDIDNPAPACLCHDNMHDEMHEEFENMLNGMJPOKF.Checked        = pix.GrayScale ;
-               MBDMOPAJDFACOGFPPCKOLAIINHIINDJDHJHK.Checked        = pix.Histogram ;
+               edtPixelRed.Value           = pix.Red ;
+               edtPixelGreen.Value         = pix.Green ;
+               edtPixelBlue.Value          = pix.Blue ;
+               edtPixelBrightness.Value    = pix.Brightness ;
+               edtPixelContrast.Value      = pix.Contrast ;
+               chkPixelInversion.Checked           = pix.Inversion ;
+               chkPixelGrayScale.Checked        = pix.GrayScale ;
+               chkPixelHistogram.Checked        = pix.Histogram ;
 
                labelRedBand.Visible             = true ;
                labelGreenBand.Visible           = true ;
@@ -258,14 +258,14 @@ namespace LorlaRel.NDK.WinForms
 
               // Each numeric control value is rounded to an integer before it is stored in the
               // pixel parameters.
-              pix.Red         = (int)LorlaRel.RTL.__Global.Round( FDMLPMNBHBCKJBJJHJBIGMHJFDGPNNCJLLAO.Value ) ;
-              pix.Green       = (int)LorlaRel.RTL.__Global.Round( PIKECBFNJPNMHMDBALFFDKAIIBPPFAHIAMII.Value ) ;
-              pix.Blue        = (int)LorlaRel.RTL.__Global.Round( KLAHNPIFJEOMCKCHOFFJOPKEOBJDLENACFNJ.Value ) ;
-              pix.Brightness  = (int)LorlaRel.RTL.__Global.Round( IMMHELMGGBFIKLHJFEHNJDHKKBPCFPIOBMGN.Value ) ;
-              pix.Contrast    = (int)LorlaRel.RTL.__Global.Round( OPKEPODPJLABMFMIKEAJFCLEOHHIENFPKILH.Value ) ;
-              pix.Inversion   = JLAPLBDBFGGNGNABINEGPELCEIDFHCPLGNFA.Checked ;
-              pix.GrayScale   = MDIDNPAPACLCHDNMHDEMHEEFENMLNGMJPOKF.Checked ;
-              pix.Histogram   = MBDMOPAJDFACOGFPPCKOLAIINHIINDJDHJHK.Checked ;
+              pix.Red         = (int)LorlaRel.RTL.__Global.Round( edtPixelRed.Value ) ;
+              pix.Green       = (int)LorlaRel.RTL.__Global.Round( edtPixelGreen.Value ) ;
+              pix.Blue        = (int)LorlaRel.RTL.__Global.Round( edtPixelBlue.Value ) ;
+              pix.Brightness  = (int)LorlaRel.RTL.__Global.Round( edtPixelBrightness.Value ) ;
+              pix.Contrast    = (int)LorlaRel.RTL.__Global.Round( edtPixelContrast.Value ) ;
+              pix.Inversion   = chkPixelInversion.Checked ;
+              pix.GrayScale   = chkPixelGrayScale.Checked ;
+              pix.Histogram   = chkPixelHistogram.Checked ;
               // This undoes the +1 applied when the combo was filled. Index 0 ("off") stores -1,
               // index 1 ("default") stores 0, and index k stores band k-1. For example, picking
               // "3" at index 4 stores 3.
@@ -316,7 +316,7 @@ namespace LorlaRel.NDK.WinForms
             labelMin.Text            = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_MIN ) ;
             labelMax.Text            = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_MAX ) ;
             labelLegend.Text         = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_LEGEND ) ;
-            FFPNDALPPDCOPHHAFIDBJPGIDCGMGEHBMMJJ.Text  = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SHADOW ) ;
+            chkGridShadowEnabled.Text  = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SHADOW ) ;
             labelGridBand.Text       = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_GRIDBAND ) ;
         }
 
@@ -332,32 +332,32 @@ namespace LorlaRel.NDK.WinForms
 
                pix = fSectionPixel.Pixel ;
 
-               FFPNDALPPDCOPHHAFIDBJPGIDCGMGEHBMMJJ.Checked = pix.GridShadow ;
+               chkGridShadowEnabled.Checked = pix.GridShadow ;
                // The zone list is rebuilt from scratch so it mirrors AltitudeMapZones in the same
                // order.
-               CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Items.Clear() ;
+               cmbGridZones.Items.Clear() ;
 
                for ( int i = 0; i<=pix.AltitudeMapZones.Count - 1; i++ ) {
-                CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Items.Add( pix.AltitudeMapZones[i] ) ;
+                cmbGridZones.Items.Add( pix.AltitudeMapZones[i] ) ;
                }
 
                labelGridBand.Visible = true ;
-               GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.Visible = true ;
-               GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.Items.Clear() ;
+               cmbGridBandIndex.Visible = true ;
+               cmbGridBandIndex.Items.Clear() ;
 
                if ( fLayer is DRAROVEL_LayerPixel ) {
                    var layp = fLayer as DRAROVEL_LayerPixel ;
 
-                   GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.Items.Add(LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_OFF ));
-                   GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.Items.Add(LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_DEFAULT ));
+                   cmbGridBandIndex.Items.Add(LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_OFF ));
+                   cmbGridBandIndex.Items.Add(LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_DEFAULT ));
 
                    for ( int i=0; i<=layp.BandsCount-1; i++ ) {
-                      GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.Items.Add(LorlaRel.RTL.__Global.IntToStr(i+1));
+                      cmbGridBandIndex.Items.Add(LorlaRel.RTL.__Global.IntToStr(i+1));
                    }
 
                    // This uses the same offset as the colour band combos: "off" at 0, "default" at
                    // 1, then bands from index 2, so GridBand v selects index v+1.
-                   GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.SelectedIndex = pix.GridBand+1 ;
+                   cmbGridBandIndex.SelectedIndex = pix.GridBand+1 ;
                }
 
                // This runs before UnlockPause, unlike the other fill methods, so

@@ -18,10 +18,10 @@ namespace LorlaRel.NDK.WinForms
 
           // A non-negative result from Prepare turns the query text red. A negative result puts
           // back the form's own text colour, so a corrected query loses the red.
-          if (query.Prepare(KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Text) >= 0)
-            KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.ForeColor = System.Drawing.Color.Red;
+          if (query.Prepare(cmbSectionQuery.Text) >= 0)
+            cmbSectionQuery.ForeColor = System.Drawing.Color.Red;
           else
-            KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.ForeColor = this.ForeColor;
+            cmbSectionQuery.ForeColor = this.ForeColor;
         }
         finally
         {
@@ -33,7 +33,7 @@ namespace LorlaRel.NDK.WinForms
         }
 
         MarkTextTag(
-          KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED, HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD);
+          cmbSectionQuery, edtSectionLegendText);
         // The refresh runs on every edit, whether or not the query prepared without error.
         checkBox_CheckedChanged(sender, e);
       }
@@ -47,7 +47,7 @@ namespace LorlaRel.NDK.WinForms
         if (isVector)
         {
           SyncTextWithCombo(
-            KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED, HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD);
+            cmbSectionQuery, edtSectionLegendText);
           checkBox_CheckedChanged(sender, e);
         }
         else
@@ -56,12 +56,12 @@ namespace LorlaRel.NDK.WinForms
       /// <summary>
       /// Zero clears the lower scale limit.
       /// </summary>
-      private void clearMinScaleClick(object sender, System.EventArgs e) { DNEFAFCAEBDEGIEPDLBHHCEEDIMNCNPPFNJI.Value = 0; }
+      private void clearMinScaleClick(object sender, System.EventArgs e) { edtSectionMinScale.Value = 0; }
       /// <summary>
       /// 1.7e+308 sits just under double.MaxValue, roughly 1.797e+308, so it stands for no upper
       /// scale limit without reaching the type's maximum.
       /// </summary>
-      private void clearMaxScaleClick(object sender, System.EventArgs e) { KNKNDKEAMFNBOJODIJMGBLMJKNHMHFFMFIEP.Value = 1.7e+308; }
+      private void clearMaxScaleClick(object sender, System.EventArgs e) { edtSectionMaxScale.Value = 1.7e+308; }
 
       private void NEKOHBOLNKMPFLCADNHANLNDKMMHJBOEKIOE(object sender, System.EventArgs e)
       {
@@ -79,10 +79,10 @@ namespace LorlaRel.NDK.WinForms
         // Tag holds a boxed Color, and == on object compares references, not colour values. Two
         // equal colours boxed separately count as different, so the copy below still runs. The
         // early return only fires when both controls share the same box.
-        if (CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF.Tag == KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI.Tag)
+        if (btnRendererDefaultColor.Tag == btnRendererDefaultColorEx.Tag)
           return;
         SetButtonColor(
-          KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI, (System.Drawing.Color)CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF.Tag);
+          btnRendererDefaultColorEx, (System.Drawing.Color)btnRendererDefaultColor.Tag);
         // This refresh follows the colour copy so that the copied colour is shown.
         doRenderControlsChange(sender, e);
       }
@@ -96,11 +96,11 @@ namespace LorlaRel.NDK.WinForms
         // The copy and refresh are skipped when both controls already hold the same value. This
         // also means assigning Text does not start another round of updates for a value that
         // hasn't changed.
-        if (PDMBKIFBOKICIOGGLBPDHLDGNJEKOIOIBFHO.Value == GOCKIIIMHNGLJNAAEGOGHPAILHAOMJALMLJB.Value)
+        if (edtRendererDefaultSize.Value == edtRendererDefaultSizeEx.Value)
           return;
 
         // Copying Text instead of Value lets the target control parse the value in its own format.
-        PDMBKIFBOKICIOGGLBPDHLDGNJEKOIOIBFHO.Text = GOCKIIIMHNGLJNAAEGOGHPAILHAOMJALMLJB.Text;
+        edtRendererDefaultSize.Text = edtRendererDefaultSizeEx.Text;
         doRenderControlsChange(sender, e);
       }
 
@@ -120,10 +120,10 @@ namespace LorlaRel.NDK.WinForms
           doRenderControlsChange(sender, e);
         // This is the same reference comparison on the boxed Tags as the other handler, with the
         // copy going the other way, from the second control to the first.
-        if (CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF.Tag == KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI.Tag)
+        if (btnRendererDefaultColor.Tag == btnRendererDefaultColorEx.Tag)
           return;
         SetButtonColor(
-          CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF, (System.Drawing.Color)KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI.Tag);
+          btnRendererDefaultColor, (System.Drawing.Color)btnRendererDefaultColorEx.Tag);
         doRenderControlsChange(sender, e);
       }
       private void BGDBOIOPFNGLDFPIGKCFAOHKIFNPEJFGILDI(object sender, System.EventArgs e)
@@ -326,14 +326,14 @@ namespace LorlaRel.NDK.WinForms
         try
         {
           // All numeric fields go back to zero and all three check boxes are cleared.
-          FDMLPMNBHBCKJBJJHJBIGMHJFDGPNNCJLLAO.Value = 0;
-          PIKECBFNJPNMHMDBALFFDKAIIBPPFAHIAMII.Value = 0;
-          KLAHNPIFJEOMCKCHOFFJOPKEOBJDLENACFNJ.Value = 0;
-          IMMHELMGGBFIKLHJFEHNJDHKKBPCFPIOBMGN.Value = 0;
-          OPKEPODPJLABMFMIKEAJFCLEOHHIENFPKILH.Value = 0;
-          JLAPLBDBFGGNGNABINEGPELCEIDFHCPLGNFA.Checked = false;
-          MDIDNPAPACLCHDNMHDEMHEEFENMLNGMJPOKF.Checked = false;
-          MBDMOPAJDFACOGFPPCKOLAIINHIINDJDHJHK.Checked = false;
+          edtPixelRed.Value = 0;
+          edtPixelGreen.Value = 0;
+          edtPixelBlue.Value = 0;
+          edtPixelBrightness.Value = 0;
+          edtPixelContrast.Value = 0;
+          chkPixelInversion.Checked = false;
+          chkPixelGrayScale.Checked = false;
+          chkPixelHistogram.Checked = false;
         }
         finally
         {
@@ -374,7 +374,7 @@ namespace LorlaRel.NDK.WinForms
           try
           {
             tokenizer.ExecuteEx(
-              CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Items[e.Index].ToString());
+              cmbGridZones.Items[e.Index].ToString());
             if (tokenizer.Result.Count > 0)
               minValue =
                 LorlaRel.NDK.__Global.DotStrToFloat(tokenizer.Result[0]);
@@ -404,9 +404,9 @@ namespace LorlaRel.NDK.WinForms
             // Each column's x position is the header control's Left taken relative to the list's
             // Left, less 1 px, so the row text lines up under the matching header.
             rcr = new System.Drawing.Rectangle(
-            EEKJIGDPOBEMAGBPENPPFLOKAGNLAJABPDHK.Left - CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Left - 1,
+            edtGridZoneMin.Left - cmbGridZones.Left - 1,
             e.Bounds.Top,
-            FIPJHPADGIELOCJMMPLJOILLJGFNDAJAOFFG.Left - CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Left,
+            edtGridZoneMax.Left - cmbGridZones.Left,
             e.Bounds.Bottom);
 
             // Min and max are printed with DotFloatToStr, the formatting counterpart of the
@@ -419,9 +419,9 @@ namespace LorlaRel.NDK.WinForms
             );
 
             rcr = new System.Drawing.Rectangle(
-              FIPJHPADGIELOCJMMPLJOILLJGFNDAJAOFFG.Left - CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Left - 1,
+              edtGridZoneMax.Left - cmbGridZones.Left - 1,
               e.Bounds.Top,
-              JCKLADOCBGKBNCFIPLEIOHCCPMKKDOJDGHIP.Left - CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Left,
+              edtGridZoneLegend.Left - cmbGridZones.Left,
               e.Bounds.Bottom);
 
             e.Graphics.DrawString(
@@ -433,7 +433,7 @@ namespace LorlaRel.NDK.WinForms
 
             // The legend column runs from its header offset out to the right edge of the item.
             rcr = new System.Drawing.Rectangle(
-              JCKLADOCBGKBNCFIPLEIOHCCPMKKDOJDGHIP.Left - CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Left - 1,
+              edtGridZoneLegend.Left - cmbGridZones.Left - 1,
               e.Bounds.Top,
               e.Bounds.Right,
               e.Bounds.Bottom);
@@ -442,7 +442,7 @@ namespace LorlaRel.NDK.WinForms
             // use e.Font.
             e.Graphics.DrawString(
               legend,
-              CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Font,
+              cmbGridZones.Font,
               brush,
               rcr
             );
@@ -452,7 +452,7 @@ namespace LorlaRel.NDK.WinForms
             rcr = new System.Drawing.Rectangle(
               e.Bounds.Left,
               e.Bounds.Top,
-              EEKJIGDPOBEMAGBPENPPFLOKAGNLAJABPDHK.Left - CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Left,
+              edtGridZoneMin.Left - cmbGridZones.Left,
               e.Bounds.Bottom);
 
             e.Graphics.DrawString(
@@ -470,7 +470,7 @@ namespace LorlaRel.NDK.WinForms
         rcr = new System.Drawing.Rectangle(
             e.Bounds.Left + 2,
             e.Bounds.Top + 1,
-            EEKJIGDPOBEMAGBPENPPFLOKAGNLAJABPDHK.Left - CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Left - 4 - (e.Bounds.Left + 2),
+            edtGridZoneMin.Left - cmbGridZones.Left - 4 - (e.Bounds.Left + 2),
             e.Bounds.Bottom - 1 - (e.Bounds.Top + 1));
             // The swatch brush is created per item from the parsed colour and released right after
             // the fill.

@@ -18,13 +18,13 @@ namespace LorlaRel.NDK.WinForms
         {
             // Label captions come from localized resources, and both current-scale labels use the
             // same string.
-            ODDFODMHGAPJJLALIEEHOMBGHPOMCHDPLFCE.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_VISIBLE);
-            HAIAKJKMACLPELGEPNFCNCNIDBLMDFLHHPGB.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_MINSCALE);
-            GJEIFNHFFPAPPACJGMGHLKPALCBGPHFJGCPC.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SCALE_CURRENT);
-            LILOGMJKIHNAFALCJIGDKJFEMHPDHGIMHKLG.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_MAXSCALE);
-            EBIPNECJIECDJMEDANFCKMDKEIEAIKPIJMHI.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SCALE_CURRENT);
-            CNJIMCGAMDLMFCJAKPHGOKAKPIJHKDEFAKBF.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_QUERY);
-            GBAOOJIMOKLEFNMEMEAKAJIAFEPBJNOFAEDL.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_LEGEND);
+            chkSectionIsVisible.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_VISIBLE);
+            lblSectionMinScale.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_MINSCALE);
+            lblSectionMinScaleCurrent.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SCALE_CURRENT);
+            lblSectionMaxScale.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_MAXSCALE);
+            lblSectionMaxScaleCurrent.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SCALE_CURRENT);
+            lblSectionQuery.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_QUERY);
+            lblSectionLegend.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_LEGEND);
         }
 
         /// <summary>
@@ -42,13 +42,13 @@ namespace LorlaRel.NDK.WinForms
                     // The font is rebuilt only to apply the layer's GdiCharSet, so the query text
                     // shows in the layer's character set. Name, size, style, unit and vertical
                     // flag are kept.
-                    KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Font = new System.Drawing.Font(KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Font.Name,
-                                        KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Font.Size, KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Font.Style,
-                                        KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Font.Unit, fLayer.GdiCharSet,
-                                        KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Font.GdiVerticalFont);
-                    KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Text = fSectionVector.Query;
+                    cmbSectionQuery.Font = new System.Drawing.Font(cmbSectionQuery.Font.Name,
+                                        cmbSectionQuery.Font.Size, cmbSectionQuery.Font.Style,
+                                        cmbSectionQuery.Font.Unit, fLayer.GdiCharSet,
+                                        cmbSectionQuery.Font.GdiVerticalFont);
+                    cmbSectionQuery.Text = fSectionVector.Query;
                 }
-                ODDFODMHGAPJJLALIEEHOMBGHPOMCHDPLFCE.Checked = fSection.Visible;
+                chkSectionIsVisible.Checked = fSection.Visible;
                 // Scale fields are derived from the zoom limits only when no scale limits are set,
                 // that is MinScale is 0 and MaxScale is above 8.5e+307, and at least one zoom
                 // limit is set. Otherwise the stored scale limits are shown as they are.
@@ -65,25 +65,25 @@ namespace LorlaRel.NDK.WinForms
                     // scaled with Zoom, so the field never receives a negative value from this
                     // branch.
                     if (fSection.MinZoom >= 0)
-                        DNEFAFCAEBDEGIEPDLBHHCEEDIMNCNPPFNJI.Value = baseScaleEx * fSection.MinZoom;
+                        edtSectionMinScale.Value = baseScaleEx * fSection.MinZoom;
                     else
-                        DNEFAFCAEBDEGIEPDLBHHCEEDIMNCNPPFNJI.Value = -baseScale * fSection.MinZoom;
+                        edtSectionMinScale.Value = -baseScale * fSection.MinZoom;
                     // Same rule as for MinZoom: the sign of the stored value picks Zoom or ZoomEx.
                     if (fSection.MaxZoom >= 0)
-                        KNKNDKEAMFNBOJODIJMGBLMJKNHMHFFMFIEP.Value = baseScaleEx * fSection.MaxZoom;
+                        edtSectionMaxScale.Value = baseScaleEx * fSection.MaxZoom;
                     else
-                        KNKNDKEAMFNBOJODIJMGBLMJKNHMHFFMFIEP.Value = -baseScale * fSection.MaxZoom;
+                        edtSectionMaxScale.Value = -baseScale * fSection.MaxZoom;
                 }
                 else
                 {
-                    DNEFAFCAEBDEGIEPDLBHHCEEDIMNCNPPFNJI.Value = fSection.MinScale;
-                    KNKNDKEAMFNBOJODIJMGBLMJKNHMHFFMFIEP.Value = fSection.MaxScale;
+                    edtSectionMinScale.Value = fSection.MinScale;
+                    edtSectionMaxScale.Value = fSection.MaxScale;
                 }
-                HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD.Font = new System.Drawing.Font(HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD.Font.Name,
-                                         HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD.Font.Size, HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD.Font.Style,
-                                         HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD.Font.Unit, fLayer.GdiCharSet,
-                                         HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD.Font.GdiVerticalFont);
-                HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD.Text = fSection.Legend;
+                edtSectionLegendText.Font = new System.Drawing.Font(edtSectionLegendText.Font.Name,
+                                         edtSectionLegendText.Font.Size, edtSectionLegendText.Font.Style,
+                                         edtSectionLegendText.Font.Unit, fLayer.GdiCharSet,
+                                         edtSectionLegendText.Font.GdiVerticalFont);
+                edtSectionLegendText.Text = fSection.Legend;
             }
             finally
             {
@@ -111,39 +111,39 @@ namespace LorlaRel.NDK.WinForms
                 {
                     // The list item at SelectedIndex is replaced below, so a valid index must
                     // exist first. This assumes the list holds at least one item.
-                    if (IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.SelectedIndex < 0) IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.SelectedIndex = 0;
+                    if (lstSections.SelectedIndex < 0) lstSections.SelectedIndex = 0;
                     string wQuery, wLegend;
                     // Query and legend text are shown only for vector layers. Other layers get
                     // empty strings in the list item.
                     if (fLayer is LorlaRel.NDK.DRAROVEL_LayerVector)
-                    { wQuery = KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Text; wLegend = JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Text; }
+                    { wQuery = cmbSectionQuery.Text; wLegend = edtRendererExpression.Text; }
                     else { wQuery = ""; wLegend = ""; }
-                    IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.Items[IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.SelectedIndex] = SectionDescription(
-                                ODDFODMHGAPJJLALIEEHOMBGHPOMCHDPLFCE.Checked, DNEFAFCAEBDEGIEPDLBHHCEEDIMNCNPPFNJI.Text,
-                                KNKNDKEAMFNBOJODIJMGBLMJKNHMHFFMFIEP.Text, wQuery, wLegend);
+                    lstSections.Items[lstSections.SelectedIndex] = SectionDescription(
+                                chkSectionIsVisible.Checked, edtSectionMinScale.Text,
+                                edtSectionMaxScale.Text, wQuery, wLegend);
                 }
                 finally { UnlockPause(); }
 
-                fSection.Visible = ODDFODMHGAPJJLALIEEHOMBGHPOMCHDPLFCE.Checked;
+                fSection.Visible = chkSectionIsVisible.Checked;
                 // Editing either scale field drops the zoom limits: MinZoom goes to 0 and MaxZoom
                 // to 1.7e+308, the values that make the updateControl test choose the stored
                 // scales. This test must run before MinScale and MaxScale are assigned, or it
                 // would always compare equal.
-                if ((fSection.MinScale != DNEFAFCAEBDEGIEPDLBHHCEEDIMNCNPPFNJI.Value) || (fSection.MaxScale != KNKNDKEAMFNBOJODIJMGBLMJKNHMHFFMFIEP.Value))
+                if ((fSection.MinScale != edtSectionMinScale.Value) || (fSection.MaxScale != edtSectionMaxScale.Value))
                 {
                     fSection.MinZoom = 0;
                     fSection.MaxZoom = 1.7e+308;
                 }
-                fSection.MinScale = DNEFAFCAEBDEGIEPDLBHHCEEDIMNCNPPFNJI.Value;
-                fSection.MaxScale = KNKNDKEAMFNBOJODIJMGBLMJKNHMHFFMFIEP.Value;
-                fSection.Legend = HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD.Text;
+                fSection.MinScale = edtSectionMinScale.Value;
+                fSection.MaxScale = edtSectionMaxScale.Value;
+                fSection.Legend = edtSectionLegendText.Text;
                 if (fSectionVector != null)
                 {
                     // A query the layer rejects leaves the previous query in place, and the
                     // exception is dropped so the other settings already written are kept.
                     try
                     {
-                        fSectionVector.Query = KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Text;
+                        fSectionVector.Query = cmbSectionQuery.Text;
                     }
                     catch (System.Exception)
                     {
@@ -152,18 +152,18 @@ namespace LorlaRel.NDK.WinForms
             }
             // The button next to each scale field is enabled only when that field has text. Image
             // 2 is shown when it is enabled, and no image (-1) when it is disabled.
-            KFEFBMBBPMMDDHCGHHPLCCLGPBJDKOLALKIO.Enabled = (DNEFAFCAEBDEGIEPDLBHHCEEDIMNCNPPFNJI.Text != "");
-            if (KFEFBMBBPMMDDHCGHHPLCCLGPBJDKOLALKIO.Enabled) KFEFBMBBPMMDDHCGHHPLCCLGPBJDKOLALKIO.ImageIndex = 2;
-            else KFEFBMBBPMMDDHCGHHPLCCLGPBJDKOLALKIO.ImageIndex = -1;
-            CGCFCGFBOIKALBJMEHKIJFFDBMGEPEINEEAE.Enabled = (KNKNDKEAMFNBOJODIJMGBLMJKNHMHFFMFIEP.Text != "");
-            if (CGCFCGFBOIKALBJMEHKIJFFDBMGEPEINEEAE.Enabled) CGCFCGFBOIKALBJMEHKIJFFDBMGEPEINEEAE.ImageIndex = 2;
-            else CGCFCGFBOIKALBJMEHKIJFFDBMGEPEINEEAE.ImageIndex = -1;
+            btnSectionClearMinScale.Enabled = (edtSectionMinScale.Text != "");
+            if (btnSectionClearMinScale.Enabled) btnSectionClearMinScale.ImageIndex = 2;
+            else btnSectionClearMinScale.ImageIndex = -1;
+            btnSectionClearMaxScale.Enabled = (edtSectionMaxScale.Text != "");
+            if (btnSectionClearMaxScale.Enabled) btnSectionClearMaxScale.ImageIndex = 2;
+            else btnSectionClearMaxScale.ImageIndex = -1;
             // Query and legend controls make sense only for vector layers. They are hidden for
             // every other layer type.
-            CNJIMCGAMDLMFCJAKPHGOKAKPIJHKDEFAKBF.Visible = (fLayer is LorlaRel.NDK.DRAROVEL_LayerVector);
-            KJHJEJBIEAMFDBAICLBNOHFGIBOGDECDEKED.Visible = (fLayer is LorlaRel.NDK.DRAROVEL_LayerVector);
-            GBAOOJIMOKLEFNMEMEAKAJIAFEPBJNOFAEDL.Visible = (fLayer is LorlaRel.NDK.DRAROVEL_LayerVector);
-            HMFDBFMNHCLJGFBCPHKIPBEILIFELAJGPBOD.Visible = (fLayer is LorlaRel.NDK.DRAROVEL_LayerVector);
+            lblSectionQuery.Visible = (fLayer is LorlaRel.NDK.DRAROVEL_LayerVector);
+            cmbSectionQuery.Visible = (fLayer is LorlaRel.NDK.DRAROVEL_LayerVector);
+            lblSectionLegend.Visible = (fLayer is LorlaRel.NDK.DRAROVEL_LayerVector);
+            edtSectionLegendText.Visible = (fLayer is LorlaRel.NDK.DRAROVEL_LayerVector);
         }
 
         /// <summary>
@@ -173,40 +173,40 @@ namespace LorlaRel.NDK.WinForms
         {
             // Tab captions go through PrepareLabel, while plain labels use the resource text
             // directly.
-            NOMFDAOKKBPMGNCHLNINDFOAMBMPNNMGDIGD.Text = __Global.PrepareLabel(LorlaRel.NDK.__Global._rsrc(
+            tabRendererFirst.Text = __Global.PrepareLabel(LorlaRel.NDK.__Global._rsrc(
                                         ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_TAB_FIRST));
-            MALEABHJHCGMGHILLCPMJGCOCIAOOKDPEPOI.Text = __Global.PrepareLabel(LorlaRel.NDK.__Global._rsrc(
+            tabRendererSecond.Text = __Global.PrepareLabel(LorlaRel.NDK.__Global._rsrc(
                                         ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_TAB_SECOND));
-            BPAFLKEDOBHLDIDFAIFLBPDMPDKIHDDGLKPO.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_ZONES);
-            JMIEJJCLMKIGBNIOKEMCOLDMBCCKAFKEBPCD.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_MINVAL);
-            LCLJPPDBMJKIDELKONPOECFFCALJOBCJCLNE.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_MAXVAL);
-            FDMDNOFFMHACOOFFJMMBBNBFHIAAHHBNHCMK.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_STARTCOLOR);
-            HOICAEDKJAJCPPHNHPGHHGPIMLJNAFIHPBJE.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_ENDCOLOR);
-            MKGOMNCFOMIEGJDPBNGADEIEMIDMFMJKEKJD.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_DEFAULTCOLOR);
-            BHCGHIIPMGDFIMEGDICEJDJIMCFBGBDDFMHL.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_STARTSIZE);
-            ICFJKDNOAOGIBNJCDKOCMHBONBKEBHMBJHEK.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_ENDSIZE);
-            HKOCHPMEBMHLNFNCEBECGCAIAKIGLJGHIEGE.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_DEFAULTSIZE);
+            lblRendererZones.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_ZONES);
+            lblRendererMinVal.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_MINVAL);
+            lblRendererMaxVal.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_MAXVAL);
+            lblRendererStartColor.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_STARTCOLOR);
+            lblRendererEndColor.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_ENDCOLOR);
+            lblRendererDefaultColor.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_DEFAULTCOLOR);
+            lblRendererStartSize.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_STARTSIZE);
+            lblRendererEndSize.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_ENDSIZE);
+            lblRendererDefaultSize.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_DEFAULTSIZE);
 
             // The second group repeats the labels of the first one for the controls that hold the
             // Ex values.
-            BIJCCNDMACEGKOBBLPMNGDNMOBAMHDDJCABL.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_ZONES);
-            FNCOGKBHALOGNNIKHNIHAFJIHGAAPKMHKLOO.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_MINVAL);
-            BKBFJEFEDJOIJCCFAGPPGDKBLGFKDECIJPBJ.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_MAXVAL);
-            DBHANCDDKONHPAPGJHJEBBELNJOHMDAFPFKE.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_STARTCOLOR);
-            JIPEDOCHMGHLIMLDADLCDDPJIGCAMONAOMDM.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_ENDCOLOR);
-            EFCBENHNKHCLGFHPOBAONOKOCLELKBOGAING.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_DEFAULTCOLOR);
-            EKCHLKLOAKPOCGNJHJCFOBCILGCIKMEJBHCM.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_STARTSIZE);
-            NDMLJNHJJEBIBAIGKHDALJOHLJKHBIKJMAMN.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_ENDSIZE);
-            BANJFIOEFOPEKLCHCDDEHJOIADCMDMEGMOKN.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_DEFAULTSIZE);
+            lblRendererZonesEx.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_ZONES);
+            lblRendererMinValEx.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_MINVAL);
+            lblRendererMaxValEx.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_MAXVAL);
+            lblRendererStartColorEx.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_STARTCOLOR);
+            lblRendererEndColorEx.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_ENDCOLOR);
+            lblRendererDefaultColorEx.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_DEFAULTCOLOR);
+            lblRendererStartSizeEx.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_STARTSIZE);
+            lblRendererEndSizeEx.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_ENDSIZE);
+            lblRendererDefaultSizeEx.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_DEFAULTSIZE);
 
-            BDBKOFHLAJHDBOCMIGCMIKFBHLLAJDFLMPCG.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_EXPRESSION);
-            AOAALIPIDLAOBLEGMFAFFBCOFCMKCCFPCMOJ.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_ROUND);
+            lblRendererExpression.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_EXPRESSION);
+            lblRendererRound.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_ROUND);
 
             // Clearing and re-adding fixes the tab order to the first tab, then the second. Any
             // other tab pages are removed.
-            DFBJNKGNJDMBBIOHCECJMFPABDGHPEMFDFCH.Controls.Clear();
-            DFBJNKGNJDMBBIOHCECJMFPABDGHPEMFDFCH.Controls.Add(NOMFDAOKKBPMGNCHLNINDFOAMBMPNNMGDIGD);
-            DFBJNKGNJDMBBIOHCECJMFPABDGHPEMFDFCH.Controls.Add(MALEABHJHCGMGHILLCPMJGCOCIAOOKDPEPOI);
+            tabControlRenderer.Controls.Clear();
+            tabControlRenderer.Controls.Add(tabRendererFirst);
+            tabControlRenderer.Controls.Add(tabRendererSecond);
         }
 
         /// <summary>
@@ -221,35 +221,35 @@ namespace LorlaRel.NDK.WinForms
             try
             {
                 LorlaRel.NDK.DRAROVEL_ParamsRender prm = fSectionVector.Render;
-                FIECMMANLCNAMOCMBNCPHNNHCJKFFJJOCFFB.Value = prm.MinVal;
-                JALFAPDPCIMGONJLLGKOFIADIJJPHBLHBBKG.Value = prm.MaxVal;
-                SetButtonColor(NIDFOBIOMIFKIPJFJMAIBIENDCBHHNMIIHLP, prm.StartColor);
-                SetButtonColor(OHNFDGCCFNGOMODALLALEONPHJPEIJILGJNA, prm.EndColor);
-                SetButtonColor(CILDIOCPBHCOBFOFPFNCGOEEFKNOOCIONIGF, prm.ColorDefault);
-                DBHFIMNDGFHIGBDAFHMOPKNPELELJEIAMAPP.Value = prm.StartSize;
-                LLJKNMELNFMGAIHAIKJNIJHMEOJOEOIFLFLD.Value = prm.EndSize;
-                PDMBKIFBOKICIOGGLBPDHLDGNJEKOIOIBFHO.Value = prm.SizeDefault;
-                HABJFBJCDONCBMNLIDPCGNECFICADAJJBIIE.Value = prm.Zones;
-                LCBGNOMNEJLFHEEJHNCEEPLEPLAAGOKCIOJD.Value = prm.Round;
+                edtRendererMinVal.Value = prm.MinVal;
+                edtRendererMaxVal.Value = prm.MaxVal;
+                SetButtonColor(btnRendererStartColor, prm.StartColor);
+                SetButtonColor(btnRendererEndColor, prm.EndColor);
+                SetButtonColor(btnRendererDefaultColor, prm.ColorDefault);
+                edtRendererStartSize.Value = prm.StartSize;
+                edtRendererEndSize.Value = prm.EndSize;
+                edtRendererDefaultSize.Value = prm.SizeDefault;
+                edtRendererZones.Value = prm.Zones;
+                edtRendererRound.Value = prm.Round;
 
                 // This applies the layer's GdiCharSet to the expression box in the same way as to
                 // the query box.
-                JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Font = new System.Drawing.Font(JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Font.Name,
-                                            JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Font.Size, JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Font.Style,
-                                            JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Font.Unit, fLayer.GdiCharSet,
-                                            JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Font.GdiVerticalFont);
-                JDECEDMOKGBBBABCAEPHPDMMGGMJGLBFDEID.Text = prm.Expression;
-                KFCBAKGFMJFPBKACNDPGPCPICEKFIEDNNCED.Value = prm.MinValEx;
-                PBKGNMCIJANBOMKOLOBPAJFCMBEMEMLJOGLE.Value = prm.MaxValEx;
-                SetButtonColor(FOKBFHMEMPOGJOCOIHFMNCBFIPAHGJNOGHFC, prm.StartColorEx);
-                SetButtonColor(PKOPAIMEFPNGGACBAPDCOEBJNGMFJIEDBJEJ, prm.EndColorEx);
+                edtRendererExpression.Font = new System.Drawing.Font(edtRendererExpression.Font.Name,
+                                            edtRendererExpression.Font.Size, edtRendererExpression.Font.Style,
+                                            edtRendererExpression.Font.Unit, fLayer.GdiCharSet,
+                                            edtRendererExpression.Font.GdiVerticalFont);
+                edtRendererExpression.Text = prm.Expression;
+                edtRendererMinValEx.Value = prm.MinValEx;
+                edtRendererMaxValEx.Value = prm.MaxValEx;
+                SetButtonColor(btnRendererStartColorEx, prm.StartColorEx);
+                SetButtonColor(btnRendererEndColorEx, prm.EndColorEx);
                 // Both default colour buttons show the same ColorDefault, and both default size
                 // fields show the same SizeDefault, since the Ex group has no defaults of its own.
-                SetButtonColor(KIAADNLMLGMGDJDPNKIKIEFFKOGPLJPHIFHI, prm.ColorDefault);
-                DKOMACMPCBJIBEDFFJOPOCPCABMOMBPIIGDG.Value = prm.StartSizeEx;
-                ALCKIGOAFDAJDLLKEFNLLOBEEHEHOBPNFMEJ.Value = prm.EndSizeEx;
-                GOCKIIIMHNGLJNAAEGOGHPAILHAOMJALMLJB.Value = prm.SizeDefault;
-                CFEHINFLJPLMNJBBIGJHFHAKEAFKLCKKACOC.Value = prm.ZonesEx;
+                SetButtonColor(btnRendererDefaultColorEx, prm.ColorDefault);
+                edtRendererStartSizeEx.Value = prm.StartSizeEx;
+                edtRendererEndSizeEx.Value = prm.EndSizeEx;
+                edtRendererDefaultSizeEx.Value = prm.SizeDefault;
+                edtRendererZonesEx.Value = prm.ZonesEx;
             }
             finally
             {

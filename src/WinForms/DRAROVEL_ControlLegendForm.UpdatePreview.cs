@@ -23,17 +23,17 @@ namespace LorlaRel.NDK.WinForms
             // The apply control stays disabled until a sample layer is known to exist; the early
             // return below leaves it off.
             HIFGAMHIHNGIEFJLHJHONFANGCEOBNKCLPOD.Enabled = false;
-            if (DDEIEFHAGBFGKKIAFNFCPLHNJLIOLJGDBJAG.SelectedTab == BFDGJKFOIBLNMIEMOMOMMKFELIDGLHAMCIKC) {
+            if (tabControlMain.SelectedTab == tabLayer) {
                 IHKKEFABNNBLMGADEGOELGFGJGFFFGJPJDCL.Visible = false;
                 JIKGGMCLEGNDDMLHOCAJIHELGPPKLECIIOCB.Visible = false;
                 PHNJNBECLIIMCFDKEEFEODCNDGDANMEHJFMM.Visible = false;
-                IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.Visible = false;
+                lstSections.Visible = false;
                 LGPHFCFEDBOPLFFANEEHMNKDAOMKPGNGNPLE.Visible = false;
             } else {
                 IHKKEFABNNBLMGADEGOELGFGJGFFFGJPJDCL.Visible = true;
                 JIKGGMCLEGNDDMLHOCAJIHELGPPKLECIIOCB.Visible = true;
                 PHNJNBECLIIMCFDKEEFEODCNDGDANMEHJFMM.Visible = true;
-                IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.Visible = true;
+                lstSections.Visible = true;
                 // The label control is shown only when the source layer is vector, since only
                 // vector parameters have label settings.
                 LGPHFCFEDBOPLFFANEEHMNKDAOMKPGNGNPLE.Visible = (fLayer is DRAROVEL_LayerVector);
@@ -59,7 +59,7 @@ namespace LorlaRel.NDK.WinForms
             }
             // Lines tab: labels and charts are cleared so only the line symbol appears in the
             // sample.
-            if (DDEIEFHAGBFGKKIAFNFCPLHNJLIOLJGDBJAG.SelectedTab == CJHMEPLCGEHNJAPDOEGLFOBFGEMKENIDIKPO) {
+            if (tabControlMain.SelectedTab == tabLinePage) {
                 paramsVector.Labels.Value = "";
                 paramsVector.Labels.Field = "";
                 if (GGOJHECNJEDCDGCHEGBCKKCANEFKHCKLBDAM.Checked) {
@@ -78,7 +78,7 @@ namespace LorlaRel.NDK.WinForms
                 }
                 paramsVector.Render.Chart = "";
                 paramsVector.Chart.Values = "";
-            } else if (DDEIEFHAGBFGKKIAFNFCPLHNJLIOLJGDBJAG.SelectedTab == BCOEGJHCGGKLLPCBPBMBAGPGINCFDEKOLOKP) {
+            } else if (tabControlMain.SelectedTab == BCOEGJHCGGKLLPCBPBMBAGPGINCFDEKOLOKP) {
                 paramsVector.Labels.Value = "";
                 paramsVector.Labels.Field = "";
                 if (BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Checked) {
@@ -101,7 +101,7 @@ namespace LorlaRel.NDK.WinForms
                 }
                 paramsVector.Render.Chart = "";
                 paramsVector.Chart.Values = "";
-            } else if (DDEIEFHAGBFGKKIAFNFCPLHNJLIOLJGDBJAG.SelectedTab == DNNCGGNNPPHCOMFJNELICJIPFCNHOHPABDKD) {
+            } else if (tabControlMain.SelectedTab == DNNCGGNNPPHCOMFJNELICJIPFCNHOHPABDKD) {
                 paramsVector.Labels.Value = "";
                 paramsVector.Labels.Field = "";
                 if (LMKMBIFGPPHHFNNNODAAHJKBFCMPDEEODEEM.Checked) {
@@ -115,7 +115,7 @@ namespace LorlaRel.NDK.WinForms
                 }
                 paramsVector.Render.Chart = "";
                 paramsVector.Chart.Values = "";
-            } else if (DDEIEFHAGBFGKKIAFNFCPLHNJLIOLJGDBJAG.SelectedTab == AIPJHHMHNFIBOOLEFFNGDPLDNFANEEEEHCFL) {
+            } else if (tabControlMain.SelectedTab == AIPJHHMHNFIBOOLEFFNGDPLDNFANEEEEHCFL) {
                 // Labels tab: the marker size is set to 0 so only the label text shows in the
                 // sample.
                 paramsVector.Marker.Size = 0;
@@ -148,7 +148,7 @@ namespace LorlaRel.NDK.WinForms
                 // values is still null on this tab, so chart values are set to null instead of to
                 // an empty string.
                 paramsVector.Chart.Values = values;
-            } else if (DDEIEFHAGBFGKKIAFNFCPLHNJLIOLJGDBJAG.SelectedTab == BGNIFFMFAMDNKBPJMDDCJCEJGHMPGIJNHKFK) {
+            } else if (tabControlMain.SelectedTab == BGNIFFMFAMDNKBPJMDDCJCEJGHMPGIJNHKFK) {
                 paramsVector.Marker.Size = 0;
                 values = (("(Name=\'{#NAZEV}\')") + ("&{#SORCE}$SORCE=\'AdRsCyDtP\'"));
                 if (fSectionVector.Render.ChartObj != null) {

@@ -20,10 +20,10 @@ namespace LorlaRel.NDK.WinForms
             {
                 // Each tab control is reset to the tab given here whenever the form is
                 // initialised.
-                DDEIEFHAGBFGKKIAFNFCPLHNJLIOLJGDBJAG.SelectedTab = BFDGJKFOIBLNMIEMOMOMMKFELIDGLHAMCIKC;
-                PNPBODOKODFIFIHMAHONDHDCAIPLIBAGFLCM.SelectedTab = HBMPJPFBMCFIBBCABFINICIBBIKEACGDBBBM;
-                DFBJNKGNJDMBBIOHCECJMFPABDGHPEMFDFCH.SelectedTab = NOMFDAOKKBPMGNCHLNINDFOAMBMPNNMGDIGD;
-                ECNBKMGOCKDLMKDPKKILKDJNKPKEHOEBFPMB.SelectedTab = KELHCHHMLBNNNOEBAJEEEFODOLHKCAACJDMF;
+                tabControlMain.SelectedTab = tabLayer;
+                tabControlSection.SelectedTab = tabSectionPage1;
+                tabControlRenderer.SelectedTab = tabRendererFirst;
+                tabControlLine.SelectedTab = tabLineMain;
                 EKHCALMDEFGBDCONJIFBCMBILPOBBLANMGJM.SelectedTab = DDNJPPEKLDFJFJJPMLGIKFCELBHFMDKMNNOP;
                 JHHIGLKBKNLEDMBHNNKPCFMGCPBIGFPINNNJ.SelectedTab = CEMGMLBLGIGOAKHAAEELNJACMOPLGEHBGPNB;
                 OLFJCMJNIIALNDIPEPNIHPCJJJCOLBIBABNF.SelectedTab = FMBGKHLNFFFEFGNHCFOAPBHINFBCAMIAPBLH;
@@ -43,16 +43,16 @@ namespace LorlaRel.NDK.WinForms
                 KJAGBBDJCOKGMNJLAKCNEKEKICDADJPDPFPI.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_BTN_HELP);
                 FPDCPLDGLOCEOBPGPNDCNHNKPABNJBLPOFIC.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_BTN_APPLY);
                 FKJAMNGFFLKBEGEBMBGJLNNIOBIPFACMEJFL.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_BTN_WIZARD);
-                BFDGJKFOIBLNMIEMOMOMMKFELIDGLHAMCIKC.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_LAYER);
-                DAHHJNOHIGJENBBAPDNIOGHMKJHDJKJEDIHO.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_SECTION);
-                DKGIFINLJOCLIAKIEPIONCIELEKAHKIBOCIA.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_RENDERER);
-                CJHMEPLCGEHNJAPDOEGLFOBFGEMKENIDIKPO.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_LINE);
+                tabLayer.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_LAYER);
+                tabSection.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_SECTION);
+                tabRenderer.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_RENDERER);
+                tabLinePage.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_LINE);
                 DNNCGGNNPPHCOMFJNELICJIPFCNHOHPABDKD.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_AREA);
                 BCOEGJHCGGKLLPCBPBMBAGPGINCFDEKOLOKP.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_MARKER);
                 AIPJHHMHNFIBOOLEFFNGDPLDNFANEEEEHCFL.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_LABEL);
                 BGNIFFMFAMDNKBPJMDDCJCEJGHMPGIJNHKFK.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_CHART);
-                LAKGGAKGMBJINFLKFEJGAEJNBHELBHFGMGKK.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_PIXEL);
-                GFMEJDILABKHJNJKEDFDENGIIMGFCKEMBPJD.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_GRID);
+                tabPixel.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_PIXEL);
+                tabGrid.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_GRID);
 
                 // These calls each receive the form itself; they run after the captions are set
                 // and before the parameter list is created.
@@ -73,7 +73,7 @@ namespace LorlaRel.NDK.WinForms
 
                 // The wizard button is always hidden here even though it gets a caption above.
                 FKJAMNGFFLKBEGEBMBGJLNNIOBIPFACMEJFL.Visible = false;
-                PGLHFPBHJEBKPDBANNOJFMKKFGNJADALIDPL.Visible = true;
+                tab3D.Visible = true;
             }
 
             //! <summary>

@@ -24,52 +24,52 @@ namespace LorlaRel.NDK.WinForms
 				if ( !IsPaused() )
 				{
 					DRAROVEL_ParamsPixel pars = fSectionPixel.Pixel;
-					pars.GridShadow = FFPNDALPPDCOPHHAFIDBJPGIDCGMGEHBMMJJ.Checked;
+					pars.GridShadow = chkGridShadowEnabled.Checked;
 					string sPar;
-					if ( CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.SelectedIndex >= 0 )
+					if ( cmbGridZones.SelectedIndex >= 0 )
 					{
-						if ( JPNANDPDCMJBKJEKDKDCOAPBAAJDOJPGGHME.Tag != null )
+						if ( btnGridZoneColor.Tag != null )
 						{
-							sPar = __Global.DotFloatToStr(EEKJIGDPOBEMAGBPENPPFLOKAGNLAJABPDHK.Value) + eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(298682) + __Global.DotFloatToStr(FIPJHPADGIELOCJMMPLJOILLJGFNDAJAOFFG.Value) + eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(298688) + __Global.ConstructParamColor(
-								__Global.ConvertColor((System.Drawing.Color)JPNANDPDCMJBKJEKDKDCOAPBAAJDOJPGGHME.Tag));
+							sPar = __Global.DotFloatToStr(edtGridZoneMin.Value) + eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(298682) + __Global.DotFloatToStr(edtGridZoneMax.Value) + eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(298688) + __Global.ConstructParamColor(
+								__Global.ConvertColor((System.Drawing.Color)btnGridZoneColor.Tag));
 						}
 						else
 						{
-							sPar = __Global.DotFloatToStr(EEKJIGDPOBEMAGBPENPPFLOKAGNLAJABPDHK.Value) + eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(298694) + __Global.DotFloatToStr(FIPJHPADGIELOCJMMPLJOILLJGFNDAJAOFFG.Value) + eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(298700) + __Global.ConstructParamColor(
+							sPar = __Global.DotFloatToStr(edtGridZoneMin.Value) + eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(298694) + __Global.DotFloatToStr(edtGridZoneMax.Value) + eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(298700) + __Global.ConstructParamColor(
 								__Global.ConvertColor(System.Drawing.Color.Black));
 						}
 						// The trimmed text is appended only when it is not empty, so an empty
 						// field leaves a three-part zone string.
-						if ( System.String.Compare(LorlaRel.RTL.__Global.Trim(JCKLADOCBGKBNCFIPLEIOHCCPMKKDOJDGHIP.Text), "") != 0 )
-							sPar = sPar + eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(298706) + LorlaRel.RTL.__Global.Trim(JCKLADOCBGKBNCFIPLEIOHCCPMKKDOJDGHIP.Text);
+						if ( System.String.Compare(LorlaRel.RTL.__Global.Trim(edtGridZoneLegend.Text), "") != 0 )
+							sPar = sPar + eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(298706) + LorlaRel.RTL.__Global.Trim(edtGridZoneLegend.Text);
 						// The edited zone string replaces the selected list entry before the list
 						// is copied, so the copy below picks up this edit.
-						CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Items[CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.SelectedIndex] = sPar;
+						cmbGridZones.Items[cmbGridZones.SelectedIndex] = sPar;
 					}
 					// The zone parameters are rebuilt from the whole list on each change, so the
 					// list's order is the stored zone order and duplicate entries are kept as they
 					// stand.
 					pars.AltitudeMapZones.Clear();
-					for ( int i = 0, stop_ = CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Items.Count - 1; i <= stop_; i++ )
+					for ( int i = 0, stop_ = cmbGridZones.Items.Count - 1; i <= stop_; i++ )
 					{
-						pars.AltitudeMapZones.Add(CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Items[i].ToString());
+						pars.AltitudeMapZones.Add(cmbGridZones.Items[i].ToString());
 					}
 					// The band combo's first entry sits before band zero, so combo index N maps to
 					// band N-1; for example, index 0 gives -1 and index 3 gives 2.
-					if ( pars.GridBand != GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.SelectedIndex - 1 )
+					if ( pars.GridBand != cmbGridBandIndex.SelectedIndex - 1 )
 					{
 						refresh = true;
-						pars.GridBand = GOLIGOEALBGKMNMHHAJPIGFKJLKFKMLEGACN.SelectedIndex - 1;
+						pars.GridBand = cmbGridBandIndex.SelectedIndex - 1;
 					}
 				}
 				// The zone editors need a selected zone; the control on line 59 needs only a
 				// non-empty list.
-				JPNANDPDCMJBKJEKDKDCOAPBAAJDOJPGGHME.Enabled = (CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.SelectedIndex >= 0);
-				EEKJIGDPOBEMAGBPENPPFLOKAGNLAJABPDHK.Enabled = (CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.SelectedIndex >= 0);
-				FIPJHPADGIELOCJMMPLJOILLJGFNDAJAOFFG.Enabled = (CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.SelectedIndex >= 0);
-				JCKLADOCBGKBNCFIPLEIOHCCPMKKDOJDGHIP.Enabled = (CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.SelectedIndex >= 0);
-				BDEJDAPAOLHOPDEOHDPCEKBMPAMLBPAPBPAP.Enabled = (CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.SelectedIndex >= 0);
-				JDNJHPDKCGLJAAFCLNCJAKLFHOGEOEFGKKOG.Enabled = (CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Items.Count > 0);
+				btnGridZoneColor.Enabled = (cmbGridZones.SelectedIndex >= 0);
+				edtGridZoneMin.Enabled = (cmbGridZones.SelectedIndex >= 0);
+				edtGridZoneMax.Enabled = (cmbGridZones.SelectedIndex >= 0);
+				edtGridZoneLegend.Enabled = (cmbGridZones.SelectedIndex >= 0);
+				lblGridSelectedZone.Enabled = (cmbGridZones.SelectedIndex >= 0);
+				lblGridZoneList.Enabled = (cmbGridZones.Items.Count > 0);
 				if ( refresh )
 				{
 					// The band set on the layer here is only for the redraw below; the layer's own
@@ -106,7 +106,7 @@ namespace LorlaRel.NDK.WinForms
 		{
 			if ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(6268) )
 			{
-				if ( CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.SelectedIndex < 0 )
+				if ( cmbGridZones.SelectedIndex < 0 )
 					return;
 				LockPause();
 				try
@@ -114,43 +114,43 @@ namespace LorlaRel.NDK.WinForms
 					DRAROVEL_Tokenizer tok = new DRAROVEL_Tokenizer();
 					try
 					{
-						tok.ExecuteEx(CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.Items[CAAMEHBPHHIALHNLAMEGDNGPNHBHMJFBBAGI.SelectedIndex].ToString());
+						tok.ExecuteEx(cmbGridZones.Items[cmbGridZones.SelectedIndex].ToString());
 						// With no tokens the editors keep their previous values.
 						if ( tok.Result.Count == 0 )
 							return;
 						if ( tok.Result.Count > 0 )
 						{
-							EEKJIGDPOBEMAGBPENPPFLOKAGNLAJABPDHK.Value = __Global.DotStrToFloat(tok.Result[0]);
+							edtGridZoneMin.Value = __Global.DotStrToFloat(tok.Result[0]);
 						}
 						else
 						{
-							EEKJIGDPOBEMAGBPENPPFLOKAGNLAJABPDHK.Value = 0;
+							edtGridZoneMin.Value = 0;
 						}
 						if ( tok.Result.Count > 1 )
 						{
-							FIPJHPADGIELOCJMMPLJOILLJGFNDAJAOFFG.Value = __Global.DotStrToFloat(tok.Result[1]);
+							edtGridZoneMax.Value = __Global.DotStrToFloat(tok.Result[1]);
 						}
 						else
 						{
-							FIPJHPADGIELOCJMMPLJOILLJGFNDAJAOFFG.Value = 0;
+							edtGridZoneMax.Value = 0;
 						}
 						if ( tok.Result.Count > 2 )
 						{
 							// A missing or unreadable colour becomes white here, while the builder
 							// above writes black when the colour control has no tag.
-							SetButtonColor(JPNANDPDCMJBKJEKDKDCOAPBAAJDOJPGGHME, __Global.ParamColor(tok.Result[2], System.Drawing.Color.White));
+							SetButtonColor(btnGridZoneColor, __Global.ParamColor(tok.Result[2], System.Drawing.Color.White));
 						}
 						else
 						{
-							SetButtonColor(JPNANDPDCMJBKJEKDKDCOAPBAAJDOJPGGHME, System.Drawing.Color.White);
+							SetButtonColor(btnGridZoneColor, System.Drawing.Color.White);
 						}
 						if ( tok.Result.Count > 3 )
 						{
-							JCKLADOCBGKBNCFIPLEIOHCCPMKKDOJDGHIP.Text = tok.Result[3];
+							edtGridZoneLegend.Text = tok.Result[3];
 						}
 						else
 						{
-							JCKLADOCBGKBNCFIPLEIOHCCPMKKDOJDGHIP.Text = "";
+							edtGridZoneLegend.Text = "";
 						}
 					}
 					finally
@@ -177,27 +177,27 @@ namespace LorlaRel.NDK.WinForms
 		{
 			if ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(6272) )
 			{
-				PGLHFPBHJEBKPDBANNOJFMKKFGNJADALIDPL.Text = LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_3D;
-				MCIBLAPIPEKOMCBIKAAKGAJCOOGNJEBJLNPK.Text = LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_TREAT_AS_2D;
-				MDHPJKJIHGCDAEOGFLIMJJJJKKFNGHOBCFEP.Text = LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_TREAT_AS_DEM;
-				PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Text = LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_TREAT_AS_3DSHAPES;
-				GNACBKKPDAHJBKOHGBOHCHEABDIFOECBOJAC.Text = LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SCALE_Z;
-				MBNDKNEJBNEDJKMAEJOLPDLKDNEKLDPDANJI.Text = LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SCALE_M;
-				LPCGCDLHIMGDHOECHKLBANMCJNJEPMIMHBGM.Text = LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_FALSE_Z;
-				JKLGENPGBEJMIJNCFEBAPDKINJIHLBFIJFPG.Text = LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_FALSE_M;
-				BMDPICEJNOFCGGAMFGFKKHPHOLOJJLPPCPGE.FieldControl = NIJFDKGGIEKMIBGCNDBEDCNEMDAOBKFGMLGO;
-				BMDPICEJNOFCGGAMFGFKKHPHOLOJJLPPCPGE.CommitClick += new System.EventHandler(IJAGIDJFOKEDGEKGKKJBGOFALGDDCFNHEJKM);
-				KICOCJEEMJFNHDIIEJGBAMAPPEPIKINIMLPO.FieldControl = FNMBFINHPBHKHIFOHMKKMCEGNMLFJGLECPPE;
-				KICOCJEEMJFNHDIIEJGBAMAPPEPIKINIMLPO.CommitClick += new System.EventHandler(AHFNHMKOAAFBDGPFKBBHDCNGDIBLMKKBLIBK);
-				AACMMMGMCDFNKPALOCHOBEJJKACBDELKCHEO.Text = LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_ADJUST_Z;
-				OBDDNMHMLNABAEGCELKOLLBDEBKNOGOKIOCM.Items.Clear();
-				OBDDNMHMLNABAEGCELKOLLBDEBKNOGOKIOCM.Items.Add(LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_RELATIVE_0);
-				OBDDNMHMLNABAEGCELKOLLBDEBKNOGOKIOCM.Items.Add(LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_RELATIVE_DEM);
-				OBDDNMHMLNABAEGCELKOLLBDEBKNOGOKIOCM.Items.Add(LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_EQUAL_DEM);
-				INMFNNPLNPFDJEECDAJGAPKPECPALODJNFCD.Text = LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_ADJUST_BASEMENT;
-				GHMDEMLPLKLHLFDPGPJHMFLEEOBGHOJIJGLF.Items.Clear();
-				GHMDEMLPLKLHLFDPGPJHMFLEEOBGHOJIJGLF.Items.Add(LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_OFF);
-				GHMDEMLPLKLHLFDPGPJHMFLEEOBGHOJIJGLF.Items.Add(LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_LOWEST);
+				tab3D.Text = LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_3D;
+				chk3DTreatAs2D.Text = LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_TREAT_AS_2D;
+				chk3DTreatAsDem.Text = LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_TREAT_AS_DEM;
+				chk3DTreatAsShapes.Text = LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_TREAT_AS_3DSHAPES;
+				lbl3DScaleZ.Text = LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SCALE_Z;
+				lbl3DScaleM.Text = LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SCALE_M;
+				lbl3DFalseZ.Text = LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_FALSE_Z;
+				lbl3DFalseM.Text = LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_FALSE_M;
+				fld3DFalseZ.FieldControl = edt3DFalseZ;
+				fld3DFalseZ.CommitClick += new System.EventHandler(IJAGIDJFOKEDGEKGKKJBGOFALGDDCFNHEJKM);
+				fld3DFalseM.FieldControl = edt3DFalseM;
+				fld3DFalseM.CommitClick += new System.EventHandler(AHFNHMKOAAFBDGPFKBBHDCNGDIBLMKKBLIBK);
+				lbl3DAdjustZ.Text = LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_ADJUST_Z;
+				cmb3DGroundType.Items.Clear();
+				cmb3DGroundType.Items.Add(LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_RELATIVE_0);
+				cmb3DGroundType.Items.Add(LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_RELATIVE_DEM);
+				cmb3DGroundType.Items.Add(LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_EQUAL_DEM);
+				lbl3DAdjustBasement.Text = LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_ADJUST_BASEMENT;
+				cmb3DBasementType.Items.Clear();
+				cmb3DBasementType.Items.Add(LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_OFF);
+				cmb3DBasementType.Items.Add(LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_LOWEST);
 			}
 		}
 		/// <summary>
@@ -214,53 +214,53 @@ namespace LorlaRel.NDK.WinForms
 					switch (fLayer.View3D.Mode)
 					{
 						case DRAROVEL_3DLayerType.gis3DLayerTypeOff:
-							MCIBLAPIPEKOMCBIKAAKGAJCOOGNJEBJLNPK.Checked = true;
+							chk3DTreatAs2D.Checked = true;
 							break;
 						case DRAROVEL_3DLayerType.gis3DLayerTypeDem:
-							MDHPJKJIHGCDAEOGFLIMJJJJKKFNGHOBCFEP.Checked = true;
+							chk3DTreatAsDem.Checked = true;
 							break;
 						case DRAROVEL_3DLayerType.gis3DLayerTypeShapes:
-							PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Checked = true;
+							chk3DTreatAsShapes.Checked = true;
 							break;
 						default:
-							MCIBLAPIPEKOMCBIKAAKGAJCOOGNJEBJLNPK.Checked = true;
+							chk3DTreatAs2D.Checked = true;
 							break;
 					}
 					// Scales are shown as percentages, so a stored 1.5 is shown as 150; saving
 					// divides by 100 again.
-					DKDACILILCALALPHOENIMNBPOPGEIIOMFDAA.Value = LorlaRel.RTL.__Global.Round(fSection.ScaleZ * 100);
-					NIJFDKGGIEKMIBGCNDBEDCNEMDAOBKFGMLGO.Value = fSection.FalseZ;
+					edt3DScaleZ.Value = LorlaRel.RTL.__Global.Round(fSection.ScaleZ * 100);
+					edt3DFalseZ.Value = fSection.FalseZ;
 					// The M scale, ground and basement controls are loaded only when this object
 					// is not null; otherwise they keep their previous values.
 					if ( fSectionVector != null )
 					{
-						LGHBACAGEECMPHILJHLDNPGMEAIFDEBKLHJK.Value = LorlaRel.RTL.__Global.Round(fSectionVector.ScaleM * 100);
-						FNMBFINHPBHKHIFOHMKKMCEGNMLFJGLECPPE.Value = fSectionVector.FalseM;
+						edt3DScaleM.Value = LorlaRel.RTL.__Global.Round(fSectionVector.ScaleM * 100);
+						edt3DFalseM.Value = fSectionVector.FalseM;
 						switch (fSectionVector.Ground)
 						{
 							case DRAROVEL_3DGroundType.gis3DGroundTypeAboveZero:
-								OBDDNMHMLNABAEGCELKOLLBDEBKNOGOKIOCM.SelectedIndex = 0;
+								cmb3DGroundType.SelectedIndex = 0;
 								break;
 							case DRAROVEL_3DGroundType.gis3DGroundTypeAboveDem:
-								OBDDNMHMLNABAEGCELKOLLBDEBKNOGOKIOCM.SelectedIndex = 1;
+								cmb3DGroundType.SelectedIndex = 1;
 								break;
 							case DRAROVEL_3DGroundType.gis3DGroundTypeOnDem:
-								OBDDNMHMLNABAEGCELKOLLBDEBKNOGOKIOCM.SelectedIndex = 2;
+								cmb3DGroundType.SelectedIndex = 2;
 								break;
 							default:
-								OBDDNMHMLNABAEGCELKOLLBDEBKNOGOKIOCM.SelectedIndex = 0;
+								cmb3DGroundType.SelectedIndex = 0;
 								break;
 						}
 						switch (fSectionVector.Basement)
 						{
 							case DRAROVEL_3DBasementType.gis3DBasementTypeOff:
-								GHMDEMLPLKLHLFDPGPJHMFLEEOBGHOJIJGLF.SelectedIndex = 0;
+								cmb3DBasementType.SelectedIndex = 0;
 								break;
 							case DRAROVEL_3DBasementType.gis3DBasementTypeLowest:
-								GHMDEMLPLKLHLFDPGPJHMFLEEOBGHOJIJGLF.SelectedIndex = 1;
+								cmb3DBasementType.SelectedIndex = 1;
 								break;
 							default:
-								GHMDEMLPLKLHLFDPGPJHMFLEEOBGHOJIJGLF.SelectedIndex = 0;
+								cmb3DBasementType.SelectedIndex = 0;
 								break;
 						}
 					}
@@ -283,28 +283,28 @@ namespace LorlaRel.NDK.WinForms
 			if ( !IsPaused() )
 			{
 				// If no option is checked, the mode is left as it was.
-				if ( MCIBLAPIPEKOMCBIKAAKGAJCOOGNJEBJLNPK.Checked )
+				if ( chk3DTreatAs2D.Checked )
 				{
 					fLayer.View3D.Mode = DRAROVEL_3DLayerType.gis3DLayerTypeOff;
 				}
-				else if ( MDHPJKJIHGCDAEOGFLIMJJJJKKFNGHOBCFEP.Checked )
+				else if ( chk3DTreatAsDem.Checked )
 				{
 					fLayer.View3D.Mode = DRAROVEL_3DLayerType.gis3DLayerTypeDem;
 				}
-				else if ( PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Checked )
+				else if ( chk3DTreatAsShapes.Checked )
 				{
 					fLayer.View3D.Mode = DRAROVEL_3DLayerType.gis3DLayerTypeShapes;
 				}
 				// Percent back to a factor: 150 becomes 1.5.
-				fSection.ScaleZ = DKDACILILCALALPHOENIMNBPOPGEIIOMFDAA.Value / 100;
-				fSection.FalseZ = NIJFDKGGIEKMIBGCNDBEDCNEMDAOBKFGMLGO.Value;
+				fSection.ScaleZ = edt3DScaleZ.Value / 100;
+				fSection.FalseZ = edt3DFalseZ.Value;
 				if ( fSectionVector != null )
 				{
-					fSectionVector.ScaleM = LGHBACAGEECMPHILJHLDNPGMEAIFDEBKLHJK.Value / 100;
-					fSectionVector.FalseM = FNMBFINHPBHKHIFOHMKKMCEGNMLFJGLECPPE.Value;
+					fSectionVector.ScaleM = edt3DScaleM.Value / 100;
+					fSectionVector.FalseM = edt3DFalseM.Value;
 					// The combo indices 0..2 follow the item order set up in the caption method;
 					// any other index falls back to the first ground type.
-					switch (OBDDNMHMLNABAEGCELKOLLBDEBKNOGOKIOCM.SelectedIndex)
+					switch (cmb3DGroundType.SelectedIndex)
 					{
 						case 0:
 							fSectionVector.Ground = DRAROVEL_3DGroundType.gis3DGroundTypeAboveZero;
@@ -319,7 +319,7 @@ namespace LorlaRel.NDK.WinForms
 							fSectionVector.Ground = DRAROVEL_3DGroundType.gis3DGroundTypeAboveZero;
 							break;
 					}
-					switch (GHMDEMLPLKLHLFDPGPJHMFLEEOBGHOJIJGLF.SelectedIndex)
+					switch (cmb3DBasementType.SelectedIndex)
 					{
 						case 0:
 							fSectionVector.Basement = DRAROVEL_3DBasementType.gis3DBasementTypeOff;
@@ -334,31 +334,31 @@ namespace LorlaRel.NDK.WinForms
 				}
 			}
 			// The solid-shapes option is shown only for vector and compound vector layers.
-			PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Visible = ((fLayer is DRAROVEL_LayerVector) || (fLayer is DRAROVEL_CompoundLayerVector));
-			BMDPICEJNOFCGGAMFGFKKHPHOLOJJLPPCPGE.Visible = PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Checked;
+			chk3DTreatAsShapes.Visible = ((fLayer is DRAROVEL_LayerVector) || (fLayer is DRAROVEL_CompoundLayerVector));
+			fld3DFalseZ.Visible = chk3DTreatAsShapes.Checked;
 			if ( fSectionVector != null )
 			{
-				BMDPICEJNOFCGGAMFGFKKHPHOLOJJLPPCPGE.CheckField(fSectionVector.FalseZEx);
+				fld3DFalseZ.CheckField(fSectionVector.FalseZEx);
 			}
-			KICOCJEEMJFNHDIIEJGBAMAPPEPIKINIMLPO.Visible = PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Checked;
+			fld3DFalseM.Visible = chk3DTreatAsShapes.Checked;
 			if ( fSectionVector != null )
 			{
-				KICOCJEEMJFNHDIIEJGBAMAPPEPIKINIMLPO.CheckField(fSectionVector.FalseMEx);
+				fld3DFalseM.CheckField(fSectionVector.FalseMEx);
 			}
 			// The Z scale and Z offset controls apply to both the terrain and solid-shapes modes;
 			// the M controls and the ground and basement choices apply to solid shapes only.
-			GNACBKKPDAHJBKOHGBOHCHEABDIFOECBOJAC.Visible = MDHPJKJIHGCDAEOGFLIMJJJJKKFNGHOBCFEP.Checked ? true : PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Checked;
-			DKDACILILCALALPHOENIMNBPOPGEIIOMFDAA.Visible = MDHPJKJIHGCDAEOGFLIMJJJJKKFNGHOBCFEP.Checked ? true : PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Checked;
-			MBNDKNEJBNEDJKMAEJOLPDLKDNEKLDPDANJI.Visible = PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Checked;
-			LGHBACAGEECMPHILJHLDNPGMEAIFDEBKLHJK.Visible = PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Checked;
-			LPCGCDLHIMGDHOECHKLBANMCJNJEPMIMHBGM.Visible = MDHPJKJIHGCDAEOGFLIMJJJJKKFNGHOBCFEP.Checked ? true : PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Checked;
-			NIJFDKGGIEKMIBGCNDBEDCNEMDAOBKFGMLGO.Visible = MDHPJKJIHGCDAEOGFLIMJJJJKKFNGHOBCFEP.Checked ? true : PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Checked;
-			JKLGENPGBEJMIJNCFEBAPDKINJIHLBFIJFPG.Visible = PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Checked;
-			FNMBFINHPBHKHIFOHMKKMCEGNMLFJGLECPPE.Visible = PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Checked;
-			AACMMMGMCDFNKPALOCHOBEJJKACBDELKCHEO.Visible = PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Checked;
-			OBDDNMHMLNABAEGCELKOLLBDEBKNOGOKIOCM.Visible = PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Checked;
-			INMFNNPLNPFDJEECDAJGAPKPECPALODJNFCD.Visible = PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Checked;
-			GHMDEMLPLKLHLFDPGPJHMFLEEOBGHOJIJGLF.Visible = PFAOFLECPLOFBAMNJFHOLEFBPKMJHLHHKDBP.Checked;
+			lbl3DScaleZ.Visible = chk3DTreatAsDem.Checked ? true : chk3DTreatAsShapes.Checked;
+			edt3DScaleZ.Visible = chk3DTreatAsDem.Checked ? true : chk3DTreatAsShapes.Checked;
+			lbl3DScaleM.Visible = chk3DTreatAsShapes.Checked;
+			edt3DScaleM.Visible = chk3DTreatAsShapes.Checked;
+			lbl3DFalseZ.Visible = chk3DTreatAsDem.Checked ? true : chk3DTreatAsShapes.Checked;
+			edt3DFalseZ.Visible = chk3DTreatAsDem.Checked ? true : chk3DTreatAsShapes.Checked;
+			lbl3DFalseM.Visible = chk3DTreatAsShapes.Checked;
+			edt3DFalseM.Visible = chk3DTreatAsShapes.Checked;
+			lbl3DAdjustZ.Visible = chk3DTreatAsShapes.Checked;
+			cmb3DGroundType.Visible = chk3DTreatAsShapes.Checked;
+			lbl3DAdjustBasement.Visible = chk3DTreatAsShapes.Checked;
+			cmb3DBasementType.Visible = chk3DTreatAsShapes.Checked;
 			updatePreview(a);
 		}
 		/// <summary>
@@ -370,10 +370,10 @@ namespace LorlaRel.NDK.WinForms
 		{
 			if ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(6284) )
 				return;
-			IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.BeginUpdate();
+			lstSections.BeginUpdate();
 			try
 			{
-				IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.Items.Clear();
+				lstSections.Items.Clear();
 				for ( int i = 0, stop_ = fParamsList.Count - 1; i <= stop_; i++ )
 				{
 					bool vis = fParamsList[i].Visible;
@@ -418,16 +418,16 @@ namespace LorlaRel.NDK.WinForms
 						mzMin = prm.MinScale;
 						mzMax = prm.MaxScale;
 					}
-					IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.Items.Add(SectionDescription(vis, scaleLimitText(mzMin), scaleLimitText(mzMax), fQuery, fExpr));
+					lstSections.Items.Add(SectionDescription(vis, scaleLimitText(mzMin), scaleLimitText(mzMax), fQuery, fExpr));
 				}
 				// The selection is set after the list is refilled, because clearing the items
 				// drops the previous selection.
-				IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.SetSelected(fParamsList.Selected, true);
+				lstSections.SetSelected(fParamsList.Selected, true);
 				ECKEFAMBLNHOGGKNOKHJKBDPJFGOPCEAIIHJ(a, new System.EventArgs());
 			}
 			finally
 			{
-				IMFNLOHIDGAPHKEGIPCPOLEJDNEPIDGLHEBA.EndUpdate();
+				lstSections.EndUpdate();
 			}
 			updateState(a);
 		}
