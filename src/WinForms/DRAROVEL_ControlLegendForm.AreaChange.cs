@@ -23,22 +23,22 @@ namespace LorlaRel.NDK.WinForms
 					// When the render box is checked, a fixed colour value is stored instead of
 					// the button colour. The colour field control is disabled to match this
 					// further down.
-					if (LMKMBIFGPPHHFNNNODAAHJKBFCMPDEEODEEM.Checked) {
+					if (chkAreaColorRenderer.Checked) {
 						area.Color = __Global.ConvertColor(16750899);
 					}
 					else {
-						area.Color = (System.Drawing.Color)OCGAJELMNKJMMLPADOGJBHPAEGOMMPOPOMNM.Tag;
+						area.Color = (System.Drawing.Color)btnPickAreaColor.Tag;
 					}
 					object obj;
 					// An empty bitmap path clears the area bitmap instead of loading one.
-					if (!__Global.IsStringEmpty(ADMJMFGFDKOCAKLFGHLKAPFDOMJACPPACODM.Tag as string)) {
+					if (!__Global.IsStringEmpty(btnPickAreaBitmap.Tag as string)) {
 						bmp = null;
 						bmp = new DRAROVEL_Bitmap(bmp);
 						// The temporary bitmap is freed in the finally block even when loading or
 						// assigning throws. The exception still propagates, and the settings after
 						// this point are then not applied.
 						try {
-							bmp.LoadFromFile(ADMJMFGFDKOCAKLFGHLKAPFDOMJACPPACODM.Tag as string);
+							bmp.LoadFromFile(btnPickAreaBitmap.Tag as string);
 							area.AssignBitmap(bmp);
 						}
 						finally {
@@ -50,34 +50,34 @@ namespace LorlaRel.NDK.WinForms
 					else {
 						area.Bitmap = null;
 					}
-					area.Pattern = (DRAROVEL_BrushStyle)CGCIAEGCEEEJGAIKIHJOPLEHKJABEFMBKPKB.SelectedIndex;
-					area.Symbol = __Global.SymbolList().Prepare(GLHKIIGPANCDNHONMOJKLBBFABFMEMJDGHNJ.Tag as string);
-					area.SymbolGap = (int)LorlaRel.RTL.__Global.Round(KMJCJIEAMHLPCGPAIPJDFNOIFFLGDKCCMPKO.Value);
+					area.Pattern = (DRAROVEL_BrushStyle)cmbAreaPattern.SelectedIndex;
+					area.Symbol = __Global.SymbolList().Prepare(btnPickAreaSymbol.Tag as string);
+					area.SymbolGap = (int)LorlaRel.RTL.__Global.Round(edtAreaSymbolGap.Value);
 					// The spin box holds degrees and the area stores radians, so 90 becomes about
 					// 1.5708.
-					area.SymbolRotate = LorlaRel.RTL.__Global.DegToRad(HHONMNKOJACKGAEOOHLINBIKFFJNJDPIEBFO.Value);
-					area.SymbolSize = (int)LorlaRel.RTL.__Global.Round(KABOEPBHIBBIEFOBCLKFLPCBAENCLJHHDNLF.Value);
-					area.OutlineStyle = (DRAROVEL_PenStyle)LNBPBBFMHCILGJLKJNOOBOCAMCJELICPKIBO.SelectedIndex;
+					area.SymbolRotate = LorlaRel.RTL.__Global.DegToRad(edtAreaSymbolRotate.Value);
+					area.SymbolSize = (int)LorlaRel.RTL.__Global.Round(edtAreaSymbolSize.Value);
+					area.OutlineStyle = (DRAROVEL_PenStyle)cmbAreaOutlineStyle.SelectedIndex;
 					// When checked, a fixed width value is stored in place of the spin box width.
-					if (HKKFHMBCJEBPEPAAOPPEHMFAPINICFKJHONF.Checked) {
+					if (chkAreaOutlineWidthRenderer.Checked) {
 						area.OutlineWidth = -268435455;
 					}
 					else {
-						area.OutlineWidth = (int)LorlaRel.RTL.__Global.Round(DGNHBELECCAHKDOBAHHLOGLAFMKALEMBIIFP.Value);
+						area.OutlineWidth = (int)LorlaRel.RTL.__Global.Round(edtAreaOutlineWidth.Value);
 					}
-					if (PDDCELPPJJAKKCNKCIPBOIEGIOPHGBDCFEII.Checked) {
+					if (chkAreaOutlineColorRenderer.Checked) {
 						area.OutlineColor = __Global.ConvertColor(16750899);
 					}
 					else {
-						area.OutlineColor = (System.Drawing.Color)CCPIEBPMFEAELMKFIDHPAMPMOIDGLCGPEDOL.Tag;
+						area.OutlineColor = (System.Drawing.Color)btnPickAreaOutlineColor.Tag;
 					}
 					// Handled the same way as the fill bitmap: an empty path clears it, otherwise
 					// a temporary is loaded, assigned and always freed.
-					if (!__Global.IsStringEmpty(EDIMKDCGCMNMGOGJLILNHMNKKDJFPEPJCJOE.Tag as string)) {
+					if (!__Global.IsStringEmpty(btnPickAreaOutlineBitmap.Tag as string)) {
 						bmp = null;
 						bmp = new DRAROVEL_Bitmap(bmp);
 						try {
-							bmp.LoadFromFile(EDIMKDCGCMNMGOGJLILNHMNKKDJFPEPJCJOE.Tag as string);
+							bmp.LoadFromFile(btnPickAreaOutlineBitmap.Tag as string);
 							area.AssignOutlineBitmap(bmp);
 						}
 						finally {
@@ -89,32 +89,32 @@ namespace LorlaRel.NDK.WinForms
 					else {
 						area.OutlineBitmap = null;
 					}
-					area.OutlinePattern = (DRAROVEL_BrushStyle)HKOJLOOIDHPCPGBLAGJAHGNPAJFBCACOPPDF.SelectedIndex;
-					area.OutlineSymbol = __Global.SymbolList().Prepare(FCBLKPPGMHBMHJGINKKFJKMEAFGHDBIPGAAB.Tag as string);
-					area.OutlineSymbolGap = (int)LorlaRel.RTL.__Global.Round(BPKFECFAACMEDKDCLCFJHJOALGCLIJKHKAFA.Value);
-					area.OutlineSymbolRotate = LorlaRel.RTL.__Global.DegToRad(ELKIKDMBFNFJKIBBKOCKJJBLIINIMNHBHLDD.Value);
+					area.OutlinePattern = (DRAROVEL_BrushStyle)cmbAreaOutlinePattern.SelectedIndex;
+					area.OutlineSymbol = __Global.SymbolList().Prepare(btnPickAreaOutlineSymbol.Tag as string);
+					area.OutlineSymbolGap = (int)LorlaRel.RTL.__Global.Round(edtAreaOutlineSymbolGap.Value);
+					area.OutlineSymbolRotate = LorlaRel.RTL.__Global.DegToRad(edtAreaOutlineSymbolRotate.Value);
 					// The smart-size value is written even when a field is chosen. Only the spin
 					// box's enabled state depends on the field text.
-					area.SmartSize = (int)LorlaRel.RTL.__Global.Round(BJMEMDKEIHGJAPDKMDCCJADDKGJMLJKFBAJA.Value);
-					area.SmartSizeField = NJCINFDDFGEMAFBBGDLONKJMBIOMEEODBHIK.Text;
-					area.ShowLegend = OGPHDEBNLJCBCDNDGBLGMAICEMDIEAGHICGB.Checked;
+					area.SmartSize = (int)LorlaRel.RTL.__Global.Round(edtAreaSmartSize.Value);
+					area.SmartSizeField = cmbAreaSmartSizeField.Text;
+					area.ShowLegend = chkAreaShowLegend.Checked;
 				}
 				// Each field control is optional, so it is checked for null before its expression
 				// is synced. Its enabled state follows the matching render box.
 				if (fldAreaColor != null) {
 					fldAreaColor.CheckField(fSectionVector.Area.ColorEx, false, true);
-					fldAreaColor.Enabled = !LMKMBIFGPPHHFNNNODAAHJKBFCMPDEEODEEM.Checked;
+					fldAreaColor.Enabled = !chkAreaColorRenderer.Checked;
 				}
 				if (fldAreaSymbolRotate != null) {
 					fldAreaSymbolRotate.CheckField(fSectionVector.Area.SymbolRotateEx, false);
 				}
 				if (fldAreaOutlineWidth != null) {
 					fldAreaOutlineWidth.CheckField(fSectionVector.Area.OutlineWidthEx);
-					fldAreaOutlineWidth.Enabled = !HKKFHMBCJEBPEPAAOPPEHMFAPINICFKJHONF.Checked;
+					fldAreaOutlineWidth.Enabled = !chkAreaOutlineWidthRenderer.Checked;
 				}
 				if (fldAreaOutlineColor != null) {
 					fldAreaOutlineColor.CheckField(fSectionVector.Area.OutlineColorEx, false, true);
-					fldAreaOutlineColor.Enabled = !PDDCELPPJJAKKCNKCIPBOIEGIOPHGBDCFEII.Checked;
+					fldAreaOutlineColor.Enabled = !chkAreaOutlineColorRenderer.Checked;
 				}
 				// The enabling below reads the settings as just written above, so it must come
 				// after the assignments.
@@ -129,96 +129,96 @@ namespace LorlaRel.NDK.WinForms
 				// The branches are tested in order: vector-type symbols first, then picture, then
 				// bitmap, then plain pattern fill. The first match wins.
 				if (isFont || isCgm || isSvg || isLine) {
-					FCMNJEFFINPBLGMAFMJOHHCKNHOMFIPJBIDG.Enabled = false;
-					CGCIAEGCEEEJGAIKIHJOPLEHKJABEFMBKPKB.Enabled = false;
-					CPMDCIBKEHBDFACJGIHBGGMEGGPENDAMEPPP.Enabled = false;
-					ADMJMFGFDKOCAKLFGHLKAPFDOMJACPPACODM.Enabled = false;
-					MJBLHPJHCFLBGAOMGEIPCMAPKLINHHKHAOGM.Enabled = !LMKMBIFGPPHHFNNNODAAHJKBFCMPDEEODEEM.Checked;
-					OCGAJELMNKJMMLPADOGJBHPAEGOMMPOPOMNM.Enabled = !LMKMBIFGPPHHFNNNODAAHJKBFCMPDEEODEEM.Checked;
-					LMKMBIFGPPHHFNNNODAAHJKBFCMPDEEODEEM.Enabled = true;
-					DPOFKFDJADMHIIGAAFOKOCEOGHMIBAEJAGBK.Enabled = true;
-					GLHKIIGPANCDNHONMOJKLBBFABFMEMJDGHNJ.Enabled = true;
-					BCGFOIKNEEJFDGHLMMCOAPDFOOGFJDGBGNNE.Enabled = true;
-					KMJCJIEAMHLPCGPAIPJDFNOIFFLGDKCCMPKO.Enabled = true;
-					EEIFGOEHJJBBLPNKDFPLOGBJFMIAHGPNAHMH.Enabled = true;
-					KABOEPBHIBBIEFOBCLKFLPCBAENCLJHHDNLF.Enabled = true;
-					IPIGCOJBHOBGANIHCHNMLIADBEJLFNKEDIPD.Enabled = true;
-					HHONMNKOJACKGAEOOHLINBIKFFJNJDPIEBFO.Enabled = true;
+					lblAreaPattern.Enabled = false;
+					cmbAreaPattern.Enabled = false;
+					lblAreaBitmap.Enabled = false;
+					btnPickAreaBitmap.Enabled = false;
+					lblAreaColor.Enabled = !chkAreaColorRenderer.Checked;
+					btnPickAreaColor.Enabled = !chkAreaColorRenderer.Checked;
+					chkAreaColorRenderer.Enabled = true;
+					lblAreaSymbol.Enabled = true;
+					btnPickAreaSymbol.Enabled = true;
+					lblAreaSymbolGap.Enabled = true;
+					edtAreaSymbolGap.Enabled = true;
+					lblAreaSymbolSize.Enabled = true;
+					edtAreaSymbolSize.Enabled = true;
+					lblAreaSymbolRotate.Enabled = true;
+					edtAreaSymbolRotate.Enabled = true;
 					fldAreaSymbolRotate.Enabled = true;
 				}
 				else if (isPicture) {
-					FCMNJEFFINPBLGMAFMJOHHCKNHOMFIPJBIDG.Enabled = false;
-					CGCIAEGCEEEJGAIKIHJOPLEHKJABEFMBKPKB.Enabled = false;
-					CPMDCIBKEHBDFACJGIHBGGMEGGPENDAMEPPP.Enabled = false;
-					ADMJMFGFDKOCAKLFGHLKAPFDOMJACPPACODM.Enabled = false;
-					MJBLHPJHCFLBGAOMGEIPCMAPKLINHHKHAOGM.Enabled = false;
-					OCGAJELMNKJMMLPADOGJBHPAEGOMMPOPOMNM.Enabled = false;
-					LMKMBIFGPPHHFNNNODAAHJKBFCMPDEEODEEM.Enabled = false;
-					DPOFKFDJADMHIIGAAFOKOCEOGHMIBAEJAGBK.Enabled = true;
-					GLHKIIGPANCDNHONMOJKLBBFABFMEMJDGHNJ.Enabled = true;
-					BCGFOIKNEEJFDGHLMMCOAPDFOOGFJDGBGNNE.Enabled = true;
-					KMJCJIEAMHLPCGPAIPJDFNOIFFLGDKCCMPKO.Enabled = true;
-					EEIFGOEHJJBBLPNKDFPLOGBJFMIAHGPNAHMH.Enabled = true;
-					KABOEPBHIBBIEFOBCLKFLPCBAENCLJHHDNLF.Enabled = true;
-					IPIGCOJBHOBGANIHCHNMLIADBEJLFNKEDIPD.Enabled = true;
-					HHONMNKOJACKGAEOOHLINBIKFFJNJDPIEBFO.Enabled = true;
+					lblAreaPattern.Enabled = false;
+					cmbAreaPattern.Enabled = false;
+					lblAreaBitmap.Enabled = false;
+					btnPickAreaBitmap.Enabled = false;
+					lblAreaColor.Enabled = false;
+					btnPickAreaColor.Enabled = false;
+					chkAreaColorRenderer.Enabled = false;
+					lblAreaSymbol.Enabled = true;
+					btnPickAreaSymbol.Enabled = true;
+					lblAreaSymbolGap.Enabled = true;
+					edtAreaSymbolGap.Enabled = true;
+					lblAreaSymbolSize.Enabled = true;
+					edtAreaSymbolSize.Enabled = true;
+					lblAreaSymbolRotate.Enabled = true;
+					edtAreaSymbolRotate.Enabled = true;
 					fldAreaSymbolRotate.Enabled = true;
 				}
 				else if (isBitmap) {
-					FCMNJEFFINPBLGMAFMJOHHCKNHOMFIPJBIDG.Enabled = false;
-					CGCIAEGCEEEJGAIKIHJOPLEHKJABEFMBKPKB.Enabled = false;
-					CPMDCIBKEHBDFACJGIHBGGMEGGPENDAMEPPP.Enabled = true;
-					ADMJMFGFDKOCAKLFGHLKAPFDOMJACPPACODM.Enabled = true;
-					MJBLHPJHCFLBGAOMGEIPCMAPKLINHHKHAOGM.Enabled = false;
-					OCGAJELMNKJMMLPADOGJBHPAEGOMMPOPOMNM.Enabled = false;
-					LMKMBIFGPPHHFNNNODAAHJKBFCMPDEEODEEM.Enabled = false;
-					DPOFKFDJADMHIIGAAFOKOCEOGHMIBAEJAGBK.Enabled = true;
-					GLHKIIGPANCDNHONMOJKLBBFABFMEMJDGHNJ.Enabled = true;
-					BCGFOIKNEEJFDGHLMMCOAPDFOOGFJDGBGNNE.Enabled = false;
-					KMJCJIEAMHLPCGPAIPJDFNOIFFLGDKCCMPKO.Enabled = false;
-					EEIFGOEHJJBBLPNKDFPLOGBJFMIAHGPNAHMH.Enabled = false;
-					KABOEPBHIBBIEFOBCLKFLPCBAENCLJHHDNLF.Enabled = false;
-					IPIGCOJBHOBGANIHCHNMLIADBEJLFNKEDIPD.Enabled = true;
-					HHONMNKOJACKGAEOOHLINBIKFFJNJDPIEBFO.Enabled = true;
+					lblAreaPattern.Enabled = false;
+					cmbAreaPattern.Enabled = false;
+					lblAreaBitmap.Enabled = true;
+					btnPickAreaBitmap.Enabled = true;
+					lblAreaColor.Enabled = false;
+					btnPickAreaColor.Enabled = false;
+					chkAreaColorRenderer.Enabled = false;
+					lblAreaSymbol.Enabled = true;
+					btnPickAreaSymbol.Enabled = true;
+					lblAreaSymbolGap.Enabled = false;
+					edtAreaSymbolGap.Enabled = false;
+					lblAreaSymbolSize.Enabled = false;
+					edtAreaSymbolSize.Enabled = false;
+					lblAreaSymbolRotate.Enabled = true;
+					edtAreaSymbolRotate.Enabled = true;
 					fldAreaSymbolRotate.Enabled = false;
 				}
 				else {
-					FCMNJEFFINPBLGMAFMJOHHCKNHOMFIPJBIDG.Enabled = true;
-					CGCIAEGCEEEJGAIKIHJOPLEHKJABEFMBKPKB.Enabled = true;
-					CPMDCIBKEHBDFACJGIHBGGMEGGPENDAMEPPP.Enabled = true;
-					ADMJMFGFDKOCAKLFGHLKAPFDOMJACPPACODM.Enabled = true;
-					MJBLHPJHCFLBGAOMGEIPCMAPKLINHHKHAOGM.Enabled = !LMKMBIFGPPHHFNNNODAAHJKBFCMPDEEODEEM.Checked;
-					OCGAJELMNKJMMLPADOGJBHPAEGOMMPOPOMNM.Enabled = !LMKMBIFGPPHHFNNNODAAHJKBFCMPDEEODEEM.Checked;
-					LMKMBIFGPPHHFNNNODAAHJKBFCMPDEEODEEM.Enabled = true;
-					DPOFKFDJADMHIIGAAFOKOCEOGHMIBAEJAGBK.Enabled = true;
-					GLHKIIGPANCDNHONMOJKLBBFABFMEMJDGHNJ.Enabled = true;
-					BCGFOIKNEEJFDGHLMMCOAPDFOOGFJDGBGNNE.Enabled = false;
-					KMJCJIEAMHLPCGPAIPJDFNOIFFLGDKCCMPKO.Enabled = false;
-					EEIFGOEHJJBBLPNKDFPLOGBJFMIAHGPNAHMH.Enabled = false;
-					KABOEPBHIBBIEFOBCLKFLPCBAENCLJHHDNLF.Enabled = false;
-					IPIGCOJBHOBGANIHCHNMLIADBEJLFNKEDIPD.Enabled = false;
-					HHONMNKOJACKGAEOOHLINBIKFFJNJDPIEBFO.Enabled = false;
+					lblAreaPattern.Enabled = true;
+					cmbAreaPattern.Enabled = true;
+					lblAreaBitmap.Enabled = true;
+					btnPickAreaBitmap.Enabled = true;
+					lblAreaColor.Enabled = !chkAreaColorRenderer.Checked;
+					btnPickAreaColor.Enabled = !chkAreaColorRenderer.Checked;
+					chkAreaColorRenderer.Enabled = true;
+					lblAreaSymbol.Enabled = true;
+					btnPickAreaSymbol.Enabled = true;
+					lblAreaSymbolGap.Enabled = false;
+					edtAreaSymbolGap.Enabled = false;
+					lblAreaSymbolSize.Enabled = false;
+					edtAreaSymbolSize.Enabled = false;
+					lblAreaSymbolRotate.Enabled = false;
+					edtAreaSymbolRotate.Enabled = false;
 					fldAreaSymbolRotate.Enabled = false;
 				}
 				// Button previews test the enabled state set above, so they must follow the
 				// enabling step. A disabled button has its image cleared.
-				if (ADMJMFGFDKOCAKLFGHLKAPFDOMJACPPACODM.Enabled) {
-					this.SetButtonBitmap(ADMJMFGFDKOCAKLFGHLKAPFDOMJACPPACODM, fSectionVector.Area.RestoreBitmap());
+				if (btnPickAreaBitmap.Enabled) {
+					this.SetButtonBitmap(btnPickAreaBitmap, fSectionVector.Area.RestoreBitmap());
 				}
 				else {
-					ADMJMFGFDKOCAKLFGHLKAPFDOMJACPPACODM.Image = null;
+					btnPickAreaBitmap.Image = null;
 				}
-				if (OCGAJELMNKJMMLPADOGJBHPAEGOMMPOPOMNM.Enabled) {
-					this.SetButtonColor(OCGAJELMNKJMMLPADOGJBHPAEGOMMPOPOMNM, fSectionVector.Area.Color);
-				}
-				else {
-					OCGAJELMNKJMMLPADOGJBHPAEGOMMPOPOMNM.Image = null;
-				}
-				if (GLHKIIGPANCDNHONMOJKLBBFABFMEMJDGHNJ.Enabled) {
-					this.SetButtonSymbol(GLHKIIGPANCDNHONMOJKLBBFABFMEMJDGHNJ, fSectionVector.Area.Symbol);
+				if (btnPickAreaColor.Enabled) {
+					this.SetButtonColor(btnPickAreaColor, fSectionVector.Area.Color);
 				}
 				else {
-					GLHKIIGPANCDNHONMOJKLBBFABFMEMJDGHNJ.Image = null;
+					btnPickAreaColor.Image = null;
+				}
+				if (btnPickAreaSymbol.Enabled) {
+					this.SetButtonSymbol(btnPickAreaSymbol, fSectionVector.Area.Symbol);
+				}
+				else {
+					btnPickAreaSymbol.Image = null;
 				}
 				// The outline is classified the same way as the fill, using the outline symbol and
 				// outline bitmap. The same variables are reused.
@@ -231,106 +231,106 @@ namespace LorlaRel.NDK.WinForms
 				// The width controls stay tied to their render box in every branch. Only the
 				// style, colour, bitmap, pattern and symbol controls change per kind.
 				if (isFont || isCgm || isSvg || isLine) {
-					MJOMKCIFAJGAAKKPKFGJAIDBEALFFBPMOLII.Enabled = false;
-					LNBPBBFMHCILGJLKJNOOBOCAMCJELICPKIBO.Enabled = false;
-					JDLMCFBODILBFHCDHJIPMHJFGJEEDBJLPBPC.Enabled = !HKKFHMBCJEBPEPAAOPPEHMFAPINICFKJHONF.Checked;
-					DGNHBELECCAHKDOBAHHLOGLAFMKALEMBIIFP.Enabled = !HKKFHMBCJEBPEPAAOPPEHMFAPINICFKJHONF.Checked;
-					HKKFHMBCJEBPEPAAOPPEHMFAPINICFKJHONF.Enabled = true;
-					HFCCIIMOPHOFHDLCDNOOPEIAHHCKGFCNNLKP.Enabled = !PDDCELPPJJAKKCNKCIPBOIEGIOPHGBDCFEII.Checked;
-					CCPIEBPMFEAELMKFIDHPAMPMOIDGLCGPEDOL.Enabled = !PDDCELPPJJAKKCNKCIPBOIEGIOPHGBDCFEII.Checked;
-					PDDCELPPJJAKKCNKCIPBOIEGIOPHGBDCFEII.Enabled = true;
-					ICFNLEJAFOJOPDCBJJCBGMKPLJPNEIOIJACH.Enabled = false;
-					EDIMKDCGCMNMGOGJLILNHMNKKDJFPEPJCJOE.Enabled = false;
-					FFABFAMDGJPCBLBKMANHNJOIPPNLMJIHAEJA.Enabled = false;
-					HKOJLOOIDHPCPGBLAGJAHGNPAJFBCACOPPDF.Enabled = false;
-					KEPCNPBCCKIHJEEPPHELNPGOAMKKNAFJNJMC.Enabled = true;
-					FCBLKPPGMHBMHJGINKKFJKMEAFGHDBIPGAAB.Enabled = true;
-					NCHJEHPCFMMJBKNHHBHMKDDKINKCDMFBIACP.Enabled = true;
-					BPKFECFAACMEDKDCLCFJHJOALGCLIJKHKAFA.Enabled = true;
-					JGBOPFKHCBLJOHGBKNNOHBAIKFKEKOEFFALL.Enabled = true;
-					ELKIKDMBFNFJKIBBKOCKJJBLIINIMNHBHLDD.Enabled = true;
+					lblAreaOutlineStyle.Enabled = false;
+					cmbAreaOutlineStyle.Enabled = false;
+					lblAreaOutlineWidth.Enabled = !chkAreaOutlineWidthRenderer.Checked;
+					edtAreaOutlineWidth.Enabled = !chkAreaOutlineWidthRenderer.Checked;
+					chkAreaOutlineWidthRenderer.Enabled = true;
+					lblAreaOutlineColor.Enabled = !chkAreaOutlineColorRenderer.Checked;
+					btnPickAreaOutlineColor.Enabled = !chkAreaOutlineColorRenderer.Checked;
+					chkAreaOutlineColorRenderer.Enabled = true;
+					lblAreaOutlineBitmap.Enabled = false;
+					btnPickAreaOutlineBitmap.Enabled = false;
+					lblAreaOutlinePattern.Enabled = false;
+					cmbAreaOutlinePattern.Enabled = false;
+					lblAreaOutlineSymbol.Enabled = true;
+					btnPickAreaOutlineSymbol.Enabled = true;
+					lblAreaOutlineSymbolGap.Enabled = true;
+					edtAreaOutlineSymbolGap.Enabled = true;
+					lblAreaOutlineSymbolRotate.Enabled = true;
+					edtAreaOutlineSymbolRotate.Enabled = true;
 				}
 				else if (isPicture) {
-					MJOMKCIFAJGAAKKPKFGJAIDBEALFFBPMOLII.Enabled = false;
-					LNBPBBFMHCILGJLKJNOOBOCAMCJELICPKIBO.Enabled = false;
-					JDLMCFBODILBFHCDHJIPMHJFGJEEDBJLPBPC.Enabled = !HKKFHMBCJEBPEPAAOPPEHMFAPINICFKJHONF.Checked;
-					DGNHBELECCAHKDOBAHHLOGLAFMKALEMBIIFP.Enabled = !HKKFHMBCJEBPEPAAOPPEHMFAPINICFKJHONF.Checked;
-					HKKFHMBCJEBPEPAAOPPEHMFAPINICFKJHONF.Enabled = true;
-					HFCCIIMOPHOFHDLCDNOOPEIAHHCKGFCNNLKP.Enabled = false;
-					CCPIEBPMFEAELMKFIDHPAMPMOIDGLCGPEDOL.Enabled = false;
-					PDDCELPPJJAKKCNKCIPBOIEGIOPHGBDCFEII.Enabled = false;
-					ICFNLEJAFOJOPDCBJJCBGMKPLJPNEIOIJACH.Enabled = false;
-					EDIMKDCGCMNMGOGJLILNHMNKKDJFPEPJCJOE.Enabled = false;
-					FFABFAMDGJPCBLBKMANHNJOIPPNLMJIHAEJA.Enabled = false;
-					HKOJLOOIDHPCPGBLAGJAHGNPAJFBCACOPPDF.Enabled = false;
-					KEPCNPBCCKIHJEEPPHELNPGOAMKKNAFJNJMC.Enabled = true;
-					FCBLKPPGMHBMHJGINKKFJKMEAFGHDBIPGAAB.Enabled = true;
-					NCHJEHPCFMMJBKNHHBHMKDDKINKCDMFBIACP.Enabled = true;
-					BPKFECFAACMEDKDCLCFJHJOALGCLIJKHKAFA.Enabled = true;
-					JGBOPFKHCBLJOHGBKNNOHBAIKFKEKOEFFALL.Enabled = true;
-					ELKIKDMBFNFJKIBBKOCKJJBLIINIMNHBHLDD.Enabled = true;
+					lblAreaOutlineStyle.Enabled = false;
+					cmbAreaOutlineStyle.Enabled = false;
+					lblAreaOutlineWidth.Enabled = !chkAreaOutlineWidthRenderer.Checked;
+					edtAreaOutlineWidth.Enabled = !chkAreaOutlineWidthRenderer.Checked;
+					chkAreaOutlineWidthRenderer.Enabled = true;
+					lblAreaOutlineColor.Enabled = false;
+					btnPickAreaOutlineColor.Enabled = false;
+					chkAreaOutlineColorRenderer.Enabled = false;
+					lblAreaOutlineBitmap.Enabled = false;
+					btnPickAreaOutlineBitmap.Enabled = false;
+					lblAreaOutlinePattern.Enabled = false;
+					cmbAreaOutlinePattern.Enabled = false;
+					lblAreaOutlineSymbol.Enabled = true;
+					btnPickAreaOutlineSymbol.Enabled = true;
+					lblAreaOutlineSymbolGap.Enabled = true;
+					edtAreaOutlineSymbolGap.Enabled = true;
+					lblAreaOutlineSymbolRotate.Enabled = true;
+					edtAreaOutlineSymbolRotate.Enabled = true;
 				}
 				else if (isBitmap) {
-					MJOMKCIFAJGAAKKPKFGJAIDBEALFFBPMOLII.Enabled = true;
-					LNBPBBFMHCILGJLKJNOOBOCAMCJELICPKIBO.Enabled = true;
-					JDLMCFBODILBFHCDHJIPMHJFGJEEDBJLPBPC.Enabled = !HKKFHMBCJEBPEPAAOPPEHMFAPINICFKJHONF.Checked;
-					DGNHBELECCAHKDOBAHHLOGLAFMKALEMBIIFP.Enabled = !HKKFHMBCJEBPEPAAOPPEHMFAPINICFKJHONF.Checked;
-					HKKFHMBCJEBPEPAAOPPEHMFAPINICFKJHONF.Enabled = true;
-					HFCCIIMOPHOFHDLCDNOOPEIAHHCKGFCNNLKP.Enabled = false;
-					CCPIEBPMFEAELMKFIDHPAMPMOIDGLCGPEDOL.Enabled = false;
-					PDDCELPPJJAKKCNKCIPBOIEGIOPHGBDCFEII.Enabled = false;
-					ICFNLEJAFOJOPDCBJJCBGMKPLJPNEIOIJACH.Enabled = true;
-					EDIMKDCGCMNMGOGJLILNHMNKKDJFPEPJCJOE.Enabled = true;
-					FFABFAMDGJPCBLBKMANHNJOIPPNLMJIHAEJA.Enabled = false;
-					HKOJLOOIDHPCPGBLAGJAHGNPAJFBCACOPPDF.Enabled = false;
-					KEPCNPBCCKIHJEEPPHELNPGOAMKKNAFJNJMC.Enabled = true;
-					FCBLKPPGMHBMHJGINKKFJKMEAFGHDBIPGAAB.Enabled = true;
-					NCHJEHPCFMMJBKNHHBHMKDDKINKCDMFBIACP.Enabled = false;
-					BPKFECFAACMEDKDCLCFJHJOALGCLIJKHKAFA.Enabled = false;
-					JGBOPFKHCBLJOHGBKNNOHBAIKFKEKOEFFALL.Enabled = true;
-					ELKIKDMBFNFJKIBBKOCKJJBLIINIMNHBHLDD.Enabled = true;
+					lblAreaOutlineStyle.Enabled = true;
+					cmbAreaOutlineStyle.Enabled = true;
+					lblAreaOutlineWidth.Enabled = !chkAreaOutlineWidthRenderer.Checked;
+					edtAreaOutlineWidth.Enabled = !chkAreaOutlineWidthRenderer.Checked;
+					chkAreaOutlineWidthRenderer.Enabled = true;
+					lblAreaOutlineColor.Enabled = false;
+					btnPickAreaOutlineColor.Enabled = false;
+					chkAreaOutlineColorRenderer.Enabled = false;
+					lblAreaOutlineBitmap.Enabled = true;
+					btnPickAreaOutlineBitmap.Enabled = true;
+					lblAreaOutlinePattern.Enabled = false;
+					cmbAreaOutlinePattern.Enabled = false;
+					lblAreaOutlineSymbol.Enabled = true;
+					btnPickAreaOutlineSymbol.Enabled = true;
+					lblAreaOutlineSymbolGap.Enabled = false;
+					edtAreaOutlineSymbolGap.Enabled = false;
+					lblAreaOutlineSymbolRotate.Enabled = true;
+					edtAreaOutlineSymbolRotate.Enabled = true;
 				}
 				else {
-					MJOMKCIFAJGAAKKPKFGJAIDBEALFFBPMOLII.Enabled = true;
-					LNBPBBFMHCILGJLKJNOOBOCAMCJELICPKIBO.Enabled = true;
-					JDLMCFBODILBFHCDHJIPMHJFGJEEDBJLPBPC.Enabled = !HKKFHMBCJEBPEPAAOPPEHMFAPINICFKJHONF.Checked;
-					DGNHBELECCAHKDOBAHHLOGLAFMKALEMBIIFP.Enabled = !HKKFHMBCJEBPEPAAOPPEHMFAPINICFKJHONF.Checked;
-					HKKFHMBCJEBPEPAAOPPEHMFAPINICFKJHONF.Enabled = true;
-					HFCCIIMOPHOFHDLCDNOOPEIAHHCKGFCNNLKP.Enabled = !PDDCELPPJJAKKCNKCIPBOIEGIOPHGBDCFEII.Checked;
-					CCPIEBPMFEAELMKFIDHPAMPMOIDGLCGPEDOL.Enabled = !PDDCELPPJJAKKCNKCIPBOIEGIOPHGBDCFEII.Checked;
-					PDDCELPPJJAKKCNKCIPBOIEGIOPHGBDCFEII.Enabled = true;
-					ICFNLEJAFOJOPDCBJJCBGMKPLJPNEIOIJACH.Enabled = true;
-					EDIMKDCGCMNMGOGJLILNHMNKKDJFPEPJCJOE.Enabled = true;
-					FFABFAMDGJPCBLBKMANHNJOIPPNLMJIHAEJA.Enabled = true;
-					HKOJLOOIDHPCPGBLAGJAHGNPAJFBCACOPPDF.Enabled = true;
-					KEPCNPBCCKIHJEEPPHELNPGOAMKKNAFJNJMC.Enabled = true;
-					FCBLKPPGMHBMHJGINKKFJKMEAFGHDBIPGAAB.Enabled = true;
-					NCHJEHPCFMMJBKNHHBHMKDDKINKCDMFBIACP.Enabled = false;
-					BPKFECFAACMEDKDCLCFJHJOALGCLIJKHKAFA.Enabled = false;
-					JGBOPFKHCBLJOHGBKNNOHBAIKFKEKOEFFALL.Enabled = false;
-					ELKIKDMBFNFJKIBBKOCKJJBLIINIMNHBHLDD.Enabled = false;
+					lblAreaOutlineStyle.Enabled = true;
+					cmbAreaOutlineStyle.Enabled = true;
+					lblAreaOutlineWidth.Enabled = !chkAreaOutlineWidthRenderer.Checked;
+					edtAreaOutlineWidth.Enabled = !chkAreaOutlineWidthRenderer.Checked;
+					chkAreaOutlineWidthRenderer.Enabled = true;
+					lblAreaOutlineColor.Enabled = !chkAreaOutlineColorRenderer.Checked;
+					btnPickAreaOutlineColor.Enabled = !chkAreaOutlineColorRenderer.Checked;
+					chkAreaOutlineColorRenderer.Enabled = true;
+					lblAreaOutlineBitmap.Enabled = true;
+					btnPickAreaOutlineBitmap.Enabled = true;
+					lblAreaOutlinePattern.Enabled = true;
+					cmbAreaOutlinePattern.Enabled = true;
+					lblAreaOutlineSymbol.Enabled = true;
+					btnPickAreaOutlineSymbol.Enabled = true;
+					lblAreaOutlineSymbolGap.Enabled = false;
+					edtAreaOutlineSymbolGap.Enabled = false;
+					lblAreaOutlineSymbolRotate.Enabled = false;
+					edtAreaOutlineSymbolRotate.Enabled = false;
 				}
 				// The outline previews likewise depend on the enabled state set just above.
-				if (EDIMKDCGCMNMGOGJLILNHMNKKDJFPEPJCJOE.Enabled) {
-					this.SetButtonBitmap(EDIMKDCGCMNMGOGJLILNHMNKKDJFPEPJCJOE, fSectionVector.Area.RestoreOutlineBitmap());
+				if (btnPickAreaOutlineBitmap.Enabled) {
+					this.SetButtonBitmap(btnPickAreaOutlineBitmap, fSectionVector.Area.RestoreOutlineBitmap());
 				}
 				else {
-					EDIMKDCGCMNMGOGJLILNHMNKKDJFPEPJCJOE.Image = null;
+					btnPickAreaOutlineBitmap.Image = null;
 				}
-				if (CCPIEBPMFEAELMKFIDHPAMPMOIDGLCGPEDOL.Enabled) {
-					this.SetButtonColor(CCPIEBPMFEAELMKFIDHPAMPMOIDGLCGPEDOL, fSectionVector.Area.OutlineColor);
-				}
-				else {
-					CCPIEBPMFEAELMKFIDHPAMPMOIDGLCGPEDOL.Image = null;
-				}
-				if (FCBLKPPGMHBMHJGINKKFJKMEAFGHDBIPGAAB.Enabled) {
-					this.SetButtonSymbol(FCBLKPPGMHBMHJGINKKFJKMEAFGHDBIPGAAB, fSectionVector.Area.OutlineSymbol);
+				if (btnPickAreaOutlineColor.Enabled) {
+					this.SetButtonColor(btnPickAreaOutlineColor, fSectionVector.Area.OutlineColor);
 				}
 				else {
-					FCBLKPPGMHBMHJGINKKFJKMEAFGHDBIPGAAB.Image = null;
+					btnPickAreaOutlineColor.Image = null;
+				}
+				if (btnPickAreaOutlineSymbol.Enabled) {
+					this.SetButtonSymbol(btnPickAreaOutlineSymbol, fSectionVector.Area.OutlineSymbol);
+				}
+				else {
+					btnPickAreaOutlineSymbol.Image = null;
 				}
 				// The smart-size spin box is usable only while no size field is chosen.
-				BJMEMDKEIHGJAPDKMDCCJADDKGJMLJKFBAJA.Enabled = __Global.IsStringEmpty(NJCINFDDFGEMAFBBGDLONKJMBIOMEEODBHIK.Text);
+				edtAreaSmartSize.Enabled = __Global.IsStringEmpty(cmbAreaSmartSizeField.Text);
 				// The previews and state are refreshed last, after all settings and enabled flags
 				// are final.
 				this.updatePreview(sender);

@@ -11,12 +11,12 @@ namespace LorlaRel.NDK.WinForms
 		/// </summary>
 		private void localizeArea( Object sender )
 		{
-			DDNJPPEKLDFJFJJPMLGIKFCELBHFMDKMNNOP.Text = __Global.PrepareLabel( LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_TAB_AREA ) ) ;
-			DNNGBDCDEFNJNLJGHNJDLEPPOFFIGFKKNGFC.Text = __Global.PrepareLabel( LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_TAB_OUTLINE ) ) ;
-			KGBOIOFELBJLNJJHCIOCIJOIHDJLFIHNOLOP.Text = __Global.PrepareLabel( LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_TAB_SMART ) ) ;
+			tabAreaMain.Text = __Global.PrepareLabel( LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_TAB_AREA ) ) ;
+			tabAreaOutline.Text = __Global.PrepareLabel( LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_TAB_OUTLINE ) ) ;
+			tabAreaSmart.Text = __Global.PrepareLabel( LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_TAB_SMART ) ) ;
 			
-			FCMNJEFFINPBLGMAFMJOHHCKNHOMFIPJBIDG.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_PATTERN ) ;
-			System.Windows.Forms.ComboBox.ObjectCollection items = CGCIAEGCEEEJGAIKIHJOPLEHKJABEFMBKPKB.Items ;
+			lblAreaPattern.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_PATTERN ) ;
+			System.Windows.Forms.ComboBox.ObjectCollection items = cmbAreaPattern.Items ;
 			// Cleared first so repeated calls do not append the entries twice.
 			items.Clear();
 			items.Add("Solid") ;
@@ -28,18 +28,18 @@ namespace LorlaRel.NDK.WinForms
 			items.Add("Dense 1") ;
 			items.Add("Dense 2") ;
 			
-			CPMDCIBKEHBDFACJGIHBGGMEGGPENDAMEPPP.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_BITMAP ) ;
-			MJBLHPJHCFLBGAOMGEIPCMAPKLINHHKHAOGM.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_COLOR ) ;
+			lblAreaBitmap.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_BITMAP ) ;
+			lblAreaColor.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_COLOR ) ;
 
-			LMKMBIFGPPHHFNNNODAAHJKBFCMPDEEODEEM.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_USERENDERER ) ;
+			chkAreaColorRenderer.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_USERENDERER ) ;
 
-			DPOFKFDJADMHIIGAAFOKOCEOGHMIBAEJAGBK.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SYMBOL ) ;
-			BCGFOIKNEEJFDGHLMMCOAPDFOOGFJDGBGNNE.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SYMBOLGAP ) ;
-			IPIGCOJBHOBGANIHCHNMLIADBEJLFNKEDIPD.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SYMBOLROTATE ) ;
-			EEIFGOEHJJBBLPNKDFPLOGBJFMIAHGPNAHMH.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SYMBOLSIZE ) ;
+			lblAreaSymbol.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SYMBOL ) ;
+			lblAreaSymbolGap.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SYMBOLGAP ) ;
+			lblAreaSymbolRotate.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SYMBOLROTATE ) ;
+			lblAreaSymbolSize.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SYMBOLSIZE ) ;
 			
-			MJOMKCIFAJGAAKKPKFGJAIDBEALFFBPMOLII.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_STYLE ) ;
-			items = LNBPBBFMHCILGJLKJNOOBOCAMCJELICPKIBO.Items ;
+			lblAreaOutlineStyle.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_STYLE ) ;
+			items = cmbAreaOutlineStyle.Items ;
 			items.Clear();
 			items.Add("Dash") ;
 			items.Add("Dash-dot") ;
@@ -48,13 +48,13 @@ namespace LorlaRel.NDK.WinForms
 			items.Add("Use patterns") ;
 			items.Add("Use symbols") ;
 
-			JDLMCFBODILBFHCDHJIPMHJFGJEEDBJLPBPC.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_WIDTH ) ;
-			HKKFHMBCJEBPEPAAOPPEHMFAPINICFKJHONF.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_USERENDERER ) ;
-			HFCCIIMOPHOFHDLCDNOOPEIAHHCKGFCNNLKP.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_COLOR ) ;
-			PDDCELPPJJAKKCNKCIPBOIEGIOPHGBDCFEII.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_USERENDERER ) ;
-			ICFNLEJAFOJOPDCBJJCBGMKPLJPNEIOIJACH.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_BITMAP ) ;
-			FFABFAMDGJPCBLBKMANHNJOIPPNLMJIHAEJA.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_PATTERN ) ;
-			items = HKOJLOOIDHPCPGBLAGJAHGNPAJFBCACOPPDF.Items ;
+			lblAreaOutlineWidth.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_WIDTH ) ;
+			chkAreaOutlineWidthRenderer.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_USERENDERER ) ;
+			lblAreaOutlineColor.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_COLOR ) ;
+			chkAreaOutlineColorRenderer.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_USERENDERER ) ;
+			lblAreaOutlineBitmap.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_BITMAP ) ;
+			lblAreaOutlinePattern.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_PATTERN ) ;
+			items = cmbAreaOutlinePattern.Items ;
 			items.Clear();
 			items.Add("Solid") ;
 			items.Add("Clear") ;
@@ -65,21 +65,21 @@ namespace LorlaRel.NDK.WinForms
 			items.Add("Dense 1") ;
 			items.Add("Dense 2") ;
 
-			KEPCNPBCCKIHJEEPPHELNPGOAMKKNAFJNJMC.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SYMBOL ) ;
-			NCHJEHPCFMMJBKNHHBHMKDDKINKCDMFBIACP.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SYMBOLGAP ) ;
-			JGBOPFKHCBLJOHGBKNNOHBAIKFKEKOEFFALL.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SYMBOLROTATE ) ;
+			lblAreaOutlineSymbol.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SYMBOL ) ;
+			lblAreaOutlineSymbolGap.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SYMBOLGAP ) ;
+			lblAreaOutlineSymbolRotate.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SYMBOLROTATE ) ;
 
-			AHFFKANAABFBJMJLGBFEPIOMEFOILAFNLCOK.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SIZE ) ;
-			EBGIKNBLKDOPIPNCBFAICPFFJLKJLKNFBIMF.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_FIELD ) ;
+			lblAreaSmartSize.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SIZE ) ;
+			lblAreaSmartSizeField.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_FIELD ) ;
 			
-			OGPHDEBNLJCBCDNDGBLGMAICEMDIEAGHICGB.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_INCLUDEINLEGEND ) ;
+			chkAreaShowLegend.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_INCLUDEINLEGEND ) ;
 
 			// The tab host is cleared and refilled so that only these three tabs show, in this
 			// order.
-			EKHCALMDEFGBDCONJIFBCMBILPOBBLANMGJM.Controls.Clear();
-			EKHCALMDEFGBDCONJIFBCMBILPOBBLANMGJM.Controls.Add( DDNJPPEKLDFJFJJPMLGIKFCELBHFMDKMNNOP );
-			EKHCALMDEFGBDCONJIFBCMBILPOBBLANMGJM.Controls.Add( DNNGBDCDEFNJNLJGHNJDLEPPOFFIGFKKNGFC );
-			EKHCALMDEFGBDCONJIFBCMBILPOBBLANMGJM.Controls.Add( KGBOIOFELBJLNJJHCIOCIJOIHDJLFIHNOLOP );
+			pgcArea.Controls.Clear();
+			pgcArea.Controls.Add( tabAreaMain );
+			pgcArea.Controls.Add( tabAreaOutline );
+			pgcArea.Controls.Add( tabAreaSmart );
 		}
 
 		/// <summary>
@@ -102,36 +102,36 @@ namespace LorlaRel.NDK.WinForms
 				// Each combo index is the enum value cast to int, so the item lists added in
 				// localizeArea must stay in enum order; reordering them shows the wrong pattern or
 				// style.
-				CGCIAEGCEEEJGAIKIHJOPLEHKJABEFMBKPKB.SelectedIndex = (int)params1.Pattern ;
-				SetButtonBitmap( ADMJMFGFDKOCAKLFGHLKAPFDOMJACPPACODM, params1.RestoreBitmap() ) ;
+				cmbAreaPattern.SelectedIndex = (int)params1.Pattern ;
+				SetButtonBitmap( btnPickAreaBitmap, params1.RestoreBitmap() ) ;
 				// A color equal to ConvertColor( 16750899 ) is read as "use renderer": the box is
 				// checked and the color picker keeps its previous value.
-				LMKMBIFGPPHHFNNNODAAHJKBFCMPDEEODEEM.Checked = params1.Color == LorlaRel.NDK.__Global.ConvertColor( 16750899 ) ;
-				if ( !LMKMBIFGPPHHFNNNODAAHJKBFCMPDEEODEEM.Checked )
-					SetButtonColor( OCGAJELMNKJMMLPADOGJBHPAEGOMMPOPOMNM, params1.Color ) ;
-				SetButtonSymbol( GLHKIIGPANCDNHONMOJKLBBFABFMEMJDGHNJ, params1.Symbol ) ;
-				KMJCJIEAMHLPCGPAIPJDFNOIFFLGDKCCMPKO.Value = params1.SymbolGap ;
+				chkAreaColorRenderer.Checked = params1.Color == LorlaRel.NDK.__Global.ConvertColor( 16750899 ) ;
+				if ( !chkAreaColorRenderer.Checked )
+					SetButtonColor( btnPickAreaColor, params1.Color ) ;
+				SetButtonSymbol( btnPickAreaSymbol, params1.Symbol ) ;
+				edtAreaSymbolGap.Value = params1.SymbolGap ;
 				// Rotations are stored in radians and shown in degrees.
-				HHONMNKOJACKGAEOOHLINBIKFFJNJDPIEBFO.Value = LorlaRel.RTL.__Global.RadToDeg( params1.SymbolRotate ) ;
+				edtAreaSymbolRotate.Value = LorlaRel.RTL.__Global.RadToDeg( params1.SymbolRotate ) ;
 				// The symbol size is rounded for the control, so a stored 2.6 shows as 3.
-				KABOEPBHIBBIEFOBCLKFLPCBAENCLJHHDNLF.Value = LorlaRel.RTL.__Global.Round( params1.SymbolSize ) ;
-				LNBPBBFMHCILGJLKJNOOBOCAMCJELICPKIBO.SelectedIndex = (int)params1.OutlineStyle ;
+				edtAreaSymbolSize.Value = LorlaRel.RTL.__Global.Round( params1.SymbolSize ) ;
+				cmbAreaOutlineStyle.SelectedIndex = (int)params1.OutlineStyle ;
 				// An outline width of -268435455 is read as "use renderer" in the same way, so the
 				// width control is left untouched then.
-				HKKFHMBCJEBPEPAAOPPEHMFAPINICFKJHONF.Checked = params1.OutlineWidth == -268435455 ;
-				if ( !HKKFHMBCJEBPEPAAOPPEHMFAPINICFKJHONF.Checked )
-					DGNHBELECCAHKDOBAHHLOGLAFMKALEMBIIFP.Value = params1.OutlineWidth;
-				PDDCELPPJJAKKCNKCIPBOIEGIOPHGBDCFEII.Checked = params1.OutlineColor == LorlaRel.NDK.__Global.ConvertColor( 16750899 ) ;
-				if ( !PDDCELPPJJAKKCNKCIPBOIEGIOPHGBDCFEII.Checked )
-					SetButtonColor( CCPIEBPMFEAELMKFIDHPAMPMOIDGLCGPEDOL, params1.OutlineColor ) ;
-				SetButtonBitmap( EDIMKDCGCMNMGOGJLILNHMNKKDJFPEPJCJOE, params1.RestoreOutlineBitmap() ) ;
-				HKOJLOOIDHPCPGBLAGJAHGNPAJFBCACOPPDF.SelectedIndex = (int)params1.OutlinePattern ;
-				SetButtonSymbol( FCBLKPPGMHBMHJGINKKFJKMEAFGHDBIPGAAB, params1.OutlineSymbol ) ;
-				BPKFECFAACMEDKDCLCFJHJOALGCLIJKHKAFA.Value = params1.OutlineSymbolGap ;
-				ELKIKDMBFNFJKIBBKOCKJJBLIINIMNHBHLDD.Value = LorlaRel.RTL.__Global.RadToDeg( params1.OutlineSymbolRotate ) ;
-				BJMEMDKEIHGJAPDKMDCCJADDKGJMLJKFBAJA.Value = params1.SmartSize ;
-				NJCINFDDFGEMAFBBGDLONKJMBIOMEEODBHIK.Text = params1.SmartSizeField ;
-				OGPHDEBNLJCBCDNDGBLGMAICEMDIEAGHICGB.Checked = params1.ShowLegend ;
+				chkAreaOutlineWidthRenderer.Checked = params1.OutlineWidth == -268435455 ;
+				if ( !chkAreaOutlineWidthRenderer.Checked )
+					edtAreaOutlineWidth.Value = params1.OutlineWidth;
+				chkAreaOutlineColorRenderer.Checked = params1.OutlineColor == LorlaRel.NDK.__Global.ConvertColor( 16750899 ) ;
+				if ( !chkAreaOutlineColorRenderer.Checked )
+					SetButtonColor( btnPickAreaOutlineColor, params1.OutlineColor ) ;
+				SetButtonBitmap( btnPickAreaOutlineBitmap, params1.RestoreOutlineBitmap() ) ;
+				cmbAreaOutlinePattern.SelectedIndex = (int)params1.OutlinePattern ;
+				SetButtonSymbol( btnPickAreaOutlineSymbol, params1.OutlineSymbol ) ;
+				edtAreaOutlineSymbolGap.Value = params1.OutlineSymbolGap ;
+				edtAreaOutlineSymbolRotate.Value = LorlaRel.RTL.__Global.RadToDeg( params1.OutlineSymbolRotate ) ;
+				edtAreaSmartSize.Value = params1.SmartSize ;
+				cmbAreaSmartSizeField.Text = params1.SmartSizeField ;
+				chkAreaShowLegend.Checked = params1.ShowLegend ;
 			}
 			finally
 			{

@@ -37,42 +37,42 @@ namespace LorlaRel.NDK.WinForms
 
               // The combo item order must follow the DRAROVEL_ChartStyle enum order, because the index
               // is cast directly both ways.
-              HHJIPKOBLBDJBNBJJEIAOGBCJAJFIBPBEGFH.SelectedIndex    = (int)p.Style ;
+              cmbChartType.SelectedIndex    = (int)p.Style ;
               // The checkbox is ticked only when Size equals the fixed value written by
               // ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB. In that case the numeric control keeps whatever value it
               // already had.
-              FFFNFJJJJCEPFDJCAEJGIACMPFEFAEIBPGJJ.Checked          = p.Size == -268435455 ;
-              if ( !FFFNFJJJJCEPFDJCAEJGIACMPFEFAEIBPGJJ.Checked )
+              chkChartSizeRenderer.Checked          = p.Size == -268435455 ;
+              if ( !chkChartSizeRenderer.Checked )
                    numericUpDownChartSize.Value  = p.Size ;
-              LAMNKFEFDJJGJBLOHJMMJCOHJHIIGBAHHACN.Checked           = p.ShowLegend ;
+              chkChartShowLegend.Checked           = p.ShowLegend ;
 
               //values
               r = fSectionVector.Render ;
 
               textBoxChartMin.Text     = getChartItem( r.Chart, 0 ) ;
               textBoxChartMax.Text     = getChartItem( r.Chart, 1 ) ;
-              GJNHBDLOJOKFDPKFCNMMGDGGHJJGKBCEKFPG.Text  = getChartItem( r.Chart, 2 ) ;
-              OCOHIKNGKKNOIFCLNMMLIJBGKFHCNELGDCGP.Text  = getChartItem( r.Chart, 3 ) ;
-              NABKMCFFAHLHIAIPLPDJOKPKHAEJIMCLPGKD.Text  = getChartItem( r.Chart, 4 ) ;
-              KHAPBOFBJHBJAFEKPKKCKOFNLCKHPKHKMHJA.Text  = getChartItem( r.Chart, 5 ) ;
-              EHNCIOCEFCBJLAHJLACEPPGKBJJBLIBJFAAJ.Text  = getChartItem( r.Chart, 6 ) ;
-              EKEKPMJCAHIBIFHADLHENLDJFODADNNGGBDK.Text  = getChartItem( r.Chart, 7 ) ;
-              MGFMCJBJFAGIHOCPDCLGFDLDEPAOOFDAADFM.Text  = getChartItem( r.Chart, 8 ) ;
-              AKFNBHCDKDMAPLAPHOMELECLCEOOIHAGDNEM.Text  = getChartItem( r.Chart, 9 ) ;
+              cmbChartValueItem1.Text  = getChartItem( r.Chart, 2 ) ;
+              cmbChartValueItem2.Text  = getChartItem( r.Chart, 3 ) ;
+              cmbChartValueItem3.Text  = getChartItem( r.Chart, 4 ) ;
+              cmbChartValueItem4.Text  = getChartItem( r.Chart, 5 ) ;
+              cmbChartValueItem5.Text  = getChartItem( r.Chart, 6 ) ;
+              cmbChartValueItem6.Text  = getChartItem( r.Chart, 7 ) ;
+              cmbChartValueItem7.Text  = getChartItem( r.Chart, 8 ) ;
+              cmbChartValueItem8.Text  = getChartItem( r.Chart, 9 ) ;
 
               p = fSectionVector.Chart ;
 
               // legend initialization
 
               //legend
-              BLPKNCBMCNCGFCFPAJABLPGJLEIHAIEHMCOI.Text = getChartItem( p.Legend, 2 ) ;
-              PBGBNBBMBDNJIDMFGAJPLPCMPIGCOILOFFHB.Text = getChartItem( p.Legend, 3 ) ;
-              PHJPJHBNGHMMDMDCJGICCMJNEFOKBAPBJBLN.Text = getChartItem( p.Legend, 4 ) ;
-              HNHEJOHKIMMLMIBNAFEFAINDJELKBMBAKAIO.Text = getChartItem( p.Legend, 5 ) ;
-              JOFKKOILJGOKMDDEMGLAMDDFKCCPGKLEDHBH.Text = getChartItem( p.Legend, 6 ) ;
-              CKHNBLMDLAMBHAKLDGLFDMHBFKFGOOOPAGCE.Text = getChartItem( p.Legend, 7 ) ;
-              GHIJLAKIAAIDMKJBBEIIFGKDFAEHDLOIGEEC.Text = getChartItem( p.Legend, 8 ) ;
-              IPIHDKIKEDLOIAHIFFFLLGFCOPJKJIKDFKFC.Text = getChartItem( p.Legend, 9 ) ;
+              edtChartLegend1.Text = getChartItem( p.Legend, 2 ) ;
+              edtChartLegend2.Text = getChartItem( p.Legend, 3 ) ;
+              edtChartLegend3.Text = getChartItem( p.Legend, 4 ) ;
+              edtChartLegend4.Text = getChartItem( p.Legend, 5 ) ;
+              edtChartLegend5.Text = getChartItem( p.Legend, 6 ) ;
+              edtChartLegend6.Text = getChartItem( p.Legend, 7 ) ;
+              edtChartLegend7.Text = getChartItem( p.Legend, 8 ) ;
+              edtChartLegend8.Text = getChartItem( p.Legend, 9 ) ;
              }
              finally {
                  UnlockPause() ;
@@ -89,28 +89,28 @@ namespace LorlaRel.NDK.WinForms
               if ( !IsPaused() ) {
                DRAROVEL_ParamsChart p = fSectionVector.Chart ;
 
-               p.Style = (DRAROVEL_ChartStyle)HHJIPKOBLBDJBNBJJEIAOGBCJAJFIBPBEGFH.SelectedIndex ;
+               p.Style = (DRAROVEL_ChartStyle)cmbChartType.SelectedIndex ;
                // When the checkbox is on, Size holds the fixed value -268435455 instead of the
                // numeric control's value. form_OnPopulate checks for that same value to restore
                // the checkbox.
-               if ( FFFNFJJJJCEPFDJCAEJGIACMPFEFAEIBPGJJ.Checked )
+               if ( chkChartSizeRenderer.Checked )
                     p.Size = -268435455 ;
                else
                     p.Size = (int)LorlaRel.RTL.__Global.Round( numericUpDownChartSize.Value ) ;
-               p.ShowLegend = LAMNKFEFDJJGJBLOHJMMJCOHJHIIGBAHHACN.Checked ;
+               p.ShowLegend = chkChartShowLegend.Checked ;
 
                // The order of the items fixes their index: min is 0, max is 1, then values 2..9.
                // This matches the indices read back by getChartItem in form_OnPopulate.
                fSectionVector.Render.Chart = formatChartItem( textBoxChartMin.Text    ) +
                                            formatChartItem( textBoxChartMax.Text    ) +
-                                           formatChartItem( GJNHBDLOJOKFDPKFCNMMGDGGHJJGKBCEKFPG.Text ) +
-                                           formatChartItem( OCOHIKNGKKNOIFCLNMMLIJBGKFHCNELGDCGP.Text ) +
-                                           formatChartItem( NABKMCFFAHLHIAIPLPDJOKPKHAEJIMCLPGKD.Text ) +
-                                           formatChartItem( KHAPBOFBJHBJAFEKPKKCKOFNLCKHPKHKMHJA.Text ) +
-                                           formatChartItem( EHNCIOCEFCBJLAHJLACEPPGKBJJBLIBJFAAJ.Text ) +
-                                           formatChartItem( EKEKPMJCAHIBIFHADLHENLDJFODADNNGGBDK.Text ) +
-                                           formatChartItem( MGFMCJBJFAGIHOCPDCLGFDLDEPAOOFDAADFM.Text ) +
-                                           formatChartItem( AKFNBHCDKDMAPLAPHOMELECLCEOOIHAGDNEM.Text ) ;
+                                           formatChartItem( cmbChartValueItem1.Text ) +
+                                           formatChartItem( cmbChartValueItem2.Text ) +
+                                           formatChartItem( cmbChartValueItem3.Text ) +
+                                           formatChartItem( cmbChartValueItem4.Text ) +
+                                           formatChartItem( cmbChartValueItem5.Text ) +
+                                           formatChartItem( cmbChartValueItem6.Text ) +
+                                           formatChartItem( cmbChartValueItem7.Text ) +
+                                           formatChartItem( cmbChartValueItem8.Text ) ;
                // Chart.Values is kept identical to Render.Chart, so both hold the same formatted
                // value list.
                fSectionVector.Chart.Values = fSectionVector.Render.Chart ;
@@ -119,24 +119,24 @@ namespace LorlaRel.NDK.WinForms
                // in both lists.
                fSectionVector.Chart.Legend = formatChartItem( ""                       ) +
                                            formatChartItem( ""                       ) +
-                                           formatChartItem( BLPKNCBMCNCGFCFPAJABLPGJLEIHAIEHMCOI.Text ) +
-                                           formatChartItem( PBGBNBBMBDNJIDMFGAJPLPCMPIGCOILOFFHB.Text ) +
-                                           formatChartItem( PHJPJHBNGHMMDMDCJGICCMJNEFOKBAPBJBLN.Text ) +
-                                           formatChartItem( HNHEJOHKIMMLMIBNAFEFAINDJELKBMBAKAIO.Text ) +
-                                           formatChartItem( JOFKKOILJGOKMDDEMGLAMDDFKCCPGKLEDHBH.Text ) +
-                                           formatChartItem( CKHNBLMDLAMBHAKLDGLFDMHBFKFGOOOPAGCE.Text ) +
-                                           formatChartItem( GHIJLAKIAAIDMKJBBEIIFGKDFAEHDLOIGEEC.Text ) +
-                                           formatChartItem( IPIHDKIKEDLOIAHIFFFLLGFCOPJKJIKDFKFC.Text ) ;
+                                           formatChartItem( edtChartLegend1.Text ) +
+                                           formatChartItem( edtChartLegend2.Text ) +
+                                           formatChartItem( edtChartLegend3.Text ) +
+                                           formatChartItem( edtChartLegend4.Text ) +
+                                           formatChartItem( edtChartLegend5.Text ) +
+                                           formatChartItem( edtChartLegend6.Text ) +
+                                           formatChartItem( edtChartLegend7.Text ) +
+                                           formatChartItem( edtChartLegend8.Text ) ;
               }
 
-              JDODIDMCCFCFIENHOBJFBMEPLGPGDEFNMMLJ.Enabled         = !FFFNFJJJJCEPFDJCAEJGIACMPFEFAEIBPGJJ.Checked ;
-              numericUpDownChartSize.Enabled = !FFFNFJJJJCEPFDJCAEJGIACMPFEFAEIBPGJJ.Checked ;
-              FFFNFJJJJCEPFDJCAEJGIACMPFEFAEIBPGJJ.Enabled      = true ;
+              lblChartSize.Enabled         = !chkChartSizeRenderer.Checked ;
+              numericUpDownChartSize.Enabled = !chkChartSizeRenderer.Checked ;
+              chkChartSizeRenderer.Enabled      = true ;
               // Min and max are editable only for the Bar style. Their stored text is kept and
               // written for every style.
-              GAHDLBPKHJGCBBEPLHDHEMAJCHHCNKKKGCME.Enabled          = fSectionVector.Chart.Style == DRAROVEL_ChartStyle.Bar ;
+              lblChartMin.Enabled          = fSectionVector.Chart.Style == DRAROVEL_ChartStyle.Bar ;
               textBoxChartMin.Enabled        = fSectionVector.Chart.Style == DRAROVEL_ChartStyle.Bar ;
-              CBHAKEAFAKKEMOFCPKKENGEKEAFHOMGDFGDD.Enabled          = fSectionVector.Chart.Style == DRAROVEL_ChartStyle.Bar ;
+              lblChartMax.Enabled          = fSectionVector.Chart.Style == DRAROVEL_ChartStyle.Bar ;
               textBoxChartMax.Enabled        = fSectionVector.Chart.Style == DRAROVEL_ChartStyle.Bar ;
 
               // Both the render/legend update and zoomExtent run for every change, including the

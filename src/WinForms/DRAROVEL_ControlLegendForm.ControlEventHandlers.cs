@@ -241,82 +241,82 @@ namespace LorlaRel.NDK.WinForms
         // The handlers below come in pairs over the same two controls. One calls one of the two
         // helpers and the other calls the other, then both end in the same refresh, so a new
         // control pair needs both handlers.
-        MarkTextTag(GJNHBDLOJOKFDPKFCNMMGDGGHJJGKBCEKFPG, BLPKNCBMCNCGFCFPAJABLPGJLEIHAIEHMCOI);
+        MarkTextTag(cmbChartValueItem1, edtChartLegend1);
         ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void LJMAOENGHCPJKEPHGAMDLBFOLKALPPIKCLFA(object sender, System.EventArgs e)
       {
-        SyncTextWithCombo(GJNHBDLOJOKFDPKFCNMMGDGGHJJGKBCEKFPG, BLPKNCBMCNCGFCFPAJABLPGJLEIHAIEHMCOI);
+        SyncTextWithCombo(cmbChartValueItem1, edtChartLegend1);
         ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void CHIOBOCLPKHPKIHNKEFLDEBLKIEKALMAEDGD(object sender, System.EventArgs e)
       {
-        MarkTextTag(OCOHIKNGKKNOIFCLNMMLIJBGKFHCNELGDCGP, PBGBNBBMBDNJIDMFGAJPLPCMPIGCOILOFFHB);
+        MarkTextTag(cmbChartValueItem2, edtChartLegend2);
         ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void KFHEKOCKFFOCMBEAKIMOFKCOBLDJKBIFNCGM(object sender, System.EventArgs e)
       {
-        MarkTextTag(NABKMCFFAHLHIAIPLPDJOKPKHAEJIMCLPGKD, PHJPJHBNGHMMDMDCJGICCMJNEFOKBAPBJBLN);
+        MarkTextTag(cmbChartValueItem3, edtChartLegend3);
         ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void IPIMPCFMOPFNHLPPFEOBMKHAGGOGBHBEKJLE(object sender, System.EventArgs e)
       {
-        SyncTextWithCombo(NABKMCFFAHLHIAIPLPDJOKPKHAEJIMCLPGKD, PHJPJHBNGHMMDMDCJGICCMJNEFOKBAPBJBLN);
+        SyncTextWithCombo(cmbChartValueItem3, edtChartLegend3);
         ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void MACLBCECMJMJDPLOCHAOEFMHCEENHNJKDOCL(object sender, System.EventArgs e)
       {
-        MarkTextTag(KHAPBOFBJHBJAFEKPKKCKOFNLCKHPKHKMHJA, HNHEJOHKIMMLMIBNAFEFAINDJELKBMBAKAIO);
+        MarkTextTag(cmbChartValueItem4, edtChartLegend4);
         ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void JCDMLIMBFNOMFBELBLGMCGJMLMLFDLMBMIBI(object sender, System.EventArgs e)
       {
-        SyncTextWithCombo(KHAPBOFBJHBJAFEKPKKCKOFNLCKHPKHKMHJA, HNHEJOHKIMMLMIBNAFEFAINDJELKBMBAKAIO);
+        SyncTextWithCombo(cmbChartValueItem4, edtChartLegend4);
         ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
     }
       private void OEIILANNPIBFPGOFOKKLPEEDMJDMMDNHJLOM(object sender, System.EventArgs e)
       {
-        MarkTextTag(EHNCIOCEFCBJLAHJLACEPPGKBJJBLIBJFAAJ, JOFKKOILJGOKMDDEMGLAMDDFKCCPGKLEDHBH);
+        MarkTextTag(cmbChartValueItem5, edtChartLegend5);
         ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void ICOIIIGENEPLGKIAEBPODGCEDFLINLNPIMGN(object sender, System.EventArgs e)
       {
-        SyncTextWithCombo(EHNCIOCEFCBJLAHJLACEPPGKBJJBLIBJFAAJ, JOFKKOILJGOKMDDEMGLAMDDFKCCPGKLEDHBH);
+        SyncTextWithCombo(cmbChartValueItem5, edtChartLegend5);
         ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void CMAJGHIILLDCEFCIOBMEBIKHFMILJHFMHHKL(object sender, System.EventArgs e)
       {
-        MarkTextTag(EKEKPMJCAHIBIFHADLHENLDJFODADNNGGBDK, CKHNBLMDLAMBHAKLDGLFDMHBFKFGOOOPAGCE);
+        MarkTextTag(cmbChartValueItem6, edtChartLegend6);
         ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void KDJELMGECHOOFDEBIDCJKICLKKIKOCCLONMB(object sender, System.EventArgs e)
       {
-        SyncTextWithCombo(EKEKPMJCAHIBIFHADLHENLDJFODADNNGGBDK, CKHNBLMDLAMBHAKLDGLFDMHBFKFGOOOPAGCE);
+        SyncTextWithCombo(cmbChartValueItem6, edtChartLegend6);
         ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void GHEKNBDEPIFMHLBKMMIOAEJFBOOFFBDOGPCF(object sender, System.EventArgs e)
       {
-        SyncTextWithCombo(OCOHIKNGKKNOIFCLNMMLIJBGKFHCNELGDCGP, PBGBNBBMBDNJIDMFGAJPLPCMPIGCOILOFFHB);
+        SyncTextWithCombo(cmbChartValueItem2, edtChartLegend2);
         ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void EDBENPLGMGDAOIODGDPAKHOPPFJEKCCPKPCE(object sender, System.EventArgs e)
       {
-        MarkTextTag(MGFMCJBJFAGIHOCPDCLGFDLDEPAOOFDAADFM, GHIJLAKIAAIDMKJBBEIIFGKDFAEHDLOIGEEC);
+        MarkTextTag(cmbChartValueItem7, edtChartLegend7);
         ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void KLPKMNADNOPEKFBJDPLNAPBKONHNMDFBAOIJ(object sender, System.EventArgs e)
       {
-        SyncTextWithCombo(MGFMCJBJFAGIHOCPDCLGFDLDEPAOOFDAADFM, GHIJLAKIAAIDMKJBBEIIFGKDFAEHDLOIGEEC);
+        SyncTextWithCombo(cmbChartValueItem7, edtChartLegend7);
         ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void JPINLDHHIDCJDHJLKIKKPMLFKPHDFOLBCIPM(object sender, System.EventArgs e)
       {
-        MarkTextTag(AKFNBHCDKDMAPLAPHOMELECLCEOOIHAGDNEM, IPIHDKIKEDLOIAHIFFFLLGFCOPJKJIKDFKFC);
+        MarkTextTag(cmbChartValueItem8, edtChartLegend8);
         ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void ACNPHCMKHNCOHJFAHMCOCNFFCIHANMCGOHMP(object sender, System.EventArgs e)
       {
-        SyncTextWithCombo(AKFNBHCDKDMAPLAPHOMELECLCEOOIHAGDNEM, IPIHDKIKEDLOIAHIFFFLLGFCOPJKJIKDFKFC);
+        SyncTextWithCombo(cmbChartValueItem8, edtChartLegend8);
         ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
       }
       private void CMGMAHEJLDBCGINPBFKLEIDIMFEMPDCNPMLC(object sender, System.EventArgs e)

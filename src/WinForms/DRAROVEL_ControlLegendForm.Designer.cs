@@ -9,12 +9,12 @@ namespace LorlaRel.NDK.WinForms
 	{
 		private void initLabels( object _sender )
 		{
-			CEMGMLBLGIGOAKHAAEELNJACMOPLGEHBGPNB.Text = __Global.PrepareLabel( LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_TAB_MARKER ) );
-			DNPMIIKLBCOKFHIDACJDFAHEJFFBMJLOEEJH.Text = __Global.PrepareLabel( LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_TAB_OUTLINE ) );
-			GBADAJDDKFDILFJICALGBMFKCIIGPFEPOIEO.Text = __Global.PrepareLabel( LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_TAB_SMART ) );
-			ILELEADDEAAFGFIJNBENHCINGCFBBLJOBOBH.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_STYLE ) ;
+			tabMarkerMain.Text = __Global.PrepareLabel( LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_TAB_MARKER ) );
+			tabMarkerOutline.Text = __Global.PrepareLabel( LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_TAB_OUTLINE ) );
+			tabMarkerSmart.Text = __Global.PrepareLabel( LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_TAB_SMART ) );
+			lblMarkerStyle.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_STYLE ) ;
 	
-			System.Windows.Forms.ComboBox.ObjectCollection markerStyles = IHMFAEEGJEMPCICNNBNMPDMICBDJANBIKJIA.Items ;
+			System.Windows.Forms.ComboBox.ObjectCollection markerStyles = cmbMarkerShape.Items ;
 			markerStyles.Clear() ;
 			markerStyles.Add( "Square" );
 			markerStyles.Add( "Diamond" );
@@ -25,14 +25,14 @@ namespace LorlaRel.NDK.WinForms
 			markerStyles.Add( "Circle" );
 			markerStyles.Add( "User defined" );
 
-			LBFOHOFMDNFHHADDGNKOCKOGGDJBJFFJJNHK.Text =  LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SIZE );
-			KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_USERENDERER );
-			DNBKIGJJOMBILBOFMAHLJJCKKBOFIOGECODA.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_COLOR );
-			BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_USERENDERER );
-			OBILFCHLDDKDGGPPAKBMDJEPKABHBHCNPPJA.Text =	LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_BITMAP );
-			HABDLBFDJNOBGPCGLMDHNGKPINCIFLPENHIK.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_PATTERN );
+			lblMarkerSize.Text =  LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SIZE );
+			chkMarkerSizeRenderer.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_USERENDERER );
+			lblMarkerColor.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_COLOR );
+			chkMarkerColorRenderer.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_USERENDERER );
+			lblMarkerBitmap.Text =	LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_BITMAP );
+			lblMarkerPattern.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_PATTERN );
 
-			System.Windows.Forms.ComboBox.ObjectCollection markerPatterns = LFHMCCCAJJMIKIPDKMFOLOOCAFHGELAOAKGG.Items;
+			System.Windows.Forms.ComboBox.ObjectCollection markerPatterns = cmbMarkerPattern.Items;
 			markerPatterns.Clear() ;
 			markerPatterns.Add( "Solid" );
 			markerPatterns.Add( "Clear Pattern" );
@@ -43,12 +43,12 @@ namespace LorlaRel.NDK.WinForms
 			markerPatterns.Add( "Cross" );
 			markerPatterns.Add( "Diagonal Cross" );
 
-			DANPJGNPPOPBPPGBGNBAIALCCNLCMLOELGHF.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SYMBOL );
-			NOJIOJJEDLLAKFGEGJHOLLKJICNCFGAANGCF.Text =  LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SYMBOLROTATE );
+			lblMarkerSymbol.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SYMBOL );
+			lblMarkerSymbolRotate.Text =  LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SYMBOLROTATE );
 
-			JLMPNIEFKNIENIILHBOCBEIDAAFKJAMCAFFO.Text =  LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_STYLE ) ;
+			lblMarkerOutlineStyle.Text =  LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_STYLE ) ;
 			
-			System.Windows.Forms.ComboBox.ObjectCollection outlineStyles = CFOJLFIFJIKCPMIOAIBHGCOKBOIBHKEHPOPL.Items;
+			System.Windows.Forms.ComboBox.ObjectCollection outlineStyles = cmbMarkerOutlinePenStyle.Items;
 			outlineStyles.Clear() ; 	
 			outlineStyles.Add( "Solid" ); 	 
 			outlineStyles.Add( "Dash" );
@@ -57,14 +57,14 @@ namespace LorlaRel.NDK.WinForms
 			outlineStyles.Add( "Dash Dot Dot" ); 	
 			outlineStyles.Add( "Blank" );
 
-			BPFFAHPKBHPJMGIDPILMFDFGLIEILGEHBPCE.Text =  LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_WIDTH );
-			GFJNCFJGANFCHJNJPIBBEEGNIDGEFFEDBHFF.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_USERENDERER );
-			BFDCLMLNBDCOLHEJAOAEOKFGCFNCDGLGDFHJ.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_COLOR );
-			KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_USERENDERER );
-			DIKDDAHHPJIGOCJIPDMAPDENHIFCNOKNPBIE.Text =	LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_BITMAP );
-			ODOPPANOJEJGBIJOOAMNCAIBJJOCEIHDKOKE.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_PATTERN );
+			lblMarkerOutlineWidth.Text =  LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_WIDTH );
+			chkMarkerOutlineWidthRenderer.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_USERENDERER );
+			lblMarkerOutlineColor.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_COLOR );
+			chkMarkerOutlineColorRenderer.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_USERENDERER );
+			lblMarkerOutlineBitmap.Text =	LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_BITMAP );
+			lblMarkerOutlinePattern.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_PATTERN );
 
-			System.Windows.Forms.ComboBox.ObjectCollection outlinePatterns = GFCOLFABDLMLLBAPCGIMCFMFDMCCJLICDOOB.Items;
+			System.Windows.Forms.ComboBox.ObjectCollection outlinePatterns = cmbMarkerOutlineBrushPattern.Items;
 			outlinePatterns.Clear() ; 	
 			outlinePatterns.Add( "Solid" ); 	 
 			outlinePatterns.Add( "Clear Pattern" );
@@ -75,14 +75,14 @@ namespace LorlaRel.NDK.WinForms
 			outlinePatterns.Add( "Cross" ); 	
 			outlinePatterns.Add( "Diagonal Cross" );
 
-			OAIMOLGHFGLAKNIKMHAJLFAMAGKMLBJEJHFO.Text =  LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SIZE );
-			IPDJJHABCCNMDAGCCJAOGFJEGKJMAECABGGD.Text =  LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_FIELD );
-			HFLHDPIACKLEPDJPLDCKMCPEMJFPEPJDJOEP.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_INCLUDEINLEGEND );
+			lblMarkerSmartSize.Text =  LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SIZE );
+			lblMarkerSmartSizeField.Text =  LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_FIELD );
+			chkMarkerShowLegend.Text = LorlaRel.NDK.__Global._rsrc( ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_INCLUDEINLEGEND );
 
-			JHHIGLKBKNLEDMBHNNKPCFMGCPBIGFPINNNJ.Controls.Clear() ;
-			JHHIGLKBKNLEDMBHNNKPCFMGCPBIGFPINNNJ.Controls.Add( CEMGMLBLGIGOAKHAAEELNJACMOPLGEHBGPNB ) ;
-			JHHIGLKBKNLEDMBHNNKPCFMGCPBIGFPINNNJ.Controls.Add( DNPMIIKLBCOKFHIDACJDFAHEJFFBMJLOEEJH ) ;
-			JHHIGLKBKNLEDMBHNNKPCFMGCPBIGFPINNNJ.Controls.Add( GBADAJDDKFDILFJICALGBMFKCIIGPFEPOIEO ) ;
+			pgcMarker.Controls.Clear() ;
+			pgcMarker.Controls.Add( tabMarkerMain ) ;
+			pgcMarker.Controls.Add( tabMarkerOutline ) ;
+			pgcMarker.Controls.Add( tabMarkerSmart ) ;
 		}
 		private void readParams( object _sender )
 		{
@@ -94,39 +94,39 @@ namespace LorlaRel.NDK.WinForms
 			{
 				DRAROVEL_ParamsMarker prm = fSectionVector.Marker ;
 				
-				this.IHMFAEEGJEMPCICNNBNMPDMICBDJANBIKJIA.SelectedIndex = (int)prm.Style ;
+				this.cmbMarkerShape.SelectedIndex = (int)prm.Style ;
 	
-				this.KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked = ( prm.Size == -268435455 ) ;
-				if( ! KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked ) this.JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Value = prm.Size ;
+				this.chkMarkerSizeRenderer.Checked = ( prm.Size == -268435455 ) ;
+				if( ! chkMarkerSizeRenderer.Checked ) this.edtMarkerSize.Value = prm.Size ;
 				
-				this.BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Checked = (prm.Color == LorlaRel.NDK.__Global.ConvertColor( 16750899 ) ) ;
-				if( ! BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Checked ) frm.SetButtonColor( OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP, prm.Color ) ;
+				this.chkMarkerColorRenderer.Checked = (prm.Color == LorlaRel.NDK.__Global.ConvertColor( 16750899 ) ) ;
+				if( ! chkMarkerColorRenderer.Checked ) frm.SetButtonColor( btnPickMarkerColor, prm.Color ) ;
 
-				frm.SetButtonBitmap( this.ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE, prm.RestoreBitmap() ) ;
+				frm.SetButtonBitmap( this.btnPickMarkerBitmap, prm.RestoreBitmap() ) ;
 				
-				this.LFHMCCCAJJMIKIPDKMFOLOOCAFHGELAOAKGG.SelectedIndex = (int)prm.Pattern ;
+				this.cmbMarkerPattern.SelectedIndex = (int)prm.Pattern ;
 
-				frm.SetButtonSymbol( this.BNJLGIFJGIKHOGLLNAPMIGADIDMNGABDJFPB, prm.Symbol );
+				frm.SetButtonSymbol( this.btnPickMarkerSymbol, prm.Symbol );
 				
-				this.MKJBCIMPPAMJJOIBNPDGIEDPLMBLOMLILPLA.Value = LorlaRel.RTL.__Global.RadToDeg( prm.SymbolRotate ) ;
+				this.edtMarkerSymbolRotate.Value = LorlaRel.RTL.__Global.RadToDeg( prm.SymbolRotate ) ;
 
 	
-				this.CFOJLFIFJIKCPMIOAIBHGCOKBOIBHKEHPOPL.SelectedIndex = (int)prm.OutlineStyle ;
-				this.GFJNCFJGANFCHJNJPIBBEEGNIDGEFFEDBHFF.Checked = ( prm.OutlineWidth == -268435455 ) ;
-				if( ! GFJNCFJGANFCHJNJPIBBEEGNIDGEFFEDBHFF.Checked ) this.NPJLKAGFLKEDGDAEIDAHGIMJPJOENFFGHGLB.Value = prm.OutlineWidth ;
+				this.cmbMarkerOutlinePenStyle.SelectedIndex = (int)prm.OutlineStyle ;
+				this.chkMarkerOutlineWidthRenderer.Checked = ( prm.OutlineWidth == -268435455 ) ;
+				if( ! chkMarkerOutlineWidthRenderer.Checked ) this.edtMarkerOutlineWidth.Value = prm.OutlineWidth ;
 				
-				this.KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Checked = (prm.OutlineColor == LorlaRel.NDK.__Global.ConvertColor( 16750899 ) ) ;
-				if( ! KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Checked ) frm.SetButtonColor( PHBLBAKEBJKAKJLCANEJADFIMGBNHMKPMAAM, prm.OutlineColor ) ;
+				this.chkMarkerOutlineColorRenderer.Checked = (prm.OutlineColor == LorlaRel.NDK.__Global.ConvertColor( 16750899 ) ) ;
+				if( ! chkMarkerOutlineColorRenderer.Checked ) frm.SetButtonColor( btnPickMarkerOutlineColor, prm.OutlineColor ) ;
 
-				frm.SetButtonBitmap( this.KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM, prm.RestoreOutlineBitmap() ) ;
+				frm.SetButtonBitmap( this.btnPickMarkerOutlineBitmap, prm.RestoreOutlineBitmap() ) ;
 				
-				this.GFCOLFABDLMLLBAPCGIMCFMFDMCCJLICDOOB.SelectedIndex = (int)prm.OutlinePattern ;
+				this.cmbMarkerOutlineBrushPattern.SelectedIndex = (int)prm.OutlinePattern ;
 
 				
-				this.EEHGCMAPNEMCMMFNDKIINONAMJAOCCNCLFKH.Value = prm.SmartSize ;
-				this.ILMMOLPPIGHOBBKKPOCEOHIDFMILPPJFFFPF.Text = prm.SmartSizeField ;
+				this.edtMarkerSmartSize.Value = prm.SmartSize ;
+				this.lblMarkerSmartSizeFieldName.Text = prm.SmartSizeField ;
 
-				this.HFLHDPIACKLEPDJPLDCKMCPEMJFPEPJDJOEP.Checked = prm.ShowLegend ;
+				this.chkMarkerShowLegend.Checked = prm.ShowLegend ;
 	
 			}
 			finally

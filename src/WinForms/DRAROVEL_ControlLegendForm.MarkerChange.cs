@@ -23,17 +23,17 @@ namespace LorlaRel.NDK.WinForms {
 
                     DRAROVEL_ParamsMarker mp ;
                     mp = fSectionVector.Marker ;
-                    mp.Style = (DRAROVEL_MarkerStyle)IHMFAEEGJEMPCICNNBNMPDMICBDJANBIKJIA.SelectedIndex ;
-                    if ( KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked ) {
+                    mp.Style = (DRAROVEL_MarkerStyle)cmbMarkerShape.SelectedIndex ;
+                    if ( chkMarkerSizeRenderer.Checked ) {
                         // When this box is checked, a fixed negative value is stored instead of
                         // the spin value. The size control below is disabled under the same check,
                         // and its field editor gets SizeEx.
                         mp.Size = -268435455 ;
                     } else {
                         // The spin value is rounded to the nearest integer, so 7.6 is stored as 8.
-                        mp.Size = (int)LorlaRel.RTL.__Global.Round( JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Value ) ;
+                        mp.Size = (int)LorlaRel.RTL.__Global.Round( edtMarkerSize.Value ) ;
                     }
-                    if ( BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Checked ) {
+                    if ( chkMarkerColorRenderer.Checked ) {
                         // A fixed colour constant goes through ConvertColor instead of the colour
                         // picked in the swatch. The colour controls below are disabled while this
                         // box is checked.
@@ -41,19 +41,19 @@ namespace LorlaRel.NDK.WinForms {
                     } else {
                         // The swatch keeps its chosen Color in Tag. The cast throws if Tag holds
                         // anything else, including null.
-                        mp.Color = (Color)OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP.Tag ;
+                        mp.Color = (Color)btnPickMarkerColor.Tag ;
                     }
                 
                     // The Tag here holds a file path. An empty path clears the fill bitmap, and a
                     // non-empty path loads it.
-                    if ( !__Global.IsStringEmpty( ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE.Tag as string ) ) {
+                    if ( !__Global.IsStringEmpty( btnPickMarkerBitmap.Tag as string ) ) {
                         DRAROVEL_Bitmap bitmap = null ;
                         try {
                             bitmap = new DRAROVEL_Bitmap( bitmap ) ;
                             // A file that cannot be loaded throws out of this handler. The finally
                             // block still frees the bitmap, and none of the settings after this
                             // line are written.
-                            bitmap.LoadFromFile( ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE.Tag as string ) ;
+                            bitmap.LoadFromFile( btnPickMarkerBitmap.Tag as string ) ;
                             // AssignBitmap is called before the finally block frees bitmap. The marker
                             // must therefore not depend on bitmap staying alive after this call.
                             mp.AssignBitmap( bitmap ) ;
@@ -65,33 +65,33 @@ namespace LorlaRel.NDK.WinForms {
                     }
                     else
                         mp.Bitmap = null ;
-                    mp.Pattern = (DRAROVEL_BrushStyle)LFHMCCCAJJMIKIPDKMFOLOOCAFHGELAOAKGG.SelectedIndex ;
+                    mp.Pattern = (DRAROVEL_BrushStyle)cmbMarkerPattern.SelectedIndex ;
                     // A null or empty Tag is passed straight to Prepare. Whatever it returns,
                     // including null, becomes the symbol and drives the type checks below.
-                    mp.Symbol = __Global.SymbolList().Prepare(BNJLGIFJGIKHOGLLNAPMIGADIDMNGABDJFPB.Tag as string) ;
+                    mp.Symbol = __Global.SymbolList().Prepare(btnPickMarkerSymbol.Tag as string) ;
                     // The spin value is in degrees and is stored in radians, so 90 becomes about
                     // 1.5708.
-                    mp.SymbolRotate = LorlaRel.RTL.__Global.DegToRad( MKJBCIMPPAMJJOIBNPDGIEDPLMBLOMLILPLA.Value ) ;            
-                    mp.OutlineStyle = (DRAROVEL_PenStyle)CFOJLFIFJIKCPMIOAIBHGCOKBOIBHKEHPOPL.SelectedIndex ;            
-                    if ( GFJNCFJGANFCHJNJPIBBEEGNIDGEFFEDBHFF.Checked ) {
+                    mp.SymbolRotate = LorlaRel.RTL.__Global.DegToRad( edtMarkerSymbolRotate.Value ) ;            
+                    mp.OutlineStyle = (DRAROVEL_PenStyle)cmbMarkerOutlinePenStyle.SelectedIndex ;            
+                    if ( chkMarkerOutlineWidthRenderer.Checked ) {
                         // Same fixed negative value as the size check, this time for outline
                         // width.
                         mp.OutlineWidth = -268435455 ;
                     } else {
-                        mp.OutlineWidth = (int)LorlaRel.RTL.__Global.Round( NPJLKAGFLKEDGDAEIDAHGIMJPJOENFFGHGLB.Value ) ;
+                        mp.OutlineWidth = (int)LorlaRel.RTL.__Global.Round( edtMarkerOutlineWidth.Value ) ;
                     }
-                    if ( KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Checked ) {
+                    if ( chkMarkerOutlineColorRenderer.Checked ) {
                         mp.OutlineColor = __Global.ConvertColor( 16750899 ) ;
                     } else {
-                        mp.OutlineColor = (Color)PHBLBAKEBJKAKJLCANEJADFIMGBNHMKPMAAM.Tag ;
+                        mp.OutlineColor = (Color)btnPickMarkerOutlineColor.Tag ;
                     }
                     // Follows the same load, assign and free sequence as the fill bitmap, but for
                     // the outline bitmap.
-                    if ( !__Global.IsStringEmpty( KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM.Tag as string ) ) {
+                    if ( !__Global.IsStringEmpty( btnPickMarkerOutlineBitmap.Tag as string ) ) {
                         DRAROVEL_Bitmap bitmap = null ;
                         try {
                             bitmap = new DRAROVEL_Bitmap( bitmap ) ;
-                            bitmap.LoadFromFile( KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM.Tag as string ) ;
+                            bitmap.LoadFromFile( btnPickMarkerOutlineBitmap.Tag as string ) ;
                             mp.AssignOutlineBitmap( bitmap ) ;
                         } finally {
                             object obj = bitmap; __Global.FreeObject( ref obj ); bitmap = (DRAROVEL_Bitmap)obj;
@@ -99,41 +99,41 @@ namespace LorlaRel.NDK.WinForms {
                     }
                     else
                         mp.OutlineBitmap = null ;
-                    mp.OutlinePattern = (DRAROVEL_BrushStyle)GFCOLFABDLMLLBAPCGIMCFMFDMCCJLICDOOB.SelectedIndex ;
+                    mp.OutlinePattern = (DRAROVEL_BrushStyle)cmbMarkerOutlineBrushPattern.SelectedIndex ;
 
 
                     // Rounded like Size. The spin is disabled later whenever the smart size field
                     // text is not empty.
-                    mp.SmartSize = (int)LorlaRel.RTL.__Global.Round( EEHGCMAPNEMCMMFNDKIINONAMJAOCCNCLFKH.Value ) ;
-                    mp.SmartSizeField = ILMMOLPPIGHOBBKKPOCEOHIDFMILPPJFFFPF.Text ;
-                    mp.ShowLegend = HFLHDPIACKLEPDJPLDCKMCPEMJFPEPJDJOEP.Checked ;
+                    mp.SmartSize = (int)LorlaRel.RTL.__Global.Round( edtMarkerSmartSize.Value ) ;
+                    mp.SmartSizeField = lblMarkerSmartSizeFieldName.Text ;
+                    mp.ShowLegend = chkMarkerShowLegend.Checked ;
                 }
 
                 // The field editors may be null, so each one is checked before use. Each editor is
                 // shown the current expression for its property, then disabled when the matching
                 // fixed value box is checked.
-                if( HLBFIJBIDMACBHCEMAGDIAGLPOJKHEHIJBLK != null ) {
-                    HLBFIJBIDMACBHCEMAGDIAGLPOJKHEHIJBLK.CheckField( fSectionVector.Marker.SizeEx ) ;
-                    HLBFIJBIDMACBHCEMAGDIAGLPOJKHEHIJBLK.Enabled = !KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked;
+                if( fldMarkerSize != null ) {
+                    fldMarkerSize.CheckField( fSectionVector.Marker.SizeEx ) ;
+                    fldMarkerSize.Enabled = !chkMarkerSizeRenderer.Checked;
                 }
 
-                if ( DNPHCMNBKONKJJIPEMEMPGCJEAOLMHGDPGOH != null ) {
-                    DNPHCMNBKONKJJIPEMEMPGCJEAOLMHGDPGOH.CheckField( fSectionVector.Marker.ColorEx, false, true ) ;
-                    DNPHCMNBKONKJJIPEMEMPGCJEAOLMHGDPGOH.Enabled = !BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Checked;
+                if ( fldMarkerColor != null ) {
+                    fldMarkerColor.CheckField( fSectionVector.Marker.ColorEx, false, true ) ;
+                    fldMarkerColor.Enabled = !chkMarkerColorRenderer.Checked;
                 }
 
-                if ( EIFKGMBIIILHCOKAPHONEICGKOIOJODPHIBN != null ) {
-                    EIFKGMBIIILHCOKAPHONEICGKOIOJODPHIBN.CheckField( fSectionVector.Marker.SymbolRotateEx, false ) ;
+                if ( fldMarkerSymbolRotate != null ) {
+                    fldMarkerSymbolRotate.CheckField( fSectionVector.Marker.SymbolRotateEx, false ) ;
                 }
 
-                if ( ILOJOLCNHNAOGDJMOLKMLLEPBIILHAIBLBBM != null ) {
-                    ILOJOLCNHNAOGDJMOLKMLLEPBIILHAIBLBBM.CheckField( fSectionVector.Marker.OutlineWidthEx ) ;
-                    ILOJOLCNHNAOGDJMOLKMLLEPBIILHAIBLBBM.Enabled = !GFJNCFJGANFCHJNJPIBBEEGNIDGEFFEDBHFF.Checked;
+                if ( fldMarkerOutlineWidth != null ) {
+                    fldMarkerOutlineWidth.CheckField( fSectionVector.Marker.OutlineWidthEx ) ;
+                    fldMarkerOutlineWidth.Enabled = !chkMarkerOutlineWidthRenderer.Checked;
                 }
 
-                if ( PKKACFOMOLFGIJCPKEPCHMOCMFFMGPABJLEB != null ) {
-                    PKKACFOMOLFGIJCPKEPCHMOCMFFMGPABJLEB.CheckField( fSectionVector.Marker.OutlineColorEx, false, true ) ;
-                    PKKACFOMOLFGIJCPKEPCHMOCMFFMGPABJLEB.Enabled = !KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Checked;
+                if ( fldMarkerOutlineColor != null ) {
+                    fldMarkerOutlineColor.CheckField( fSectionVector.Marker.OutlineColorEx, false, true ) ;
+                    fldMarkerOutlineColor.Enabled = !chkMarkerOutlineColorRenderer.Checked;
                 }
 
                 // Marker.Symbol is read back after the write above, so these flags describe the
@@ -151,166 +151,166 @@ namespace LorlaRel.NDK.WinForms {
                 // comes before the bitmap test. Each branch sets the whole group of controls, so
                 // no state is left over from an earlier call.
                 if ( isFont || isCgm || isSvg || isLine ) {
-                    ILELEADDEAAFGFIJNBENHCINGCFBBLJOBOBH.Enabled = false ;
-                    IHMFAEEGJEMPCICNNBNMPDMICBDJANBIKJIA.Enabled = false ;
-                    LBFOHOFMDNFHHADDGNKOCKOGGDJBJFFJJNHK.Enabled = !KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked;
-                    JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Enabled = !KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked;
+                    lblMarkerStyle.Enabled = false ;
+                    cmbMarkerShape.Enabled = false ;
+                    lblMarkerSize.Enabled = !chkMarkerSizeRenderer.Checked;
+                    edtMarkerSize.Enabled = !chkMarkerSizeRenderer.Checked;
                     // The size spin is hidden whenever SizeEx is bound to a field, so the field
                     // editor takes its place.
-                    JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Visible = __Global.IsStringEmpty(fSectionVector.Marker.SizeEx.Field);
-                    KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Enabled = true ;
-                    DNBKIGJJOMBILBOFMAHLJJCKKBOFIOGECODA.Enabled = !BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Checked;
-                    OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP.Enabled = !BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Checked;
-                    BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Enabled = true ;
-                    OBILFCHLDDKDGGPPAKBMDJEPKABHBHCNPPJA.Enabled = false ;
-                    ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE.Enabled = false ;
-                    HABDLBFDJNOBGPCGLMDHNGKPINCIFLPENHIK.Enabled = false ;
-                    LFHMCCCAJJMIKIPDKMFOLOOCAFHGELAOAKGG.Enabled = false ;
-                    DANPJGNPPOPBPPGBGNBAIALCCNLCMLOELGHF.Enabled = true ;
-                    BNJLGIFJGIKHOGLLNAPMIGADIDMNGABDJFPB.Enabled = true ;
-                    NOJIOJJEDLLAKFGEGJHOLLKJICNCFGAANGCF.Enabled = true ;
-                    MKJBCIMPPAMJJOIBNPDGIEDPLMBLOMLILPLA.Enabled = true ;
-                    EIFKGMBIIILHCOKAPHONEICGKOIOJODPHIBN.Enabled = true ;
-                    JLMPNIEFKNIENIILHBOCBEIDAAFKJAMCAFFO.Enabled = false ;
-                    CFOJLFIFJIKCPMIOAIBHGCOKBOIBHKEHPOPL.Enabled = false ;
-                    BPFFAHPKBHPJMGIDPILMFDFGLIEILGEHBPCE.Enabled = false ;
-                    NPJLKAGFLKEDGDAEIDAHGIMJPJOENFFGHGLB.Enabled = false ;
-                    GFJNCFJGANFCHJNJPIBBEEGNIDGEFFEDBHFF.Enabled = false ;
-                    BFDCLMLNBDCOLHEJAOAEOKFGCFNCDGLGDFHJ.Enabled = !KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Checked;
-                    PHBLBAKEBJKAKJLCANEJADFIMGBNHMKPMAAM.Enabled = !KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Checked;
-                    KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Enabled = true ;
-                    DIKDDAHHPJIGOCJIPDMAPDENHIFCNOKNPBIE.Enabled = false ;
-                    KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM.Enabled = false ;
-                    ODOPPANOJEJGBIJOOAMNCAIBJJOCEIHDKOKE.Enabled = false ;
-                    GFCOLFABDLMLLBAPCGIMCFMFDMCCJLICDOOB.Enabled = false ;
+                    edtMarkerSize.Visible = __Global.IsStringEmpty(fSectionVector.Marker.SizeEx.Field);
+                    chkMarkerSizeRenderer.Enabled = true ;
+                    lblMarkerColor.Enabled = !chkMarkerColorRenderer.Checked;
+                    btnPickMarkerColor.Enabled = !chkMarkerColorRenderer.Checked;
+                    chkMarkerColorRenderer.Enabled = true ;
+                    lblMarkerBitmap.Enabled = false ;
+                    btnPickMarkerBitmap.Enabled = false ;
+                    lblMarkerPattern.Enabled = false ;
+                    cmbMarkerPattern.Enabled = false ;
+                    lblMarkerSymbol.Enabled = true ;
+                    btnPickMarkerSymbol.Enabled = true ;
+                    lblMarkerSymbolRotate.Enabled = true ;
+                    edtMarkerSymbolRotate.Enabled = true ;
+                    fldMarkerSymbolRotate.Enabled = true ;
+                    lblMarkerOutlineStyle.Enabled = false ;
+                    cmbMarkerOutlinePenStyle.Enabled = false ;
+                    lblMarkerOutlineWidth.Enabled = false ;
+                    edtMarkerOutlineWidth.Enabled = false ;
+                    chkMarkerOutlineWidthRenderer.Enabled = false ;
+                    lblMarkerOutlineColor.Enabled = !chkMarkerOutlineColorRenderer.Checked;
+                    btnPickMarkerOutlineColor.Enabled = !chkMarkerOutlineColorRenderer.Checked;
+                    chkMarkerOutlineColorRenderer.Enabled = true ;
+                    lblMarkerOutlineBitmap.Enabled = false ;
+                    btnPickMarkerOutlineBitmap.Enabled = false ;
+                    lblMarkerOutlinePattern.Enabled = false ;
+                    cmbMarkerOutlineBrushPattern.Enabled = false ;
                 }
                 else if ( isPict ) {
-                    ILELEADDEAAFGFIJNBENHCINGCFBBLJOBOBH.Enabled = false ;
-                    IHMFAEEGJEMPCICNNBNMPDMICBDJANBIKJIA.Enabled = false ;
-                    LBFOHOFMDNFHHADDGNKOCKOGGDJBJFFJJNHK.Enabled = !KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked;
-                    JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Enabled = !KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked;
-                    JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Visible = __Global.IsStringEmpty(fSectionVector.Marker.SizeEx.Field);
-                    KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Enabled = true ;
-                    DNBKIGJJOMBILBOFMAHLJJCKKBOFIOGECODA.Enabled = false;
-                    OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP.Enabled = false;
-                    BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Enabled = false ;
-                    OBILFCHLDDKDGGPPAKBMDJEPKABHBHCNPPJA.Enabled = false;
-                    ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE.Enabled = false;
-                    HABDLBFDJNOBGPCGLMDHNGKPINCIFLPENHIK.Enabled = false;
-                    LFHMCCCAJJMIKIPDKMFOLOOCAFHGELAOAKGG.Enabled = false;
-                    DANPJGNPPOPBPPGBGNBAIALCCNLCMLOELGHF.Enabled = true ;
-                    BNJLGIFJGIKHOGLLNAPMIGADIDMNGABDJFPB.Enabled = true ;
-                    NOJIOJJEDLLAKFGEGJHOLLKJICNCFGAANGCF.Enabled = true ;
-                    MKJBCIMPPAMJJOIBNPDGIEDPLMBLOMLILPLA.Enabled = true ;
-                    EIFKGMBIIILHCOKAPHONEICGKOIOJODPHIBN.Enabled = true ;
-                    JLMPNIEFKNIENIILHBOCBEIDAAFKJAMCAFFO.Enabled = false ;
-                    CFOJLFIFJIKCPMIOAIBHGCOKBOIBHKEHPOPL.Enabled = false ;
-                    BPFFAHPKBHPJMGIDPILMFDFGLIEILGEHBPCE.Enabled = false ;
-                    NPJLKAGFLKEDGDAEIDAHGIMJPJOENFFGHGLB.Enabled = false ;
-                    GFJNCFJGANFCHJNJPIBBEEGNIDGEFFEDBHFF.Enabled = false ;
-                    BFDCLMLNBDCOLHEJAOAEOKFGCFNCDGLGDFHJ.Enabled = false ;
-                    PHBLBAKEBJKAKJLCANEJADFIMGBNHMKPMAAM.Enabled = false ;
-                    KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Enabled = false ;
-                    DIKDDAHHPJIGOCJIPDMAPDENHIFCNOKNPBIE.Enabled = false ;
-                    KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM.Enabled = false ;
-                    ODOPPANOJEJGBIJOOAMNCAIBJJOCEIHDKOKE.Enabled = false ;
-                    GFCOLFABDLMLLBAPCGIMCFMFDMCCJLICDOOB.Enabled = false ;
+                    lblMarkerStyle.Enabled = false ;
+                    cmbMarkerShape.Enabled = false ;
+                    lblMarkerSize.Enabled = !chkMarkerSizeRenderer.Checked;
+                    edtMarkerSize.Enabled = !chkMarkerSizeRenderer.Checked;
+                    edtMarkerSize.Visible = __Global.IsStringEmpty(fSectionVector.Marker.SizeEx.Field);
+                    chkMarkerSizeRenderer.Enabled = true ;
+                    lblMarkerColor.Enabled = false;
+                    btnPickMarkerColor.Enabled = false;
+                    chkMarkerColorRenderer.Enabled = false ;
+                    lblMarkerBitmap.Enabled = false;
+                    btnPickMarkerBitmap.Enabled = false;
+                    lblMarkerPattern.Enabled = false;
+                    cmbMarkerPattern.Enabled = false;
+                    lblMarkerSymbol.Enabled = true ;
+                    btnPickMarkerSymbol.Enabled = true ;
+                    lblMarkerSymbolRotate.Enabled = true ;
+                    edtMarkerSymbolRotate.Enabled = true ;
+                    fldMarkerSymbolRotate.Enabled = true ;
+                    lblMarkerOutlineStyle.Enabled = false ;
+                    cmbMarkerOutlinePenStyle.Enabled = false ;
+                    lblMarkerOutlineWidth.Enabled = false ;
+                    edtMarkerOutlineWidth.Enabled = false ;
+                    chkMarkerOutlineWidthRenderer.Enabled = false ;
+                    lblMarkerOutlineColor.Enabled = false ;
+                    btnPickMarkerOutlineColor.Enabled = false ;
+                    chkMarkerOutlineColorRenderer.Enabled = false ;
+                    lblMarkerOutlineBitmap.Enabled = false ;
+                    btnPickMarkerOutlineBitmap.Enabled = false ;
+                    lblMarkerOutlinePattern.Enabled = false ;
+                    cmbMarkerOutlineBrushPattern.Enabled = false ;
                 }
                 else if ( bmp ) {
-                    ILELEADDEAAFGFIJNBENHCINGCFBBLJOBOBH.Enabled = false ;
-                    IHMFAEEGJEMPCICNNBNMPDMICBDJANBIKJIA.Enabled = false ;
-                    LBFOHOFMDNFHHADDGNKOCKOGGDJBJFFJJNHK.Enabled = !KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked;
-                    JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Enabled = !KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked;
-                    JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Visible = __Global.IsStringEmpty(fSectionVector.Marker.SizeEx.Field);
-                    KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Enabled = true ;
-                    DNBKIGJJOMBILBOFMAHLJJCKKBOFIOGECODA.Enabled = false;
-                    OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP.Enabled = false;
-                    BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Enabled = false ;
-                    OBILFCHLDDKDGGPPAKBMDJEPKABHBHCNPPJA.Enabled = true;
-                    ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE.Enabled = true;
-                    HABDLBFDJNOBGPCGLMDHNGKPINCIFLPENHIK.Enabled = false;
-                    LFHMCCCAJJMIKIPDKMFOLOOCAFHGELAOAKGG.Enabled = false;
-                    DANPJGNPPOPBPPGBGNBAIALCCNLCMLOELGHF.Enabled = true ;
-                    BNJLGIFJGIKHOGLLNAPMIGADIDMNGABDJFPB.Enabled = true ;
-                    NOJIOJJEDLLAKFGEGJHOLLKJICNCFGAANGCF.Enabled = false ;
-                    MKJBCIMPPAMJJOIBNPDGIEDPLMBLOMLILPLA.Enabled = false ;
-                    EIFKGMBIIILHCOKAPHONEICGKOIOJODPHIBN.Enabled = false ;
-                    JLMPNIEFKNIENIILHBOCBEIDAAFKJAMCAFFO.Enabled = true ;
-                    CFOJLFIFJIKCPMIOAIBHGCOKBOIBHKEHPOPL.Enabled = true ;
-                    BPFFAHPKBHPJMGIDPILMFDFGLIEILGEHBPCE.Enabled = !GFJNCFJGANFCHJNJPIBBEEGNIDGEFFEDBHFF.Checked;
-                    NPJLKAGFLKEDGDAEIDAHGIMJPJOENFFGHGLB.Enabled = !GFJNCFJGANFCHJNJPIBBEEGNIDGEFFEDBHFF.Checked;
-                    GFJNCFJGANFCHJNJPIBBEEGNIDGEFFEDBHFF.Enabled = true ;
-                    BFDCLMLNBDCOLHEJAOAEOKFGCFNCDGLGDFHJ.Enabled = !bmpo && !KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Checked ;
-                    PHBLBAKEBJKAKJLCANEJADFIMGBNHMKPMAAM.Enabled = !bmpo && !KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Checked ;
-                    KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Enabled = !bmpo;
-                    DIKDDAHHPJIGOCJIPDMAPDENHIFCNOKNPBIE.Enabled = true ;
-                    KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM.Enabled = true ;
-                    ODOPPANOJEJGBIJOOAMNCAIBJJOCEIHDKOKE.Enabled = !bmpo;
-                    GFCOLFABDLMLLBAPCGIMCFMFDMCCJLICDOOB.Enabled = !bmpo;
+                    lblMarkerStyle.Enabled = false ;
+                    cmbMarkerShape.Enabled = false ;
+                    lblMarkerSize.Enabled = !chkMarkerSizeRenderer.Checked;
+                    edtMarkerSize.Enabled = !chkMarkerSizeRenderer.Checked;
+                    edtMarkerSize.Visible = __Global.IsStringEmpty(fSectionVector.Marker.SizeEx.Field);
+                    chkMarkerSizeRenderer.Enabled = true ;
+                    lblMarkerColor.Enabled = false;
+                    btnPickMarkerColor.Enabled = false;
+                    chkMarkerColorRenderer.Enabled = false ;
+                    lblMarkerBitmap.Enabled = true;
+                    btnPickMarkerBitmap.Enabled = true;
+                    lblMarkerPattern.Enabled = false;
+                    cmbMarkerPattern.Enabled = false;
+                    lblMarkerSymbol.Enabled = true ;
+                    btnPickMarkerSymbol.Enabled = true ;
+                    lblMarkerSymbolRotate.Enabled = false ;
+                    edtMarkerSymbolRotate.Enabled = false ;
+                    fldMarkerSymbolRotate.Enabled = false ;
+                    lblMarkerOutlineStyle.Enabled = true ;
+                    cmbMarkerOutlinePenStyle.Enabled = true ;
+                    lblMarkerOutlineWidth.Enabled = !chkMarkerOutlineWidthRenderer.Checked;
+                    edtMarkerOutlineWidth.Enabled = !chkMarkerOutlineWidthRenderer.Checked;
+                    chkMarkerOutlineWidthRenderer.Enabled = true ;
+                    lblMarkerOutlineColor.Enabled = !bmpo && !chkMarkerOutlineColorRenderer.Checked ;
+                    btnPickMarkerOutlineColor.Enabled = !bmpo && !chkMarkerOutlineColorRenderer.Checked ;
+                    chkMarkerOutlineColorRenderer.Enabled = !bmpo;
+                    lblMarkerOutlineBitmap.Enabled = true ;
+                    btnPickMarkerOutlineBitmap.Enabled = true ;
+                    lblMarkerOutlinePattern.Enabled = !bmpo;
+                    cmbMarkerOutlineBrushPattern.Enabled = !bmpo;
                 }
                 else {
-                    ILELEADDEAAFGFIJNBENHCINGCFBBLJOBOBH.Enabled = true ;
-                    IHMFAEEGJEMPCICNNBNMPDMICBDJANBIKJIA.Enabled = true ;
-                    LBFOHOFMDNFHHADDGNKOCKOGGDJBJFFJJNHK.Enabled = !KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked;
-                    JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Enabled = !KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked;
-                    JJKJIJMEENBNJHLMBELFOGAKJLCENCPDMLKO.Visible = __Global.IsStringEmpty(fSectionVector.Marker.SizeEx.Field);
-                    KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Enabled = true ;
-                    DNBKIGJJOMBILBOFMAHLJJCKKBOFIOGECODA.Enabled = !BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Checked;
-                    OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP.Enabled = !BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Checked;
-                    BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Enabled = true ;
-                    OBILFCHLDDKDGGPPAKBMDJEPKABHBHCNPPJA.Enabled = true;
-                    ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE.Enabled = true;
-                    HABDLBFDJNOBGPCGLMDHNGKPINCIFLPENHIK.Enabled = true;
-                    LFHMCCCAJJMIKIPDKMFOLOOCAFHGELAOAKGG.Enabled = true;
-                    DANPJGNPPOPBPPGBGNBAIALCCNLCMLOELGHF.Enabled = true ;
-                    BNJLGIFJGIKHOGLLNAPMIGADIDMNGABDJFPB.Enabled = true ;
-                    NOJIOJJEDLLAKFGEGJHOLLKJICNCFGAANGCF.Enabled = false ;
-                    MKJBCIMPPAMJJOIBNPDGIEDPLMBLOMLILPLA.Enabled = false ;
-                    EIFKGMBIIILHCOKAPHONEICGKOIOJODPHIBN.Enabled = false ;
-                    JLMPNIEFKNIENIILHBOCBEIDAAFKJAMCAFFO.Enabled = true ;
-                    CFOJLFIFJIKCPMIOAIBHGCOKBOIBHKEHPOPL.Enabled = true ;
-                    BPFFAHPKBHPJMGIDPILMFDFGLIEILGEHBPCE.Enabled = !GFJNCFJGANFCHJNJPIBBEEGNIDGEFFEDBHFF.Checked;
-                    NPJLKAGFLKEDGDAEIDAHGIMJPJOENFFGHGLB.Enabled = !GFJNCFJGANFCHJNJPIBBEEGNIDGEFFEDBHFF.Checked;
-                    GFJNCFJGANFCHJNJPIBBEEGNIDGEFFEDBHFF.Enabled = true ;
-                    BFDCLMLNBDCOLHEJAOAEOKFGCFNCDGLGDFHJ.Enabled = !bmpo && !KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Checked ;
-                    PHBLBAKEBJKAKJLCANEJADFIMGBNHMKPMAAM.Enabled = !bmpo && !KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Checked ;
-                    KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Enabled = true ;
-                    DIKDDAHHPJIGOCJIPDMAPDENHIFCNOKNPBIE.Enabled = true ;
-                    KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM.Enabled = true ;
-                    ODOPPANOJEJGBIJOOAMNCAIBJJOCEIHDKOKE.Enabled = !bmpo;
-                    GFCOLFABDLMLLBAPCGIMCFMFDMCCJLICDOOB.Enabled = !bmpo;
+                    lblMarkerStyle.Enabled = true ;
+                    cmbMarkerShape.Enabled = true ;
+                    lblMarkerSize.Enabled = !chkMarkerSizeRenderer.Checked;
+                    edtMarkerSize.Enabled = !chkMarkerSizeRenderer.Checked;
+                    edtMarkerSize.Visible = __Global.IsStringEmpty(fSectionVector.Marker.SizeEx.Field);
+                    chkMarkerSizeRenderer.Enabled = true ;
+                    lblMarkerColor.Enabled = !chkMarkerColorRenderer.Checked;
+                    btnPickMarkerColor.Enabled = !chkMarkerColorRenderer.Checked;
+                    chkMarkerColorRenderer.Enabled = true ;
+                    lblMarkerBitmap.Enabled = true;
+                    btnPickMarkerBitmap.Enabled = true;
+                    lblMarkerPattern.Enabled = true;
+                    cmbMarkerPattern.Enabled = true;
+                    lblMarkerSymbol.Enabled = true ;
+                    btnPickMarkerSymbol.Enabled = true ;
+                    lblMarkerSymbolRotate.Enabled = false ;
+                    edtMarkerSymbolRotate.Enabled = false ;
+                    fldMarkerSymbolRotate.Enabled = false ;
+                    lblMarkerOutlineStyle.Enabled = true ;
+                    cmbMarkerOutlinePenStyle.Enabled = true ;
+                    lblMarkerOutlineWidth.Enabled = !chkMarkerOutlineWidthRenderer.Checked;
+                    edtMarkerOutlineWidth.Enabled = !chkMarkerOutlineWidthRenderer.Checked;
+                    chkMarkerOutlineWidthRenderer.Enabled = true ;
+                    lblMarkerOutlineColor.Enabled = !bmpo && !chkMarkerOutlineColorRenderer.Checked ;
+                    btnPickMarkerOutlineColor.Enabled = !bmpo && !chkMarkerOutlineColorRenderer.Checked ;
+                    chkMarkerOutlineColorRenderer.Enabled = true ;
+                    lblMarkerOutlineBitmap.Enabled = true ;
+                    btnPickMarkerOutlineBitmap.Enabled = true ;
+                    lblMarkerOutlinePattern.Enabled = !bmpo;
+                    cmbMarkerOutlineBrushPattern.Enabled = !bmpo;
                 }
 
                 // A non-empty smart size field disables the fixed smart size spin.
-                EEHGCMAPNEMCMMFNDKIINONAMJAOCCNCLFKH.Enabled = __Global.IsStringEmpty( ILMMOLPPIGHOBBKKPOCEOHIDFMILPPJFFFPF.Text ) ;
+                edtMarkerSmartSize.Enabled = __Global.IsStringEmpty( lblMarkerSmartSizeFieldName.Text ) ;
                 // Preview images are drawn only for enabled controls, and disabled ones are
                 // cleared. For this reason this step must follow the enabling block.
-                if( OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP.Enabled )
-                    SetButtonColor( OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP, fSectionVector.Marker.Color) ;
+                if( btnPickMarkerColor.Enabled )
+                    SetButtonColor( btnPickMarkerColor, fSectionVector.Marker.Color) ;
                 else
-                    OPONDHLDOKEOHOMFMNFLFICCPMOPGJDMKOAP.Image = null ;
+                    btnPickMarkerColor.Image = null ;
 
                 // The preview is drawn from RestoreBitmap on the stored marker, not from the file
                 // path in Tag.
-                if ( ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE.Enabled )
-                    SetButtonBitmap( ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE, fSectionVector.Marker.RestoreBitmap() ) ;
+                if ( btnPickMarkerBitmap.Enabled )
+                    SetButtonBitmap( btnPickMarkerBitmap, fSectionVector.Marker.RestoreBitmap() ) ;
                 else 
-                    ANNNAGFBEAAMFEAEFKFPGCAPECPGKDEONMBE.Image = null ;
+                    btnPickMarkerBitmap.Image = null ;
 
-                if ( BNJLGIFJGIKHOGLLNAPMIGADIDMNGABDJFPB.Enabled )
-                    SetButtonSymbol( BNJLGIFJGIKHOGLLNAPMIGADIDMNGABDJFPB, fSectionVector.Marker.Symbol) ; 
+                if ( btnPickMarkerSymbol.Enabled )
+                    SetButtonSymbol( btnPickMarkerSymbol, fSectionVector.Marker.Symbol) ; 
                 else
-                    BNJLGIFJGIKHOGLLNAPMIGADIDMNGABDJFPB.Image = null ;
+                    btnPickMarkerSymbol.Image = null ;
 
-                if ( PHBLBAKEBJKAKJLCANEJADFIMGBNHMKPMAAM.Enabled )
-                    SetButtonColor(PHBLBAKEBJKAKJLCANEJADFIMGBNHMKPMAAM, fSectionVector.Marker.OutlineColor ) ;
+                if ( btnPickMarkerOutlineColor.Enabled )
+                    SetButtonColor(btnPickMarkerOutlineColor, fSectionVector.Marker.OutlineColor ) ;
                 else
-                    PHBLBAKEBJKAKJLCANEJADFIMGBNHMKPMAAM.Image = null ;
+                    btnPickMarkerOutlineColor.Image = null ;
 
-                if ( KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM.Enabled ) 
-                    SetButtonBitmap(KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM, fSectionVector.Marker.RestoreOutlineBitmap() ) ;
+                if ( btnPickMarkerOutlineBitmap.Enabled ) 
+                    SetButtonBitmap(btnPickMarkerOutlineBitmap, fSectionVector.Marker.RestoreOutlineBitmap() ) ;
                 else
-                    KOJLGBBGJBEBLOFGMLODADAPLABAJDEEOHMM.Image = null ;
+                    btnPickMarkerOutlineBitmap.Image = null ;
 
                 // These two calls come last so they see the marker and control states that were
                 // fully updated above.

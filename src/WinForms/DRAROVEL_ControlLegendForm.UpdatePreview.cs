@@ -78,10 +78,10 @@ namespace LorlaRel.NDK.WinForms
                 }
                 paramsVector.Render.Chart = "";
                 paramsVector.Chart.Values = "";
-            } else if (tabControlMain.SelectedTab == BCOEGJHCGGKLLPCBPBMBAGPGINCFDEKOLOKP) {
+            } else if (tabControlMain.SelectedTab == tabMarkerPage) {
                 paramsVector.Labels.Value = "";
                 paramsVector.Labels.Field = "";
-                if (BKHBNPBOIHKGDKOEFLEFMCMNLJMJDBOIAEAF.Checked) {
+                if (chkMarkerColorRenderer.Checked) {
                     // A marker with a symbol gets a converted numeric colour, and a plain marker
                     // gets gray.
                     if (paramsVector.Marker.Symbol != null) {
@@ -90,27 +90,27 @@ namespace LorlaRel.NDK.WinForms
                         paramsVector.Marker.Color = System.Drawing.Color.Gray;
                     }
                 }
-                if (KAHKNHGDDNNDEGLLIOIDMPFGFLGEMGAMGCOL.Checked) {
+                if (chkMarkerSizeRenderer.Checked) {
                     paramsVector.Marker.Size = -5;
                 }
-                if (KHDCFBEFADBIIEODDJDJEFINAJENHIINDNAI.Checked) {
+                if (chkMarkerOutlineColorRenderer.Checked) {
                     paramsVector.Marker.OutlineColor = System.Drawing.Color.Black;
                 }
-                if (GFJNCFJGANFCHJNJPIBBEEGNIDGEFFEDBHFF.Checked) {
+                if (chkMarkerOutlineWidthRenderer.Checked) {
                     paramsVector.Marker.OutlineWidth = 1;
                 }
                 paramsVector.Render.Chart = "";
                 paramsVector.Chart.Values = "";
-            } else if (tabControlMain.SelectedTab == DNNCGGNNPPHCOMFJNELICJIPFCNHOHPABDKD) {
+            } else if (tabControlMain.SelectedTab == tabAreaPage) {
                 paramsVector.Labels.Value = "";
                 paramsVector.Labels.Field = "";
-                if (LMKMBIFGPPHHFNNNODAAHJKBFCMPDEEODEEM.Checked) {
+                if (chkAreaColorRenderer.Checked) {
                     paramsVector.Area.Color = System.Drawing.Color.Gray;
                 }
-                if (PDDCELPPJJAKKCNKCIPBOIEGIOPHGBDCFEII.Checked) {
+                if (chkAreaOutlineColorRenderer.Checked) {
                     paramsVector.Area.OutlineColor = System.Drawing.Color.Black;
                 }
-                if (HKKFHMBCJEBPEPAAOPPEHMFAPINICFKJHONF.Checked) {
+                if (chkAreaOutlineWidthRenderer.Checked) {
                     paramsVector.Area.OutlineWidth = 1;
                 }
                 paramsVector.Render.Chart = "";
@@ -148,7 +148,7 @@ namespace LorlaRel.NDK.WinForms
                 // values is still null on this tab, so chart values are set to null instead of to
                 // an empty string.
                 paramsVector.Chart.Values = values;
-            } else if (tabControlMain.SelectedTab == BGNIFFMFAMDNKBPJMDDCJCEJGHMPGIJNHKFK) {
+            } else if (tabControlMain.SelectedTab == tabChartPage) {
                 paramsVector.Marker.Size = 0;
                 values = (("(Name=\'{#NAZEV}\')") + ("&{#SORCE}$SORCE=\'AdRsCyDtP\'"));
                 if (fSectionVector.Render.ChartObj != null) {

@@ -24,10 +24,10 @@ namespace LorlaRel.NDK.WinForms
                 tabControlSection.SelectedTab = tabSectionPage1;
                 tabControlRenderer.SelectedTab = tabRendererFirst;
                 tabControlLine.SelectedTab = tabLineMain;
-                EKHCALMDEFGBDCONJIFBCMBILPOBBLANMGJM.SelectedTab = DDNJPPEKLDFJFJJPMLGIKFCELBHFMDKMNNOP;
-                JHHIGLKBKNLEDMBHNNKPCFMGCPBIGFPINNNJ.SelectedTab = CEMGMLBLGIGOAKHAAEELNJACMOPLGEHBGPNB;
+                pgcArea.SelectedTab = tabAreaMain;
+                pgcMarker.SelectedTab = tabMarkerMain;
                 OLFJCMJNIIALNDIPEPNIHPCJJJCOLBIBABNF.SelectedTab = FMBGKHLNFFFEFGNHCFOAPBHINFBCAMIAPBLH;
-                EBGMGPBFNBKCEANNJAAIAJKJOELPJMMAAJNE.SelectedTab = LPPLPFGCCNBLKMAPMDGKLGJBHJOBJPPLIPGD;
+                pgcChart.SelectedTab = tabChartMain;
 
                 byte charSet = LorlaRel.NDK.__Global.GisLocalizedCharset();
                 // The font is rebuilt only when its GDI charset differs from the localized one,
@@ -47,10 +47,10 @@ namespace LorlaRel.NDK.WinForms
                 tabSection.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_SECTION);
                 tabRenderer.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_RENDERER);
                 tabLinePage.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_LINE);
-                DNNCGGNNPPHCOMFJNELICJIPFCNHOHPABDKD.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_AREA);
-                BCOEGJHCGGKLLPCBPBMBAGPGINCFDEKOLOKP.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_MARKER);
+                tabAreaPage.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_AREA);
+                tabMarkerPage.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_MARKER);
                 AIPJHHMHNFIBOOLEFFNGDPLDNFANEEEEHCFL.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_LABEL);
-                BGNIFFMFAMDNKBPJMDDCJCEJGHMPGIJNHKFK.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_CHART);
+                tabChartPage.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_CHART);
                 tabPixel.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_PIXEL);
                 tabGrid.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_GRID);
 

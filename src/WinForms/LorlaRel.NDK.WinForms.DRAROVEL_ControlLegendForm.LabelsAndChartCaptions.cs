@@ -310,36 +310,36 @@ namespace LorlaRel.NDK.WinForms
 		{
 			System.Windows.Forms.ComboBox.ObjectCollection items;
 
-			this.LPPLPFGCCNBLKMAPMDGKLGJBHJOBJPPLIPGD.Text = __Global.PrepareLabel(LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_TAB_CHART));
-			this.FPCHKFGJFLFHMJIAPMOFCPPDDJHJCAKPANAI.Text = __Global.PrepareLabel(LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_TAB_VALUES14));
-			this.FKEMNOIMNCIGDMCHBCLMPNGGKJKEBOIAFOFN.Text = __Global.PrepareLabel(LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_TAB_VALUES58));
+			this.tabChartMain.Text = __Global.PrepareLabel(LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_TAB_CHART));
+			this.tabChartValues14.Text = __Global.PrepareLabel(LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_TAB_VALUES14));
+			this.tabChartValues58.Text = __Global.PrepareLabel(LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_TAB_VALUES58));
 
-			this.BEGOIOMFNFILDDEDENDKOFHOJHMBDNMHMNBO.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_STYLE);
+			this.lblChartStyle.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_STYLE);
 			// The style list is rebuilt with two empty entries. Its selected index is what
 			// matters, not the text.
-			items = this.HHJIPKOBLBDJBNBJJEIAOGBCJAJFIBPBEGFH.Items;
+			items = this.cmbChartType.Items;
 			items.Clear();
 			items.Add("");
 			items.Add("");
 
-			this.JDODIDMCCFCFIENHOBJFBMEPLGPGDEFNMMLJ.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SIZE);
-			this.FFFNFJJJJCEPFDJCAEJGIACMPFEFAEIBPGJJ.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_USERENDERER);
-			this.GAHDLBPKHJGCBBEPLHDHEMAJCHHCNKKKGCME.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_MINIMUM);
-			this.CBHAKEAFAKKEMOFCPKKENGEKEAFHOMGDFGDD.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_MAXIMUM);
-			this.FGFMFAGDHJHFHAMFNPFJDEEECNNBAIGEAGLG.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_VALUES);
-			this.FLHFGJJNLDKHNNGMHLJLNIFGIBBPIBGCJAEG.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_LEGENDS);
+			this.lblChartSize.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_SIZE);
+			this.chkChartSizeRenderer.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_USERENDERER);
+			this.lblChartMin.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_MINIMUM);
+			this.lblChartMax.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_MAXIMUM);
+			this.lblChartValuesHeader.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_VALUES);
+			this.lblChartLegendsHeader.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_LEGENDS);
 			// This caption reuses the same resource strings as the pair above, so both pairs show
 			// the same text.
-			this.ABKCCHOIHABMJGPLDENJNCFMMIIJFHMDJJLD.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_VALUES);
-			this.JJEHFMFBOJEHDMJJCIOKEFFFFBFNHENFDDML.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_LEGENDS);
-			this.LAMNKFEFDJJGJBLOHJMMJCOHJHIIGBAHHACN.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_INCLUDEINLEGEND);
+			this.lblChartValuesHeader2.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_VALUES);
+			this.lblChartLegendsHeader2.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_LEGENDS);
+			this.chkChartShowLegend.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_INCLUDEINLEGEND);
 
 			// Clearing and re-adding the pages sets the tab order to chart first, then the two
 			// value tabs.
-			this.EBGMGPBFNBKCEANNJAAIAJKJOELPJMMAAJNE.Controls.Clear();
-			this.EBGMGPBFNBKCEANNJAAIAJKJOELPJMMAAJNE.Controls.Add(this.LPPLPFGCCNBLKMAPMDGKLGJBHJOBJPPLIPGD);
-			this.EBGMGPBFNBKCEANNJAAIAJKJOELPJMMAAJNE.Controls.Add(this.FPCHKFGJFLFHMJIAPMOFCPPDDJHJCAKPANAI);
-			this.EBGMGPBFNBKCEANNJAAIAJKJOELPJMMAAJNE.Controls.Add(this.FKEMNOIMNCIGDMCHBCLMPNGGKJKEBOIAFOFN);
+			this.pgcChart.Controls.Clear();
+			this.pgcChart.Controls.Add(this.tabChartMain);
+			this.pgcChart.Controls.Add(this.tabChartValues14);
+			this.pgcChart.Controls.Add(this.tabChartValues58);
 		}
 	}
 }
