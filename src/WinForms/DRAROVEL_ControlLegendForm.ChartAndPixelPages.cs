@@ -39,7 +39,7 @@ namespace LorlaRel.NDK.WinForms
               // is cast directly both ways.
               cmbChartType.SelectedIndex    = (int)p.Style ;
               // The checkbox is ticked only when Size equals the fixed value written by
-              // ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB. In that case the numeric control keeps whatever value it
+              // doChartParamsChange. In that case the numeric control keeps whatever value it
               // already had.
               chkChartSizeRenderer.Checked          = p.Size == -268435455 ;
               if ( !chkChartSizeRenderer.Checked )
@@ -76,11 +76,11 @@ namespace LorlaRel.NDK.WinForms
              }
              finally {
                  UnlockPause() ;
-                 ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB( this, new EventArgs() ) ;
+                 doChartParamsChange( this, new EventArgs() ) ;
              }
         }
 
-        private void ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(
+        private void doChartParamsChange(
             Object _paramSender, EventArgs _paramE
         )
         {
@@ -361,8 +361,8 @@ namespace LorlaRel.NDK.WinForms
                }
 
                // This runs before UnlockPause, unlike the other fill methods, so
-               // JFDHGKEONNPBJNEKFPFCDFPEMGHLMOPEEFII is invoked while the handlers are still locked.
-               JFDHGKEONNPBJNEKFPFCDFPEMGHLMOPEEFII( _paramSender, new EventArgs() ) ;
+               // doGridParamsChange is invoked while the handlers are still locked.
+               doGridParamsChange( _paramSender, new EventArgs() ) ;
               }
               finally {
                UnlockPause() ;

@@ -10,7 +10,7 @@ namespace LorlaRel.NDK.WinForms
       /// controls on and refreshes. The query object is freed before that step, even if Prepare
       /// throws.
       /// </summary>
-      private void DFPKLAMHHFBMIABPIKJLOKFFDDCJICIEMBII(object sender, System.EventArgs e)
+      private void sectionQuery_TextChanged(object sender, System.EventArgs e)
       {
         LorlaRel.NDK.DRAROVEL_SqlQuery query = new LorlaRel.NDK.DRAROVEL_SqlQuery();
         try
@@ -37,7 +37,7 @@ namespace LorlaRel.NDK.WinForms
         // The refresh runs on every edit, whether or not the query prepared without error.
         checkBox_CheckedChanged(sender, e);
       }
-      private void MEGKNPBLCJLEMPEBNPCFJMBKJLOIDLPHJAFO(object sender, System.EventArgs e)
+      private void sectionQuery_SelectedIndexChanged(object sender, System.EventArgs e)
       {
         bool isVector;
 
@@ -63,14 +63,14 @@ namespace LorlaRel.NDK.WinForms
       /// </summary>
       private void clearMaxScaleClick(object sender, System.EventArgs e) { edtSectionMaxScale.Value = 1.7e+308; }
 
-      private void NEKOHBOLNKMPFLCADNHANLNDKMMHJBOEKIOE(object sender, System.EventArgs e)
+      private void pickRenderStartColorClick(object sender, System.EventArgs e)
       {
         // The refresh only runs when the guard accepts the sender. A rejected sender changes
         // nothing here.
         if (PickButtonColor(sender))
           doRenderControlsChange(sender, e);
       }
-      private void CJLFBACEOAAOIIPAOABHELNIJJGMMLKOIACD(object sender, System.EventArgs e)
+      private void pickRenderEndColorClick(object sender, System.EventArgs e)
       {
         // The guarded refresh comes before the colour sync, so a colour copied below gets a
         // refresh of its own afterwards.
@@ -86,12 +86,12 @@ namespace LorlaRel.NDK.WinForms
         // This refresh follows the colour copy so that the copied colour is shown.
         doRenderControlsChange(sender, e);
       }
-      private void CJDCPCPENMKODCCJIPGEOBDBKNMJNNEJNEHA(object sender, System.EventArgs e)
+      private void pickRenderDefaultColorClick(object sender, System.EventArgs e)
       {
         if (PickButtonColor(sender))
           doRenderControlsChange(sender, e);
       }
-      private void CGPCFOIKNHIOHGAMLADAJCGBMNEOJBGDLJGD(object sender, System.EventArgs e)
+      private void renderDefaultSize_TextChanged(object sender, System.EventArgs e)
       {
         // The copy and refresh are skipped when both controls already hold the same value. This
         // also means assigning Text does not start another round of updates for a value that
@@ -104,17 +104,17 @@ namespace LorlaRel.NDK.WinForms
         doRenderControlsChange(sender, e);
       }
 
-      private void BFCNEEAKDHBIFMOFKBBHKEAGLMMIMLEIOFIP(object sender, System.EventArgs e)
+      private void pickRenderStartColorExClick(object sender, System.EventArgs e)
       {
         if (PickButtonColor(sender))
           doRenderControlsChange(sender, e);
       }
-      private void IDDKGJFLOKMJJOAEKLLKJDJEOGEMFPKLGKEO(object sender, System.EventArgs e)
+      private void pickRenderEndColorExClick(object sender, System.EventArgs e)
       {
         if (PickButtonColor(sender))
           doRenderControlsChange(sender, e);
       }
-      private void JABAOHFCMLKMNKBOOIEIKJMKLIHPGAFELBDL(object sender, System.EventArgs e)
+      private void pickRenderDefaultColorExClick(object sender, System.EventArgs e)
       {
         if (PickButtonColor(sender))
           doRenderControlsChange(sender, e);
@@ -126,7 +126,7 @@ namespace LorlaRel.NDK.WinForms
           btnRendererDefaultColor, (System.Drawing.Color)btnRendererDefaultColorEx.Tag);
         doRenderControlsChange(sender, e);
       }
-      private void BGDBOIOPFNGLDFPIGKCFAOHKIFNPEJFGILDI(object sender, System.EventArgs e)
+      private void pickLineColorClick(object sender, System.EventArgs e)
       {
         // The handlers below all use the same pattern: a sender check, then the refresh for their
         // own group of settings. Each handler calls one of three checks that differ by control
@@ -134,192 +134,192 @@ namespace LorlaRel.NDK.WinForms
         if (PickButtonColor(sender))
           PNLSketchChanged(sender, e);
       }
-      private void BMLGPGFOIJJGGGCCJKDIHJAMKCOLLLOGFONO(object sender, System.EventArgs e)
+      private void pickLineBitmapClick(object sender, System.EventArgs e)
       {
         if (PickButtonBitmap(sender))
           PNLSketchChanged(sender, e);
       }
-      private void LLFHNJJEFOBADGABMKJIBIIGJIABEEMIKMPH(object sender, System.EventArgs e)
+      private void pickLineSymbolClick(object sender, System.EventArgs e)
       {
         if (PickButtonSymbol(sender))
           PNLSketchChanged(sender, e);
       }
-      private void IMFNFGNPBJLKGOMOHNBAJJJCHFNEGPGNLION(object sender, System.EventArgs e)
+      private void pickLineOutlineColorClick(object sender, System.EventArgs e)
       {
         if (PickButtonColor(sender))
           PNLSketchChanged(sender, e);
       }
-      private void FNNLIAJADNAFIEBOLBLKOPMFPIDLNPKCLMDC(object sender, System.EventArgs e)
+      private void pickLineOutlineBitmapClick(object sender, System.EventArgs e)
       {
         if (PickButtonBitmap(sender))
           PNLSketchChanged(sender, e);
       }
-      private void GLCJOBFCCKHKDFBMBHHBCCGODLAJJFENAMGG(object sender, System.EventArgs e)
+      private void pickAreaColorClick(object sender, System.EventArgs e)
       {
         if (PickButtonColor(sender))
           doAreaChange(sender, e);
       }
-      private void NPJMGEBPOMKCBIDEKFKANMKHKIBMMNFDIBBC(object sender, System.EventArgs e)
+      private void pickAreaBitmapClick(object sender, System.EventArgs e)
       {
         if (PickButtonBitmap(sender))
           doAreaChange(sender, e);
       }
-      private void JHHAOPLEEKNFJDAIGCAOFDDLBAJLGLCEHDDL(object sender, System.EventArgs e)
+      private void pickAreaSymbolClick(object sender, System.EventArgs e)
       {
         if (PickButtonSymbol(sender))
           doAreaChange(sender, e);
       }
-      private void OGDCNFKFDNADMMJIGGGKAOIGMBJPEKFKFEJP(object sender, System.EventArgs e)
+      private void pickAreaOutlineColorClick(object sender, System.EventArgs e)
       {
         if (PickButtonColor(sender))
           doAreaChange(sender, e);
       }
-      private void PCAMCMKNCPNFOEIBNKJOMMHPBOKEPHOPCFGA(object sender, System.EventArgs e)
+      private void pickAreaOutlineBitmapClick(object sender, System.EventArgs e)
       {
         if (PickButtonBitmap(sender))
           doAreaChange(sender, e);
       }
-      private void FAEJBAOFIHHLDCPLDIDADPFEPKOHDNAENHEJ(object sender, System.EventArgs e)
+      private void pickAreaOutlineSymbolClick(object sender, System.EventArgs e)
       {
         if (PickButtonSymbol(sender))
           doAreaChange(sender, e);
       }
-      private void DGLDPGKLBMFEJJDKPCIKMEJPDFEMBPFJEEMH(object sender, System.EventArgs e)
+      private void pickMarkerColorClick(object sender, System.EventArgs e)
       {
         if (PickButtonColor(sender))
           doMarkerChange(sender, e);
       }
-      private void DOCDPBBOIPGDGNBPJKEFAKLODBAOJFAIPANM(object sender, System.EventArgs e)
+      private void pickMarkerSymbolClick(object sender, System.EventArgs e)
       {
         if (PickButtonSymbol(sender))
           doMarkerChange(sender, e);
       }
-      private void IKKKPEHMFGJCKBEJCFAAFBLEJOEBMPGCACPF(object sender, System.EventArgs e)
+      private void pickMarkerBitmapClick(object sender, System.EventArgs e)
       {
         if (PickButtonBitmap(sender))
           doMarkerChange(sender, e);
       }
-      private void KNMKLFEAGIGLJOALCDLNKGGKMFHMOGNIAOHP(object sender, System.EventArgs e)
+      private void pickMarkerOutlineColorClick(object sender, System.EventArgs e)
       {
         if (PickButtonColor(sender))
           doMarkerChange(sender, e);
       }
-      private void GFINFACKOJINNJOFMJPMLPADEIFDHJNDCIIL(object sender, System.EventArgs e)
+      private void pickMarkerOutlineBitmapClick(object sender, System.EventArgs e)
       {
         if (PickButtonBitmap(sender))
           doMarkerChange(sender, e);
       }
 
-      private void NPEGIBBDKCEIGGBBOPOBKAPJDHOANFECKOBK(object sender, System.EventArgs e)
+      private void pickLabelFillColorClick(object sender, System.EventArgs e)
       {
         if (PickButtonColor(sender))
-          FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(sender, e);
+          doLabelParamsChange(sender, e);
       }
-      private void AOEIJINBCLMPOFPOGIOPBPEJPFLCGDIMBNMK(object sender, System.EventArgs e)
+      private void pickLabelFillBitmapClick(object sender, System.EventArgs e)
       {
         if (PickButtonBitmap(sender))
-          FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(sender, e);
+          doLabelParamsChange(sender, e);
       }
-      private void DKAFHFCBAIFMHMGCJEHMIFONBGDCBJPINLHG(object sender, System.EventArgs e)
+      private void pickLabelTextFontClick(object sender, System.EventArgs e)
       {
         if (PickButtonFont(sender))
-          FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(sender, e);
+          doLabelParamsChange(sender, e);
       }
-      private void GFHNINHNGIJDEFBHMAJNGGJDNLKJDIFMBDOL(object sender, System.EventArgs e)
+      private void pickLabelOutlineColorClick(object sender, System.EventArgs e)
       {
         if (PickButtonColor(sender))
-          FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(sender, e);
+          doLabelParamsChange(sender, e);
       }
-      private void HKLFFFPLJAGMCKOCABENBNIHNFCPADDKJLJM(object sender, System.EventArgs e)
+      private void pickLabelOutlineBitmapClick(object sender, System.EventArgs e)
       {
         if (PickButtonBitmap(sender))
-          FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(sender, e);
+          doLabelParamsChange(sender, e);
       }
 
-      private void ADAIIDIPJNKDHHDNBPHAKOAIJKGNNICIOGKE(object sender, System.EventArgs e)
+      private void chartValue1_TextChanged(object sender, System.EventArgs e)
       {
         // The handlers below come in pairs over the same two controls. One calls one of the two
         // helpers and the other calls the other, then both end in the same refresh, so a new
         // control pair needs both handlers.
         MarkTextTag(cmbChartValueItem1, edtChartLegend1);
-        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        doChartParamsChange(sender, e);
       }
-      private void LJMAOENGHCPJKEPHGAMDLBFOLKALPPIKCLFA(object sender, System.EventArgs e)
+      private void chartValue1_SelectedIndexChanged(object sender, System.EventArgs e)
       {
         SyncTextWithCombo(cmbChartValueItem1, edtChartLegend1);
-        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        doChartParamsChange(sender, e);
       }
-      private void CHIOBOCLPKHPKIHNKEFLDEBLKIEKALMAEDGD(object sender, System.EventArgs e)
+      private void chartValue2_TextChanged(object sender, System.EventArgs e)
       {
         MarkTextTag(cmbChartValueItem2, edtChartLegend2);
-        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        doChartParamsChange(sender, e);
       }
-      private void KFHEKOCKFFOCMBEAKIMOFKCOBLDJKBIFNCGM(object sender, System.EventArgs e)
+      private void chartValue3_TextChanged(object sender, System.EventArgs e)
       {
         MarkTextTag(cmbChartValueItem3, edtChartLegend3);
-        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        doChartParamsChange(sender, e);
       }
-      private void IPIMPCFMOPFNHLPPFEOBMKHAGGOGBHBEKJLE(object sender, System.EventArgs e)
+      private void chartValue3_SelectedIndexChanged(object sender, System.EventArgs e)
       {
         SyncTextWithCombo(cmbChartValueItem3, edtChartLegend3);
-        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        doChartParamsChange(sender, e);
       }
-      private void MACLBCECMJMJDPLOCHAOEFMHCEENHNJKDOCL(object sender, System.EventArgs e)
+      private void chartValue4_TextChanged(object sender, System.EventArgs e)
       {
         MarkTextTag(cmbChartValueItem4, edtChartLegend4);
-        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        doChartParamsChange(sender, e);
       }
-      private void JCDMLIMBFNOMFBELBLGMCGJMLMLFDLMBMIBI(object sender, System.EventArgs e)
+      private void chartValue4_SelectedIndexChanged(object sender, System.EventArgs e)
       {
         SyncTextWithCombo(cmbChartValueItem4, edtChartLegend4);
-        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        doChartParamsChange(sender, e);
     }
-      private void OEIILANNPIBFPGOFOKKLPEEDMJDMMDNHJLOM(object sender, System.EventArgs e)
+      private void chartValue5_TextChanged(object sender, System.EventArgs e)
       {
         MarkTextTag(cmbChartValueItem5, edtChartLegend5);
-        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        doChartParamsChange(sender, e);
       }
-      private void ICOIIIGENEPLGKIAEBPODGCEDFLINLNPIMGN(object sender, System.EventArgs e)
+      private void chartValue5_SelectedIndexChanged(object sender, System.EventArgs e)
       {
         SyncTextWithCombo(cmbChartValueItem5, edtChartLegend5);
-        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        doChartParamsChange(sender, e);
       }
-      private void CMAJGHIILLDCEFCIOBMEBIKHFMILJHFMHHKL(object sender, System.EventArgs e)
+      private void chartValue6_TextChanged(object sender, System.EventArgs e)
       {
         MarkTextTag(cmbChartValueItem6, edtChartLegend6);
-        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        doChartParamsChange(sender, e);
       }
-      private void KDJELMGECHOOFDEBIDCJKICLKKIKOCCLONMB(object sender, System.EventArgs e)
+      private void chartValue6_SelectedIndexChanged(object sender, System.EventArgs e)
       {
         SyncTextWithCombo(cmbChartValueItem6, edtChartLegend6);
-        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        doChartParamsChange(sender, e);
       }
-      private void GHEKNBDEPIFMHLBKMMIOAEJFBOOFFBDOGPCF(object sender, System.EventArgs e)
+      private void chartValue2_SelectedIndexChanged(object sender, System.EventArgs e)
       {
         SyncTextWithCombo(cmbChartValueItem2, edtChartLegend2);
-        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        doChartParamsChange(sender, e);
       }
-      private void EDBENPLGMGDAOIODGDPAKHOPPFJEKCCPKPCE(object sender, System.EventArgs e)
+      private void chartValue7_TextChanged(object sender, System.EventArgs e)
       {
         MarkTextTag(cmbChartValueItem7, edtChartLegend7);
-        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        doChartParamsChange(sender, e);
       }
-      private void KLPKMNADNOPEKFBJDPLNAPBKONHNMDFBAOIJ(object sender, System.EventArgs e)
+      private void chartValue7_SelectedIndexChanged(object sender, System.EventArgs e)
       {
         SyncTextWithCombo(cmbChartValueItem7, edtChartLegend7);
-        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        doChartParamsChange(sender, e);
       }
-      private void JPINLDHHIDCJDHJLKIKKPMLFKPHDFOLBCIPM(object sender, System.EventArgs e)
+      private void chartValue8_TextChanged(object sender, System.EventArgs e)
       {
         MarkTextTag(cmbChartValueItem8, edtChartLegend8);
-        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        doChartParamsChange(sender, e);
       }
-      private void ACNPHCMKHNCOHJFAHMCOCNFFCIHANMCGOHMP(object sender, System.EventArgs e)
+      private void chartValue8_SelectedIndexChanged(object sender, System.EventArgs e)
       {
         SyncTextWithCombo(cmbChartValueItem8, edtChartLegend8);
-        ODKLJOAADDJDEGFBMPOKPMJFCAMCNCEDPLCB(sender, e);
+        doChartParamsChange(sender, e);
       }
-      private void CMGMAHEJLDBCGINPBFKLEIDIMFEMPDCNPMLC(object sender, System.EventArgs e)
+      private void resetPixelAdjustmentsClick(object sender, System.EventArgs e)
       {
         // Update mode starts before the fields are reset, so the resets are applied as one batch.
         LockPause();
@@ -340,17 +340,17 @@ namespace LorlaRel.NDK.WinForms
           // Update mode is ended in finally, so the form never stays in update mode if a reset
           // throws. The refresh that follows passes this as the sender, not the original sender.
           UnlockPause();
-          GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA(this, e);
+          do3DParamsChange(this, e);
         }
       }
-      private void KHKEEPBCJKILBKIKDGOLPDDJNBONHGAFCKBJ(object sender, System.EventArgs e)
+      private void pickGridZoneColorClick(object sender, System.EventArgs e)
       {
         // The refresh only runs when the guard accepts the sender.
         if (PickButtonColor(sender))
-          JFDHGKEONNPBJNEKFPFCDFPEMGHLMOPEEFII(sender, e);
+          doGridParamsChange(sender, e);
       }
 
-        private void ELLAAGJCMKHHHBOGBLEKBCIEEIJIJFPNKAGE(object sender, System.Windows.Forms.DrawItemEventArgs e)
+        private void gridZoneList_DrawItem(object sender, System.Windows.Forms.DrawItemEventArgs e)
         {
             if (eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(6148))
         {

@@ -22,29 +22,29 @@ namespace LorlaRel.NDK.WinForms
             string values = null;
             // The apply control stays disabled until a sample layer is known to exist; the early
             // return below leaves it off.
-            HIFGAMHIHNGIEFJLHJHONFANGCEOBNKCLPOD.Enabled = false;
+            tmrLegendPreview.Enabled = false;
             if (tabControlMain.SelectedTab == tabLayer) {
-                IHKKEFABNNBLMGADEGOELGFGJGFFFGJPJDCL.Visible = false;
-                JIKGGMCLEGNDDMLHOCAJIHELGPPKLECIIOCB.Visible = false;
-                PHNJNBECLIIMCFDKEEFEODCNDGDANMEHJFMM.Visible = false;
+                lblFormSide1.Visible = false;
+                lblFormSide2.Visible = false;
+                lblFormSide3.Visible = false;
                 lstSections.Visible = false;
-                LGPHFCFEDBOPLFFANEEHMNKDAOMKPGNGNPLE.Visible = false;
+                lblFormSideVectorOnly.Visible = false;
             } else {
-                IHKKEFABNNBLMGADEGOELGFGJGFFFGJPJDCL.Visible = true;
-                JIKGGMCLEGNDDMLHOCAJIHELGPPKLECIIOCB.Visible = true;
-                PHNJNBECLIIMCFDKEEFEODCNDGDANMEHJFMM.Visible = true;
+                lblFormSide1.Visible = true;
+                lblFormSide2.Visible = true;
+                lblFormSide3.Visible = true;
                 lstSections.Visible = true;
                 // The label control is shown only when the source layer is vector, since only
                 // vector parameters have label settings.
-                LGPHFCFEDBOPLFFANEEHMNKDAOMKPGNGNPLE.Visible = (fLayer is DRAROVEL_LayerVector);
+                lblFormSideVectorOnly.Visible = (fLayer is DRAROVEL_LayerVector);
             }
             // With no sample layer there is nothing to style, so the method stops before touching
             // Items[0].
-            if (NDOKKFNEHEKMLAJGKHBMFBLIAJHKAPHGBOKO.IsEmpty) {
+            if (viewerLegendPreview.IsEmpty) {
                 return ;
             }
-            HIFGAMHIHNGIEFJLHJHONFANGCEOBNKCLPOD.Enabled = true;
-            layer = (NDOKKFNEHEKMLAJGKHBMFBLIAJHKAPHGBOKO.Items[0] as DRAROVEL_LayerAbstract);
+            tmrLegendPreview.Enabled = true;
+            layer = (viewerLegendPreview.Items[0] as DRAROVEL_LayerAbstract);
             // Assign overwrites the sample's whole parameter section, so every tab-specific change
             // below must come after this line.
             layer.Params.Assign(fParamsList[(int)(fParamsList.Selected)]);
@@ -62,18 +62,18 @@ namespace LorlaRel.NDK.WinForms
             if (tabControlMain.SelectedTab == tabLinePage) {
                 paramsVector.Labels.Value = "";
                 paramsVector.Labels.Field = "";
-                if (GGOJHECNJEDCDGCHEGBCKKCANEFKHCKLBDAM.Checked) {
+                if (chkPreviewLineColor.Checked) {
                     paramsVector.Line.Color = System.Drawing.Color.Gray;
                 }
-                if (GIIJGOPMEBKNLBNPHALHDEOPJFFJLJPFDJFB.Checked) {
+                if (chkPreviewLineWidth.Checked) {
                     // Negative sizes are kept as given rather than turned positive; this tab uses
                     // -3 and the marker tab uses -5.
                     paramsVector.Line.Width = -3;
                 }
-                if (HANJFKKDECIHPNJHLFFCNMNMGFALNFFMILEE.Checked) {
+                if (chkPreviewLineOutlineColor.Checked) {
                     paramsVector.Line.OutlineColor = System.Drawing.Color.Black;
                 }
-                if (MOELAPFIKGIOMPEKGNLCACMJBKHJGPEOKBBJ.Checked) {
+                if (chkPreviewLineOutlineWidth.Checked) {
                     paramsVector.Line.OutlineWidth = 1;
                 }
                 paramsVector.Render.Chart = "";
@@ -115,7 +115,7 @@ namespace LorlaRel.NDK.WinForms
                 }
                 paramsVector.Render.Chart = "";
                 paramsVector.Chart.Values = "";
-            } else if (tabControlMain.SelectedTab == AIPJHHMHNFIBOOLEFFNGDPLDNFANEEEEHCFL) {
+            } else if (tabControlMain.SelectedTab == tabLabels) {
                 // Labels tab: the marker size is set to 0 so only the label text shows in the
                 // sample.
                 paramsVector.Marker.Size = 0;
@@ -135,13 +135,13 @@ namespace LorlaRel.NDK.WinForms
                     paramsVector.Labels.OutlineWidth = 0;
                     paramsVector.Labels.Rotate = LorlaRel.RTL.__Global.DegToRad(45);
                 }
-                if (LFNLJCNFKBEJOAANMJPDCGEDGCHEIKEFLIOO.Checked) {
+                if (chkLabelFillColorRenderer.Checked) {
                     paramsVector.Labels.Color = System.Drawing.Color.Gray;
                 }
-                if (JNEDBDMFLACPPGHPBIKFOCANNLLEOIDOHAAP.Checked) {
+                if (chkLabelOutlineColorRenderer.Checked) {
                     paramsVector.Labels.OutlineColor = System.Drawing.Color.Black;
                 }
-                if (IOLJNLLPBGHPIBOLMBFNEMMOFCMALAIFFKFC.Checked) {
+                if (chkLabelOutlineWidthRenderer.Checked) {
                     paramsVector.Labels.OutlineWidth = 1;
                 }
                 paramsVector.Render.Chart = "";
@@ -168,7 +168,7 @@ namespace LorlaRel.NDK.WinForms
                 // Only this exact size value is swapped for a size based on the preview control: a
                 // width of 120 gives -60.
                 if (paramsVector.Chart.Size == -268435455) {
-                    paramsVector.Chart.Size = -(NDOKKFNEHEKMLAJGKHBMFBLIAJHKAPHGBOKO.Width / 2);
+                    paramsVector.Chart.Size = -(viewerLegendPreview.Width / 2);
                 }
             }
             // The filter query is cleared so features that the source query would leave out still

@@ -26,7 +26,7 @@ namespace LorlaRel.NDK.WinForms
                 tabControlLine.SelectedTab = tabLineMain;
                 pgcArea.SelectedTab = tabAreaMain;
                 pgcMarker.SelectedTab = tabMarkerMain;
-                OLFJCMJNIIALNDIPEPNIHPCJJJCOLBIBABNF.SelectedTab = FMBGKHLNFFFEFGNHCFOAPBHINFBCAMIAPBLH;
+                tabControlLabel.SelectedTab = tabLabelGeneral;
                 pgcChart.SelectedTab = tabChartMain;
 
                 byte charSet = LorlaRel.NDK.__Global.GisLocalizedCharset();
@@ -38,18 +38,18 @@ namespace LorlaRel.NDK.WinForms
                                                          charSet, this.Font.GdiVerticalFont );
                 }
 
-                BLOPIGLIJBODEHLELBIMDHPMDFNFMCPKDKHP.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_BTN_OK);
-                EOJCGMIKBEKDDFCHKPMDAAAJIMMAGIJODMFB.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_BTN_CANCEL);
-                KJAGBBDJCOKGMNJLAKCNEKEKICDADJPDPFPI.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_BTN_HELP);
-                FPDCPLDGLOCEOBPGPNDCNHNKPABNJBLPOFIC.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_BTN_APPLY);
-                FKJAMNGFFLKBEGEBMBGJLNNIOBIPFACMEJFL.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_BTN_WIZARD);
+                btnLegendFormOk.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_BTN_OK);
+                btnLegendFormCancel.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_BTN_CANCEL);
+                btnLegendFormHelp.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_BTN_HELP);
+                btnLegendFormApply.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_BTN_APPLY);
+                btnLegendFormWizard.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_BTN_WIZARD);
                 tabLayer.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_LAYER);
                 tabSection.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_SECTION);
                 tabRenderer.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_RENDERER);
                 tabLinePage.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_LINE);
                 tabAreaPage.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_AREA);
                 tabMarkerPage.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_MARKER);
-                AIPJHHMHNFIBOOLEFFNGDPLDNFANEEEEHCFL.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_LABEL);
+                tabLabels.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_LABEL);
                 tabChartPage.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_CHART);
                 tabPixel.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_PIXEL);
                 tabGrid.Text = LorlaRel.NDK.__Global._rsrc(ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_PAG_GRID);
@@ -66,13 +66,13 @@ namespace LorlaRel.NDK.WinForms
                 this.localizeChart(this);
                 this.localizePixel(this);
                 this.localizeGrid(this);
-                this.KKLGFPCHMMMEMEEJJDMFBJNNPJKOFAHKFHIO(this);
+                this.localize3D(this);
 
                 // A fresh parameter list is created on every initialisation.
                 fParamsList = new DRAROVEL_ParamsList();
 
                 // The wizard button is always hidden here even though it gets a caption above.
-                FKJAMNGFFLKBEGEBMBGJLNNIOBIPFACMEJFL.Visible = false;
+                btnLegendFormWizard.Visible = false;
                 tab3D.Visible = true;
             }
 
@@ -114,11 +114,11 @@ namespace LorlaRel.NDK.WinForms
 
                 // The unboxing cast throws if the button's Tag is not a Color, for example on a
                 // button never passed through SetButtonColor.
-                DJIAAHGJONGLJFBBKCEPMKMKJFDCMLMMKCBL.Color = (System.Drawing.Color)(sender as System.Windows.Forms.Button).Tag;
+                dlgLegendColor.Color = (System.Drawing.Color)(sender as System.Windows.Forms.Button).Tag;
 
-                if ( DJIAAHGJONGLJFBBKCEPMKMKJFDCMLMMKCBL.ShowDialog() == DialogResult.OK )
+                if ( dlgLegendColor.ShowDialog() == DialogResult.OK )
                 {
-                    SetButtonColor( sender as System.Windows.Forms.Button, DJIAAHGJONGLJFBBKCEPMKMKJFDCMLMMKCBL.Color );
+                    SetButtonColor( sender as System.Windows.Forms.Button, dlgLegendColor.Color );
                     result = true;
                 }
 
@@ -373,22 +373,22 @@ namespace LorlaRel.NDK.WinForms
                 // The font dialog starts from the button's own font and ForeColor, so the button
                 // itself stores the chosen font and color; the button text then shows the font
                 // name.
-                GBMNJNBMNOHIHHLKOLPPEIAKBEAFCOCCNLMD.Font = new System.Drawing.Font
+                dlgLegendFont.Font = new System.Drawing.Font
                                                         ( ( sender as System.Windows.Forms.Button ).Font,
                                                           ( sender as System.Windows.Forms.Button ).Font.Style
                                                         );
 
-                GBMNJNBMNOHIHHLKOLPPEIAKBEAFCOCCNLMD.ShowColor = true;
-                GBMNJNBMNOHIHHLKOLPPEIAKBEAFCOCCNLMD.Color = ( sender as System.Windows.Forms.Button ).ForeColor;
+                dlgLegendFont.ShowColor = true;
+                dlgLegendFont.Color = ( sender as System.Windows.Forms.Button ).ForeColor;
 
-                if ( GBMNJNBMNOHIHHLKOLPPEIAKBEAFCOCCNLMD.ShowDialog() == DialogResult.OK )
+                if ( dlgLegendFont.ShowDialog() == DialogResult.OK )
                 {
                     ( sender as System.Windows.Forms.Button ).Font = new System.Drawing.Font
-                                                                ( GBMNJNBMNOHIHHLKOLPPEIAKBEAFCOCCNLMD.Font,
-                                                                  GBMNJNBMNOHIHHLKOLPPEIAKBEAFCOCCNLMD.Font.Style
+                                                                ( dlgLegendFont.Font,
+                                                                  dlgLegendFont.Font.Style
                                                                 );
-                    ( sender as System.Windows.Forms.Button ).ForeColor = GBMNJNBMNOHIHHLKOLPPEIAKBEAFCOCCNLMD.Color;
-                    ( sender as System.Windows.Forms.Button ).Text = GBMNJNBMNOHIHHLKOLPPEIAKBEAFCOCCNLMD.Font.Name;
+                    ( sender as System.Windows.Forms.Button ).ForeColor = dlgLegendFont.Color;
+                    ( sender as System.Windows.Forms.Button ).Text = dlgLegendFont.Font.Name;
                     result = true;
                 }
 
@@ -495,11 +495,11 @@ namespace LorlaRel.NDK.WinForms
                 // counter never reaches zero, the form spins here indefinitely.
                 do {
                     System.Windows.Forms.Application.DoEvents();
-                } while (  HIFGAMHIHNGIEFJLHJHONFANGCEOBNKCLPOD.Enabled );
+                } while (  tmrLegendPreview.Enabled );
 
                 do {
                     System.Windows.Forms.Application.DoEvents();
-                } while (  MFMFPABONEGGGNKEEBNBCJGHGGFFOEPFKDJL != 0 );
+                } while (  fLegendBusyCount != 0 );
             }
 
             private string SectionDescription( bool AVisible, string AScaleMin, string AScaleMax,

@@ -14,7 +14,7 @@ namespace LorlaRel.NDK.WinForms
 		/// Enabled state and swatch images from the result. The copy runs only when the guard below
 		/// returns false; the enabling part always runs.
 		/// </summary>
-		private void FOEEDDPNDBHIMKKPAIOMBHFAPDPEILKPHIIA(object sender, System.EventArgs e)
+		private void doLabelParamsChange(object sender, System.EventArgs e)
 		{
             DRAROVEL_Bitmap bmp;
             bool enabled;
@@ -28,17 +28,17 @@ namespace LorlaRel.NDK.WinForms
 			{
 				prm = fSectionVector.Labels;
 
-                prm.Width = (int)LorlaRel.RTL.__Global.Round(MCDDLNJNMKKLLGPNFHEDKJAMJBJJDEAJDLPG.Value);
-                prm.Height = (int)LorlaRel.RTL.__Global.Round(MAGCIKPEBNBDBALLJAMONIBCNKINHFNPAPLL.Value);
+                prm.Width = (int)LorlaRel.RTL.__Global.Round(edtLabelWidth.Value);
+                prm.Height = (int)LorlaRel.RTL.__Global.Round(edtLabelHeight.Value);
 
-                if (LFNLJCNFKBEJOAANMJPDCGEDGCHEIKEFLIOO.Checked)
+                if (chkLabelFillColorRenderer.Checked)
                     prm.Color = LorlaRel.NDK.__Global.ConvertColor(16750899);
                 else
-		            prm.Color = (System.Drawing.Color)ALOKLGHAKJPAJDHFEFGKBOBOICAMKPLPCGLM.Tag;
+		            prm.Color = (System.Drawing.Color)btnLabelFillColor.Tag;
 
                 // An empty Tag means no fill bitmap was picked, so the bitmap is cleared. A null
                 // Tag is not equal to "" and takes the load branch.
-                if ((GNDFBIJAAOODOFEMNDBGFGLMHGPPJBMHACEP.Tag as string) != "")
+                if ((btnLabelFillBitmap.Tag as string) != "")
                 {
             	    // A fresh bitmap is built for each load. It is freed in the finally block even
             	    // when loading fails, so an exception from LoadFromFile leaves the layer's
@@ -46,7 +46,7 @@ namespace LorlaRel.NDK.WinForms
             	    bmp = null; bmp = new DRAROVEL_Bitmap(bmp);
             	    try
                     {
-				        bmp.LoadFromFile(GNDFBIJAAOODOFEMNDBGFGLMHGPPJBMHACEP.Tag as string);
+				        bmp.LoadFromFile(btnLabelFillBitmap.Tag as string);
                         prm.AssignBitmap(bmp);
                     }
                     finally
@@ -61,73 +61,73 @@ namespace LorlaRel.NDK.WinForms
 
             	// The list index is cast straight to the brush style, so the list items must stay
             	// in the enum's order.
-            	prm.Pattern = (DRAROVEL_BrushStyle)CHJEEAMLIEABCNLOGEEDDIBAIGNHFJHNBPGD.SelectedIndex;
+            	prm.Pattern = (DRAROVEL_BrushStyle)cmbLabelFillPattern.SelectedIndex;
 
                 // Builds a new Font from the preview control's font settings rather than passing
                 // that control's Font object to the layer.
-                prm.Font = new System.Drawing.Font(HJMPDBAHBENCGBGKJMHADECAJGNNDDMDKPME.Font.Name,
-                                                   HJMPDBAHBENCGBGKJMHADECAJGNNDDMDKPME.Font.Size,
-                                                   HJMPDBAHBENCGBGKJMHADECAJGNNDDMDKPME.Font.Style,
-                                                   HJMPDBAHBENCGBGKJMHADECAJGNNDDMDKPME.Font.Unit,
-                                                   HJMPDBAHBENCGBGKJMHADECAJGNNDDMDKPME.Font.GdiCharSet,
-                                                   HJMPDBAHBENCGBGKJMHADECAJGNNDDMDKPME.Font.GdiVerticalFont);
-                prm.FontColor = HJMPDBAHBENCGBGKJMHADECAJGNNDDMDKPME.ForeColor;
+                prm.Font = new System.Drawing.Font(btnLabelTextFont.Font.Name,
+                                                   btnLabelTextFont.Font.Size,
+                                                   btnLabelTextFont.Font.Style,
+                                                   btnLabelTextFont.Font.Unit,
+                                                   btnLabelTextFont.Font.GdiCharSet,
+                                                   btnLabelTextFont.Font.GdiVerticalFont);
+                prm.FontColor = btnLabelTextFont.ForeColor;
 
-                prm.Field = JLKFGHMPEPGGBKMPAPABJGMMMPDBIBHKJMAO.Text;
-                prm.Value = OBDBPICJIMOGOHPELNKACKDPBKODNJEJHLJA.Text;
+                prm.Field = cmbLabelField.Text;
+                prm.Value = edtLabelValueText.Text;
                 // The form edits the angle in degrees; the layer stores it in radians, so 90
                 // becomes about 1.5708.
-                prm.Rotate = LorlaRel.RTL.__Global.DegToRad(LBAMBILIJMJBFKFEOAGGDCADFFAOFMPDDKIH.Value);
+                prm.Rotate = LorlaRel.RTL.__Global.DegToRad(edtLabelRotate.Value);
 
                 // Starts from Undefined and ORs in one flag per checked box, so several positions
                 // can be set at once. With none checked, the position stays Undefined.
                 prm.Position = DRAROVEL_LabelPositions.gisLabelPositionUndefined;
-                if (LCPFAKPBCFGHFEDGKPLGHCGEHPPABAAMDIEI.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionNorthWest;
-                if (ENGPDJJLMLAPEPFBELJPOBNNBBBBEBAGGGDA.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionNorth;
-                if (HPOBIIJGFGMBHIGEHHJPGMKBBAFBOPIGKFFM.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionNorthEast;
-                if (JCBIDAAJJOAJGIOGFJJBIDPPLPGPDAIOBMMO.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionWest;
-                if (NKNFLBKAOHJPGPIHNEFCONBOBEHKPLELMBJA.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionMiddle;
-                if (KDJGIPHELEAFDMPLIDFEFAOGAADDLOANHNIJ.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionEast;
-                if (JCPECBJMNKBFAPADMOKOHKKBEMGJLHCKCKMG.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionSouthWest;
-                if (OGJNBCIDBIFGMKNFHLKHHJONFBHLACJNAHGC.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionSouth;
-                if (OOFKPJOFCAPIFIAEBDLJNBOIMBFFFKJHEBFG.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionSouthEast;
-                if (PFNLDDLPEGGNPICBLMFILBMAKPFEBILCPGMN.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionAlong;
+                if (chkLabelPositionUpLeft.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionNorthWest;
+                if (chkLabelPositionUpCenter.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionNorth;
+                if (chkLabelPositionUpRight.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionNorthEast;
+                if (chkLabelPositionMiddleLeft.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionWest;
+                if (chkLabelPositionMiddleCenter.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionMiddle;
+                if (chkLabelPositionMiddleRight.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionEast;
+                if (chkLabelPositionDownLeft.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionSouthWest;
+                if (chkLabelPositionDownCenter.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionSouth;
+                if (chkLabelPositionDownRight.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionSouthEast;
+                if (chkLabelPositionFlow.Checked) prm.Position |= DRAROVEL_LabelPositions.gisLabelPositionAlong;
 
                 // The first checked option wins. If none is checked, Alignment keeps its previous
                 // value.
-                if (AIIFDKFFPNLJCACNHJJGJIGJCDHAHLLJOMPB.Checked) prm.Alignment = DRAROVEL_LabelAlignment.gisLabelAlignmentSingle;
-                else if (KCLJJAIGFGHAIFBKCJMOMDEDOPNELJFJELHF.Checked) prm.Alignment = DRAROVEL_LabelAlignment.gisLabelAlignmentLeftJustify;
-                else if (KKCPCKEODADNBOCFELCGACJIBFPHDBOHDFJM.Checked) prm.Alignment = DRAROVEL_LabelAlignment.gisLabelAlignmentCenter;
-                else if (HFELKDHELDODLLNNNDHMGPEEANEOOPIONCAG.Checked) prm.Alignment = DRAROVEL_LabelAlignment.gisLabelAlignmentRightJustify;
-                else if (CFEEPOOCEGHONBLMOKEDJOJLOEGHFNFGGLAJ.Checked) prm.Alignment = DRAROVEL_LabelAlignment.gisLabelAlignmentFollow;
+                if (chkLabelAlignSingleLine.Checked) prm.Alignment = DRAROVEL_LabelAlignment.gisLabelAlignmentSingle;
+                else if (chkLabelAlignLeftJustify.Checked) prm.Alignment = DRAROVEL_LabelAlignment.gisLabelAlignmentLeftJustify;
+                else if (chkLabelAlignCenter.Checked) prm.Alignment = DRAROVEL_LabelAlignment.gisLabelAlignmentCenter;
+                else if (chkLabelAlignRightJustify.Checked) prm.Alignment = DRAROVEL_LabelAlignment.gisLabelAlignmentRightJustify;
+                else if (chkLabelAlignFollow.Checked) prm.Alignment = DRAROVEL_LabelAlignment.gisLabelAlignmentFollow;
 
-                prm.Allocator = AAKFCODCFLNEIPFNPPADPCPLJNLEEFEOHNAG.Checked;
+                prm.Allocator = chkLabelAvoidOverlap.Checked;
                 // The checkbox is the inverse of Duplicates: checked means duplicates are off.
-                prm.Duplicates = !CNFLEGCIENALCIJEFIOGGHMDJNDOLAJGNIFC.Checked;
+                prm.Duplicates = !chkLabelAvoidDuplicates.Checked;
 
                 // Same ordering rule as the fill pattern: the list index must match the pen style
                 // enum.
-                prm.OutlineStyle = (DRAROVEL_PenStyle)OHOKCMFBGIGFKONHJBEJOIIICEOHNIKOLMBN.SelectedIndex;
+                prm.OutlineStyle = (DRAROVEL_PenStyle)cmbLabelOutlinePenStyle.SelectedIndex;
                 // When this box is checked, a fixed sentinel width is stored instead of the spin
                 // value.
-                if (IOLJNLLPBGHPIBOLMBFNEMMOFCMALAIFFKFC.Checked)
+                if (chkLabelOutlineWidthRenderer.Checked)
                     prm.OutlineWidth = -268435455;
                 else
-				    prm.OutlineWidth = (int)LorlaRel.RTL.__Global.Round(ADFGMLDAILILMEAGIKOKFAIFFFOJEIFINACJ.Value);
+				    prm.OutlineWidth = (int)LorlaRel.RTL.__Global.Round(edtLabelOutlineWidth.Value);
 
-                if (JNEDBDMFLACPPGHPBIKFOCANNLLEOIDOHAAP.Checked)
+                if (chkLabelOutlineColorRenderer.Checked)
                     prm.OutlineColor = LorlaRel.NDK.__Global.ConvertColor(16750899);
                 else
-                    prm.OutlineColor = (System.Drawing.Color)EGLPMEBDJNKOJBICIPFBIJMIEPEDBBKLNPDD.Tag;
+                    prm.OutlineColor = (System.Drawing.Color)btnLabelOutlineColorPick.Tag;
 
                 // Same rule as the fill bitmap: an empty Tag clears the outline bitmap, and the
                 // temporary bitmap is always freed.
-                if ((AOKLBLOKEBEMODBACEAEEKBKHCMMINOEJCDK.Tag as string) != "")
+                if ((btnLabelOutlineBitmapPick.Tag as string) != "")
                 {
             	    bmp = null; bmp = new DRAROVEL_Bitmap(bmp);
             	    try
                     {
-				        bmp.LoadFromFile(AOKLBLOKEBEMODBACEAEEKBKHCMMINOEJCDK.Tag as string);
+				        bmp.LoadFromFile(btnLabelOutlineBitmapPick.Tag as string);
                         prm.AssignOutlineBitmap(bmp);
                     }
                     finally
@@ -140,34 +140,34 @@ namespace LorlaRel.NDK.WinForms
 
                 // The list index is cast to the brush style, so the items must follow the enum's
                 // order.
-                prm.OutlinePattern = (DRAROVEL_BrushStyle)LCBNNKAOJNDONJKMNCODMOCMNMALABIPIADB.SelectedIndex;
-                prm.SmartSize = (int)LorlaRel.RTL.__Global.Round(FGLDCIIGIKAMNHPNBFLNIODDJKFFPFFMGJJL.Value);
+                prm.OutlinePattern = (DRAROVEL_BrushStyle)cmbLabelOutlineBrushPattern.SelectedIndex;
+                prm.SmartSize = (int)LorlaRel.RTL.__Global.Round(edtLabelSmartSize.Value);
 
-                prm.SmartSizeField = MJNONMCIJIOJGFJKFJKPJFGLCELPIAHNFJJB.Text;
+                prm.SmartSizeField = cmbLabelSmartSizeFieldName.Text;
 
-                prm.ShowLegend = HLBENILBFLOPMGIMLNAHAGPJODAJKPGLBBKC.Checked;
-                prm.Visible = OCLBANLPJLMEPAKDAIFCLKMCNDGAFPNBLEIA.Checked;
+                prm.ShowLegend = chkLabelShowLegend.Checked;
+                prm.Visible = chkLabelVisible.Checked;
             }
 
 			// Each attached field control is refreshed from the matching extended property. Each
 			// one is checked for null because it may not be present.
-			if (DFIPAJBGJNACLCDOMMLEDJAMHJDLDAPKELLP != null)
-				DFIPAJBGJNACLCDOMMLEDJAMHJDLDAPKELLP.CheckField(fSectionVector.Labels.ColorEx, false, true);
+			if (fldLabelFillColor != null)
+				fldLabelFillColor.CheckField(fSectionVector.Labels.ColorEx, false, true);
 
-			if (NGAIJHFFABCHJLBAOFHLEOKCNJJEJKLDHKNP != null)
-				NGAIJHFFABCHJLBAOFHLEOKCNJJEJKLDHKNP.CheckField(fSectionVector.Labels.OutlineWidthEx);
+			if (fldLabelOutlineWidth != null)
+				fldLabelOutlineWidth.CheckField(fSectionVector.Labels.OutlineWidthEx);
 
-			if (ANJALDNPMNBGPLHNHNBNHKNPCIOCFIIJFAIC != null)
-				ANJALDNPMNBGPLHNHNBNHKNPCIOCFIIJFAIC.CheckField(fSectionVector.Labels.OutlineColorEx, false, true);
+			if (fldLabelOutlineColor != null)
+				fldLabelOutlineColor.CheckField(fSectionVector.Labels.OutlineColorEx, false, true);
 
-			if (EHNHEDIPBMPFBMCAILINOBHIIPIGIHMEDHAK != null)
-				EHNHEDIPBMPFBMCAILINOBHIIPIGIHMEDHAK.CheckField(fSectionVector.Labels.FontColorEx, false, true);
+			if (fldLabelFontColor != null)
+				fldLabelFontColor.CheckField(fSectionVector.Labels.FontColorEx, false, true);
 
-			if (OGLLNPNOOOFGOIDGFPHDOAEEGMPHCOJJFLGN != null)
-				OGLLNPNOOOFGOIDGFPHDOAEEGMPHCOJJFLGN.CheckField(fSectionVector.Labels.PositionEx);
+			if (fldLabelPosition != null)
+				fldLabelPosition.CheckField(fSectionVector.Labels.PositionEx);
 
-			if (FGHGNJHDGMHJGNHHDGLABLIMDGJHEAIBDCLD != null)
-				FGHGNJHDGMHJGNHHDGLABLIMDGJHEAIBDCLD.CheckField(fSectionVector.Labels.RotateEx, false);
+			if (fldLabelRotate != null)
+				fldLabelRotate.CheckField(fSectionVector.Labels.RotateEx, false);
 
             // Reread from the layer, so the states below match the stored values even when the
             // copy above was skipped.
@@ -183,118 +183,118 @@ namespace LorlaRel.NDK.WinForms
 			// layer is a DRAROVEL_LayerVector; any other type gives null and throws here.
 			flatCurv = ((((int)(fLayer as DRAROVEL_LayerVector).SupportedShapes) & 16) != 0);
 
-            LCPFAKPBCFGHFEDGKPLGHCGEHPPABAAMDIEI.Enabled = (enabled && isFlat);
-            ENGPDJJLMLAPEPFBELJPOBNNBBBBEBAGGGDA.Enabled = (enabled && isFlat);
-            HPOBIIJGFGMBHIGEHHJPGMKBBAFBOPIGKFFM.Enabled = (enabled && isFlat);
-            JCBIDAAJJOAJGIOGFJJBIDPPLPGPDAIOBMMO.Enabled = (enabled && isFlat);
+            chkLabelPositionUpLeft.Enabled = (enabled && isFlat);
+            chkLabelPositionUpCenter.Enabled = (enabled && isFlat);
+            chkLabelPositionUpRight.Enabled = (enabled && isFlat);
+            chkLabelPositionMiddleLeft.Enabled = (enabled && isFlat);
             // The middle and along positions stay available under Follow; the eight compass
             // positions do not.
-            NKNFLBKAOHJPGPIHNEFCONBOBEHKPLELMBJA.Enabled = enabled;
-            KDJGIPHELEAFDMPLIDFEFAOGAADDLOANHNIJ.Enabled = (enabled && isFlat);
-            JCPECBJMNKBFAPADMOKOHKKBEMGJLHCKCKMG.Enabled = (enabled && isFlat);
-            OGJNBCIDBIFGMKNFHLKHHJONFBHLACJNAHGC.Enabled = (enabled && isFlat);
-            OOFKPJOFCAPIFIAEBDLJNBOIMBFFFKJHEBFG.Enabled = (enabled && isFlat);
-            PFNLDDLPEGGNPICBLMFILBMAKPFEBILCPGMN.Enabled = enabled;
+            chkLabelPositionMiddleCenter.Enabled = enabled;
+            chkLabelPositionMiddleRight.Enabled = (enabled && isFlat);
+            chkLabelPositionDownLeft.Enabled = (enabled && isFlat);
+            chkLabelPositionDownCenter.Enabled = (enabled && isFlat);
+            chkLabelPositionDownRight.Enabled = (enabled && isFlat);
+            chkLabelPositionFlow.Enabled = enabled;
 
-            OGLLNPNOOOFGOIDGFPHDOAEEGMPHCOJJFLGN.Enabled = (enabled && isFlat);
+            fldLabelPosition.Enabled = (enabled && isFlat);
 
             // Each field-driven control is turned off while its matching checkbox is ticked,
             // because that checkbox supplies the value instead.
-            DFIPAJBGJNACLCDOMMLEDJAMHJDLDAPKELLP.Enabled = (enabled && isFlat && !LFNLJCNFKBEJOAANMJPDCGEDGCHEIKEFLIOO.Checked);
-            NGAIJHFFABCHJLBAOFHLEOKCNJJEJKLDHKNP.Enabled = (enabled && isFlat && !IOLJNLLPBGHPIBOLMBFNEMMOFCMALAIFFKFC.Checked);
-            ANJALDNPMNBGPLHNHNBNHKNPCIOCFIIJFAIC.Enabled = (enabled && isFlat && !JNEDBDMFLACPPGHPBIKFOCANNLLEOIDOHAAP.Checked);
+            fldLabelFillColor.Enabled = (enabled && isFlat && !chkLabelFillColorRenderer.Checked);
+            fldLabelOutlineWidth.Enabled = (enabled && isFlat && !chkLabelOutlineWidthRenderer.Checked);
+            fldLabelOutlineColor.Enabled = (enabled && isFlat && !chkLabelOutlineColorRenderer.Checked);
 
-            EHNHEDIPBMPFBMCAILINOBHIIPIGIHMEDHAK.Enabled = (enabled && isFlat);
+            fldLabelFontColor.Enabled = (enabled && isFlat);
            
-            AIIFDKFFPNLJCACNHJJGJIGJCDHAHLLJOMPB.Enabled = enabled;
-            KCLJJAIGFGHAIFBKCJMOMDEDOPNELJFJELHF.Enabled = enabled;
-            KKCPCKEODADNBOCFELCGACJIBFPHDBOHDFJM.Enabled = enabled;
-            HFELKDHELDODLLNNNDHMGPEEANEOOPIONCAG.Enabled = enabled;
-            CFEEPOOCEGHONBLMOKEDJOJLOEGHFNFGGLAJ.Enabled = (enabled && flatCurv);
-            AAKFCODCFLNEIPFNPPADPCPLJNLEEFEOHNAG.Enabled = enabled;
-            CNFLEGCIENALCIJEFIOGGHMDJNDOLAJGNIFC.Enabled = enabled;
-            BDOKLOPKFMKPMALOHNDMADMFGFJGEMFNGNCC.Enabled = enabled;
+            chkLabelAlignSingleLine.Enabled = enabled;
+            chkLabelAlignLeftJustify.Enabled = enabled;
+            chkLabelAlignCenter.Enabled = enabled;
+            chkLabelAlignRightJustify.Enabled = enabled;
+            chkLabelAlignFollow.Enabled = (enabled && flatCurv);
+            chkLabelAvoidOverlap.Enabled = enabled;
+            chkLabelAvoidDuplicates.Enabled = enabled;
+            lblLabelWidth.Enabled = enabled;
 
-            MCDDLNJNMKKLLGPNFHEDKJAMJBJJDEAJDLPG.Enabled = enabled;
-            GJHHBHENOECKEPPLPMLEGEMNIHGCBPJANPFI.Enabled = enabled;
-            MAGCIKPEBNBDBALLJAMONIBCNKINHFNPAPLL.Enabled = enabled;
+            edtLabelWidth.Enabled = enabled;
+            lblLabelHeight.Enabled = enabled;
+            edtLabelHeight.Enabled = enabled;
             // Colour controls are turned off while a fill bitmap is set, since the bitmap takes
             // the place of a plain colour.
-            DLOCPFJIDFIDCHOJLFAOBEMMDDCACBLHEHHP.Enabled = enabled &&
+            lblLabelFillColor.Enabled = enabled &&
                                                                 (prm.Bitmap == null) &&
-                                                                !LFNLJCNFKBEJOAANMJPDCGEDGCHEIKEFLIOO.Checked;
-            ALOKLGHAKJPAJDHFEFGKBOBOICAMKPLPCGLM.Enabled = enabled &&
+                                                                !chkLabelFillColorRenderer.Checked;
+            btnLabelFillColor.Enabled = enabled &&
                                                                 (prm.Bitmap == null) &&
-                                                                !LFNLJCNFKBEJOAANMJPDCGEDGCHEIKEFLIOO.Checked;
-            LFNLJCNFKBEJOAANMJPDCGEDGCHEIKEFLIOO.Enabled = enabled &&
+                                                                !chkLabelFillColorRenderer.Checked;
+            chkLabelFillColorRenderer.Enabled = enabled &&
                                                                 (prm.Bitmap == null);
 
-            ALAKOPFPKPCHLMMJHIFPICIEPFCDGGBMICHA.Enabled = enabled;
-            GNDFBIJAAOODOFEMNDBGFGLMHGPPJBMHACEP.Enabled = enabled;
-            DFGMOFGAGIJHBHNAJKNMIDJCODADHFEAFPDF.Enabled = enabled && (prm.Bitmap == null);
-            CHJEEAMLIEABCNLOGEEDDIBAIGNHFJHNBPGD.Enabled = enabled && (prm.Bitmap == null);
+            lblLabelFillBitmap.Enabled = enabled;
+            btnLabelFillBitmap.Enabled = enabled;
+            lblLabelFillPattern.Enabled = enabled && (prm.Bitmap == null);
+            cmbLabelFillPattern.Enabled = enabled && (prm.Bitmap == null);
 
-            FLBCFBIEAKLBCEMJLLDCHEPAACJEOKBBENHE.Enabled = enabled;
-            HJMPDBAHBENCGBGKJMHADECAJGNNDDMDKPME.Enabled = enabled;
+            lblLabelTextFont.Enabled = enabled;
+            btnLabelTextFont.Enabled = enabled;
             // A fixed value replaces the field, so field selection is offered only while the value
             // text is empty.
-            APFKEJFBNCHOOODKHCKLKCPNNNNMMFEPBHEH.Enabled = (OBDBPICJIMOGOHPELNKACKDPBKODNJEJHLJA.Text == "");
-			JLKFGHMPEPGGBKMPAPABJGMMMPDBIBHKJMAO.Enabled = (OBDBPICJIMOGOHPELNKACKDPBKODNJEJHLJA.Text == "");
+            lblLabelField.Enabled = (edtLabelValueText.Text == "");
+			cmbLabelField.Enabled = (edtLabelValueText.Text == "");
 			// These two stay enabled even when nothing is set, otherwise there would be no way to
 			// enter a field or value.
-			NDHPKOCJDPABEHAFFAHAFLDAANHKPMPGFIFO.Enabled = true;
-			OBDBPICJIMOGOHPELNKACKDPBKODNJEJHLJA.Enabled = true;
-			EJHFPPMBAMDILOKGDNDEIAODCMDMMOPMFGNH.Enabled = enabled;
+			lblLabelValueText.Enabled = true;
+			edtLabelValueText.Enabled = true;
+			lblLabelOutlinePenStyle.Enabled = enabled;
 
-            OHOKCMFBGIGFKONHJBEJOIIICEOHNIKOLMBN.Enabled = enabled;
-            AJJFJOHFKFHFINPHPMFCIODLCHFHMJDIEMKN.Enabled = (enabled && !IOLJNLLPBGHPIBOLMBFNEMMOFCMALAIFFKFC.Checked);
-            ADFGMLDAILILMEAGIKOKFAIFFFOJEIFINACJ.Enabled = (enabled && !IOLJNLLPBGHPIBOLMBFNEMMOFCMALAIFFKFC.Checked);
-            IOLJNLLPBGHPIBOLMBFNEMMOFCMALAIFFKFC.Enabled = enabled;
-            EFOPBALAGDDGNCHGFOADMKBCEGGKDMEOGGPA.Enabled = (enabled && (prm.OutlineBitmap == null) && !JNEDBDMFLACPPGHPBIKFOCANNLLEOIDOHAAP.Checked);
-            EGLPMEBDJNKOJBICIPFBIJMIEPEDBBKLNPDD.Enabled = (enabled && (prm.OutlineBitmap == null) && !JNEDBDMFLACPPGHPBIKFOCANNLLEOIDOHAAP.Checked);
-            JNEDBDMFLACPPGHPBIKFOCANNLLEOIDOHAAP.Enabled = (enabled && (prm.OutlineBitmap == null));
+            cmbLabelOutlinePenStyle.Enabled = enabled;
+            lblLabelOutlineWidth.Enabled = (enabled && !chkLabelOutlineWidthRenderer.Checked);
+            edtLabelOutlineWidth.Enabled = (enabled && !chkLabelOutlineWidthRenderer.Checked);
+            chkLabelOutlineWidthRenderer.Enabled = enabled;
+            lblLabelOutlineColor.Enabled = (enabled && (prm.OutlineBitmap == null) && !chkLabelOutlineColorRenderer.Checked);
+            btnLabelOutlineColorPick.Enabled = (enabled && (prm.OutlineBitmap == null) && !chkLabelOutlineColorRenderer.Checked);
+            chkLabelOutlineColorRenderer.Enabled = (enabled && (prm.OutlineBitmap == null));
 
-            KDHLNFBBHONHCNOMICFIFDOHOBNPLADOGHEP.Enabled = enabled;
-            AOKLBLOKEBEMODBACEAEEKBKHCMMINOEJCDK.Enabled = enabled;
-            MBOADBOBHPMKPKODLAGOHEJPFIDGBFEGHPIN.Enabled = enabled && (prm.OutlineBitmap == null);
-            LCBNNKAOJNDONJKMNCODMOCMNMALABIPIADB.Enabled = enabled && (prm.OutlineBitmap == null);
+            lblLabelOutlineBitmap.Enabled = enabled;
+            btnLabelOutlineBitmapPick.Enabled = enabled;
+            lblLabelOutlineBrushPattern.Enabled = enabled && (prm.OutlineBitmap == null);
+            cmbLabelOutlineBrushPattern.Enabled = enabled && (prm.OutlineBitmap == null);
 
 			// A smart-size field takes the place of the fixed smart size, so that spin box is only
 			// enabled while the field text is empty.
-			EGHGIMJCBMHGIEKKFMOBJHLJBMHGLNKKFDOJ.Enabled = (enabled && MJNONMCIJIOJGFJKFJKPJFGLCELPIAHNFJJB.Text == "");
-            FGLDCIIGIKAMNHPNBFLNIODDJKFFPFFMGJJL.Enabled = (enabled && MJNONMCIJIOJGFJKFJKPJFGLCELPIAHNFJJB.Text == "");
-            JJACLKKGJCOHHHNLFNKCLIBGAJEHJJMPEEHN.Enabled = enabled;
+			lblLabelSmartSize.Enabled = (enabled && cmbLabelSmartSizeFieldName.Text == "");
+            edtLabelSmartSize.Enabled = (enabled && cmbLabelSmartSizeFieldName.Text == "");
+            lblLabelSmartSizeField.Enabled = enabled;
 
-            MJNONMCIJIOJGFJKFJKPJFGLCELPIAHNFJJB.Enabled = enabled;
+            cmbLabelSmartSizeFieldName.Enabled = enabled;
 
-            HLBENILBFLOPMGIMLNAHAGPJODAJKPGLBBKC.Enabled = enabled;
-            OCLBANLPJLMEPAKDAIFCLKMCNDGAFPNBLEIA.Enabled = enabled;
+            chkLabelShowLegend.Enabled = enabled;
+            chkLabelVisible.Enabled = enabled;
 
-            FGHGNJHDGMHJGNHHDGLABLIMDGJHEAIBDCLD.Enabled = enabled;
-            LBAMBILIJMJBFKFEOAGGDCADFFAOFMPDDKIH.Enabled = enabled;
-			JPLDLKOHNNJOJBHBOKLGOGGGOCJJANPJOKGE.Enabled = ( enabled );
+            fldLabelRotate.Enabled = enabled;
+            edtLabelRotate.Enabled = enabled;
+			lblLabelRotate.Enabled = ( enabled );
 
             // A swatch is drawn only on an enabled control; disabled ones show no image, so a
             // stale colour or bitmap is not displayed.
-            if (ALOKLGHAKJPAJDHFEFGKBOBOICAMKPLPCGLM.Enabled)
-            	SetButtonColor(ALOKLGHAKJPAJDHFEFGKBOBOICAMKPLPCGLM, prm.Color);
+            if (btnLabelFillColor.Enabled)
+            	SetButtonColor(btnLabelFillColor, prm.Color);
             else
-                ALOKLGHAKJPAJDHFEFGKBOBOICAMKPLPCGLM.Image = null;
+                btnLabelFillColor.Image = null;
 
-            if (GNDFBIJAAOODOFEMNDBGFGLMHGPPJBMHACEP.Enabled)
-            	SetButtonBitmap(GNDFBIJAAOODOFEMNDBGFGLMHGPPJBMHACEP, prm.RestoreBitmap());
+            if (btnLabelFillBitmap.Enabled)
+            	SetButtonBitmap(btnLabelFillBitmap, prm.RestoreBitmap());
             else
-                GNDFBIJAAOODOFEMNDBGFGLMHGPPJBMHACEP.Image = null;
+                btnLabelFillBitmap.Image = null;
 
-            if (EGLPMEBDJNKOJBICIPFBIJMIEPEDBBKLNPDD.Enabled)
-            	SetButtonColor(EGLPMEBDJNKOJBICIPFBIJMIEPEDBBKLNPDD, prm.OutlineColor);
+            if (btnLabelOutlineColorPick.Enabled)
+            	SetButtonColor(btnLabelOutlineColorPick, prm.OutlineColor);
             else
-                EGLPMEBDJNKOJBICIPFBIJMIEPEDBBKLNPDD.Image = null;
+                btnLabelOutlineColorPick.Image = null;
 
-            if (AOKLBLOKEBEMODBACEAEEKBKHCMMINOEJCDK.Enabled)
-            	SetButtonBitmap(AOKLBLOKEBEMODBACEAEEKBKHCMMINOEJCDK, prm.RestoreOutlineBitmap());
+            if (btnLabelOutlineBitmapPick.Enabled)
+            	SetButtonBitmap(btnLabelOutlineBitmapPick, prm.RestoreOutlineBitmap());
             else
-                AOKLBLOKEBEMODBACEAEEKBKHCMMINOEJCDK.Image = null;
+                btnLabelOutlineBitmapPick.Image = null;
 
 			// Runs after all Enabled states are final, so both follow-up calls see the updated
 			// form.

@@ -14,7 +14,7 @@ namespace LorlaRel.NDK.WinForms
 		/// current selection. It redraws the preview only when the band changed; otherwise it takes
 		/// the lighter path.
 		/// </summary>
-		private void JFDHGKEONNPBJNEKFPFCDFPEMGHLMOPEEFII(object a, EventArgs b)
+		private void doGridParamsChange(object a, EventArgs b)
 		{
 			if ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(6264) )
 			{
@@ -102,7 +102,7 @@ namespace LorlaRel.NDK.WinForms
 		/// builder above writes them. The calls on either side of the try bracket the load, and the
 		/// matching call runs even on the early returns.
 		/// </summary>
-		private void PKGKGFIIHNGGBHEDNKICIGFBCILNLKPIAPAM(object a, EventArgs b)
+		private void gridZoneList_SelectedIndexChanged(object a, EventArgs b)
 		{
 			if ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(6268) )
 			{
@@ -173,7 +173,7 @@ namespace LorlaRel.NDK.WinForms
 		/// ground and basement combos. The combo item order must match the index switches in the
 		/// load and save methods.
 		/// </summary>
-		private void KKLGFPCHMMMEMEEJJDMFBJNNPJKOFAHKFHIO(object a)
+		private void localize3D(object a)
 		{
 			if ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(6272) )
 			{
@@ -186,9 +186,9 @@ namespace LorlaRel.NDK.WinForms
 				lbl3DFalseZ.Text = LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_FALSE_Z;
 				lbl3DFalseM.Text = LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_FALSE_M;
 				fld3DFalseZ.FieldControl = edt3DFalseZ;
-				fld3DFalseZ.CommitClick += new System.EventHandler(IJAGIDJFOKEDGEKGKKJBGOFALGDDCFNHEJKM);
+				fld3DFalseZ.CommitClick += new System.EventHandler(falseZField3D_CommitClick);
 				fld3DFalseM.FieldControl = edt3DFalseM;
-				fld3DFalseM.CommitClick += new System.EventHandler(AHFNHMKOAAFBDGPFKBBHDCNGDIBLMKKBLIBK);
+				fld3DFalseM.CommitClick += new System.EventHandler(falseMField3D_CommitClick);
 				lbl3DAdjustZ.Text = LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_ADJUST_Z;
 				cmb3DGroundType.Items.Clear();
 				cmb3DGroundType.Items.Add(LorlaRel.NDK.__Global.GIS_RS_LEGEND_PRM_RELATIVE_0);
@@ -204,7 +204,7 @@ namespace LorlaRel.NDK.WinForms
 		/// Fills the 3D page from the layer. The call pair around the try brackets the load, and
 		/// the matching call runs even if reading throws.
 		/// </summary>
-		private void BEIJLAOKDJGGBJAPHAJJAJOAKDJEHFOGEOEL(object a)
+		private void read3D(object a)
 		{
 			if ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(6276) )
 			{
@@ -266,7 +266,7 @@ namespace LorlaRel.NDK.WinForms
 					}
 					// Runs the apply handler once after loading, which also sets which 3D controls
 					// are visible.
-					GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA(a, new System.EventArgs());
+					do3DParamsChange(a, new System.EventArgs());
 				}
 				finally
 				{
@@ -274,7 +274,7 @@ namespace LorlaRel.NDK.WinForms
 				}
 			}
 		}
-		private void GLLPLLLBPNHGLEKGANAODIKDOOLAGEMBPENA(object a, EventArgs b)
+		private void do3DParamsChange(object a, EventArgs b)
 		{
 			// Here a true result ends the method at once, so neither writing nor the visibility
 			// update runs.
@@ -366,7 +366,7 @@ namespace LorlaRel.NDK.WinForms
 		/// expression, then selects the current section. Item updates are held off for the whole
 		/// rebuild, and the end call runs even if a section throws.
 		/// </summary>
-		private void LKJEBODHMGENDGJHOGGLABLJOBFCKCBONEFF(object a)
+		private void fillSectionList(object a)
 		{
 			if ( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(6284) )
 				return;
@@ -423,7 +423,7 @@ namespace LorlaRel.NDK.WinForms
 				// The selection is set after the list is refilled, because clearing the items
 				// drops the previous selection.
 				lstSections.SetSelected(fParamsList.Selected, true);
-				ECKEFAMBLNHOGGKNOKHJKBDPJFGOPCEAIIHJ(a, new System.EventArgs());
+				sectionList_SelectedIndexChanged(a, new System.EventArgs());
 			}
 			finally
 			{
