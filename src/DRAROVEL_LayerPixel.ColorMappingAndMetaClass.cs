@@ -18,12 +18,12 @@ namespace LorlaRel.NDK
         /// <summary>
         /// Image window of the current drawing, in cells (Y measured from the top).
         /// </summary>
-        protected internal DRAROVEL_Extent PIINMFHCJNEKAOHPLMGKLBGEECFJNMJGCIMN ;
+        protected internal DRAROVEL_Extent workImgExtent ;
 
         /// <summary>
         /// Screen window of the current drawing, in pixels.
         /// </summary>
-        protected internal DRAROVEL_Extent PGALLNNKAHFNBKIOPPAAEHCLCEDOLKIBICIC ;
+        protected internal DRAROVEL_Extent workScrExtent ;
 
         /// <summary>
         /// Viewer EPSG for which the projected extent was computed last.
@@ -113,8 +113,8 @@ namespace LorlaRel.NDK
             prevShadow.value = FNoDataValue ;
             prevShadow.delta = FNoDataValue ;
 
-            PIINMFHCJNEKAOHPLMGKLBGEECFJNMJGCIMN = new DRAROVEL_Extent() ;
-            PGALLNNKAHFNBKIOPPAAEHCLCEDOLKIBICIC = new DRAROVEL_Extent() ;
+            workImgExtent = new DRAROVEL_Extent() ;
+            workScrExtent = new DRAROVEL_Extent() ;
             FProjectedExtentViewerEPSG    = -1 ;
             FProjectedExtentEPSG          = -1 ;
             FProjectedExtentRotationAngle = 0 ;

@@ -1098,8 +1098,8 @@ namespace LorlaRel.NDK
             // The destination rectangle is also stored with inclusive right and bottom edges.
             workDestRect = LorlaRel.RTL.__Global.Rect( _rcTmpDest.Left, _rcTmpDest.Top, _rcTmpDest.Right - 1, _rcTmpDest.Bottom - 1);
 
-            PIINMFHCJNEKAOHPLMGKLBGEECFJNMJGCIMN = _tmpWorkF ;
-            PGALLNNKAHFNBKIOPPAAEHCLCEDOLKIBICIC = _scrExt ;
+            workImgExtent = _tmpWorkF ;
+            workScrExtent = _scrExt ;
 
             // The row count must be computed before the view rectangles and extents are read for
             // index 0.

@@ -605,12 +605,12 @@ namespace LorlaRel.NDK
             // the extent's top (YMax).
             GDIRect result
                 = LorlaRel.RTL.__Global.Rect( workDestRect.Left,
-                                 (int)(workDestRect.Top + (LorlaRel.RTL.__Global.Trunc(PGALLNNKAHFNBKIOPPAAEHCLCEDOLKIBICIC.YMax)
+                                 (int)(workDestRect.Top + (LorlaRel.RTL.__Global.Trunc(workScrExtent.YMax)
                                                            - LorlaRel.RTL.__Global.Trunc(extent.YMax)
                                                           )
                                       ),
                                  workDestRect.Right,
-                                 (int)(workDestRect.Top + LorlaRel.RTL.__Global.Round(0.4999 + PGALLNNKAHFNBKIOPPAAEHCLCEDOLKIBICIC.YMax)
+                                 (int)(workDestRect.Top + LorlaRel.RTL.__Global.Round(0.4999 + workScrExtent.YMax)
                                                         - (LorlaRel.RTL.__Global.Trunc(extent.YMin)) - 1
                                       )
                                );
@@ -624,13 +624,13 @@ namespace LorlaRel.NDK
         /// </summary>
         protected internal DRAROVEL_Extent getImgViewExtent(int _r)
         {
-            double row_height = (PIINMFHCJNEKAOHPLMGKLBGEECFJNMJGCIMN.YMax - PIINMFHCJNEKAOHPLMGKLBGEECFJNMJGCIMN.YMin) / rowsNr;
+            double row_height = (workImgExtent.YMax - workImgExtent.YMin) / rowsNr;
 
             DRAROVEL_Extent result = new DRAROVEL_Extent();
-            result.XMax = PIINMFHCJNEKAOHPLMGKLBGEECFJNMJGCIMN.XMax;
-            result.XMin = PIINMFHCJNEKAOHPLMGKLBGEECFJNMJGCIMN.XMin;
+            result.XMax = workImgExtent.XMax;
+            result.XMin = workImgExtent.XMin;
 
-            result.YMin = PIINMFHCJNEKAOHPLMGKLBGEECFJNMJGCIMN.YMin + (double)_r * row_height;
+            result.YMin = workImgExtent.YMin + (double)_r * row_height;
             result.YMax = result.YMin + row_height;
 
             return result;
@@ -642,16 +642,16 @@ namespace LorlaRel.NDK
         /// </summary>
         protected internal DRAROVEL_Extent getScrViewExtent(int _r)
         {
-            double row_height = (PGALLNNKAHFNBKIOPPAAEHCLCEDOLKIBICIC.YMax - PGALLNNKAHFNBKIOPPAAEHCLCEDOLKIBICIC.YMin) / rowsNr;
+            double row_height = (workScrExtent.YMax - workScrExtent.YMin) / rowsNr;
 
             DRAROVEL_Extent result = new DRAROVEL_Extent();
 
-            result.XMax = PGALLNNKAHFNBKIOPPAAEHCLCEDOLKIBICIC.XMax;
+            result.XMax = workScrExtent.XMax;
 
-            result.YMax = PGALLNNKAHFNBKIOPPAAEHCLCEDOLKIBICIC.YMax - (_r * row_height);
+            result.YMax = workScrExtent.YMax - (_r * row_height);
             result.YMin = result.YMax - row_height;
 
-            result.XMin = PGALLNNKAHFNBKIOPPAAEHCLCEDOLKIBICIC.XMin;
+            result.XMin = workScrExtent.XMin;
 
             return result;
         }

@@ -376,7 +376,7 @@ namespace LorlaRel.NDK
             workSrcRect = srcRect;
             workDestRect = scrRect;
             partSrcRect = workSrcRect;
-            PIINMFHCJNEKAOHPLMGKLBGEECFJNMJGCIMN = extWorldPS;
+            workImgExtent = extWorldPS;
             // The buffer is kept at about 1,000,000 bytes by doubling the number of row strips and
             // halving the estimated size. The strip count never exceeds the number of screen rows.
             // Example: 4 MB leads to 4 strips of about 1 MB each.

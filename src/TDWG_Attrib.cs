@@ -54,43 +54,43 @@ namespace LorlaRel.NDK
 			}
 		}
 
-		private sbyte FICAMLDNHNBAKPPJJLEFNKPHCLMMHBOHPINP;
+		private sbyte attribDataFlags;
 
-		private double GLMMFLCIINHNOGPJFLKDKAMONBHECLGHPMIG;
+		private double entityElevation;
 
-		private TDWG_2D EIIDBMLOKPIHKOENPFJDMHDJLNHDCCMLCIIO;
+		private TDWG_2D attribInsertionPoint;
 
-		private TDWG_2D AOFOMJOINHOOIIPNOICNKLOHLFJGLLALDFJM;
+		private TDWG_2D attribAlignmentPoint;
 
-		private TDWG_3D FMKFENHCMANAGMABEIBEKNMKKJNLIMJLNNGL;
+		private TDWG_3D entityExtrusion;
 
-		private double GONDBGIDDMFLIFNDPBJMFEFHAAHJLHDDIPDJ;
+		private double entityThickness;
 
-		private double DPMAIHLMCMCANJGKAFHDJKIMFKPOHEHFBGEJ;
+		private double attribObliqueAngle;
 
-		private double BPCMPKENBHONPKFMFOIHNNLKLLAMHGLHAHJB;
+		private double attribRotationAngle;
 
-		private double BFDPMFKIOGDEHGNPDEIKKHIEFCGJHHPELCPO;
+		private double attribTextHeight;
 
-		private double LIDNOBBOPIDOBDCDLFGHKGAPIMIOPHCACOLC;
+		private double attribWidthFactor;
 
-		private string OMHKMAIJNCEFEHHGFKLPOIANIBBNIGKKGNJB;
+		private string attribTextValue;
 
-		private uint LDFHEEFFMCFBOGACDOEDLODAOKLMPHNNIAJL;
+		private uint attribGeneration;
 
-		private uint FHCKCPFLFBHMCCHMFKEPAAGKJMDOBABGMBJK;
+		private uint attribHorizontalAlignment;
 
-		private uint JPIBKCPDCKMAOLJEBHMJPPNFCGILDGOCAHLN;
+		private uint attribVerticalAlignment;
 
-		private string KHIAEPKDDFGKCPMKHGDPNMDGFAPFKNEKPGPA;
+		private string attribTag;
 
-		private uint CAGIACHGIHAPBHNADMJAAMPNBMAMDACLLHGN;
+		private uint attribFieldLength;
 
-		private sbyte LDJBDFLDOJHALFIEGIOKBCPJMKMGOCALNDAK;
+		private sbyte attribFlags;
 
-		private TDWG_ObjectRef KGLBABDNDEFIDACGKEDBNBNJJKFHFDBBJCCB;
+		private TDWG_ObjectRef attribStyleHandle;
 
-		private byte POEGENPOPEOKKJBFPBELBHJALPNCEHOOFOMC;
+		private byte attribLockPosition;
 
 		/// <summary>
 		/// Fields must be read in exactly this order and width; skipping or reordering one shifts
@@ -107,19 +107,19 @@ namespace LorlaRel.NDK
 			// For versions 1012 to 1014 every field is present and read unconditionally.
 			if (this.rdr.versions(1012u, 1014u))
 			{
-				this.rdr.fldBD(ref this.GLMMFLCIINHNOGPJFLKDKAMONBHECLGHPMIG);
-				this.rdr.fld2RD(ref this.EIIDBMLOKPIHKOENPFJDMHDJLNHDCCMLCIIO);
-				this.rdr.fld2RD(ref this.AOFOMJOINHOOIIPNOICNKLOHLFJGLLALDFJM);
-				this.rdr.fld3BD(ref this.FMKFENHCMANAGMABEIBEKNMKKJNLIMJLNNGL);
-				this.rdr.fldBD(ref this.GONDBGIDDMFLIFNDPBJMFEFHAAHJLHDDIPDJ);
-				this.rdr.fldBD(ref this.DPMAIHLMCMCANJGKAFHDJKIMFKPOHEHFBGEJ);
-				this.rdr.fldBD(ref this.BPCMPKENBHONPKFMFOIHNNLKLLAMHGLHAHJB);
-				this.rdr.fldBD(ref this.BFDPMFKIOGDEHGNPDEIKKHIEFCGJHHPELCPO);
-				this.rdr.fldBD(ref this.LIDNOBBOPIDOBDCDLFGHKGAPIMIOPHCACOLC);
-				this.rdr.fldTV(ref this.OMHKMAIJNCEFEHHGFKLPOIANIBBNIGKKGNJB);
-				this.rdr.fldBS(ref this.LDFHEEFFMCFBOGACDOEDLODAOKLMPHNNIAJL);
-				this.rdr.fldBS(ref this.FHCKCPFLFBHMCCHMFKEPAAGKJMDOBABGMBJK);
-				this.rdr.fldBS(ref this.JPIBKCPDCKMAOLJEBHMJPPNFCGILDGOCAHLN);
+				this.rdr.fldBD(ref this.entityElevation);
+				this.rdr.fld2RD(ref this.attribInsertionPoint);
+				this.rdr.fld2RD(ref this.attribAlignmentPoint);
+				this.rdr.fld3BD(ref this.entityExtrusion);
+				this.rdr.fldBD(ref this.entityThickness);
+				this.rdr.fldBD(ref this.attribObliqueAngle);
+				this.rdr.fldBD(ref this.attribRotationAngle);
+				this.rdr.fldBD(ref this.attribTextHeight);
+				this.rdr.fldBD(ref this.attribWidthFactor);
+				this.rdr.fldTV(ref this.attribTextValue);
+				this.rdr.fldBS(ref this.attribGeneration);
+				this.rdr.fldBS(ref this.attribHorizontalAlignment);
+				this.rdr.fldBS(ref this.attribVerticalAlignment);
 			}
 			// From version 1015 the first byte is a bit mask, and each set bit means its field is
 			// absent and keeps its prior value.
@@ -127,59 +127,59 @@ namespace LorlaRel.NDK
 			{
 				// Bit 1 suppresses the elevation, 2 the second 2D point, 4, 8 and 16 three
 				// doubles, and 32, 64 and 128 the three shorts.
-				this.rdr.fldRC(ref this.FICAMLDNHNBAKPPJJLEFNKPHCLMMHBOHPINP);
-				if ((this.FICAMLDNHNBAKPPJJLEFNKPHCLMMHBOHPINP & 1) == 0)
+				this.rdr.fldRC(ref this.attribDataFlags);
+				if ((this.attribDataFlags & 1) == 0)
 				{
-					this.rdr.fldRD(ref this.GLMMFLCIINHNOGPJFLKDKAMONBHECLGHPMIG);
+					this.rdr.fldRD(ref this.entityElevation);
 				}
-				this.rdr.fld2RD(ref this.EIIDBMLOKPIHKOENPFJDMHDJLNHDCCMLCIIO);
-				if ((this.FICAMLDNHNBAKPPJJLEFNKPHCLMMHBOHPINP & 2) == 0)
+				this.rdr.fld2RD(ref this.attribInsertionPoint);
+				if ((this.attribDataFlags & 2) == 0)
 				{
 					// The second point is stored relative to the first point rather than as a
 					// raw pair.
-					this.rdr.fld2DD(ref this.AOFOMJOINHOOIIPNOICNKLOHLFJGLLALDFJM, this.EIIDBMLOKPIHKOENPFJDMHDJLNHDCCMLCIIO.x, this.EIIDBMLOKPIHKOENPFJDMHDJLNHDCCMLCIIO.y);
+					this.rdr.fld2DD(ref this.attribAlignmentPoint, this.attribInsertionPoint.x, this.attribInsertionPoint.y);
 				}
-				this.rdr.fldBE(ref this.FMKFENHCMANAGMABEIBEKNMKKJNLIMJLNNGL);
-				this.rdr.fldBT(ref this.GONDBGIDDMFLIFNDPBJMFEFHAAHJLHDDIPDJ);
-				if ((this.FICAMLDNHNBAKPPJJLEFNKPHCLMMHBOHPINP & 4) == 0)
+				this.rdr.fldBE(ref this.entityExtrusion);
+				this.rdr.fldBT(ref this.entityThickness);
+				if ((this.attribDataFlags & 4) == 0)
 				{
-					this.rdr.fldRD(ref this.DPMAIHLMCMCANJGKAFHDJKIMFKPOHEHFBGEJ);
+					this.rdr.fldRD(ref this.attribObliqueAngle);
 				}
-				if ((this.FICAMLDNHNBAKPPJJLEFNKPHCLMMHBOHPINP & 8) == 0)
+				if ((this.attribDataFlags & 8) == 0)
 				{
-					this.rdr.fldRD(ref this.BPCMPKENBHONPKFMFOIHNNLKLLAMHGLHAHJB);
+					this.rdr.fldRD(ref this.attribRotationAngle);
 				}
-				this.rdr.fldRD(ref this.BFDPMFKIOGDEHGNPDEIKKHIEFCGJHHPELCPO);
-				if ((this.FICAMLDNHNBAKPPJJLEFNKPHCLMMHBOHPINP & 16) == 0)
+				this.rdr.fldRD(ref this.attribTextHeight);
+				if ((this.attribDataFlags & 16) == 0)
 				{
-					this.rdr.fldRD(ref this.LIDNOBBOPIDOBDCDLFGHKGAPIMIOPHCACOLC);
+					this.rdr.fldRD(ref this.attribWidthFactor);
 				}
-				this.rdr.fldTV(ref this.OMHKMAIJNCEFEHHGFKLPOIANIBBNIGKKGNJB);
-				if ((this.FICAMLDNHNBAKPPJJLEFNKPHCLMMHBOHPINP & 32) == 0)
+				this.rdr.fldTV(ref this.attribTextValue);
+				if ((this.attribDataFlags & 32) == 0)
 				{
-					this.rdr.fldBS(ref this.LDFHEEFFMCFBOGACDOEDLODAOKLMPHNNIAJL);
+					this.rdr.fldBS(ref this.attribGeneration);
 				}
-				if ((this.FICAMLDNHNBAKPPJJLEFNKPHCLMMHBOHPINP & 64) == 0)
+				if ((this.attribDataFlags & 64) == 0)
 				{
-					this.rdr.fldBS(ref this.FHCKCPFLFBHMCCHMFKEPAAGKJMDOBABGMBJK);
+					this.rdr.fldBS(ref this.attribHorizontalAlignment);
 				}
-				if ((this.FICAMLDNHNBAKPPJJLEFNKPHCLMMHBOHPINP & 128) == 0)
+				if ((this.attribDataFlags & 128) == 0)
 				{
-					this.rdr.fldBS(ref this.JPIBKCPDCKMAOLJEBHMJPPNFCGILDGOCAHLN);
+					this.rdr.fldBS(ref this.attribVerticalAlignment);
 				}
 			}
 			// These trailing fields are read for every version.
-			this.rdr.fldTV(ref this.KHIAEPKDDFGKCPMKHGDPNMDGFAPFKNEKPGPA);
-			this.rdr.fldBS(ref this.CAGIACHGIHAPBHNADMJAAMPNBMAMDACLLHGN);
-			this.rdr.fldRC(ref this.LDJBDFLDOJHALFIEGIOKBCPJMKMGOCALNDAK);
+			this.rdr.fldTV(ref this.attribTag);
+			this.rdr.fldBS(ref this.attribFieldLength);
+			this.rdr.fldRC(ref this.attribFlags);
 			// This byte exists only from version 1021 onward.
 			if (this.rdr.since(1021u))
 			{
-				this.rdr.fldB(ref this.POEGENPOPEOKKJBFPBELBHJALPNCEHOOFOMC);
+				this.rdr.fldB(ref this.attribLockPosition);
 			}
 			this.readObjectTail();
 			// The handle is read after the common tail, so it must stay after readObjectTail.
-			this.rdr.fldH(ref this.KGLBABDNDEFIDACGKEDBNBNJJKFHFDBBJCCB, 5);
+			this.rdr.fldH(ref this.attribStyleHandle, 5);
 		}
 
 		/// <summary>
@@ -193,34 +193,34 @@ namespace LorlaRel.NDK
 				this.createShape(DRAROVEL_ShapeType.gisShapeTypePoint, DRAROVEL_DimensionType.gisDimensionTypeZ);
 				// The extrusion vector read by fldBE sets the transform, so the insertion point is
 				// mapped through it.
-				this.setTransform(this.FMKFENHCMANAGMABEIBEKNMKKJNLIMJLNNGL);
+				this.setTransform(this.entityExtrusion);
 				// Projection is locked while the shape is filled and released by Unlock before the
 				// base build runs.
 				this.shp.Lock(DRAROVEL_Lock.gisLockProjection);
 				this.shp.AddPart();
 				// The 2D insertion point is lifted to 3D using the elevation read earlier.
-				this.shp.AddPoint3D(this.transformPtg(__Global.DWG3D(this.EIIDBMLOKPIHKOENPFJDMHDJLNHDCCMLCIIO, this.GLMMFLCIINHNOGPJFLKDKAMONBHECLGHPMIG)));
-				this.shp.SetField(__Global.ss(471246), this.OMHKMAIJNCEFEHHGFKLPOIANIBBNIGKKGNJB);
+				this.shp.AddPoint3D(this.transformPtg(__Global.DWG3D(this.attribInsertionPoint, this.entityElevation)));
+				this.shp.SetField(__Global.ss(471246), this.attribTextValue);
 				this.shp.Params.Marker.Size = 1;
 				this.shp.Params.Labels.Alignment = DRAROVEL_LabelAlignment.gisLabelAlignmentCenter;
 				this.shp.Params.Labels.Field = __Global.ss(471268);
 				// The rotation is negated because the label rotates in the opposite sense to the
 				// stored angle.
-				this.shp.Params.Labels.Rotate = -this.BPCMPKENBHONPKFMFOIHNNLKLLAMHGLHAHJB;
+				this.shp.Params.Labels.Rotate = -this.attribRotationAngle;
 				this.shp.Params.Labels.Color = __Global.ConvertColor(this.rdr.getColor(this));
 				this.shp.Params.Labels.FontColor = __Global.ConvertColor(this.rdr.getColor(this));
 				this.shp.Params.Labels.Position = DRAROVEL_LabelPositions.gisLabelPositionMiddleCenter;
 				// The outer switch picks the horizontal side and the inner one the vertical side.
 				// Codes 0, 3 and 5 place the label to the right, 1 and 4 centre it, and 2 places
 				// it to the left.
-				switch (this.FHCKCPFLFBHMCCHMFKEPAAGKJMDOBABGMBJK)
+				switch (this.attribHorizontalAlignment)
 				{
 				case 0u:
 				case 3u:
 				case 5u:
 					// Vertical codes 0 and 2 give middle, 1 up and 3 down. Any other value keeps
 					// the MiddleCenter default set above.
-					switch (this.JPIBKCPDCKMAOLJEBHMJPPNFCGILDGOCAHLN)
+					switch (this.attribVerticalAlignment)
 					{
 					case 0u:
 					case 2u:
@@ -236,7 +236,7 @@ namespace LorlaRel.NDK
 					break;
 				case 1u:
 				case 4u:
-					switch (this.JPIBKCPDCKMAOLJEBHMJPPNFCGILDGOCAHLN)
+					switch (this.attribVerticalAlignment)
 					{
 					case 0u:
 					case 2u:
@@ -251,7 +251,7 @@ namespace LorlaRel.NDK
 					}
 					break;
 				case 2u:
-					switch (this.JPIBKCPDCKMAOLJEBHMJPPNFCGILDGOCAHLN)
+					switch (this.attribVerticalAlignment)
 					{
 					case 0u:
 					case 2u:

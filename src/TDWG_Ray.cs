@@ -46,9 +46,9 @@ namespace LorlaRel.NDK
 			}
 		}
 
-		private TDWG_3D HHBFPILFIKBOLCIJJKPKKDHMFODFPMBECNEC;
+		private TDWG_3D rayBasePoint;
 
-		private TDWG_3D OGLPKEHDDFDJEBIHOKCPJKCAFMOEEBEAOHGH;
+		private TDWG_3D rayDirection;
 
 		/// <summary>
 		/// Two 3D points are read between the header and the tail, in this order.
@@ -56,8 +56,8 @@ namespace LorlaRel.NDK
 		public override void ReadObject()
 		{
 			this.readObjectHeader();
-			this.rdr.fld3BD(ref this.HHBFPILFIKBOLCIJJKPKKDHMFODFPMBECNEC);
-			this.rdr.fld3BD(ref this.OGLPKEHDDFDJEBIHOKCPJKCAFMOEEBEAOHGH);
+			this.rdr.fld3BD(ref this.rayBasePoint);
+			this.rdr.fld3BD(ref this.rayDirection);
 			this.readObjectTail();
 		}
 
@@ -73,10 +73,10 @@ namespace LorlaRel.NDK
 				this.setTransform(__Global.DWG3D(0.0, 0.0, 1.0));
 				this.shp.Lock(DRAROVEL_Lock.gisLockProjection);
 				this.shp.AddPart();
-				this.shp.AddPoint3D(this.transformPtg(this.HHBFPILFIKBOLCIJJKPKKDHMFODFPMBECNEC));
+				this.shp.AddPoint3D(this.transformPtg(this.rayBasePoint));
 				// The second vertex is the base point plus the direction vector. For example,
 				// base (5,5,0) and direction (1,0,0) give (6,5,0), one unit long.
-				this.shp.AddPoint3D(this.transformPtg(__Global.DWG3D(this.HHBFPILFIKBOLCIJJKPKKDHMFODFPMBECNEC.x + this.OGLPKEHDDFDJEBIHOKCPJKCAFMOEEBEAOHGH.x, this.HHBFPILFIKBOLCIJJKPKKDHMFODFPMBECNEC.y + this.OGLPKEHDDFDJEBIHOKCPJKCAFMOEEBEAOHGH.y, this.HHBFPILFIKBOLCIJJKPKKDHMFODFPMBECNEC.z + this.OGLPKEHDDFDJEBIHOKCPJKCAFMOEEBEAOHGH.z)));
+				this.shp.AddPoint3D(this.transformPtg(__Global.DWG3D(this.rayBasePoint.x + this.rayDirection.x, this.rayBasePoint.y + this.rayDirection.y, this.rayBasePoint.z + this.rayDirection.z)));
 				this.shp.Unlock();
 				base.BuildShape();
 			}

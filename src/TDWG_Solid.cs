@@ -46,19 +46,19 @@ namespace LorlaRel.NDK
 			}
 		}
 
-		private double GLMMFLCIINHNOGPJFLKDKAMONBHECLGHPMIG;
+		private double entityElevation;
 
-		private TDWG_2D DBEKHGJOFMBNDKHEMHBNPCNOLIJCHCPPLIKF;
+		private TDWG_2D solidCorner1;
 
-		private TDWG_2D MNAAGGEAADPCMFFDDCHFLMHEGEMGMPMGOLPA;
+		private TDWG_2D solidCorner2;
 
-		private TDWG_2D EIDENJJLHFOGJFCFJIJFLHEFMGPNEHCFNKMD;
+		private TDWG_2D solidCorner3;
 
-		private TDWG_2D DCNOPGBIMJFDIHEOMHOKODLGJLPOPAIMENFK;
+		private TDWG_2D solidCorner4;
 
-		private double GONDBGIDDMFLIFNDPBJMFEFHAAHJLHDDIPDJ;
+		private double entityThickness;
 
-		private TDWG_3D FMKFENHCMANAGMABEIBEKNMKKJNLIMJLNNGL;
+		private TDWG_3D entityExtrusion;
 
 		/// <summary>
 		/// Thickness comes before elevation here, unlike the attribute layout, and the four corners
@@ -67,13 +67,13 @@ namespace LorlaRel.NDK
 		public override void ReadObject()
 		{
 			this.readObjectHeader();
-			this.rdr.fldBT(ref this.GONDBGIDDMFLIFNDPBJMFEFHAAHJLHDDIPDJ);
-			this.rdr.fldBD(ref this.GLMMFLCIINHNOGPJFLKDKAMONBHECLGHPMIG);
-			this.rdr.fld2RD(ref this.DBEKHGJOFMBNDKHEMHBNPCNOLIJCHCPPLIKF);
-			this.rdr.fld2RD(ref this.MNAAGGEAADPCMFFDDCHFLMHEGEMGMPMGOLPA);
-			this.rdr.fld2RD(ref this.EIDENJJLHFOGJFCFJIJFLHEFMGPNEHCFNKMD);
-			this.rdr.fld2RD(ref this.DCNOPGBIMJFDIHEOMHOKODLGJLPOPAIMENFK);
-			this.rdr.fldBE(ref this.FMKFENHCMANAGMABEIBEKNMKKJNLIMJLNNGL);
+			this.rdr.fldBT(ref this.entityThickness);
+			this.rdr.fldBD(ref this.entityElevation);
+			this.rdr.fld2RD(ref this.solidCorner1);
+			this.rdr.fld2RD(ref this.solidCorner2);
+			this.rdr.fld2RD(ref this.solidCorner3);
+			this.rdr.fld2RD(ref this.solidCorner4);
+			this.rdr.fldBE(ref this.entityExtrusion);
 			this.readObjectTail();
 		}
 
@@ -86,16 +86,16 @@ namespace LorlaRel.NDK
 			if (__Global.nn(9792))
 			{
 				this.createShape(DRAROVEL_ShapeType.gisShapeTypePolygon, DRAROVEL_DimensionType.gisDimensionTypeZ);
-				this.setTransform(this.FMKFENHCMANAGMABEIBEKNMKKJNLIMJLNNGL);
+				this.setTransform(this.entityExtrusion);
 				this.shp.Lock(DRAROVEL_Lock.gisLockProjection);
 				this.shp.AddPart();
 				// The first two corners are swapped (second, first, third, fourth) so the outline
 				// is added in this fixed order instead of stored order. All corners take the
 				// single elevation value as Z.
-				this.shp.AddPoint3D(this.transformPtg(__Global.DWG3D(this.MNAAGGEAADPCMFFDDCHFLMHEGEMGMPMGOLPA, this.GLMMFLCIINHNOGPJFLKDKAMONBHECLGHPMIG)));
-				this.shp.AddPoint3D(this.transformPtg(__Global.DWG3D(this.DBEKHGJOFMBNDKHEMHBNPCNOLIJCHCPPLIKF, this.GLMMFLCIINHNOGPJFLKDKAMONBHECLGHPMIG)));
-				this.shp.AddPoint3D(this.transformPtg(__Global.DWG3D(this.EIDENJJLHFOGJFCFJIJFLHEFMGPNEHCFNKMD, this.GLMMFLCIINHNOGPJFLKDKAMONBHECLGHPMIG)));
-				this.shp.AddPoint3D(this.transformPtg(__Global.DWG3D(this.DCNOPGBIMJFDIHEOMHOKODLGJLPOPAIMENFK, this.GLMMFLCIINHNOGPJFLKDKAMONBHECLGHPMIG)));
+				this.shp.AddPoint3D(this.transformPtg(__Global.DWG3D(this.solidCorner2, this.entityElevation)));
+				this.shp.AddPoint3D(this.transformPtg(__Global.DWG3D(this.solidCorner1, this.entityElevation)));
+				this.shp.AddPoint3D(this.transformPtg(__Global.DWG3D(this.solidCorner3, this.entityElevation)));
+				this.shp.AddPoint3D(this.transformPtg(__Global.DWG3D(this.solidCorner4, this.entityElevation)));
 				this.shp.Unlock();
 				base.BuildShape();
 			}

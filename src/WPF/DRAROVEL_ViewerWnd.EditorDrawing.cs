@@ -38,10 +38,10 @@ namespace LorlaRel.NDK.WPF
 			int part = this.Editor.Part;
 			int pi;
 
-			for ( pi = 0; pi <= KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPartSize( part ) - 2; pi++ )
+			for ( pi = 0; pi <= editorShape.GetPartSize( part ) - 2; pi++ )
 			{
-				p1 = KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( part, pi );
-				p2 = KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( part, ( pi + 1 ) );
+				p1 = editorShape.GetPoint3D( part, pi );
+				p2 = editorShape.GetPoint3D( part, ( pi + 1 ) );
 
 				if ( p1.X == p2.X )   // vertical line
 				{
@@ -96,13 +96,13 @@ namespace LorlaRel.NDK.WPF
 			this.EDITOR_OverPart( _pt, ref _part, ref _ptidx, ref _res );
 
 			this.Editor.InsertPoint( _ptidx, _res );
-			PCKGAAINOCCFAJMCOPHAMGIOLANMLEGOLOCF = _ptidx;
+			editorSelectedPoint = _ptidx;
 		}
 
 		private void EDITOR_AddNextNode( DRAROVEL_Point3D _pt )
 		{
-			this.Editor.InsertPoint( PCKGAAINOCCFAJMCOPHAMGIOLANMLEGOLOCF + 1, _pt );
-			PCKGAAINOCCFAJMCOPHAMGIOLANMLEGOLOCF = PCKGAAINOCCFAJMCOPHAMGIOLANMLEGOLOCF + 1;
+			this.Editor.InsertPoint( editorSelectedPoint + 1, _pt );
+			editorSelectedPoint = editorSelectedPoint + 1;
 		}
 
 		#endregion                           // Editor support
@@ -115,18 +115,18 @@ namespace LorlaRel.NDK.WPF
 		private void EDITOR_CreateImage( ref MemoryStream _ms )
 		{
 			// draw the bitmap
-			IJAPBIKOLICNBPEKLCPMOKIJDGENABLPPKKK.Draw( );
+			editorViewerBmp.Draw( );
 
 			_ms = new MemoryStream( );
-			IJAPBIKOLICNBPEKLCPMOKIJDGENABLPPKKK.Bitmap.Save( _ms, System.Drawing.Imaging.ImageFormat.Bmp );
+			editorViewerBmp.Bitmap.Save( _ms, System.Drawing.Imaging.ImageFormat.Bmp );
 			_ms.Position = 0;
 
-			KPPKMKPILMONKHMIGOEDAFGPMMKDGMCJGMBJ = new BitmapImage( );
-			KPPKMKPILMONKHMIGOEDAFGPMMKDGMCJGMBJ.BeginInit( );
-			KPPKMKPILMONKHMIGOEDAFGPMMKDGMCJGMBJ.StreamSource = _ms;
-			KPPKMKPILMONKHMIGOEDAFGPMMKDGMCJGMBJ.EndInit( );
+			editorBitmapImage = new BitmapImage( );
+			editorBitmapImage.BeginInit( );
+			editorBitmapImage.StreamSource = _ms;
+			editorBitmapImage.EndInit( );
 
-			FBGIONIEKFFOAPJEKJOKHDKOMLKOMHCGGIFO = IJAPBIKOLICNBPEKLCPMOKIJDGENABLPPKKK.VisibleExtent;
+			editorImageExtent = editorViewerBmp.VisibleExtent;
 		}
 
 		#endregion                           // Protected
@@ -156,8 +156,8 @@ namespace LorlaRel.NDK.WPF
 		{
 			#region Hack 2.0
 
-			if ( ( KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.ShapeType != DRAROVEL_ShapeType.Arc )
-			  && ( KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.ShapeType != DRAROVEL_ShapeType.Polygon ) )
+			if ( ( editorShape.ShapeType != DRAROVEL_ShapeType.Arc )
+			  && ( editorShape.ShapeType != DRAROVEL_ShapeType.Polygon ) )
 			  return;
 
 			_brush        = new SolidColorBrush( _color );
@@ -168,24 +168,24 @@ namespace LorlaRel.NDK.WPF
 
 			_extinit = false;
 
-			for ( int part = 0; part <= KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetNumParts( ) - 1; part++ )
+			for ( int part = 0; part <= editorShape.GetNumParts( ) - 1; part++ )
 			{
 				_inscope = false;
 
-				_p1 = MapToScreenF3D( KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( part, 0 ) );
+				_p1 = MapToScreenF3D( editorShape.GetPoint3D( part, 0 ) );
 
-				if ( DRAROVEL_Utils.GisIsPointInsideExtent( DRAROVEL_Utils.GisPoint(KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( part, 0 ).X,
-										       KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( part, 0 ).Y
+				if ( DRAROVEL_Utils.GisIsPointInsideExtent( DRAROVEL_Utils.GisPoint(editorShape.GetPoint3D( part, 0 ).X,
+										       editorShape.GetPoint3D( part, 0 ).Y
 											  ),
 									  this.VisibleExtent
 									)
 				   )
 				  _inscope = true;
 
-				for ( int ptidx = 1; ptidx <= KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPartSize( part ) - 1; ptidx++ )
+				for ( int ptidx = 1; ptidx <= editorShape.GetPartSize( part ) - 1; ptidx++ )
 				{
-				  if ( DRAROVEL_Utils.GisIsPointInsideExtent( DRAROVEL_Utils.GisPoint( KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( part, ptidx ).X,
-										               KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( part, ptidx ).Y
+				  if ( DRAROVEL_Utils.GisIsPointInsideExtent( DRAROVEL_Utils.GisPoint( editorShape.GetPoint3D( part, ptidx ).X,
+										               editorShape.GetPoint3D( part, ptidx ).Y
 												    ),
 									    this.VisibleExtent
 									 )
@@ -195,7 +195,7 @@ namespace LorlaRel.NDK.WPF
 				    _valid = false;
 
 				  // path node
-				  _ptm = MapToScreenF3D(KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( part, ptidx ) );
+				  _ptm = MapToScreenF3D(editorShape.GetPoint3D( part, ptidx ) );
 
 				  if ( _inscope || _valid )
 				  {
@@ -206,16 +206,16 @@ namespace LorlaRel.NDK.WPF
 
 					 if ( !_extinit )
 					 {
-					   _ext = DRAROVEL_Utils.GisExtent(KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( part, ptidx - 1 ).X,
-													KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( part, ptidx - 1 ).Y,
-													KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( part, ptidx - 1 ).X,
-													KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( part, ptidx - 1 ).Y
+					   _ext = DRAROVEL_Utils.GisExtent(editorShape.GetPoint3D( part, ptidx - 1 ).X,
+													editorShape.GetPoint3D( part, ptidx - 1 ).Y,
+													editorShape.GetPoint3D( part, ptidx - 1 ).X,
+													editorShape.GetPoint3D( part, ptidx - 1 ).Y
 												  );
 					   _extinit = true;
 					 }
 
-					 this.PATH_AddPointToExtent( ref _ext, KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( part, ptidx - 1 ) );
-					 this.PATH_AddPointToExtent( ref _ext, KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( part, ptidx     ) );
+					 this.PATH_AddPointToExtent( ref _ext, editorShape.GetPoint3D( part, ptidx - 1 ) );
+					 this.PATH_AddPointToExtent( ref _ext, editorShape.GetPoint3D( part, ptidx     ) );
 
 					 _geomln = new LineGeometry( _p1, _ptm );
 					 _gg.Children.Add( _geomln );
@@ -236,11 +236,11 @@ namespace LorlaRel.NDK.WPF
 
 			_vis          = new DrawingVisual( );
 			_visclip      = new Rect( 0, 0,
-									  IJAPBIKOLICNBPEKLCPMOKIJDGENABLPPKKK.Bitmap.Width,
-									  IJAPBIKOLICNBPEKLCPMOKIJDGENABLPPKKK.Bitmap.Height
+									  editorViewerBmp.Bitmap.Width,
+									  editorViewerBmp.Bitmap.Height
 									);
 			_vis.Clip     = new RectangleGeometry( _visclip );
-			( GEEAGLGMEMIDOCONOKKLABOJLMFHOENMEPPD as T_drawingElement ).AddVisual( _vis );
+			( editorCanvas as T_drawingElement ).AddVisual( _vis );
 			_drcxt        = _vis.RenderOpen( );
 
 			_visclip      = MapToScreenRectF( _ext );
@@ -273,7 +273,7 @@ namespace LorlaRel.NDK.WPF
 		{
 			#region Hack2.0
 
-		    for ( int part = 0; part <= KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetNumParts( ) - 1; part++)
+		    for ( int part = 0; part <= editorShape.GetNumParts( ) - 1; part++)
 		    {
 		        _extinit = false;
 
@@ -296,31 +296,31 @@ namespace LorlaRel.NDK.WPF
 
 				int shiftptcount;
 
-				if ( KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.ShapeType == DRAROVEL_ShapeType.Polygon )
+				if ( editorShape.ShapeType == DRAROVEL_ShapeType.Polygon )
 				  shiftptcount = 2;
 				else
 				  shiftptcount = 1;
 
-				for ( int ptidx = 0; ptidx <= KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPartSize( part ) - shiftptcount; ptidx++ )
+				for ( int ptidx = 0; ptidx <= editorShape.GetPartSize( part ) - shiftptcount; ptidx++ )
 				{
-				  if ( ( part == KBOOJFDODNLDFBNCLOJJIGMCDDMBKPCAGLJP ) && ( ptidx == PCKGAAINOCCFAJMCOPHAMGIOLANMLEGOLOCF ) )
+				  if ( ( part == editorSelectedPart ) && ( ptidx == editorSelectedPoint ) )
 				     continue;
 
 				  // path node
-				  if ( !DRAROVEL_Utils.GisIsPointInsideExtent( DRAROVEL_Utils.GisPoint( KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( part, ptidx ).X, KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( part, ptidx ).Y ),this.VisibleExtent ) )
+				  if ( !DRAROVEL_Utils.GisIsPointInsideExtent( DRAROVEL_Utils.GisPoint( editorShape.GetPoint3D( part, ptidx ).X, editorShape.GetPoint3D( part, ptidx ).Y ),this.VisibleExtent ) )
 				    continue;
 
 				  if ( !_extinit )
 				  {
-				    _ext = DRAROVEL_Utils.GisExtent( KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( part, ptidx ).X,
-												 KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( part, ptidx ).Y,
-											     KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( part, ptidx ).X,
-											     KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( part, ptidx ).Y
+				    _ext = DRAROVEL_Utils.GisExtent( editorShape.GetPoint3D( part, ptidx ).X,
+												 editorShape.GetPoint3D( part, ptidx ).Y,
+											     editorShape.GetPoint3D( part, ptidx ).X,
+											     editorShape.GetPoint3D( part, ptidx ).Y
 											  );
 				    _extinit = true;
 				  }
 
-				  _p1 = MapToScreenF3D( KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( part, ptidx ) );
+				  _p1 = MapToScreenF3D( editorShape.GetPoint3D( part, ptidx ) );
 
 				  if ( Math.Sqrt( Math.Pow( _p1.X - _ptm.X, 2 ) +
 								  Math.Pow( _p1.Y - _ptm.Y, 2 ) ) <= 3
@@ -329,7 +329,7 @@ namespace LorlaRel.NDK.WPF
 
 				  _ptm = _p1;
 
-				  this.PATH_AddPointToExtent( ref _ext, KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( part, ptidx ) );
+				  this.PATH_AddPointToExtent( ref _ext, editorShape.GetPoint3D( part, ptidx ) );
 
 				  _geompt       = new EllipseGeometry( _p1, 3, 3 );
 				  _gg.Children.Add( _geompt );
@@ -345,11 +345,11 @@ namespace LorlaRel.NDK.WPF
 
 				_vis          = new DrawingVisual( );
 				_visclip      = new Rect( 0, 0,
-											IJAPBIKOLICNBPEKLCPMOKIJDGENABLPPKKK.Bitmap.Width,
-											IJAPBIKOLICNBPEKLCPMOKIJDGENABLPPKKK.Bitmap.Height
+											editorViewerBmp.Bitmap.Width,
+											editorViewerBmp.Bitmap.Height
 										);
 				_vis.Clip     = new RectangleGeometry( _visclip );
-				( GEEAGLGMEMIDOCONOKKLABOJLMFHOENMEPPD as T_drawingElement ).AddVisual( _vis );
+				( editorCanvas as T_drawingElement ).AddVisual( _vis );
 				_drcxt        = _vis.RenderOpen( );
 
 				_visclip      = MapToScreenRectF( _ext );
@@ -377,7 +377,7 @@ namespace LorlaRel.NDK.WPF
 		{
 			#region Hack 2.0
 
-				if ( KBOOJFDODNLDFBNCLOJJIGMCDDMBKPCAGLJP == -1 )
+				if ( editorSelectedPart == -1 )
 				  return;
 
 				_brush      = new SolidColorBrush( Colors.Red );
@@ -386,14 +386,14 @@ namespace LorlaRel.NDK.WPF
 
 				_vis          = new DrawingVisual( );
 				_visclip      = new Rect( 0, 0,
-										  IJAPBIKOLICNBPEKLCPMOKIJDGENABLPPKKK.Bitmap.Width,
-										  IJAPBIKOLICNBPEKLCPMOKIJDGENABLPPKKK.Bitmap.Height
+										  editorViewerBmp.Bitmap.Width,
+										  editorViewerBmp.Bitmap.Height
 										);
 				_vis.Clip     = new RectangleGeometry( _visclip );
-				( GEEAGLGMEMIDOCONOKKLABOJLMFHOENMEPPD as T_drawingElement ).AddVisual( _vis );
+				( editorCanvas as T_drawingElement ).AddVisual( _vis );
 				_drcxt        = _vis.RenderOpen( );
 				_drcxt.DrawEllipse( _brush, _pen,
-									MapToScreenF3D( KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( KBOOJFDODNLDFBNCLOJJIGMCDDMBKPCAGLJP, PCKGAAINOCCFAJMCOPHAMGIOLANMLEGOLOCF ) ),
+									MapToScreenF3D( editorShape.GetPoint3D( editorSelectedPart, editorSelectedPoint ) ),
 									3, 3
 								  );
 				_drcxt.Close( );
@@ -417,7 +417,7 @@ namespace LorlaRel.NDK.WPF
 
 			int shiftptcount;
 
-			if ( KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.ShapeType == DRAROVEL_ShapeType.Polygon )
+			if ( editorShape.ShapeType == DRAROVEL_ShapeType.Polygon )
 				shiftptcount = 2;
 			else
 				shiftptcount = 1;
@@ -430,16 +430,16 @@ namespace LorlaRel.NDK.WPF
 
 			_vis          = new DrawingVisual( );
 			_visclip      = new Rect( 0, 0,
-										IJAPBIKOLICNBPEKLCPMOKIJDGENABLPPKKK.Bitmap.Width,
-										IJAPBIKOLICNBPEKLCPMOKIJDGENABLPPKKK.Bitmap.Height
+										editorViewerBmp.Bitmap.Width,
+										editorViewerBmp.Bitmap.Height
 									);
 			_vis.Clip     = new RectangleGeometry( _visclip );
-			( GEEAGLGMEMIDOCONOKKLABOJLMFHOENMEPPD as T_drawingElement ).AddVisual( _vis );
+			( editorCanvas as T_drawingElement ).AddVisual( _vis );
 			_drcxt        = _vis.RenderOpen( );
 
 			System.Windows.Media.FormattedText ft2;
 
-			for ( int part = 0; part <= KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetNumParts( ) - 1; part++ )
+			for ( int part = 0; part <= editorShape.GetNumParts( ) - 1; part++ )
 			{
 
 				_ptpm = new System.Windows.Point( double.MaxValue, double.MaxValue );
@@ -455,12 +455,12 @@ namespace LorlaRel.NDK.WPF
 				    pen = new Pen( brush, 1 );
 				}
 
-				for ( int ptidx = 0; ptidx <= KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPartSize( part ) - shiftptcount; ptidx++ )
+				for ( int ptidx = 0; ptidx <= editorShape.GetPartSize( part ) - shiftptcount; ptidx++ )
 				{
-				    if ( !DRAROVEL_Utils.GisIsPointInsideExtent( DRAROVEL_Utils.GisPoint( KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( part, ptidx ).X, KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( part, ptidx ).Y ), this.VisibleExtent ) )
+				    if ( !DRAROVEL_Utils.GisIsPointInsideExtent( DRAROVEL_Utils.GisPoint( editorShape.GetPoint3D( part, ptidx ).X, editorShape.GetPoint3D( part, ptidx ).Y ), this.VisibleExtent ) )
 				       continue;
 
-				    _ptm = MapToScreenF3D( KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( part, ptidx ) );
+				    _ptm = MapToScreenF3D( editorShape.GetPoint3D( part, ptidx ) );
 
 					if ( Math.Sqrt( Math.Pow( _ptm.X - _ptpm.X, 2 ) +
 									Math.Pow( _ptm.Y - _ptpm.Y, 2 ) ) <= 15
@@ -494,7 +494,7 @@ namespace LorlaRel.NDK.WPF
 
 					if ( this.Editor.ShowPoints3D )
 					{
-					    DRAROVEL_Point3D pt = KFFOJJBCNDOMEDKIHBLDPCEKLIMOCJNIJENH.GetPoint3D( part, ptidx );
+					    DRAROVEL_Point3D pt = editorShape.GetPoint3D( part, ptidx );
 		                ft2 = new FormattedText(pt.Z.ToString( "f2" ),
 		                                        System.Threading.Thread.CurrentThread.CurrentCulture,
 		                                        FlowDirection.LeftToRight,
