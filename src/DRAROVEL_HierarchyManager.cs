@@ -257,12 +257,10 @@ namespace LorlaRel.NDK
         bool _val
     )
     {
-      DRAROVEL_HierarchyManager parent;
       int i;
       DRAROVEL_HierarchyGroup grp;
         #region locking
-        parent = this;
-        parent.LockThread();
+        LockThread();
         try
         {
         #endregion locking
@@ -275,7 +273,7 @@ namespace LorlaRel.NDK
                   for (i=0; i<=FGroups.Count-1;i++)
                   {
                     grp = FGroups[i] as LorlaRel.NDK.DRAROVEL_HierarchyGroup;
-                    parent.setIsModifiedRecursive( grp, _val);
+                    setIsModifiedRecursive( grp, _val);
                   }
                   #endregion for i
             }
@@ -283,7 +281,7 @@ namespace LorlaRel.NDK
               #region lockthread finalization
               finally
               {
-                  parent.UnlockThread();
+                  UnlockThread();
               }
               #endregion lockthread finalization
         }
@@ -293,12 +291,10 @@ namespace LorlaRel.NDK
     /// </summary>
     protected void buildGroups()
     {
-      DRAROVEL_HierarchyManager parent;
       int i;
       DRAROVEL_HierarchyGroup grp;
         #region locking
-        parent = this;
-        parent.LockThread();
+        LockThread();
         try
         {
         #endregion locking
@@ -306,14 +302,14 @@ namespace LorlaRel.NDK
                 for (i=0; i<=FGroups.Count-1;i++)
                   {
                       grp = FGroups[i] as LorlaRel.NDK.DRAROVEL_HierarchyGroup;
-                    parent.buildGroupsLayers( grp );
+                    buildGroupsLayers( grp );
                 }
               #endregion for i
         }
               #region lockthread finalization
               finally
               {
-                  parent.UnlockThread();
+                  UnlockThread();
               }
               #endregion lockthread finalization
         }
@@ -334,14 +330,12 @@ namespace LorlaRel.NDK
       string _name
     )
     {
-      DRAROVEL_HierarchyManager self;
       DRAROVEL_LayerGroup layer;
       DRAROVEL_HierarchyGroup grp;
-        self = this;
-        self.LockThread();
+        LockThread();
         try
         {
-          grp = self.findGroup( _name );
+          grp = findGroup( _name );
           if ( grp == null )
           {
             grp = new DRAROVEL_HierarchyGroup( _name );
@@ -349,7 +343,7 @@ namespace LorlaRel.NDK
             grp.FManager = this;
             // When a project file is loaded, a temporary layer group reads its stored config so
             // the new group picks up the saved caption; the temporary layer is freed right after.
-            if ( ( self.Viewer != null ) && ( ( FViewer as DRAROVEL_Viewer ).ProjectFile != null ) )
+            if ( ( Viewer != null ) && ( ( FViewer as DRAROVEL_Viewer ).ProjectFile != null ) )
             {
               layer = new DRAROVEL_LayerGroup();
               try
@@ -368,12 +362,12 @@ namespace LorlaRel.NDK
             }
             // Marked only when a group is actually created; returning an existing group changes
             // nothing.
-            self.markModified( true );
+            markModified( true );
           }
         }
         finally
         {
-          self.UnlockThread();
+          UnlockThread();
         }
         return grp;
     }
@@ -383,11 +377,9 @@ namespace LorlaRel.NDK
     /// </summary>
     public void ClearGroups()
     {
-      DRAROVEL_HierarchyManager self;
       int i;
       DRAROVEL_HierarchyGroup grp;
-        self = this;
-        self.LockThread();
+        LockThread();
         try
         {
           #region for i
@@ -406,11 +398,11 @@ namespace LorlaRel.NDK
           FGroups.Clear();
           // FLayers is rebuilt by GetGroups, so it is emptied together with the tree.
           FLayers.Clear();
-          self.markModified( true );
+          markModified( true );
         }
         finally
         {
-          self.UnlockThread();
+          UnlockThread();
         }
     }
 
@@ -424,11 +416,9 @@ namespace LorlaRel.NDK
       string _name
     )
     {
-      DRAROVEL_HierarchyManager self;
       int i;
       DRAROVEL_HierarchyGroup grp;
-        self = this;
-        self.LockThread();
+        LockThread();
         try
         {
           #region for i
@@ -443,17 +433,17 @@ namespace LorlaRel.NDK
               FGroups.Delete( i );
               object obj = grp;
               __Global.FreeObject( ref obj );
-              self.markModified( true );
+              markModified( true );
               break;
             }
             grp.DeleteGroup( _name );
-            self.markModified( true );
+            markModified( true );
           }
           #endregion for i
         }
         finally
         {
-          self.UnlockThread();
+          UnlockThread();
         }
     }
 
@@ -492,15 +482,13 @@ namespace LorlaRel.NDK
       int    _index
     )
     {
-      DRAROVEL_HierarchyManager self;
       DRAROVEL_HierarchyGroup src;
       DRAROVEL_HierarchyGroup dst;
-        self = this;
-        self.LockThread();
+        LockThread();
         try
         {
-          src = self.findGroup( _source );
-          dst = self.findGroup( _target );
+          src = findGroup( _source );
+          dst = findGroup( _target );
           // The source is detached from its current parent before being reinserted, so it never
           // sits in two lists.
           if ( ( src != null ) && ( dst != null ) )
@@ -514,7 +502,7 @@ namespace LorlaRel.NDK
               dst.AddGroup( src );
             else
               dst.InsertGroup( src, _index );
-            self.markModified( true );
+            markModified( true );
           }
           else if ( ( src != null ) && ( dst == null ) )
           {
@@ -526,14 +514,14 @@ namespace LorlaRel.NDK
               FGroups.Remove( src );
 
             if ( _index == -1 )
-              self.AddGroup( src );
+              AddGroup( src );
             else
-              self.InsertGroup( src, _index );
+              InsertGroup( src, _index );
           }
         }
         finally
         {
-          self.UnlockThread();
+          UnlockThread();
         }
     }
 
@@ -635,19 +623,17 @@ namespace LorlaRel.NDK
       object _layer
     )
     {
-      DRAROVEL_HierarchyManager self;
       int i;
-        self = this;
-        self.LockThread();
+        LockThread();
         try
         {
           for (i=0; i<=FGroups.Count-1;i++)
             ( FGroups[i] as DRAROVEL_HierarchyGroup ).DeleteLayer( _layer );
-          self.markModified( ( _layer as DRAROVEL_LayerAbstract ).IsPersistent );
+          markModified( ( _layer as DRAROVEL_LayerAbstract ).IsPersistent );
         }
         finally
         {
-          self.UnlockThread();
+          UnlockThread();
         }
     }
 
@@ -669,27 +655,25 @@ namespace LorlaRel.NDK
       object _layer
     )
     {
-      DRAROVEL_HierarchyManager self;
       DRAROVEL_HierarchyGroup src;
       DRAROVEL_HierarchyGroup dst;
-        self = this;
         // Moves only when both groups exist; otherwise nothing changes and nothing is marked.
         if ( _layer == null ) return;
-        self.LockThread();
+        LockThread();
         try
         {
-          src = self.findGroup( _from );
-          dst = self.findGroup( _to );
+          src = findGroup( _from );
+          dst = findGroup( _to );
           if ( ( src != null ) && ( dst != null ) )
           {
             src.DeleteLayer( _layer );
             dst.AddLayer( _layer );
-            self.markModified( ( _layer as DRAROVEL_LayerAbstract ).IsPersistent );
+            markModified( ( _layer as DRAROVEL_LayerAbstract ).IsPersistent );
           }
         }
         finally
         {
-          self.UnlockThread();
+          UnlockThread();
         }
     }
 
@@ -699,10 +683,8 @@ namespace LorlaRel.NDK
     /// </summary>
     public void AddOtherLayers()
     {
-      DRAROVEL_HierarchyManager self;
       DRAROVEL_HierarchyGroup grp;
       int i;
-        self = this;
         grp = null;
         if ( FViewer != null )
         {
@@ -711,11 +693,11 @@ namespace LorlaRel.NDK
           // is created lazily, so it is not created when every such layer is already placed.
           for (i=0; i<=( FViewer as DRAROVEL_Viewer ).Items.Count-1;i++)
           {
-            if ( ( !self.isLayerInHierarchy( ( FViewer as DRAROVEL_Viewer ).Items[i], i ) ) &&
+            if ( ( !isLayerInHierarchy( ( FViewer as DRAROVEL_Viewer ).Items[i], i ) ) &&
                  ( ( FViewer as DRAROVEL_Viewer ).Items[i] as DRAROVEL_LayerAbstract ).IsPersistent )
             {
               if ( grp == null )
-                grp = self.CreateGroup( __Global._rsrc( ref __Global.GIS_RS_LEGEND_OTHER ) );
+                grp = CreateGroup( __Global._rsrc( ref __Global.GIS_RS_LEGEND_OTHER ) );
               grp.AddLayer( ( FViewer as DRAROVEL_Viewer ).Items[i] );
             }
           }
@@ -757,15 +739,13 @@ namespace LorlaRel.NDK
       DRAROVEL_Strings _hierarchy
     )
     {
-      DRAROVEL_HierarchyManager self;
       int i;
       int index;
       string groups = null;
       string layers = null;
       string key;
       string entry;
-        self = this;
-        self.LockThread();
+        LockThread();
         try
         {
           #region for i
@@ -786,14 +766,14 @@ namespace LorlaRel.NDK
 
             // Lines without an "=" are skipped. groups and layers keep their values from earlier
             // lines but are only used when the split succeeds.
-            if ( self.splitKeyValue( entry, ref groups, ref layers ) )
-              self.addHierarchyEntry( groups, layers );
+            if ( splitKeyValue( entry, ref groups, ref layers ) )
+              addHierarchyEntry( groups, layers );
           }
           #endregion for i
         }
         finally
         {
-          self.UnlockThread();
+          UnlockThread();
         }
     }
 
@@ -805,15 +785,13 @@ namespace LorlaRel.NDK
     /// </returns>
     public string GetHierarchy()
     {
-      DRAROVEL_HierarchyManager self;
       int i;
       int matched;
       DRAROVEL_HierarchyGroup grp;
       string groups;
       bool proceed;
       string result;
-        self = this;
-        self.LockThread();
+        LockThread();
         try
         {
           result = @"";
@@ -826,7 +804,7 @@ namespace LorlaRel.NDK
             groups = grp.Name;
             // matched is passed twice on purpose: the recursive call increments its _i argument,
             // which is this same variable, so line numbers stay sequential across the whole tree.
-            self.getHierarchyRecursive( grp, ref matched, ref groups, ref proceed, ref result, ref matched );
+            getHierarchyRecursive( grp, ref matched, ref groups, ref proceed, ref result, ref matched );
             // A root group that produced no line in the recursion still gets a line, with its name
             // and its direct layers, so it is not lost.
             if ( !proceed )
@@ -836,7 +814,7 @@ namespace LorlaRel.NDK
                 LorlaRel.RTL.__Global.Format( HIERARCHY_FORMAT,
                   new object[]{ HIERARCHY_KEY + LorlaRel.RTL.__Global.IntToStr( matched ),
                                 groups,
-                                self.getGroupLayersNames( grp ) } ) +
+                                getGroupLayersNames( grp ) } ) +
                 @",";
               matched = matched + 1;
             }
@@ -846,7 +824,7 @@ namespace LorlaRel.NDK
         }
         finally
         {
-          self.UnlockThread();
+          UnlockThread();
         }
     }
 
@@ -858,17 +836,15 @@ namespace LorlaRel.NDK
     /// </returns>
     public string GetGroups()
     {
-      DRAROVEL_HierarchyManager self;
       int i;
       string result;
-        self = this;
-        self.LockThread();
+        LockThread();
         try
         {
           result = @"";
           // FLayers accumulates across calls and is only emptied by ClearGroups; buildGroupsLayers
           // skips names already present, so repeated calls add no duplicates.
-          self.buildGroups();
+          buildGroups();
           #region for i
           // Emits a "[GroupN]" header and a "Name=..." line for each group layer, each followed by
           // a comma. N starts at 1 and follows FLayers order, which is a depth-first walk of the
@@ -888,7 +864,7 @@ namespace LorlaRel.NDK
         }
         finally
         {
-          self.UnlockThread();
+          UnlockThread();
         }
         return result;
     }
@@ -988,14 +964,12 @@ namespace LorlaRel.NDK
        bool _val
       )
       {
-        DRAROVEL_HierarchyManager self;
         int i;
-        self = this;
         #region for loop
         for (i=0; i<=_grp.FGroups.Count-1;i++)
         {
           (_grp.FGroups[i] as LorlaRel.NDK.DRAROVEL_HierarchyGroup).FIsModified = _val;
-          self.setIsModifiedRecursive( _grp.FGroups[i] as LorlaRel.NDK.DRAROVEL_HierarchyGroup, _val );
+          setIsModifiedRecursive( _grp.FGroups[i] as LorlaRel.NDK.DRAROVEL_HierarchyGroup, _val );
         }
         #endregion
       }
@@ -1008,11 +982,9 @@ namespace LorlaRel.NDK
             DRAROVEL_HierarchyGroup _group
           )
           {
-            LorlaRel.NDK.DRAROVEL_HierarchyManager  self ;
             int i ;
             bool added ;
             LorlaRel.NDK.DRAROVEL_LayerGroup layer ;
-            self = this;
 
             added = false ;
             
@@ -1038,7 +1010,7 @@ namespace LorlaRel.NDK
             #region for i
             for( i = 0; i <= _group.FGroups.Count - 1; i++ )
             {
-              self.buildGroupsLayers(
+              buildGroupsLayers(
                 _group.FGroups[i] as LorlaRel.NDK.DRAROVEL_HierarchyGroup
               ) ;
             }
@@ -1054,10 +1026,8 @@ namespace LorlaRel.NDK
           object _layer
         )
         {
-          DRAROVEL_HierarchyManager self;
           int i;
           bool result;
-            self = this;
             result = false;
             #region for i
             for (i=0; i<=_group.LayersCount-1;i++)
@@ -1074,7 +1044,7 @@ namespace LorlaRel.NDK
               #region for i
               for (i=0; i<=_group.GroupsCount-1;i++)
               {
-                result = self.isLayerInGroup( _group.get_Group( i ), _layer );
+                result = isLayerInGroup( _group.get_Group( i ), _layer );
                 if ( result )
                   break;
               }
@@ -1092,15 +1062,13 @@ namespace LorlaRel.NDK
           int _index
         )
         {
-          DRAROVEL_HierarchyManager self;
           int i;
           bool result;
-            self = this;
             result = false;
             #region for i
-            for (i=0; i<=self.GroupsCount-1;i++)
+            for (i=0; i<=GroupsCount-1;i++)
             {
-              if ( self.isLayerInGroup( self.get_Group( i ), ( FViewer as DRAROVEL_Viewer ).Items[_index] ) )
+              if ( isLayerInGroup( get_Group( i ), ( FViewer as DRAROVEL_Viewer ).Items[_index] ) )
               {
                 result = true;
                 break;
@@ -1166,11 +1134,9 @@ namespace LorlaRel.NDK
           ref int _i
         )
         {
-          LorlaRel.NDK.DRAROVEL_HierarchyManager p;
           int j;
             DRAROVEL_HierarchyGroup grp;
             string tmp;
-          p = this;
             // Only the first layered group on a path emits a line here; _proceed then tells the
             // caller that this branch already produced output, so no extra empty line is written
             // for it.
@@ -1181,7 +1147,7 @@ namespace LorlaRel.NDK
                   LorlaRel.RTL.__Global.Format( HIERARCHY_FORMAT,
                   new object[]{ HIERARCHY_KEY + LorlaRel.RTL.__Global.IntToStr( matched ),
                                 groups,
-                                p.getGroupLayersNames( _group ) } ) +
+                                getGroupLayersNames( _group ) } ) +
                   @",";
                 _i = _i + 1;
             }
@@ -1195,7 +1161,7 @@ namespace LorlaRel.NDK
                 // Child paths are joined with a backslash, the same separator addHierarchyEntry
                 // splits on when the text is read back.
                 tmp = groups + @"\" + grp.Name;
-                p.getHierarchyRecursive( grp, ref matched, ref tmp, ref _proceed, ref hierarchy, ref _i );
+                getHierarchyRecursive( grp, ref matched, ref tmp, ref _proceed, ref hierarchy, ref _i );
                 // A child whose subtree wrote nothing still gets its own line with an empty layer
                 // list, so empty groups survive a save and reload.
                 if( !_proceed )
@@ -1205,7 +1171,7 @@ namespace LorlaRel.NDK
                         LorlaRel.RTL.__Global.Format( HIERARCHY_FORMAT,
                         new object[]{ HIERARCHY_KEY + LorlaRel.RTL.__Global.IntToStr( matched ),
                                       tmp,
-                                      p.getGroupLayersNames( grp ) } ) +
+                                      getGroupLayersNames( grp ) } ) +
                         @",";
                     _i = _i + 1;
                 }

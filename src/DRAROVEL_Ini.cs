@@ -46,10 +46,9 @@ namespace LorlaRel.NDK
 		private void setSysCodePage (
 			System.Int32 _value
 		) {
-			DRAROVEL_Ini iniObj = this;
 			// A code page that the platform does not support raises an exception, which is
 			// swallowed. The previous code page and encoding are kept.
-			if ( _value != iniObj.SysCodePage )
+			if ( _value != SysCodePage )
 				try {
 					System.Text.Encoding
 						encoding = System.Text.Encoding.GetEncoding( _value )
@@ -70,8 +69,7 @@ namespace LorlaRel.NDK
 		private void setGisCodePage (
 			System.Int32 _value
 		) {
-			DRAROVEL_Ini iniObj = this;
-			if ( _value != iniObj.GisCodePage )
+			if ( _value != GisCodePage )
 				try {
 					System.Text.Encoding
 						encoding = System.Text.Encoding.GetEncoding( _value )
@@ -436,12 +434,11 @@ namespace LorlaRel.NDK
 			string _name
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
 			System.String result ;
 			// An empty Section gives an empty string. Every typed reader then falls back to its
 			// default.
-			if( !__Global.IsStringEmpty( iniObj.Section ) )
-				result = FIniObj.ReadString( iniObj.Section, _name, ""
+			if( !__Global.IsStringEmpty( Section ) )
+				result = FIniObj.ReadString( Section, _name, ""
 				)
 			;
 			else result = ""
@@ -455,22 +452,21 @@ namespace LorlaRel.NDK
 			string _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
 			// With no working section, nothing is written and MustSave stays untouched.
-			if( !__Global.IsStringEmpty( iniObj.Section ) ) {
+			if( !__Global.IsStringEmpty( Section ) ) {
 				// With WriteFull set, every key is written even when it matches its default.
 				// Otherwise, a value equal to its default removes the key, so the file holds only
 				// changed parameters.
 				if( FWriteFull )
-					FIniObj.WriteString( iniObj.Section, _name, __Global.ConstructParamString( _value ) )
+					FIniObj.WriteString( Section, _name, __Global.ConstructParamString( _value ) )
 				;
 				else
 				if( _value != _default )
-					FIniObj.WriteString( iniObj.Section,_name,__Global.ConstructParamString( _value )
+					FIniObj.WriteString( Section,_name,__Global.ConstructParamString( _value )
 						)
 				;
 				else
-					FIniObj.DeleteKey( iniObj.Section, _name )
+					FIniObj.DeleteKey( Section, _name )
 				;
 				// The object is marked dirty even when the key was only deleted or rewritten
 				// unchanged. Save then always rewrites the file and refreshes the backup.
@@ -574,13 +570,12 @@ namespace LorlaRel.NDK
 		/// </summary>
 		public void Lock()
 		{
-			DRAROVEL_Ini iniObj = this;
 			// A savepoint is taken only from an unmodified state. If changes are already pending,
 			// the savepoint is cleared and Unlock will leave MustSave as it is.
-			if( !iniObj.MustSave ) {
+			if( !MustSave ) {
 				DRAROVEL_StringList sl = new DRAROVEL_StringList() ;
 				try {
-					iniObj.IniObj.GetStrings( sl );
+					IniObj.GetStrings( sl );
 					FSavePoint = sl.Text ;
 				}
 				finally{
@@ -599,11 +594,10 @@ namespace LorlaRel.NDK
 		/// </summary>
 		public void Unlock()
 		{
-			DRAROVEL_Ini iniObj = this;
 			if( !__Global.IsStringEmpty( FSavePoint ) ) {
 				DRAROVEL_StringList sl = new DRAROVEL_StringList() ;
 				try {
-					iniObj.IniObj.GetStrings( sl );
+					IniObj.GetStrings( sl );
 					// MustSave is cleared only when the whole file text matches the snapshot taken
 					// by Lock exactly. Edits that were made and then undone therefore do not force
 					// a save.
@@ -632,23 +626,22 @@ namespace LorlaRel.NDK
 			object _layer
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
 			// A project object always works on layer number 0, which is the project's own "Layer_"
 			// section, whatever layer is passed in.
 			if( __Global.IsSameType( this, typeof( DRAROVEL_IniProject ) ) ) {
-				FLayerNo = iniObj.getLayerNo( null )
+				FLayerNo = getLayerNo( null )
 				;
-				iniObj.buildParamList( true );
+				buildParamList( true );
 			}
 			else {
-				FLayerNo = iniObj.getLayerNo( _layer )
+				FLayerNo = getLayerNo( _layer )
 				;
 				// A null layer gives layer number 0 and a count of 0, so SetSection(0) below
 				// returns false.
-				iniObj.buildParamList( _layer != null );
+				buildParamList( _layer != null );
 			}
 			// The working section is reset to the base section after every rescan.
-			iniObj.SetSection( 0 );
+			SetSection( 0 );
 		}
 
 		/// <summary>
@@ -661,18 +654,17 @@ namespace LorlaRel.NDK
 			object _layer
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
 			if( __Global.IsSameType( this, typeof( DRAROVEL_IniProject ) ) ) {
-				FSubLayerNo = iniObj.getSubLayerNo( _layer )
+				FSubLayerNo = getSubLayerNo( _layer )
 				;
-				iniObj.buildSubParamList( _layer != null ) ;
+				buildSubParamList( _layer != null ) ;
 			}
 			else {
-				FSubLayerNo = iniObj.getSubLayerNo( _layer )
+				FSubLayerNo = getSubLayerNo( _layer )
 				;
-				iniObj.buildSubParamList( _layer != null ) ;
+				buildSubParamList( _layer != null ) ;
 			}
-			iniObj.SetSubSection( 0 );
+			SetSubSection( 0 );
 		}
 
 		/// <summary>
@@ -692,12 +684,11 @@ namespace LorlaRel.NDK
 			int _subLayer
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
 			string section = getSubSectionName( _layerNo, _subLayer, 0 );
 			// The sub-layer's name is stored under the "path" key. getSubLayerNo falls back to
 			// "path" only when "name" is missing. This write does not set MustSave.
 			string value   = __Global.ConstructParamString( (_layer as DRAROVEL_LayerAbstract).Name );
-			iniObj.IniObj.WriteString( section, "path", value )
+			IniObj.WriteString( section, "path", value )
 			;
 		}
 
@@ -711,16 +702,15 @@ namespace LorlaRel.NDK
 			object _layer
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
 			if( __Global.IsSameType( this, typeof( DRAROVEL_IniProject ) ) ) {
-				FLayerNo = iniObj.getGroupNo( null );
-				iniObj.buildGroupParamList( true );
+				FLayerNo = getGroupNo( null );
+				buildGroupParamList( true );
 			}
 			else {
-				FLayerNo = iniObj.getGroupNo( _layer );
-				iniObj.buildGroupParamList( _layer != null );
+				FLayerNo = getGroupNo( _layer );
+				buildGroupParamList( _layer != null );
 			}
-			iniObj.SetGroupSection( 0 );
+			SetGroupSection( 0 );
 		}
 
 		/// <summary>
@@ -946,9 +936,8 @@ namespace LorlaRel.NDK
 			DRAROVEL_LabelAlignment _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
 			 DRAROVEL_LabelAlignment
-				result = __Global.ParamAlignment( iniObj.readParam( _name ),
+				result = __Global.ParamAlignment( readParam( _name ),
 				_default)
 			;
 			return result ;
@@ -973,8 +962,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_LabelAlignment _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			iniObj.writeParam(_name, __Global.ConstructParamAlignment( _value ),
+			writeParam(_name, __Global.ConstructParamAlignment( _value ),
 				__Global.ConstructParamAlignment( _default )) ;
 		}
 
@@ -995,8 +983,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_Bitmap _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			DRAROVEL_Bitmap result = __Global.ParamBitmap( iniObj.GetAbsolutePath( iniObj.readParam( _name ) ),
+			DRAROVEL_Bitmap result = __Global.ParamBitmap( GetAbsolutePath( readParam( _name ) ),
 				 _default) ;
 
 			return result ;
@@ -1021,27 +1008,26 @@ namespace LorlaRel.NDK
 			DRAROVEL_Bitmap _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
 			// A null bitmap is written as an empty string. If the default is also empty or null,
 			// the key is removed.
 			if( _value != null && _value is DRAROVEL_Bitmap ) {
 				if( _default != null && _default is DRAROVEL_Bitmap ) {
-					iniObj.writeParam(_name, __Global.ConstructParamString( iniObj.getRelativePath(_value.Path) )
-						,__Global.ConstructParamString( iniObj.getRelativePath(_default.Path) ) );
+					writeParam(_name, __Global.ConstructParamString( getRelativePath(_value.Path) )
+						,__Global.ConstructParamString( getRelativePath(_default.Path) ) );
 				}
 				else {
-					iniObj.writeParam(_name, __Global.ConstructParamString( iniObj.getRelativePath( _value.Path ) )
+					writeParam(_name, __Global.ConstructParamString( getRelativePath( _value.Path ) )
 						, __Global.ConstructParamString("")
 						) ;
 				}
 			}
 			else {
 				if( _default != null && _default is DRAROVEL_Bitmap ) {
-					iniObj.writeParam(_name, __Global.ConstructParamString( "" ), __Global.ConstructParamString(iniObj.getRelativePath( _default.Path ) )
+					writeParam(_name, __Global.ConstructParamString( "" ), __Global.ConstructParamString(getRelativePath( _default.Path ) )
 						 ) ;
 				}
 				else {
-					iniObj.writeParam(_name, __Global.ConstructParamString( "" ), __Global.ConstructParamString( "" )
+					writeParam(_name, __Global.ConstructParamString( "" ), __Global.ConstructParamString( "" )
 						) ;
 				}
 			}
@@ -1064,8 +1050,7 @@ namespace LorlaRel.NDK
 			bool _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			bool result = __Global.ParamBoolean( iniObj.readParam( _name ),
+			bool result = __Global.ParamBoolean( readParam( _name ),
 				_default)
 			;
 			return result ;
@@ -1090,8 +1075,7 @@ namespace LorlaRel.NDK
 			bool _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			iniObj.writeParam(_name, __Global.ConstructParamBoolean( _value ),
+			writeParam(_name, __Global.ConstructParamBoolean( _value ),
 				__Global.ConstructParamBoolean( _default )) ;
 		}
 
@@ -1112,8 +1096,7 @@ namespace LorlaRel.NDK
 			Color _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			Color result = __Global.ParamColor( iniObj.readParam( _name ),
+			Color result = __Global.ParamColor( readParam( _name ),
 				_default)
 			;
 			return result ;
@@ -1138,8 +1121,7 @@ namespace LorlaRel.NDK
 			Color _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			iniObj.writeParam( _name,
+			writeParam( _name,
 				__Global.ConstructParamColor( __Global.ConvertColor( _value ) ),
 				__Global.ConstructParamColor( __Global.ConvertColor( _default ) ) );
 		}
@@ -1161,8 +1143,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_LayerDormantMode _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			DRAROVEL_LayerDormantMode result = __Global.ParamDormant( iniObj.readParam( _name ),
+			DRAROVEL_LayerDormantMode result = __Global.ParamDormant( readParam( _name ),
 				_default) ;
 
 			return result ;
@@ -1187,8 +1168,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_LayerDormantMode _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			iniObj.writeParam(_name, __Global.ConstructParamDormant( _value ),
+			writeParam(_name, __Global.ConstructParamDormant( _value ),
 				__Global.ConstructParamDormant( _default )) ;
 		}
 
@@ -1209,8 +1189,7 @@ namespace LorlaRel.NDK
 			FontStyle _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			FontStyle result = __Global.ParamFontStyle( iniObj.readParam( _name ),
+			FontStyle result = __Global.ParamFontStyle( readParam( _name ),
 				_default) ;
 
 			return result ;
@@ -1235,8 +1214,7 @@ namespace LorlaRel.NDK
 			FontStyle _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			iniObj.writeParam( _name,
+			writeParam( _name,
 				__Global.ConstructParamFontStyle( _value ),
 				__Global.ConstructParamFontStyle( _default ) );
 		}
@@ -1258,8 +1236,7 @@ namespace LorlaRel.NDK
 			byte _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			byte result = __Global.ParamFontCharset( iniObj.readParam( _name ),
+			byte result = __Global.ParamFontCharset( readParam( _name ),
 				_default) ;
 
 			return result ;
@@ -1284,8 +1261,7 @@ namespace LorlaRel.NDK
 			byte _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			iniObj.writeParam( _name,
+			writeParam( _name,
 				__Global.ConstructParamFontCharset( _value ),
 				__Global.ConstructParamFontCharset( _default )
 			) ;
@@ -1308,8 +1284,7 @@ namespace LorlaRel.NDK
 			int _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			int result = __Global.ParamInteger( iniObj.readParam( _name ),
+			int result = __Global.ParamInteger( readParam( _name ),
 				_default) ;
 
 			return result ;
@@ -1334,8 +1309,7 @@ namespace LorlaRel.NDK
 			int _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			iniObj.writeParam( _name,
+			writeParam( _name,
 				__Global.ConstructParamInteger( _value ),
 				__Global.ConstructParamInteger( _default )
 			) ;
@@ -1358,8 +1332,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_MarkerStyle _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			DRAROVEL_MarkerStyle result = __Global.ParamMarker( iniObj.readParam( _name ),
+			DRAROVEL_MarkerStyle result = __Global.ParamMarker( readParam( _name ),
 				_default) ;
 
 			return result ;
@@ -1384,8 +1357,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_MarkerStyle _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			iniObj.writeParam(_name, __Global.ConstructParamMarker( _value ),
+			writeParam(_name, __Global.ConstructParamMarker( _value ),
 				__Global.ConstructParamMarker( _default )) ;
 		}
 
@@ -1406,8 +1378,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_BrushStyle _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			DRAROVEL_BrushStyle result = __Global.ParamPattern( iniObj.readParam( _name ),
+			DRAROVEL_BrushStyle result = __Global.ParamPattern( readParam( _name ),
 				_default) ;
 
 			return result ;
@@ -1432,8 +1403,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_BrushStyle _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			iniObj.writeParam(_name, __Global.ConstructParamPattern( _value ),
+			writeParam(_name, __Global.ConstructParamPattern( _value ),
 				__Global.ConstructParamPattern( _default )) ;
 		}
 
@@ -1454,12 +1424,11 @@ namespace LorlaRel.NDK
 			DRAROVEL_SymbolAbstract _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			string symbolName = iniObj.readParam( _name ) ;
+			string symbolName = readParam( _name ) ;
 			// Only values that have a file extension are resolved as paths. Built-in symbol names
 			// are passed through unchanged.
 			if( !__Global.IsStringEmpty( __Global.GetFileExt(symbolName) ) )
-				symbolName = iniObj.GetAbsolutePath( symbolName ) ;
+				symbolName = GetAbsolutePath( symbolName ) ;
 			DRAROVEL_SymbolAbstract result = __Global.ParamSymbol( symbolName,
 				_default);
 			return result;
@@ -1484,39 +1453,38 @@ namespace LorlaRel.NDK
 			DRAROVEL_SymbolAbstract _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
 			if( _value != null ) {
 				// Only file-based symbols are stored relative to the project. Other symbols are
 				// stored by bare name.
 				if( _value.IsFileBased ) {
 					if( _default != null) {
-						iniObj.writeParam(_name, __Global.ConstructParamString( iniObj.getRelativePath(
-							_value.Name) ), __Global.ConstructParamString( iniObj.getRelativePath( _default.Name)));
+						writeParam(_name, __Global.ConstructParamString( getRelativePath(
+							_value.Name) ), __Global.ConstructParamString( getRelativePath( _default.Name)));
 					}
 					else {
-						iniObj.writeParam(_name, __Global.ConstructParamString( iniObj.getRelativePath(
+						writeParam(_name, __Global.ConstructParamString( getRelativePath(
 							_value.Name) ), __Global.ConstructParamString("")) ;
 					}
 				}
 				else {
 					if( _default != null) {
-						iniObj.writeParam(_name, __Global.ConstructParamString( _value.Name ) , __Global.ConstructParamString(
+						writeParam(_name, __Global.ConstructParamString( _value.Name ) , __Global.ConstructParamString(
 							_default.Name)) ;
 					}
 					else {
-						iniObj.writeParam(_name, __Global.ConstructParamString( _value.Name ), __Global.ConstructParamString("")
+						writeParam(_name, __Global.ConstructParamString( _value.Name ), __Global.ConstructParamString("")
 							) ;
 					}
 				}
 			}
 			else {
 				if( _default != null ) {
-					iniObj.writeParam(_name, __Global.ConstructParamString( ""
+					writeParam(_name, __Global.ConstructParamString( ""
 						) , __Global.ConstructParamString( _default.Name) )
 					;
 				}
 				else {
-					iniObj.writeParam(_name, __Global.ConstructParamString( ""
+					writeParam(_name, __Global.ConstructParamString( ""
 						) , __Global.ConstructParamString( ""
 						) );
 				}
@@ -1540,8 +1508,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_PenStyle _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			DRAROVEL_PenStyle result = __Global.ParamPen( iniObj.readParam( _name ),
+			DRAROVEL_PenStyle result = __Global.ParamPen( readParam( _name ),
 				_default) ;
 
 			return result ;
@@ -1566,8 +1533,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_PenStyle _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			iniObj.writeParam(_name, __Global.ConstructParamPen( _value ),
+			writeParam(_name, __Global.ConstructParamPen( _value ),
 				__Global.ConstructParamPen( _default )) ;
 		}
 
@@ -1588,8 +1554,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_ChartStyle _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			DRAROVEL_ChartStyle result = __Global.ParamChart( iniObj.readParam( _name ),
+			DRAROVEL_ChartStyle result = __Global.ParamChart( readParam( _name ),
 				_default) ;
 
 			return result ;
@@ -1614,8 +1579,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_ChartStyle _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			iniObj.writeParam( _name, __Global.ConstructParamChart( _value ),
+			writeParam( _name, __Global.ConstructParamChart( _value ),
 				__Global.ConstructParamChart( _default ));
 		}
 
@@ -1636,8 +1600,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_LabelPositions _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			DRAROVEL_LabelPositions result = __Global.ParamPosition( iniObj.readParam( _name ),
+			DRAROVEL_LabelPositions result = __Global.ParamPosition( readParam( _name ),
 				_default) ;
 
 			return result ;
@@ -1662,8 +1625,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_LabelPositions _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			iniObj.writeParam(_name,
+			writeParam(_name,
 				__Global.ConstructParamPosition( _value ),
 				 __Global.ConstructParamPosition( _default ));
 		}
@@ -1685,8 +1647,7 @@ namespace LorlaRel.NDK
 			double _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			double result = __Global.ParamFloat( iniObj.readParam( _name ),
+			double result = __Global.ParamFloat( readParam( _name ),
 				_default) ;
 
 			return result ;
@@ -1711,8 +1672,7 @@ namespace LorlaRel.NDK
 			double _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			iniObj.writeParam( _name,
+			writeParam( _name,
 				__Global.ConstructParamFloat( _value ),
 				__Global.ConstructParamFloat( _default )
 			);
@@ -1735,14 +1695,13 @@ namespace LorlaRel.NDK
 			string _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			string value = iniObj.readParam( _name );
+			string value = readParam( _name );
 
 			// char translation
 			if( !__Global.IsStringEmpty( value ) && value != __Global.PARAM_SEPARATOR ) {
 				// When SysCodePage equals GisCodePage both encodings are the same, so the byte
 				// round trip would return the same text and is skipped.
-				if( iniObj.SysCodePage != iniObj.GisCodePage ) {
+				if( SysCodePage != GisCodePage ) {
 					byte[] bt = FSysEncoding.GetBytes(value);
 					value = FGisEncoding.GetString( bt, 0, bt != null ? bt.Length : 0
 						) ;
@@ -1774,12 +1733,11 @@ namespace LorlaRel.NDK
 			string _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
 			string value = _value;
 
 			// char translation
 			if( !__Global.IsStringEmpty( value ) ) {
-				if( iniObj.SysCodePage != iniObj.GisCodePage ) {
+				if( SysCodePage != GisCodePage ) {
 					// This is the reverse of ReadString: the text is encoded with the GIS code
 					// page and decoded with the system code page before writing. Changing only one
 					// side breaks the round trip for characters outside ASCII.
@@ -1791,7 +1749,7 @@ namespace LorlaRel.NDK
 			// _default is compared with the untranslated caller value, while the stored value is
 			// the translated one. The key is deleted only when the caller's text equals the
 			// default exactly.
-			iniObj.writeParam( _name, value, _default );
+			writeParam( _name, value, _default );
 		}
 
 		/// <summary>
@@ -1808,9 +1766,8 @@ namespace LorlaRel.NDK
 			DRAROVEL_StringList _list
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
 			int i;
-			string v = iniObj.readParam( LorlaRel.RTL.__Global.Format( "{0}_{1}",
+			string v = readParam( LorlaRel.RTL.__Global.Format( "{0}_{1}",
 				new Object[]{ _name, 1 } )
 				) 
 			;
@@ -1821,7 +1778,7 @@ namespace LorlaRel.NDK
 			// Entries are read as _name_1, _name_2 and so on until the first empty value, so a gap
 			// ends the list.
 			for( i = 1; i <= 999999; ++i ) {
-				v = iniObj.readParam( LorlaRel.RTL.__Global.Format( "{0}_{1}",
+				v = readParam( LorlaRel.RTL.__Global.Format( "{0}_{1}",
 					new Object[]{ _name, i } )
 					) 
 				;
@@ -1848,7 +1805,6 @@ namespace LorlaRel.NDK
 			DRAROVEL_StringList _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
 			int i, l;
 			string key;
 
@@ -1856,7 +1812,7 @@ namespace LorlaRel.NDK
 			;
 			try {
 				// delete old keys
-				FIniObj.ReadSection( iniObj.Section, sl ) ;
+				FIniObj.ReadSection( Section, sl ) ;
 				for( i = 0; i <= sl.Count - 1; ++i ) {
 					key = LorlaRel.RTL.__Global.UpperCase(sl.get_Names(i));
 					// Keys are deleted by case-insensitive prefix _name_1 … _name_9. Because of
@@ -1867,7 +1823,7 @@ namespace LorlaRel.NDK
 							LorlaRel.RTL.__Global.Format( "{0}_{1}", new Object[]{ _name, l }
 							)), key ) == __Global.StringFirst() 
 						) FIniObj.DeleteKey(
-							iniObj.Section, key ) 
+							Section, key ) 
 					;
 				}
 			}
@@ -1882,7 +1838,7 @@ namespace LorlaRel.NDK
 				// Writing stops at the first empty string, matching ReadZone, which stops at the
 				// first gap.
 				if( __Global.IsStringEmpty( _list[i-1] ) ) break ;
-				iniObj.writeParam( LorlaRel.RTL.__Global.Format( "{0}_{1}", new Object[]{ _name, i } )
+				writeParam( LorlaRel.RTL.__Global.Format( "{0}_{1}", new Object[]{ _name, i } )
 					, __Global.ConstructParamString( _list[i-1] )
 					,__Global.ConstructParamString(""));
 			}
@@ -1905,8 +1861,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_3DGroundType _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			DRAROVEL_3DGroundType  result = __Global.ParamGround( iniObj.readParam( _name ),
+			DRAROVEL_3DGroundType  result = __Global.ParamGround( readParam( _name ),
 				_default) ;
 
 			return result ;
@@ -1931,8 +1886,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_3DGroundType _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			iniObj.writeParam(_name, __Global.ConstructParamGround( _value ),
+			writeParam(_name, __Global.ConstructParamGround( _value ),
 				__Global.ConstructParamGround( _default )) ;
 		}
 
@@ -1953,8 +1907,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_3DBasementType _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			DRAROVEL_3DBasementType result = __Global.ParamBasement( iniObj.readParam( _name ),
+			DRAROVEL_3DBasementType result = __Global.ParamBasement( readParam( _name ),
 				_default) ;
 
 			return result ;
@@ -1979,8 +1932,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_3DBasementType _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			iniObj.writeParam(_name, __Global.ConstructParamBasement( _value ),
+			writeParam(_name, __Global.ConstructParamBasement( _value ),
 				__Global.ConstructParamBasement( _default )) ;
 		}
 
@@ -2001,8 +1953,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_3DLayerType _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			DRAROVEL_3DLayerType result = __Global.Param3DLayerType( iniObj.readParam( _name ),
+			DRAROVEL_3DLayerType result = __Global.Param3DLayerType( readParam( _name ),
 				_default) ;
 
 			return result ;
@@ -2027,8 +1978,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_3DLayerType _default
 		)
 		{
-			DRAROVEL_Ini iniObj = this;
-			iniObj.writeParam(_name, __Global.ConstructParam3DLayerType( _value ),
+			writeParam(_name, __Global.ConstructParam3DLayerType( _value ),
 				__Global.ConstructParam3DLayerType( _default ) ) ;
 		}
 
@@ -2145,8 +2095,7 @@ namespace LorlaRel.NDK
 			}
 			set
 			{
-				DRAROVEL_Ini iniObj = this;
-				iniObj.setSysCodePage(value);
+				setSysCodePage(value);
 			}
 		}
 
@@ -2161,8 +2110,7 @@ namespace LorlaRel.NDK
 			}
 			set
 			{
-				DRAROVEL_Ini iniObj = this;
-				iniObj.setGisCodePage(value);
+				setGisCodePage(value);
 			}
 		}
 		#endregion

@@ -57,29 +57,26 @@ namespace LorlaRel.NDK {
 		/// A missing file or empty name gives an empty, usable object rather than an error.
 		/// </summary>
 		void load() { 
-			DRAROVEL_IniFile self = this;
 			if( !string.IsNullOrEmpty( file_name ) && __Global.SafeFileExists( file_name ) ) {
 				DRAROVEL_StringList slist = new DRAROVEL_StringList();
 				try
 				{
 					slist.LoadFromFile( file_name );
-					self.SetStrings( slist );
+					SetStrings( slist );
 				} finally {
 					object obj = slist;
 					__Global.FreeObject( ref obj );
 					slist = ( DRAROVEL_StringList )obj;
 				}
 			} else {
-				self.Clear();
+				Clear();
 			}
 		}
 
 		/// <inheritdoc/>
 		protected override void doDestroy( ) { 
-			DRAROVEL_IniFile self = this;
-
 			if( sections != null ) {
-				self.Clear();
+				Clear();
 			}
 
 			object obj = sections;
@@ -128,12 +125,10 @@ namespace LorlaRel.NDK {
 
 		/// <inheritdoc/>
 		public override void UpdateFile() {
-			DRAROVEL_IniFile self = this;
-
 			DRAROVEL_StringList curr = new DRAROVEL_StringList();
 			try
 			{
-				self.GetStrings( curr );
+				GetStrings( curr );
 		
 				// A leading blank line is added before the first section when the output is not
 				// empty and its first line is not already blank.
@@ -278,10 +273,9 @@ namespace LorlaRel.NDK {
 			string _value
 		)
 		{ 
-			DRAROVEL_IniFile self = this;
 			TDictionary<string, string> def;
 			if( !sections.TryGetValue( _section, out def ) ) { 
-				def = self.builder( _section ) ;
+				def = builder( _section ) ;
 			}
 			// Adds the key when absent, overwrites it when present.
 			if( !def.ContainsKey( _ident ) ) {
@@ -300,7 +294,6 @@ namespace LorlaRel.NDK {
 		public void SetStrings(
 			DRAROVEL_Strings _list
 		) {
-			DRAROVEL_IniFile self = this;
 			// Resets the ReadString cache, which would otherwise point at a dictionary that Clear
 			// frees.
 			lsec = "";
@@ -317,7 +310,7 @@ namespace LorlaRel.NDK {
 					if( ( line[__Global.StringFirst()] == '[' ) && ( line[__Global.StringLast( line )] == ']' ) ) {
 						LorlaRel.RTL.__Global.Delete( ref line, __Global.StringFirst(), 1 );
 						LorlaRel.RTL.__Global.SetLength( ref line, line.Length - 1 );
-						dic = self.builder( LorlaRel.RTL.__Global.Trim( line ) ) ;
+						dic = builder( LorlaRel.RTL.__Global.Trim( line ) ) ;
 					} else {
 						// Key/value lines ahead of the first section header are dropped.
 						if( dic != null ) {

@@ -431,8 +431,6 @@ namespace LorlaRel.NDK
              int _pixels
             )
         {
-            DRAROVEL_LayerADF Me = this;
-
             int ptrTiffPart;
             int chkBlockTiff;
             int lastIdx;
@@ -514,7 +512,7 @@ namespace LorlaRel.NDK
             catch (Exception)
             {
                 throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEREAD),
-                                                            Me.Path, 0);
+                                                            Path, 0);
             }
         }
 
@@ -713,8 +711,6 @@ namespace LorlaRel.NDK
         /// <inheritdoc/>
         protected internal override unsafe void setUp()
         {
-            DRAROVEL_LayerADF Me = this;
-
             DRAROVEL_Extent extent, ext;
 
             int idx;
@@ -727,16 +723,16 @@ namespace LorlaRel.NDK
             try
             {
                 // Supprt for ADF stadard
-                string fileExt = __Global.GetFileExt(Me.Path);
+                string fileExt = __Global.GetFileExt(Path);
                 if (fileExt == ".adf")
                 {
-                    FPath = __Global.GetFileDir(Me.Path);
+                    FPath = __Global.GetFileDir(Path);
                     if (FPath[__Global.StringLast(FPath)] != DRAROVEL_EnvironmentInfo.DirSep)
                         FPath += DRAROVEL_EnvironmentInfo.DirSep;
-                    Me.Path = FPath + "hdr.dat";
+                    Path = FPath + "hdr.dat";
                 }
 
-                filePath = Me.Path;
+                filePath = Path;
                 
                 if (__Global.SafeFileExists(filePath))
                 {
@@ -761,15 +757,15 @@ namespace LorlaRel.NDK
                                 LorlaRel.RTL.__Global.Abort();
                             }
                             
-                            Me.Params.Pixel.GridNoValue = FNoDataValue;
+                            Params.Pixel.GridNoValue = FNoDataValue;
                             
                             redTransp[0] = 1;
                             greenTransp[0] = 1;
                             blueTransp[0] = 1;
 
                             fileStream.Seek(256, System.IO.SeekOrigin.Begin);
-                            scaleX = Me.readDoubleBE();
-                            scaleY = -Me.readDoubleBE();
+                            scaleX = readDoubleBE();
+                            scaleY = -readDoubleBE();
 
                             fileStream.Seek(288, System.IO.SeekOrigin.Begin);
                             fileStream.Read(ref lHelp, 4);
@@ -792,7 +788,7 @@ namespace LorlaRel.NDK
                 }
                 else
                 {
-                    Me.Extent = extent;
+                    Extent = extent;
                 }
 
                 filePath = FPath + "dblmm.adf";
@@ -803,8 +799,8 @@ namespace LorlaRel.NDK
                         try
                         {
                             fileStream = new DRAROVEL_FileStream(filePath, 0);
-                            FMinZ = (float)(Me.readDoubleBE());
-                            FMaxZ = (float)(Me.readDoubleBE());
+                            FMinZ = (float)(readDoubleBE());
+                            FMaxZ = (float)(readDoubleBE());
                         }
                         finally
                         {
@@ -816,7 +812,7 @@ namespace LorlaRel.NDK
                 }
                 else
                 {
-                    Me.Extent = extent;
+                    Extent = extent;
                 }
 
                 filePath = FPath + "dblbnd.adf";
@@ -828,10 +824,10 @@ namespace LorlaRel.NDK
                         {
                             fileStream = new DRAROVEL_FileStream(filePath, 0);
 
-                            ext.XMin = Me.readDoubleBE();
-                            ext.YMin = Me.readDoubleBE();
-                            ext.XMax = Me.readDoubleBE();
-                            ext.YMax = Me.readDoubleBE();
+                            ext.XMin = readDoubleBE();
+                            ext.YMin = readDoubleBE();
+                            ext.XMax = readDoubleBE();
+                            ext.YMax = readDoubleBE();
                            
                             setExtent(ext);
                         }                     
@@ -851,7 +847,7 @@ namespace LorlaRel.NDK
                 }
                 else
                 {
-                    Me.Extent = extent;
+                    Extent = extent;
                 }
 
                 filePath = FPath + "dblwld2.adf";
@@ -879,7 +875,7 @@ namespace LorlaRel.NDK
                 }
                 else
                 {
-                    Me.Extent = extent;
+                    Extent = extent;
                 }
 
                 realBitCount = 24;
@@ -935,16 +931,16 @@ namespace LorlaRel.NDK
                     FMaxZ = -3.40E+38f;
                     FMinZ = 3.40E+38f;
 
-                    Me.prepareMinMaxZ(-1);
+                    prepareMinMaxZ(-1);
                 }
 
                 base.setUp();
 
-                Me.CS = __Global.GisEsriBuildCsFromFile(FPath + "prj.adf");
+                CS = __Global.GisEsriBuildCsFromFile(FPath + "prj.adf");
 
-                if (__Global.SafeFileExists(Me.Path))
+                if (__Global.SafeFileExists(Path))
                 {
-                    FAge = __Global.GisFileAge(Me.Path);
+                    FAge = __Global.GisFileAge(Path);
                 }
 
                 FFileInfo = LorlaRel.RTL.__Global.Format(__Global.rt_imageinfofmt,
@@ -962,7 +958,7 @@ namespace LorlaRel.NDK
             catch (Exception)
             {
                 throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEREAD),
-                                                            Me.Path, 0);
+                                                            Path, 0);
 
             }
         }
@@ -971,14 +967,12 @@ namespace LorlaRel.NDK
         protected internal override int getLine(ref byte[] _buffer, int _offset, int _linenr,
                                         int _start, int _bytes)
         {
-            DRAROVEL_LayerADF Me = this;
-
             int ir, ip, len, idx;
 
             len = _bytes / 3;
 
             if (FLastRequestedLine != _linenr)
-                Me.lineToBuffer(_linenr, _start / 3, len);
+                lineToBuffer(_linenr, _start / 3, len);
 
             idx=0;
 
@@ -1042,7 +1036,6 @@ namespace LorlaRel.NDK
                                                     int _startIdx, int _count )
         {
             int ip, res;
-            DRAROVEL_LayerADF Me = this;
 
             if (_linenr < 0 || _linenr > FBitHeight)
                 return 0;
@@ -1050,7 +1043,7 @@ namespace LorlaRel.NDK
             res = _count;
 
             if (FLastRequestedLine != _linenr)
-                Me.lineToBuffer(_linenr, _startIdx, _count);
+                lineToBuffer(_linenr, _startIdx, _count);
 
             for (ip = 0; ip <= (_count - 1); ip++)
             {
@@ -1140,9 +1133,7 @@ namespace LorlaRel.NDK
         /// <inheritdoc/>
         public override void Alive()
         {
-            DRAROVEL_LayerADF Me = this;
-
-            if (Me.Params.Pixel.GridNoValue == -99999)
+            if (Params.Pixel.GridNoValue == -99999)
             {
                 if (FDifType == 1)
                 {
@@ -1153,7 +1144,7 @@ namespace LorlaRel.NDK
                     FNoDataValue = float.MinValue;
                 }
                     
-                Me.Params.Pixel.GridNoValue = FNoDataValue;
+                Params.Pixel.GridNoValue = FNoDataValue;
             }
             
             // Test if layer is allready alive

@@ -71,8 +71,6 @@ namespace LorlaRel.NDK
         private bool parseHDR(
               )
         {
-            DRAROVEL_LayerBIL lr = this ;
-
             DRAROVEL_Extent ext = new DRAROVEL_Extent() ;
 
 
@@ -88,14 +86,14 @@ namespace LorlaRel.NDK
             double xLlCorner = 0;
             double yLlCorner = 0;
 
-            if ( !__Global.SafeFileExists( __Global.GetPathNoExt( lr.Path ) + ".hdr" ) ) {
+            if ( !__Global.SafeFileExists( __Global.GetPathNoExt( Path ) + ".hdr" ) ) {
                 return result;
             }
 
-            f = new DRAROVEL_BufferedFileStream( __Global.GetPathNoExt( lr.Path ) + ".hdr", DRAROVEL_StreamMode.gisStreamRead ) ;
+            f = new DRAROVEL_BufferedFileStream( __Global.GetPathNoExt( Path ) + ".hdr", DRAROVEL_StreamMode.gisStreamRead ) ;
             try {
                 while ( true ) {
-                    lr.getNextWords( words, f, ref temp );
+                    getNextWords( words, f, ref temp );
                     if( __Global.IsStringEmpty( words[0] ) ){
                         break;
                     }
@@ -123,7 +121,7 @@ namespace LorlaRel.NDK
                         scaleY = -__Global.DotStrToFloat( words[1] ) ;
                     } else if( words[0] == "NODATA" ) {
                         FNoDataValue = (float)__Global.DotStrToFloat( words[1] ) ;
-                        lr.Params.Pixel.GridNoValue = FNoDataValue;
+                        Params.Pixel.GridNoValue = FNoDataValue;
                     } else if( words[0] == "NBANDS" ) {
                         FBandsCount = LorlaRel.RTL.__Global.StrToInt( words[1] ) ;
                     } else if( words[0] == "NBITS" ) {
@@ -195,8 +193,7 @@ namespace LorlaRel.NDK
              ref T_GetLineFunc _func
         )
         {
-            DRAROVEL_LayerBIL lr = this;
-            if ( lr.IsNativeGridImage ) {
+            if ( IsNativeGridImage ) {
                 _func = getGridLine ;
             } else {
                 _func = getLine ;
@@ -208,16 +205,14 @@ namespace LorlaRel.NDK
         protected internal override unsafe void setUp(
         )
         {
-            DRAROVEL_LayerBIL lr = this;
-
             try {
                 int i;
                 string ext;
                 int hdrBitCount = 0;
 
-                if ( lr.parseHDR() ) {
+                if ( parseHDR() ) {
 
-                    fileStream = new DRAROVEL_FileStream( lr.Path, 0 ) ;
+                    fileStream = new DRAROVEL_FileStream( Path, 0 ) ;
                     bitsOffset = 0;
 
                     FBitWidth = bilWidth;
@@ -268,23 +263,23 @@ namespace LorlaRel.NDK
                 }
 
                 // check if world file exists
-                ext = LorlaRel.RTL.__Global.UpperCase( __Global.GetFileExt(lr.Path) );
+                ext = LorlaRel.RTL.__Global.UpperCase( __Global.GetFileExt(Path) );
 
                 if ( ext == ".BIL" ) {
-                    if ( __Global.SafeFileExists( __Global.GetPathNoExt( lr.Path ) + ".gpw" ) ) {
-                        lr.setWorldFile( ".GPW" ) ;
+                    if ( __Global.SafeFileExists( __Global.GetPathNoExt( Path ) + ".gpw" ) ) {
+                        setWorldFile( ".GPW" ) ;
                     } else {
-                        if ( __Global.SafeFileExists( __Global.GetPathNoExt( lr.Path ) + ".bpw" ) ) {
-                            lr.setWorldFile( ".BPW" ) ;
+                        if ( __Global.SafeFileExists( __Global.GetPathNoExt( Path ) + ".bpw" ) ) {
+                            setWorldFile( ".BPW" ) ;
                         }
                     }
                 } else {
                     if ( ext == ".BIP" ) {
-                        if ( __Global.SafeFileExists( __Global.GetPathNoExt( lr.Path ) + ".gpwx" ) ) {
-                            lr.setWorldFile( ".GPWX" ) ;
+                        if ( __Global.SafeFileExists( __Global.GetPathNoExt( Path ) + ".gpwx" ) ) {
+                            setWorldFile( ".GPWX" ) ;
                         } else {
-                            if ( __Global.SafeFileExists( __Global.GetPathNoExt( lr.Path ) + ".bpwx" ) ) {
-                                lr.setWorldFile( ".BPWX" ) ;
+                            if ( __Global.SafeFileExists( __Global.GetPathNoExt( Path ) + ".bpwx" ) ) {
+                                setWorldFile( ".BPWX" ) ;
                             }
                         }
                     }
@@ -306,7 +301,7 @@ namespace LorlaRel.NDK
                     redTransp[0]   = 1;
                     greenTransp[0] = 1;
                     blueTransp[0]  = 1;
-                    lr.prepareMinMaxZ(-1);
+                    prepareMinMaxZ(-1);
                 }
 
                 base.setUp();
@@ -322,13 +317,13 @@ namespace LorlaRel.NDK
                     }
                     if ( FBandsCount > 3 ) {
                         if ( !IsGridImage ) {
-                           lr.prepareCBTables() ;
+                           prepareCBTables() ;
                         }
                     }
                 }
 
-                if ( __Global.SafeFileExists( lr.Path ) ) {
-                    FAge = __Global.GisFileAge( lr.Path );
+                if ( __Global.SafeFileExists( Path ) ) {
+                    FAge = __Global.GisFileAge( Path );
                 }
 
                 FFileInfo =
@@ -337,7 +332,7 @@ namespace LorlaRel.NDK
                      new Object[] { FBitWidth, FBitHeight, bilNbits, FBandsCount }
                     );
             } catch ( Exception ) {
-                throw new EGIS_Exception( __Global._rsrc( ref __Global.GIS_RS_ERR_FILEREAD ), lr.Path, 0 );
+                throw new EGIS_Exception( __Global._rsrc( ref __Global.GIS_RS_ERR_FILEREAD ), Path, 0 );
             }
         }
 
@@ -370,8 +365,6 @@ namespace LorlaRel.NDK
                int _bytes
         )
         {
-            DRAROVEL_LayerBIL lr = this ;
-
             int  newPos, i, j;
             ushort val;
             byte[] data = null ;
@@ -413,7 +406,7 @@ namespace LorlaRel.NDK
                         fileStream.Read( data, 2*j, j )
                     ;
 
-                    lr.bilLineToBmp8( _buffer, _offset, data, j );
+                    bilLineToBmp8( _buffer, _offset, data, j );
 
                     LorlaRel.RTL.__Global.SetLength<byte>( ref data, 0 );
                     return result ;
@@ -453,7 +446,7 @@ namespace LorlaRel.NDK
                     }
                 }
             } catch ( Exception ) {
-                throw new EGIS_Exception( __Global._rsrc( ref __Global.GIS_RS_ERR_FILEREAD ), lr.Path, 0 );
+                throw new EGIS_Exception( __Global._rsrc( ref __Global.GIS_RS_ERR_FILEREAD ), Path, 0 );
             }
         }
 
@@ -488,8 +481,6 @@ namespace LorlaRel.NDK
                int _bytes
         )
         {
-            DRAROVEL_LayerBIL lr = this ;
-
             int j,m,tmp,dummy,l,k;
 
             try {
@@ -539,7 +530,7 @@ namespace LorlaRel.NDK
                                 fileStream.Read(ref dataLine[j], 4);
                             }
                             if ( bHDR_LSBFIRST ) {
-                                lr.convertLineToLE();
+                                convertLineToLE();
                             }
                         }
                     }
@@ -584,7 +575,7 @@ namespace LorlaRel.NDK
 
                 return k;
             } catch ( Exception ) {
-                throw new EGIS_Exception( __Global._rsrc( ref __Global.GIS_RS_ERR_FILEREAD ), lr.Path, 0 );
+                throw new EGIS_Exception( __Global._rsrc( ref __Global.GIS_RS_ERR_FILEREAD ), Path, 0 );
             }
         }
 
@@ -608,7 +599,6 @@ namespace LorlaRel.NDK
         {
             int  j;
             ushort pixel;
-            DRAROVEL_LayerBIL lr = this;
 
             float    val = 0;
             byte     vb  = 0 ;
@@ -689,7 +679,7 @@ namespace LorlaRel.NDK
                 }
                 return _result ;
             } catch ( Exception ) {
-                throw new EGIS_Exception( __Global._rsrc( ref __Global.GIS_RS_ERR_FILEREAD ), lr.Path, 0 );
+                throw new EGIS_Exception( __Global._rsrc( ref __Global.GIS_RS_ERR_FILEREAD ), Path, 0 );
             }
         }
 
@@ -732,7 +722,6 @@ namespace LorlaRel.NDK
 
             count = 0;
 
-            DRAROVEL_LayerBIL lr = this;
 
             int  j,m,k, entries;
             int  tmp, dummy;
@@ -791,7 +780,7 @@ namespace LorlaRel.NDK
                                 fileStream.Read(ref dataLine[m], 4);
                             }
                             if ( bHDR_LSBFIRST ) {
-                                lr.convertLineToLE();
+                                convertLineToLE();
                             }
 
                             break ;
@@ -810,7 +799,7 @@ namespace LorlaRel.NDK
                     count = _count;
                 }
             } catch ( Exception ) {
-                throw new EGIS_Exception( __Global._rsrc( ref __Global.GIS_RS_ERR_FILEREAD ), lr.Path, 0 );
+                throw new EGIS_Exception( __Global._rsrc( ref __Global.GIS_RS_ERR_FILEREAD ), Path, 0 );
             }
 
             return count;
@@ -831,7 +820,6 @@ namespace LorlaRel.NDK
              double _zoom = -1
         )
         {
-            DRAROVEL_LayerBIL lr = this ;
             int i, j;
             double zoom;
             int dummy=0;
@@ -910,7 +898,7 @@ namespace LorlaRel.NDK
                                 fileStream.Read(ref dataLine[j], 4);
                             }
                             if ( bHDR_LSBFIRST ) {
-                                lr.convertLineToLE();
+                                convertLineToLE();
                             }
                             break ;
                         }
@@ -963,21 +951,20 @@ namespace LorlaRel.NDK
         protected internal override void setupParams(
               )
         {
-            DRAROVEL_LayerBIL lr = this;
             if ( !IsGridImage ) {
-                if ( lr.Params.Pixel.GridBand > 0 ) {
+                if ( Params.Pixel.GridBand > 0 ) {
                     FIsGridImage = true;
                 }
             }
             if ( !IsGridImage ) {
-                if ( lr.Params.Pixel.RedBand == 0 ){
-                    lr.Params.Pixel.RedBand = 3;
+                if ( Params.Pixel.RedBand == 0 ){
+                    Params.Pixel.RedBand = 3;
                 }
-                if ( lr.Params.Pixel.GreenBand == 0 ) {
-                    lr.Params.Pixel.GreenBand = 2;
+                if ( Params.Pixel.GreenBand == 0 ) {
+                    Params.Pixel.GreenBand = 2;
                 }
-                if ( lr.Params.Pixel.BlueBand == 0 ) {
-                    lr.Params.Pixel.BlueBand = 1;
+                if ( Params.Pixel.BlueBand == 0 ) {
+                    Params.Pixel.BlueBand = 1;
                 }
             }
 

@@ -223,19 +223,18 @@ namespace LorlaRel.NDK
                 if( !Viewer.InIncrementalPaint || IncrementalPaint )
                   {
                     int i;
-                    DRAROVEL_LayerCADRG lcadrg  = this ;
                     T_LayerCADRG_Child l;
-                    for( i = 0 ; i <= lcadrg.SubLayers.Count - 1 ; i++ )
+                    for( i = 0 ; i <= SubLayers.Count - 1 ; i++ )
                     {
-                        l                     =  lcadrg.SubLayers[ i] as T_LayerCADRG_Child;
-                        l.FViewer             = lcadrg.Viewer ;
-                        if( !( __Global.GisIsCommonExtent( lcadrg.Viewer.VisibleExtent,
+                        l                     =  SubLayers[ i] as T_LayerCADRG_Child;
+                        l.FViewer             = Viewer ;
+                        if( !( __Global.GisIsCommonExtent( Viewer.VisibleExtent,
                                                            l.Extent
                                                          ) ) )
                           {
                             continue;
                           }
-                        l.Params.Assign( lcadrg.Params ) ;
+                        l.Params.Assign( Params ) ;
                         res                   = l.Locate( _ptg,
                                                           ref _rgbMapped,
                                                           ref _nativesVals,
@@ -250,18 +249,17 @@ namespace LorlaRel.NDK
                                        float[][] _grid )
         {
             bool res = false;
-            DRAROVEL_LayerCADRG m = this;
             int k;
-            for( k = 0 ; k <= m.SubLayers.Count - 1 ; k++ )
+            for( k = 0 ; k <= SubLayers.Count - 1 ; k++ )
             {
-                T_LayerCADRG_Child t  = m.SubLayers[ k] as T_LayerCADRG_Child;
-                t.FViewer             = m.Viewer ;
-                if( !( __Global.GisIsCommonExtent( m.Viewer.VisibleExtent,
+                T_LayerCADRG_Child t  = SubLayers[ k] as T_LayerCADRG_Child;
+                t.FViewer             = Viewer ;
+                if( !( __Global.GisIsCommonExtent( Viewer.VisibleExtent,
                                                    t.Extent ) ) )
                   {
                     continue;
                   }
-                t.Params.Assign( m.Params );
+                t.Params.Assign( Params );
                 bool q                = t.GetGrid( _extent,
                                                    _grid
                                                  ) ;

@@ -142,7 +142,6 @@ namespace LorlaRel.NDK
 
 		private System.Drawing.Color GetPaletteColor(int a)
 		{
-			DRAROVEL_LayerDGN p = this;
 			System.Drawing.Color result = default(System.Drawing.Color);
 			int bg = default(int);
 			byte r, g, b, br, bg1, bb;
@@ -169,8 +168,8 @@ namespace LorlaRel.NDK
 			i = __Global.RGBToColor(r, g, b);
 
 			// Without a viewer the background counts as black (0).
-			if (p.Viewer != null)
-				bg = System.Drawing.ColorTranslator.ToWin32((System.Drawing.Color)(p.Viewer.BackColor));
+			if (Viewer != null)
+				bg = System.Drawing.ColorTranslator.ToWin32((System.Drawing.Color)(Viewer.BackColor));
 			else
 				bg = 0;
 
@@ -210,7 +209,6 @@ namespace LorlaRel.NDK
 		private bool IsNearBackground(int a, int b)
 		{
 			int bg = 0;
-			DRAROVEL_LayerDGN p = this;
 			bool result = false;
 			byte br = default(byte), bg1 = default(byte), bb1 = default(byte);
 
@@ -225,8 +223,8 @@ namespace LorlaRel.NDK
 				bb1 = colorTable[(a * 3) + 2];
 			}
 
-			if (p.Viewer != null)
-				bg = System.Drawing.ColorTranslator.ToWin32((System.Drawing.Color)(p.Viewer.BackColor));
+			if (Viewer != null)
+				bg = System.Drawing.ColorTranslator.ToWin32((System.Drawing.Color)(Viewer.BackColor));
 			else
 				bg = 0;
 
@@ -265,55 +263,52 @@ namespace LorlaRel.NDK
 
 		private double ReadCoordinateX()
 		{
-			DRAROVEL_LayerDGN p = this;
 			double t = default(double);
 
 			// Version 7 stores coordinates as 32-bit integers in the element buffer; otherwise
 			// they are 8-byte doubles read from elementStream.
 			if (isVersion7)
-				t = p.ReadElementInt32();
+				t = ReadElementInt32();
 			else
-				p.elementStream.ReadBuffer(ref t, 8);
+				elementStream.ReadBuffer(ref t, 8);
 			// Shift to the global origin first, then scale to map units.
-			t = (t - p.globalOrigin.X) * p.coordinateScale;
+			t = (t - globalOrigin.X) * coordinateScale;
 
 			return t;
 		}
 
 		private double ReadCoordinateY()
 		{
-			DRAROVEL_LayerDGN p = this;
 			double t = default(double);
 
 			if (isVersion7)
-				t = p.ReadElementInt32();
+				t = ReadElementInt32();
 			else
-				p.elementStream.ReadBuffer(ref t, 8);
-			t=(t - p.globalOrigin.Y)*p.coordinateScale;
+				elementStream.ReadBuffer(ref t, 8);
+			t=(t - globalOrigin.Y)*coordinateScale;
 
 			return t;
 		}
 
 		private double ReadCoordinateZ()
 		{
-			DRAROVEL_LayerDGN d = this;
 			double v = default(double);
 			if (isVersion7)
 			{
 				// 2D version 7 files store no Z, so 0 is used, but it is still shifted and scaled
 				// so Z stays in the same frame as 3D data.
-				if (d.is3D)
+				if (is3D)
 				{
-					v = d.ReadElementInt32();
+					v = ReadElementInt32();
 				}
 				else
 					v = 0;
-				v = (v - d.globalOrigin.Z)*d.coordinateScale;
+				v = (v - globalOrigin.Z)*coordinateScale;
 			}
 			else
 			{
-				d.elementStream.ReadBuffer(ref v, 8);
-				v = (v - d.globalOrigin.Z) * d.coordinateScale;
+				elementStream.ReadBuffer(ref v, 8);
+				v = (v - globalOrigin.Z) * coordinateScale;
 			}
 			return v;
 		}
@@ -375,72 +370,66 @@ namespace LorlaRel.NDK
 
 		private double ReadIntCoordinateX()
 		{
-			DRAROVEL_LayerDGN p = this;
-			double t = p.ReadIntCoordinateX(false);
+			double t = ReadIntCoordinateX(false);
 
 			return t;
 		}
 
 		private double ReadIntCoordinateX(bool v)
 		{
-			DRAROVEL_LayerDGN p = this;
 			double t;
 
 			// Flipping the sign bit turns an offset-binary value into a signed one. Example:
 			// 0x80000000 becomes 0.
 			if (v)				
-				t = p.ReadElementInt32() ^ int.MinValue;
+				t = ReadElementInt32() ^ int.MinValue;
 			else
-				t = p.ReadElementInt32();
+				t = ReadElementInt32();
 
-			t = (t - p.globalOrigin.X) * p.coordinateScale;
+			t = (t - globalOrigin.X) * coordinateScale;
 
 			return t;
 		}
 
 		private double ReadIntCoordinateY()
 		{
-			DRAROVEL_LayerDGN p = this;
-			double t = p.ReadIntCoordinateY(false);
+			double t = ReadIntCoordinateY(false);
 
 			return t;
 		}
 
 		private double ReadIntCoordinateY(bool v)
 		{
-			DRAROVEL_LayerDGN p = this;
 			double t;
 
 			if (v)				
-				t = p.ReadElementInt32() ^ int.MinValue;
+				t = ReadElementInt32() ^ int.MinValue;
 			else
-				t = p.ReadElementInt32();
+				t = ReadElementInt32();
 
 
-			t = (t - p.globalOrigin.Y) * p.coordinateScale;
+			t = (t - globalOrigin.Y) * coordinateScale;
 
 			return t;
 		}
 
 		private double ReadIntCoordinateZ()
 		{
-			DRAROVEL_LayerDGN p = this;
-			double t = p.ReadIntCoordinateZ(false);
+			double t = ReadIntCoordinateZ(false);
 
 			return t;
 		}
 
 		private double ReadIntCoordinateZ(bool v)
 		{
-			DRAROVEL_LayerDGN p = this;
 			double t;
 
 			if (v)				
-				t = p.ReadElementInt32() ^ int.MinValue;
+				t = ReadElementInt32() ^ int.MinValue;
 			else
-				t = p.ReadElementInt32();
+				t = ReadElementInt32();
 
-			t = (t - p.globalOrigin.Z) * p.coordinateScale;
+			t = (t - globalOrigin.Z) * coordinateScale;
 			return t;
 		}
 		#endregion

@@ -452,12 +452,10 @@ namespace LorlaRel.NDK
 			 int _partsize
 		)
 		{
-			DRAROVEL_LayerGML instance;
-			instance = this ;
 				int i;
 				string result;
 				for ( i = 0 ; i <= _partsize - 1 ; i ++ ) {
-					result = instance.pointToString( _shp.GetPoint( _partno, i ) ) ;
+					result = pointToString( _shp.GetPoint( _partno, i ) ) ;
 					if ( i < _partsize - 1 ) result += EncodedStrings.Get(510930);
 					(FXML as DRAROVEL_XML).Writer.Characters(ref result)  ;
 				}

@@ -746,7 +746,6 @@ namespace LorlaRel.NDK
 
         public override void ImportLayer(DRAROVEL_LayerVector _layer, DRAROVEL_Extent _extent, DRAROVEL_ShapeType _type, string _scope, bool _truncated)
         {
-            DRAROVEL_LayerGPX layer = this;
             DRAROVEL_Shape shp;
             DRAROVEL_Shape ns;
             bool caseSame;
@@ -758,9 +757,9 @@ namespace LorlaRel.NDK
             if (_layer == null)
                 return;
 
-            if (!__Global.CheckFileWriteAccessEx(layer.Path, true, true, true))
+            if (!__Global.CheckFileWriteAccessEx(Path, true, true, true))
                 throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_LAYERSAVERROR) ,
-                    layer.Path,
+                    Path,
                     0);
 
             numRead = 0;
@@ -769,7 +768,7 @@ namespace LorlaRel.NDK
 
             if (_layer.Viewer != null)
             {
-                _layer.Viewer.BusyPrepare(_layer, LorlaRel.RTL.__Global.Format(__Global._rsrc(ref __Global.GIS_RS_BUSY_SAVE), layer.Name));
+                _layer.Viewer.BusyPrepare(_layer, LorlaRel.RTL.__Global.Format(__Global._rsrc(ref __Global.GIS_RS_BUSY_SAVE), Name));
             }
 
             try
@@ -782,18 +781,18 @@ namespace LorlaRel.NDK
                 // True when exporting onto the same file this layer reads from (path compared
                 // case-insensitively). The scope is then cleared during the loops so every shape
                 // is written, and restored in the finally block.
-                caseSame = LorlaRel.RTL.__Global.CompareText(__Global.GetPathAbsolute("", layer.Path), __Global.GetPathAbsolute("", _layer.Path)) == 0;
+                caseSame = LorlaRel.RTL.__Global.CompareText(__Global.GetPathAbsolute("", Path), __Global.GetPathAbsolute("", _layer.Path)) == 0;
                 DRAROVEL_FileStream f;
                 try
                 {
                     // Output goes to a temporary name next to the target, so the target is not
                     // touched until the whole document has been written.
-                    f = new DRAROVEL_FileStream(__Global.GetTemporaryName(layer.Path), 0xff00);
+                    f = new DRAROVEL_FileStream(__Global.GetTemporaryName(Path), 0xff00);
                 }
                 catch (System.Exception)
                 {
                     throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEWRITE) ,
-                        __Global.GetTemporaryName(layer.Path), 
+                        __Global.GetTemporaryName(Path), 
                         LorlaRel.RTL.__Global.GetLastError());
                 }
                 (FXML as DRAROVEL_XML).Writer.DocumentWriter.Stream = f;
@@ -823,7 +822,7 @@ namespace LorlaRel.NDK
                 {
                     if (!nativeLayer)
                     {
-                        layer.prepareFind(_layer);
+                        prepareFind(_layer);
                     }
                     oldScope = _layer.Scope;
                     if (caseSame)
@@ -843,7 +842,7 @@ namespace LorlaRel.NDK
                             {
                                 var localForEachVar0 = s.GetCurrent();
                                 shp = localForEachVar0;
-                                ns = shp.PrepareExportShape(layer.CS, _extent, _truncated, true);
+                                ns = shp.PrepareExportShape(CS, _extent, _truncated, true);
                                 try
                                 {
                                     if (ns != null)
@@ -852,7 +851,7 @@ namespace LorlaRel.NDK
                                         {
                                             if ((((int)_type == (int)(ns.ShapeType)) || (_type == DRAROVEL_ShapeType.gisShapeTypeUnknown)))
                                             {
-                                                layer.writeWPT((DRAROVEL_Shape)(ns));
+                                                writeWPT((DRAROVEL_Shape)(ns));
                                             }
                                         }
                                     }
@@ -885,7 +884,7 @@ namespace LorlaRel.NDK
                         {
                             var localForEachVar1 = e.GetCurrent();
                             shp = localForEachVar1;
-                            ns = shp.PrepareExportShape(layer.CS, _extent, _truncated, true);
+                            ns = shp.PrepareExportShape(CS, _extent, _truncated, true);
                             try
                             {
                                 if (ns != null)
@@ -894,7 +893,7 @@ namespace LorlaRel.NDK
                                     {
                                         if ((((int)_type == (int)(ns.ShapeType)) || (_type == DRAROVEL_ShapeType.gisShapeTypeUnknown)))
                                         {
-                                            layer.writeGeometry((DRAROVEL_Shape)(ns));
+                                            writeGeometry((DRAROVEL_Shape)(ns));
                                         }
                                     }
                                 }
@@ -942,7 +941,7 @@ namespace LorlaRel.NDK
                         FFindLayer = (DRAROVEL_LayerVector)(tmpFFindLayer);
                     }
                     _layer.Scope = oldScope;
-                    layer.endTag(("http://www.topografix.com/GPX/1/1"), ("gpx"), ("gpx"));
+                    endTag(("http://www.topografix.com/GPX/1/1"), ("gpx"), ("gpx"));
                     (FXML as DRAROVEL_XML).Writer.EndDocument();
                     (FXML as DRAROVEL_XML).Writer.DocumentWriter.Stream = null;
                     System.Object tmpf = f;
@@ -952,7 +951,7 @@ namespace LorlaRel.NDK
                     {
                         // A cancelled export discards the temporary file, so the existing file and
                         // its backup stay untouched.
-                        LorlaRel.RTL.SysUtils.DeleteFile(__Global.GetTemporaryName(layer.Path));
+                        LorlaRel.RTL.SysUtils.DeleteFile(__Global.GetTemporaryName(Path));
                     }
                     else
                     {
@@ -960,14 +959,14 @@ namespace LorlaRel.NDK
                         // backup name, then move the temporary file into place. If the last rename
                         // fails, the backup is renamed back so the layer path still holds the
                         // previous content.
-                        LorlaRel.RTL.SysUtils.DeleteFile(__Global.GetBackupName(layer.Path));
-                        LorlaRel.RTL.SysUtils.RenameFile(layer.Path,  __Global.GetBackupName(layer.Path));
+                        LorlaRel.RTL.SysUtils.DeleteFile(__Global.GetBackupName(Path));
+                        LorlaRel.RTL.SysUtils.RenameFile(Path,  __Global.GetBackupName(Path));
                         try
                         {
-                            if (!LorlaRel.RTL.__Global.RenameFile(__Global.GetTemporaryName(layer.Path), layer.Path))
+                            if (!LorlaRel.RTL.__Global.RenameFile(__Global.GetTemporaryName(Path), Path))
                             {
                                 throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEWRITE) ,
-                                                              layer.Path,
+                                                              Path,
                                                               LorlaRel.RTL.__Global.GetLastError());
                             }
                         }
@@ -975,14 +974,14 @@ namespace LorlaRel.NDK
                         {
                             // Restores the previous file before rethrowing; the temporary file is
                             // left on disk in this case.
-                            LorlaRel.RTL.__Global.RenameFile(__Global.GetBackupName(layer.Path), layer.Path);
+                            LorlaRel.RTL.__Global.RenameFile(__Global.GetBackupName(Path), Path);
                             throw;
                         }
                     }
                     // After writing, the layer drops its items and fields and reopens from the new
                     // file, so in-memory state always matches what was saved.
-                    layer.Items.Clear();
-                    layer.Fields.Clear();
+                    Items.Clear();
+                    Fields.Clear();
                     FIsModified = false;
                     FIsOpened = false;
                     Open();

@@ -14,29 +14,28 @@ namespace LorlaRel.NDK
 
 		protected internal override void setUp()
 		{
-			DRAROVEL_LayerGRD lr = this;
 			double _x00 = 0;
 			DRAROVEL_Extent ext = __Global.GisExtent(_x00, _x00, _x00, _x00);
 			try {
-				if (lr.Viewer != null) {
-					lr.Viewer.BusyPrepare(this, LorlaRel.RTL.__Global.Format(__Global._rsrc(ref __Global.GIS_RS_BUSY_READ), new object[] { lr.Name }));
+				if (Viewer != null) {
+					Viewer.BusyPrepare(this, LorlaRel.RTL.__Global.Format(__Global._rsrc(ref __Global.GIS_RS_BUSY_READ), new object[] { Name }));
 				}
 				try {
-					string ext1 = LorlaRel.RTL.__Global.UpperCase(__Global.GetFileExt(lr.Path));
+					string ext1 = LorlaRel.RTL.__Global.UpperCase(__Global.GetFileExt(Path));
 					if (ext1 == "GRD" || ext1 == "ASC" || ext1 == "TXT") {
-						fileName = lr.Path;
+						fileName = Path;
 					}
 					fileStream = new DRAROVEL_BufferedFileStream(fileName, DRAROVEL_StreamMode.gisStreamRead);
 					try {
-						lr.testFormat();
-						lr.setHdrInfo();
+						testFormat();
+						setHdrInfo();
 					}
 					catch (Exception) {
 						scaleX = 0;
 						scaleY = 0;
 						FExtent = ext;
 					}
-					lr.checkGridSize();
+					checkGridSize();
 					realBitCount = 24;
 					colorsNo = 0;
 					bitmapInfo.bmiHeader.biSize = (uint)Marshal.SizeOf(typeof(TBitmapInfoHeader));
@@ -58,15 +57,15 @@ namespace LorlaRel.NDK
 						FMaxZ = (float)(-3.4e+38);
 						FMinZ = (float)(3.4e+38);
 					}
-					lr.prepareImage();
+					prepareImage();
 					if (FMaxZ <= FMinZ) {
 						FMaxZ = (float)(-3.4e+38);
 						FMinZ = (float)(3.4e+38);
 						prepareMinMaxZ(-1);
 					}
 					base.setUp();
-					if (__Global.SafeFileExists(lr.Path)) {
-						FAge = __Global.GisFileAge(lr.Path);
+					if (__Global.SafeFileExists(Path)) {
+						FAge = __Global.GisFileAge(Path);
 					}
 					if (isBinary) {
 						FFileInfo = LorlaRel.RTL.__Global.Format("A SURFER %d binary grid %d by %d", new object[] { surferVersion, FBitWidth, FBitHeight });
@@ -84,19 +83,18 @@ namespace LorlaRel.NDK
 						__Global.FreeObject(ref obj);
 						fileStream = (DRAROVEL_Stream)obj;
 					}
-					if (lr.Viewer != null) {
-						lr.Viewer.BusyRelease(this);
+					if (Viewer != null) {
+						Viewer.BusyRelease(this);
 					}
 				}
 			}
 			catch (Exception) {
-				throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEREAD), lr.Path, 0);
+				throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEREAD), Path, 0);
 			}
 		}
 
 		protected internal void setHdrInfo()
 		{
-			DRAROVEL_LayerGRD lr = this;
 			DRAROVEL_Extent v = default(DRAROVEL_Extent);
 			DRAROVEL_Extent ext = v;
 			bool isCenter;
@@ -139,12 +137,12 @@ namespace LorlaRel.NDK
 						// find section with grid information
 						if (sectionId == 1145655879) break;
 						if (fileStream.Position >= LorlaRel.RTL.TStreamExtender.Size(fileStream)) {
-							throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEREAD), lr.Path, 0);
+							throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEREAD), Path, 0);
 						}
 						fileStream.Read(ref sectionId, 4);
 						fileStream.Read(ref sectionSize, 4);
 						if (sectionSize < 0) {
-							throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEREAD), lr.Path, 0);
+							throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEREAD), Path, 0);
 						}
 						if (sectionId != 1145655879) {
 							fileStream.Position = fileStream.Position + sectionSize;
@@ -173,7 +171,7 @@ namespace LorlaRel.NDK
 					fileStream.Read(ref sectionSize, 4);
 					dataPosition = fileStream.Position;
 				}
-				lr.Params.Pixel.GridNoValue = FNoDataValue;
+				Params.Pixel.GridNoValue = FNoDataValue;
 				redTransp[0] = 1;
 				greenTransp[0] = 1;
 				blueTransp[0] = 1;
@@ -183,73 +181,73 @@ namespace LorlaRel.NDK
 			}
 			else {
 				do {
-					lr.readToken();
+					readToken();
 					if (__Global.IsStringEmpty(fileToken)) break;
-					if (lr.isToken("ncols")) {
-						FBitWidth = LorlaRel.RTL.__Global.StrToInt(lr.readToken());
+					if (isToken("ncols")) {
+						FBitWidth = LorlaRel.RTL.__Global.StrToInt(readToken());
 					}
-					else if (lr.isToken("nrows")) {
-						FBitHeight = LorlaRel.RTL.__Global.StrToInt(lr.readToken());
+					else if (isToken("nrows")) {
+						FBitHeight = LorlaRel.RTL.__Global.StrToInt(readToken());
 					}
-					else if (lr.isToken("xllcorner")) {
-						ext.XMin = __Global.DotStrToFloat(lr.readToken());
+					else if (isToken("xllcorner")) {
+						ext.XMin = __Global.DotStrToFloat(readToken());
 					}
-					else if (lr.isToken("yllcorner")) {
-						ext.YMin = __Global.DotStrToFloat(lr.readToken());
+					else if (isToken("yllcorner")) {
+						ext.YMin = __Global.DotStrToFloat(readToken());
 					}
-					else if (lr.isToken("xllcenter")) {
-						xllCenter = __Global.DotStrToFloat(lr.readToken());
+					else if (isToken("xllcenter")) {
+						xllCenter = __Global.DotStrToFloat(readToken());
 						isCenter = true;
 					}
-					else if (lr.isToken("yllcenter")) {
-						yllCenter = __Global.DotStrToFloat(lr.readToken());
+					else if (isToken("yllcenter")) {
+						yllCenter = __Global.DotStrToFloat(readToken());
 						isCenter = true;
 					}
-					else if (lr.isToken("cellsize")) {
-						scaleX = __Global.DotStrToFloat(lr.readToken());
+					else if (isToken("cellsize")) {
+						scaleX = __Global.DotStrToFloat(readToken());
 					}
-					else if (lr.isToken("cellsizex")) {
-						scaleX = __Global.DotStrToFloat(lr.readToken());
+					else if (isToken("cellsizex")) {
+						scaleX = __Global.DotStrToFloat(readToken());
 					}
-					else if (lr.isToken("cellsizey")) {
-						scaleY = __Global.DotStrToFloat(lr.readToken());
+					else if (isToken("cellsizey")) {
+						scaleY = __Global.DotStrToFloat(readToken());
 					}
-					else if (lr.isToken("dx")) {
-						scaleX = __Global.DotStrToFloat(lr.readToken());
+					else if (isToken("dx")) {
+						scaleX = __Global.DotStrToFloat(readToken());
 					}
-					else if (lr.isToken("dy")) {
-						scaleY = __Global.DotStrToFloat(lr.readToken());
+					else if (isToken("dy")) {
+						scaleY = __Global.DotStrToFloat(readToken());
 					}
-					else if (lr.isToken("nodata_value") || lr.isToken("nodatavalue")) {
-						FNoDataValue = (float)__Global.DotStrToFloat(lr.readToken());
-						lr.Params.Pixel.GridNoValue = FNoDataValue;
+					else if (isToken("nodata_value") || isToken("nodatavalue")) {
+						FNoDataValue = (float)__Global.DotStrToFloat(readToken());
+						Params.Pixel.GridNoValue = FNoDataValue;
 						redTransp[0] = 1;
 						greenTransp[0] = 1;
 						blueTransp[0] = 1;
 					}
-					else if (lr.isToken("byteorder")) {
-						lr.readToken();
-						if (lr.isToken("msbfirst")) {
+					else if (isToken("byteorder")) {
+						readToken();
+						if (isToken("msbfirst")) {
 							bigEndian = true;
 						}
 						else {
 							bigEndian = false;
 						}
 					}
-					else if (lr.isToken("dsaa")) {
+					else if (isToken("dsaa")) {
 						reversedRowOrder = true;
-						FBitWidth = LorlaRel.RTL.__Global.StrToInt(lr.readToken());
-						FBitHeight = LorlaRel.RTL.__Global.StrToInt(lr.readToken());
-						ext.XMin = __Global.DotStrToFloat(lr.readToken());
-						ext.XMax = __Global.DotStrToFloat(lr.readToken());
-						ext.YMin = __Global.DotStrToFloat(lr.readToken());
-						ext.YMax = __Global.DotStrToFloat(lr.readToken());
-						FMinZ = (float)__Global.DotStrToFloat(lr.readToken());
-						FMaxZ = (float)__Global.DotStrToFloat(lr.readToken());
+						FBitWidth = LorlaRel.RTL.__Global.StrToInt(readToken());
+						FBitHeight = LorlaRel.RTL.__Global.StrToInt(readToken());
+						ext.XMin = __Global.DotStrToFloat(readToken());
+						ext.XMax = __Global.DotStrToFloat(readToken());
+						ext.YMin = __Global.DotStrToFloat(readToken());
+						ext.YMax = __Global.DotStrToFloat(readToken());
+						FMinZ = (float)__Global.DotStrToFloat(readToken());
+						FMaxZ = (float)__Global.DotStrToFloat(readToken());
 						scaleX = (ext.XMax - ext.XMin) / FBitWidth;
 						scaleY = (ext.YMin - ext.YMax) / FBitHeight;
 						FNoDataValue = (float)(1.70141e38);
-						lr.Params.Pixel.GridNoValue = FNoDataValue;
+						Params.Pixel.GridNoValue = FNoDataValue;
 						redTransp[0] = 1;
 						greenTransp[0] = 1;
 						blueTransp[0] = 1;
@@ -333,7 +331,6 @@ namespace LorlaRel.NDK
 
 		protected internal void prepareImage()
 		{
-			DRAROVEL_LayerGRD lr = this;
 			int j = 0;
 			int i = 0;
 			int count = 0;
@@ -372,9 +369,9 @@ namespace LorlaRel.NDK
 				}
 				count = count + 1;
 				if (count % 500 == 1) {
-					if (lr.Viewer != null) {
+					if (Viewer != null) {
 						abort = false;
-						lr.Viewer.BusyShake(this, (int)fileStream.Position, (int)LorlaRel.RTL.TStreamExtender.Size(fileStream), ref abort);
+						Viewer.BusyShake(this, (int)fileStream.Position, (int)LorlaRel.RTL.TStreamExtender.Size(fileStream), ref abort);
 						if (abort)
 							break;
 					}
@@ -411,7 +408,7 @@ namespace LorlaRel.NDK
 						else {
 							arGrid[realrow][i] = swf;
 						}
-						lr.readToken();
+						readToken();
 					}
 				}
 			}
@@ -419,7 +416,6 @@ namespace LorlaRel.NDK
 
 		protected internal override int getLine(ref byte[] _buffer, int _offset, int _linenr, int _start, int _bytes)
 		{
-			DRAROVEL_LayerGRD lr = this;
 			int i;
 			int j = _bytes / 3;
 			int k = _linenr;
@@ -432,7 +428,7 @@ namespace LorlaRel.NDK
 					lineBuffer[0] = firstCol[k];
 					fileStream.Position = rowsPos[k];
 					for (i = 1; i <= first + j - 1; i++) {
-						lr.readToken();
+						readToken();
 						lineBuffer[i] = (float)__Global.DotStrToFloat(fileToken);
 					}
 					for (i = first; i <= first + j - 2; i++) {
@@ -495,14 +491,13 @@ namespace LorlaRel.NDK
 				_buffer[_offset + cnt + 2] = (byte)(dv & 255);
 			}
 			catch (Exception) {
-				throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEREAD), lr.Path, 0);
+				throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEREAD), Path, 0);
 			}
 			return _bytes;
 		}
 
 		protected internal override bool getNativeValue(Point _pt, double[] _ar)
 		{
-			DRAROVEL_LayerGRD lr = this;
 			float[] arGridLine = null;
 			bool rval = true;
 			try {
@@ -520,14 +515,13 @@ namespace LorlaRel.NDK
 				if (_ar[0] == FNoDataValue) rval = false;
 			}
 			catch (Exception) {
-				throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEREAD), lr.Path, 0);
+				throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEREAD), Path, 0);
 			}
 			return rval;
 		}
 
 		protected internal override int getNativeLine(ref float[] _buffer, int _linenr, int _startIdx, int _count)
 		{
-			DRAROVEL_LayerGRD lr = this;
 			int i;
 			int linenr = _linenr;
 			int cnt = 0;
@@ -542,7 +536,7 @@ namespace LorlaRel.NDK
 					System.Array.Copy(firstCol, linenr, lineBuffer, 0, 1);
 					fileStream.Position = rowsPos[linenr];
 					for (i = 1; i <= startIdx + count - 1; i++) {
-						lr.readToken();
+						readToken();
 						lineBuffer[i] = (float)__Global.DotStrToFloat(fileToken);
 					}
 					for (i = 0; i <= count - 1; i++) {
@@ -555,7 +549,7 @@ namespace LorlaRel.NDK
 				}
 			}
 			catch (Exception) {
-				throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEREAD), lr.Path, 0);
+				throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEREAD), Path, 0);
 			}
 			return cnt;
 		}
