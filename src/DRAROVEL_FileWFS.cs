@@ -701,8 +701,7 @@ namespace LorlaRel.NDK {
             }
 
             protected Int32 getFeaturesCount(){
-                Int32 result = featuresList.Count;
-                return result;
+                return featuresList.Count;
             }
 
             /// <summary>
@@ -1036,8 +1035,7 @@ namespace LorlaRel.NDK {
             for ( i = 0; i < featuresList.Count; i++ ) {
               result = __Global.GisMaxExtent( (featuresList[i] as DRAROVEL_WFSFeature).WGS84BBox, result ) ;
             }
-            DRAROVEL_Extent ce = getCSExtentFromWGS84( result, _epsg ) ;
-            return ce ;
+            return getCSExtentFromWGS84( result, _epsg ) ;
             }
         }
 
@@ -1106,8 +1104,7 @@ namespace LorlaRel.NDK {
         }
 
         public string MakeUrl( string _query, string _path ) {
-            string result = formUrl( _query, _path );
-            return result;
+            return formUrl( _query, _path );
         }
 
         /// <summary>
@@ -1115,8 +1112,7 @@ namespace LorlaRel.NDK {
         /// </summary>
         public Int32 FeaturesCount {
             get {
-            Int32 result = getFeaturesCount();
-            return result;
+            return getFeaturesCount();
             }
         }
         /// <summary>
@@ -1126,8 +1122,7 @@ namespace LorlaRel.NDK {
         public DRAROVEL_WFSFeature this[object _IndexOrName]
         {
             get {
-            DRAROVEL_WFSFeature result = getFeature( _IndexOrName );
-            return result;
+            return getFeature( _IndexOrName );
             }
         }
 
@@ -1182,8 +1177,7 @@ namespace LorlaRel.NDK {
         public DRAROVEL_Extent PredefinedBox
         {
           get {
-            DRAROVEL_Extent result = getPredefinedBox() ;
-            return result ;
+            return getPredefinedBox() ;
         }
         }
         /// <summary>

@@ -304,8 +304,7 @@ namespace LorlaRel.NDK
     /// <inheritdoc/>
     protected internal override bool getAssignedGraphics()
     {
-      bool _result = getAssignedCanvasEx();
-      return _result;
+      return getAssignedCanvasEx();
     }
 
     /// <inheritdoc/>
@@ -1273,8 +1272,7 @@ namespace LorlaRel.NDK
     private char GetTextMetricsBreakChar(
     )
     {
-        char _result = ' ';
-      return _result;
+        return ' ';
     }
 
     /// <summary>
@@ -1320,9 +1318,8 @@ namespace LorlaRel.NDK
 
          FontFamily _family = _font.FontFamily;
          // default ascent from GDI+ must be scaled
-         int _val = Convert.ToInt32( _family.GetCellAscent( _style ) * GetTextMetricsHeight(_font) /
+         return Convert.ToInt32( _family.GetCellAscent( _style ) * GetTextMetricsHeight(_font) /
                                      ( _family.GetCellAscent( _style ) + _family.GetCellDescent( _style ) ) );
-         return _val;
      }
 
     /// <summary>
@@ -1333,8 +1330,7 @@ namespace LorlaRel.NDK
     /// </returns>
     private bool GetTextMetricsTrueType()
     {
-      bool _tt = false;
-      return _tt;
+      return false;
     }
 
     /// <inheritdoc/>
@@ -1398,8 +1394,7 @@ namespace LorlaRel.NDK
         String _str
     )
     {
-        int _result = GetTextExtent(_str).cy;
-        return _result;
+        return GetTextExtent(_str).cy;
     }
 
     /// <inheritdoc/>
@@ -1407,8 +1402,7 @@ namespace LorlaRel.NDK
         String _str
     )
     {
-        int _result = GetTextExtent(_str).cx;
-        return _result;
+        return GetTextExtent(_str).cx;
     }
 
     /// <inheritdoc/>
@@ -1916,8 +1910,7 @@ namespace LorlaRel.NDK
     public System.Drawing.Pen CreateFontPen(
         )
     {
-      System.Drawing.Pen _result = FPen.SelectPen() ;
-      return _result;
+      return FPen.SelectPen() ;
     }
 
     /// <summary>
@@ -1944,8 +1937,7 @@ namespace LorlaRel.NDK
       FPen.Style = _style ;
       FPen.Width = _width ;
       FPen.Color = _color ;
-      System.Drawing.Pen _result = FPen.SelectPen() ;
-      return _result;
+      return FPen.SelectPen() ;
     }
 
         /// <inheritdoc/>
@@ -1984,8 +1976,7 @@ namespace LorlaRel.NDK
         }
 
       FTransformationSet = true;
-      bool _result = true;
-      return _result;
+      return true;
     }
 
     /// <inheritdoc/>
@@ -2574,8 +2565,7 @@ namespace LorlaRel.NDK
     {
         // Font size from pixel height: reduce by a 2 px margin scaled by DPI, then take two
         // thirds. Example: height 20 at 96 DPI gives (20-2)*2/3 = 12.
-        float _result = ( _height - 2 * Font.PixelsPerInch / 96 ) * 2 / 3;
-      return _result;
+        return ( _height - 2 * Font.PixelsPerInch / 96 ) * 2 / 3;
     }
 
     /// <inheritdoc/>
@@ -2661,8 +2651,7 @@ namespace LorlaRel.NDK
     /// <inheritdoc/>
     public override bool IsClipRgn()
     {
-        bool _result = RegionClip != null;
-      return _result;
+        return RegionClip != null;
     }
 
     /// <inheritdoc/>
@@ -2990,8 +2979,7 @@ namespace LorlaRel.NDK
         int _y2
     )
     {
-        IntPtr _result = LorlaRel.RTL.Windows.CreateRectRgn(_x1, _y1, _x2, _y2);
-      return _result;
+        return LorlaRel.RTL.Windows.CreateRectRgn(_x1, _y1, _x2, _y2);
     }
 
     /// <inheritdoc/>
@@ -3391,8 +3379,7 @@ namespace LorlaRel.NDK
         bool _erase
     )
     {
-        bool _result = LorlaRel.RTL.Windows.InvalidateRect(_handle, _rect, _erase);
-        return _result;
+        return LorlaRel.RTL.Windows.InvalidateRect(_handle, _rect, _erase);
     }
 
     /// <inheritdoc/>
@@ -3401,23 +3388,19 @@ namespace LorlaRel.NDK
         bool _erase
     )
     {
-        bool _result = LorlaRel.RTL.Windows.InvalidateRect(_handle, IntPtr.Zero, _erase);
-        return _result;
+        return LorlaRel.RTL.Windows.InvalidateRect(_handle, IntPtr.Zero, _erase);
     }
 
     /// <inheritdoc/>
     public override bool DrawSelection()
     {
-      bool _result = false;
-
-      return _result;
+      return false;
     }
 
     /// <inheritdoc/>
     public override bool DrawSelectionEx()
     {
-        bool _result = FSelectionState.something;
-      return _result;
+        return FSelectionState.something;
     }
 
     /// <inheritdoc/>
@@ -3730,8 +3713,7 @@ namespace LorlaRel.NDK
         )
     {
       _rect = LorlaRel.RTL.__Global.Rect(0, 0, 0, 0);
-        int _result = default(int);
-      return _result;
+        return default(int);
     }
 
     #region MultiThread
@@ -4003,9 +3985,7 @@ namespace LorlaRel.NDK
         uint _rop
     )
     {
-        int _result = LorlaRel.RTL.Windows.StretchDIBits24(this, _destX, _destY, _destWidth, _destHeight, _srcX, _srcY, _srcWidth, _srcHeight, _bits, _bitsInfo, _usage, _rop);
-
-      return _result;
+        return LorlaRel.RTL.Windows.StretchDIBits24(this, _destX, _destY, _destWidth, _destHeight, _srcX, _srcY, _srcWidth, _srcHeight, _bits, _bitsInfo, _usage, _rop);
     }
     #endregion
 
@@ -4807,8 +4787,7 @@ namespace LorlaRel.NDK
         /// </returns>
         private bool CheckBitmap( System.Drawing.Bitmap _bitmap )
         {
-          bool _result = true;
-          return _result;
+          return true;
         }
 
         #region TextOut
@@ -4860,8 +4839,7 @@ namespace LorlaRel.NDK
         /// </returns>
         private int CombineRgn( IntPtr _a, IntPtr _b, IntPtr _c, int _d )
         {
-          int _result = LorlaRel.RTL.Windows.CombineRgn( _a, _b, _c, _d);
-          return _result;
+          return LorlaRel.RTL.Windows.CombineRgn( _a, _b, _c, _d);
         }
 
        #region DrawPolygonWithRegions

@@ -64,38 +64,31 @@ namespace LorlaRel.NDK {
     protected int getUid(
       int _idx
     ) {
-      int result = ( FUids[_idx] as T_GeoInteger ).Value ;
-      return result ;
+      return ( FUids[_idx] as T_GeoInteger ).Value ;
     }
 
     protected int getUidEx(
       int _idx
     ) {
-      int result = ( FUidsEx[_idx] as T_GeoInteger ).Value ;
-      return result ;
+      return ( FUidsEx[_idx] as T_GeoInteger ).Value ;
     }
 
     protected DRAROVEL_Point getPoint(
       int _idx
     ) {
-      DRAROVEL_Point result = ( FPoints[_idx] as T_GeoPoint ).Value ;
-      return result ;
+      return ( FPoints[_idx] as T_GeoPoint ).Value ;
     }
 
     protected string getQuery(
       int _idx
     ) {
-      string result = FQueries[_idx] ;
-
-      return result ;
+      return FQueries[_idx] ;
     }
 
     protected string getQueryEx(
       int _idx
     ) {
-      string result = FQueriesEx[_idx] ;
-
-      return result ;
+      return FQueriesEx[_idx] ;
     }
 
 
@@ -291,12 +284,10 @@ namespace LorlaRel.NDK {
                                                                DRAROVEL_FieldType.gisFieldTypeString )
                ) ;
 
-      string result =
+      return 
         ( d ) ? "LOWER(REPLACE(REPLACE(%s,'-',''),' ',''))  LIKE  LOWER(REPLACE(REPLACE('%s','-',''),' ',''))"
               : "%s  =  REPLACE(REPLACE('%s','-',''),' ','')"
       ;
-
-      return result ;
     }
 
     /// <summary>
@@ -813,8 +804,7 @@ namespace LorlaRel.NDK {
     private string formatAddress(
       int _uid
     ) {
-      string result = formatAddress( _uid, 0, 0 ) ;
-      return result ;
+      return formatAddress( _uid, 0, 0 ) ;
     }
 
     /// <summary>
@@ -1496,8 +1486,7 @@ namespace LorlaRel.NDK {
     public int Parse(
       string _addr
     ) {
-      int result = Parse( _addr, true, true );
-      return result ;
+      return Parse( _addr, true, true );
     }
 
     /// <summary>
@@ -1761,8 +1750,7 @@ namespace LorlaRel.NDK {
       ref DRAROVEL_Shape _shp,
       ref string _address
     ) {
-      double result = ReverseGeocode( _ptg, _prec, ref _shp, ref _address, "" ) ;
-      return result ;
+      return ReverseGeocode( _ptg, _prec, ref _shp, ref _address, "" ) ;
     }
 
     /// <summary>

@@ -1109,8 +1109,7 @@ namespace LorlaRel.NDK
             b = 0;
         }
 
-        int Result = (int)LorlaRel.RTL.__Global.RGB( r, g, b );
-        return Result;
+        return (int)LorlaRel.RTL.__Global.RGB( r, g, b );
     }
 
     private void HTMLLabel_SaveFont()

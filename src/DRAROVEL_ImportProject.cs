@@ -142,8 +142,7 @@ namespace LorlaRel.NDK
 			j = a1 % 256 ;
 			k = a1 / 256 ;
 
-         string res = LorlaRel.RTL.__Global.Format( "%d%%%d%%%d", new object[] { k, j, i } );
-			return res;
+         return LorlaRel.RTL.__Global.Format( "%d%%%d%%%d", new object[] { k, j, i } );
 		}
 
 		private string cnvMI(
@@ -157,8 +156,7 @@ namespace LorlaRel.NDK
          k = j % 256;
          l = j / 256;
 
-         string res = LorlaRel.RTL.__Global.IntToStr( i ) + "%" + LorlaRel.RTL.__Global.IntToStr( k ) + "%" + LorlaRel.RTL.__Global.IntToStr( l );
-         return res;
+         return LorlaRel.RTL.__Global.IntToStr( i ) + "%" + LorlaRel.RTL.__Global.IntToStr( k ) + "%" + LorlaRel.RTL.__Global.IntToStr( l );
 		}
 
 		protected void importMapInfo_6x( string _path )

@@ -983,10 +983,8 @@ namespace LorlaRel.NDK
 			DRAROVEL_Bitmap _default
 		)
 		{
-			DRAROVEL_Bitmap result = __Global.ParamBitmap( GetAbsolutePath( readParam( _name ) ),
+			return __Global.ParamBitmap( GetAbsolutePath( readParam( _name ) ),
 				 _default) ;
-
-			return result ;
 		}
 
 		/// <summary>
@@ -1050,10 +1048,9 @@ namespace LorlaRel.NDK
 			bool _default
 		)
 		{
-			bool result = __Global.ParamBoolean( readParam( _name ),
+			return __Global.ParamBoolean( readParam( _name ),
 				_default)
 			;
-			return result ;
 		}
 
 		/// <summary>
@@ -1096,10 +1093,9 @@ namespace LorlaRel.NDK
 			Color _default
 		)
 		{
-			Color result = __Global.ParamColor( readParam( _name ),
+			return __Global.ParamColor( readParam( _name ),
 				_default)
 			;
-			return result ;
 		}
 
 		/// <summary>
@@ -1143,10 +1139,8 @@ namespace LorlaRel.NDK
 			DRAROVEL_LayerDormantMode _default
 		)
 		{
-			DRAROVEL_LayerDormantMode result = __Global.ParamDormant( readParam( _name ),
+			return __Global.ParamDormant( readParam( _name ),
 				_default) ;
-
-			return result ;
 		}
 
 		/// <summary>
@@ -1189,10 +1183,8 @@ namespace LorlaRel.NDK
 			FontStyle _default
 		)
 		{
-			FontStyle result = __Global.ParamFontStyle( readParam( _name ),
+			return __Global.ParamFontStyle( readParam( _name ),
 				_default) ;
-
-			return result ;
 		}
 
 		/// <summary>
@@ -1236,10 +1228,8 @@ namespace LorlaRel.NDK
 			byte _default
 		)
 		{
-			byte result = __Global.ParamFontCharset( readParam( _name ),
+			return __Global.ParamFontCharset( readParam( _name ),
 				_default) ;
-
-			return result ;
 		}
 
 		/// <summary>
@@ -1284,10 +1274,8 @@ namespace LorlaRel.NDK
 			int _default
 		)
 		{
-			int result = __Global.ParamInteger( readParam( _name ),
+			return __Global.ParamInteger( readParam( _name ),
 				_default) ;
-
-			return result ;
 		}
 
 		/// <summary>
@@ -1332,10 +1320,8 @@ namespace LorlaRel.NDK
 			DRAROVEL_MarkerStyle _default
 		)
 		{
-			DRAROVEL_MarkerStyle result = __Global.ParamMarker( readParam( _name ),
+			return __Global.ParamMarker( readParam( _name ),
 				_default) ;
-
-			return result ;
 		}
 
 		/// <summary>
@@ -1378,10 +1364,8 @@ namespace LorlaRel.NDK
 			DRAROVEL_BrushStyle _default
 		)
 		{
-			DRAROVEL_BrushStyle result = __Global.ParamPattern( readParam( _name ),
+			return __Global.ParamPattern( readParam( _name ),
 				_default) ;
-
-			return result ;
 		}
 
 		/// <summary>
@@ -1429,9 +1413,8 @@ namespace LorlaRel.NDK
 			// are passed through unchanged.
 			if( !__Global.IsStringEmpty( __Global.GetFileExt(symbolName) ) )
 				symbolName = GetAbsolutePath( symbolName ) ;
-			DRAROVEL_SymbolAbstract result = __Global.ParamSymbol( symbolName,
+			return __Global.ParamSymbol( symbolName,
 				_default);
-			return result;
 		}
 
 		/// <summary>
@@ -1508,10 +1491,8 @@ namespace LorlaRel.NDK
 			DRAROVEL_PenStyle _default
 		)
 		{
-			DRAROVEL_PenStyle result = __Global.ParamPen( readParam( _name ),
+			return __Global.ParamPen( readParam( _name ),
 				_default) ;
-
-			return result ;
 		}
 
 		/// <summary>
@@ -1554,10 +1535,8 @@ namespace LorlaRel.NDK
 			DRAROVEL_ChartStyle _default
 		)
 		{
-			DRAROVEL_ChartStyle result = __Global.ParamChart( readParam( _name ),
+			return __Global.ParamChart( readParam( _name ),
 				_default) ;
-
-			return result ;
 		}
 
 		/// <summary>
@@ -1600,10 +1579,8 @@ namespace LorlaRel.NDK
 			DRAROVEL_LabelPositions _default
 		)
 		{
-			DRAROVEL_LabelPositions result = __Global.ParamPosition( readParam( _name ),
+			return __Global.ParamPosition( readParam( _name ),
 				_default) ;
-
-			return result ;
 		}
 
 		/// <summary>
@@ -1647,10 +1624,8 @@ namespace LorlaRel.NDK
 			double _default
 		)
 		{
-			double result = __Global.ParamFloat( readParam( _name ),
+			return __Global.ParamFloat( readParam( _name ),
 				_default) ;
-
-			return result ;
 		}
 
 		/// <summary>
@@ -1708,10 +1683,8 @@ namespace LorlaRel.NDK
 				}
 			}
 
-			string result = __Global.ParamString( value,
+			return __Global.ParamString( value,
 				_default) ;
-
-			return result ;
 		}
 
 		/// <summary>
@@ -1861,10 +1834,8 @@ namespace LorlaRel.NDK
 			DRAROVEL_3DGroundType _default
 		)
 		{
-			DRAROVEL_3DGroundType  result = __Global.ParamGround( readParam( _name ),
+			return __Global.ParamGround( readParam( _name ),
 				_default) ;
-
-			return result ;
 		}
 
 		/// <summary>
@@ -1907,10 +1878,8 @@ namespace LorlaRel.NDK
 			DRAROVEL_3DBasementType _default
 		)
 		{
-			DRAROVEL_3DBasementType result = __Global.ParamBasement( readParam( _name ),
+			return __Global.ParamBasement( readParam( _name ),
 				_default) ;
-
-			return result ;
 		}
 
 		/// <summary>
@@ -1953,10 +1922,8 @@ namespace LorlaRel.NDK
 			DRAROVEL_3DLayerType _default
 		)
 		{
-			DRAROVEL_3DLayerType result = __Global.Param3DLayerType( readParam( _name ),
+			return __Global.Param3DLayerType( readParam( _name ),
 				_default) ;
-
-			return result ;
 		}
 
 		/// <summary>

@@ -370,9 +370,7 @@ namespace LorlaRel.NDK
 
 		private double ReadIntCoordinateX()
 		{
-			double t = ReadIntCoordinateX(false);
-
-			return t;
+			return ReadIntCoordinateX(false);
 		}
 
 		private double ReadIntCoordinateX(bool v)
@@ -393,9 +391,7 @@ namespace LorlaRel.NDK
 
 		private double ReadIntCoordinateY()
 		{
-			double t = ReadIntCoordinateY(false);
-
-			return t;
+			return ReadIntCoordinateY(false);
 		}
 
 		private double ReadIntCoordinateY(bool v)
@@ -415,9 +411,7 @@ namespace LorlaRel.NDK
 
 		private double ReadIntCoordinateZ()
 		{
-			double t = ReadIntCoordinateZ(false);
-
-			return t;
+			return ReadIntCoordinateZ(false);
 		}
 
 		private double ReadIntCoordinateZ(bool v)

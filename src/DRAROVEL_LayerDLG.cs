@@ -479,8 +479,7 @@ namespace LorlaRel.NDK
         private bool isTokenMarked(String _mark, DRAROVEL_Tokenizer _tkn)
         {
             // The first token is compared with the marker without regard to case.
-            bool b= (LorlaRel.RTL.__Global.CompareText(_tkn.Result[0], _mark)==0);
-            return b;
+            return (LorlaRel.RTL.__Global.CompareText(_tkn.Result[0], _mark)==0);
         }
         #endregion Private
 

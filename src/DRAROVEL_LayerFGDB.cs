@@ -787,8 +787,7 @@ namespace LorlaRel.NDK
 
 			// Only paths whose storage parameter equals the FGDB storage value, compared without
 			// regard to case, are recognized.
-			bool result = LorlaRel.RTL.__Global.CompareText( ss, FGDBStrings.STORAGE_FGDB ) == 0;
-			return result ;
+			return LorlaRel.RTL.__Global.CompareText( ss, FGDBStrings.STORAGE_FGDB ) == 0;
 		}
 
 
@@ -908,8 +907,7 @@ namespace LorlaRel.NDK
 			if ( FFileFGDB == null )
 				FFileFGDB = new DRAROVEL_FileFGDB() ;
 
-			DRAROVEL_Strings result = ( FFileFGDB as DRAROVEL_FileFGDB ).GetAvailableLayers( Path ) ;
-			return result ;
+			return ( FFileFGDB as DRAROVEL_FileFGDB ).GetAvailableLayers( Path ) ;
 		}
 
 		// Get metaclass.

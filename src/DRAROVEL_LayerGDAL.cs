@@ -577,8 +577,7 @@ namespace LorlaRel.NDK
 				} //for
 			}
 
-			var result = _bytes;
-			return result;
+			return _bytes;
         }
 
 		// Read ConfigFile. If password necessary produce password based on CurrentPath and SQL
@@ -714,8 +713,7 @@ namespace LorlaRel.NDK
 				(FGdalClient as DRAROVEL_FileGDAL).DLLPath = FDLLPath;
 			}
 
-			var strings = (FGdalClient as DRAROVEL_FileGDAL).GetMetadata(_domain);
-			return strings;
+			return (FGdalClient as DRAROVEL_FileGDAL).GetMetadata(_domain);
 		}
 		// Set GDAL config option.
 		public  void SetConfigOption(

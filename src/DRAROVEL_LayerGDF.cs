@@ -717,8 +717,7 @@ namespace LorlaRel.NDK
 
         internal string getAttrNameByType(string _tname)
         {
-            string val = attrNames.get_Values(_tname);
-            return val;
+            return attrNames.get_Values(_tname);
         }
 
         internal void getPointByID(string _id)
@@ -885,15 +884,13 @@ namespace LorlaRel.NDK
 
         internal bool gdfTestContinous(string _line)
         {
-            bool answer = (_line[80 + __Global.StringFirst() - 1] == '1');
-            return answer;
+            return (_line[80 + __Global.StringFirst() - 1] == '1');
         }
 
         internal bool gdfTestLine(string _code, string _line)
         {
-            bool answer = ((_code[__Global.StringFirst()] == _line[__Global.StringFirst()]) &&
+            return ((_code[__Global.StringFirst()] == _line[__Global.StringFirst()]) &&
                            (_code[__Global.StringFirst() + 1] == _line[__Global.StringFirst() + 1]));
-            return answer;
         }
 
         internal string parseInternal(ref int _off, ref int _cnt)
@@ -937,8 +934,7 @@ namespace LorlaRel.NDK
 
         internal string parseStr(ref int _off, int _cnt)
         {
-            string res = parseStr(ref _off, _cnt, -1);
-            return res;
+            return parseStr(ref _off, _cnt, -1);
         }
 
         internal string parseStr(ref int _off, int _cnt, int _cntdef)
@@ -955,8 +951,7 @@ namespace LorlaRel.NDK
 
         internal long parseNum(ref int _off, int _cnt)
         {
-            long res = parseNum(ref _off, _cnt, -1);
-            return res;
+            return parseNum(ref _off, _cnt, -1);
         }
 
         internal long parseNum(ref int _off, int _cnt, int _cntdef)

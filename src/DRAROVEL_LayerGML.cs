@@ -282,8 +282,7 @@ namespace LorlaRel.NDK
 			 DRAROVEL_Point _point
 		)
 		{
-			string r  = LorlaRel.NDK.__Global.DotFloatToStr( _point.X ) + EncodedStrings.Get(510578) + LorlaRel.NDK.__Global.DotFloatToStr( _point.Y)  ;
-			return r ;
+			return LorlaRel.NDK.__Global.DotFloatToStr( _point.X ) + EncodedStrings.Get(510578) + LorlaRel.NDK.__Global.DotFloatToStr( _point.Y)  ;
 		}
 
 		/// <summary>
@@ -946,8 +945,7 @@ namespace LorlaRel.NDK
 			 string _path
 		)
 		{
-			string result = LorlaRel.NDK.__Global.GetPathNoExt( _path ) + EncodedStrings.Get(512902) ;
-			return result ;
+			return LorlaRel.NDK.__Global.GetPathNoExt( _path ) + EncodedStrings.Get(512902) ;
 		}
 
 		/// <summary>

@@ -675,8 +675,7 @@ namespace LorlaRel.NDK
 		protected long dataPosition  ;
 		private bool isToken(String _string)
 		{
-			bool result = LorlaRel.RTL.__Global.CompareText(fileToken, _string) == 0;
-			return result;
+			return LorlaRel.RTL.__Global.CompareText(fileToken, _string) == 0;
 		}
 
 	    #region MetaClass

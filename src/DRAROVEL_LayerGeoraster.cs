@@ -273,9 +273,7 @@ namespace LorlaRel.NDK
         {
             // Recognition is delegated entirely to the ADO database object. _newPath is left
             // unchanged.
-            bool ok = oGisDB.PreRecognize(_path, "PostgreSQL", 1);
-
-            return ok;
+            return oGisDB.PreRecognize(_path, "PostgreSQL", 1);
         }
 
         #region protected intenal
@@ -497,9 +495,7 @@ namespace LorlaRel.NDK
         {
             // Calls the inherited drawing directly, bypassing the override that loops over
             // sub-layers.
-            bool result = base.GetBitmapInternal(_extent, _bitmap);
-
-            return result;
+            return base.GetBitmapInternal(_extent, _bitmap);
         }
 
         /// <summary>
@@ -518,9 +514,7 @@ namespace LorlaRel.NDK
         {
             // Calls the inherited grid reading directly, bypassing the override that loops over
             // sub-layers.
-            bool result = base.GetGrid(_extent, _grid);
-
-            return result;
+            return base.GetGrid(_extent, _grid);
         }
 
         /// <summary>
@@ -551,9 +545,7 @@ namespace LorlaRel.NDK
         {
             // Calls the inherited point lookup directly, bypassing the override that loops over
             // sub-layers.
-            bool result = base.Locate(_ptg, ref _rgbMapped, ref _nativesVals, ref _transparency);
-
-            return result;
+            return base.Locate(_ptg, ref _rgbMapped, ref _nativesVals, ref _transparency);
         }
 
         #endregion Protected routines
@@ -721,9 +713,7 @@ namespace LorlaRel.NDK
 
             // Only the DB parameter is checked, compared case-insensitively. _newPath is left
             // unchanged.
-            bool ok = LorlaRel.RTL.__Global.CompareText(db, @"GEORASTER") == 0;
-
-            return ok;
+            return LorlaRel.RTL.__Global.CompareText(db, @"GEORASTER") == 0;
         }
 
         /// <inheritdoc/>
@@ -733,8 +723,7 @@ namespace LorlaRel.NDK
             // lists layers.
             macroParseConfig();
 
-            DRAROVEL_Strings sls = FStore.GetAvailableLayers();
-            return sls;
+            return FStore.GetAvailableLayers();
         }
         #endregion Public routines
 
