@@ -3062,7 +3062,7 @@ namespace LorlaRel.NDK {
       }
 
       for( int n=0; n<=_foundNodes.Count-1; ++n ) {
-        T_foundNode node = _foundNodes[n] as T_foundNode ;
+        T_foundNode node = _foundNodes[n] ;
         addCrossingEx( node.Uid, node.UidEx, node.Ptg, ref _gf ) ;
 
         if( _firstMatch ) {

@@ -71,7 +71,7 @@ namespace LorlaRel.NDK
 
             LorlaRel.RTL.__Global.SetLength(ref buffer, wid_bytes);
 
-            fileStream.Seek((_obj as T_TileInfo).listStripInfo[0].StripOffsets + (int)(_linenr * wid_bytes), System.IO.SeekOrigin.Begin);
+            fileStream.Seek((_obj as T_TileInfo).listStripInfo[0].StripOffsets + (_linenr * wid_bytes), System.IO.SeekOrigin.Begin);
             fileStream.Read(buffer, wid_bytes);
 
             bufPtr = 0;
@@ -116,7 +116,7 @@ namespace LorlaRel.NDK
 
             LorlaRel.RTL.__Global.SetLength(ref buffer, offset);
 
-            fileStream.Seek((_obj as T_TileInfo).listStripInfo[0].StripOffsets + (int)(_linenr * offset), System.IO.SeekOrigin.Begin);
+            fileStream.Seek((_obj as T_TileInfo).listStripInfo[0].StripOffsets + (_linenr * offset), System.IO.SeekOrigin.Begin);
             fileStream.Read(buffer, offset);
             bufPtr = 0;
             for (idx = 0; idx <= offset - 1; idx++)
@@ -166,7 +166,7 @@ namespace LorlaRel.NDK
 
             LorlaRel.RTL.__Global.SetLength(ref buffer, bytes_to_read);
 
-            fileStream.Seek((_obj as T_TileInfo).listStripInfo[0].StripOffsets + (int)(_linenr * (FTileWidth * 4)), System.IO.SeekOrigin.Begin);
+            fileStream.Seek((_obj as T_TileInfo).listStripInfo[0].StripOffsets + (_linenr * (FTileWidth * 4)), System.IO.SeekOrigin.Begin);
             fileStream.Read(buffer, bytes_to_read);
             for (idx = 0; idx <= width - 1; idx++)
             {
@@ -576,7 +576,7 @@ namespace LorlaRel.NDK
                         
             if (FBitWidth < h)
             {
-                tileInfo.localWidth = (int)(FTileWidth - (h - FBitWidth));
+                tileInfo.localWidth = FTileWidth - (h - FBitWidth);
             }
             else
             {

@@ -268,7 +268,7 @@ namespace LorlaRel.NDK
               intBitCount=24;
               FNoDataValue =  -32767 ;
               Params.Pixel.GridNoValue = FNoDataValue ;
-              realLineWidth = (int)(FBitWidth*realBitCount+7)/8;
+              realLineWidth = (FBitWidth*realBitCount+7)/8;
               intLineWidth = FBitWidth*3;
               LorlaRel.RTL.__Global.SetLength<float>(ref FLineBuf, FBitHeight );
               FCurrLine =  -1 ;
@@ -704,7 +704,7 @@ namespace LorlaRel.NDK
             for ( i = 0 ; i <= _len - 1 ; i++ )
             {
                 if ( _buf[_pos] == (byte )'D' )
-                  sb [i ] = (char )'E' ;
+                  sb [i ] = 'E' ;
                 else 
                   sb [i ] = (char )_buf[_pos] ;
                 _pos=_pos+1;
@@ -749,7 +749,7 @@ namespace LorlaRel.NDK
             for ( i = 0 ; i <= _len - 1 ; i++ )
             {
                 if ( _buf[_pos] == (byte )'D' )
-                  sb [i ] = (char )'E' ;
+                  sb [i ] = 'E' ;
                 else 
                 {
                   sb [i ] = (char )_buf[_pos] ;

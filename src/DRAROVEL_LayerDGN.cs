@@ -169,7 +169,7 @@ namespace LorlaRel.NDK
 
 			// Without a viewer the background counts as black (0).
 			if (Viewer != null)
-				bg = System.Drawing.ColorTranslator.ToWin32((System.Drawing.Color)(Viewer.BackColor));
+				bg = System.Drawing.ColorTranslator.ToWin32(Viewer.BackColor);
 			else
 				bg = 0;
 
@@ -224,7 +224,7 @@ namespace LorlaRel.NDK
 			}
 
 			if (Viewer != null)
-				bg = System.Drawing.ColorTranslator.ToWin32((System.Drawing.Color)(Viewer.BackColor));
+				bg = System.Drawing.ColorTranslator.ToWin32(Viewer.BackColor);
 			else
 				bg = 0;
 

@@ -268,7 +268,7 @@ namespace LorlaRel.NDK
                 bitmapInfo.bmiColors[idx] = LorlaRel.RTL.__Global.RGB((Byte)((((FGdalClient as DRAROVEL_FileGDAL).GetRasterBandGetColorEntry(Params.Pixel.RedBand, idx, 3)) & 0xff)),
                                                          (Byte)(((((FGdalClient as DRAROVEL_FileGDAL).GetRasterBandGetColorEntry(Params.Pixel.RedBand, idx, 2)) & 0xff))),
                                                          (Byte)(((((FGdalClient as DRAROVEL_FileGDAL).GetRasterBandGetColorEntry(Params.Pixel.RedBand, idx, 1)) & 0xff))));
-                FPalletRed[idx] = (Byte)((FGdalClient as DRAROVEL_FileGDAL).GetRasterBandGetColorEntry(Params.Pixel.RedBand, idx, 4));
+                FPalletRed[idx] = ((FGdalClient as DRAROVEL_FileGDAL).GetRasterBandGetColorEntry(Params.Pixel.RedBand, idx, 4));
                 // The first fully transparent palette entry, unless real alpha exists, becomes the
                 // transparent colour; zero components are raised to 1 so the colour cannot be pure
                 // black.

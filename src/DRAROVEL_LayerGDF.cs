@@ -659,16 +659,16 @@ namespace LorlaRel.NDK
             this.lineMap = (DRAROVEL_HashList)o;
             o = this.pointRec;
             __Global.FreeObject(ref o);
-            this.pointRec = (object)o;
+            this.pointRec = o;
             o = this.lineRec;
             __Global.FreeObject(ref o);
-            this.lineRec = (object)o;
+            this.lineRec = o;
             o = this.faceRec;
             __Global.FreeObject(ref o);
-            this.faceRec = (object)o;
+            this.faceRec = o;
             o = this.complexRec;
             __Global.FreeObject(ref o);
-            this.complexRec = (object)o;
+            this.complexRec = o;
         }
 
         internal void addRecDefinition()
@@ -1226,7 +1226,7 @@ namespace LorlaRel.NDK
             this.gdfFile = (DRAROVEL_BufferedFileStream)o;
             o = this.attrRec;
             __Global.FreeObject(ref o);
-            this.attrRec = (object)o;
+            this.attrRec = o;
             o = this.attrValueDefs;
             __Global.FreeObject(ref o);
             this.attrValueDefs = (DRAROVEL_StringList)o;

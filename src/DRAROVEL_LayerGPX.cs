@@ -79,7 +79,7 @@ namespace LorlaRel.NDK
         {
             // Creates a helper "center" point tied to the current line by its uid and part index.
             // These points are what findPoints looks up on export.
-            currPShp = CreateShape( DRAROVEL_ShapeType.gisShapeTypePoint) as DRAROVEL_Shape;
+            currPShp = CreateShape( DRAROVEL_ShapeType.gisShapeTypePoint);
             currPShp.Lock(DRAROVEL_Lock.gisLockProjection);
             currPShp.Reset();
             currPShp.AddPart();
@@ -93,7 +93,7 @@ namespace LorlaRel.NDK
         /*+ Helper funcition -- do not modify +*/
         internal void addPoint(string _type)
         {
-            currShp = CreateShape( DRAROVEL_ShapeType.gisShapeTypePoint) as DRAROVEL_Shape;
+            currShp = CreateShape( DRAROVEL_ShapeType.gisShapeTypePoint);
             currShp.Lock(DRAROVEL_Lock.gisLockProjection);
             currShp.Reset();
             currShp.AddPart();
@@ -103,7 +103,7 @@ namespace LorlaRel.NDK
         /*+ Helper funcition -- do not modify +*/
         internal void addLine(string _type)
         {
-            currShp = CreateShape( DRAROVEL_ShapeType.gisShapeTypeArc) as DRAROVEL_Shape;
+            currShp = CreateShape( DRAROVEL_ShapeType.gisShapeTypeArc);
             currShp.Lock(DRAROVEL_Lock.gisLockProjection);
             currShp.Reset();
             currShp.AddPart();
@@ -182,7 +182,7 @@ namespace LorlaRel.NDK
             if (_shp is DRAROVEL_ShapePoint)
             {
                 // A single point is written as a wpt at the document level.
-                this.writePoint((DRAROVEL_Shape)(_shp), ("wpt"), 0);
+                this.writePoint(_shp, ("wpt"), 0);
             }
             else if (_shp is DRAROVEL_ShapeMultiPoint)
             {
@@ -195,7 +195,7 @@ namespace LorlaRel.NDK
                 {
                     do
                     {
-                        this.writePoint((DRAROVEL_Shape)(_shp), ("wpt"), i);
+                        this.writePoint(_shp, ("wpt"), i);
                         i++;
                     } while (i != stop + 1);
                 }
@@ -206,11 +206,11 @@ namespace LorlaRel.NDK
                 // through writeMultiLine, which groups them.
                 if (np == 1)
                 {
-                    this.writeLine((DRAROVEL_Shape)(_shp));
+                    this.writeLine(_shp);
                 }
                 else
                 {
-                    this.writeMultiLine((DRAROVEL_Shape)(_shp));
+                    this.writeMultiLine(_shp);
                 }
             }
         }
@@ -311,7 +311,7 @@ namespace LorlaRel.NDK
             }
             LorlaRel.RTL.SAXAttributes atts = null;
             atts = new LorlaRel.RTL.SAXAttributes();
-            DRAROVEL_Point pt = (DRAROVEL_Point)_shp.GetPoint(0, _part);
+            DRAROVEL_Point pt = _shp.GetPoint(0, _part);
             atts.AddAttribute((""), ("lat"), ("lat"), ("CDATA"), this.formatCoord(pt.Y));
             atts.AddAttribute((""), ("lon"), ("lon"), ("CDATA"), this.formatCoord(pt.X));
             this.startTag(("http://www.topografix.com/GPX/1/1"), ("gpx"), _type, atts);
@@ -380,7 +380,7 @@ namespace LorlaRel.NDK
                 }
                 if (!_multi && !__Global.IsStringEmpty(t))
                 {
-                    this.writeData(((DRAROVEL_Shape)(_shp)));
+                    this.writeData(_shp);
                 }
                 string ptType;
                 // For routes the points are wrapped in one rtept element and written as wpt
@@ -445,7 +445,7 @@ namespace LorlaRel.NDK
                 if (!opened)
                 {
                     (FXML as DRAROVEL_XML).Writer.StartElement(ref nspace, ref tag, ref qname, atts);
-                    this.writeData(((DRAROVEL_Shape)(_shp)));
+                    this.writeData(_shp);
                 }
                 i = _shp.GetNumParts();
                 ip = 0;
@@ -456,7 +456,7 @@ namespace LorlaRel.NDK
                     {
                         // Each part is written with _multi set to true, so only its points appear
                         // inside the group element opened above.
-                        this.writeLine(((DRAROVEL_Shape)(_shp)), ip, true, t);
+                        this.writeLine(_shp, ip, true, t);
                         ip++;
                     } while (ip != stop + 1);
                 }
@@ -536,7 +536,7 @@ namespace LorlaRel.NDK
                         {
                             break;
                         }
-                        this.writePoint((DRAROVEL_Shape)(fnd), _type, 0, true);
+                        this.writePoint(fnd, _type, 0, true);
                         fnd = FFindLayer.FindNext();
                     }
                 }
@@ -571,7 +571,7 @@ namespace LorlaRel.NDK
                         {
                             do
                             {
-                                DRAROVEL_Point pt = (DRAROVEL_Point)_shp.GetPoint(ip, j);
+                                DRAROVEL_Point pt = _shp.GetPoint(ip, j);
                                 atts.AddAttribute((""), ("lat"), ("lat"), ("CDATA"), this.formatCoord(pt.Y));
                                 atts.AddAttribute((""), ("lon"), ("lon"), ("CDATA"), this.formatCoord(pt.X));
                                 this.startTag(("http://www.topografix.com/GPX/1/1"), ("gpx"), ("wpt"), atts);
@@ -634,7 +634,7 @@ namespace LorlaRel.NDK
                 {
                     if (((shp.ShapeType == DRAROVEL_ShapeType.gisShapeTypePoint) && (__Global.VarToString(shp.GetField(("_type")))) == ("center")))
                     {
-                        FFindLayer.AddShape((DRAROVEL_Shape)shp, true);
+                        FFindLayer.AddShape(shp, true);
                     }
                 }
                 shp = _layer.FindNext();
@@ -851,7 +851,7 @@ namespace LorlaRel.NDK
                                         {
                                             if ((((int)_type == (int)(ns.ShapeType)) || (_type == DRAROVEL_ShapeType.gisShapeTypeUnknown)))
                                             {
-                                                writeWPT((DRAROVEL_Shape)(ns));
+                                                writeWPT(ns);
                                             }
                                         }
                                     }
@@ -893,7 +893,7 @@ namespace LorlaRel.NDK
                                     {
                                         if ((((int)_type == (int)(ns.ShapeType)) || (_type == DRAROVEL_ShapeType.gisShapeTypeUnknown)))
                                         {
-                                            writeGeometry((DRAROVEL_Shape)(ns));
+                                            writeGeometry(ns);
                                         }
                                     }
                                 }
@@ -1035,7 +1035,7 @@ namespace LorlaRel.NDK
                 LorlaRel.RTL.SAXAttributes atts = new LorlaRel.RTL.SAXAttributes();
                 for (i = 0; i < cnt; i++)
                 {
-                    DRAROVEL_Point pt = (DRAROVEL_Point)_shp.GetPoint(_part, i);
+                    DRAROVEL_Point pt = _shp.GetPoint(_part, i);
                     // Points are skipped when no element type is known, which happens for native
                     // layers without a Route or Track flag.
                     if (__Global.IsStringEmpty(_type))
