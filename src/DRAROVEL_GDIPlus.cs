@@ -2405,15 +2405,15 @@ namespace LorlaRel.NDK
           System.Drawing.Point _p2 = LorlaRel.RTL.__Global.Point( _center_x + _size / 2, _center_y + _size / 2 ) ;
           // Angles are radians measured from north; GDI+ measures degrees from the x axis, hence
           // the -90. Example: start 0, stop PI/2 gives start -90, sweep 90.
-          int _ost = (int)( LorlaRel.RTL.__Global.Round( _start * 180 / Math.PI) - 90 );
-          int _czw = (int)LorlaRel.RTL.__Global.Round( ( _stop - _start ) * 180 / Math.PI );
+          int _startAngle = (int)( LorlaRel.RTL.__Global.Round( _start * 180 / Math.PI) - 90 );
+          int _sweepAngle = (int)LorlaRel.RTL.__Global.Round( ( _stop - _start ) * 180 / Math.PI );
 
           System.Drawing.Pen pen = FPen.SelectPen() ;
           System.Drawing.Brush brush = FBrush.SelectBrush() ;
           if ( brush != null )
-            Graphics.FillPie( brush, _p1.X, _p1.Y , _p2.X - _p1.X, _p2.Y - _p1.Y, _ost, _czw );
+            Graphics.FillPie( brush, _p1.X, _p1.Y , _p2.X - _p1.X, _p2.Y - _p1.Y, _startAngle, _sweepAngle );
           if ( pen != null )
-            Graphics.DrawPie( pen, _p1.X, _p1.Y , _p2.X - _p1.X, _p2.Y - _p1.Y, _ost, _czw );
+            Graphics.DrawPie( pen, _p1.X, _p1.Y , _p2.X - _p1.X, _p2.Y - _p1.Y, _startAngle, _sweepAngle );
     }
 
     /// <inheritdoc/>
