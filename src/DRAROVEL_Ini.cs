@@ -884,39 +884,39 @@ namespace LorlaRel.NDK
 		{
 			string result ;
 			int pPos ;
-			string lpPhPr ;
+			string absolutePath ;
 
 			try {
 				// The null-path marker is returned as is rather than being resolved against the
 				// project folder.
 				if( _path == __Global.NULL_FILEPATH ) {
-					lpPhPr = _path ;
-					result = lpPhPr;
+					absolutePath = _path ;
+					result = absolutePath;
 					return result;
 				}
-				lpPhPr = __Global.GetPathAbsolute( __Global.GetFilePath(FPath)
+				absolutePath = __Global.GetPathAbsolute( __Global.GetFilePath(FPath)
 					, _path );
 
-				result = lpPhPr ;
+				result = absolutePath ;
 				// Anything from the first '?' onward is ignored when checking existence. For
 				// example, "img.png?x" checks "img.png", while the full resolved string is still
 				// returned.
-				pPos = LorlaRel.RTL.__Global.Pos( new string('?', 1), lpPhPr );
-				if( pPos >= __Global.StringFirst() ) result = LorlaRel.RTL.__Global.Copy(lpPhPr , 
+				pPos = LorlaRel.RTL.__Global.Pos( new string('?', 1), absolutePath );
+				if( pPos >= __Global.StringFirst() ) result = LorlaRel.RTL.__Global.Copy(absolutePath , 
 					__Global.StringFirst(), pPos - __Global.StringFirst()
 					)
 				;
-				else result = lpPhPr;
+				else result = absolutePath;
 				// If the resolved target exists neither as a file nor as a folder, the original
 				// text is returned unchanged. Non-file values therefore pass through.
 				if( !(__Global.SafeFileExists(result)) && !LorlaRel.RTL.__Global.DirectoryExists(result))
-					lpPhPr = _path ;
+					absolutePath = _path ;
 			}
 			catch( System.Exception )
 			{
-				lpPhPr = _path ;
+				absolutePath = _path ;
 			}
-			return lpPhPr ;
+			return absolutePath ;
 		}
 
 		/// <summary>
