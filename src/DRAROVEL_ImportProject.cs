@@ -103,29 +103,29 @@ namespace LorlaRel.NDK
 		}
 
 		private string eliminateBadSign(
-			string sss
+			string _path
 		)
 		{
-			var se  = new StringBuilder( sss );
+			var sb  = new StringBuilder( _path );
 			try {
 				int i ;
 
 				i = 0 ;
-				{ int _W_ = se.Length - 1 ;
+				{ int _W_ = sb.Length - 1 ;
 				   if ( i   <= _W_ )
 				   { _W_++;
 				   do {
-					   if (se[i] ==  '/')
-						  se[i] = '\\';
+					   if (sb[i] ==  '/')
+						  sb[i] = '\\';
 					   i = i+1 ;
 				      } while (  i   !=  _W_ ) ;
                 }
 				}
-				return se.ToString() ;
+				return sb.ToString() ;
 			} finally {
-				object obj = se ;
+				object obj = sb ;
 				__Global.FreeObject( ref obj );
-				se = (StringBuilder)obj ;
+				sb = (StringBuilder)obj ;
 			}
 		}
 
