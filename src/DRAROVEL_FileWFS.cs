@@ -226,8 +226,8 @@ namespace LorlaRel.NDK {
             protected void readCapabilities(String _path) {
                 String url ;
                 String path ;
-                Boolean tmp_getcap = false ;
-                Boolean tmp_getfea = false ;
+                Boolean hasGetCap = false ;
+                Boolean hasGetFea = false ;
                 DRAROVEL_HttpResponse res = new DRAROVEL_HttpResponse();
                 DRAROVEL_StringList sl ;
                 Object obj ;
@@ -251,8 +251,8 @@ namespace LorlaRel.NDK {
           try {
                 // If the caller's path already holds a GetCapabilities request, it is fetched
                 // exactly as given and the URL built above is ignored.
-                testPath( _path, ref tmp_getcap, ref tmp_getfea ) ;
-                if (!tmp_getcap)
+                testPath( _path, ref hasGetCap, ref hasGetFea ) ;
+                if (!hasGetCap)
                   res = fetchHttp( url, userName,
                                   userPass )  ;
                 else
