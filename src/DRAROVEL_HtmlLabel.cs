@@ -741,8 +741,8 @@ namespace LorlaRel.NDK
                 break;
         }
 
-        for( int ITmp = 0; ITmp < i; ITmp++) {
-            line = FLines[ ITmp ] as T_htmlLine;
+        for( int lineIdx = 0; lineIdx < i; lineIdx++) {
+            line = FLines[ lineIdx ] as T_htmlLine;
 
             FMaxWidth = LorlaRel.RTL.__Global.Max( FMaxWidth, line.iWidthNoTrail );
             FMaxHeight = FMaxHeight + line.iHeight;
@@ -751,8 +751,8 @@ namespace LorlaRel.NDK
 
         if ( FMaxHeight > 0 ) {
             line = FLines[ i - 1 ] as T_htmlLine;
-            for( int ITmp = 0; ITmp < line.oElements.Count; ITmp++) {
-                element = line.oElements[ ITmp ] as T_htmlText;
+            for( int elementIdx = 0; elementIdx < line.oElements.Count; elementIdx++) {
+                element = line.oElements[ elementIdx ] as T_htmlText;
                 if ( Set<TFontStyle>.op_In( TFontStyle.fsUnderline, element.oFont.Style ) )
                 {
                     FMaxHeight = FMaxHeight + FCanvas.GetSpace4Underline();
@@ -895,10 +895,10 @@ namespace LorlaRel.NDK
 
                 }
                 else {
-                    for( int ITmp = -_shadow_width; ITmp <= _shadow_width; ITmp++) {
-                        i = ITmp;
-                        for( int ITmp2 = -_shadow_width; ITmp2 <= _shadow_width; ITmp2++) {
-                            j = ITmp2;
+                    for( int offsetX = -_shadow_width; offsetX <= _shadow_width; offsetX++) {
+                        i = offsetX;
+                        for( int offsetY = -_shadow_width; offsetY <= _shadow_width; offsetY++) {
+                            j = offsetY;
 
                             r = __Global.MakeRectEx( r2.Left + i, r2.Top + j, r2.Right + i, r2.Bottom + j );
                             HTMLLabel_Draw( r, true, _shadow_color );
