@@ -2651,21 +2651,21 @@ namespace LorlaRel.NDK {
       string result = "" ;
 
       for( int i=0; i<=FFields.Count-1; ++i ) {
-        var tWrk = FFields[i] as T_GeoField ;
-        if( tWrk.Name == _name ) {
+        var gf = FFields[i] as T_GeoField ;
+        if( gf.Name == _name ) {
           if( ( FLayer.GetShape(_uid) is DRAROVEL_ShapeArc ) ) {
             if( _side == -1 ) { // left
-              result = tWrk.Left ;
+              result = gf.Left ;
             }
             else if( _side == 1 ) { //right
-              result = tWrk.Right ;
+              result = gf.Right ;
             }
             else { //undefined
-              result = tWrk.Right ;
+              result = gf.Right ;
             }
           }
           else { //not an polyline
-            result = tWrk.Right ;
+            result = gf.Right ;
           }
           break ;
         }
