@@ -1957,14 +1957,14 @@ namespace LorlaRel.NDK
 		{
 			uint i;
 			uint fin=0;
-			bool obr = true;
+			bool startsNewPolygon = true;
 
 			_count = 0;
 			for ( i = 0 ; i <= _parts - 1 ; i ++ ) {
-				if ( obr) {
+				if ( startsNewPolygon) {
 					fin = i ;
 					_count ++ ;
-					obr = false ;
+					startsNewPolygon = false ;
 				} else {
 					this .isPartInside( (int)fin, (int)i, _shp ) ;
 				}
@@ -1972,7 +1972,7 @@ namespace LorlaRel.NDK
 				// Decides ahead of time whether part i+1 opens a new polygon. It is tested against
 				// the current outer ring, not against the previous part.
 				if ( i < _parts - 1 )
-					obr = !this .isPartInside( (int)fin, (int)(i + 1), _shp ) ;
+					startsNewPolygon = !this .isPartInside( (int)fin, (int)(i + 1), _shp ) ;
 			}
 		}
 
