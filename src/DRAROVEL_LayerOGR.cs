@@ -1249,7 +1249,7 @@ namespace LorlaRel.NDK
 								} finally {
 									// PrepareExportShape may return a new shape or the source
 									// shape itself; only a new shape is freed here.
-									if( (object)( _sh ) != (object)( shp ))
+									if( _sh != shp)
 									{
 										daobject oShp = shp;
 										__Global.FreeObject( ref oShp );

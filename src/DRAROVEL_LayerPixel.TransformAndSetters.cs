@@ -398,7 +398,7 @@ namespace NDK
 
 		protected virtual void setParams( DRAROVEL_ParamsSectionPixel _value )
 		{
-			base.Params = _value as DRAROVEL_ParamsSection ;
+			base.Params = _value ;
 		}
 
 		protected void setBitWidth( Int32 _value )
@@ -731,12 +731,12 @@ namespace NDK
 			int t = _dstidx + _dstwidth - 1 ;
 			// Both end indices are cut back to the array lengths. A null buffer counts as length
 			// 0.
-			if ( t >= ( ( _dstbuffer == null ) ? 0 : ((System.Array)_dstbuffer ).Length ) )
-				t = ( ( _dstbuffer == null ) ? 0 : ((System.Array )_dstbuffer ).Length ) - _dstidx - 1 ;
+			if ( t >= ( ( _dstbuffer == null ) ? 0 : _dstbuffer.Length ) )
+				t = ( ( _dstbuffer == null ) ? 0 : _dstbuffer.Length ) - _dstidx - 1 ;
 
 			right = _srcidx + _srcwidth - 1 ;
-			if ( right >= ( ( _srcbuffer == null ) ? 0 : ((System.Array )_srcbuffer ).Length ) )
-				right = ( ( _srcbuffer == null ) ? 0 : ((System.Array )_srcbuffer ).Length ) - _srcidx - 1 ;
+			if ( right >= ( ( _srcbuffer == null ) ? 0 : _srcbuffer.Length ) )
+				right = ( ( _srcbuffer == null ) ? 0 : _srcbuffer.Length ) - _srcidx - 1 ;
 
 			if ( _scale >= 1 )
 			{
@@ -769,7 +769,7 @@ namespace NDK
 				// position tmp, from trunc(tmp)-1 to trunc(tmp)+1.
 				for( i = _dstidx ; i <= t; ++i )
 				{
-					tmp = (double)( i ) / _scale - (double)( _dstidx ) / _scale ;
+					tmp = i / _scale - _dstidx / _scale ;
 					left = (int)LorlaRel.RTL.__Global.Trunc( tmp ) - 1 ;
 					upper = (int)LorlaRel.RTL.__Global.Trunc( tmp ) + 1 ;
 					this.calcContribs( left, upper, gridInterpolate, tmp, right );
@@ -856,9 +856,9 @@ namespace NDK
 			// stepped is destination rows per source row. A reversed rectangle uses the absolute
 			// height, so a Bottom above Top still gives a positive step.
 			if ( ( _srcrect.Bottom - _srcrect.Top ) < 0 )
-				stepped = (double)( _dstheight ) / ( Math.Abs( _srcrect.Bottom   - _srcrect.Top  ) + 1.0 );
+				stepped = _dstheight / ( Math.Abs( _srcrect.Bottom   - _srcrect.Top  ) + 1.0 );
 			else
-				stepped = (double)( _dstheight ) / ( _srcrect.Bottom   - _srcrect.Top  + 1.0 );
+				stepped = _dstheight / ( _srcrect.Bottom   - _srcrect.Top  + 1.0 );
 
 			initialval = 1;
 
@@ -885,7 +885,7 @@ namespace NDK
 			if (byteWidth <= 0)
 				return ;
 
-			LorlaRel.RTL.__Global.SetLength( ref lineBuffer, (Int32)byteWidth );
+			LorlaRel.RTL.__Global.SetLength( ref lineBuffer, byteWidth );
 
 			int srcAlphaOffset = 0;
 			byte[] alphaLine = null;

@@ -243,13 +243,13 @@ namespace LorlaRel.NDK
             {
                 switch ((_color))
                 {
-                    case (int)255:
+                    case 255:
                         _pfrgbtrip[index].rgbtRed = (Byte)D;
                         break;
-                    case (int)32768:
+                    case 32768:
                         _pfrgbtrip[index].rgbtGreen = (Byte)D;
                         break;
-                    case (int)16711680:
+                    case 16711680:
                         _pfrgbtrip[index].rgbtBlue = (Byte)D;
                         break;
                 }
@@ -446,11 +446,11 @@ namespace LorlaRel.NDK
                     // 0x00010101 read back as a range bound is treated as 0, which matches the
                     // substitute that getMapZoneVal uses for zero.
                     if (color == 65793)//0x00010101
-                        color = (int)0;
+                        color = 0;
 
                     color1 = (int)tokens.ReadRGB(1);
                     if (color1 == 65793)
-                        color1 = (int)0;
+                        color1 = 0;
 
                     color2 = (int)tokens.ReadRGB(2);
 
@@ -540,14 +540,14 @@ namespace LorlaRel.NDK
                         // that channel's byte from the Y colour, so one grey input range can map
                         // to a colour ramp.
                         maszone.X = zone.X;
-                        maszone.Y.Start = (int)LorlaRel.RTL.__Global.GetBValue((uint)zone.Y.Start);
-                        maszone.Y.Stop = (int)LorlaRel.RTL.__Global.GetBValue((uint)zone.Y.Stop);
+                        maszone.Y.Start = LorlaRel.RTL.__Global.GetBValue((uint)zone.Y.Start);
+                        maszone.Y.Stop = LorlaRel.RTL.__Global.GetBValue((uint)zone.Y.Stop);
                         lp.setMapZone(ref mp, 255, maszone);
-                        maszone.Y.Start = (int)LorlaRel.RTL.__Global.GetGValue((uint)zone.Y.Start);
-                        maszone.Y.Stop = (int)LorlaRel.RTL.__Global.GetGValue((uint)zone.Y.Stop);
+                        maszone.Y.Start = LorlaRel.RTL.__Global.GetGValue((uint)zone.Y.Start);
+                        maszone.Y.Stop = LorlaRel.RTL.__Global.GetGValue((uint)zone.Y.Stop);
                         lp.setMapZone(ref mp, 32768, maszone);
-                        maszone.Y.Start = (int)LorlaRel.RTL.__Global.GetRValue((uint)zone.Y.Start);
-                        maszone.Y.Stop = (int)LorlaRel.RTL.__Global.GetRValue((uint)zone.Y.Stop);
+                        maszone.Y.Start = LorlaRel.RTL.__Global.GetRValue((uint)zone.Y.Start);
+                        maszone.Y.Stop = LorlaRel.RTL.__Global.GetRValue((uint)zone.Y.Stop);
                         lp.setMapZone(ref mp, 16711680, maszone);
                     }
                 }
@@ -630,7 +630,7 @@ namespace LorlaRel.NDK
             result.XMax = workImgExtent.XMax;
             result.XMin = workImgExtent.XMin;
 
-            result.YMin = workImgExtent.YMin + (double)_r * row_height;
+            result.YMin = workImgExtent.YMin + _r * row_height;
             result.YMax = result.YMin + row_height;
 
             return result;
@@ -668,7 +668,7 @@ namespace LorlaRel.NDK
 
             // Only whole 3-byte pixels are processed. Leftover bytes (_bytes % 3) are left as they
             // are.
-            rows = (int)_bytes / 3;
+            rows = _bytes / 3;
             cnt = 0;
             for (idx = 1; idx <= rows; idx++)
             {
@@ -706,7 +706,7 @@ namespace LorlaRel.NDK
             int idx;
             int rows;
 
-            rows = (int)_bytes / 3;
+            rows = _bytes / 3;
             for (idx = 0; idx <= rows - 1; idx++)
             {
                 _buffer[_offset + 3 * idx + 2] = corRGB[_buffer[_offset + 3 * idx + 2]].rgbtRed;
@@ -720,7 +720,7 @@ namespace LorlaRel.NDK
             int idx;
             int rows;
 
-            rows = (int)_bytes / 3;
+            rows = _bytes / 3;
             for (idx = 0; idx <= rows - 1; idx++)
             {
                 // A pixel is replaced only when all three of its channel values fall inside
@@ -828,7 +828,7 @@ namespace LorlaRel.NDK
                 paletteCpy[idx].rgbBlue = (Byte)(_pbitmap[idx] & 0x00ff);
                 paletteCpy[idx].rgbGreen = (Byte)((_pbitmap[idx] >> 8) & 0x00ff);
                 paletteCpy[idx].rgbRed = (Byte)(_pbitmap[idx] >> 16);
-                paletteCpy[idx].rgbReserved = (Byte)(0);
+                paletteCpy[idx].rgbReserved = 0;
             }
         }
 
@@ -842,7 +842,7 @@ namespace LorlaRel.NDK
                 palette2ndCpy[idx].rgbBlue = (Byte)(_pbitmap[idx] & 0x00ff);
                 palette2ndCpy[idx].rgbGreen = (Byte)((_pbitmap[idx] >> 8) & 0x00ff);
                 palette2ndCpy[idx].rgbRed = (Byte)(_pbitmap[idx] >> 16);
-                palette2ndCpy[idx].rgbReserved = (Byte)(0);
+                palette2ndCpy[idx].rgbReserved = 0;
             }
         }
 

@@ -632,7 +632,7 @@ namespace LorlaRel.NDK
                 _layer.applyConfigProjection( fInitFile ) ;
              }
 
-             if ( ( ( FCS as Object ) == __Global.CSUnknownCoordinateSystem() as Object )
+             if ( ( FCS == __Global.CSUnknownCoordinateSystem() )
                   && ( Items.Count == 1 ) )
                  FCS = _layer.CS ;
 

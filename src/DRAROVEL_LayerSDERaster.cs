@@ -81,7 +81,7 @@ namespace LorlaRel.NDK
                         lr.RasterId               = LorlaRel.RTL.__Global.StrToInt(RasterIdList[ i ]) ;
                         lr.oGisDB                 = oGisDB ;
                         lr.FSQLParameters.Assign( FSQLParameters ) ;
-                        lr.Params.Assign( (TPersistent)(Params) ) ;
+                        lr.Params.Assign( Params ) ;
 
                         lr.setUp();
 

@@ -413,7 +413,7 @@ namespace LorlaRel.NDK
             : base()
         {
           FSubType = __Global.ConvertSubTypeSet(
-              (Set<DRAROVEL_LayerSubType>)__Global.ConvertSubTypeSet(this.FSubType) +
+              __Global.ConvertSubTypeSet(this.FSubType) +
               new Set<DRAROVEL_LayerSubType>(DRAROVEL_LayerSubType.ReadOnly)
           );
         }
@@ -487,7 +487,7 @@ namespace LorlaRel.NDK
 			public override object @new(
 			)
 			{
-				return (DRAROVEL_LayerSDTS_TVP)(new DRAROVEL_LayerSDTS_TVP());
+				return new DRAROVEL_LayerSDTS_TVP();
 			}
 		}
 		#endregion
@@ -679,8 +679,8 @@ namespace LorlaRel.NDK
             try
             {
                 int ncols, j, start_l, strt, nrows = _bytes;
-                ncols = (int)_bytes / 3;
-                start_l = (int)_start / 3;
+                ncols = _bytes / 3;
+                start_l = _start / 3;
                 short psv = 0; float pcv = 0; int ncv;
 
                 if (_linenr >= FBitHeight)
@@ -791,7 +791,7 @@ namespace LorlaRel.NDK
             : base()
         {
           FSubType = __Global.ConvertSubTypeSet(
-              (Set<DRAROVEL_LayerSubType>)__Global.ConvertSubTypeSet(this.FSubType) +
+              __Global.ConvertSubTypeSet(this.FSubType) +
               new Set<DRAROVEL_LayerSubType>(DRAROVEL_LayerSubType.ReadOnly)
             );
           FIsNativeGridImage = true;
@@ -864,7 +864,7 @@ namespace LorlaRel.NDK
 			public override object @new(
 			)
 			{
-				return (DRAROVEL_LayerSDTS_RPE)(new DRAROVEL_LayerSDTS_RPE());
+				return new DRAROVEL_LayerSDTS_RPE();
 			}
 		}
 		#endregion

@@ -2835,7 +2835,7 @@ namespace LorlaRel.NDK
 		   int   id             ;
 
 		   id           = base.cursorOpen();
-		   if ( id >= ( cursorSql != null ? ((System.Array)cursorSql).Length : 0 ) ) {
+		   if ( id >= ( cursorSql != null ? cursorSql.Length : 0 ) ) {
 				 LorlaRel.RTL.__Global.SetLength( ref cursorSql , id + 1 );
 		   }
 		   cursorSql[ id ].curInUse         = true;
@@ -2892,7 +2892,7 @@ namespace LorlaRel.NDK
 		   __Global.FreeObject( ref obj );
 		   cursorSql[ _cursor ].currMultiPatch = (DRAROVEL_ShapeMultiPatch)obj;
 
-		   for ( cid = ( cursorSql != null ? ((System.Array)cursorSql).Length : 0 ) - 1; cid >= 0 ; cid-- ) {
+		   for ( cid = ( cursorSql != null ? cursorSql.Length : 0 ) - 1; cid >= 0 ; cid-- ) {
 			 if ( cursorSql[ cid ].curInUse ) {
 				break;
 			 }

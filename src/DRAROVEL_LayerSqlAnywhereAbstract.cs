@@ -1252,7 +1252,7 @@ namespace LorlaRel.NDK
 
             // Export names are recomputed only when the source is another layer, so a layer
             // altering itself keeps its names.
-            _layer.PrepareExportFieldNames( maxwidth, !  ( (object)this == _layer ) );
+            _layer.PrepareExportFieldNames( maxwidth, !  ( this == _layer ) );
             string tableName = nameTableFeatures ;
 
             oGisDb.sqlTransactRestructStart() ;
@@ -2700,7 +2700,7 @@ namespace LorlaRel.NDK
                             {
                                 // PrepareExportShape may return the source shape itself. Only a
                                 // separate copy is released here.
-                                if ( (object)shpl != (object)shpt )
+                                if ( shpl != shpt )
                                 {
                                     object obj = shpt ;
                                     LorlaRel.NDK.__Global.FreeObject( ref obj );
@@ -2845,7 +2845,7 @@ namespace LorlaRel.NDK
                     maxwidth = 16 ;
                 }
                 PrepareExportFieldNames( maxwidth ) ;
-                _layer.PrepareExportFieldNames( maxwidth, !  ( (object)this == _layer ) );
+                _layer.PrepareExportFieldNames( maxwidth, !  ( this == _layer ) );
 
                 // Shapes are merged into the existing table without dropping it. New uids continue
                 // from the table maximum.
@@ -2879,7 +2879,7 @@ namespace LorlaRel.NDK
                             }
                             finally
                             {
-                                if ( (object)shpl != (object)shpt )
+                                if ( shpl != shpt )
                                 {
                                     object obj = shpt ;
                                     LorlaRel.NDK.__Global.FreeObject( ref obj );

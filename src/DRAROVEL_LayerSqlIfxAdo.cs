@@ -112,7 +112,7 @@ namespace LorlaRel.NDK
         cursorSql [ _cursor ].currShape = obj as DRAROVEL_Shape ;
         try
         {
-          cursorSql [ _cursor ].currShape = __Global.GisCreateShapeFromWKT( geometry, null, null, false, -1, ( DRAROVEL_LayerVector )this ) ;
+          cursorSql [ _cursor ].currShape = __Global.GisCreateShapeFromWKT( geometry, null, null, false, -1, this ) ;
         }
         catch( Exception e )
         {
@@ -132,28 +132,28 @@ namespace LorlaRel.NDK
         switch ( cursorSql [ _cursor ].currShape.ShapeType )
         {
           case DRAROVEL_ShapeType.gisShapeTypePoint :
-            cursorSql [ _cursor ].currPoint.Recreate( cursorSql [ _cursor ].currShape, null, false, _uid, ( DRAROVEL_LayerVector )this ) ;
+            cursorSql [ _cursor ].currPoint.Recreate( cursorSql [ _cursor ].currShape, null, false, _uid, this ) ;
             obj = cursorSql [ _cursor ].currShape ;
             __Global.FreeObject( ref obj ) ;
             cursorSql [ _cursor ].currShape = obj as DRAROVEL_Shape ;
             cursorSql [ _cursor ].currShape = cursorSql [ _cursor ].currPoint ;
             break ;
           case DRAROVEL_ShapeType.gisShapeTypeMultiPoint :
-            cursorSql [ _cursor ].currMultipoint.Recreate( cursorSql [ _cursor ].currShape, null, false, _uid, ( DRAROVEL_LayerVector )this ) ;
+            cursorSql [ _cursor ].currMultipoint.Recreate( cursorSql [ _cursor ].currShape, null, false, _uid, this ) ;
             obj = cursorSql [ _cursor ].currShape ;
             __Global.FreeObject( ref obj ) ;
             cursorSql [ _cursor ].currShape = obj as DRAROVEL_Shape ;
             cursorSql [ _cursor ].currShape = cursorSql [ _cursor ].currMultipoint ;
             break ;
           case DRAROVEL_ShapeType.gisShapeTypeArc :
-            cursorSql [ _cursor ].currArc.Recreate( cursorSql [ _cursor ].currShape, null, false, _uid, ( DRAROVEL_LayerVector )this ) ;
+            cursorSql [ _cursor ].currArc.Recreate( cursorSql [ _cursor ].currShape, null, false, _uid, this ) ;
             obj = cursorSql [ _cursor ].currShape ;
             __Global.FreeObject( ref obj ) ;
             cursorSql [ _cursor ].currShape = obj as DRAROVEL_Shape ;
             cursorSql [ _cursor ].currShape = cursorSql [ _cursor ].currArc ;
             break ;
           case DRAROVEL_ShapeType.gisShapeTypePolygon :
-            cursorSql [ _cursor ].currPolygon.Recreate( cursorSql [ _cursor ].currShape, null, false, _uid, ( DRAROVEL_LayerVector )this ) ;
+            cursorSql [ _cursor ].currPolygon.Recreate( cursorSql [ _cursor ].currShape, null, false, _uid, this ) ;
             obj = cursorSql [ _cursor ].currShape ;
             __Global.FreeObject( ref obj ) ;
             cursorSql [ _cursor ].currShape = obj as DRAROVEL_Shape ;
