@@ -410,8 +410,7 @@ namespace LorlaRel.NDK
 
 		private string getLastErrorMsg()
 		{
-			string errMsg = LorlaRel.NDK.__Global.asOGRString( LorlaRel.NDK.__Global._cpl_GetLastErrorMsg() ) ;
-			return errMsg ;
+			return LorlaRel.NDK.__Global.asOGRString( LorlaRel.NDK.__Global._cpl_GetLastErrorMsg() ) ;
 		}
 		#endregion
 

@@ -553,7 +553,6 @@ namespace NDK
 			byte tmp;
 			int i;
 			byte[] tab = null;
-			double res;
 			LorlaRel.RTL.__Global.SetLength(ref tab , 8 );
 			fileStream.Read( tab, 8 );
 			// The 8 bytes are reversed in place, swapping i with 7-i, to turn big-endian into the
@@ -564,8 +563,7 @@ namespace NDK
 				tab[i] = tab[7-i];
 				tab[7-i] = tmp;
 			}
-			res = BitConverter.ToDouble( tab, 0 );
-			return res;
+			return BitConverter.ToDouble( tab, 0 );
 		}
 
 		protected internal void zoom24bLineExt(byte[] _srcbuffer, // input buffer

@@ -41,8 +41,7 @@ namespace LorlaRel.NDK
     override public bool PreRecognize( string _path, ref string _newPath )
 		{
 			 // Recognition is decided by the store alone; _newPath is left unchanged.
-			 bool _result = Store.Prerecognize( _path ) ;
-			return _result ;
+			return Store.Prerecognize( _path ) ;
 		}
 
     override public DRAROVEL_LayerAbstract.MetaClass GetMetaClass()

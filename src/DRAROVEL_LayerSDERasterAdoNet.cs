@@ -45,8 +45,7 @@ namespace LorlaRel.NDK
                                        ref String _newPath )
     {
       // The code 4 picks this ADO.NET variant; the OCI variant passes 5 to the same routine.
-      bool res = oGisDB.PreRecognize( _path, DRAROVEL_DbAdo.SQL_GEOUID_GENERIC_ALL, 4 ) ;
-      return res ;
+      return oGisDB.PreRecognize( _path, DRAROVEL_DbAdo.SQL_GEOUID_GENERIC_ALL, 4 ) ;
     }
     #endregion
 

@@ -44,8 +44,7 @@ namespace LorlaRel.NDK
                                        ref String _newPath )
     {
       // The code 5 picks this OCI variant; the ADO.NET variant passes 4 to the same routine.
-      bool res = oGisDB.PreRecognize( _path, DRAROVEL_DbAdo.SQL_GEOUID_GENERIC_ALL, 5 ) ;
-      return res ;
+      return oGisDB.PreRecognize( _path, DRAROVEL_DbAdo.SQL_GEOUID_GENERIC_ALL, 5 ) ;
     }
     #endregion
 

@@ -3119,8 +3119,7 @@ namespace LorlaRel.NDK
         {
             // Each call posts a placeholder row, so the uid is consumed whether or not the shape
             // is saved.
-            int MaxUid = macroUidReserve();
-            return MaxUid;
+            return macroUidReserve();
         }
 
        /// <summary>

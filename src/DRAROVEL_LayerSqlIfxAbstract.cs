@@ -221,7 +221,6 @@ namespace LorlaRel.NDK
       protected String prepareAppendCommand( String _table )
       {
         int     i    ;
-        String  r    ;
         String  v,fld;
 
         fld  = getCmd(41) ;
@@ -244,15 +243,12 @@ namespace LorlaRel.NDK
             i = i + 1;
         }
 
-        r = LorlaRel.RTL.__Global.Format( getCmd( 43 ), _table, fld, v ) ;
-
-        return r;
+        return LorlaRel.RTL.__Global.Format( getCmd( 43 ), _table, fld, v ) ;
       }
 
       protected String prepareAppendCommandEx( String _table, DRAROVEL_Strings _params )
       {
         int     i    ;
-        String  r    ;
         String  v,fld;
 
         fld  = @"";
@@ -272,9 +268,7 @@ namespace LorlaRel.NDK
             i = i + 1;
         }
 
-        r = LorlaRel.RTL.__Global.Format( getCmd( 43 ), _table, fld, v ) ;
-
-        return r;
+        return LorlaRel.RTL.__Global.Format( getCmd( 43 ), _table, fld, v ) ;
       }
 
       protected String prepareUpdateCommand( String _table, String _column )
@@ -1192,8 +1186,7 @@ namespace LorlaRel.NDK
 
       virtual protected int macroUidNew( )
       {
-        int maxuid = macroUidLast( ) + 1 ;
-        return maxuid ;
+        return macroUidLast( ) + 1 ;
       }
 
       virtual protected int macroUidReserve()
@@ -2313,10 +2306,7 @@ namespace LorlaRel.NDK
 
       override public int GetNewUid()
       {
-        int zUid;
-
-        zUid = macroUidReserve();
-        return zUid;
+        return macroUidReserve();
       }
 
       override public void SaveData()

@@ -334,8 +334,7 @@ namespace LorlaRel.NDK
                                        ref String _newPath ) {
       // The final argument is this layer's store-kind code passed to the shared recognition
       // routine.
-      bool res = oGisDb.PreRecognize( _path, DRAROVEL_DbAdo.SQL_GEOUID_GENERIC_ALL, 1 ) ;
-      return res ;
+      return oGisDb.PreRecognize( _path, DRAROVEL_DbAdo.SQL_GEOUID_GENERIC_ALL, 1 ) ;
     }
     #endregion
 

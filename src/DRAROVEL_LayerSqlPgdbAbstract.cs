@@ -1835,8 +1835,7 @@ namespace LorlaRel.NDK
         virtual protected int macroUidNew()
         {
             #region ![\\\#MACROUIDNEW////]!
-                int wuid = macroUidLast() + 1 ;
-                return wuid;
+                return macroUidLast() + 1 ;
             #endregion
         }
 
