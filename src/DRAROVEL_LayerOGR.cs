@@ -144,7 +144,6 @@ namespace LorlaRel.NDK
 			byte[] bGeo ;
 			int nSize ;
 			object oGeo ;
-			DRAROVEL_LayerOGR me = this ;
 			object oldBlockStatus ;
 
 			cursorOgr[_cursor].currShape = null ;
@@ -223,7 +222,7 @@ namespace LorlaRel.NDK
 
 				// A shape that has an edited copy is swapped for that copy, so pending edits take
 				// the place of what the file holds.
-				cursorOgr[_cursor].currShape = me.getEdited( cursorOgr[_cursor].currShape ) ;
+				cursorOgr[_cursor].currShape = getEdited( cursorOgr[_cursor].currShape ) ;
 		}
 
 		private string prepareExportDLLName( string _driver )
@@ -387,8 +386,7 @@ namespace LorlaRel.NDK
 
 		private string getPassword( string _name )
 		{
-			DRAROVEL_LayerOGR me = this ;
-			string _result = __Global.GisPasswordList().Get( me.Name, _name ) ;
+			string _result = __Global.GisPasswordList().Get( Name, _name ) ;
 			// A password looked up for the first time is cached under the layer name. With no
 			// password handler the name itself is cached, as a placeholder.
 			if( __Global.IsStringEmpty( _result  ))
@@ -403,7 +401,7 @@ namespace LorlaRel.NDK
 				{
 					_result = _name ;
 				}
-				__Global.GisPasswordList().Add(  me.Name, _name, _result ) ;
+				__Global.GisPasswordList().Add(  Name, _name, _result ) ;
 			}
 			return  _result ;
 		}
@@ -475,7 +473,6 @@ namespace LorlaRel.NDK
 		/// <inheritdoc/>
 		protected internal override void setUp()
 		{
-			DRAROVEL_LayerOGR me = this;
 			OGREnvelope env;
 			env = new OGREnvelope();
 			OGREnvelope zero;
@@ -496,21 +493,21 @@ namespace LorlaRel.NDK
 					LorlaRel.RTL.__Global.Format( __Global._rsrc( ref __Global.GIS_RS_ERR_FILEMAPPING ),
 								   new object[] { FDLLPath, 0 }
 								 ),
-					me.Path, 0  ) ;
+					Path, 0  ) ;
 			try {
 				__Global._ogr_RegisterAll();
 				// For a connection file the source comes from its values; passwords are filled in
 				// through getPassword, and the working directory is switched while it opens.
-				if( __Global.GetFileExt( me.Path ) == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(527648) )
+				if( __Global.GetFileExt( Path ) == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(527648) )
 				{
 					DRAROVEL_StringList strings = new DRAROVEL_StringList() ;
 					try {
-						me.readSQLParamsFromFileEx( me.Path, strings ) ;
+						readSQLParamsFromFileEx( Path, strings ) ;
 						String dd = strings.get_Values( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(527664));
 						n = strings.get_Values( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(527676));
 						
 						String oldPath;
-						oldPath = __Global.ChangeDir( me.Path );
+						oldPath = __Global.ChangeDir( Path );
 						try {
 							hDS = __Global._ogr_Open(__Global.toORGAPI(dd), 0, ref pahDriver );
 						}
@@ -530,13 +527,13 @@ namespace LorlaRel.NDK
 				  if( !__Global.IsStringEmpty( FSQLPath ) ) 
 					hDS = __Global._ogr_Open( __Global.toORGAPI( FSQLPath ), 0, ref pahDriver ) ;
 				  else
-					  hDS = __Global._ogr_Open( __Global.toORGAPI( me.Path ), 0, ref pahDriver ) ;
+					  hDS = __Global._ogr_Open( __Global.toORGAPI( Path ), 0, ref pahDriver ) ;
 				}
 				if( hDS == System.IntPtr.Zero)
 					throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEREAD) +
 											 eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(527690) +
 					                         LorlaRel.RTL.__Global.Format(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(527698), new object[] { getLastErrorMsg() }),
-											 me.Path, 0 ) ;
+											 Path, 0 ) ;
 				if( !__Global.IsStringEmpty( n ) )
 				{
 					// When the named layer is missing, the first layer is used and the layer name
@@ -545,7 +542,7 @@ namespace LorlaRel.NDK
 					if( poLayer == System.IntPtr.Zero )
 						poLayer = __Global._ogr_DS_GetLayer( hDS, 0 );
 					else  
-					   me.Name = n ;
+					   Name = n ;
 				}
 				else
 				{
@@ -557,7 +554,7 @@ namespace LorlaRel.NDK
 				throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEREAD) +
 											eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(527706) +
 					                        LorlaRel.RTL.__Global.Format(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(527714), new object[] { getLastErrorMsg() }),
-											me.Path, 0 ) ;
+											Path, 0 ) ;
 			}
 
 			// The extent comes back as four doubles in the order MinX, MaxX, MinY, MaxY, 8 bytes
@@ -569,7 +566,7 @@ namespace LorlaRel.NDK
 				env.MaxX = BitConverter.ToDouble( buf, 8 );
 				env.MinY = BitConverter.ToDouble( buf, 16 );
 				env.MaxY = BitConverter.ToDouble( buf, 24 );
-				me.Extent = __Global.GisExtent( env.MinX, env.MinY, env.MaxX, env.MaxY ) ;
+				Extent = __Global.GisExtent( env.MinX, env.MinY, env.MaxX, env.MaxY ) ;
 			}
 
 			poFeatureDef = __Global._ogr_L_GetLayerDefn( poLayer ) ;
@@ -706,7 +703,6 @@ namespace LorlaRel.NDK
 		/// <inheritdoc/>
 		protected internal override void cursorNext( int _cursor )
 		{
-			DRAROVEL_LayerOGR me = this;
 			int uid;
 			int i = 0;
 			do
@@ -714,7 +710,7 @@ namespace LorlaRel.NDK
 				i++;
 				// Every 1000 features read, the hourglass is given a chance to abort. When it
 				// does, the cursor is set to end of data.
-				if( (i % 1000) == 0 && me.HourglassShake() )
+				if( (i % 1000) == 0 && HourglassShake() )
 				{
 				     cursorOgr[_cursor].currShape = null ;
 				     break ;
@@ -837,7 +833,6 @@ namespace LorlaRel.NDK
 			/// <inheritdoc/>
 			public override bool PreRecognize( string _path, ref string _newPath ) 
 			{
-				DRAROVEL_LayerOGR me = this;
 				bool result = base.PreRecognize ( _path, ref _newPath ) ;
 
 				// An empty DLL path falls back to a built-in default before the library is loaded.
@@ -855,7 +850,7 @@ namespace LorlaRel.NDK
 				{
 					DRAROVEL_StringList strings = new DRAROVEL_StringList() ;
 					try {
-						me.readSQLParamsFromFileEx( _path, strings ) ;
+						readSQLParamsFromFileEx( _path, strings ) ;
 						String dd = strings.get_Values( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(527792));
 						String oldPath;
 						oldPath = __Global.ChangeDir( _path );
@@ -893,7 +888,6 @@ namespace LorlaRel.NDK
 			/// <inheritdoc/>
 			public override DRAROVEL_Shape GetShape(int _uid, int _cursor )
 			{
-				DRAROVEL_LayerOGR me = this;
 				DRAROVEL_Shape result = null ;
 
 				if( _uid <= 0 )
@@ -917,7 +911,7 @@ namespace LorlaRel.NDK
 				{
 					poGeometry = __Global._ogr_F_GetGeometryRef( poFeature ) ;
 					try 	{
-					  me.getShapeCore( _uid, _cursor );
+					  getShapeCore( _uid, _cursor );
 					  result = cursorOgr[_cursor].currShape ;
 					} finally {
 						__Global._ogr_F_Destroy( poFeature ) ;
@@ -948,10 +942,9 @@ namespace LorlaRel.NDK
 			/// <inheritdoc/>
 			public override int GetLastUid()
 			{
-				DRAROVEL_LayerOGR me = this;
 				DRAROVEL_Shape si;
 				String x;
-				x = me.Scope;
+				x = Scope;
 				try 
 				{
 					// The last uid is found once by a full scan and then cached in currentUid. A
@@ -975,7 +968,7 @@ namespace LorlaRel.NDK
 				}
 				finally {
 					// The scope in force before the scan is put back even when the scan throws.
-					me.Scope = x;
+					Scope = x;
 				}
 			}
 		
@@ -1005,7 +998,6 @@ namespace LorlaRel.NDK
 											  bool _truncated
 											)
 			{
-				DRAROVEL_LayerOGR me = this ;
 				System.IntPtr hDriver;
 				String driver;
 				bool res;
@@ -1038,15 +1030,15 @@ namespace LorlaRel.NDK
 
 				// This fails early when the target file cannot be opened for writing, for example
 				// while it is locked.
-				if( !__Global.CheckFileWriteAccessEx(me.Path, true, true, true ) )
+				if( !__Global.CheckFileWriteAccessEx(Path, true, true, true ) )
 					throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_LAYERSAVERROR),
-											 me.Path, 0 ) ; // file lock
+											 Path, 0 ) ; // file lock
 				if( __Global.IsStringEmpty( FDLLPath ) )
 					FDLLPath = eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(527804);
 
 				if( !__Global.LoadDLL( FDLLPath ) )
 					throw new EGIS_Exception(LorlaRel.RTL.__Global.Format(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEMAPPING), new object[] { FDLLPath, 0 } ),
-					                         me.Path, 0  ) ;
+					                         Path, 0  ) ;
 
 				cnt = 0;
 				lastUid = _layer.GetLastUid();
@@ -1054,7 +1046,7 @@ namespace LorlaRel.NDK
 				if( _layer.Viewer != null )
 					_layer.Viewer.BusyPrepare( _layer,
 											   LorlaRel.RTL.__Global.Format( __Global._rsrc( ref __Global.GIS_RS_BUSY_SAVE ),
-																			 new object[] { me.Name } ) ) ;
+																			 new object[] { Name } ) ) ;
 				try
 				{
 					ImportStructure(_layer);
@@ -1063,7 +1055,7 @@ namespace LorlaRel.NDK
 					__Global._ogr_RegisterAll();
 					// The file extension decides which driver name is asked for. An extension with
 					// no match gives an empty name, so the driver lookup below fails.
-					driver = me.prepareExportDLLName( __Global.GetFileExt( me.Path ) ) ;
+					driver = prepareExportDLLName( __Global.GetFileExt( Path ) ) ;
 					hDriver = __Global._ogr_GetDriverByName( __Global.toORGAPI( driver ) ) ;
 					if( !__Global.AssignedPtr( hDriver ) )
 						throw new EGIS_Exception(LorlaRel.RTL.__Global.Format(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEMAPPING) +
@@ -1071,27 +1063,27 @@ namespace LorlaRel.NDK
 												 LorlaRel.RTL.__Global.Format(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(527838),
 												 new object[] { getLastErrorMsg() }), new object[] { FDLLPath, 0 }
 												 ),
-												 me.Path, 0  ) ;
+												 Path, 0  ) ;
                     // When the driver reports that it cannot create data sources, the write is
                     // refused before any file is made.
                     res = __Global._ogr_Dr_TestCapability( hDriver, eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(527846) ) == 0;
 					if( res )
 						throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEWRITE), 
-						    me.Path, 0  ) ;
+						    Path, 0  ) ;
 					// create the output data source 
-					hDS =  __Global._ogr_Dr_CreateDataSource( hDriver, __Global.toORGAPI( me.Path ), null ) ;
+					hDS =  __Global._ogr_Dr_CreateDataSource( hDriver, __Global.toORGAPI( Path ), null ) ;
 					if( !__Global.AssignedPtr( hDS ))
 						throw new EGIS_Exception(
 							__Global._rsrc(ref __Global.GIS_RS_ERR_FILEWRITE) +
 											 eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(527882) +
 							LorlaRel.RTL.__Global.Format(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(527890),
 							                              new object[] { getLastErrorMsg() }),
-							me.Path, 0  ) ;
-					poSR = __Global._osr_NewSpatialReference( __Global.toORGAPI( me.CS.FullWKT ) ) ;
+							Path, 0  ) ;
+					poSR = __Global._osr_NewSpatialReference( __Global.toORGAPI( CS.FullWKT ) ) ;
 					poLayer = __Global._ogr_DS_CreateLayer( hDS,
-												  __Global.toORGAPI( me.Name ),
+												  __Global.toORGAPI( Name ),
 												  poSR,
-												  me.convertFromShpTypeToWkb( _type ),
+												  convertFromShpTypeToWkb( _type ),
 												  null
 												) ;
 					if( !__Global.AssignedPtr( poLayer ))
@@ -1100,9 +1092,9 @@ namespace LorlaRel.NDK
 											 eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(527898) +
 							LorlaRel.RTL.__Global.Format(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(527906),
 							                              new object[] { getLastErrorMsg() }),
-							me.Path, 0  ) ;
+							Path, 0  ) ;
 
-					for (i = 0; i <= me.Fields.Count - 1; i++)
+					for (i = 0; i <= Fields.Count - 1; i++)
 					{
 						fld = FieldInfo( i ) ;
 						if( fld.Deleted )
@@ -1157,7 +1149,7 @@ namespace LorlaRel.NDK
 							{
 								DRAROVEL_Shape _sh = _en.GetCurrent() ;
 								tshp = _sh ;
-								shp = tshp.PrepareExportShape( me.CS, _extent, _truncated, true );
+								shp = tshp.PrepareExportShape( CS, _extent, _truncated, true );
 								try {
 									if( ( shp != null ) && ( !shp.IsDeleted )
 										&& ( ( _type == shp.ShapeType )
@@ -1171,7 +1163,7 @@ namespace LorlaRel.NDK
 											// stay the same as in the loop that creates the
 											// fields.
 											ix = 0 ;
-											for (i = 0; i <= me.Fields.Count - 1; i++)
+											for (i = 0; i <= Fields.Count - 1; i++)
 											{
 												fld = FieldInfo( i ) ;
 												if( fld.Deleted )
@@ -1224,7 +1216,7 @@ namespace LorlaRel.NDK
 													 eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(527926) +
 													 LorlaRel.RTL.__Global.Format(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(527934),
 													 								   new object[] { getLastErrorMsg() }),
-													 me.Path, 0  ) ;
+													 Path, 0  ) ;
 											eph = __Global._ogr_F_SetGeometry( poFeature, poGeometry ) ;
 											if( eph >= 3 )
 												throw new EGIS_Exception(
@@ -1232,7 +1224,7 @@ namespace LorlaRel.NDK
 													 eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(527942) +
 													 LorlaRel.RTL.__Global.Format(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(527950),
 													 new object[] { getLastErrorMsg() }),
-													 me.Path, 0  ) ;
+													 Path, 0  ) ;
 											eph = __Global._ogr_L_CreateFeature( poLayer, poFeature ) ;
 											if( eph >= 3 )
 												throw new EGIS_Exception(
@@ -1240,7 +1232,7 @@ namespace LorlaRel.NDK
 													 eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(527958) +
 													 LorlaRel.RTL.__Global.Format(eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(527966),
 													 new object[] { getLastErrorMsg() }),
-													 me.Path, 0  ) ;
+													 Path, 0  ) ;
 										} finally {
 											__Global._ogr_F_Destroy( poFeature ) ;
 										}
@@ -1306,7 +1298,6 @@ namespace LorlaRel.NDK
 			/// </returns>
 			public DRAROVEL_Strings GetAvailableLayers()
 			{
-				DRAROVEL_LayerOGR me = this;
 				int iCount , i;
 				System.IntPtr hLayer ;
 				String driver ;
@@ -1326,15 +1317,15 @@ namespace LorlaRel.NDK
 					// A file with this extension is a connection file: its values give the string
 					// to open, and a relative path in it is resolved against the connection file's
 					// folder.
-					if( __Global.GetFileExt( me.Path ) == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(528000))
+					if( __Global.GetFileExt( Path ) == eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(528000))
 					{
 						strings = new DRAROVEL_StringList() ;
 						try {
-							me.readSQLParamsFromFileEx( me.Path, strings ) ;
+							readSQLParamsFromFileEx( Path, strings ) ;
 							driver = strings.get_Values( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(528016));
 							
 							String oldPath;
-							oldPath = __Global.ChangeDir( me.Path );
+							oldPath = __Global.ChangeDir( Path );
 							try {
 								hDS = __Global._ogr_Open(__Global.toORGAPI(driver), 0, ref pahDriver );
 							}
@@ -1349,8 +1340,8 @@ namespace LorlaRel.NDK
 						}
 					}
 					else {
-					  driver = me.Path;
-					  hDS = __Global._ogr_Open( __Global.toORGAPI( me.Path ), 0, ref pahDriver ) ;
+					  driver = Path;
+					  hDS = __Global._ogr_Open( __Global.toORGAPI( Path ), 0, ref pahDriver ) ;
 					}
 					if( hDS != System.IntPtr.Zero)
 					{
@@ -1360,7 +1351,7 @@ namespace LorlaRel.NDK
 							hLayer = __Global._ogr_DS_GetLayer( hDS, i ) ;
 							if( hLayer != System.IntPtr.Zero )
 								result.AddObject( __Global.asOGRString( __Global._ogr_L_GetName( hLayer ) ),
-										me.convertFromWkbTypeToShp( __Global.OGRwkbFlatten( __Global._ogr_L_GetGeomType( hLayer ) ) ) );
+										convertFromWkbTypeToShp( __Global.OGRwkbFlatten( __Global._ogr_L_GetGeomType( hLayer ) ) ) );
 						}
 						__Global._ogr_DS_Destroy( hDS ) ;
 						hDS = System.IntPtr.Zero;

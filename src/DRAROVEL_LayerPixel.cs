@@ -24,7 +24,6 @@ namespace LorlaRel.NDK
                                                int          _dstwidth
                                               )
         {
-            DRAROVEL_LayerPixel lp = this;
 
             bool isthreaded, isasync, isbusy;
             isthreaded = false;
@@ -34,7 +33,7 @@ namespace LorlaRel.NDK
 
             // Waits only while the layer is busy or the viewer is not drawing to the screen.
             // Otherwise the bitmap is cut at once.
-            if (isbusy || !lp.Viewer.InScreenContext)
+            if (isbusy || !Viewer.InScreenContext)
             {
                 do
                 {
@@ -49,21 +48,21 @@ namespace LorlaRel.NDK
                         getAsyncState(ref isthreaded, ref isasync, ref isbusy);
                         // If the hourglass reports a shake, polling stops and the state is read
                         // once more with the threaded flag set.
-                        if (lp.HourglassShake())
+                        if (HourglassShake())
                         {
                             isthreaded = true;
                             getAsyncState(ref isthreaded, ref isasync, ref isbusy);
                             break;
                         }
                     }
-                } while (!isasync && !lp.Viewer.InScreenContext);
+                } while (!isasync && !Viewer.InScreenContext);
             }
 
             // The result reports the async state before the cut. The cut itself always runs, even
             // after the wait was broken off.
             bool result = isasync;
 
-            lp.cutBitmapExt(ref _pbitmap, _srcrect, _dstheight, _dstwidth);
+            cutBitmapExt(ref _pbitmap, _srcrect, _dstheight, _dstwidth);
 
             return result;
         }
@@ -124,10 +123,9 @@ namespace LorlaRel.NDK
 
         protected internal void calcRowsNr()
         {
-            DRAROVEL_LayerPixel lp = this;
 
             if (isProgressiveView)
-                if (lp.Viewer.InScreenContext)
+                if (Viewer.InScreenContext)
                     rowsNr = 1;
                 else
                     rowsNr = 16;
@@ -139,7 +137,7 @@ namespace LorlaRel.NDK
             
             long height, width, bitmap;
             GDIRect rect;
-            bool ntrans = lp.transformNeed();
+            bool ntrans = transformNeed();
 
             // A transform or antialiasing needs the whole area at once, so banding is turned off.
             if ( ntrans || FAntialias ) rowsNr = 1;             
@@ -324,11 +322,10 @@ namespace LorlaRel.NDK
         /// </summary>
         protected internal void prepCorTbl()
         {
-            DRAROVEL_LayerPixel lp = this;
 
             int x;
 
-            if (lp.Params.Pixel.Inversion)
+            if (Params.Pixel.Inversion)
             {
                 for (x = 0; x <= 255; x++)
                 {
@@ -354,7 +351,6 @@ namespace LorlaRel.NDK
         /// </summary>
         protected internal void prepColorMapTbl()
         {
-            DRAROVEL_LayerPixel lp = this;
 
             int idx;
 
@@ -369,31 +365,31 @@ namespace LorlaRel.NDK
                 mapRGB[idx].rgbtBlue = (Byte)idx;
             }
 
-            lp.modifyBitmapLand(ref mapRGB,
-                               lp.Params.Pixel.Red + lp.Params.Pixel.Brightness,
-                               lp.Params.Pixel.Green + lp.Params.Pixel.Brightness,
-                               lp.Params.Pixel.Blue + lp.Params.Pixel.Brightness,
-                               lp.Params.Pixel.Contrast);
+            modifyBitmapLand(ref mapRGB,
+                               Params.Pixel.Red + Params.Pixel.Brightness,
+                               Params.Pixel.Green + Params.Pixel.Brightness,
+                               Params.Pixel.Blue + Params.Pixel.Brightness,
+                               Params.Pixel.Contrast);
 
-            if (lp.Params.Pixel.RedMapZones.Count > 0)
-                for (idx = 0; idx <= lp.Params.Pixel.RedMapZones.Count - 1; idx++)
+            if (Params.Pixel.RedMapZones.Count > 0)
+                for (idx = 0; idx <= Params.Pixel.RedMapZones.Count - 1; idx++)
                 {
-                    if (lp.getMapZoneVal(lp.Params.Pixel.RedMapZones[idx], ref zone))
-                        lp.setMapZone(ref mapRGB, 255, zone);
+                    if (getMapZoneVal(Params.Pixel.RedMapZones[idx], ref zone))
+                        setMapZone(ref mapRGB, 255, zone);
                 }
 
-            if (lp.Params.Pixel.GreenMapZones.Count > 0)
-                for (idx = 0; idx <= lp.Params.Pixel.GreenMapZones.Count - 1; idx++)
+            if (Params.Pixel.GreenMapZones.Count > 0)
+                for (idx = 0; idx <= Params.Pixel.GreenMapZones.Count - 1; idx++)
                 {
-                    if (lp.getMapZoneVal(lp.Params.Pixel.GreenMapZones[idx], ref zone))
-                        lp.setMapZone(ref mapRGB, 32768, zone);
+                    if (getMapZoneVal(Params.Pixel.GreenMapZones[idx], ref zone))
+                        setMapZone(ref mapRGB, 32768, zone);
                 }
 
-            if (lp.Params.Pixel.BlueMapZones.Count > 0)
-                for (idx = 0; idx <= lp.Params.Pixel.BlueMapZones.Count - 1; idx++)
+            if (Params.Pixel.BlueMapZones.Count > 0)
+                for (idx = 0; idx <= Params.Pixel.BlueMapZones.Count - 1; idx++)
                 {
-                    if (lp.getMapZoneVal(lp.Params.Pixel.BlueMapZones[idx], ref zone))
-                        lp.setMapZone(ref mapRGB, 16711680, zone);
+                    if (getMapZoneVal(Params.Pixel.BlueMapZones[idx], ref zone))
+                        setMapZone(ref mapRGB, 16711680, zone);
                 }
 
             // Chains mapRGB after corRGB, so the colour mapping is applied to values that are
@@ -413,7 +409,6 @@ namespace LorlaRel.NDK
         /// </summary>
         protected internal void prepFullRGBMapTbl()
         {
-            DRAROVEL_LayerPixel lp = this;
 
             int zone_no, x, crange, color, color1, color2;
             int r, g, b;
@@ -427,11 +422,11 @@ namespace LorlaRel.NDK
                 corFullRGB[zone_no].rgbtBlue = (Byte)zone_no;
             }
 
-            if (lp.Params.Pixel.FullRGBMapZones.Count > 0)
+            if (Params.Pixel.FullRGBMapZones.Count > 0)
             {
-                for (zone_no = 0; zone_no <= lp.Params.Pixel.FullRGBMapZones.Count - 1; zone_no++)
+                for (zone_no = 0; zone_no <= Params.Pixel.FullRGBMapZones.Count - 1; zone_no++)
                 {
-                    tokens = new T_ParseZones(lp.Params.Pixel.FullRGBMapZones[zone_no]);
+                    tokens = new T_ParseZones(Params.Pixel.FullRGBMapZones[zone_no]);
                     // Zone strings with fewer than three tokens are skipped. The parser is still
                     // freed before moving on.
                     if (tokens.Count < 3)
@@ -509,7 +504,6 @@ namespace LorlaRel.NDK
         }
         protected internal void prepGrayMapTbl()
         {
-            DRAROVEL_LayerPixel lp = this;
 
             int zone_no;
             DRAROVEL_MapZone zone, maszone;
@@ -530,11 +524,11 @@ namespace LorlaRel.NDK
                 mapGray2RGB[zone_no].rgbtBlue = (Byte)zone_no;
             }
 
-            if (lp.Params.Pixel.GrayMapZones.Count > 0)
+            if (Params.Pixel.GrayMapZones.Count > 0)
             {
-                for (zone_no = 0; zone_no <= lp.Params.Pixel.GrayMapZones.Count - 1; zone_no++)
+                for (zone_no = 0; zone_no <= Params.Pixel.GrayMapZones.Count - 1; zone_no++)
                 {
-                    if (lp.getMapZoneVal(lp.Params.Pixel.GrayMapZones[zone_no], ref zone))
+                    if (getMapZoneVal(Params.Pixel.GrayMapZones[zone_no], ref zone))
                     {
                         // Each grey zone is applied three times, once per channel. Each pass takes
                         // that channel's byte from the Y colour, so one grey input range can map
@@ -542,13 +536,13 @@ namespace LorlaRel.NDK
                         maszone.X = zone.X;
                         maszone.Y.Start = LorlaRel.RTL.__Global.GetBValue((uint)zone.Y.Start);
                         maszone.Y.Stop = LorlaRel.RTL.__Global.GetBValue((uint)zone.Y.Stop);
-                        lp.setMapZone(ref mp, 255, maszone);
+                        setMapZone(ref mp, 255, maszone);
                         maszone.Y.Start = LorlaRel.RTL.__Global.GetGValue((uint)zone.Y.Start);
                         maszone.Y.Stop = LorlaRel.RTL.__Global.GetGValue((uint)zone.Y.Stop);
-                        lp.setMapZone(ref mp, 32768, maszone);
+                        setMapZone(ref mp, 32768, maszone);
                         maszone.Y.Start = LorlaRel.RTL.__Global.GetRValue((uint)zone.Y.Start);
                         maszone.Y.Stop = LorlaRel.RTL.__Global.GetRValue((uint)zone.Y.Stop);
-                        lp.setMapZone(ref mp, 16711680, maszone);
+                        setMapZone(ref mp, 16711680, maszone);
                     }
                 }
             }
@@ -561,24 +555,22 @@ namespace LorlaRel.NDK
         /// </summary>
         protected internal void prepFinalCorTable()
         {
-            DRAROVEL_LayerPixel lp = this;
 
-            lp.prepCorTbl();
-            if ( lp.Params.Pixel.Histogram && isBasicHistogram )
-                lp.histEqPav();
+            prepCorTbl();
+            if ( Params.Pixel.Histogram && isBasicHistogram )
+                histEqPav();
             if ( makeRGBMap )
-                lp.prepColorMapTbl();
-            if ( lp.Params.Pixel.GrayScale )
-                lp.prepFullGrayTable();
-            if ( (makeGrayMap) && ((lp.Params.Pixel.GrayScale ) || isGrayScaleImage ) )
-                lp.prepGrayMapTbl();
+                prepColorMapTbl();
+            if ( Params.Pixel.GrayScale )
+                prepFullGrayTable();
+            if ( (makeGrayMap) && ((Params.Pixel.GrayScale ) || isGrayScaleImage ) )
+                prepGrayMapTbl();
         }
 
         protected internal virtual GDIRect getImgViewRect(int _r)
         {
-            DRAROVEL_LayerPixel lp = this;
 
-            DRAROVEL_Extent extent = lp.getImgViewExtent(_r);
+            DRAROVEL_Extent extent = getImgViewExtent(_r);
 
             // The source band spans the full work width. Its top is the truncated YMin and its
             // bottom is YMax rounded up, minus 1, so the bottom row is inclusive.
@@ -597,9 +589,8 @@ namespace LorlaRel.NDK
 
         protected internal GDIRect getScrViewRect(int _r)
         {
-            DRAROVEL_LayerPixel lp = this;
 
-            DRAROVEL_Extent extent = lp.getScrViewExtent(_r);
+            DRAROVEL_Extent extent = getScrViewExtent(_r);
 
             // Screen Y runs downward while the extent's Y runs upward, so rows are measured from
             // the extent's top (YMax).
@@ -852,7 +843,6 @@ namespace LorlaRel.NDK
         /// </summary>
         protected internal void get24bAndMask(Byte[] _pixelstart, Byte[] _maskpixels)
         {
-            DRAROVEL_LayerPixel lp = this;
 
             int row, col, inx, kx, size;
             Byte[] ps;
@@ -876,7 +866,7 @@ namespace LorlaRel.NDK
 
                 m = 0;
 
-                if (lp.Params.Pixel.TransparentZones.Count > 0)
+                if (Params.Pixel.TransparentZones.Count > 0)
                     chk = true;
                 else
                     chk = false;

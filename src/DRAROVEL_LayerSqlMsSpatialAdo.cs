@@ -322,10 +322,9 @@ namespace LorlaRel.NDK
 		{
 			// New tables are always created with the geography type, whatever geometry type this
 			// layer uses.
-			DRAROVEL_LayerSqlMsSpatialAdo ret = this ;
 			try
 			{
-				oGisDb.sqlBuild( _path, _extent, _type, @"geography", ret.Name ) ;
+				oGisDb.sqlBuild( _path, _extent, _type, @"geography", Name ) ;
 			}
 			finally
 			{
