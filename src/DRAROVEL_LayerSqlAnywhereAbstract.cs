@@ -2137,7 +2137,7 @@ namespace LorlaRel.NDK
             )
         {
             DRAROVEL_Extent ext ;
-            string tmp, tmp1, tmp2;
+            string tmp, tmp1, de9iPattern;
             bool fl   ;
             string de9iExpanded;
 
@@ -2193,18 +2193,18 @@ namespace LorlaRel.NDK
                 {
                     tmp1 = Format(GisSqlAnywhereWrn.Wrn_FB4, new object[] { GisExportWKB2Hex(_shape), srId });
 
-                    tmp2 = _de9i;
+                    de9iPattern = _de9i;
                     // This pads the DE-9IM pattern to nine characters. For example, a 7-character
                     // pattern gets two filler tokens appended. A pattern already 9 or more long is
                     // left unchanged.
                     for (int i = LorlaRel.NDK.__Global.StringFirst(), k = 9 - LorlaRel.NDK.__Global.StringLast(_de9i); i <= k; ++i)
-                        tmp2 += GisSqlAnywhereWrn.Wrn_FB5;
+                        de9iPattern += GisSqlAnywhereWrn.Wrn_FB5;
 
-                    de9iExpanded = Format( GisSqlAnywhereWrn.Wrn_FB6, new object[] { tmp1, nameColumnGeometry, tmp2 } );
+                    de9iExpanded = Format( GisSqlAnywhereWrn.Wrn_FB6, new object[] { tmp1, nameColumnGeometry, de9iPattern } );
                 }
                 else
                 {
-                    tmp1 = "";  tmp2 = ""; de9iExpanded = "";
+                    tmp1 = "";  de9iPattern = ""; de9iExpanded = "";
                 }
 
                 if ( GisIsWholeWorld( cursorState[_cursor].curRawExtent ) ||
