@@ -7,8 +7,8 @@ namespace LorlaRel.NDK
     {
         #region Named commands
 
-        // The pieces look some commands up by name. Their texts are not in the first commit and
-        // a name cannot be matched to a numbered slot, so each name has its own slot after the
+        // The other parts of this class look some commands up by name. Their texts are not known
+        // and a name cannot be matched to a numbered slot, so each name has its own slot after the
         // numbered ones (0..253), in the order below, and its text is a placeholder made from
         // the name (see addNamedCommands).
 
@@ -71,7 +71,7 @@ namespace LorlaRel.NDK
 
         #region Named texts
 
-        // Texts of the SDE layer that the first commit names but does not hold: as in
+        // Texts of the SDE layer that the code names but whose values are not known: as in
         // GisSqlAnywhereWrn, each text stands as its own key.
 
         /// <summary>Sub-fields of the internal coordinate system, by position.</summary>
