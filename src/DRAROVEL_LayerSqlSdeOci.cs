@@ -45,14 +45,12 @@ namespace LorlaRel.NDK
 		)
 		{
 			
-			DRAROVEL_LayerSqlSdeOci self;
-			self = this;
 			try 
 			{
 				Object oGeometry;
-				if ( self.storTypeIsSdoGeometry() )
+				if ( storTypeIsSdoGeometry() )
 				{
-					GSDO = oGisDb.sqlQueryGetGeomObj(self.getCmdGEOMETRY(), _cursor);
+					GSDO = oGisDb.sqlQueryGetGeomObj(getCmdGEOMETRY(), _cursor);
 					LorlaRel.NDK.DRAROVEL_SdoGeometry SDOGeo;
 					SDOGeo = (LorlaRel.NDK.DRAROVEL_SdoGeometry) GSDO;
 					// A NULL geometry column leaves currShape unchanged.
@@ -62,7 +60,7 @@ namespace LorlaRel.NDK
 					}
 					// The shape type comes from the SDO GType, not from _shapetype. The matching
 					// per-cursor shape object is reused instead of allocating one per row.
-					switch (self.getShapeTypeFromSDO(SDOGeo.GType))
+					switch (getShapeTypeFromSDO(SDOGeo.GType))
 					{
 						case DRAROVEL_ShapeType.gisShapeTypePoint:
 							cursorSql[_cursor].currPoint.Recreate(null, null, false, _uid, this, DefaultDimension)   ;
@@ -96,7 +94,7 @@ namespace LorlaRel.NDK
 				}
 				else
 				{
-					oGeometry = oGisDb.sqlQueryGetGeomVAR(self.getCmdGEOMETRY(), "", _cursor, false)
+					oGeometry = oGisDb.sqlQueryGetGeomVAR(getCmdGEOMETRY(), "", _cursor, false)
 						;
 					// The previous shape is freed before a new one is created, because the
 					// factories below return fresh objects.
@@ -106,11 +104,11 @@ namespace LorlaRel.NDK
 					try 
 					{
 						if ( (
-							self.storTypeIsBinary() || 
-							self.storTypeIsLob() ) || 
-							self.storTypeIsStGeometry() )
+							storTypeIsBinary() || 
+							storTypeIsLob() ) || 
+							storTypeIsStGeometry() )
 						{
-							cursorSql[_cursor].currShape = self.createFromSCB(oGeometry, _shapetype, _points, _uid);
+							cursorSql[_cursor].currShape = createFromSCB(oGeometry, _shapetype, _points, _uid);
 						}
 						else
 						{
@@ -187,9 +185,7 @@ namespace LorlaRel.NDK
 		}
 		protected internal override void sqlTableAppend(int _id, string _table)
 		{
-			DRAROVEL_LayerSqlSdeOci self;
-			self = this;
-			self.macroTableAppend(_id, _table);
+			macroTableAppend(_id, _table);
 		}
 		protected internal override void sqlTableOpenWrite(
 			int          _id     ,
@@ -198,9 +194,7 @@ namespace LorlaRel.NDK
 			int          _uidVal
 		)
 		{
-			DRAROVEL_LayerSqlSdeOci self;
-			self = this;
-			oGisDb.sqlTableOpenWrite(_id, self.prepareUpdateCommand(_table, _uidCol));
+			oGisDb.sqlTableOpenWrite(_id, prepareUpdateCommand(_table, _uidCol));
 			oGisDb.sqlTableSetField(_id, _uidCol, _uidVal, 1);
 		}
 		protected internal override void sqlTableSetGeometry(int _id, string _name, DRAROVEL_Shape _shp)
@@ -217,13 +211,11 @@ namespace LorlaRel.NDK
 		/// </summary>
 		protected internal override string sqlQueryNameGEOUID(int _cursor)
 		{
-			DRAROVEL_LayerSqlSdeOci self;
-			self = this;
 			if (fixGEOUID < 0)
 			{
-				fixGEOUID = oGisDb.sqlQueryNameGEOUID(self.getCmdGEOUID(0), self.getCmdGEOUID(1), _cursor);
+				fixGEOUID = oGisDb.sqlQueryNameGEOUID(getCmdGEOUID(0), getCmdGEOUID(1), _cursor);
 			}
-			string result = self.getCmdGEOUID(fixGEOUID);
+			string result = getCmdGEOUID(fixGEOUID);
 			return result;
 		}
 		protected internal override Object sqlQueryGetGEOUID(int _cursor)
@@ -233,9 +225,7 @@ namespace LorlaRel.NDK
 		}
 		protected internal override Object sqlQueryGetNUMOFPTS(int _cursor)
 		{
-			DRAROVEL_LayerSqlSdeOci self;
-			self = this;
-			Object result = oGisDb.sqlQueryGetField(self.getCmdNUMOFPTS(), _cursor);
+			Object result = oGisDb.sqlQueryGetField(getCmdNUMOFPTS(), _cursor);
 			return result;
 		}
 		/// <summary>
@@ -244,8 +234,6 @@ namespace LorlaRel.NDK
 		/// </summary>
 		protected internal Object getSDOFromShape(DRAROVEL_Shape _shape)
 		{
-			DRAROVEL_LayerSqlSdeOci self;
-			self = this;
 			DRAROVEL_SdoGeometry SDOGeo;
 			Object result = null;
 			if (_shape == null)
@@ -258,7 +246,7 @@ namespace LorlaRel.NDK
 			SDOGeo.ElemInfoLen = 0;
 			SDOGeo.CoordsLen = 0;
 			SDOGeo.HasPoint = false;
-			SDOGeo.Srid = self.getSDE_AuthSRID();
+			SDOGeo.Srid = getSDE_AuthSRID();
 			// The lock is released in the finally block, even if encoding throws.
 			_shape.Lock(DRAROVEL_Lock.gisLockProjection);
 			try 
@@ -266,13 +254,13 @@ namespace LorlaRel.NDK
 				switch (_shape.ShapeType)
 				{
 					case DRAROVEL_ShapeType.gisShapeTypePoint:
-						self.setSdoGeoPoint(_shape, SDOGeo);
+						setSdoGeoPoint(_shape, SDOGeo);
 						break;
 					case DRAROVEL_ShapeType.gisShapeTypeMultiPoint:
 						// GType is FDimension * 1000 + kind. For example, a 2D multipoint gives
 						// 2005 and a 3D polygon gives 3003.
 						SDOGeo.GType = FDimension * 1000 + 5;
-						self.setSdoGeoMultiPoint(_shape, SDOGeo);
+						setSdoGeoMultiPoint(_shape, SDOGeo);
 						break;
 					case DRAROVEL_ShapeType.gisShapeTypeArc:
 						if (_shape.GetNumParts() == 1)
@@ -283,7 +271,7 @@ namespace LorlaRel.NDK
 						{
 							SDOGeo.GType = FDimension * 1000 + 6;
 						}
-						self.setSdoGeoArc(_shape, SDOGeo);
+						setSdoGeoArc(_shape, SDOGeo);
 						break;
 					case DRAROVEL_ShapeType.gisShapeTypePolygon:
 						if (_shape.GetNumParts() == 1)
@@ -294,11 +282,11 @@ namespace LorlaRel.NDK
 						{
 							SDOGeo.GType = FDimension * 1000 + 7;
 						}
-						self.setSdoGeoPolygon(_shape, SDOGeo);
+						setSdoGeoPolygon(_shape, SDOGeo);
 						break;
 					case DRAROVEL_ShapeType.gisShapeTypeComplex:
 						SDOGeo.GType = FDimension * 1000 + 4;
-						self.setSdoGeoComplex(_shape, SDOGeo);
+						setSdoGeoComplex(_shape, SDOGeo);
 						// Any other shape type leaves the object reset, with no elements and no
 						// GType set here.
 						break;
@@ -422,42 +410,36 @@ namespace LorlaRel.NDK
 		}
 		private void setSdoGeoPointBasic(DRAROVEL_Shape a, DRAROVEL_SdoGeometry b)
 		{
-			DRAROVEL_LayerSqlSdeOci self;
-			self = this;
-			self.fAddElement(b.CoordsLen + 1, 1, 1, b);
-			self.encodePoint3D(a.GetPoint3D(0, 0), b);
+			fAddElement(b.CoordsLen + 1, 1, 1, b);
+			encodePoint3D(a.GetPoint3D(0, 0), b);
 		}
 		private void setSdoGeoMultiPoint(DRAROVEL_Shape a, DRAROVEL_SdoGeometry b)
 		{
-			DRAROVEL_LayerSqlSdeOci self;
-			self = this;
-			self.fAddElement(b.CoordsLen + 1, 1, a.GetPartSize(0), b);
+			fAddElement(b.CoordsLen + 1, 1, a.GetPartSize(0), b);
 			int i = 0;
 			int _stop = a.GetPartSize(0) - 1;
 			if (i <= _stop)
 			do
 			{
-				self.encodePoint3D(a.GetPoint3D(0, i), b);
+				encodePoint3D(a.GetPoint3D(0, i), b);
 			}
 			while (++i <= _stop);
 		}
 		private void setSdoGeoArc(DRAROVEL_Shape a, DRAROVEL_SdoGeometry b)
 		{
-			DRAROVEL_LayerSqlSdeOci self;
-			self = this;
 			int i = 0;
 			int j;
 			int _stop = 0;
 			int _partStop;
 			if (a.GetNumParts() == 1)
 			{
-				self.fAddElement(b.CoordsLen + 1, 2, 1, b);
+				fAddElement(b.CoordsLen + 1, 2, 1, b);
 				i = 0;
 				_stop = a.GetPartSize(0) - 1;
 				if (i <= _stop)
 				do
 				{
-					self.encodePoint3D(a.GetPoint3D(0, i), b);
+					encodePoint3D(a.GetPoint3D(0, i), b);
 				}
 				while (++i <= _stop);
 			}
@@ -468,13 +450,13 @@ namespace LorlaRel.NDK
 				if (i <= _stop)
 				do
 				{
-					self.fAddElement(b.CoordsLen + 1, 2, 1, b);
+					fAddElement(b.CoordsLen + 1, 2, 1, b);
 					j = 0;
 					_partStop = a.GetPartSize(i) - 1;
 					if (j <= _partStop)
 					do
 					{
-						self.encodePoint3D(a.GetPoint3D(i, j), b);
+						encodePoint3D(a.GetPoint3D(i, j), b);
 					}
 					while (++j <= _partStop);
 				}
@@ -530,8 +512,6 @@ namespace LorlaRel.NDK
 		/// </summary>
 		private void setSdoGeoPolygon(DRAROVEL_Shape a, DRAROVEL_SdoGeometry b)
 		{
-			DRAROVEL_LayerSqlSdeOci self;
-			self = this;
 			int i;
 			int ib = 0;
 			int ip;
@@ -543,8 +523,8 @@ namespace LorlaRel.NDK
 			// A single part is always treated as an exterior ring (1003).
 			if (a.GetNumParts() == 1)
 			{
-				self.fAddElement(b.CoordsLen + 1, 1003, 1, b);
-				iscw = self.isClockWise(a, 0);
+				fAddElement(b.CoordsLen + 1, 1003, 1, b);
+				iscw = isClockWise(a, 0);
 				if (iscw)
 				{
 					i = a.GetPartSize(0) - 1;
@@ -552,7 +532,7 @@ namespace LorlaRel.NDK
 					if (i >= _stop)
 					do
 					{
-						self.encodePoint3D(a.GetPoint3D(0, i), b);
+						encodePoint3D(a.GetPoint3D(0, i), b);
 					}
 					while (--i >= _stop);
 				}
@@ -563,7 +543,7 @@ namespace LorlaRel.NDK
 					if (i <= _stop)
 					do
 					{
-						self.encodePoint3D(a.GetPoint3D(0, i), b);
+						encodePoint3D(a.GetPoint3D(0, i), b);
 					}
 					while (++i <= _stop);
 				}
@@ -583,13 +563,13 @@ namespace LorlaRel.NDK
 						it = topo.PartStatus(a as DRAROVEL_ShapePolygon, i, ref ib);
 						if (it >= 0)
 						{
-							self.fAddElement(b.CoordsLen + 1, 1003, 1, b);
+							fAddElement(b.CoordsLen + 1, 1003, 1, b);
 						}
 						else
 						{
-							self.fAddElement(b.CoordsLen + 1, 2003, 1, b);
+							fAddElement(b.CoordsLen + 1, 2003, 1, b);
 						}
-						iscw = self.isClockWise(a, i);
+						iscw = isClockWise(a, i);
 						// Reverse an exterior ring that is clockwise, or an interior ring that is
 						// counterclockwise.
 						if (it >= 0 && iscw || it < 0 && !iscw)
@@ -599,7 +579,7 @@ namespace LorlaRel.NDK
 							if (ip >= _partStop)
 							do
 							{
-								self.encodePoint3D(a.GetPoint3D(i, ip), b);
+								encodePoint3D(a.GetPoint3D(i, ip), b);
 							}
 							while (--ip >= _partStop);
 						}
@@ -610,7 +590,7 @@ namespace LorlaRel.NDK
 							if (ip <= _partStop)
 							do
 							{
-								self.encodePoint3D(a.GetPoint3D(i, ip), b);
+								encodePoint3D(a.GetPoint3D(i, ip), b);
 							}
 							while (++ip <= _partStop);
 						}
@@ -630,8 +610,6 @@ namespace LorlaRel.NDK
 		/// </summary>
 		private void setSdoGeoComplex(LorlaRel.NDK.DRAROVEL_Shape a, DRAROVEL_SdoGeometry b)
 		{
-			DRAROVEL_LayerSqlSdeOci self;
-			self = this;
 			int i = 0;
 			LorlaRel.NDK.DRAROVEL_Shape shp ;
 			int _stop = (a as DRAROVEL_ShapeComplex).ShapesCount - 1;
@@ -646,19 +624,19 @@ namespace LorlaRel.NDK
 				switch (shp.ShapeType)
 				{
 					case DRAROVEL_ShapeType.gisShapeTypePoint:
-						self.setSdoGeoPointBasic(shp, b);
+						setSdoGeoPointBasic(shp, b);
 						break;
 					case DRAROVEL_ShapeType.gisShapeTypeMultiPoint:
-						self.setSdoGeoMultiPoint(shp, b);
+						setSdoGeoMultiPoint(shp, b);
 						break;
 					case DRAROVEL_ShapeType.gisShapeTypeArc:
-						self.setSdoGeoArc(shp, b);
+						setSdoGeoArc(shp, b);
 						break;
 					case DRAROVEL_ShapeType.gisShapeTypePolygon:
-						self.setSdoGeoPolygon(shp, b);
+						setSdoGeoPolygon(shp, b);
 						break;
 					case DRAROVEL_ShapeType.gisShapeTypeComplex:
-						self.setSdoGeoComplex(shp, b);
+						setSdoGeoComplex(shp, b);
 						break;
 				}
 			}
@@ -669,10 +647,8 @@ namespace LorlaRel.NDK
 		/// </summary>
 		private int getSDE_AuthSRID()
 		{
-			DRAROVEL_LayerSqlSdeOci self;
-			self = this;
 			try {
-				return LorlaRel.RTL.__Global.StrToInt(self.getSRID());
+				return LorlaRel.RTL.__Global.StrToInt(getSRID());
 			}
 			catch (System.Exception) {
 				return 0;

@@ -92,7 +92,6 @@ namespace LorlaRel.NDK
 		/// <param name="_cursor">cursor index</param>
 		protected internal void readShape(int _cursor)
 		{
-			DRAROVEL_LayerVectorUDF self = this;
 			var shape = default(DRAROVEL_Shape);
 			DRAROVEL_GetShapeGeometryEventArgs args;
 			object tmp;
@@ -130,9 +129,9 @@ namespace LorlaRel.NDK
 			// In memory, the shape is copied into the layer and the host's object is freed. The
 			// layer's own UID becomes the last UID, so it can differ from the UID sent to the
 			// host.
-			if (self.InMemory)
+			if (InMemory)
 			{
-				cursorUdf[_cursor].currShape = self.AddShape(shape);
+				cursorUdf[_cursor].currShape = AddShape(shape);
 				tmp = shape;
 				__Global.FreeObject(ref tmp);
 				shape = (DRAROVEL_Shape)tmp;
@@ -183,7 +182,7 @@ namespace LorlaRel.NDK
 				}
 				// An edited version of the shape, when one exists, replaces the freshly read copy,
 				// so pending edits win over host data.
-				cursorUdf[_cursor].currShape = (DRAROVEL_Shape)self.getEdited(cursorUdf[_cursor].currShape);
+				cursorUdf[_cursor].currShape = (DRAROVEL_Shape)getEdited(cursorUdf[_cursor].currShape);
 			}
 			// The UID advances after every read that produces a shape, so the next read asks the
 			// host for the following UID. Reads that yield no shape leave it unchanged. With a
@@ -194,10 +193,9 @@ namespace LorlaRel.NDK
 		/// <inheritdoc/>
 		protected internal override object getFieldInternal(  int  _uid,  String  _field,  int _cursor )
 		{
-			DRAROVEL_LayerVectorUDF self = this;
 			object result = default(object);
 			DRAROVEL_GetShapeFieldEventArgs args;
-			if (self.InMemory)
+			if (InMemory)
 				result = base.getFieldInternal(_uid, _field, _cursor);
 			else
 				if (FOnGetShapeField != null)
@@ -223,7 +221,6 @@ namespace LorlaRel.NDK
 		/// <inheritdoc/>
 		protected internal override void  setUp (  )
 		{
-			DRAROVEL_LayerVectorUDF self = this;
 			DRAROVEL_GetShapeFieldEventArgs fieldArgs;
 			DRAROVEL_LayerEofEventArgs eofArgs;
 			object tmp;
@@ -240,7 +237,7 @@ namespace LorlaRel.NDK
 			if (FOnGetLayerStructure != null)
 				FOnGetLayerStructure.Invoke(this, new EventArgs());
 
-			if (self.InMemory)
+			if (InMemory)
 			{
 				FSubType = __Global.ConvertSubTypeSet(__Global.ConvertSubTypeSet(FSubType) +
 					new Set<DRAROVEL_LayerSubType> { DRAROVEL_LayerSubType.Temporary });
@@ -262,7 +259,7 @@ namespace LorlaRel.NDK
 						FOnLayerMoveNext.Invoke(this, new DRAROVEL_LayerMoveNextEventArgs(0
 							));
 
-					self.readShape(0);
+					readShape(0);
 					if (cursorUdf[0].currShape == null)
 					{
 						cursorUdf[0].isEof     = true ;
@@ -271,14 +268,14 @@ namespace LorlaRel.NDK
 
 					// Every declared field is copied into the stored shape. With no field handler
 					// the value is unassigned rather than skipped.
-					for (int loopVar = 0, stopVar = self.Fields.Count - 1; loopVar <= stopVar; loopVar++)
+					for (int loopVar = 0, stopVar = Fields.Count - 1; loopVar <= stopVar; loopVar++)
 					{
 						int i = loopVar;
 
 						object f ;
 						if (FOnGetShapeField != null)
 						{
-							fieldArgs = new DRAROVEL_GetShapeFieldEventArgs((((self.Fields[i]) as DRAROVEL_FieldInfo)).Name, cursorUdf[0].currShape.Uid, 0);
+							fieldArgs = new DRAROVEL_GetShapeFieldEventArgs((((Fields[i]) as DRAROVEL_FieldInfo)).Name, cursorUdf[0].currShape.Uid, 0);
 							try
 							{
 								FOnGetShapeField.Invoke(this, fieldArgs);
@@ -294,7 +291,7 @@ namespace LorlaRel.NDK
 						else
 							f = LorlaRel.RTL.__Global.Unassigned();
 
-						cursorUdf[0].currShape.SetField((((self.Fields[i]) as DRAROVEL_FieldInfo)).Name, f);
+						cursorUdf[0].currShape.SetField((((Fields[i]) as DRAROVEL_FieldInfo)).Name, f);
 
 					}
 
@@ -321,10 +318,10 @@ namespace LorlaRel.NDK
 				// treated as pending changes.
 				FSubType = __Global.ConvertSubTypeSet(__Global.ConvertSubTypeSet(FSubType) +
 					new Set<DRAROVEL_LayerSubType> { DRAROVEL_LayerSubType.Persistent });
-				for (int loopVar = 0, stopVar = self.Fields.Count - 1; loopVar <= stopVar; loopVar++)
+				for (int loopVar = 0, stopVar = Fields.Count - 1; loopVar <= stopVar; loopVar++)
 				{
 					int i = loopVar;
-					(((self.Fields[i]) as DRAROVEL_FieldInfo)).Saved = true;
+					(((Fields[i]) as DRAROVEL_FieldInfo)).Saved = true;
 				}
 			}
 
@@ -423,7 +420,6 @@ namespace LorlaRel.NDK
 		/// <inheritdoc/>
 		protected internal override void  cursorNext ( int _cursor )
 		{
-			DRAROVEL_LayerVectorUDF self = this;
 			int wCnt;
 
 			try
@@ -448,7 +444,7 @@ namespace LorlaRel.NDK
 					// current shape is cleared and the loop ends without setting EOF, so the
 					// caller sees no shape.
 					if ((wCnt % 1000) == 0)
-						if (self.HourglassShake())
+						if (HourglassShake())
 						{
 							cursorUdf[_cursor].currShape = null;
 							break;
@@ -456,7 +452,7 @@ namespace LorlaRel.NDK
 
 					cursorUdf[_cursor].currShape = null;
 
-					self.readShape(_cursor);
+					readShape(_cursor);
 					// A null shape from the geometry handler, or one of an unsupported type, ends
 					// the result set. Later calls then report EOF even if the host has not raised
 					// it.
@@ -474,7 +470,7 @@ namespace LorlaRel.NDK
 					// The scope test is applied only to editable shapes, to queries given a
 					// reference shape, and, while the viewer paints, to shapes with a non-zero
 					// smart size. Any other shape is returned without checking the scope.
-					if ((cursorUdf[_cursor].currShape.IsEditable || (cursorState[_cursor].curShape != null) || (((self.Viewer != null) ? self.Viewer.InPaint : false) && (cursorUdf[_cursor].currShape.SmartSize != 0))) && (!isInScope(cursorUdf[_cursor].currShape, _cursor)))
+					if ((cursorUdf[_cursor].currShape.IsEditable || (cursorState[_cursor].curShape != null) || (((Viewer != null) ? Viewer.InPaint : false) && (cursorUdf[_cursor].currShape.SmartSize != 0))) && (!isInScope(cursorUdf[_cursor].currShape, _cursor)))
 						 continue;
 
 					return;
@@ -490,10 +486,9 @@ namespace LorlaRel.NDK
 		/// <inheritdoc/>
 		protected internal override bool  cursorEof ( int _cursor )
 		{
-			DRAROVEL_LayerVectorUDF self = this;
 			bool result = default(bool);
 			DRAROVEL_LayerEofEventArgs args;
-			if (self.InMemory)
+			if (InMemory)
 				result = base.cursorEof(_cursor);
 			else
 				if (FOnLayerEof != null)
@@ -566,14 +561,13 @@ namespace LorlaRel.NDK
 		///<inheritdoc/>
 		public override void RecalcExtent()
 		{
-			DRAROVEL_LayerVectorUDF self = this;
 			DRAROVEL_Extent   ext;	// temporary variable
 			DRAROVEL_GetLayerExtentEventArgs args;
 
 			ext = __Global.GisNoWorld();
 
 			// prevent failure on forward only dynamically loaded layers
-			if ( self.Items.Count > 0 )
+			if ( Items.Count > 0 )
 			{
 				base.RecalcExtent();
 				return;
@@ -597,7 +591,7 @@ namespace LorlaRel.NDK
 				if (__Global.GisIsSameExtent(ext, __Global.GisNoWorld()))
 					base.RecalcExtent();
 				else
-					self.Extent = ext;
+					Extent = ext;
 			}
 			else
 				base.RecalcExtent();
@@ -675,7 +669,6 @@ namespace LorlaRel.NDK
 		/// </returns>
 		public override Int32 GetLastUid()
 		{
-			DRAROVEL_LayerVectorUDF self = this;
 			DRAROVEL_Shape shp;
 			string sCurrScope;
 			DRAROVEL_GetLayerLastShapeUidEventArgs args;
@@ -697,7 +690,7 @@ namespace LorlaRel.NDK
 			}
 			else
 			{
-				sCurrScope = self.Scope;
+				sCurrScope = Scope;
 				// The scan goes through cursor 0, and the caller's scope is restored afterwards
 				// even if the scan fails.
 				try
@@ -720,7 +713,7 @@ namespace LorlaRel.NDK
 							lastUid = 0;
 					}
 				}
-				finally{self.Scope = sCurrScope;}
+				finally{Scope = sCurrScope;}
 			}
 
 			return lastUid;

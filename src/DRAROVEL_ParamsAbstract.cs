@@ -61,15 +61,13 @@ namespace LorlaRel.NDK
 		/// </returns>               
 		public DRAROVEL_ParamsAbstract CreateCopy()
 		{
-			var self = this as DRAROVEL_ParamsAbstract;
-
 			// The copy is built from the runtime type, so every concrete subclass needs a public
 			// parameterless constructor or this cast yields null.
-			var obj = Activator.CreateInstance(self.GetType()) as DRAROVEL_ParamsAbstract;
+			var obj = Activator.CreateInstance(GetType()) as DRAROVEL_ParamsAbstract;
 
 			// The serial is copied first, but Assign then calls Touch, so the copy ends one serial
 			// ahead of the source rather than equal to it.
-			obj.FSerial = self.Serial;
+			obj.FSerial = Serial;
 
 			obj.Assign(this);
 

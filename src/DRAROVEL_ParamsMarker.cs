@@ -167,12 +167,10 @@ namespace LorlaRel.NDK
 
         protected double getSymbolRotate()
         {
-            var _this = this;
-
             // The effective angle comes from GetParamRotate, which is given both the fixed value
             // and the field reference. SymbolRotate can therefore differ from the raw
             // fSymbolRotate last stored.
-            var result = _this.GetParamRotate( fSymbolRotate, fSymbolRotateEx ) ;
+            var result = GetParamRotate( fSymbolRotate, fSymbolRotateEx ) ;
             return result;
         }
 
@@ -187,11 +185,9 @@ namespace LorlaRel.NDK
 
         protected int getSize()
         {
-          var _this = this;
-
           // GetParamSize likewise combines the fixed size with the SizeEx field reference, so Size
           // can differ from the raw fSize.
-          var result = _this.GetParamSize( fSize, fSizeEx ) ;
+          var result = GetParamSize( fSize, fSizeEx ) ;
           return result;
         }
 
@@ -288,8 +284,7 @@ namespace LorlaRel.NDK
         {
             get
             {
-                var _this = this;
-                var result = _this.getSymbolRotate() ;
+                var result = getSymbolRotate() ;
                 return result;
             }
             set
@@ -337,9 +332,7 @@ namespace LorlaRel.NDK
         {
             get
             {
-                var _this = this;
-
-                var result = _this.getSize() ;
+                var result = getSize() ;
                 return result;
             }
             set
@@ -390,8 +383,6 @@ namespace LorlaRel.NDK
         public override void LoadFromIni(DRAROVEL_Ini _ini)
         {
 
-            var _this = this;
-
             // LoadFromIni holds GisSyncRoot because the ini context in __Global is shared. Two
             // loads at once would mix their key tables.
             lock (__Global.GisSyncRoot)
@@ -403,105 +394,105 @@ namespace LorlaRel.NDK
                 {
                     __Global.iniCtx.Add( "Marker.Style",
                             new T_readMarker(
-                               _this.setStyle,
-                               _this.Style
+                               setStyle,
+                               Style
                               ));
                     __Global.iniCtx.Add( "Marker.Size",
                             new T_readInteger(
-                               _this.setSize,
-                               _this.Size
+                               setSize,
+                               Size
                               ));
                     // Field references are handed over as objects, and the reader fills the
                     // existing SizeEx in place.
                     __Global.iniCtx.Add( "Marker.SizeField",
                            new T_readField( _ini,
-                               _this.SizeEx,
-                               _this.SizeEx
+                               SizeEx,
+                               SizeEx
                               ));
                     __Global.iniCtx.Add( "Marker.Color",
                             new T_readColor(
-                               _this.setColor,
-                               _this.Color
+                               setColor,
+                               Color
                               ));
                     __Global.iniCtx.Add( "Marker.ColorField",
                            new T_readField( _ini,
-                               _this.ColorEx,
-                               _this.ColorEx
+                               ColorEx,
+                               ColorEx
                               ));
                     __Global.iniCtx.Add( "Marker.Bitmap",
                             new T_readBitmapSafe(
-                               _this.setBitmapSafe,
-                               _this.RestoreBitmap()
+                               setBitmapSafe,
+                               RestoreBitmap()
                               ));
                     __Global.iniCtx.Add( "Marker.Pattern",
                             new T_readPattern(
-                               _this.setPattern,
-                               _this.Pattern
+                               setPattern,
+                               Pattern
                               ));
                     __Global.iniCtx.Add( "Marker.Symbol",
                             new T_readSymbol(
-                               _this.setSymbol,
-                               _this.Symbol
+                               setSymbol,
+                               Symbol
                               ));
                     __Global.iniCtx.Add( "Marker.SymbolRotate",
                             new T_readFloat(
-                               _this.setSymbolRotate,
-                               _this.SymbolRotate
+                               setSymbolRotate,
+                               SymbolRotate
                               ));
                     __Global.iniCtx.Add( "Marker.SymbolRotateField",
                            new T_readField( _ini,
-                               _this.SymbolRotateEx,
-                               _this.SymbolRotateEx
+                               SymbolRotateEx,
+                               SymbolRotateEx
                               ));
                     __Global.iniCtx.Add( "Marker.OutlineStyle",
                          new T_readPen(
-                            _this.setOutlineStyle,
-                            _this.OutlineStyle
+                            setOutlineStyle,
+                            OutlineStyle
                            ));
                     __Global.iniCtx.Add( "Marker.OutlineSize",
                             new T_readInteger(
-                               _this.setOutlineWidth,
-                               _this.OutlineWidth
+                               setOutlineWidth,
+                               OutlineWidth
                               ));
                     __Global.iniCtx.Add( "Marker.OutlineSizeField",
                            new T_readField( _ini,
-                               _this.OutlineWidthEx,
-                               _this.OutlineWidthEx
+                               OutlineWidthEx,
+                               OutlineWidthEx
                               ));
                     __Global.iniCtx.Add( "Marker.OutlineColor",
                             new T_readColor(
-                               _this.setOutlineColor,
-                               _this.OutlineColor
+                               setOutlineColor,
+                               OutlineColor
                               ));
                     __Global.iniCtx.Add( "Marker.OutlineColorField",
                            new T_readField( _ini,
-                               _this.OutlineColorEx,
-                               _this.OutlineColorEx
+                               OutlineColorEx,
+                               OutlineColorEx
                               ));
                     __Global.iniCtx.Add( "Marker.OutlineBitmap",
                             new T_readBitmapSafe(
-                               _this.setOutlineBitmapSafe,
-                               _this.RestoreOutlineBitmap()
+                               setOutlineBitmapSafe,
+                               RestoreOutlineBitmap()
                               ));
                     __Global.iniCtx.Add( "Marker.OutlinePattern",
                             new T_readPattern(
-                               _this.setOutlinePattern,
-                               _this.OutlinePattern
+                               setOutlinePattern,
+                               OutlinePattern
                               ));
                     __Global.iniCtx.Add("Marker.SmartSize",
                             new T_readInteger(
-                            _this.setSmartSize,
-                            _this.SmartSize
+                            setSmartSize,
+                            SmartSize
                             ));
                     __Global.iniCtx.Add("Marker.SmartSizeField",
                             new T_readString(
-                            _this.setSmartSizeField,
-                            _this.SmartSizeField
+                            setSmartSizeField,
+                            SmartSizeField
                             ));
                     __Global.iniCtx.Add("Marker.ShowLegend",
                             new T_readBoolean(
-                            _this.setShowLegend,
-                            _this.ShowLegend
+                            setShowLegend,
+                            ShowLegend
                             ));
                 }
                 finally
@@ -516,50 +507,48 @@ namespace LorlaRel.NDK
         ///<inheritdoc/>
         public override void SaveToIni(DRAROVEL_Ini _ini)
         {
-            var _this = this;
-
             lock (__Global.GisSyncRoot)
             {
                 DRAROVEL_ParamsMarker src;
                 // The values to compare against are chosen here. When this is the root section's
                 // own marker, the baseline is a fresh default marker. For a per-shape marker, the
                 // baseline is the layer's marker.
-                if (((_this.GetRoot() as DRAROVEL_ParamsSectionVector).Marker == this))
+                if (((GetRoot() as DRAROVEL_ParamsSectionVector).Marker == this))
                     src = new DRAROVEL_ParamsMarker();
                 else
-                    src = (_this.GetRoot() as DRAROVEL_ParamsSectionVector).Marker;
+                    src = (GetRoot() as DRAROVEL_ParamsSectionVector).Marker;
 
                 try
                 {
                     // Each Write call is given the value and the baseline, so only differences
                     // from the baseline are kept. A shape entry that matches its layer adds no
                     // redundant keys.
-                    _ini.WriteMarker( "Marker.Style", _this.Style, src.Style); // marker code
-                    _ini.WriteInteger( "Marker.Size", _this.Size, src.Size);
-                    _this.SizeEx.WriteToIni( _ini, "Marker.SizeField", src.SizeEx);
-                    _ini.WriteColor( "Marker.Color", _this.Color, src.Color);
-                    _this.ColorEx.WriteToIni( _ini, "Marker.ColorField", src.ColorEx);
-                    _ini.WriteBitmap( "Marker.Bitmap", _this.RestoreBitmap(), src.RestoreBitmap());
-                    _ini.WritePattern( "Marker.Pattern", _this.Pattern, src.Pattern);
-                    _ini.WriteSymbol( "Marker.Symbol", _this.Symbol, src.Symbol);
-                    _ini.WriteFloat( "Marker.SymbolRotate", _this.SymbolRotate, src.SymbolRotate);
-                    _this.SymbolRotateEx.WriteToIni( _ini, "Marker.SymbolRotateField", src.SymbolRotateEx);
-                    _ini.WritePen( "Marker.OutlineStyle", _this.OutlineStyle, src.OutlineStyle);
-                    _ini.WriteInteger( "Marker.OutlineSize", _this.OutlineWidth, src.OutlineWidth);
-                    _this.OutlineWidthEx.WriteToIni( _ini, "Marker.OutlineSizeField", src.OutlineWidthEx);
-                    _ini.WriteColor( "Marker.OutlineColor", _this.OutlineColor, src.OutlineColor);
-                    _this.OutlineColorEx.WriteToIni( _ini, "Marker.OutlineColorField", src.OutlineColorEx);
-                    _ini.WriteBitmap( "Marker.OutlineBitmap", _this.RestoreOutlineBitmap(), src.RestoreOutlineBitmap());
-                    _ini.WritePattern( "Marker.OutlinePattern", _this.OutlinePattern, src.OutlinePattern);
-                    _ini.WriteInteger( "Marker.SmartSize", _this.SmartSize, src.SmartSize );
-                    _ini.WriteString("Marker.SmartSizeField", _this.SmartSizeField, src.SmartSizeField);
-                    _ini.WriteBoolean( "Marker.ShowLegend", _this.ShowLegend, src.ShowLegend );
+                    _ini.WriteMarker( "Marker.Style", Style, src.Style); // marker code
+                    _ini.WriteInteger( "Marker.Size", Size, src.Size);
+                    SizeEx.WriteToIni( _ini, "Marker.SizeField", src.SizeEx);
+                    _ini.WriteColor( "Marker.Color", Color, src.Color);
+                    ColorEx.WriteToIni( _ini, "Marker.ColorField", src.ColorEx);
+                    _ini.WriteBitmap( "Marker.Bitmap", RestoreBitmap(), src.RestoreBitmap());
+                    _ini.WritePattern( "Marker.Pattern", Pattern, src.Pattern);
+                    _ini.WriteSymbol( "Marker.Symbol", Symbol, src.Symbol);
+                    _ini.WriteFloat( "Marker.SymbolRotate", SymbolRotate, src.SymbolRotate);
+                    SymbolRotateEx.WriteToIni( _ini, "Marker.SymbolRotateField", src.SymbolRotateEx);
+                    _ini.WritePen( "Marker.OutlineStyle", OutlineStyle, src.OutlineStyle);
+                    _ini.WriteInteger( "Marker.OutlineSize", OutlineWidth, src.OutlineWidth);
+                    OutlineWidthEx.WriteToIni( _ini, "Marker.OutlineSizeField", src.OutlineWidthEx);
+                    _ini.WriteColor( "Marker.OutlineColor", OutlineColor, src.OutlineColor);
+                    OutlineColorEx.WriteToIni( _ini, "Marker.OutlineColorField", src.OutlineColorEx);
+                    _ini.WriteBitmap( "Marker.OutlineBitmap", RestoreOutlineBitmap(), src.RestoreOutlineBitmap());
+                    _ini.WritePattern( "Marker.OutlinePattern", OutlinePattern, src.OutlinePattern);
+                    _ini.WriteInteger( "Marker.SmartSize", SmartSize, src.SmartSize );
+                    _ini.WriteString("Marker.SmartSizeField", SmartSizeField, src.SmartSizeField);
+                    _ini.WriteBoolean( "Marker.ShowLegend", ShowLegend, src.ShowLegend );
                 }
                 finally
                 {
                     // The same test as above decides ownership. Only the temporary default is
                     // freed, never the root section's marker.
-                    if ((_this.GetRoot() as DRAROVEL_ParamsSectionVector).Marker == this) {
+                    if ((GetRoot() as DRAROVEL_ParamsSectionVector).Marker == this) {
                         object obj = src;
                         __Global.FreeObject( ref obj );
                     }
