@@ -200,9 +200,9 @@ namespace LorlaRel.NDK
 		protected internal override void sqlTableSetGeometry(int _id, string _name, DRAROVEL_Shape _shp)
 		{
 			Object oGeo;
-			Object foo = null;
-			_shp.ExportToWKB(ref foo);
-			oGeo = foo;
+			Object wkb = null;
+			_shp.ExportToWKB(ref wkb);
+			oGeo = wkb;
 			oGeo = LorlaRel.RTL.__Global.Unassigned();
 		}
 		/// <summary>
@@ -369,94 +369,94 @@ namespace LorlaRel.NDK
 		/// 1-based into Coords, which is why callers pass CoordsLen + 1. For example, after one 2D
 		/// point CoordsLen is 2, so the next element starts at 3.
 		/// </summary>
-		private void fAddElement(int a, int b, int c, DRAROVEL_SdoGeometry d)
+		private void fAddElement(int _offset, int _elementType, int _interpretation, DRAROVEL_SdoGeometry _geometry)
 		{
-			LorlaRel.RTL.__Global.SetLength(ref d.ElemInfo, d.ElemInfoLen + 3);
-			d.ElemInfo[d.ElemInfoLen] = a;
-			d.ElemInfo[d.ElemInfoLen + 1] = b;
-			d.ElemInfo[d.ElemInfoLen + 2] = c;
-			d.ElemInfoLen = d.ElemInfoLen + 3;
+			LorlaRel.RTL.__Global.SetLength(ref _geometry.ElemInfo, _geometry.ElemInfoLen + 3);
+			_geometry.ElemInfo[_geometry.ElemInfoLen] = _offset;
+			_geometry.ElemInfo[_geometry.ElemInfoLen + 1] = _elementType;
+			_geometry.ElemInfo[_geometry.ElemInfoLen + 2] = _interpretation;
+			_geometry.ElemInfoLen = _geometry.ElemInfoLen + 3;
 		}
 		/// <summary>
 		/// Writes FDimension ordinates per vertex: X and Y always, Z when FDimension is above 2,
 		/// and M when it is above 3. CoordsLen must advance by the same FDimension so that later
 		/// offsets stay aligned.
 		/// </summary>
-		private void encodePoint3D(LorlaRel.NDK.DRAROVEL_Point3D a, DRAROVEL_SdoGeometry b)
+		private void encodePoint3D(LorlaRel.NDK.DRAROVEL_Point3D _point, DRAROVEL_SdoGeometry _geometry)
 		{
-			LorlaRel.RTL.__Global.SetLength(ref b.Coords, b.CoordsLen + FDimension);
-			b.Coords[b.CoordsLen] = a.X;
-			b.Coords[b.CoordsLen + 1] = a.Y;
+			LorlaRel.RTL.__Global.SetLength(ref _geometry.Coords, _geometry.CoordsLen + FDimension);
+			_geometry.Coords[_geometry.CoordsLen] = _point.X;
+			_geometry.Coords[_geometry.CoordsLen + 1] = _point.Y;
 			if (FDimension > 2)
 			{
-				b.Coords[b.CoordsLen + 2] = a.Z;
+				_geometry.Coords[_geometry.CoordsLen + 2] = _point.Z;
 			}
 			if (FDimension > 3)
 			{
-				b.Coords[b.CoordsLen + 3] = a.M;
+				_geometry.Coords[_geometry.CoordsLen + 3] = _point.M;
 			}
-			b.CoordsLen = b.CoordsLen + FDimension;
+			_geometry.CoordsLen = _geometry.CoordsLen + FDimension;
 		}
 		/// <summary>
 		/// A lone point goes into the Point field with no element triple, unlike
 		/// setSdoGeoPointBasic, which is used inside collections where each member needs an
 		/// element.
 		/// </summary>
-		private void setSdoGeoPoint(DRAROVEL_Shape a, DRAROVEL_SdoGeometry b)
+		private void setSdoGeoPoint(DRAROVEL_Shape _shape, DRAROVEL_SdoGeometry _geometry)
 		{
-			b.HasPoint = true;
-			b.GType = FDimension * 1000 + 1;
-			b.Point = a.GetPoint3D(0, 0);
+			_geometry.HasPoint = true;
+			_geometry.GType = FDimension * 1000 + 1;
+			_geometry.Point = _shape.GetPoint3D(0, 0);
 		}
-		private void setSdoGeoPointBasic(DRAROVEL_Shape a, DRAROVEL_SdoGeometry b)
+		private void setSdoGeoPointBasic(DRAROVEL_Shape _shape, DRAROVEL_SdoGeometry _geometry)
 		{
-			fAddElement(b.CoordsLen + 1, 1, 1, b);
-			encodePoint3D(a.GetPoint3D(0, 0), b);
+			fAddElement(_geometry.CoordsLen + 1, 1, 1, _geometry);
+			encodePoint3D(_shape.GetPoint3D(0, 0), _geometry);
 		}
-		private void setSdoGeoMultiPoint(DRAROVEL_Shape a, DRAROVEL_SdoGeometry b)
+		private void setSdoGeoMultiPoint(DRAROVEL_Shape _shape, DRAROVEL_SdoGeometry _geometry)
 		{
-			fAddElement(b.CoordsLen + 1, 1, a.GetPartSize(0), b);
+			fAddElement(_geometry.CoordsLen + 1, 1, _shape.GetPartSize(0), _geometry);
 			int i = 0;
-			int _stop = a.GetPartSize(0) - 1;
+			int _stop = _shape.GetPartSize(0) - 1;
 			if (i <= _stop)
 			do
 			{
-				encodePoint3D(a.GetPoint3D(0, i), b);
+				encodePoint3D(_shape.GetPoint3D(0, i), _geometry);
 			}
 			while (++i <= _stop);
 		}
-		private void setSdoGeoArc(DRAROVEL_Shape a, DRAROVEL_SdoGeometry b)
+		private void setSdoGeoArc(DRAROVEL_Shape _shape, DRAROVEL_SdoGeometry _geometry)
 		{
 			int i = 0;
 			int j;
 			int _stop = 0;
 			int _partStop;
-			if (a.GetNumParts() == 1)
+			if (_shape.GetNumParts() == 1)
 			{
-				fAddElement(b.CoordsLen + 1, 2, 1, b);
+				fAddElement(_geometry.CoordsLen + 1, 2, 1, _geometry);
 				i = 0;
-				_stop = a.GetPartSize(0) - 1;
+				_stop = _shape.GetPartSize(0) - 1;
 				if (i <= _stop)
 				do
 				{
-					encodePoint3D(a.GetPoint3D(0, i), b);
+					encodePoint3D(_shape.GetPoint3D(0, i), _geometry);
 				}
 				while (++i <= _stop);
 			}
 			else
 			{
 				i = 0;
-				_stop = a.GetNumParts() - 1;
+				_stop = _shape.GetNumParts() - 1;
 				if (i <= _stop)
 				do
 				{
-					fAddElement(b.CoordsLen + 1, 2, 1, b);
+					fAddElement(_geometry.CoordsLen + 1, 2, 1, _geometry);
 					j = 0;
-					_partStop = a.GetPartSize(i) - 1;
+					_partStop = _shape.GetPartSize(i) - 1;
 					if (j <= _partStop)
 					do
 					{
-						encodePoint3D(a.GetPoint3D(i, j), b);
+						encodePoint3D(_shape.GetPoint3D(i, j), _geometry);
 					}
 					while (++j <= _partStop);
 				}
@@ -469,7 +469,7 @@ namespace LorlaRel.NDK
 		/// edge counts only when the ring repeats its first vertex at the end. A part with fewer
 		/// than two points gives 0 and reads as not clockwise.
 		/// </summary>
-		private bool isClockWise(DRAROVEL_Shape a, int b)
+		private bool isClockWise(DRAROVEL_Shape _shape, int _part)
 		{
 			int i = default(int), j = default(int);
 			double _sum = default(double);
@@ -480,21 +480,21 @@ namespace LorlaRel.NDK
 			// Shifting every vertex by the extent minimum keeps the products small for large map
 			// coordinates. The sign is unchanged, because translation does not change a ring's
 			// signed area.
-			DRAROVEL_Extent ext = a.ProjectedExtent;
+			DRAROVEL_Extent ext = _shape.ProjectedExtent;
 			fOffset.X = -ext.XMin;
-			ext = a.ProjectedExtent;
+			ext = _shape.ProjectedExtent;
 			fOffset.Y = -ext.YMin;
-			int n = a.GetPartSize(b);
+			int n = _shape.GetPartSize(_part);
 			i = 0;
 			int _stop = n - 2;
 			if (i <= _stop)
 			do
 			{
 				j = i + 1;
-				p = a.GetPoint(b, i);
+				p = _shape.GetPoint(_part, i);
 				p.X = p.X + fOffset.X;
 				p.Y = p.Y + fOffset.Y;
-				pt = a.GetPoint(b, j);
+				pt = _shape.GetPoint(_part, j);
 				pt.X = pt.X + fOffset.X;
 				pt.Y = pt.Y + fOffset.Y;
 				_sum += (pt.Y * p.X - p.Y * pt.X);
@@ -510,40 +510,40 @@ namespace LorlaRel.NDK
 		/// Outer rings are always written counterclockwise and inner rings clockwise. A ring is
 		/// reversed when its drawn direction does not match the direction its element type needs.
 		/// </summary>
-		private void setSdoGeoPolygon(DRAROVEL_Shape a, DRAROVEL_SdoGeometry b)
+		private void setSdoGeoPolygon(DRAROVEL_Shape _shape, DRAROVEL_SdoGeometry _geometry)
 		{
 			int i;
-			int ib = 0;
+			int parentPart = 0;
 			int ip;
-			int it = default(int);
+			int partStatus = default(int);
 			DRAROVEL_Topology topo;
 			bool iscw;
 			int _stop;
 			int _partStop;
 			// A single part is always treated as an exterior ring (1003).
-			if (a.GetNumParts() == 1)
+			if (_shape.GetNumParts() == 1)
 			{
-				fAddElement(b.CoordsLen + 1, 1003, 1, b);
-				iscw = isClockWise(a, 0);
+				fAddElement(_geometry.CoordsLen + 1, 1003, 1, _geometry);
+				iscw = isClockWise(_shape, 0);
 				if (iscw)
 				{
-					i = a.GetPartSize(0) - 1;
+					i = _shape.GetPartSize(0) - 1;
 					_stop = 0;
 					if (i >= _stop)
 					do
 					{
-						encodePoint3D(a.GetPoint3D(0, i), b);
+						encodePoint3D(_shape.GetPoint3D(0, i), _geometry);
 					}
 					while (--i >= _stop);
 				}
 				else
 				{
 					i = 0;
-					_stop = a.GetPartSize(0) - 1;
+					_stop = _shape.GetPartSize(0) - 1;
 					if (i <= _stop)
 					do
 					{
-						encodePoint3D(a.GetPoint3D(0, i), b);
+						encodePoint3D(_shape.GetPoint3D(0, i), _geometry);
 					}
 					while (++i <= _stop);
 				}
@@ -554,43 +554,43 @@ namespace LorlaRel.NDK
 				try 
 				{
 					i = 0;
-					_stop = a.GetNumParts() - 1;
+					_stop = _shape.GetNumParts() - 1;
 					if (i <= _stop)
 					do
 					{
 						// A non-negative status marks an exterior ring (1003), and a negative one
 						// marks an interior ring (2003).
-						it = topo.PartStatus(a as DRAROVEL_ShapePolygon, i, ref ib);
-						if (it >= 0)
+						partStatus = topo.PartStatus(_shape as DRAROVEL_ShapePolygon, i, ref parentPart);
+						if (partStatus >= 0)
 						{
-							fAddElement(b.CoordsLen + 1, 1003, 1, b);
+							fAddElement(_geometry.CoordsLen + 1, 1003, 1, _geometry);
 						}
 						else
 						{
-							fAddElement(b.CoordsLen + 1, 2003, 1, b);
+							fAddElement(_geometry.CoordsLen + 1, 2003, 1, _geometry);
 						}
-						iscw = isClockWise(a, i);
+						iscw = isClockWise(_shape, i);
 						// Reverse an exterior ring that is clockwise, or an interior ring that is
 						// counterclockwise.
-						if (it >= 0 && iscw || it < 0 && !iscw)
+						if (partStatus >= 0 && iscw || partStatus < 0 && !iscw)
 						{
-							ip = a.GetPartSize(i) - 1;
+							ip = _shape.GetPartSize(i) - 1;
 							_partStop = 0;
 							if (ip >= _partStop)
 							do
 							{
-								encodePoint3D(a.GetPoint3D(i, ip), b);
+								encodePoint3D(_shape.GetPoint3D(i, ip), _geometry);
 							}
 							while (--ip >= _partStop);
 						}
 						else
 						{
 							ip = 0;
-							_partStop = a.GetPartSize(i) - 1;
+							_partStop = _shape.GetPartSize(i) - 1;
 							if (ip <= _partStop)
 							do
 							{
-								encodePoint3D(a.GetPoint3D(i, ip), b);
+								encodePoint3D(_shape.GetPoint3D(i, ip), _geometry);
 							}
 							while (++ip <= _partStop);
 						}
@@ -608,15 +608,15 @@ namespace LorlaRel.NDK
 		/// Members are encoded in order into the same object, each adding its own element triples.
 		/// Null members are skipped, and nested complexes recurse.
 		/// </summary>
-		private void setSdoGeoComplex(LorlaRel.NDK.DRAROVEL_Shape a, DRAROVEL_SdoGeometry b)
+		private void setSdoGeoComplex(LorlaRel.NDK.DRAROVEL_Shape _shape, DRAROVEL_SdoGeometry _geometry)
 		{
 			int i = 0;
 			LorlaRel.NDK.DRAROVEL_Shape shp ;
-			int _stop = (a as DRAROVEL_ShapeComplex).ShapesCount - 1;
+			int _stop = (_shape as DRAROVEL_ShapeComplex).ShapesCount - 1;
 			if (i <= _stop)
 			do
 			{
-				shp = (a as DRAROVEL_ShapeComplex).GetShape(i);
+				shp = (_shape as DRAROVEL_ShapeComplex).GetShape(i);
 				if (shp == null)
 				{
 					continue;
@@ -624,19 +624,19 @@ namespace LorlaRel.NDK
 				switch (shp.ShapeType)
 				{
 					case DRAROVEL_ShapeType.gisShapeTypePoint:
-						setSdoGeoPointBasic(shp, b);
+						setSdoGeoPointBasic(shp, _geometry);
 						break;
 					case DRAROVEL_ShapeType.gisShapeTypeMultiPoint:
-						setSdoGeoMultiPoint(shp, b);
+						setSdoGeoMultiPoint(shp, _geometry);
 						break;
 					case DRAROVEL_ShapeType.gisShapeTypeArc:
-						setSdoGeoArc(shp, b);
+						setSdoGeoArc(shp, _geometry);
 						break;
 					case DRAROVEL_ShapeType.gisShapeTypePolygon:
-						setSdoGeoPolygon(shp, b);
+						setSdoGeoPolygon(shp, _geometry);
 						break;
 					case DRAROVEL_ShapeType.gisShapeTypeComplex:
-						setSdoGeoComplex(shp, b);
+						setSdoGeoComplex(shp, _geometry);
 						break;
 				}
 			}
