@@ -178,12 +178,10 @@ namespace LorlaRel.NDK
         /// <returns> font value</returns>
         protected Font getFont()
         {
-            DRAROVEL_ParamsLabel po = (DRAROVEL_ParamsLabel)this;
-
             Font retval = fFontLabel;
             // Reading the font also refreshes the stored colour from FontColorEx as a side effect.
             // The returned font itself does not depend on it.
-            fFontColorLabel = po.GetParamColor(fFontColorLabel, fFontColorEx);
+            fFontColorLabel = GetParamColor(fFontColorLabel, fFontColorEx);
             return retval;
         }
 
@@ -193,11 +191,9 @@ namespace LorlaRel.NDK
         /// <returns> color value</returns>
         protected Color getFontColor()
         {
-            DRAROVEL_ParamsLabel po = (DRAROVEL_ParamsLabel)this;
-
             // The colour is resolved through GetParamColor, so FontColorEx can override the fixed
             // fFontColorLabel.
-            Color retval = po.GetParamColor(fFontColorLabel, fFontColorEx);
+            Color retval = GetParamColor(fFontColorLabel, fFontColorEx);
 
             return retval;
         }
@@ -247,11 +243,9 @@ namespace LorlaRel.NDK
         /// <returns> rotation value</returns>
         protected double getRotate()
         {
-            DRAROVEL_ParamsLabel po = (DRAROVEL_ParamsLabel)this;
-
             // The rotation is resolved through GetParamRotate, so RotateEx can override the fixed
             // fLogo_Rotation.
-            double retval = po.GetParamRotate(fLogo_Rotation, fRotationEx);
+            double retval = GetParamRotate(fLogo_Rotation, fRotationEx);
             return retval;
         }
 
@@ -794,9 +788,7 @@ namespace LorlaRel.NDK
         {
             get
             {
-                DRAROVEL_ParamsLabel po = (DRAROVEL_ParamsLabel)this;
-
-                Font retval = po.getFont();
+                Font retval = getFont();
                 return retval;
             }
             set 
@@ -813,9 +805,7 @@ namespace LorlaRel.NDK
         {
             get
             {
-                DRAROVEL_ParamsLabel po = (DRAROVEL_ParamsLabel)this;
-
-                Color retval = po.getFontColor();
+                Color retval = getFontColor();
                 return retval;
             }
             set
@@ -876,9 +866,7 @@ namespace LorlaRel.NDK
         {
             get
             {
-                DRAROVEL_ParamsLabel po = (DRAROVEL_ParamsLabel)this;
-
-                double retval = po.getRotate();
+                double retval = getRotate();
                 return retval;
             }
             set
