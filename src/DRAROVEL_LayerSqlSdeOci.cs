@@ -215,18 +215,15 @@ namespace LorlaRel.NDK
 			{
 				fixGEOUID = oGisDb.sqlQueryNameGEOUID(getCmdGEOUID(0), getCmdGEOUID(1), _cursor);
 			}
-			string result = getCmdGEOUID(fixGEOUID);
-			return result;
+			return getCmdGEOUID(fixGEOUID);
 		}
 		protected internal override Object sqlQueryGetGEOUID(int _cursor)
 		{
-			Object result = oGisDb.sqlQueryGetGEOUID(sqlQueryNameGEOUID(_cursor), _cursor);
-			return result;
+			return oGisDb.sqlQueryGetGEOUID(sqlQueryNameGEOUID(_cursor), _cursor);
 		}
 		protected internal override Object sqlQueryGetNUMOFPTS(int _cursor)
 		{
-			Object result = oGisDb.sqlQueryGetField(getCmdNUMOFPTS(), _cursor);
-			return result;
+			return oGisDb.sqlQueryGetField(getCmdNUMOFPTS(), _cursor);
 		}
 		/// <summary>
 		/// Relies on GSDO holding a geometry object from an earlier read. That same object is
@@ -304,8 +301,7 @@ namespace LorlaRel.NDK
 		}
 		protected internal override int bindFieldInternal(string _field, int _cursor)
 		{
-			int result = oGisDb.sqlBindField(_field, _cursor);
-			return result;
+			return oGisDb.sqlBindField(_field, _cursor);
 		}
 		protected internal override Object getBindedFieldInternal(Object _shape, int _field, int _cursor)
 		{

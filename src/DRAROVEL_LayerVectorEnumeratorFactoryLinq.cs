@@ -28,8 +28,7 @@ namespace LorlaRel.NDK
         {
             // Every call returns the same enumerator instance rather than a fresh one, so a second
             // enumeration continues from wherever the first left off.
-            IEnumerator result = itm;
-            return result;
+            return itm;
         }
 
         private DRAROVEL_LayerVectorEnumerator itm;

@@ -753,8 +753,7 @@ namespace LorlaRel.NDK
 
 		private bool sameText(string _expected, string _value)
 		{
-			bool result = LorlaRel.RTL.__Global.CompareText(_value, _expected) == 0;
-			return result;
+			return LorlaRel.RTL.__Global.CompareText(_value, _expected) == 0;
 		}
 
 		/// <summary>
@@ -787,8 +786,7 @@ namespace LorlaRel.NDK
 					h = '3';
 				g += new string(h, 1);
 			}
-			string k = g;
-			return k;
+			return g;
 		}
 	}
 }

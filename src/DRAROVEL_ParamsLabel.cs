@@ -245,8 +245,7 @@ namespace LorlaRel.NDK
         {
             // The rotation is resolved through GetParamRotate, so RotateEx can override the fixed
             // fLogo_Rotation.
-            double retval = GetParamRotate(fLogo_Rotation, fRotationEx);
-            return retval;
+            return GetParamRotate(fLogo_Rotation, fRotationEx);
         }
 
         /// <summary>
@@ -788,8 +787,7 @@ namespace LorlaRel.NDK
         {
             get
             {
-                Font retval = getFont();
-                return retval;
+                return getFont();
             }
             set 
             {
@@ -805,8 +803,7 @@ namespace LorlaRel.NDK
         {
             get
             {
-                Color retval = getFontColor();
-                return retval;
+                return getFontColor();
             }
             set
             {
@@ -866,8 +863,7 @@ namespace LorlaRel.NDK
         {
             get
             {
-                double retval = getRotate();
-                return retval;
+                return getRotate();
             }
             set
             {

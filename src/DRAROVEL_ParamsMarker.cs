@@ -170,8 +170,7 @@ namespace LorlaRel.NDK
             // The effective angle comes from GetParamRotate, which is given both the fixed value
             // and the field reference. SymbolRotate can therefore differ from the raw
             // fSymbolRotate last stored.
-            var result = GetParamRotate( fSymbolRotate, fSymbolRotateEx ) ;
-            return result;
+            return GetParamRotate( fSymbolRotate, fSymbolRotateEx ) ;
         }
 
         protected void setSize(int _value)
@@ -187,8 +186,7 @@ namespace LorlaRel.NDK
         {
           // GetParamSize likewise combines the fixed size with the SizeEx field reference, so Size
           // can differ from the raw fSize.
-          var result = GetParamSize( fSize, fSizeEx ) ;
-          return result;
+          return GetParamSize( fSize, fSizeEx ) ;
         }
 
         #endregion //Property Access methods
@@ -284,8 +282,7 @@ namespace LorlaRel.NDK
         {
             get
             {
-                var result = getSymbolRotate() ;
-                return result;
+                return getSymbolRotate() ;
             }
             set
             {
@@ -332,8 +329,7 @@ namespace LorlaRel.NDK
         {
             get
             {
-                var result = getSize() ;
-                return result;
+                return getSize() ;
             }
             set
             {

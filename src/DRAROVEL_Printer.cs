@@ -422,8 +422,7 @@ namespace LorlaRel.NDK
                 }
             }
 
-            Rectangle result = FPrintArea ;
-            return result ;
+            return FPrintArea ;
         }
 
         /// <summary>
@@ -448,8 +447,7 @@ namespace LorlaRel.NDK
 
         protected virtual bool getAborted ()
         {
-            bool result = false ;
-            return result ;
+            return false ;
         }
 
         protected virtual int getCopies()
@@ -718,8 +716,7 @@ namespace LorlaRel.NDK
         public int DpiX
         {
             get {
-                int result = getDpiX() ;
-                return result;
+                return getDpiX() ;
             }
         }
 
@@ -729,8 +726,7 @@ namespace LorlaRel.NDK
         public int DpiY
         {
             get {
-                int result = getDpiY() ;
-                return result;
+                return getDpiY() ;
             }
         }
 
@@ -740,8 +736,7 @@ namespace LorlaRel.NDK
         public int PrinterDpiX
         {
             get {
-                int result = getPrinterDpiX() ;
-                return result;
+                return getPrinterDpiX() ;
             }
         }
 
@@ -751,8 +746,7 @@ namespace LorlaRel.NDK
         public int PrinterDpiY
         {
             get {
-                int result = getPrinterDpiY() ;
-                return result;
+                return getPrinterDpiY() ;
             }
         }
 
@@ -762,8 +756,7 @@ namespace LorlaRel.NDK
         public int PageWidth
         {
             get {
-                int result = getPageWidth() ;
-                return result;
+                return getPageWidth() ;
             }
             set {
                 setPageWidth( value ) ;
@@ -776,8 +769,7 @@ namespace LorlaRel.NDK
         public int PageHeight
         {
             get {
-                int result = getPageHeight() ;
-                return result;
+                return getPageHeight() ;
             }
             set {
                 setPageHeight( value ) ;
@@ -790,8 +782,7 @@ namespace LorlaRel.NDK
         public Size PageSize
         {
             get {
-                Size result = getPageSize() ;
-                return result;
+                return getPageSize() ;
             }
             set {
                 setPageSize( value );
@@ -804,8 +795,7 @@ namespace LorlaRel.NDK
         public Size PageSizeAsTwips
         {
             get {
-                Size result = getPageSizeAsTwips() ;
-                return result;
+                return getPageSizeAsTwips() ;
             }
         }
 
@@ -815,8 +805,7 @@ namespace LorlaRel.NDK
         public Rectangle PrintArea
         {
             get {
-                Rectangle result = getPrintArea() ;
-                return result;
+                return getPrintArea() ;
             }
         }
 
@@ -826,8 +815,7 @@ namespace LorlaRel.NDK
         public Rectangle PrintAreaAsTwips
         {
             get {
-                Rectangle result = getPrintAreaAsTwips() ;
-                return result;
+                return getPrintAreaAsTwips() ;
             }
         }
 
@@ -837,8 +825,7 @@ namespace LorlaRel.NDK
         public bool Aborted
         {
             get {
-                bool result = getAborted() ;
-                return result;
+                return getAborted() ;
             }
         }
         
@@ -848,8 +835,7 @@ namespace LorlaRel.NDK
         public int Copies
         {
             get {
-                int result = getCopies() ;
-                return result;
+                return getCopies() ;
             }
             set {
                 setCopies( value );
@@ -862,8 +848,7 @@ namespace LorlaRel.NDK
         public Boolean Landscape
         {
             get {
-                Boolean result = getLandscape() ;
-                return result;
+                return getLandscape() ;
             }
             set {
                 setLandscape( value );
@@ -873,8 +858,7 @@ namespace LorlaRel.NDK
         public int PageNumber
         {
             get {
-                int result = getPageNumber() ;
-                return result;
+                return getPageNumber() ;
             }
             set {
                 setPageNumber( value ) ;
@@ -887,8 +871,7 @@ namespace LorlaRel.NDK
         public int PrinterIndex
         {
             get {
-                int result = getPrinterIndex();
-                return result;
+                return getPrinterIndex();
             }
             set {
                 setPrinterIndex( value );
@@ -901,16 +884,14 @@ namespace LorlaRel.NDK
         public Boolean Printing
         {
             get {
-                Boolean result = getPrinting();
-                return result;
+                return getPrinting();
             }
         }
 
         public String Title
         {
             get {
-                String result = getTitle();
-                return result;
+                return getTitle();
             }
             set {
                 setTitle( value );

@@ -20,8 +20,7 @@ namespace LorlaRel.NDK
         /// </summary>
         protected internal bool FHasPartDescriptors;
         protected internal override int getSmartSize(  ) {
-            int res = base.getSmartSize (  );
-                return res;
+            return base.getSmartSize (  );
         }
         /// <summary>
         /// This clips the shape to _extent in 2D and returns a new multipatch that carries this
@@ -823,8 +822,7 @@ namespace LorlaRel.NDK
                             int _part,
                             ref DRAROVEL_Point _proj
                             ) {
-            double res= base.Distance2Part(_ptg,_prec,_part,ref _proj ) ;
-                            return res;
+            return base.Distance2Part(_ptg,_prec,_part,ref _proj ) ;
         }
         /// <summary>
         /// This finds a point inside the shape. It tries the centroid first. If the centroid is
@@ -983,39 +981,31 @@ namespace LorlaRel.NDK
             return res;
         }
         public override DRAROVEL_Point Centroid() {
-            DRAROVEL_Point res = base.Centroid();
-            return res;
+            return base.Centroid();
         }
         public override double Area() {
-            double res = base.Area();
-            return res;
+            return base.Area();
         }
         public override double AreaCS() {
-            double res = base.AreaCS();
-            return res;
+            return base.AreaCS();
         }
         public override double Length() {
-            double res = base.Length();
-            return res;
+            return base.Length();
         }
         public override double LengthCS() {
-            double res = base.LengthCS();
-            return res;
+            return base.LengthCS();
         }
         public override string ExportToGML() {
-            string res = __Global.GisExportPolygonToGML(this) ;
-            return res;
+            return __Global.GisExportPolygonToGML(this) ;
         }
         public override string ExportToEWKT() {
-            string res = __Global.GisExportPolygonToEWKT( this ) ;
-            return res;
+            return __Global.GisExportPolygonToEWKT( this ) ;
         }
         public override void ExportToEWKB( ref object _ewkb ) {
             __Global.GisExportPolygonToEWKB( this, ref _ewkb );
         }
         public override string ExportToWKT() {
-            string res = __Global.GisExportPolygonToWKT(this);
-            return res;
+            return __Global.GisExportPolygonToWKT(this);
         }
         public override void ExportToWKB( ref object _wkb ) {
             __Global.GisExportPolygonToWKB(this, ref _wkb);
@@ -1027,8 +1017,7 @@ namespace LorlaRel.NDK
             __Global.GisExportMultiPatchToVAR(this, ref _var);
         }
         public override string ExportToJSON() {
-            string res = __Global.GisExportPolygonToJSON(this);
-            return res;
+            return __Global.GisExportPolygonToJSON(this);
         }
         public DRAROVEL_Normals Normals { get {
                 return FNormals ;

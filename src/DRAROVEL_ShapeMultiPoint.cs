@@ -35,8 +35,7 @@ namespace LorlaRel.NDK
         /// A multipoint has a single part, so every part starts at offset 0.
         /// </summary>
         protected internal override int getPartOffset( int _part ) {
-            int res = 0;
-            return res;
+            return 0;
         }
 
         protected internal override void setPoint( int _part, int _pos, DRAROVEL_Point _ptg ) {

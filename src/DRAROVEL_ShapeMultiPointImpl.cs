@@ -268,8 +268,7 @@ namespace LorlaRel.NDK
 
         public override int GetPartSize(int _part)
         {
-            var result = GetNumPoints();
-            return result;
+            return GetNumPoints();
         }
 
         #region implemented in IShape
@@ -425,8 +424,7 @@ namespace LorlaRel.NDK
         public override DRAROVEL_Point  Centroid(      )
        {
            var pe = ProjectedExtent ;
-            DRAROVEL_Point ptg = __Global.GisCenterPoint ( pe ) ;
-            return ptg ;
+            return __Global.GisCenterPoint ( pe ) ;
        }
 
         /// <summary>

@@ -524,38 +524,32 @@ namespace LorlaRel.NDK {
 		
 		private Boolean ProcCompareText(string a, string b)
 		{
-			bool result = LorlaRel.RTL.__Global.CompareText(a, b) == 0;
-			return result;
+			return LorlaRel.RTL.__Global.CompareText(a, b) == 0;
 		}
 		
 		private Boolean ProcDrawingOrderStringCheck(string a, string b)
 		{
-			bool result = LorlaRel.RTL.__Global.CompareText(a, b) == 0;
-			return result;
+			return LorlaRel.RTL.__Global.CompareText(a, b) == 0;
 		}
 		
 		private Boolean ProcLineWidthModeCheck(string a, string b)
 		{
-			bool result = LorlaRel.RTL.__Global.CompareText(a, b) == 0;
-			return result;
+			return LorlaRel.RTL.__Global.CompareText(a, b) == 0;
 		}
 		
 		private Boolean ProcEdgeWidthModeCheck(string a, string b)
 		{
-			bool result = LorlaRel.RTL.__Global.CompareText(a, b) == 0;
-			return result;
+			return LorlaRel.RTL.__Global.CompareText(a, b) == 0;
 		}
 		
 		private Boolean ProcLineCharString(string a, string b)
 		{
-			bool result = LorlaRel.RTL.__Global.CompareText(a, b) == 0;
-			return result;
+			return LorlaRel.RTL.__Global.CompareText(a, b) == 0;
 		}
 		
 		private Boolean ProcEdgeVisibilityCheck(string a, string b)
 		{
-			bool result = LorlaRel.RTL.__Global.CompareText(a, b) == 0;
-			return result;
+			return LorlaRel.RTL.__Global.CompareText(a, b) == 0;
 		}
 
 		/// <summary>

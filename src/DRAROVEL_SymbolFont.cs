@@ -419,8 +419,7 @@ namespace LorlaRel.NDK
             // decoding below.
             buf[0] = (byte)(_code & 0xFF) ;
             buf[1] = (byte)((_code & 0xFF00) >> 8) ;
-            char res = System.Text.Encoding.Unicode.GetString(buf, 0, 2)[__Global.StringFirst()] ;
-            return res ;
+            return System.Text.Encoding.Unicode.GetString(buf, 0, 2)[__Global.StringFirst()] ;
         }
 
     }

@@ -66,8 +66,7 @@ namespace LorlaRel.NDK
 		/// </summary>
 		protected internal override int getSize()
 		{
-			int Result = (int)LorlaRel.RTL.__Global.Round( symSize ) ;
-			return  Result ;
+			return (int)LorlaRel.RTL.__Global.Round( symSize ) ;
 		}
 		
 		/// <summary>
@@ -75,8 +74,7 @@ namespace LorlaRel.NDK
 		/// </summary>
 		protected internal override int getRealWidth()
 		{
-			int Result = 1 ;
-			return  Result ;
+			return 1 ;
 		}
 		
 		/// <summary>
@@ -84,8 +82,7 @@ namespace LorlaRel.NDK
 		/// </summary>
 		protected internal override int getRealHeight()
 		{
-			int Result = 1 ;
-			return  Result ;
+			return 1 ;
 		}
 		
 		protected override void doDestroy()
@@ -170,8 +167,7 @@ namespace LorlaRel.NDK
 		{
 			if ( scriptPos > __Global.StringLast( scriptText ) )
 			{
-				char Result = '\0' ;
-				return Result ;
+				return '\0' ;
 			}
 			else
 			{
