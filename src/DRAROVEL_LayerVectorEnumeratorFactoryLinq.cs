@@ -17,7 +17,7 @@ namespace LorlaRel.NDK
             DRAROVEL_LayerVectorEnumerator _en
         )
         {
-            itm = _en;
+            enumerator = _en;
         }
 
         /// <summary>Implementation of GetEnumerator.</summary>
@@ -28,9 +28,9 @@ namespace LorlaRel.NDK
         {
             // Every call returns the same enumerator instance rather than a fresh one, so a second
             // enumeration continues from wherever the first left off.
-            return itm;
+            return enumerator;
         }
 
-        private DRAROVEL_LayerVectorEnumerator itm;
+        private DRAROVEL_LayerVectorEnumerator enumerator;
     }
 }
