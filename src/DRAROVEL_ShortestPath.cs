@@ -326,21 +326,21 @@ FCostModifiers[_idx] = _value ;
 				lForward
 				;
 			DRAROVEL_NetworkLink
-				lC = null
+				lLink = null
 				;
 			DRAROVEL_ShapeArc
-				lS = null
+				lShape = null
 				;
 			DRAROVEL_ShortestPathLink
 				lItem
 				;
 			DRAROVEL_ShortestPathLink
-				lEl = new DRAROVEL_ShortestPathLink()
+				lPrevious = new DRAROVEL_ShortestPathLink()
 				;
 	
 			
 			DRAROVEL_NetworkNode
-				lN
+				lNode
 				;
 
 			try
@@ -351,52 +351,52 @@ FCostModifiers[_idx] = _value ;
 				
 				
 				FTotalCost=0 ;
-				lN=FStopNode ;
+				lNode=FStopNode ;
 				
 				
 
 				lAngle= 1.7e308 ;
-				lEl.FLayer = null ;
+				lPrevious.FLayer = null ;
 
 				
 				while (true)
 				{
 					
-					if ((lN==FStartNode))
+					if ((lNode==FStartNode))
 						break  ;
 				
 					if ((( FViewer != null) && FViewer.HourglassShake ()))
 						break  ;
 				
-					lC=FNetwork.GetLink(lN.CurrentLink) ;
-					if (lC==null)
+					lLink=FNetwork.GetLink(lNode.CurrentLink) ;
+					if (lLink==null)
 	                    return ;
 
 				    lForward
-	                = ( lC.NodeA != lN.ObjectId )
+	                = ( lLink.NodeA != lNode.ObjectId )
 	                ;
 				    if( lForward
 	                ) 
-						lN=FNetwork.GetNode(  lC.NodeA ) ;
+						lNode=FNetwork.GetNode(  lLink.NodeA ) ;
 					else
-						lN=FNetwork.GetNode(  lC.NodeB ) ;
+						lNode=FNetwork.GetNode(  lLink.NodeB ) ;
 				
 					if( lForward
 	                ) 
-						FTotalCost = TotalCost + lC.Cost ;
+						FTotalCost = TotalCost + lLink.Cost ;
 					else
-						FTotalCost = TotalCost + lC.ReverseCost ;
+						FTotalCost = TotalCost + lLink.ReverseCost ;
 					
 					
-					lS=FNetwork.GetShape( lC.ObjectId )  ;
+					lShape=FNetwork.GetShape( lLink.ObjectId )  ;
 				
 					
-					FExtent = __Global.GisMaxExtent( lS.Extent, Extent ) ;
+					FExtent = __Global.GisMaxExtent( lShape.Extent, Extent ) ;
 					
 					if ((CompassBlocks > 0))
 					{
 						if ((lAngle < 100))
-							lDiff= lAngle - lS.GetAngle( lForward
+							lDiff= lAngle - lShape.GetAngle( lForward
 	                        )  ;
 						else
 							lDiff= 0  ;
@@ -410,49 +410,49 @@ FCostModifiers[_idx] = _value ;
 							lDiff= lDiff + (2 * Math.PI) ;
 					}
 					else
-						lDiff= lS.GetAngle( lForward
+						lDiff= lShape.GetAngle( lForward
 	                    )  ;
 			
 					
-					lAngle= lS.GetAngle( !lForward
+					lAngle= lShape.GetAngle( !lForward
 	                ) -
 	                    Math.PI ;
 					
-					if ((lEl.Layer==null))
+					if ((lPrevious.Layer==null))
 					{
-						lEl.FLayer = lS.Layer ;
-						lEl.FUid = lS.Uid ;
-						lEl.FName = __Global.VarToString( lS.GetField( FRoadName ) )  ;
-						lEl.FCourse = lS.GetAngle( lForward
+						lPrevious.FLayer = lShape.Layer ;
+						lPrevious.FUid = lShape.Uid ;
+						lPrevious.FName = __Global.VarToString( lShape.GetField( FRoadName ) )  ;
+						lPrevious.FCourse = lShape.GetAngle( lForward
 	                    )  ;
-						lEl.FCompass = courseToCompass(lDiff)  ;
+						lPrevious.FCompass = courseToCompass(lDiff)  ;
 					}
 					else
 					{
 						
 						lItem = new DRAROVEL_ShortestPathLink() ;
 			
-						lItem.FLayer = lEl.Layer ;
-						lItem.FUid = lEl.Uid ;
-				        lItem.FName = lEl.Name
+						lItem.FLayer = lPrevious.Layer ;
+						lItem.FUid = lPrevious.Uid ;
+				        lItem.FName = lPrevious.Name
 	                        ;
-						lItem.FCourse = lEl.Course ;
+						lItem.FCourse = lPrevious.Course ;
 						lItem.FCompass = courseToCompass(lDiff)  ;
 						if( lForward )
-							lItem.FCost = lC.Cost ;
+							lItem.FCost = lLink.Cost ;
 						else
-							lItem.FCost = lC.ReverseCost ;
+							lItem.FCost = lLink.ReverseCost ;
 				
 						
-						lEl.FLayer = lS.Layer ;
-						lEl.FUid = lS.Uid ;
-						lEl.FName = __Global.VarToString( lS.GetField( FRoadName ) )  ;
-						lEl.FCourse = lS.GetAngle( lForward
+						lPrevious.FLayer = lShape.Layer ;
+						lPrevious.FUid = lShape.Uid ;
+						lPrevious.FName = __Global.VarToString( lShape.GetField( FRoadName ) )  ;
+						lPrevious.FCourse = lShape.GetAngle( lForward
 	                    )  ;
-						if ((lS.TagInternal!=2))
+						if ((lShape.TagInternal!=2))
 						{
 							if (( !__Global.IsStringEmpty(FRoadLength) ))
-								lItem.FLength = __Global.VarToDouble( lS.GetField( FRoadLength ) )  ;
+								lItem.FLength = __Global.VarToDouble( lShape.GetField( FRoadLength ) )  ;
 							else
 								lItem.FLength = 0 ;
 						}
@@ -461,21 +461,21 @@ FCostModifiers[_idx] = _value ;
 						
 						FItems.Insert(  0, lItem )  ; 
 						
-						if( FOnPath != null ) FOnPath( this, new DRAROVEL_LinkEventArgs( lS, ( lC.NodeA != lN.ObjectId ), (
-						lN.LinkCount > 2  ) ) );
+						if( FOnPath != null ) FOnPath( this, new DRAROVEL_LinkEventArgs( lShape, ( lLink.NodeA != lNode.ObjectId ), (
+						lNode.LinkCount > 2  ) ) );
 					}
 					
 				} //while
-				if ((lEl.Layer!=null))
+				if ((lPrevious.Layer!=null))
 				{
 					
 					lItem = new DRAROVEL_ShortestPathLink() ;
 			
-					lItem.FLayer = lEl.Layer ;
-					lItem.FUid = lEl.Uid ;
-					lItem.FName = lEl.Name
+					lItem.FLayer = lPrevious.Layer ;
+					lItem.FUid = lPrevious.Uid ;
+					lItem.FName = lPrevious.Name
 	                    ;
-					lItem.FCourse = lEl.Course ;
+					lItem.FCourse = lPrevious.Course ;
 					lItem.FCompass = 0 ;
 					
 					FItems.Insert(  0, lItem )  ;
@@ -488,7 +488,7 @@ FCostModifiers[_idx] = _value ;
 			}
 			finally
 			{
-				object obj = lEl ;
+				object obj = lPrevious ;
 				__Global.FreeObject( ref obj ) ;
 			}
 		
@@ -503,54 +503,54 @@ FCostModifiers[_idx] = _value ;
 		}
 		//--------------------------------------------------------------------------
 		private void onLink(
-			object sender, DRAROVEL_ShapeArc  lC, DRAROVEL_NetworkLink lCl
+			object sender, DRAROVEL_ShapeArc  lShape, DRAROVEL_NetworkLink lLink
 	  )
 		{
 			DRAROVEL_ShapeArc 
-				lCh
+				lLayerShape
 				;
              if (
-                 (lC.Layer!=
+                 (lShape.Layer!=
                  FNetwork.Layer)) 
             { 
-                 if(linkKind(lC) == 3) 
+                 if(linkKind(lShape) == 3) 
                  { 
-                     lCh=lC ; 
+                     lLayerShape=lShape ; 
                  } 
                  else 
                  { 
-                     lCh = (
+                     lLayerShape = (
                      FNetwork.Layer.GetShape( __Global.VarToInt32( 
-                         lC.GetField( DYNAMIC_FIELD_UID )
+                         lShape.GetField( DYNAMIC_FIELD_UID )
                          )
                      ) ) as DRAROVEL_ShapeArc  ;	
                  } 
              } 
              else
              { 
-				 lCh=lC ; 
+				 lLayerShape=lShape ; 
              }
 			
 			
 			double
-				lCost = lCl.Cost ;
+				lCost = lLink.Cost ;
 			double
-				lRevCost = lCl.ReverseCost ;
+				lRevCost = lLink.ReverseCost ;
 
 			int
-				lType = lCl.LinkType ;
+				lType = lLink.LinkType ;
 
 			sbyte
-				lLevelA = (sbyte)lCl.NodeA ;
+				lLevelA = (sbyte)lLink.NodeA ;
 			sbyte
-				lLevelB = (sbyte)lCl.NodeB ;
+				lLevelB = (sbyte)lLink.NodeB ;
 		
 			bool
 				hasDone = false ;
 			if( FOnLinkCost != null )
 			{
 				DRAROVEL_LinkCostEventArgs __local_e = new
-				DRAROVEL_LinkCostEventArgs( lCh, lCost, lRevCost
+				DRAROVEL_LinkCostEventArgs( lLayerShape, lCost, lRevCost
 				);
 				hasDone = true ;
 				try
@@ -567,7 +567,7 @@ FCostModifiers[_idx] = _value ;
 			}
 	
 			
-			adjustCost( lC,
+			adjustCost( lShape,
 					lCost, lRevCost,
 					ref lCost, ref lRevCost
 					)
@@ -576,7 +576,7 @@ FCostModifiers[_idx] = _value ;
 			if( FOnLinkType != null )
 			{
 							DRAROVEL_LinkTypeEventArgs __local_e = new
-				DRAROVEL_LinkTypeEventArgs( lCh, lType );
+				DRAROVEL_LinkTypeEventArgs( lLayerShape, lType );
 						try
 						{
 							FOnLinkType( sender, __local_e );
@@ -589,7 +589,7 @@ FCostModifiers[_idx] = _value ;
 						}
 			}
 		
-			adjustType( lC, lType,
+			adjustType( lShape, lType,
 					ref lType
 					)
                 ;
@@ -597,7 +597,7 @@ FCostModifiers[_idx] = _value ;
 			if( FOnLinkLevel != null )
 			{
 							DRAROVEL_LinkLevelEventArgs __local_e = new
-				DRAROVEL_LinkLevelEventArgs( lCh, lLevelA, lLevelB
+				DRAROVEL_LinkLevelEventArgs( lLayerShape, lLevelA, lLevelB
 				);
 						try
 						{
@@ -612,16 +612,16 @@ FCostModifiers[_idx] = _value ;
 						}
 			}
 		
-			adjustLevel( lC, lLevelA, lLevelB,
+			adjustLevel( lShape, lLevelA, lLevelB,
 					ref lLevelA, ref lLevelB
 					)
                 ;
 
-			lCl.Cost = lCost ;
-			lCl.ReverseCost  = lRevCost ;
-			lCl.LinkType  = (byte)lType ;
-			lCl.NodeA  = (uint)lLevelA ;
-			lCl.NodeB  = (uint)lLevelB ;
+			lLink.Cost = lCost ;
+			lLink.ReverseCost  = lRevCost ;
+			lLink.LinkType  = (byte)lType ;
+			lLink.NodeA  = (uint)lLevelA ;
+			lLink.NodeB  = (uint)lLevelB ;
 
 		}
 		//--------------------------------------------------------------------------
