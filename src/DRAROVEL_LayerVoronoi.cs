@@ -24,8 +24,8 @@ namespace LorlaRel.NDK
 						 /// </summary>
 						 private void doVoronoi()
 						 {
-								 T_VoroEdge      eDG ;
-								 T_VoroEdge      ee ;
+								 T_VoroEdge      edge ;
+								 T_VoroEdge      firstEdge ;
 								 T_VoroSite      site ;
 								 T_VoroSite      start ;
 								 T_VoroSite      final ;
@@ -65,7 +65,7 @@ namespace LorlaRel.NDK
 								 vrtxLst = new DRAROVEL_List();
 								 // Scanning of edgesLst restarts from index 0 on every run;
 								 // nextEdge moves it forward.
-								 lEG_Next = 0 ;
+								 nextEdgeIndex = 0 ;
 								 polygon = null;
 
 								 // Degenerate edges are collapsed before the walk, so that
@@ -117,36 +117,36 @@ namespace LorlaRel.NDK
 												 }
 										 }
 
-										 eDG = nextEdge() ;
-										 if ( eDG == null )
+										 edge = nextEdge() ;
+										 if ( edge == null )
 												break ;
-										 ee = eDG;
+										 firstEdge = edge;
 
 										 // On an edge's first use, IsOnLeft decides which of its
 										 // two regions gets the polygon. rused records the choice,
 										 // so the second use takes the other region.
-										 if ( eDG.runs == 1 )
+										 if ( edge.runs == 1 )
 										 {
 												 horCut = false;
-												 if ( eDG.IsOnLeft(eDG.reg[0].coord) )
+												 if ( edge.IsOnLeft(edge.reg[0].coord) )
 												 {
-														start = eDG.reg[1] ;
-														eDG.rused = true ;
+														start = edge.reg[1] ;
+														edge.rused = true ;
 												 }
 												 else
 												 {
-														start = eDG.reg[0] ;
-														eDG.rused = false ;
+														start = edge.reg[0] ;
+														edge.rused = false ;
 												 }
 										 }
 										 else
 										 {
-												 if ( eDG.rused )
-													start = eDG.reg[0] ;
+												 if ( edge.rused )
+													start = edge.reg[0] ;
 												 else
-													start = eDG.reg[1] ;
+													start = edge.reg[1] ;
 
-												 if ( eDG.IsOnLeft(start.coord) )
+												 if ( edge.IsOnLeft(start.coord) )
 														horCut = true ;
 												 else
 														horCut = false ;
@@ -157,18 +157,18 @@ namespace LorlaRel.NDK
 										 // one, final.
 										 if ( horCut == true )
 										 {
-												 final  = eDG.ep[1] ;
-												 segment = eDG.endcut[1] ;
-												 site   = eDG.ep[0] ;
+												 final  = edge.ep[1] ;
+												 segment = edge.endcut[1] ;
+												 site   = edge.ep[0] ;
 										 }
 										 else
 										 {
-												 final   = eDG.ep[0] ;
-												 segment = eDG.endcut[0] ;
-												 site    = eDG.ep[1] ;
+												 final   = edge.ep[0] ;
+												 segment = edge.endcut[0] ;
+												 site    = edge.ep[1] ;
 										 }
 
-										 fst_part.Add( eDG ) ;
+										 fst_part.Add( edge ) ;
 
 										 horCut_yLst = horCut;
 										 horCut_yEnd = horCut;
@@ -178,12 +178,12 @@ namespace LorlaRel.NDK
 										 // border, so the ring has to be closed along the box.
 										 while ( site != null )
 										 {
-												 eDG = leftRight(ref site, eDG, start, ref horCut) ;
-												 if ( eDG == null )
+												 edge = leftRight(ref site, edge, start, ref horCut) ;
+												 if ( edge == null )
 														break ;
-												 fst_part.Add( eDG ) ;
+												 fst_part.Add( edge ) ;
 
-												 nextSite(horCut, eDG, ref site);
+												 nextSite(horCut, edge, ref site);
 													if ( site == null )
 													{
 														segment = true  ;
@@ -204,19 +204,19 @@ namespace LorlaRel.NDK
 										 {
 												 // work in second part of segment
 												 site = final ;
-												 eDG  = ee ;
+												 edge  = firstEdge ;
 												 horCut = !horCut_yLst;
 												 while ( site != null )
 												 {
-														 eDG = leftRight(ref site, eDG, start, ref horCut) ;
-														 if ( eDG == null )
+														 edge = leftRight(ref site, edge, start, ref horCut) ;
+														 if ( edge == null )
 																break ;
 
 														 horCut_yEnd = horCut;
 
-														 sec_part.Add( eDG ) ;
+														 sec_part.Add( edge ) ;
 
-														 nextSite(horCut, eDG, ref site);
+														 nextSite(horCut, edge, ref site);
 														 if ( site == null )
 																break ;
 												 }
@@ -462,7 +462,7 @@ namespace LorlaRel.NDK
 				#endregion internal
 
 				#region private fields
-					 private Int32 lEG_Next;
+					 private Int32 nextEdgeIndex;
 				#endregion private fields
 
 				#region private methods
@@ -536,24 +536,24 @@ namespace LorlaRel.NDK
 						 private T_VoroEdge nextEdge( )
 						 {
 								 T_VoroEdge result = null;
-								 T_VoroEdge lEG;
+								 T_VoroEdge edge;
 
 								 Double factor = (dataset as T_Triangulation).prec_factor * 1e-16;
 
-								 // lEG_Next stays on the found index, so the same edge can be
+								 // nextEdgeIndex stays on the found index, so the same edge can be
 								 // returned again for its second region.
-								 for ( Int32 i = lEG_Next; i <= (dataset as T_Triangulation).edgesLst.Count - 1; i++)
+								 for ( Int32 i = nextEdgeIndex; i <= (dataset as T_Triangulation).edgesLst.Count - 1; i++)
 								 {
-										lEG = (dataset as T_Triangulation).edgesLst[i] as T_VoroEdge ;
-										if ( ( lEG.outofext == false ) && ( lEG.runs < 2 ) )
+										edge = (dataset as T_Triangulation).edgesLst[i] as T_VoroEdge ;
+										if ( ( edge.outofext == false ) && ( edge.runs < 2 ) )
 										{
-												if ( ( Abs( lEG.pts[0].X - lEG.pts[1].X ) > factor  ) ||
-												     ( Abs( lEG.pts[0].Y - lEG.pts[1].Y ) > factor  )
+												if ( ( Abs( edge.pts[0].X - edge.pts[1].X ) > factor  ) ||
+												     ( Abs( edge.pts[0].Y - edge.pts[1].Y ) > factor  )
                        )
                     {
-												   lEG.runs++ ;
-												   result = lEG ;
-												   lEG_Next = i;
+												   edge.runs++ ;
+												   result = edge ;
+												   nextEdgeIndex = i;
 												   break ;
 												}
 										}
@@ -562,12 +562,12 @@ namespace LorlaRel.NDK
 						 }
 					 #endregion nextEdge: T_VoroEdge;
 
-					 #region private function leftRight(var site : T_VoroSite; ee : T_VoroEdge; ss : T_VoroSite) : T_VoroEdge;
+					 #region private function leftRight(var site : T_VoroSite; fromEdge : T_VoroEdge; startSite : T_VoroSite) : T_VoroEdge;
 						 /// <summary>
-						 /// Looks among site's other neighbors for an unfinished edge bordering ss.
+						 /// Looks among site's other neighbors for an unfinished edge bordering startSite.
 						 /// horiz is set by whether the site is that edge's ep[0].
 						 /// </summary>
-						 private T_VoroEdge leftRight( ref T_VoroSite site, T_VoroEdge ee, T_VoroSite ss, ref bool horiz )
+						 private T_VoroEdge leftRight( ref T_VoroSite site, T_VoroEdge fromEdge, T_VoroSite startSite, ref bool horiz )
 						 {
 								 T_VoroEdge result;
 								 Int32      n;
@@ -586,11 +586,11 @@ namespace LorlaRel.NDK
 								 {
                     // Neighbor slots 0 to 3 are fixed. Empty slots and the edge we came from are
                     // skipped.
-                    if ( ( tigerSite.neighbors[n] != null ) && ( tigerSite.neighbors[n] != ee ) )
+                    if ( ( tigerSite.neighbors[n] != null ) && ( tigerSite.neighbors[n] != fromEdge ) )
                     {
 												if ( tigerSite.neighbors[n].runs < 2  )
 												{
-														if ( tigerSite.neighbors[n].reg[0] == ss )
+														if ( tigerSite.neighbors[n].reg[0] == startSite )
 														{
                                result = tigerSite.neighbors[n];
 															 result.runs++ ;
@@ -604,7 +604,7 @@ namespace LorlaRel.NDK
 														}
 														else
 														{
-															 if (tigerSite.neighbors[n].reg[1] == ss )
+															 if (tigerSite.neighbors[n].reg[1] == startSite )
 															 {
 						 											result = tigerSite.neighbors[n];
 																	result.runs++;
@@ -628,11 +628,11 @@ namespace LorlaRel.NDK
 								 {
 										 if (horiz )
                      {
-												 if ( ee.endcut[0] )
+												 if ( fromEdge.endcut[0] )
 														 site = null;
                      } else
                      {
-												 if ( ee.endcut[1] )
+												 if ( fromEdge.endcut[1] )
 														 site = null;
                      }
 								 }
@@ -643,8 +643,7 @@ namespace LorlaRel.NDK
 					 #region procedure nextSite( horiz : Boolean; eEdge : T_VoroEdge; var Site : T_VoroSite )
 					 private void nextSite(bool horiz, T_VoroEdge eEdge, ref T_VoroSite Site)
 					 {
-						bool v1 = true;
-						if ( horiz == v1 )
+						if ( horiz )
 							Site = eEdge.ep[0] ;
 						else
 							Site = eEdge.ep[1] ;
