@@ -220,7 +220,6 @@ namespace LorlaRel.NDK
         /// </summary>
         public override void LoadFromIni(DRAROVEL_Ini _ini)
         {
-            DRAROVEL_ParamsArea params_area = this;
             if (LorlaRel.RTL.__Global.SetToInt32Cnst(((System.Int32)(1) << ((System.Int32)(32 >> 3))), true) != 0)
             {
                 LorlaRel.RTL.__Global.prepareIniContext();
@@ -229,28 +228,28 @@ namespace LorlaRel.NDK
                     // Each entry pairs a key with a setter and the current value, which is kept as
                     // the fallback when the key is absent; the entries are processed when the
                     // context is finalized.
-                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104585768)), new T_readColor(new T_setColor(setColor), params_area.Color));
-                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104585792)), new T_readField(_ini, params_area.ColorEx, params_area.ColorEx));
-                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104585832)), new T_readBitmapSafe(new T_setBitmapSafe(setBitmapSafe), params_area.RestoreBitmap()));
-                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104585858)), new T_readPattern(new T_setPattern(setPattern), params_area.Pattern));
-                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104585886)), new T_readSymbol(new T_setSymbol(setSymbol), params_area.Symbol));
-                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104585912)), new T_readInteger(new T_setInteger(setSymbolSize), params_area.SymbolSize));
-                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104585946)), new T_readInteger(new T_setInteger(setSymbolGap), params_area.SymbolGap));
-                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104585978)), new T_readFloat(new T_setFloat(setSymbolRotate), params_area.SymbolRotate));
-                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586016)), new T_readField(_ini, params_area.SymbolRotateEx, params_area.SymbolRotateEx));
-                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586062)), new T_readPen(new T_setPen(setOutlineStyle), params_area.OutlineStyle));
-                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586102)), new T_readInteger(new T_setInteger(setOutlineWidth), params_area.OutlineWidth));
-                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586152)), new T_readField(_ini, params_area.OutlineWidthEx, params_area.OutlineWidthEx));
-                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586196)), new T_readColor(new T_setColor(setOutlineColor), params_area.OutlineColor));
-                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586234)), new T_readField(_ini, params_area.OutlineColorEx, params_area.OutlineColorEx));
-                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586276)), new T_readBitmapSafe(new T_setBitmapSafe(setOutlineBitmapSafe), params_area.RestoreOutlineBitmap()));
-                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586302)), new T_readPattern(new T_setPattern(setOutlinePattern), params_area.OutlinePattern));
-                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586328)), new T_readSymbol(new T_setSymbol(setOutlineSymbol), params_area.OutlineSymbol));
-                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586352)), new T_readInteger(new T_setInteger(setOutlineSymbolGap), params_area.OutlineSymbolGap));
-                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586378)), new T_readFloat(new T_setFloat(setOutlineSymbolRotate), params_area.OutlineSymbolRotate));
-                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586410)), new T_readInteger(new T_setInteger(setSmartSize), params_area.SmartSize));
-                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586436)), new T_readString(new T_setString(setSmartSizeField), params_area.SmartSizeField));
-                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586472)), new T_readBoolean(new T_setBoolean(setShowLegend), params_area.ShowLegend));
+                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104585768)), new T_readColor(new T_setColor(setColor), Color));
+                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104585792)), new T_readField(_ini, ColorEx, ColorEx));
+                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104585832)), new T_readBitmapSafe(new T_setBitmapSafe(setBitmapSafe), RestoreBitmap()));
+                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104585858)), new T_readPattern(new T_setPattern(setPattern), Pattern));
+                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104585886)), new T_readSymbol(new T_setSymbol(setSymbol), Symbol));
+                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104585912)), new T_readInteger(new T_setInteger(setSymbolSize), SymbolSize));
+                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104585946)), new T_readInteger(new T_setInteger(setSymbolGap), SymbolGap));
+                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104585978)), new T_readFloat(new T_setFloat(setSymbolRotate), SymbolRotate));
+                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586016)), new T_readField(_ini, SymbolRotateEx, SymbolRotateEx));
+                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586062)), new T_readPen(new T_setPen(setOutlineStyle), OutlineStyle));
+                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586102)), new T_readInteger(new T_setInteger(setOutlineWidth), OutlineWidth));
+                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586152)), new T_readField(_ini, OutlineWidthEx, OutlineWidthEx));
+                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586196)), new T_readColor(new T_setColor(setOutlineColor), OutlineColor));
+                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586234)), new T_readField(_ini, OutlineColorEx, OutlineColorEx));
+                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586276)), new T_readBitmapSafe(new T_setBitmapSafe(setOutlineBitmapSafe), RestoreOutlineBitmap()));
+                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586302)), new T_readPattern(new T_setPattern(setOutlinePattern), OutlinePattern));
+                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586328)), new T_readSymbol(new T_setSymbol(setOutlineSymbol), OutlineSymbol));
+                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586352)), new T_readInteger(new T_setInteger(setOutlineSymbolGap), OutlineSymbolGap));
+                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586378)), new T_readFloat(new T_setFloat(setOutlineSymbolRotate), OutlineSymbolRotate));
+                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586410)), new T_readInteger(new T_setInteger(setSmartSize), SmartSize));
+                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586436)), new T_readString(new T_setString(setSmartSizeField), SmartSizeField));
+                    LorlaRel.RTL.__Global.iniCtx.Add(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586472)), new T_readBoolean(new T_setBoolean(setShowLegend), ShowLegend));
                 }
                 finally
                 {
@@ -263,47 +262,46 @@ namespace LorlaRel.NDK
 
         public override void SaveToIni(DRAROVEL_Ini _ini)
         {
-            DRAROVEL_ParamsArea params_area = this;
             if (LorlaRel.RTL.__Global.SetToInt32Cnst(((System.Int32)(1) << ((System.Int32)(32 >> 3))), true) != 0)
             {
                 // When this instance is the root section's own area, values are compared against a
                 // new default instance; otherwise they are compared against the root area, so a
                 // per-shape copy saves only what differs from its section's settings.
-                DRAROVEL_ParamsArea default_params = (((params_area.GetRoot() as DRAROVEL_ParamsSectionVector).Area) ==  ((DRAROVEL_ParamsArea)(this))) ? (new DRAROVEL_ParamsArea()) : ((params_area.GetRoot() as DRAROVEL_ParamsSectionVector).Area);
+                DRAROVEL_ParamsArea default_params = (((GetRoot() as DRAROVEL_ParamsSectionVector).Area) ==  ((DRAROVEL_ParamsArea)(this))) ? (new DRAROVEL_ParamsArea()) : ((GetRoot() as DRAROVEL_ParamsSectionVector).Area);
 
                 // Each write gets the default value alongside the current one, so values equal to
                 // the comparison baseline are not stored and the file stays small.
                 try
                 {
-                    _ini.WriteColor(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586536)), params_area.Color, default_params.Color);
-                    params_area.ColorEx.WriteToIni(_ini, LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586560)), default_params.ColorEx);
-                    _ini.WriteBitmap(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586588)), params_area.RestoreBitmap(), default_params.RestoreBitmap());
-                    _ini.WritePattern(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586614)), params_area.Pattern, default_params.Pattern);
-                    _ini.WriteSymbol(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586642)), params_area.Symbol, default_params.Symbol);
-                    _ini.WriteInteger(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586668)), params_area.SymbolSize, default_params.SymbolSize);
-                    _ini.WriteInteger(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586702)), params_area.SymbolGap, default_params.SymbolGap);
-                    _ini.WriteFloat(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586734)), params_area.SymbolRotate, default_params.SymbolRotate);
-                    params_area.SymbolRotateEx.WriteToIni(_ini, LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586772)), default_params.SymbolRotateEx);
-                    _ini.WritePen(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586814)), params_area.OutlineStyle, default_params.OutlineStyle);
-                    _ini.WriteInteger(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586852)), params_area.OutlineWidth, default_params.OutlineWidth);
-                    params_area.OutlineWidthEx.WriteToIni(_ini, LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586890)), default_params.OutlineWidthEx);
-                    _ini.WriteColor(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586932)), params_area.OutlineColor, default_params.OutlineColor);
-                    params_area.OutlineColorEx.WriteToIni(_ini, LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586970)), default_params.OutlineColorEx);
-                    _ini.WriteBitmap(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104587012)), params_area.RestoreOutlineBitmap(), default_params.RestoreOutlineBitmap());
-                    _ini.WritePattern(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104587052)), params_area.OutlinePattern, default_params.OutlinePattern);
-                    _ini.WriteSymbol(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104587094)), params_area.OutlineSymbol, default_params.OutlineSymbol);
-                    _ini.WriteInteger(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104587134)), params_area.OutlineSymbolGap, default_params.OutlineSymbolGap);
-                    _ini.WriteFloat(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104587168)), params_area.OutlineSymbolRotate, default_params.OutlineSymbolRotate);
-                    _ini.WriteInteger(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104587208)), params_area.SmartSize, default_params.SmartSize);
-                    _ini.WriteString(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104587240)), params_area.SmartSizeField, default_params.SmartSizeField);
-                    _ini.WriteBoolean(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104587288)), params_area.ShowLegend, default_params.ShowLegend);
+                    _ini.WriteColor(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586536)), Color, default_params.Color);
+                    ColorEx.WriteToIni(_ini, LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586560)), default_params.ColorEx);
+                    _ini.WriteBitmap(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586588)), RestoreBitmap(), default_params.RestoreBitmap());
+                    _ini.WritePattern(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586614)), Pattern, default_params.Pattern);
+                    _ini.WriteSymbol(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586642)), Symbol, default_params.Symbol);
+                    _ini.WriteInteger(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586668)), SymbolSize, default_params.SymbolSize);
+                    _ini.WriteInteger(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586702)), SymbolGap, default_params.SymbolGap);
+                    _ini.WriteFloat(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586734)), SymbolRotate, default_params.SymbolRotate);
+                    SymbolRotateEx.WriteToIni(_ini, LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586772)), default_params.SymbolRotateEx);
+                    _ini.WritePen(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586814)), OutlineStyle, default_params.OutlineStyle);
+                    _ini.WriteInteger(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586852)), OutlineWidth, default_params.OutlineWidth);
+                    OutlineWidthEx.WriteToIni(_ini, LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586890)), default_params.OutlineWidthEx);
+                    _ini.WriteColor(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586932)), OutlineColor, default_params.OutlineColor);
+                    OutlineColorEx.WriteToIni(_ini, LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104586970)), default_params.OutlineColorEx);
+                    _ini.WriteBitmap(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104587012)), RestoreOutlineBitmap(), default_params.RestoreOutlineBitmap());
+                    _ini.WritePattern(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104587052)), OutlinePattern, default_params.OutlinePattern);
+                    _ini.WriteSymbol(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104587094)), OutlineSymbol, default_params.OutlineSymbol);
+                    _ini.WriteInteger(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104587134)), OutlineSymbolGap, default_params.OutlineSymbolGap);
+                    _ini.WriteFloat(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104587168)), OutlineSymbolRotate, default_params.OutlineSymbolRotate);
+                    _ini.WriteInteger(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104587208)), SmartSize, default_params.SmartSize);
+                    _ini.WriteString(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104587240)), SmartSizeField, default_params.SmartSizeField);
+                    _ini.WriteBoolean(LorlaRel.RTL.__Global.SetStringCnst((System.IntPtr)(2104587288)), ShowLegend, default_params.ShowLegend);
                 }
                 finally
                 {
                     // The same condition as when the baseline was chosen decides whether it is
                     // freed; only the temporary default instance is freed, never the root's live
                     // area.
-                    if (((params_area.GetRoot() as DRAROVEL_ParamsSectionVector).Area) ==  ((DRAROVEL_ParamsArea)(this)))
+                    if (((GetRoot() as DRAROVEL_ParamsSectionVector).Area) ==  ((DRAROVEL_ParamsArea)(this)))
                     {
                         Object obj = default_params;
                         LorlaRel.RTL.__Global.FreeObject(ref obj);
@@ -321,9 +319,8 @@ namespace LorlaRel.NDK
             }
             set
             {
-                DRAROVEL_ParamsArea params_area = this;
                 {
-                    params_area.setSymbol(value);
+                    setSymbol(value);
                 }
             }
         }
@@ -336,9 +333,8 @@ namespace LorlaRel.NDK
             }
             set
             {
-                DRAROVEL_ParamsArea params_area = this;
                 {
-                    params_area.setSymbolSize(value);
+                    setSymbolSize(value);
                 }
             }
         }
@@ -351,9 +347,8 @@ namespace LorlaRel.NDK
             }
             set
             {
-                DRAROVEL_ParamsArea params_area = this;
                 {
-                    params_area.setSymbolGap(value);
+                    setSymbolGap(value);
                 }
             }
         }
@@ -370,9 +365,8 @@ namespace LorlaRel.NDK
             }
             set
             {
-                DRAROVEL_ParamsArea params_area = this;
                 {
-                    params_area.setSymbolRotate(value);
+                    setSymbolRotate(value);
                 }
             }
         }
@@ -397,9 +391,8 @@ namespace LorlaRel.NDK
             }
             set
             {
-                DRAROVEL_ParamsArea params_area = this;
                 {
-                    params_area.setOutlineStyleEx(value);
+                    setOutlineStyleEx(value);
                 }
             }
         }
@@ -412,9 +405,8 @@ namespace LorlaRel.NDK
             }
             set
             {
-                DRAROVEL_ParamsArea params_area = this;
                 {
-                    params_area.setOutlineSymbol(value);
+                    setOutlineSymbol(value);
                 }
             }
         }
@@ -427,9 +419,8 @@ namespace LorlaRel.NDK
             }
             set
             {
-                DRAROVEL_ParamsArea params_area = this;
                 {
-                    params_area.setOutlineSymbolGap(value);
+                    setOutlineSymbolGap(value);
                 }
             }
         }
@@ -446,9 +437,8 @@ namespace LorlaRel.NDK
             }
             set
             {
-                DRAROVEL_ParamsArea params_area = this;
                 {
-                    params_area.setOutlineSymbolRotate(value);
+                    setOutlineSymbolRotate(value);
                 }
             }
         }

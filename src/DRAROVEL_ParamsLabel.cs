@@ -400,7 +400,6 @@ namespace LorlaRel.NDK
         /// </param>
         public override void LoadFromIni ( DRAROVEL_Ini _ini )
         {
-            DRAROVEL_ParamsLabel pp = (DRAROVEL_ParamsLabel)this;
             // Most keys are registered as callbacks with a default value taken from the current
             // property. finalizeIniContext reads and applies them from _ini, and it runs in
             // finally so the context is always closed.
@@ -408,50 +407,50 @@ namespace LorlaRel.NDK
             try
             {
                 #region callback methods 
-                __Global.iniCtx.Add("VISIBLE"        , new T_readBoolean(new T_setBoolean(setVisible)  , pp.Visible   ));
-                __Global.iniCtx.Add("ALLOCATOR"      , new T_readBoolean(new T_setBoolean(setAllocator), pp.Allocator ));
-                __Global.iniCtx.Add("DUPLICATES"     , new T_readBoolean(new T_setBoolean(setDuplicates), pp.Duplicates));
-                __Global.iniCtx.Add("FIELD"          , new T_readString (new T_setString (setField)    , pp.Field     ));
-                __Global.iniCtx.Add("VALUE"          , new T_readString (new T_setString (setValue)    , pp.Value     ));
+                __Global.iniCtx.Add("VISIBLE"        , new T_readBoolean(new T_setBoolean(setVisible)  , Visible   ));
+                __Global.iniCtx.Add("ALLOCATOR"      , new T_readBoolean(new T_setBoolean(setAllocator), Allocator ));
+                __Global.iniCtx.Add("DUPLICATES"     , new T_readBoolean(new T_setBoolean(setDuplicates), Duplicates));
+                __Global.iniCtx.Add("FIELD"          , new T_readString (new T_setString (setField)    , Field     ));
+                __Global.iniCtx.Add("VALUE"          , new T_readString (new T_setString (setValue)    , Value     ));
                 // Font name, size, style and colour are read at once, not through callbacks. They
                 // are read in this order because each step rebuilds the font from the one before.
                 // These lines also need a non-null Font.
-                pp.AssignNameToFont(_ini.ReadString ( "FONT_NAME"       , pp.Font.Name));
+                AssignNameToFont(_ini.ReadString ( "FONT_NAME"       , Font.Name));
                 // The default size is negated when internal leading is set, to match how SaveToIni
                 // writes it. A negative FONT_SIZE read back sets the flag again in
                 // AssignSizeToFont. For example, a 10pt font with the flag set gives the default
                 // -10.
                 if (fInternalLeading)
-                    pp.AssignSizeToFont(_ini.ReadInteger("FONT_SIZE", (int)LorlaRel.RTL.__Global.Round(-pp.Font.Size)));
+                    AssignSizeToFont(_ini.ReadInteger("FONT_SIZE", (int)LorlaRel.RTL.__Global.Round(-Font.Size)));
                 else
-                    pp.AssignSizeToFont(_ini.ReadInteger("FONT_SIZE", (int)LorlaRel.RTL.__Global.Round(pp.Font.Size)));
-                pp.AssignStyleToFont (_ini.ReadFontStyle ( "FONT_STYLE"    , pp.Font.Style));
+                    AssignSizeToFont(_ini.ReadInteger("FONT_SIZE", (int)LorlaRel.RTL.__Global.Round(Font.Size)));
+                AssignStyleToFont (_ini.ReadFontStyle ( "FONT_STYLE"    , Font.Style));
                 // This writes fFontColorLabel directly and skips prepareParams and Touch, unlike
                 // the other setters.
-                pp.FontColor       =  _ini.ReadColor  ( "FONT_COLOR"      , pp.FontColor );
-                __Global.iniCtx.Add("FONT_COLOR_EX"   , new T_readField(_ini, pp.FontColorEx, pp.FontColorEx));
+                FontColor       =  _ini.ReadColor  ( "FONT_COLOR"      , FontColor );
+                __Global.iniCtx.Add("FONT_COLOR_EX"   , new T_readField(_ini, FontColorEx, FontColorEx));
 
-                __Global.iniCtx.Add("PRM_WIDTH"         , new T_readInteger (new T_setInteger (setWidth)       , pp.Width));
-                __Global.iniCtx.Add("PRM_HEIGHT"        , new T_readInteger (new T_setInteger (setHeight)      , pp.Height));
-                __Global.iniCtx.Add("POSITION"          , new T_readPosition(new T_setPosition(setPosition)    , pp.Position));
-                __Global.iniCtx.Add("POSITION_EX"       , new T_readField(_ini, pp.PositionEx, pp.PositionEx));
-                __Global.iniCtx.Add("ALIGNMENT"         , new T_readAlignment(new T_setAlignment(setAlignment), pp.Alignment));
-                __Global.iniCtx.Add("ROTATE"            , new T_readFloat(new T_setFloat(setRotate)      , pp.Rotate));
-                __Global.iniCtx.Add("ROTATE_EX"         , new T_readField(_ini, pp.RotateEx, pp.RotateEx));
-                __Global.iniCtx.Add("COLOR"             , new T_readColor(new T_setColor(setColor)       , pp.Color));
-                __Global.iniCtx.Add("COLOR_EX"          , new T_readField(_ini, pp.ColorEx, pp.ColorEx));
-                __Global.iniCtx.Add("BITMAP"            , new T_readBitmapSafe(new T_setBitmapSafe(setBitmapSafe), pp.RestoreBitmap()));
-                __Global.iniCtx.Add("PATTERN"           , new T_readPattern(new T_setPattern(setPattern),  pp.Pattern));
-                __Global.iniCtx.Add("OUTLINE_STYLE"     , new T_readPen (new T_setPen (setOutlineStyle)  , pp.OutlineStyle));
-                __Global.iniCtx.Add("OUTLINE_WIDTH"     , new T_readInteger (new T_setInteger (setOutlineWidth), pp.OutlineWidth));
-                __Global.iniCtx.Add("OUTLINE_WIDTH_EX"  , new T_readField(_ini, pp.OutlineWidthEx, pp.OutlineWidthEx));
-                __Global.iniCtx.Add("OUTLINE_COLOR"     , new T_readColor(new T_setColor(setOutlineColor), pp.OutlineColor));
-                __Global.iniCtx.Add("OUTLINE_COLOR_EX"  , new T_readField(_ini, pp.OutlineColorEx, pp.OutlineColorEx));
-                __Global.iniCtx.Add("OUTLINE_BITMAP"    , new T_readBitmapSafe(new T_setBitmapSafe(setOutlineBitmapSafe), pp.RestoreOutlineBitmap()));
-                __Global.iniCtx.Add("OUTLINE_PATTERN"   , new T_readPattern(new T_setPattern(setOutlinePattern), pp.OutlinePattern));
-                __Global.iniCtx.Add("SMART_SIZE"        , new T_readInteger(new T_setInteger(setSmartSize), pp.SmartSize)); 
-                __Global.iniCtx.Add("SMART_SIZE_FIELD"  , new T_readString(new T_setString(setSmartSizeField), pp.SmartSizeField)); 
-                __Global.iniCtx.Add("SHOW_LEGEND"       , new T_readBoolean(new T_setBoolean(setShowLegend), pp.ShowLegend)); 
+                __Global.iniCtx.Add("PRM_WIDTH"         , new T_readInteger (new T_setInteger (setWidth)       , Width));
+                __Global.iniCtx.Add("PRM_HEIGHT"        , new T_readInteger (new T_setInteger (setHeight)      , Height));
+                __Global.iniCtx.Add("POSITION"          , new T_readPosition(new T_setPosition(setPosition)    , Position));
+                __Global.iniCtx.Add("POSITION_EX"       , new T_readField(_ini, PositionEx, PositionEx));
+                __Global.iniCtx.Add("ALIGNMENT"         , new T_readAlignment(new T_setAlignment(setAlignment), Alignment));
+                __Global.iniCtx.Add("ROTATE"            , new T_readFloat(new T_setFloat(setRotate)      , Rotate));
+                __Global.iniCtx.Add("ROTATE_EX"         , new T_readField(_ini, RotateEx, RotateEx));
+                __Global.iniCtx.Add("COLOR"             , new T_readColor(new T_setColor(setColor)       , Color));
+                __Global.iniCtx.Add("COLOR_EX"          , new T_readField(_ini, ColorEx, ColorEx));
+                __Global.iniCtx.Add("BITMAP"            , new T_readBitmapSafe(new T_setBitmapSafe(setBitmapSafe), RestoreBitmap()));
+                __Global.iniCtx.Add("PATTERN"           , new T_readPattern(new T_setPattern(setPattern),  Pattern));
+                __Global.iniCtx.Add("OUTLINE_STYLE"     , new T_readPen (new T_setPen (setOutlineStyle)  , OutlineStyle));
+                __Global.iniCtx.Add("OUTLINE_WIDTH"     , new T_readInteger (new T_setInteger (setOutlineWidth), OutlineWidth));
+                __Global.iniCtx.Add("OUTLINE_WIDTH_EX"  , new T_readField(_ini, OutlineWidthEx, OutlineWidthEx));
+                __Global.iniCtx.Add("OUTLINE_COLOR"     , new T_readColor(new T_setColor(setOutlineColor), OutlineColor));
+                __Global.iniCtx.Add("OUTLINE_COLOR_EX"  , new T_readField(_ini, OutlineColorEx, OutlineColorEx));
+                __Global.iniCtx.Add("OUTLINE_BITMAP"    , new T_readBitmapSafe(new T_setBitmapSafe(setOutlineBitmapSafe), RestoreOutlineBitmap()));
+                __Global.iniCtx.Add("OUTLINE_PATTERN"   , new T_readPattern(new T_setPattern(setOutlinePattern), OutlinePattern));
+                __Global.iniCtx.Add("SMART_SIZE"        , new T_readInteger(new T_setInteger(setSmartSize), SmartSize)); 
+                __Global.iniCtx.Add("SMART_SIZE_FIELD"  , new T_readString(new T_setString(setSmartSizeField), SmartSizeField)); 
+                __Global.iniCtx.Add("SHOW_LEGEND"       , new T_readBoolean(new T_setBoolean(setShowLegend), ShowLegend)); 
                 #endregion
             }
             finally
@@ -468,58 +467,57 @@ namespace LorlaRel.NDK
         /// </param>
         public override void SaveToIni(DRAROVEL_Ini _ini)
         {
-            DRAROVEL_ParamsLabel pp = (DRAROVEL_ParamsLabel)this;
             DRAROVEL_ParamsLabel defp;
 
             // For the section's root label settings, the defaults are a fresh object. For any
             // other label settings, the root's labels serve as the defaults, so only values that
             // differ from the root are written.
-            if ((pp.GetRoot() as DRAROVEL_ParamsSectionVector).Labels == this)
+            if ((GetRoot() as DRAROVEL_ParamsSectionVector).Labels == this)
                 defp = new DRAROVEL_ParamsLabel();
             else
-                defp = (pp.GetRoot() as DRAROVEL_ParamsSectionVector).Labels;
+                defp = (GetRoot() as DRAROVEL_ParamsSectionVector).Labels;
                 
             try {
-                _ini.WriteBoolean ( "VISIBLE"        , pp.Visible        , defp.Visible);
-                _ini.WriteBoolean ( "ALLOCATOR"      , pp.Allocator      , defp.Allocator);
-                _ini.WriteBoolean ( "DUPLICATES"     , pp.Duplicates     , defp.Duplicates);
-                _ini.WriteString  ( "FIELD"          , pp.Field          , defp.Field );
-                _ini.WriteString  ( "VALUE"          , pp.Value          , defp.Value );
+                _ini.WriteBoolean ( "VISIBLE"        , Visible        , defp.Visible);
+                _ini.WriteBoolean ( "ALLOCATOR"      , Allocator      , defp.Allocator);
+                _ini.WriteBoolean ( "DUPLICATES"     , Duplicates     , defp.Duplicates);
+                _ini.WriteString  ( "FIELD"          , Field          , defp.Field );
+                _ini.WriteString  ( "VALUE"          , Value          , defp.Value );
                 // FONT_SIZE is written through RestoreSizeFromFont, so a font with the internal
                 // leading flag is stored as a negative size. Loading decodes that sign again.
-                _ini.WriteString  ( "FONT_NAME"      , pp.Font.Name      , defp.Font.Name);
-                _ini.WriteInteger ( "FONT_SIZE"      , (int)LorlaRel.RTL.__Global.Round(pp.RestoreSizeFromFont()) , (int)LorlaRel.RTL.__Global.Round(defp.RestoreSizeFromFont()));
-                _ini.WriteFontStyle ( "FONT_STYLE"   , pp.Font.Style , defp.Font.Style);
-                _ini.WriteColor   ( "FONT_COLOR"     , pp.FontColor      , defp.FontColor);
-                pp.FontColorEx.WriteToIni(_ini, "FONT_COLOR_EX"  , defp.FontColorEx);
+                _ini.WriteString  ( "FONT_NAME"      , Font.Name      , defp.Font.Name);
+                _ini.WriteInteger ( "FONT_SIZE"      , (int)LorlaRel.RTL.__Global.Round(RestoreSizeFromFont()) , (int)LorlaRel.RTL.__Global.Round(defp.RestoreSizeFromFont()));
+                _ini.WriteFontStyle ( "FONT_STYLE"   , Font.Style , defp.Font.Style);
+                _ini.WriteColor   ( "FONT_COLOR"     , FontColor      , defp.FontColor);
+                FontColorEx.WriteToIni(_ini, "FONT_COLOR_EX"  , defp.FontColorEx);
 
-                _ini.WriteInteger ( "PRM_WIDTH"      , pp.Width          , defp.Width);
-                _ini.WriteInteger ( "PRM_HEIGHT"     , pp.Height         , defp.Height);
-                _ini.WritePosition( "POSITION"       , pp.Position       , defp.Position );
-                pp.PositionEx.WriteToIni(_ini, "POSITION_EX", defp.PositionEx);
-                _ini.WriteAlignment( "ALIGNMENT"     , pp.Alignment      , defp.Alignment );
-                _ini.WriteFloat   ( "ROTATE"         , pp.Rotate         , defp.Rotate);
-                pp.RotateEx.WriteToIni  (_ini, "ROTATE_EX", defp.RotateEx);
-                _ini.WriteColor   ( "COLOR"          , pp.Color          , defp.Color);
-                pp.ColorEx.WriteToIni( _ini, "COLOR_EX", defp.ColorEx);
-                _ini.WriteBitmap  ( "BITMAP"         , pp.RestoreBitmap() , defp.RestoreBitmap());
-                _ini.WritePattern ( "PATTERN"        , pp.Pattern        , defp.Pattern);
-                _ini.WritePen     ( "OUTLINE_STYLE"      , pp.OutlineStyle , defp.OutlineStyle );
-                _ini.WriteInteger ( "OUTLINE_WIDTH"      , pp.OutlineWidth , defp.OutlineWidth );
-                pp.OutlineWidthEx.WriteToIni(_ini, "OUTLINE_WIDTH_EX", defp.OutlineWidthEx);
-                _ini.WriteColor   ( "OUTLINE_COLOR"      , pp.OutlineColor , defp.OutlineColor);
-                pp.OutlineColorEx.WriteToIni(_ini, "OUTLINE_COLOR_EX", defp.OutlineColorEx);
-                _ini.WriteBitmap  ( "OUTLINE_BITMAP"     , pp.RestoreOutlineBitmap() , defp.RestoreOutlineBitmap());
-                _ini.WritePattern ( "OUTLINE_PATTERN"    , pp.OutlinePattern , defp.OutlinePattern);
-                _ini.WriteInteger ( "SMART_SIZE"         , pp.SmartSize      , defp.SmartSize);
-                _ini.WriteString  ( "SMART_SIZE_FIELD"   , pp.SmartSizeField , defp.SmartSizeField );
-                _ini.WriteBoolean ( "SHOW_LEGEND"        , pp.ShowLegend      , defp.ShowLegend);
+                _ini.WriteInteger ( "PRM_WIDTH"      , Width          , defp.Width);
+                _ini.WriteInteger ( "PRM_HEIGHT"     , Height         , defp.Height);
+                _ini.WritePosition( "POSITION"       , Position       , defp.Position );
+                PositionEx.WriteToIni(_ini, "POSITION_EX", defp.PositionEx);
+                _ini.WriteAlignment( "ALIGNMENT"     , Alignment      , defp.Alignment );
+                _ini.WriteFloat   ( "ROTATE"         , Rotate         , defp.Rotate);
+                RotateEx.WriteToIni  (_ini, "ROTATE_EX", defp.RotateEx);
+                _ini.WriteColor   ( "COLOR"          , Color          , defp.Color);
+                ColorEx.WriteToIni( _ini, "COLOR_EX", defp.ColorEx);
+                _ini.WriteBitmap  ( "BITMAP"         , RestoreBitmap() , defp.RestoreBitmap());
+                _ini.WritePattern ( "PATTERN"        , Pattern        , defp.Pattern);
+                _ini.WritePen     ( "OUTLINE_STYLE"      , OutlineStyle , defp.OutlineStyle );
+                _ini.WriteInteger ( "OUTLINE_WIDTH"      , OutlineWidth , defp.OutlineWidth );
+                OutlineWidthEx.WriteToIni(_ini, "OUTLINE_WIDTH_EX", defp.OutlineWidthEx);
+                _ini.WriteColor   ( "OUTLINE_COLOR"      , OutlineColor , defp.OutlineColor);
+                OutlineColorEx.WriteToIni(_ini, "OUTLINE_COLOR_EX", defp.OutlineColorEx);
+                _ini.WriteBitmap  ( "OUTLINE_BITMAP"     , RestoreOutlineBitmap() , defp.RestoreOutlineBitmap());
+                _ini.WritePattern ( "OUTLINE_PATTERN"    , OutlinePattern , defp.OutlinePattern);
+                _ini.WriteInteger ( "SMART_SIZE"         , SmartSize      , defp.SmartSize);
+                _ini.WriteString  ( "SMART_SIZE_FIELD"   , SmartSizeField , defp.SmartSizeField );
+                _ini.WriteBoolean ( "SHOW_LEGEND"        , ShowLegend      , defp.ShowLegend);
             }
             finally
             {
                 // The same root test picks out the temporary default object built above, so only
                 // that object is freed, never the root's own labels.
-                if ((pp.GetRoot() as DRAROVEL_ParamsSectionVector).Labels == this)
+                if ((GetRoot() as DRAROVEL_ParamsSectionVector).Labels == this)
                 {
                     object tmp = defp;
                     __Global.FreeObject(ref tmp);
@@ -533,8 +531,6 @@ namespace LorlaRel.NDK
         /// </summary>
         public void AssignNameToFont ( string _name ) 
         {
-            DRAROVEL_ParamsLabel pl = (DRAROVEL_ParamsLabel)this;
-           
             // fFontLabel.Name is read here before the null check below, so a null font fails at
             // this point. The check below therefore only protects the constructor call.
             if (fFontLabel.Name == _name)
@@ -547,7 +543,7 @@ namespace LorlaRel.NDK
                 // This goes through the Font property, so the change lands via prepareParams and
                 // setFont, which store a copy. tmp_font itself is not freed here, unlike in
                 // AssignSizeToFont.
-                pl.Font = tmp_font;
+                Font = tmp_font;
             }
         }
 
@@ -556,8 +552,6 @@ namespace LorlaRel.NDK
         /// </summary>
         public void AssignSizeToFont    ( float _size ) 
         {
-            DRAROVEL_ParamsLabel pl = (DRAROVEL_ParamsLabel)this;
-           
             if (fFontLabel != null)
             {
                 
@@ -592,7 +586,7 @@ namespace LorlaRel.NDK
                    // afterwards, whether the call succeeds or throws.
                    try
                    {
-                       pl.Font = _font ;
+                       Font = _font ;
                    }
                    finally
                    {
@@ -640,8 +634,6 @@ namespace LorlaRel.NDK
         /// </summary>
         public void AssignStyleToFont(FontStyle _style )
         {
-            DRAROVEL_ParamsLabel pl = (DRAROVEL_ParamsLabel)this;
-
             // As in AssignNameToFont, the style is read before the null check, so a null font
             // fails here.
             if (fFontLabel.Style == _style)
@@ -651,7 +643,7 @@ namespace LorlaRel.NDK
             {
                 Font tmp_font = new Font(fFontLabel.Name, fFontLabel.Size, _style,
                                          fFontLabel.Unit, fFontLabel.GdiCharSet, fFontLabel.GdiVerticalFont);
-                pl.Font = tmp_font;
+                Font = tmp_font;
             }
         }
 
@@ -666,8 +658,7 @@ namespace LorlaRel.NDK
             }
             set
             {
-                DRAROVEL_ParamsLabel pp = (DRAROVEL_ParamsLabel)this;
-                pp.setVisible(value);
+                setVisible(value);
             }
         }
 
@@ -682,8 +673,7 @@ namespace LorlaRel.NDK
             }
             set
             {
-                DRAROVEL_ParamsLabel pp = (DRAROVEL_ParamsLabel)this;
-                pp.setAllocator(value);
+                setAllocator(value);
             }
         }
 
@@ -699,8 +689,7 @@ namespace LorlaRel.NDK
             }
             set
             {
-                DRAROVEL_ParamsLabel pp = (DRAROVEL_ParamsLabel)this;
-                pp.setDuplicates(value);
+                setDuplicates(value);
             }
         }
 
@@ -715,8 +704,7 @@ namespace LorlaRel.NDK
             }
             set
             {
-                DRAROVEL_ParamsLabel pp = (DRAROVEL_ParamsLabel)this;
-                pp.setField(value);
+                setField(value);
             }
         }
 
@@ -731,8 +719,7 @@ namespace LorlaRel.NDK
             }
             set
             {
-                DRAROVEL_ParamsLabel pp = (DRAROVEL_ParamsLabel)this;
-                pp.setValue(value);
+                setValue(value);
             }
         }
 
@@ -748,8 +735,7 @@ namespace LorlaRel.NDK
             }
             set
             {
-                DRAROVEL_ParamsLabel pp = (DRAROVEL_ParamsLabel)this;
-                pp.setAlignment(value);
+                setAlignment(value);
             }
         }
 
@@ -764,8 +750,7 @@ namespace LorlaRel.NDK
             }
             set
             {
-                DRAROVEL_ParamsLabel pp = (DRAROVEL_ParamsLabel)this;
-                pp.setPosition(value);
+                setPosition(value);
             }
         }
 
@@ -791,8 +776,7 @@ namespace LorlaRel.NDK
             }
             set 
             {
-                DRAROVEL_ParamsLabel pp = (DRAROVEL_ParamsLabel)this;
-                pp.setFont(value);
+                setFont(value);
             }
         }
 
@@ -835,8 +819,7 @@ namespace LorlaRel.NDK
             }
             set
             {
-                DRAROVEL_ParamsLabel pp = (DRAROVEL_ParamsLabel)this;
-                pp.setHeight(value);
+                setHeight(value);
             }
         }
 
@@ -851,8 +834,7 @@ namespace LorlaRel.NDK
             }
             set
             {
-                DRAROVEL_ParamsLabel pp = (DRAROVEL_ParamsLabel)this;
-                pp.setWidth(value);
+                setWidth(value);
             }
         }
 
@@ -867,8 +849,7 @@ namespace LorlaRel.NDK
             }
             set
             {
-                DRAROVEL_ParamsLabel pp = (DRAROVEL_ParamsLabel)this;
-                pp.setRotate(value);
+                setRotate(value);
             }
         }
 

@@ -620,8 +620,6 @@ namespace LorlaRel.NDK
             public override void LoadFromIni( DRAROVEL_Ini _ini
                                       )
             {
-                  var ofConfig = this;
-                 
                   // The ini context must be prepared before entries are queued and finalized in
                   // the finally block. Finalizing applies the queued readers to _ini even if a
                   // zone read throws part way.
@@ -632,40 +630,40 @@ namespace LorlaRel.NDK
                       // Loaded values therefore pass through the same clamping and Touch
                       // notifications as a property assignment. For example, a stored Red of 150
                       // becomes 100.
-                      __Global.iniCtx.Add( "Page", new T_readInteger( new T_setInteger( setPage ), ofConfig.Page) );
-                      __Global.iniCtx.Add( "RedBand", new T_readInteger( new T_setInteger( setRedBand ), ofConfig.RedBand) );
-                      __Global.iniCtx.Add( "GreenBand", new T_readInteger( new T_setInteger( setGreenBand ), ofConfig.GreenBand) );
-                      __Global.iniCtx.Add( "BlueBand", new T_readInteger( new T_setInteger( setBlueBand ), ofConfig.BlueBand) );
-                      __Global.iniCtx.Add( "AlphaBand", new T_readInteger( new T_setInteger( setAlphaBand ), ofConfig.AlphaBand) );
-                      __Global.iniCtx.Add( "GridBand", new T_readInteger( new T_setInteger( setGridBand ), ofConfig.GridBand) );
-                      __Global.iniCtx.Add( "GridNoValue", new T_readFloat( new T_setFloat( setGridNoValue ), ofConfig.GridNoValue) );
-                      __Global.iniCtx.Add( "GridShadow", new T_readBoolean( new T_setBoolean( setGridShadow ), ofConfig.GridShadow) );
-                      __Global.iniCtx.Add( "Red", new T_readInteger( new T_setInteger( setRed ), ofConfig.Red) );
-                      __Global.iniCtx.Add( "Green", new T_readInteger( new T_setInteger( setGreen ), ofConfig.Green) );
-                      __Global.iniCtx.Add( "Blue", new T_readInteger( new T_setInteger( setBlue ), ofConfig.Blue) );
-                      __Global.iniCtx.Add( "Brightness", new T_readInteger( new T_setInteger( setBrightness ), ofConfig.Brightness) );
-                      __Global.iniCtx.Add( "Contrast", new T_readInteger( new T_setInteger( setContrast ), ofConfig.Contrast) );
-                      __Global.iniCtx.Add( "Inversion", new T_readBoolean( new T_setBoolean( setInversion ), ofConfig.Inversion) );
-                      __Global.iniCtx.Add( "GrayScale", new T_readBoolean( new T_setBoolean( setGrayScale ), ofConfig.GrayScale) );
-                      __Global.iniCtx.Add( "Histogram", new T_readBoolean( new T_setBoolean( setHistogram ), ofConfig.Histogram) );
-                      __Global.iniCtx.Add( "HistogramPath", new T_readString( new T_setString( setHistogramPath ), ofConfig.HistogramPath) );
+                      __Global.iniCtx.Add( "Page", new T_readInteger( new T_setInteger( setPage ), Page) );
+                      __Global.iniCtx.Add( "RedBand", new T_readInteger( new T_setInteger( setRedBand ), RedBand) );
+                      __Global.iniCtx.Add( "GreenBand", new T_readInteger( new T_setInteger( setGreenBand ), GreenBand) );
+                      __Global.iniCtx.Add( "BlueBand", new T_readInteger( new T_setInteger( setBlueBand ), BlueBand) );
+                      __Global.iniCtx.Add( "AlphaBand", new T_readInteger( new T_setInteger( setAlphaBand ), AlphaBand) );
+                      __Global.iniCtx.Add( "GridBand", new T_readInteger( new T_setInteger( setGridBand ), GridBand) );
+                      __Global.iniCtx.Add( "GridNoValue", new T_readFloat( new T_setFloat( setGridNoValue ), GridNoValue) );
+                      __Global.iniCtx.Add( "GridShadow", new T_readBoolean( new T_setBoolean( setGridShadow ), GridShadow) );
+                      __Global.iniCtx.Add( "Red", new T_readInteger( new T_setInteger( setRed ), Red) );
+                      __Global.iniCtx.Add( "Green", new T_readInteger( new T_setInteger( setGreen ), Green) );
+                      __Global.iniCtx.Add( "Blue", new T_readInteger( new T_setInteger( setBlue ), Blue) );
+                      __Global.iniCtx.Add( "Brightness", new T_readInteger( new T_setInteger( setBrightness ), Brightness) );
+                      __Global.iniCtx.Add( "Contrast", new T_readInteger( new T_setInteger( setContrast ), Contrast) );
+                      __Global.iniCtx.Add( "Inversion", new T_readBoolean( new T_setBoolean( setInversion ), Inversion) );
+                      __Global.iniCtx.Add( "GrayScale", new T_readBoolean( new T_setBoolean( setGrayScale ), GrayScale) );
+                      __Global.iniCtx.Add( "Histogram", new T_readBoolean( new T_setBoolean( setHistogram ), Histogram) );
+                      __Global.iniCtx.Add( "HistogramPath", new T_readString( new T_setString( setHistogramPath ), HistogramPath) );
                       // Zone lists are read straight from _ini into the owned lists. They do not
                       // go through the queued context, so they are filled before the scalar values
                       // are applied in finally.
                       _ini.ReadZone( "TransparentZones", 
-                          ofConfig.TransparentZones );
+                          TransparentZones );
                       _ini.ReadZone( "GrayMapZones", 
-                          ofConfig.GrayMapZones );
+                          GrayMapZones );
                       _ini.ReadZone( "RedMapZones", 
-                          ofConfig.RedMapZones );
+                          RedMapZones );
                       _ini.ReadZone( "GreenMapZones", 
-                          ofConfig.GreenMapZones );
+                          GreenMapZones );
                       _ini.ReadZone( "BlueMapZones", 
-                           ofConfig.BlueMapZones );
+                           BlueMapZones );
                       _ini.ReadZone( "FullRGBMapZones", 
-                          ofConfig.FullRGBMapZones );
+                          FullRGBMapZones );
                       _ini.ReadZone( "AltitudeMapZones", 
-                          ofConfig.AltitudeMapZones );
+                          AltitudeMapZones );
                   }
                   finally
                   {
@@ -680,7 +678,6 @@ namespace LorlaRel.NDK
             public override void SaveToIni( DRAROVEL_Ini _ini
                                       )
             {
-                  var ofConfig = this;
                   // A fresh default instance supplies the comparison value for each key. The
                   // defaults therefore come from the constructor and are not repeated here. It is
                   // freed in finally.
@@ -691,53 +688,53 @@ namespace LorlaRel.NDK
                      // Each write passes the default alongside the value. This lets the ini writer
                      // compare the two, for example when the value is left at its default.
                      _ini.WriteInteger( "Page", 
-                         ofConfig.Page, ofDefaultValue.Page) ;
+                         Page, ofDefaultValue.Page) ;
                      _ini.WriteInteger( "RedBand", 
-                         ofConfig.RedBand, ofDefaultValue.RedBand) ;
+                         RedBand, ofDefaultValue.RedBand) ;
                      _ini.WriteInteger( "GreenBand", 
-                         ofConfig.GreenBand, ofDefaultValue.GreenBand) ;
+                         GreenBand, ofDefaultValue.GreenBand) ;
                      _ini.WriteInteger( "BlueBand", 
-                         ofConfig.BlueBand, ofDefaultValue.BlueBand) ;
+                         BlueBand, ofDefaultValue.BlueBand) ;
                      _ini.WriteInteger( "AlphaBand", 
-                         ofConfig.AlphaBand, ofDefaultValue.AlphaBand) ;
+                         AlphaBand, ofDefaultValue.AlphaBand) ;
                      _ini.WriteInteger( "GridBand", 
-                         ofConfig.GridBand, ofDefaultValue.GridBand) ;
+                         GridBand, ofDefaultValue.GridBand) ;
                      _ini.WriteFloat( "GridNoValue", 
-                         ofConfig.GridNoValue, ofDefaultValue.GridNoValue );
+                         GridNoValue, ofDefaultValue.GridNoValue );
                      _ini.WriteBoolean( "GridShadow", 
-                         ofConfig.GridShadow, ofDefaultValue.GridShadow );
+                         GridShadow, ofDefaultValue.GridShadow );
                      _ini.WriteInteger( "Red", 
-                         ofConfig.Red, ofDefaultValue.Red );
+                         Red, ofDefaultValue.Red );
                      _ini.WriteInteger( "Green", 
-                         ofConfig.Green, ofDefaultValue.Green) ;
+                         Green, ofDefaultValue.Green) ;
                      _ini.WriteInteger( "Blue", 
-                         ofConfig.Blue, ofDefaultValue.Blue );
+                         Blue, ofDefaultValue.Blue );
                      _ini.WriteInteger( "Brightness", 
-                         ofConfig.Brightness, ofDefaultValue.Brightness );
+                         Brightness, ofDefaultValue.Brightness );
                      _ini.WriteInteger( "Contrast", 
-                         ofConfig.Contrast, ofDefaultValue.Contrast );
+                         Contrast, ofDefaultValue.Contrast );
                      _ini.WriteBoolean( "Inversion", 
-                         ofConfig.Inversion, ofDefaultValue.Inversion );
+                         Inversion, ofDefaultValue.Inversion );
                      _ini.WriteBoolean( "GrayScale", 
-                         ofConfig.GrayScale, ofDefaultValue.GrayScale );
+                         GrayScale, ofDefaultValue.GrayScale );
                      _ini.WriteBoolean( "Histogram", 
-                         ofConfig.Histogram, ofDefaultValue.Histogram );
+                         Histogram, ofDefaultValue.Histogram );
                      _ini.WriteString( "HistogramPath", 
-                         ofConfig.HistogramPath, ofDefaultValue.HistogramPath);
+                         HistogramPath, ofDefaultValue.HistogramPath);
                      _ini.WriteZone( "TransparentZones", 
-                         ofConfig.TransparentZones, ofDefaultValue.TransparentZones );
+                         TransparentZones, ofDefaultValue.TransparentZones );
                      _ini.WriteZone( "GrayMapZones",
-                         ofConfig.GrayMapZones, ofDefaultValue.GrayMapZones );
+                         GrayMapZones, ofDefaultValue.GrayMapZones );
                      _ini.WriteZone( "RedMapZones", 
-                         ofConfig.RedMapZones, ofDefaultValue.RedMapZones) ;
+                         RedMapZones, ofDefaultValue.RedMapZones) ;
                      _ini.WriteZone( "GreenMapZones", 
-                         ofConfig.GreenMapZones, ofDefaultValue.GreenMapZones) ;
+                         GreenMapZones, ofDefaultValue.GreenMapZones) ;
                      _ini.WriteZone( "BlueMapZones", 
-                         ofConfig.BlueMapZones, ofDefaultValue.BlueMapZones) ;
+                         BlueMapZones, ofDefaultValue.BlueMapZones) ;
                      _ini.WriteZone( "FullRGBMapZones", 
-                         ofConfig.FullRGBMapZones, ofDefaultValue.FullRGBMapZones) ;
+                         FullRGBMapZones, ofDefaultValue.FullRGBMapZones) ;
                      _ini.WriteZone( "AltitudeMapZones", 
-                         ofConfig.AltitudeMapZones, ofDefaultValue.AltitudeMapZones );
+                         AltitudeMapZones, ofDefaultValue.AltitudeMapZones );
                   }
                   finally
                   {

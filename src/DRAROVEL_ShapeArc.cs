@@ -1891,7 +1891,6 @@ public virtual DRAROVEL_ShapeArc GetSegment()
 	/// </summary>
 	public override DRAROVEL_Point PrepareContour(Bitmap _bmp, int _margin)
 	{
-		DRAROVEL_ShapeArc p = this;
 		double xs, ys, xmin, ymin;
 		int i, j, k, nump, numpart;
 		System.Drawing.Point[] pts = null;
@@ -1904,7 +1903,7 @@ public virtual DRAROVEL_ShapeArc GetSegment()
 		DRAROVEL_Point result;
 		result.X = 0;
 		result.Y = 0;
-		DRAROVEL_Extent ext = p.ProjectedExtent;
+		DRAROVEL_Extent ext = ProjectedExtent;
 		if (ext.XMax - ext.XMin != 0)
 			xs = (_bmp.Width - 2*_margin)/(ext.XMax - ext.XMin);
 		else
@@ -1931,7 +1930,7 @@ public virtual DRAROVEL_ShapeArc GetSegment()
 			{
 			for ( k = 0; k <= j - 1; k++ )
 			{
-				p.mapToPixel(p.GetPoint( i , k ), ref pts[nump], xmin, xs, _margin, ymin, ys);
+				mapToPixel(GetPoint( i , k ), ref pts[nump], xmin, xs, _margin, ymin, ys);
 				nump = nump + 1;
 			}
 				xy[numpart] = (uint)j;
