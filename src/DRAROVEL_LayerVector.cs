@@ -968,7 +968,7 @@ namespace LorlaRel.NDK
             DRAROVEL_Shape shp = GetShape(_uid);
             if (shp == null)
                 throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_SHAPENOEXIST), _uid.ToString(), 0);
-            shp = shp.MakeEditable() as DRAROVEL_Shape;
+            shp = shp.MakeEditable();
             shp.SetField(_field, _value);
         }
 
@@ -1808,7 +1808,7 @@ namespace LorlaRel.NDK
             }
 
             if (result != null)
-                return result.MakeEditable() as DRAROVEL_Shape;
+                return result.MakeEditable();
             return null;
         }
 

@@ -182,7 +182,7 @@ namespace LorlaRel.NDK
 				}
 				// An edited version of the shape, when one exists, replaces the freshly read copy,
 				// so pending edits win over host data.
-				cursorUdf[_cursor].currShape = (DRAROVEL_Shape)getEdited(cursorUdf[_cursor].currShape);
+				cursorUdf[_cursor].currShape = getEdited(cursorUdf[_cursor].currShape);
 			}
 			// The UID advances after every read that produces a shape, so the next read asks the
 			// host for the following UID. Reads that yield no shape leave it unchanged. With a
@@ -503,7 +503,7 @@ namespace LorlaRel.NDK
 						// Either the host's EOF flag or the cursor's own flag ends the iteration,
 						// so a read that returns no shape stops it even if the host says
 						// otherwise.
-						result = ((args.Eof) ? (bool)true : (bool)cursorUdf[_cursor].isEof);
+						result = ((args.Eof) ? true : cursorUdf[_cursor].isEof);
 						object tmp = args;
 						__Global.FreeObject(ref tmp);
 						args = (DRAROVEL_LayerEofEventArgs)tmp;

@@ -342,8 +342,8 @@ namespace LorlaRel.NDK
 					// Placeholders carry service numbering: the level, column and row are shifted
 					// by the configured offsets before they are written.
 					url = LorlaRel.RTL.__Global.StringReplace(url, @"{Z}", getLevelFormat(z - iOffsetLevel, res), new l.Set<LorlaRel.RTL.TReplaceFlag>(new byte[] { (byte)LorlaRel.RTL.TReplaceFlag.All }));
-					url = LorlaRel.RTL.__Global.StringReplace(url, @"{X}", LorlaRel.RTL.__Global.IntToStr((int)(pti - iOffsetColumn)), new l.Set<LorlaRel.RTL.TReplaceFlag>(new byte[] { (byte)LorlaRel.RTL.TReplaceFlag.All }));
-					url = LorlaRel.RTL.__Global.StringReplace(url, @"{Y}", LorlaRel.RTL.__Global.IntToStr((int)(ptj - iOffsetRow)), new l.Set<LorlaRel.RTL.TReplaceFlag>(new byte[] { (byte)LorlaRel.RTL.TReplaceFlag.All }));
+					url = LorlaRel.RTL.__Global.StringReplace(url, @"{X}", LorlaRel.RTL.__Global.IntToStr(pti - iOffsetColumn), new l.Set<LorlaRel.RTL.TReplaceFlag>(new byte[] { (byte)LorlaRel.RTL.TReplaceFlag.All }));
+					url = LorlaRel.RTL.__Global.StringReplace(url, @"{Y}", LorlaRel.RTL.__Global.IntToStr(ptj - iOffsetRow), new l.Set<LorlaRel.RTL.TReplaceFlag>(new byte[] { (byte)LorlaRel.RTL.TReplaceFlag.All }));
 					url = LorlaRel.RTL.__Global.StringReplace(url, @"{Q}", this.getQuadKey(z - iOffsetLevel, pti - iOffsetColumn, ptj - iOffsetRow), new l.Set<LorlaRel.RTL.TReplaceFlag>(new byte[] { (byte)LorlaRel.RTL.TReplaceFlag.All }));
 					url = LorlaRel.RTL.__Global.StringReplace(url, @"{EXT}", sFileExtension, new l.Set<LorlaRel.RTL.TReplaceFlag>(new byte[] { (byte)LorlaRel.RTL.TReplaceFlag.All }));
 					url = LorlaRel.RTL.__Global.StringReplace(url, @"{WIDTH}", LorlaRel.RTL.__Global.IntToStr(tileWidth), new l.Set<LorlaRel.RTL.TReplaceFlag>(new byte[] { (byte)LorlaRel.RTL.TReplaceFlag.All }));

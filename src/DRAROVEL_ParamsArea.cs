@@ -139,7 +139,7 @@ namespace LorlaRel.NDK
                     return section.FArea;
             }
             else
-                return (DRAROVEL_ParamsArea)(this);
+                return this;
         }
 
         internal override void assignInternal(TPersistent _source)
@@ -267,7 +267,7 @@ namespace LorlaRel.NDK
                 // When this instance is the root section's own area, values are compared against a
                 // new default instance; otherwise they are compared against the root area, so a
                 // per-shape copy saves only what differs from its section's settings.
-                DRAROVEL_ParamsArea default_params = (((GetRoot() as DRAROVEL_ParamsSectionVector).Area) ==  ((DRAROVEL_ParamsArea)(this))) ? (new DRAROVEL_ParamsArea()) : ((GetRoot() as DRAROVEL_ParamsSectionVector).Area);
+                DRAROVEL_ParamsArea default_params = (((GetRoot() as DRAROVEL_ParamsSectionVector).Area) ==  (this)) ? (new DRAROVEL_ParamsArea()) : ((GetRoot() as DRAROVEL_ParamsSectionVector).Area);
 
                 // Each write gets the default value alongside the current one, so values equal to
                 // the comparison baseline are not stored and the file stays small.
@@ -301,7 +301,7 @@ namespace LorlaRel.NDK
                     // The same condition as when the baseline was chosen decides whether it is
                     // freed; only the temporary default instance is freed, never the root's live
                     // area.
-                    if (((GetRoot() as DRAROVEL_ParamsSectionVector).Area) ==  ((DRAROVEL_ParamsArea)(this)))
+                    if (((GetRoot() as DRAROVEL_ParamsSectionVector).Area) ==  (this))
                     {
                         Object obj = default_params;
                         LorlaRel.RTL.__Global.FreeObject(ref obj);

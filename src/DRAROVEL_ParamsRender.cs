@@ -48,7 +48,7 @@ namespace LorlaRel.NDK
                    )  {
             string retVal;
             if ( fExpressionObj != null )
-                retVal = ( fExpressionObj as DRAROVEL_SqlQuery ).Query;
+                retVal = fExpressionObj.Query;
             else
                 retVal = "";
 
@@ -70,7 +70,7 @@ namespace LorlaRel.NDK
             // If a query exists, setting the same text does nothing. If none exists, an empty
             // value does nothing, so clearing an already empty expression does not call Touch.
             if ( params_.fExpressionObj != null ) {
-                if ( _value == ( params_.fExpressionObj as DRAROVEL_SqlQuery ).Query )
+                if ( _value == params_.fExpressionObj.Query )
                      return ;
             }
             else {
@@ -84,7 +84,7 @@ namespace LorlaRel.NDK
             params_.fExpressionObj = (DRAROVEL_SqlQuery)tmp_obj;
             if ( !__Global.IsStringEmpty( _value ) ) {
                 params_.fExpressionObj = new DRAROVEL_SqlQuery(  );
-                ( params_.fExpressionObj as DRAROVEL_SqlQuery ).Prepare( _value ) ;
+                params_.fExpressionObj.Prepare( _value ) ;
             }
 
              params_.Touch();

@@ -244,7 +244,7 @@ namespace LorlaRel.NDK
 					// The field must hold an integer colour value; any failure falls through to
 					// the default colour.
 					if ( !LorlaRel.RTL.__Global.VarIsEmpty( v ) && !LorlaRel.RTL.__Global.VarIsNull( v ) )
-						return __Global.ConvertColor( __Global.GisSafeColor( (int)LorlaRel.RTL.__Global.StrToInt( __Global.VarToString( v ) ) ) );
+						return __Global.ConvertColor( __Global.GisSafeColor( LorlaRel.RTL.__Global.StrToInt( __Global.VarToString( v ) ) ) );
 				}
 				catch ( System.Exception )
 				{

@@ -75,7 +75,7 @@ namespace LorlaRel.NDK
                 {
                     var g = FGraphics;
                     __Global.FreeObject(ref g);
-                    FGraphics = (Graphics)g;
+                    FGraphics = g;
                 }
             }
         }
@@ -471,7 +471,7 @@ namespace LorlaRel.NDK
         }
         protected virtual void setLandscape ( Boolean _value )
         {
-            FPrinter.DefaultPageSettings.Landscape = (bool)_value ;
+            FPrinter.DefaultPageSettings.Landscape = _value ;
             initPrinter() ;
         }
 
@@ -536,7 +536,7 @@ namespace LorlaRel.NDK
         }
         protected virtual void setTitle ( String _value )
         {
-            FPrinter.DocumentName = (String)_value ;
+            FPrinter.DocumentName = _value ;
         }
 
         #endregion

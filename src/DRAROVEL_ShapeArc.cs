@@ -156,7 +156,7 @@ namespace LorlaRel.NDK {
             // An intersection with no points is freed instead of being returned unlocked.
             if( result.IsEmpty )
             {
-    		   object tmp = (DRAROVEL_Shape)(result ) ;
+    		   object tmp = result ;
                __Global.FreeObject( ref tmp ) ;
                result = (DRAROVEL_Shape)tmp ;
             }
@@ -259,7 +259,7 @@ namespace LorlaRel.NDK {
 
             if( result.IsEmpty )
             {
-                	 object tmp = (DRAROVEL_Shape)(result ) ;
+                	 object tmp = result ;
                      __Global.FreeObject( ref tmp ) ;
                      result = (DRAROVEL_Shape)tmp ;
             }
@@ -588,7 +588,7 @@ namespace LorlaRel.NDK {
                         viewer.Canvas.SetOutlinePen( prm.OutlineColor,
                                                      prm.OutlineStyle,
                                                      prm.OutlineBitmap,
-                                                     ( DRAROVEL_BrushStyle )prm.OutlinePattern,
+                                                     prm.OutlinePattern,
                                                            viewer.TwipsToPixels(prm.Width) + 
                                                                 2*viewer.TwipsToPixels(prm.OutlineWidth));
 
@@ -655,7 +655,7 @@ namespace LorlaRel.NDK {
 		            viewer.Canvas.SetLinePen( prm.Color,
                                               prm.Style,
 				                              prm.Bitmap,
-                                              ( DRAROVEL_BrushStyle )prm.Pattern,
+                                              prm.Pattern,
                                               viewer.TwipsToPixels( prm.Width ) ,
                                               prm.OutlineWidth
                                               ) ;
@@ -1277,7 +1277,7 @@ namespace LorlaRel.NDK {
 		
    			}
    		finally {
-			object tmp = (DRAROVEL_Topology)( topo ) ;
+			object tmp = topo ;
             __Global.FreeObject( ref tmp ) ;
             topo = (DRAROVEL_Topology)tmp ;
 			}

@@ -591,7 +591,7 @@ namespace LorlaRel.NDK
                     int count2;
                     int count1;
                     count1 = _shape.GetPartSize(0);
-                    count2 = (int)GetPartSize(0);
+                    count2 = GetPartSize(0);
                     for (int k = 0; k <= count1 - 1; k ++ )
                     {
                         for (int l = 0; l <= count2 - 1; l ++ )
