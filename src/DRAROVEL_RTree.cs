@@ -364,66 +364,66 @@ namespace LorlaRel.NDK
 			it2.Extent = p.MaxExtent();
 			it2.Uid = p.PageNo;
 
-			DRAROVEL_RTreePage rp;
+			DRAROVEL_RTreePage parentPage;
 
 			// root
 			if( b.IsRoot )
 			{
-				rp = new DRAROVEL_RTreePage();
+				parentPage = new DRAROVEL_RTreePage();
 
-				rp.Data.PageType = PAGE_BRANCH;
-				rp.PageNo = incFileSize( true );
+				parentPage.Data.PageType = PAGE_BRANCH;
+				parentPage.PageNo = incFileSize( true );
 
-				rp.InsertOnPos( it2, 0 );
-				rp.InsertOnPos( it, 0 );
+				parentPage.InsertOnPos( it2, 0 );
+				parentPage.InsertOnPos( it, 0 );
 
-				writePageHere( rp );
+				writePageHere( parentPage );
 
-				rp.Stack.Push( rp.PageNo );
+				parentPage.Stack.Push( parentPage.PageNo );
 				b.Stack.Clear();
-				b.Stack.Push( rp.PageNo );
+				b.Stack.Push( parentPage.PageNo );
 				p.Stack.Clear();
-				p.Stack.Push( rp.PageNo );
+				p.Stack.Push( parentPage.PageNo );
 
-				freeObject( ref rp );
+				freeObject( ref parentPage );
 			}
 			else
 			{
-				rp = new DRAROVEL_RTreePage();
-				rp.Data.PageType = PAGE_BRANCH;
+				parentPage = new DRAROVEL_RTreePage();
+				parentPage.Data.PageType = PAGE_BRANCH;
 
-				rp.Stack.Assign( b.Stack );
+				parentPage.Stack.Assign( b.Stack );
 
-				readPageHere( rp, rp.Stack.Pop() );
+				readPageHere( parentPage, parentPage.Stack.Pop() );
 
 				DRAROVEL_RTreeItem id = new DRAROVEL_RTreeItem();
 
 				id.Uid = b.PageNo;
-				int inx = rp.FindUid( id );
+				int inx = parentPage.FindUid( id );
 
-				rp.DeleteOnPos( inx );
-				rp.InsertOnPos( it2, inx );
-				rp.InsertOnPos( it, inx );
+				parentPage.DeleteOnPos( inx );
+				parentPage.InsertOnPos( it2, inx );
+				parentPage.InsertOnPos( it, inx );
 
-				if( rp.IsFull )
+				if( parentPage.IsFull )
 				{
 					if( b.FindUid( i ) >= 0 )
-						splitPage( it, ref rp );
+						splitPage( it, ref parentPage );
 					else
-						splitPage( it2, ref rp );
+						splitPage( it2, ref parentPage );
 
-					b.Stack.Assign( rp.Stack ); // Copy Stack
+					b.Stack.Assign( parentPage.Stack ); // Copy Stack
 					b.Stack.Push( b.PageNo );
-					p.Stack.Assign( rp.Stack ); // Copy Stack
+					p.Stack.Assign( parentPage.Stack ); // Copy Stack
 					p.Stack.Push( p.PageNo );
 				}
 				else
 				{
-					writePageHere( rp );
-					splitUp( ref rp );
+					writePageHere( parentPage );
+					splitUp( ref parentPage );
 				}
 
-				freeObject( ref rp );
+				freeObject( ref parentPage );
 			}
 
 
