@@ -472,7 +472,7 @@ namespace LorlaRel.NDK {
             {
             // declare
 	        Double l, t, scale ;
-            int l_, t_ ;
+            int shiftX, shiftY ;
 		
             DRAROVEL_ParamsLine prm = Params.Line ;
             int i, k ;
@@ -500,8 +500,8 @@ namespace LorlaRel.NDK {
             if( scale <= 0 )
                 LorlaRel.RTL.__Global.Abort() ;
 
-            l_ = viewer.ViewportOffset.X + viewer.PrintShiftPt.X ;
-            t_ = viewer.ViewportOffset.Y + viewer.PrintShiftPt.Y ;
+            shiftX = viewer.ViewportOffset.X + viewer.PrintShiftPt.X ;
+            shiftY = viewer.ViewportOffset.Y + viewer.PrintShiftPt.Y ;
             l  = -viewer.Extent.XMin - viewer.Viewport.X;
             t  = viewer.Extent.YMax - viewer.Viewport.Y;
 
@@ -530,8 +530,8 @@ namespace LorlaRel.NDK {
                                     // bitmap size for bitmaps). The fill then stays anchored to
                                     // the shape while panning. Negative positions are shifted back
                                     // one tile because Int truncates toward zero.
-                                    ll = ( ex.XMin + l ) * scale + l_ ;
-                                    tt = ( -ex.YMax + t ) * scale + t_ ;
+                                    ll = ( ex.XMin + l ) * scale + shiftX ;
+                                    tt = ( -ex.YMax + t ) * scale + shiftY ;
 	
    	                                w = 8 ;
 
@@ -561,8 +561,8 @@ namespace LorlaRel.NDK {
                                 // do
                                 {
                                     DRAROVEL_Extent ex = ProjectedExtent ;
-                                    ll = ( ex.XMin + l ) * scale + l_ ;
-                                    tt = ( -ex.YMax + t ) * scale + t_ ;
+                                    ll = ( ex.XMin + l ) * scale + shiftX ;
+                                    tt = ( -ex.YMax + t ) * scale + shiftY ;
 
    	                                w = prm.OutlineBitmap.Width ;
    	                                h = prm.OutlineBitmap.Height ;
@@ -609,8 +609,8 @@ namespace LorlaRel.NDK {
                     //do
                     {
                         DRAROVEL_Extent ex = ProjectedExtent ;
-                        ll = ( ex.XMin + l ) * scale + l_;
-                        tt = ( -ex.YMax + t ) * scale + t_;
+                        ll = ( ex.XMin + l ) * scale + shiftX;
+                        tt = ( -ex.YMax + t ) * scale + shiftY;
 
    		                w = 8 ;
    		                h = 8 ;
@@ -634,8 +634,8 @@ namespace LorlaRel.NDK {
                         int w, h, left, top ;
                         DRAROVEL_Extent ex = ProjectedExtent ;
                         
-                        ll = ( ex.XMin + l ) * scale + l_ ;
-                        tt = ( -ex.YMax + t ) * scale + t_ ;
+                        ll = ( ex.XMin + l ) * scale + shiftX ;
+                        tt = ( -ex.YMax + t ) * scale + shiftY ;
 
                         w = prm.Bitmap.Width ;
                         h = prm.Bitmap.Height ;
