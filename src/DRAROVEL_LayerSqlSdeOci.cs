@@ -98,9 +98,9 @@ namespace LorlaRel.NDK
 						;
 					// The previous shape is freed before a new one is created, because the
 					// factories below return fresh objects.
-					object __obj = cursorSql[_cursor].currShape;
-					__Global.FreeObject(ref __obj);
-					cursorSql[_cursor].currShape = (LorlaRel.NDK.DRAROVEL_Shape) __obj;
+					object previousShape = cursorSql[_cursor].currShape;
+					__Global.FreeObject(ref previousShape);
+					cursorSql[_cursor].currShape = (LorlaRel.NDK.DRAROVEL_Shape) previousShape;
 					try 
 					{
 						if ( (
@@ -117,9 +117,9 @@ namespace LorlaRel.NDK
 					}
 					catch (System.Exception)
 					{
-						object __obj1 = cursorSql[_cursor].currShape;
-						__Global.FreeObject(ref __obj1);
-						cursorSql[_cursor].currShape = (LorlaRel.NDK.DRAROVEL_Shape) __obj1;
+						object failedShape = cursorSql[_cursor].currShape;
+						__Global.FreeObject(ref failedShape);
+						cursorSql[_cursor].currShape = (LorlaRel.NDK.DRAROVEL_Shape) failedShape;
 					}
 					if ( cursorSql[_cursor].currShape == null )
 					{
@@ -132,44 +132,44 @@ namespace LorlaRel.NDK
 					{
 						case DRAROVEL_ShapeType.gisShapeTypePoint:
 							cursorSql[_cursor].currPoint.Recreate(cursorSql[_cursor].currShape, null, false, _uid, this);
-							object __obj4 = cursorSql[_cursor].currShape;
-							__Global.FreeObject(ref __obj4);
-							cursorSql[_cursor].currShape = (LorlaRel.NDK.DRAROVEL_Shape) __obj4;
+							object createdPoint = cursorSql[_cursor].currShape;
+							__Global.FreeObject(ref createdPoint);
+							cursorSql[_cursor].currShape = (LorlaRel.NDK.DRAROVEL_Shape) createdPoint;
 							cursorSql[_cursor].currShape = cursorSql[_cursor].currPoint;
 							break;
 						case DRAROVEL_ShapeType.gisShapeTypeMultiPoint:
 							cursorSql[_cursor].currMultipoint.Recreate(cursorSql[_cursor].currShape, null, false, _uid, this);
-							object __obj5 = cursorSql[_cursor].currShape;
-							__Global.FreeObject(ref __obj5);
-							cursorSql[_cursor].currShape = (LorlaRel.NDK.DRAROVEL_Shape) __obj5;
+							object createdMultiPoint = cursorSql[_cursor].currShape;
+							__Global.FreeObject(ref createdMultiPoint);
+							cursorSql[_cursor].currShape = (LorlaRel.NDK.DRAROVEL_Shape) createdMultiPoint;
 							cursorSql[_cursor].currShape = cursorSql[_cursor].currMultipoint;
 							break;
 						case DRAROVEL_ShapeType.gisShapeTypeArc:
 							cursorSql[_cursor].currArc.Recreate(cursorSql[_cursor].currShape, null, false, _uid, this);
-							object __obj6 = cursorSql[_cursor].currShape;
-							__Global.FreeObject(ref __obj6);
-							cursorSql[_cursor].currShape = (LorlaRel.NDK.DRAROVEL_Shape) __obj6;
+							object createdArc = cursorSql[_cursor].currShape;
+							__Global.FreeObject(ref createdArc);
+							cursorSql[_cursor].currShape = (LorlaRel.NDK.DRAROVEL_Shape) createdArc;
 							cursorSql[_cursor].currShape = cursorSql[_cursor].currArc;
 							break;
 						case DRAROVEL_ShapeType.gisShapeTypePolygon:
 							cursorSql[_cursor].currPolygon.Recreate(cursorSql[_cursor].currShape, null, false, _uid, this);
-							object __obj7 = cursorSql[_cursor].currShape;
-							__Global.FreeObject(ref __obj7);
-							cursorSql[_cursor].currShape = (LorlaRel.NDK.DRAROVEL_Shape) __obj7;
+							object createdPolygon = cursorSql[_cursor].currShape;
+							__Global.FreeObject(ref createdPolygon);
+							cursorSql[_cursor].currShape = (LorlaRel.NDK.DRAROVEL_Shape) createdPolygon;
 							cursorSql[_cursor].currShape = cursorSql[_cursor].currPolygon;
 							break;
 						case DRAROVEL_ShapeType.gisShapeTypeMultiPatch:
 							cursorSql[_cursor].currMultiPatch.Recreate(cursorSql[_cursor].currShape, null, false, _uid, this);
-							object __obj8 = cursorSql[_cursor].currShape;
-							__Global.FreeObject(ref __obj8);
-							cursorSql[_cursor].currShape = (LorlaRel.NDK.DRAROVEL_Shape) __obj8;
+							object createdMultiPatch = cursorSql[_cursor].currShape;
+							__Global.FreeObject(ref createdMultiPatch);
+							cursorSql[_cursor].currShape = (LorlaRel.NDK.DRAROVEL_Shape) createdMultiPatch;
 							cursorSql[_cursor].currShape = cursorSql[_cursor].currMultiPatch;
 							break;
 						case DRAROVEL_ShapeType.gisShapeTypeComplex:
 							cursorSql[_cursor].currComplex.Recreate(cursorSql[_cursor].currShape, null, false, _uid, this);
-							object __obj9 = cursorSql[_cursor].currShape;
-							__Global.FreeObject(ref __obj9);
-							cursorSql[_cursor].currShape = (LorlaRel.NDK.DRAROVEL_Shape) __obj9;
+							object createdComplex = cursorSql[_cursor].currShape;
+							__Global.FreeObject(ref createdComplex);
+							cursorSql[_cursor].currShape = (LorlaRel.NDK.DRAROVEL_Shape) createdComplex;
 							cursorSql[_cursor].currShape = cursorSql[_cursor].currComplex;
 							break;
 						default:
@@ -335,9 +335,9 @@ namespace LorlaRel.NDK
 		/// </summary>
 		protected override void doDestroy()
 		{
-			object __obj = oGisDb;
-			__Global.FreeObject(ref __obj);
-			oGisDb = (DRAROVEL_DbAbstract) __obj;
+			object dbToFree = oGisDb;
+			__Global.FreeObject(ref dbToFree);
+			oGisDb = (DRAROVEL_DbAbstract) dbToFree;
 			base.doDestroy();
 		}
 		public DRAROVEL_LayerSqlSdeOci()
@@ -594,9 +594,9 @@ namespace LorlaRel.NDK
 					while (++i <= _stop);
 				}
 				finally {
-					object __obj = topo;
-					__Global.FreeObject(ref __obj);
-					topo = (LorlaRel.NDK.DRAROVEL_Topology) __obj;
+					object topoToFree = topo;
+					__Global.FreeObject(ref topoToFree);
+					topo = (LorlaRel.NDK.DRAROVEL_Topology) topoToFree;
 				}
 			}
 		}
