@@ -347,9 +347,9 @@ namespace LorlaRel.NDK
         System.Drawing.Rectangle _rect
     )
     {
-      System.Drawing.RectangleF __rect = RectFromRect( _rect ) ;
+      System.Drawing.RectangleF rectF = RectFromRect( _rect ) ;
       System.Drawing.PointF _vp = new System.Drawing.PointF( ) ;
-      _vp.Y = __rect.Top;
+      _vp.Y = rectF.Top;
       // ToArgb keeps the alpha channel, so a translucent colour stays translucent.
       PdfSharp.Drawing.XColor xclr = PdfSharp.Drawing.XColor.FromArgb( _color.ToArgb() ) ;
       PdfSharp.Drawing.XBrush xbrush = new PdfSharp.Drawing.XSolidBrush( xclr ) ;
@@ -371,17 +371,17 @@ namespace LorlaRel.NDK
       PdfSharp.Drawing.XFont font = new PdfSharp.Drawing.XFont(_name, (double)_size, xstyle);
       switch( _align ) {
         case DRAROVEL_LabelAlignment.gisLabelAlignmentCenter:
-          _vp.X = __rect.Left + (__rect.Right - __rect.Left) / 2 ;
+          _vp.X = rectF.Left + (rectF.Right - rectF.Left) / 2 ;
           // Codes 6, 2 and 0 carry no vertical bits for stringFormat, so the text is always
           // top-aligned within the area.
           xformat = stringFormat( 6 );
           break;
         case DRAROVEL_LabelAlignment.gisLabelAlignmentRightJustify:
-          _vp.X = __rect.Right;
+          _vp.X = rectF.Right;
           xformat = stringFormat( 2 );
           break;
         default: // left justify
-          _vp.X = __rect.Left;
+          _vp.X = rectF.Left;
           xformat = stringFormat( 0 );
           break;
       }
@@ -391,43 +391,43 @@ namespace LorlaRel.NDK
       if( (xbrush != null) && (font != null) ) {
         Single L, T, R, B ;
         if( xformat.Alignment == PdfSharp.Drawing.XStringAlignment.Near ) {
-          if( __rect.Left < _vp.X ) {
+          if( rectF.Left < _vp.X ) {
             L = _vp.X;
           }
           else {
-            L = __rect.Left;
+            L = rectF.Left;
           }
-          R = __rect.Right;
+          R = rectF.Right;
         }
         else if( xformat.Alignment == PdfSharp.Drawing.XStringAlignment.Center ) {
           // Keeps the rectangle symmetric around the anchor. For a rect from 0 to 100 and an
           // anchor at 40, R becomes 100 - 2*(50-40) = 80, giving 0..80, which is centred on 40.
-          if( _vp.X < (__rect.Left + __rect.Right) / 2 ) {
-            L = __rect.Left;
-            R = __rect.Right - 2 * ((__rect.Left + __rect.Right) / 2 - _vp.X);
+          if( _vp.X < (rectF.Left + rectF.Right) / 2 ) {
+            L = rectF.Left;
+            R = rectF.Right - 2 * ((rectF.Left + rectF.Right) / 2 - _vp.X);
           }
-          else if( (__rect.Left + __rect.Right) / 2 < _vp.X ) {
-            L = __rect.Left + 2 * ( _vp.X - (__rect.Left + __rect.Right) / 2);
-            R = __rect.Right;
+          else if( (rectF.Left + rectF.Right) / 2 < _vp.X ) {
+            L = rectF.Left + 2 * ( _vp.X - (rectF.Left + rectF.Right) / 2);
+            R = rectF.Right;
           }
           else {
-            L = __rect.Left;
-            R = __rect.Right;
+            L = rectF.Left;
+            R = rectF.Right;
           }
         }
         else {
-          L = __rect.Left;
-          if( _vp.X < __rect.Right ) {
+          L = rectF.Left;
+          if( _vp.X < rectF.Right ) {
             R = _vp.X;
           }
           else {
-            R = __rect.Right;
+            R = rectF.Right;
           }
         }
-        T = __rect.Top;
-        B = __rect.Bottom;
-        __rect = new System.Drawing.RectangleF(L, T, R - L, B - T) ;
-        viGraphics.DrawString( _text, font, xbrush, xRect( __rect ), xformat );
+        T = rectF.Top;
+        B = rectF.Bottom;
+        rectF = new System.Drawing.RectangleF(L, T, R - L, B - T) ;
+        viGraphics.DrawString( _text, font, xbrush, xRect( rectF ), xformat );
       }
     }
 
