@@ -109,7 +109,7 @@ namespace LorlaRel.NDK
                 ch = _value[pos];
                 if (ch == ':')
                 {
-                    ok = assign_chart_helper1(obj, ref idx, ref str);
+                    ok = addValueToken(obj, ref idx, ref str);
                     save = save ? save : ok;
                 }
                 else
@@ -122,7 +122,7 @@ namespace LorlaRel.NDK
             // adds nothing extra, while an empty token inside the list still takes a slot.
             if (str.Length > 0)
             {
-                ok = assign_chart_helper1(obj, ref idx, ref str);
+                ok = addValueToken(obj, ref idx, ref str);
                 save = save ? save : ok;
             }
 
@@ -162,7 +162,7 @@ namespace LorlaRel.NDK
                 ch = _value[pos];
                 if (ch == ':')
                 {
-                    ok = assign_chart_helper2(obj, ref str, ref idx);
+                    ok = addLegendToken(obj, ref str, ref idx);
                     // The stored legend uses '•' as its separator instead of ':'. The getter
                     // returns this form, so the string read back differs from the one that was
                     // set.
@@ -177,7 +177,7 @@ namespace LorlaRel.NDK
 
             if (str.Length > 0)
             {
-                ok = assign_chart_helper2(obj, ref str, ref idx);
+                ok = addLegendToken(obj, ref str, ref idx);
                 save = save ? save : ok;
             }
 
@@ -409,7 +409,7 @@ namespace LorlaRel.NDK
 
         #region Private helpers
 
-        private bool assign_chart_helper1(DRAROVEL_ParamsChart _obj, ref int _idx, ref string _str)
+        private bool addValueToken(DRAROVEL_ParamsChart _obj, ref int _idx, ref string _str)
         {
             bool res = false;
 
@@ -445,7 +445,7 @@ namespace LorlaRel.NDK
             return res;
         }
 
-        private bool assign_chart_helper2(DRAROVEL_ParamsChart _obj, ref string _str, ref int _idx)
+        private bool addLegendToken(DRAROVEL_ParamsChart _obj, ref string _str, ref int _idx)
         {
             bool res = false;
 
