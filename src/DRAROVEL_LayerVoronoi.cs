@@ -817,15 +817,15 @@ namespace LorlaRel.NDK
 
 							 for (int i = 0; i <= (dataset as T_Triangulation).edgesLst.Count - 1; i++)
 							 {
-								 T_VoroEdge eL = (dataset as T_Triangulation).edgesLst[i] as T_VoroEdge;
-								 if ( eL.outofext == true )
+								 T_VoroEdge edge = (dataset as T_Triangulation).edgesLst[i] as T_VoroEdge;
+								 if ( edge.outofext == true )
 									 continue ;
 
-								 if ( ( Abs( eL.pts[0].X - eL.pts[1].X ) > factor  ) || ( Abs( eL.pts[0].Y - eL.pts[1].Y ) > factor  ) )
+								 if ( ( Abs( edge.pts[0].X - edge.pts[1].X ) > factor  ) || ( Abs( edge.pts[0].Y - edge.pts[1].Y ) > factor  ) )
 									 continue;
 
-								 if ( eL.redefnbr != true )
-									 fixDuplicate(eL);
+								 if ( edge.redefnbr != true )
+									 fixDuplicate(edge);
 							 }
 					 }
 				#endregion private methods
