@@ -650,9 +650,9 @@ try {
 finally {
   // Only the default object created here is freed; a caller-supplied source is left alone.
   if ( _sourceTemp != _source ) {
-     object __tmpObj__ = (_sourceTemp) ;
-     __Global.FreeObject( ref __tmpObj__ ) ;
-     _sourceTemp = (LorlaRel.RTL.TPersistent)( __tmpObj__ ) ;
+     object sourceToFree = (_sourceTemp) ;
+     __Global.FreeObject( ref sourceToFree ) ;
+     _sourceTemp = (LorlaRel.RTL.TPersistent)( sourceToFree ) ;
   }
 }
         }

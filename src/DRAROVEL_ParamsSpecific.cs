@@ -92,11 +92,11 @@ namespace LorlaRel.NDK
 			}
 			finally
 			{
-				object o1 = ini;
+				object iniToFree = ini;
 				// FreeObject takes a ref and may set the local to null; the cast back keeps the
 				// variable in step.
-				RTL.__Global.FreeObject( ref o1 );
-				ini = (DRAROVEL_Ini)o1;
+				RTL.__Global.FreeObject( ref iniToFree );
+				ini = (DRAROVEL_Ini)iniToFree;
 			}
 		}
 
@@ -120,9 +120,9 @@ namespace LorlaRel.NDK
 			}
 			finally
 			{
-				object o1 = ini;
-				RTL.__Global.FreeObject( ref o1 );
-				ini = (DRAROVEL_Ini)o1;
+				object iniToFree = ini;
+				RTL.__Global.FreeObject( ref iniToFree );
+				ini = (DRAROVEL_Ini)iniToFree;
 			}
 		}
 
