@@ -553,23 +553,23 @@ namespace LorlaRel.NDK {
 		}
 
 		/// <summary>
-		/// Reads a bytes and reverses them, turning the big-endian file order into the byte order
+		/// Reads _count bytes and reverses them, turning the big-endian file order into the byte order
 		/// BitConverter reads on a little-endian machine. A short read aborts the load.
 		/// </summary>
-		private void GetIntSequence(int a, byte[] _p)
+		private void GetIntSequence(int _count, byte[] _p)
 		{
 			int i ;
 			byte tmp ;
-			if(fSource.Read( _p, a) != a) {
+			if(fSource.Read( _p, _count) != _count) {
 				fEof = true;
 				FEof1 = true;
 				LorlaRel.RTL.__Global.Abort();
 			}
-			FBinaryChunk -= a;
-			for( i = 0 ; i <= a / 2 - 1 ; i++ ) {
+			FBinaryChunk -= _count;
+			for( i = 0 ; i <= _count / 2 - 1 ; i++ ) {
 				tmp = _p[i] ;
-				_p[i] = _p[a - 1 - i] ;
-				_p[a - 1 - i] = tmp ;
+				_p[i] = _p[_count - 1 - i] ;
+				_p[_count - 1 - i] = tmp ;
 			}
 		}
 
