@@ -83,8 +83,7 @@ namespace LorlaRel.NDK
     protected internal abstract int getSmartSize();
     protected internal DRAROVEL_Viewer getViewer()
     {
-      DRAROVEL_Shape self = this;
-      return ( ( self.Layer != null ) ? self.Layer.Viewer : null );
+      return ( ( Layer != null ) ? Layer.Viewer : null );
     }
 
     /// <summary>
@@ -225,13 +224,12 @@ namespace LorlaRel.NDK
       // The layer params are used in two cases: when the shape has none of its own, or when the
       // layer ignores shape params. Only a shape with no layer gets a new section created and
       // stored.
-      DRAROVEL_Shape self = this;
       DRAROVEL_ParamsSectionVector result = FParams;
       if ( result == null )
       {
-        if ( self.Layer != null )
+        if ( Layer != null )
         {
-          result = self.Layer.Params;
+          result = Layer.Params;
         }
         else
         {
@@ -239,9 +237,9 @@ namespace LorlaRel.NDK
           FParams = result;
         }
       }
-      else if ( ( self.Layer != null ) && self.Layer.bIgnoreShapeParams )
+      else if ( ( Layer != null ) && Layer.bIgnoreShapeParams )
       {
-        result = self.Layer.Params;
+        result = Layer.Params;
       }
       // The returned section is tied to this shape, and for layer params this changes which shape
       // the shared object points to.
@@ -378,9 +376,8 @@ namespace LorlaRel.NDK
     */
     protected internal virtual DRAROVEL_Extent getExtent ()
     {
-      DRAROVEL_Shape self = this ;
       // An empty shape returns GisNoWorld, so FParts is never read here while it is null.
-      if ( self.IsEmpty )
+      if ( IsEmpty )
       {
         return __Global.GisNoWorld ();
       }
@@ -417,13 +414,12 @@ namespace LorlaRel.NDK
     */
     protected internal virtual DRAROVEL_Extent getProjectedExtent ()
     {
-      DRAROVEL_Shape self = this ;
       DRAROVEL_Extent result;
 
       // Projection is needed only when both coordinate systems have an EPSG code and the codes
       // differ, or when the viewer is rotated or the layer has a transform; otherwise the stored
       // extent is already in world coordinates.
-      if (((self.Layer!=null)&&(self.Viewer!=null))&&(((self.Viewer.CS.EPSG!=0)&&(self.Layer.CS.EPSG!=0)&&(self.Viewer.CS.EPSG!=self.Layer.CS.EPSG)) || (self.Viewer.RotationAngle!=0) || (self.Layer.Transform!=null)))
+      if (((Layer!=null)&&(Viewer!=null))&&(((Viewer.CS.EPSG!=0)&&(Layer.CS.EPSG!=0)&&(Viewer.CS.EPSG!=Layer.CS.EPSG)) || (Viewer.RotationAngle!=0) || (Layer.Transform!=null)))
       {
         if (GetNumPoints()==0)
         {
@@ -432,11 +428,11 @@ namespace LorlaRel.NDK
 
         // All four corners are projected because a reprojection or rotation can move any corner to
         // the outside. The result is the axis-aligned box around the four projected corners.
-        DRAROVEL_Point topLeft     = self.Layer.Project ( __Global.GisPoint ( self.Extent.XMin, self.Extent.YMin ) );
-        DRAROVEL_Point bottomLeft  = self.Layer.Project ( __Global.GisPoint ( self.Extent.XMin, self.Extent.YMax ) );
-        DRAROVEL_Point bottomRight = self.Layer.Project ( __Global.GisPoint ( self.Extent.XMax, self.Extent.YMax ) );
+        DRAROVEL_Point topLeft     = Layer.Project ( __Global.GisPoint ( Extent.XMin, Extent.YMin ) );
+        DRAROVEL_Point bottomLeft  = Layer.Project ( __Global.GisPoint ( Extent.XMin, Extent.YMax ) );
+        DRAROVEL_Point bottomRight = Layer.Project ( __Global.GisPoint ( Extent.XMax, Extent.YMax ) );
         DRAROVEL_Point topRight =
-        self.Layer.Project ( __Global.GisPoint ( self.Extent.XMax, self.Extent.YMin ) );
+        Layer.Project ( __Global.GisPoint ( Extent.XMax, Extent.YMin ) );
 
         result.XMin = Math.Min ( Math.Min ( Math.Min ( topLeft.X, bottomLeft.X ),
                                    bottomRight.X ), topRight.X );
@@ -449,7 +445,7 @@ namespace LorlaRel.NDK
       }
       else
       {
-        result = self.Extent;
+        result = Extent;
       }
 
       return result;
@@ -479,7 +475,6 @@ namespace LorlaRel.NDK
                                                       DRAROVEL_Point  _ptg
                                                     )
     {
-      DRAROVEL_Shape self = this;
       // check if memory should be resized
 
       unchecked
@@ -497,7 +492,7 @@ namespace LorlaRel.NDK
         }
         // The buffers are grown before the write, because writing at the append position would
         // otherwise land past the allocated memory.
-        self.reallocGeometry() ;
+        reallocGeometry() ;
         // update extent
         if ( lockMode == DRAROVEL_Lock.None )
         {
@@ -529,7 +524,6 @@ namespace LorlaRel.NDK
                                                         DRAROVEL_Point3D  _ptg
                                                      )
     {
-      DRAROVEL_Shape self = this;
       // check if memory should be resized
 
       unchecked
@@ -543,7 +537,7 @@ namespace LorlaRel.NDK
         else {
           pos = _pos;
         }
-        self.reallocGeometry() ;
+        reallocGeometry() ;
         // update extent
         if ( lockMode == DRAROVEL_Lock.None )
         {
@@ -578,7 +572,6 @@ namespace LorlaRel.NDK
                                                         DRAROVEL_Point  _ptg
                                                       )
     {
-      DRAROVEL_Shape self = this;
       unchecked
       {
         int i3, size, part, parts, j = 0;
@@ -590,7 +583,7 @@ namespace LorlaRel.NDK
         else {
           i3 = _pos;
         }
-        self.reallocGeometry();
+        reallocGeometry();
         
         parts = GetNumParts() - 1 ;
 
@@ -606,7 +599,7 @@ namespace LorlaRel.NDK
         {
           // Points are shifted before the new point is written, so the slot at (part + i3) is free
           // when the write happens.
-          self.editInsertPoint(ref j, part, i3, _part, parts ) ;
+          editInsertPoint(ref j, part, i3, _part, parts ) ;
         }
         FPoints.WriteDouble( (part+i3)*sizeof(DRAROVEL_Point), _ptg.X ) ;
         FPoints.WriteDouble( (part+i3)*sizeof(DRAROVEL_Point)+8, _ptg.Y ) ;
@@ -630,7 +623,6 @@ namespace LorlaRel.NDK
                                                           DRAROVEL_Point3D  _ptg
                                                          )
     {
-      DRAROVEL_Shape self = this;
       unchecked
       {
         int i3, size, part, parts, j = 0;
@@ -642,7 +634,7 @@ namespace LorlaRel.NDK
         else {
           i3 = _pos;
         }
-        self.reallocGeometry();
+        reallocGeometry();
 
         parts = GetNumParts() - 1 ;
 
@@ -654,7 +646,7 @@ namespace LorlaRel.NDK
         part = getPartOffset( _part ) ;
         if ( ( _part != parts ) || ( i3 != size ) )
         {
-          self.editInsertPointZM(ref j, part, i3, _part, parts);
+          editInsertPointZM(ref j, part, i3, _part, parts);
         }
         FPoints.WriteDouble( (part+i3)*sizeof(DRAROVEL_Point), _ptg.X ) ;
         FPoints.WriteDouble( (part+i3)*sizeof(DRAROVEL_Point)+8, _ptg.Y ) ;
@@ -678,7 +670,6 @@ namespace LorlaRel.NDK
     */
     protected internal virtual void deletePoint ( int _part, int _pos )
     {
-      DRAROVEL_Shape self = this;
       unchecked
       {
         int i2, size, part, j = 0, parts;
@@ -700,7 +691,7 @@ namespace LorlaRel.NDK
         // Shifting is skipped only when the point removed is the last point of the last part.
         if ( ( _part != parts ) || ( i2 != size - 1 ) )
         {
-          self.editDeletePoint(ref j, part, i2, _part, parts );
+          editDeletePoint(ref j, part, i2, _part, parts );
         }
         if ( _pos < 0 || ( _pos <= size - 1 ) )
         { // last point
@@ -723,7 +714,6 @@ namespace LorlaRel.NDK
     */
     protected internal virtual void deletePoint3D ( int _part, int _pos )
     {
-      DRAROVEL_Shape self = this;
       unchecked
       {
         int i2, size, part, j = 0, parts;
@@ -743,7 +733,7 @@ namespace LorlaRel.NDK
         part = getPartOffset( _part ) ;
         if ( ( _part != parts ) || ( i2 != size - 1 ) )
         {
-          self.DeleteMultiPart( ref j, part, i2, parts, _part ) ;
+          DeleteMultiPart( ref j, part, i2, parts, _part ) ;
         }
         if ( _pos < 0 || ( _pos <= size - 1 ) )
         { // last point
@@ -761,8 +751,7 @@ namespace LorlaRel.NDK
     */
     protected internal int getGeometrySize()
     {
-      DRAROVEL_Shape self = this;
-      int result = (self.PartsSize + self.PartTypesSize + self.PointsSize);
+      int result = (PartsSize + PartTypesSize + PointsSize);
       return result;
     }
 
@@ -772,7 +761,6 @@ namespace LorlaRel.NDK
     */
     protected internal bool syncJoin(int _cursor)
     {
-      DRAROVEL_Shape self  = this;
       bool   result = true;
       #pragma warning disable 219
       object primary, foreign;
@@ -788,8 +776,8 @@ namespace LorlaRel.NDK
       primary = LorlaRel.RTL.__Global.Unassigned();
       len = 0;
 
-      DRAROVEL_LayerVector layer = self.Layer;
-      int uid = self.Uid;
+      DRAROVEL_LayerVector layer = Layer;
+      int uid = Uid;
 
       // Joins are resolved one row at a time in cursor order; if the same uid is asked for twice
       // in a row, the row matched before is still current.
@@ -840,14 +828,14 @@ namespace LorlaRel.NDK
 
                     if (layer.rJoin.Reset)
                     {
-                        self.findJoinRecord(true, ref len, ref dr, ref nf, ref  foreign, primary, ref  dt);
+                        findJoinRecord(true, ref len, ref dr, ref nf, ref  foreign, primary, ref  dt);
                     }
 
                     // The match works as a merge over primary keys in ascending order. If the key
                     // goes backwards, the source is rewound before the scan.
-                    if (self.compareValues(layer.rJoin.Prev, primary) > 0)
+                    if (compareValues(layer.rJoin.Prev, primary) > 0)
                     {
-                        self.findJoinRecord(false, ref  len, ref  dr, ref  nf, ref  foreign, primary, ref  dt);
+                        findJoinRecord(false, ref  len, ref  dr, ref  nf, ref  foreign, primary, ref  dt);
                     }
 
                     while (true)
@@ -858,7 +846,7 @@ namespace LorlaRel.NDK
                         foreign = __Global.ConvertNETFieldCP(dr, layer.rJoin.ForeignRowNET, layer.JoinCodePage, layer.OutCodePage);
                         // The scan stops at the first foreign value not less than the primary key;
                         // a greater value means there is no matching row.
-                        if (self.compareValues(foreign, primary) >= 0) break;
+                        if (compareValues(foreign, primary) >= 0) break;
 
                         nf = true;
                         if (!dr.Read()) break;
@@ -868,7 +856,7 @@ namespace LorlaRel.NDK
 
                     // nf stays true when the source ran out without a candidate, and both that
                     // case and a mismatch count as no join.
-                    if (nf || (self.compareValues(foreign, primary) != 0))
+                    if (nf || (compareValues(foreign, primary) != 0))
                     {
                         result = false;
                         layer.rJoin.LastUid = -1;
@@ -900,12 +888,12 @@ namespace LorlaRel.NDK
 
                     if (layer.rJoin.Reset)
                     {
-                        self.findJoinRecord(true, ref  len, ref  dr, ref  nf, ref  foreign, primary, ref  dt);
+                        findJoinRecord(true, ref  len, ref  dr, ref  nf, ref  foreign, primary, ref  dt);
                     }
 
-                    if (self.compareValues(layer.rJoin.Prev, primary) > 0)
+                    if (compareValues(layer.rJoin.Prev, primary) > 0)
                     {
-                      self.findJoinRecord(false, ref  len, ref  dr, ref  nf, ref  foreign, primary, ref  dt);
+                      findJoinRecord(false, ref  len, ref  dr, ref  nf, ref  foreign, primary, ref  dt);
                     }
 
                     while (true)
@@ -917,7 +905,7 @@ namespace LorlaRel.NDK
                         nf = false;
 
                         foreign = __Global.ConvertNETFieldCP(dt.Rows[layer.rJoin.RowNET], layer.rJoin.ForeignColNET, layer.JoinCodePage, layer.OutCodePage);
-                        if (self.compareValues(foreign, primary) >= 0) break;
+                        if (compareValues(foreign, primary) >= 0) break;
 
                         layer.rJoin.RowNET = layer.rJoin.RowNET + 1;
                         nf = true;
@@ -925,7 +913,7 @@ namespace LorlaRel.NDK
 
                     layer.rJoin.Prev = primary;
 
-                    if (nf || (self.compareValues(foreign, primary) != 0))
+                    if (nf || (compareValues(foreign, primary) != 0))
                     {
                         result = false;
                         layer.rJoin.LastUid = -1;
@@ -946,7 +934,7 @@ namespace LorlaRel.NDK
         {
             ddb = true;
             
-              result=self.findJoinRecordEx(result,_cursor,ref  primary, ref  nf, ref  foreign, ref  len) ;
+              result=findJoinRecordEx(result,_cursor,ref  primary, ref  nf, ref  foreign, ref  len) ;
         }
         #endregion
 
@@ -967,8 +955,7 @@ namespace LorlaRel.NDK
     */
     protected internal bool syncJoin()
     {
-      DRAROVEL_Shape self = this;
-      return self.syncJoin(0);
+      return syncJoin(0);
     }
 
     /*
@@ -976,12 +963,10 @@ namespace LorlaRel.NDK
     */
     protected internal bool getLocalParams()
     {
-      DRAROVEL_Shape self = this;
       return FParams != null;
     }
     protected internal void setLocalParams( bool _value )
     {
-      DRAROVEL_Shape self = this;
       if ( _value )
       {
         if ( FParams == null )
@@ -989,8 +974,8 @@ namespace LorlaRel.NDK
           // Turning local params on starts from a copy of the layer params, so what is drawn stays
           // the same until something is edited.
           FParams = new DRAROVEL_ParamsSectionVector();
-          if( self.Layer !=null)
-            FParams.Assign( self.Layer.Params );
+          if( Layer !=null)
+            FParams.Assign( Layer.Params );
         }
       }
       else
@@ -1005,20 +990,18 @@ namespace LorlaRel.NDK
 
     protected internal bool getManageRTree()
     {
-      DRAROVEL_Shape self = this;
       // Mapped shapes always take part in the R-tree when the layer uses one; other shapes follow
       // FManageRTree.
-      return ( ( self.Layer != null ) &&
-               ( self.Layer.UseRTree ) &&
-               ( !self.IsMapped ? FManageRTree : true )
+      return ( ( Layer != null ) &&
+               ( Layer.UseRTree ) &&
+               ( !IsMapped ? FManageRTree : true )
              ) ;
     }
 
     protected internal bool getIsEditable()
     {
-      DRAROVEL_Shape self = this;
       // A shape with uid 0 or without a layer is always editable.
-      return  ((FIsEditable || self.Uid == 0) || (self.Layer == null)) ;
+      return  ((FIsEditable || Uid == 0) || (Layer == null)) ;
     }
 
     /*
@@ -1091,13 +1074,12 @@ namespace LorlaRel.NDK
     */
     protected internal byte[] getParts()
     {
-      DRAROVEL_Shape self = this;
       byte[] result = null;
-      int size = self.getPartsSize();
+      int size = getPartsSize();
       if ( size > 0 )
       {
-        LorlaRel.RTL.__Global.SetLength( ref result, self.getPartsSize() ) ;
-        FParts.CopyTo( result, 0, 0,self.getPartsSize() );
+        LorlaRel.RTL.__Global.SetLength( ref result, getPartsSize() ) ;
+        FParts.CopyTo( result, 0, 0,getPartsSize() );
       }
       else
       {
@@ -1112,13 +1094,12 @@ namespace LorlaRel.NDK
     */
     protected internal byte[] getPartTypes()
     {
-      DRAROVEL_Shape self = this;
       byte[] result = null;
-      int size = self.getPartTypesSize();
+      int size = getPartTypesSize();
       if ( size > 0)
       {
-        LorlaRel.RTL.__Global.SetLength( ref result, self.getPartTypesSize() );
-        FPartTypes.CopyTo( result, 0, 0,self.getPartTypesSize() );
+        LorlaRel.RTL.__Global.SetLength( ref result, getPartTypesSize() );
+        FPartTypes.CopyTo( result, 0, 0,getPartTypesSize() );
       }
       else
       {
@@ -1132,11 +1113,10 @@ namespace LorlaRel.NDK
     */
     protected internal int getPartsSize()
     {
-      DRAROVEL_Shape self = this;
       int result;
-      if ( !self.IsEmpty )
+      if ( !IsEmpty )
       {
-        switch ( self.ShapeType )
+        switch ( ShapeType )
         {
           case DRAROVEL_ShapeType.gisShapeTypePolygon:
           case DRAROVEL_ShapeType.gisShapeTypeArc:
@@ -1168,11 +1148,10 @@ namespace LorlaRel.NDK
     */
     protected internal unsafe int getPointsSize()
     {
-      DRAROVEL_Shape self = this;
       int res,result;
-      if ( !self.IsEmpty ) {
+      if ( !IsEmpty ) {
         res = sizeof( DRAROVEL_Point) ;
-        result = self.GetNumPoints() * res ;
+        result = GetNumPoints() * res ;
       }
       else
       {
@@ -1186,11 +1165,10 @@ namespace LorlaRel.NDK
     */
     protected internal byte[] getPoints()
     {
-      DRAROVEL_Shape self = this;
       byte[] result = null;
       // For an empty shape getPointsSize is 0, so an empty array is requested.
-      LorlaRel.RTL.__Global.SetLength( ref result, self.getPointsSize() );
-      FPoints.CopyTo( result, 0, 0, self.getPointsSize() );
+      LorlaRel.RTL.__Global.SetLength( ref result, getPointsSize() );
+      FPoints.CopyTo( result, 0, 0, getPointsSize() );
       return result;
     }
      /*
@@ -1198,12 +1176,11 @@ namespace LorlaRel.NDK
       */
     protected internal byte[] getPointsZ()
     {
-      DRAROVEL_Shape self = this;
       byte[] result = null;
-      LorlaRel.RTL.__Global.SetLength( ref result, self.getPointsZSize() );
+      LorlaRel.RTL.__Global.SetLength( ref result, getPointsZSize() );
       // Without Z the array is still sized from the point count, but no values are copied into it.
       if ( FPointsZ!=null)
-        FPointsZ.CopyTo( result, 0, 0, self.getPointsZSize() );
+        FPointsZ.CopyTo( result, 0, 0, getPointsZSize() );
       return result;
     }
     /*
@@ -1211,11 +1188,10 @@ namespace LorlaRel.NDK
     */
     protected internal byte[] getPointsM()
     {
-      DRAROVEL_Shape self = this;
       byte[] result = null;
-      LorlaRel.RTL.__Global.SetLength( ref result, self.getPointsMSize() );
+      LorlaRel.RTL.__Global.SetLength( ref result, getPointsMSize() );
       if ( FPointsM!=null)
-        FPointsM.CopyTo( result, 0, 0, self.getPointsMSize() );
+        FPointsM.CopyTo( result, 0, 0, getPointsMSize() );
       return result;
     }
 
@@ -1224,11 +1200,10 @@ namespace LorlaRel.NDK
     */
     protected internal int getPointsZSize()
     {
-      DRAROVEL_Shape self = this;
       int result;
-      if( !self.IsEmpty )
+      if( !IsEmpty )
       {
-        result = self.GetNumPoints() * 8 ;
+        result = GetNumPoints() * 8 ;
       }
       else
       {
@@ -1241,11 +1216,10 @@ namespace LorlaRel.NDK
     */
     protected internal int getPointsMSize()
     {
-      DRAROVEL_Shape self = this;
       int result;
-      if( !self.IsEmpty )
+      if( !IsEmpty )
       {
-        result = self.GetNumPoints() * 8 ;
+        result = GetNumPoints() * 8 ;
       }
       else
       {
@@ -1258,11 +1232,10 @@ namespace LorlaRel.NDK
     */
     protected internal int getPartTypesSize()
     {
-      DRAROVEL_Shape self = this;
       int result;
-      if ( !self.IsEmpty )
+      if ( !IsEmpty )
       {
-        switch ( self.ShapeType )
+        switch ( ShapeType )
         {
           case DRAROVEL_ShapeType.gisShapeTypePolygon:
           case DRAROVEL_ShapeType.gisShapeTypeArc:
@@ -1291,14 +1264,12 @@ namespace LorlaRel.NDK
 
     protected internal bool getGeometryChanged()
     {
-      DRAROVEL_Shape self = this;
       // Geometry changes are reported only for editable shapes.
       return FIsEditable && FGeometryChanged;
     }
 
     protected internal bool getFieldChanged()
     {
-      DRAROVEL_Shape self = this;
       // Fields count as changed only when the shape is editable and at least one field has been
       // mapped.
       return (FIsEditable && mappedFields != null && mappedFields.Count > 0);
@@ -1306,7 +1277,6 @@ namespace LorlaRel.NDK
 
     protected internal virtual void setIsSelected(bool _value)
     {
-      DRAROVEL_Shape self = this;
       FIsSelected = _value;
     }
   }
