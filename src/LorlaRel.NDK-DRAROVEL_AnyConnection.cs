@@ -113,18 +113,17 @@ namespace LorlaRel.NDK {
         /// <inheritdoc/>
         protected void Dispose()
         {
-            DRAROVEL_SharedConnections self = this;
 
             int i ;
             T_sharedConnection sc;
             {
-                int stop = self.Count-1;
+                int stop = Count-1;
                 i = 0 ;
                 if (i <= stop)
                 {
                     for (stop += 1; i != stop; i++)
                     {
-                        sc = self[i] as T_sharedConnection ;
+                        sc = this[i] as T_sharedConnection ;
                         { object o0 = sc; LorlaRel.RTL.__Global.FreeObject(ref o0); sc = (T_sharedConnection)o0; }
                     }
                 }
@@ -156,7 +155,6 @@ namespace LorlaRel.NDK {
             int _options
         )
         {
-            DRAROVEL_SharedConnections self = this;
 
             int i ;
 
@@ -180,13 +178,13 @@ namespace LorlaRel.NDK {
                     nam = LorlaRel.RTL.__Global.UpperCase( conn ) ;
                     found = false ;
                     {
-                        int stop = self.Count-1;
+                        int stop = Count-1;
                         i = 0 ;
                         if (i <= stop)
                         {
                             for (stop += 1; i != stop; i++)
                             {
-                                sc = self[i] as T_sharedConnection ;
+                                sc = this[i] as T_sharedConnection ;
 
                                 if( sc.sName == nam )
                                 {
@@ -213,7 +211,7 @@ namespace LorlaRel.NDK {
                                           0
                                         ) ;
                             return_ado = sc.oADO ;
-                            self.Add( sc )  ;
+                            Add( sc )  ;
                         }
                         catch( Exception )
                         {
@@ -243,7 +241,6 @@ namespace LorlaRel.NDK {
             global::ADODB._Connection _conn
         )
         {
-            DRAROVEL_SharedConnections self = this;
 
             int i ;
             T_sharedConnection sc;
@@ -258,13 +255,13 @@ namespace LorlaRel.NDK {
                     return ;
 
                 {
-                    int stop = self.Count-1;
+                    int stop = Count-1;
                     i = 0 ;
                     if (i <= stop)
                     {
                         for (stop += 1; i != stop; i++)
                         {
-                            sc = self[i] as T_sharedConnection ;
+                            sc = this[i] as T_sharedConnection ;
 
                             if( sc.oADO == _conn )
                             {
@@ -272,7 +269,7 @@ namespace LorlaRel.NDK {
                                 if( sc.iRef <= 0 )
                                 {
                                     { object o0 = sc; LorlaRel.RTL.__Global.FreeObject(ref o0); sc = (T_sharedConnection)o0; }
-                                    self.Delete( i );
+                                    Delete( i );
                                 }
                                 break ;
                             }
@@ -309,7 +306,6 @@ namespace LorlaRel.NDK {
             DRAROVEL_AnyConnection.MetaClass _class
         )
         {
-            DRAROVEL_SharedConnections self = this;
 
             LorlaRel.NDK.__Global.CriticalSectionSharedConnections().Enter();
             try
@@ -329,13 +325,13 @@ namespace LorlaRel.NDK {
                                           LorlaRel.RTL.__Global.Trim( _schema ) ) ;
                     found = false ;
                     {
-                        int stop = self.Count-1;
+                        int stop = Count-1;
                         i = 0 ;
                         if (i <= stop)
                         {
                             for (stop += 1; i != stop; i++)
                             {
-                                sc = self[i] as T_sharedConnection ;
+                                sc = this[i] as T_sharedConnection ;
 
                                 if( sc.sName == nam )
                                 {
@@ -379,7 +375,7 @@ namespace LorlaRel.NDK {
                         {
                             sc.oAny.Open() ;
                             return_ado = sc.oAny ;
-                            self.Add( sc )  ;
+                            Add( sc )  ;
                         }
                         catch( Exception )
                         {
@@ -407,7 +403,6 @@ namespace LorlaRel.NDK {
             DRAROVEL_AnyConnection _conn
         )
         {
-            DRAROVEL_SharedConnections self = this;
 
             int i ;
             T_sharedConnection sc;
@@ -422,13 +417,13 @@ namespace LorlaRel.NDK {
                     return ;
 
                 {
-                    int stop = self.Count-1;
+                    int stop = Count-1;
                     i = 0 ;
                     if (i <= stop)
                     {
                         for (stop += 1; i != stop; i++)
                         {
-                            sc = self[i] as T_sharedConnection ;
+                            sc = this[i] as T_sharedConnection ;
 
                             if( sc.oAny == _conn )
                             {
@@ -436,7 +431,7 @@ namespace LorlaRel.NDK {
                                 if( sc.iRef <= 0 )
                                 {
                                     { object o0 = sc; LorlaRel.RTL.__Global.FreeObject(ref o0); sc = (T_sharedConnection)o0; }
-                                    self.Delete( i );
+                                    Delete( i );
                                 }
                                 break ;
                             }
@@ -467,7 +462,6 @@ namespace LorlaRel.NDK {
             DRAROVEL_Strings _params
         )
         {
-            DRAROVEL_SharedConnections self = this;
 
             LorlaRel.NDK.__Global.CriticalSectionSharedConnections().Enter();
             try
@@ -485,13 +479,13 @@ namespace LorlaRel.NDK {
                                           "." + LorlaRel.RTL.__Global.Trim( _provider ) + "." ) ;
                     found = false ;
                     {
-                        int stop = self.Count-1;
+                        int stop = Count-1;
                         i = 0 ;
                         if (i <= stop)
                         {
                             for (stop += 1; i != stop; i++)
                             {
-                                sc = self[i] as T_sharedConnection ;
+                                sc = this[i] as T_sharedConnection ;
 
                                 if( sc.sName == nam )
                                 {
@@ -516,7 +510,7 @@ namespace LorlaRel.NDK {
                             sc.oADONET = createConnection( _provider, _connectString );
                             sc.oADONET.Open();
                             return_ado = sc.oADONET;
-                            self.Add( sc )  ;
+                            Add( sc )  ;
                         }
                         catch( Exception )
                         {
@@ -544,7 +538,6 @@ namespace LorlaRel.NDK {
             System.Data.Common.DbConnection _conn
         )
         {
-            DRAROVEL_SharedConnections self = this;
 
             int i ;
             T_sharedConnection sc;
@@ -559,13 +552,13 @@ namespace LorlaRel.NDK {
                     return ;
 
                 {
-                    int stop = self.Count-1;
+                    int stop = Count-1;
                     i = 0 ;
                     if (i <= stop)
                     {
                         for (stop += 1; i != stop; i++)
                         {
-                            sc = self[i] as T_sharedConnection ;
+                            sc = this[i] as T_sharedConnection ;
 
                             if( sc.oADONET == _conn )
                             {
@@ -573,7 +566,7 @@ namespace LorlaRel.NDK {
                                 if( sc.iRef <= 0 )
                                 {
                                     { object o0 = sc; LorlaRel.RTL.__Global.FreeObject(ref o0); sc = (T_sharedConnection)o0; }
-                                    self.Delete( i );
+                                    Delete( i );
                                 }
                                 break ;
                             }

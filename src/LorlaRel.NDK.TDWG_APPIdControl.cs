@@ -14,13 +14,12 @@ namespace LorlaRel.NDK
 
 		public override void ReadObject()
 		{
-			LorlaRel.NDK.TDWG_APPIdControl self = this;
-            self.readObjectHeader();
+            readObjectHeader();
             rdr.fldBS( ref entriesCount );
-            self.seekToHandles();
+            seekToHandles();
             rdr.fldH( ref ownerHandle, 4 );
-            self.readXDicObjHandle( 3 );
-            self.readVectorHandle( ref entryHandles, entriesCount, 2 );
+            readXDicObjHandle( 3 );
+            readVectorHandle( ref entryHandles, entriesCount, 2 );
 		}
 
 		public override TDWG_Object.MetaClass GetMetaClass()

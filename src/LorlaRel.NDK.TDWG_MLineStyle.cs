@@ -26,9 +26,8 @@ namespace LorlaRel.NDK
 
 		public override void ReadObject()
 		{
-			TDWG_MLineStyle self = this;
             if ( NDKChecker.Check( 9680 ) ) {
-                self.readObjectHeader();
+                readObjectHeader();
                 rdr.fldTV( ref styleName );
                 rdr.fldTV( ref styleDescription );
                 rdr.fldBS( ref styleFlags );
@@ -55,10 +54,10 @@ namespace LorlaRel.NDK
                         while ( i != limit );
                     }
                 }
-                self.seekToHandles();
+                seekToHandles();
                 rdr.fldH( ref parentHandle, 4 );
-                self.readReactors( 4 );
-                self.readXDicObjHandle( 3 );
+                readReactors( 4 );
+                readXDicObjHandle( 3 );
 			}
 		}
 
