@@ -142,21 +142,20 @@ namespace LorlaRel.NDK
         private void raiseSqlError(
             string _text
         ) {
-            DRAROVEL_LayerSqlSdoTinAbstract lay = this ;
 
             // The error message prefers the sanitised path. It falls back to the table name when
             // there is no path.
-            if( __Global.IsStringEmpty( lay.Path ) ) {
+            if( __Global.IsStringEmpty( Path ) ) {
                 throw new EGIS_Exception(
                           __Global._rsrc( ref __Global.GIS_RS_ERR_LAYERSQLERROR ),
-                          String.Format( "{0}; {1}", lay.Table, _text ),
+                          String.Format( "{0}; {1}", Table, _text ),
                           0
                       ) ;
             }
             else {
                 throw new EGIS_Exception(
                          __Global._rsrc( ref __Global.GIS_RS_ERR_LAYERSQLERROR ),
-                         String.Format( "{0}; {1}", __Global.GetSafeSQLPath( lay.Path ), _text ),
+                         String.Format( "{0}; {1}", __Global.GetSafeSQLPath( Path ), _text ),
                          0
                      ) ;
             }
@@ -167,17 +166,16 @@ namespace LorlaRel.NDK
         /// </summary>
         protected override void macroConnect(
         ) {
-            DRAROVEL_LayerSqlSdoTinAbstract lay = this ;
 
-            lay.initializeConnect( true ) ;
+            initializeConnect( true ) ;
 
-            lay.macroParseConfig() ;
+            macroParseConfig() ;
 
             try
             {
                 // The working directory is switched to the layer path while connecting, so
                 // relative settings resolve. The finally block always restores it.
-                var  bck_dir = __Global.ChangeDir( lay.Path ) ;
+                var  bck_dir = __Global.ChangeDir( Path ) ;
 
                 // make connections
                 try
@@ -191,7 +189,7 @@ namespace LorlaRel.NDK
             }
             catch( Exception e )
             {
-                lay.raiseSqlError( e.Message ) ;
+                raiseSqlError( e.Message ) ;
             }
         }
 
@@ -208,7 +206,6 @@ namespace LorlaRel.NDK
         /// </summary>
         protected internal void macroParseConfig(
         ) {
-            DRAROVEL_LayerSqlSdoTinAbstract lay = this ;
 
             userName = _Global.UpperCase(__Global.ParamString(
                                                                      FSQLParameters.get_Values("USER_NAME"),
@@ -234,7 +231,7 @@ namespace LorlaRel.NDK
             FCurrTable = _Global.UpperCase( FCurrTable ) ;
             DRAROVEL_Tokenizer oSubTokens ;
             var confLine = __Global.ParamString(
-                               FSQLParameters.get_Values("SUB_TYPE"), lay.Name
+                               FSQLParameters.get_Values("SUB_TYPE"), Name
                            ) ;
             oSubTokens = new DRAROVEL_Tokenizer() ;
             try {
@@ -260,12 +257,11 @@ namespace LorlaRel.NDK
         /// </summary>
         protected internal void macroGetMetadata(
         ) {
-            DRAROVEL_LayerSqlSdoTinAbstract lay = this ;
 
             dimension = 0 ;
             // The fields are reset first so that a layer without a metadata row keeps no extent
             // and no SRID.
-            lay.Extent = __Global.GisNoWorld() ;
+            Extent = __Global.GisNoWorld() ;
             srid  = -1 ;
 
             string domain = "" ;
@@ -288,7 +284,7 @@ namespace LorlaRel.NDK
                                 , SDO_GEOM.SDO_MIN_MBR_ORDINATE(TIN_EXTENT, 1) AS XMIN, SDO_GEOM.SDO_MIN_MBR_ORDINATE(TIN_EXTENT, 2) AS YMIN
                                 , SDO_GEOM.SDO_MAX_MBR_ORDINATE(TIN_EXTENT, 1) AS XMAX, SDO_GEOM.SDO_MAX_MBR_ORDINATE(TIN_EXTENT, 2) AS YMAX
                     FROM MDSYS.SDO_TIN_METADATA_TABLE WHERE UPPER(TABLE_NAME) = '{0}'{1}",
-                    escapeSqlText( lay.Table ),
+                    escapeSqlText( Table ),
                     domain
                     ),
                     0
@@ -427,7 +423,6 @@ namespace LorlaRel.NDK
         /// <inheritdoc/>
         protected internal override void setUp(
         ) {
-            DRAROVEL_LayerSqlSdoTinAbstract lay = this;
 
             FUseRTree = false ;
 
@@ -436,7 +431,7 @@ namespace LorlaRel.NDK
 
             macroConnect() ;
 
-            lay.macroGetMetadata() ;
+            macroGetMetadata() ;
             if( sdoTin.valid ) {
                 uidColumn = "TIN_ID";
                 nodeColumn     = "NODE3D";
@@ -446,28 +441,28 @@ namespace LorlaRel.NDK
                 // to a single point.
                 if( ( __Global.GisIsNoWorld( sdoTin.tin_extent ) ) ||
                     ( __Global.GisIsSameExtent(sdoTin.tin_extent,__Global.GisExtent(0d,0d,0d,0d))) ) {
-                    lay.Extent = __Global.GisNoWorld();
+                    Extent = __Global.GisNoWorld();
                 }
                 else{
-                    lay.Extent = sdoTin.tin_extent;
+                    Extent = sdoTin.tin_extent;
                 }
                 if( sdoTin.tin_tot_dimensions == 3 ) {
                     dimension = 3 ;
-                    lay.SupportedDimensions = __Global.ConvertDimensionSet(new Set<DRAROVEL_DimensionType>(new DRAROVEL_DimensionType[]{ DRAROVEL_DimensionType.gisDimensionTypeZ }));
-                    lay.DefaultDimension = DRAROVEL_DimensionType.gisDimensionTypeZ ;
+                    SupportedDimensions = __Global.ConvertDimensionSet(new Set<DRAROVEL_DimensionType>(new DRAROVEL_DimensionType[]{ DRAROVEL_DimensionType.gisDimensionTypeZ }));
+                    DefaultDimension = DRAROVEL_DimensionType.gisDimensionTypeZ ;
                 }
                 else if ( sdoTin.tin_tot_dimensions > 3 ) {
                     dimension = 3 ;
-                    lay.SupportedDimensions = __Global.ConvertDimensionSet(new Set<DRAROVEL_DimensionType>(new DRAROVEL_DimensionType[]{ DRAROVEL_DimensionType.gisDimensionTypeZM }));
-                    lay.DefaultDimension = DRAROVEL_DimensionType.gisDimensionTypeZM ;
+                    SupportedDimensions = __Global.ConvertDimensionSet(new Set<DRAROVEL_DimensionType>(new DRAROVEL_DimensionType[]{ DRAROVEL_DimensionType.gisDimensionTypeZM }));
+                    DefaultDimension = DRAROVEL_DimensionType.gisDimensionTypeZM ;
                 }
                 else {
                     dimension = 2 ;
-                    lay.SupportedDimensions = __Global.ConvertDimensionSet(new Set<DRAROVEL_DimensionType>(new DRAROVEL_DimensionType[]{ DRAROVEL_DimensionType.gisDimensionType2D }));
-                    lay.DefaultDimension = DRAROVEL_DimensionType.gisDimensionType2D ;
+                    SupportedDimensions = __Global.ConvertDimensionSet(new Set<DRAROVEL_DimensionType>(new DRAROVEL_DimensionType[]{ DRAROVEL_DimensionType.gisDimensionType2D }));
+                    DefaultDimension = DRAROVEL_DimensionType.gisDimensionType2D ;
                 }
 
-                lay.SupportedShapes = __Global.ConvertShapeSet(new Set<DRAROVEL_ShapeType>(new DRAROVEL_ShapeType[]{ DRAROVEL_ShapeType.gisShapeTypeMultiPatch }));
+                SupportedShapes = __Global.ConvertShapeSet(new Set<DRAROVEL_ShapeType>(new DRAROVEL_ShapeType[]{ DRAROVEL_ShapeType.gisShapeTypeMultiPatch }));
 
                 oGisDb.sqlQueryOpen(
                     String.Format(
@@ -487,7 +482,7 @@ namespace LorlaRel.NDK
                 SetCSByEPSG( sdoTin.tin_srid ) ;
                 // The coordinate system is looked up in the database by WKT only when EPSG lookup
                 // fails and the SRID is positive.
-                if( ( lay.CS == __Global.CSUnknownCoordinateSystem() ) &&
+                if( ( CS == __Global.CSUnknownCoordinateSystem() ) &&
                     ( sdoTin.tin_srid > 0 )
                 ) {
                     oGisDb.sqlQueryOpen(
@@ -506,11 +501,11 @@ namespace LorlaRel.NDK
                 }
             }
             else{
-                lay.raiseSqlError( "No SDO_TIN metadata" );
+                raiseSqlError( "No SDO_TIN metadata" );
             }
 
-            lay.Params.Marker.Size = 2 ;
-            lay.Params.Marker.OutlineWidth = 0 ;
+            Params.Marker.Size = 2 ;
+            Params.Marker.OutlineWidth = 0 ;
 
             FFileInfo = "[Use DATABASE]" ;
         }
@@ -521,9 +516,8 @@ namespace LorlaRel.NDK
             string     _field ,
             int        _cursor
         ) {
-            DRAROVEL_LayerSqlSdoTinAbstract lay = this ;
 
-            lay.macroFetchRecord( _uid, _cursor ) ;
+            macroFetchRecord( _uid, _cursor ) ;
             if( !oGisDb.sqlQueryEof( _cursor ) ) {
                 try {
                     return oGisDb.sqlQueryGetField( _field, _cursor ) ;
@@ -550,7 +544,6 @@ namespace LorlaRel.NDK
             int    _field ,
             int    _cursor
         ) {
-            DRAROVEL_LayerSqlSdoTinAbstract lay = this ;
             DRAROVEL_Shape shp = null ;
             bool canFetch = false ;
 
@@ -561,7 +554,7 @@ namespace LorlaRel.NDK
             }
 
             if ( shp.IsEditable ) {
-                if ( lay.macroFetchRecord( shp.Uid, _cursor ) ) {
+                if ( macroFetchRecord( shp.Uid, _cursor ) ) {
                     oGisDb.sqlGetBindedField( -1, true, _cursor ) ;
                 }
             }
@@ -640,12 +633,11 @@ namespace LorlaRel.NDK
             string                _de9i        ,
             bool                  _skipDeleted
         ) {
-            DRAROVEL_LayerSqlSdoTinAbstract lay = this ;
 
             // copy current state
-            iCodePage = lay.CodePage;
-            iOutCodePage = lay.OutCodePage;
-            iJoinCodePage = lay.JoinCodePage;
+            iCodePage = CodePage;
+            iOutCodePage = OutCodePage;
+            iJoinCodePage = JoinCodePage;
             oGisDb.iCodePage = iCodePage;
             oGisDb.iOutCodePage = iOutCodePage;
 
@@ -654,47 +646,47 @@ namespace LorlaRel.NDK
             try {
                 base.cursorFirstInternal( _cursor, _viewerCS, _extent, _query, _shape, _de9i, _skipDeleted ) ;
 
-                lay.prepareCandidates( _cursor ) ;
+                prepareCandidates( _cursor ) ;
 
                 string stmt = __Global.ExpandSQLMacros( cursorState[ _cursor ].curQuery, FSQLDialectList );
                     stmt = __Global.ReplaceSQLToken( stmt, "{TABLEID}", uidColumn );
 
                 cursorSql[ _cursor ].fullSearch = __Global.TestSQLTokens( stmt, "{ATTR" ) ;
 
-                if ( lay.JoinPrimary == null ) lay.JoinPrimary = "" ;
+                if ( JoinPrimary == null ) JoinPrimary = "" ;
 
                 String PrimaryAddonString ;
                 // While painting with no join key, ordering is skipped to avoid sorting the
                 // blocks.
-                if (( lay.Viewer != null ) && (lay.Viewer.InPaint) && (__Global.IsStringEmpty( lay.JoinPrimary ))){
+                if (( Viewer != null ) && (Viewer.InPaint) && (__Global.IsStringEmpty( JoinPrimary ))){
                     PrimaryAddonString = "";
                 }
                 else if(  cursorSql[_cursor].disableJoinPrimary
-                       || __Global.IsStringEmpty( lay.JoinPrimary )
-                       || ( _Global.CompareText( lay.JoinPrimary, "$auto" ) == 0 )
-                       || ( _Global.CompareText( lay.JoinPrimary, uidColumn ) == 0 )
+                       || __Global.IsStringEmpty( JoinPrimary )
+                       || ( _Global.CompareText( JoinPrimary, "$auto" ) == 0 )
+                       || ( _Global.CompareText( JoinPrimary, uidColumn ) == 0 )
                        )
                 {
                     // Without a usable JoinPrimary the rows are ordered by the uid column.
                     PrimaryAddonString = String.Format( "ORDER BY {0} NULLS FIRST", uidColumn );
                 }
                 else {
-                    PrimaryAddonString = String.Format( "ORDER BY {0} NULLS FIRST", lay.JoinPrimary );
+                    PrimaryAddonString = String.Format( "ORDER BY {0} NULLS FIRST", JoinPrimary );
                 }
 
                 String sel_addon ;
-                if ( ( lay.Viewer != null ) ) {
+                if ( ( Viewer != null ) ) {
                     // zoom_scale is the inverse of the smart-size factor times the viewer zoom. It
                     // feeds the level-of-detail choice below.
-                    var zoom_scale = 1d/(findSmartSizeFactor * lay.Viewer.Zoom) ;
+                    var zoom_scale = 1d/(findSmartSizeFactor * Viewer.Zoom) ;
 
-                    var zoom = lay.Viewer.Zoom/((double)(lay.Extent.XMax - lay.Extent.XMin)) ;
+                    var zoom = Viewer.Zoom/((double)(Extent.XMax - Extent.XMin)) ;
                     var exp  = 0 ;
                     if ( zoom > 0 ) {
                         exp = lodLevel ;
                         // For a positive zoom this multiplication reduces to Zoom times
                         // zoom_scale, that is 1/findSmartSizeFactor. The extent width cancels out.
-                        zoom = zoom * (((double)(lay.Extent.XMax - lay.Extent.XMin))/zoom_scale);
+                        zoom = zoom * (((double)(Extent.XMax - Extent.XMin))/zoom_scale);
                     } else {
                         exp = lodLevel - 1 ;
                         zoom = _Global.Abs(zoom) ;
@@ -854,13 +846,12 @@ namespace LorlaRel.NDK
         protected internal override void cursorNext(
             int _cursor
         ) {
-            DRAROVEL_LayerSqlSdoTinAbstract lay = this ;
 
             try {
                 while( !cursorEof( _cursor ) ) {
                     // If the user cancels, currShape is cleared and the loop exits. EOF is not
                     // set.
-                    if ( lay.HourglassShake() ) {
+                    if ( HourglassShake() ) {
                         cursorSql[ _cursor ].currShape = null;
                         break;
                     }
@@ -876,12 +867,12 @@ namespace LorlaRel.NDK
                     cursorSql[ _cursor ].isFirst = false ;
 
                     if( !oGisDb.sqlQueryEof( _cursor ) ) {
-                        lay.readShape( _cursor ) ;
+                        readShape( _cursor ) ;
                     }
                     // When the row yields no shape, edited or added candidates are returned next.
                     // EOF is set only once both the candidates and the query are exhausted.
                     if( cursorSql[ _cursor ].currShape == null ) {
-                        cursorSql[ _cursor ].currShape = lay.nextCandidate( _cursor ) ;
+                        cursorSql[ _cursor ].currShape = nextCandidate( _cursor ) ;
 
                         if( cursorSql[ _cursor ].currShape == null ) {
                             if( oGisDb.sqlQueryEof( _cursor ) ) {
@@ -892,7 +883,7 @@ namespace LorlaRel.NDK
                         }
                     }
 
-                    lay.removeCandidate( _cursor, cursorSql[ _cursor ].currShape );
+                    removeCandidate( _cursor, cursorSql[ _cursor ].currShape );
 
                     if ( cursorState[ _cursor ].curSkipDeleted && cursorSql[ _cursor ].currShape.IsDeleted ) {
                         continue;
@@ -903,7 +894,7 @@ namespace LorlaRel.NDK
                     if ( ( cursorSql[ _cursor ].currShape.IsEditable
                            || cursorSql[ _cursor ].fullSearch
                            || ( cursorState[ _cursor ].curRelShape != null )
-                           || ( ( lay.Viewer != null ) && ( lay.Viewer.InPaint ) && ( cursorSql[ _cursor ].currShape.SmartSize != 0 ) )
+                           || ( ( Viewer != null ) && ( Viewer.InPaint ) && ( cursorSql[ _cursor ].currShape.SmartSize != 0 ) )
                            || !cursorSql[ _cursor ].disableJoinPrimary
                          ) && !isInScope( cursorSql[ _cursor ].currShape, _cursor ) ) {
                         continue;
@@ -953,9 +944,8 @@ namespace LorlaRel.NDK
         /// <inheritdoc/>
         protected override void prepareCommandList(
         ) {
-            DRAROVEL_LayerSqlSdoTinAbstract lay = this ;
-            lay.initializeCommandList( 0 ) ;
-            lay.finalizeCommandList() ;
+            initializeCommandList( 0 ) ;
+            finalizeCommandList() ;
         }
 
         /// <inheritdoc/>
@@ -974,15 +964,14 @@ namespace LorlaRel.NDK
         protected internal void readShape(
           int _cursor
         ) {
-          DRAROVEL_LayerSqlSdoTinAbstract lay  = this ;
 
-          lay.HourglassShake();
+          HourglassShake();
 
           int uid = __Global.VarToInt32( oGisDb.sqlQueryGetGEOUID( uidColumn, _cursor ) ) ;
-          lay.sqlQueryGetGeometry( uid, _cursor );
+          sqlQueryGetGeometry( uid, _cursor );
 
           // edit part
-          cursorSql[ _cursor ].currShape = lay.getEdited( cursorSql[ _cursor ].currShape ) ;
+          cursorSql[ _cursor ].currShape = getEdited( cursorSql[ _cursor ].currShape ) ;
         }
 
         /// <summary>
@@ -998,7 +987,6 @@ namespace LorlaRel.NDK
             int _uid,
             int _cursor
         ) {
-            DRAROVEL_LayerSqlSdoTinAbstract lay = this ;
             MemoryStream mem, mem_i ;
             DRAROVEL_Bytes  databuff;
             DRAROVEL_Bytes  data_index;
@@ -1046,14 +1034,14 @@ namespace LorlaRel.NDK
                         idxpos = 0;
                         for ( i = 0; i <= tot_points - 1; i++ ) {
                             if( dimension >= 2 ) {
-                                p.X = lay.readDouble( databuff,bshort,idxpos,temp ); idxpos += 8 ;
-                                p.Y = lay.readDouble( databuff,bshort,idxpos,temp ); idxpos += 8 ;
+                                p.X = readDouble( databuff,bshort,idxpos,temp ); idxpos += 8 ;
+                                p.Y = readDouble( databuff,bshort,idxpos,temp ); idxpos += 8 ;
                             }
                             if( dimension >= 3 ) {
-                                p.Z = lay.readDouble( databuff,bshort,idxpos,temp ); idxpos += 8 ;
+                                p.Z = readDouble( databuff,bshort,idxpos,temp ); idxpos += 8 ;
                             }
                             if(dimension >= 4){
-                                p.M = lay.readDouble( databuff,bshort,idxpos,temp ); idxpos += 8 ;
+                                p.M = readDouble( databuff,bshort,idxpos,temp ); idxpos += 8 ;
                             }else{
                                 p.M = 0;
                             }
@@ -1065,8 +1053,8 @@ namespace LorlaRel.NDK
                             }
                             // The two swapped ints together form the node key. The triangle blob
                             // refers to nodes by this same key pair and not by position.
-                            x = lay.swapInt(databuff.ReadInt32( idxpos )) ; idxpos += 4 ;
-                            y =   lay.swapInt(databuff.ReadInt32( idxpos )) ; idxpos += 4 ;
+                            x = swapInt(databuff.ReadInt32( idxpos )) ; idxpos += 4 ;
+                            y =   swapInt(databuff.ReadInt32( idxpos )) ; idxpos += 4 ;
                             // The key string is x and y joined by "_", for example "12_7". Its
                             // object is the index that tPoints.Add returns. The same p instance is
                             // added for every record, so tPoints holds whatever the list keeps for
@@ -1079,7 +1067,7 @@ namespace LorlaRel.NDK
                         // Sorting is needed so that Find below can locate keys. It happens after
                         // all keys are added.
                         pnPoints.Sorted = true ;
-                        cursorSql[ _cursor ].currShape = new DRAROVEL_ShapeMultiPatch( lay.DefaultDimension );
+                        cursorSql[ _cursor ].currShape = new DRAROVEL_ShapeMultiPatch( DefaultDimension );
                         cursorSql[ _cursor ].currShape.AddPart();
                         cursorSql[ _cursor ].currShape.SetPartType(0,DRAROVEL_PartType.gisPartTypeTriangle);
                         // The shape is locked while points are added in bulk. It is unlocked once
@@ -1093,8 +1081,8 @@ namespace LorlaRel.NDK
                         for ( i = 0 ; i<= tot_triangles-1 ;i++ ) {
                             for ( j = 0 ; j <= 2 ; j++ ) {
                                 //read x,y of the node
-                                x = lay.swapInt(data_index.ReadInt32(idxpos) );  idxpos += 4 ;
-                                y = lay.swapInt(data_index.ReadInt32(idxpos) );  idxpos += 4 ;
+                                x = swapInt(data_index.ReadInt32(idxpos) );  idxpos += 4 ;
+                                y = swapInt(data_index.ReadInt32(idxpos) );  idxpos += 4 ;
 
                                 // search for the current point
                                 if (pnPoints.Find ( _Global.IntToStr(x) + "_" + _Global.IntToStr(y), ref node_num )){
@@ -1147,7 +1135,7 @@ namespace LorlaRel.NDK
             // The temporary shape is copied into the per-cursor reusable multipatch, then freed.
             // The cursor therefore always exposes the same object, rebuilt for each record with
             // the given uid.
-            cursorSql[_cursor].currMultiPatch.Recreate(cursorSql[ _cursor ].currShape, null, false, _uid, this,lay.DefaultDimension);
+            cursorSql[_cursor].currMultiPatch.Recreate(cursorSql[ _cursor ].currShape, null, false, _uid, this,DefaultDimension);
             obj = cursorSql[ _cursor ].currShape ;
             __Global.FreeObject( ref obj ) ;
             cursorSql[ _cursor ].currShape = (DRAROVEL_Shape)obj ;
@@ -1195,11 +1183,10 @@ namespace LorlaRel.NDK
             byte[] _temp
         )
         {
-            DRAROVEL_LayerSqlSdoTinAbstract lay = this ;
                 // Eight bytes are copied from _index into _buffer before the swap. The caller must
                 // advance _index by 8 for each value.
                 _data.CopyTo( _buffer, 0, _index, 8 );
-                double r =  lay.swapDouble( _buffer, _temp );
+                double r =  swapDouble( _buffer, _temp );
             return  r ;
         }
 
