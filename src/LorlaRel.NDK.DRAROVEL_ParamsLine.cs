@@ -101,12 +101,10 @@ namespace LorlaRel.NDK
             /// </returns>
             protected int getWidth(  )
             {
-                var params_ = this;
-
                 // The width returned here is not always the stored FWidth: GetParamSize combines
                 // it with the WidthEx field parameters, so reading Width after setting it may give
                 // a different number.
-                int result = params_.GetParamSize( params_.FWidth , params_.FWidthEx ) ;
+                int result = GetParamSize( FWidth , FWidthEx ) ;
 
                 return result;
             }
@@ -155,11 +153,9 @@ namespace LorlaRel.NDK
             /// </returns>
             protected double getSymbolRotate(  )
             {
-                var params_ = this;
-
                 // Like Width, the rotation read back goes through GetParamRotate together with
                 // SymbolRotateEx, so it can differ from the stored FSymbolRotate.
-                double result = params_.GetParamRotate( params_.FSymbolRotate , params_.FSymbolRotateEx ) ;
+                double result = GetParamRotate( FSymbolRotate , FSymbolRotateEx ) ;
 
                 return result;
             }
@@ -186,18 +182,16 @@ namespace LorlaRel.NDK
             // @see DRAROVEL_ParamsAbstract.prepareParams
             internal override DRAROVEL_ParamsVector prepareParams()
             {
-                var params_ = this;
-
                 DRAROVEL_ParamsVector result ;
                 DRAROVEL_ParamsSectionVector vparams;
 
                 // Only parameters attached to a section that belongs to a shape get a per-shape
                 // copy; layer-level parameters, and ones with no parent, are changed in place and
                 // this method returns the object itself.
-                if( params_.Parent != null &&
-                    (params_.Parent as DRAROVEL_ParamsSectionVector).FShape != null  )
+                if( Parent != null &&
+                    (Parent as DRAROVEL_ParamsSectionVector).FShape != null  )
                 {
-                    vparams = params_.prepareParamsVector() as DRAROVEL_ParamsSectionVector;
+                    vparams = prepareParamsVector() as DRAROVEL_ParamsSectionVector;
 
                     // create own data in shape parameters
                     if( vparams.FLine == null )
@@ -205,7 +199,7 @@ namespace LorlaRel.NDK
                         // The shape has no line parameters of its own yet, so a copy of the shared
                         // settings is made and parented to the shape's section; later changes land
                         // on this copy and leave the layer-wide settings untouched.
-                        result = params_.CreateCopy() as DRAROVEL_ParamsLine;
+                        result = CreateCopy() as DRAROVEL_ParamsLine;
                         result.Parent = vparams;
                         vparams.FLine = result as DRAROVEL_ParamsLine;
                     }
@@ -312,8 +306,6 @@ namespace LorlaRel.NDK
             /// </param>
             public override void LoadFromIni( DRAROVEL_Ini  _ini )
             {
-                var params_ = this;
-
                 if(__Global.ObdatecMethodSwitch(684))return ;
 
                             // Each key is registered with a reader and the current value as
@@ -324,67 +316,67 @@ namespace LorlaRel.NDK
                             try {
 
                             __Global.iniCtx.Add( "Style",
-                                            new T_readPen  ( new T_setPen  ( setStyle   ), params_.Style    )
+                                            new T_readPen  ( new T_setPen  ( setStyle   ), Style    )
                                           ) ;
                             __Global.iniCtx.Add( "Width",
-                                            new T_readInteger  ( new T_setInteger  ( setWidth   ), params_.Width    )
+                                            new T_readInteger  ( new T_setInteger  ( setWidth   ), Width    )
                                           ) ;
                             __Global.iniCtx.Add( "WidthEx",
-                                            new T_readField  ( _ini, params_.WidthEx,  params_.WidthEx    )
+                                            new T_readField  ( _ini, WidthEx,  WidthEx    )
                                           ) ;
                             __Global.iniCtx.Add( "Color",
-                                            new T_readColor  ( new T_setColor  ( setColor ), params_.Color    )
+                                            new T_readColor  ( new T_setColor  ( setColor ), Color    )
                                           ) ;
                             __Global.iniCtx.Add( "ColorEx",
-                                            new T_readField  ( _ini, params_.ColorEx,  params_.ColorEx    )
+                                            new T_readField  ( _ini, ColorEx,  ColorEx    )
                                           ) ;
                             __Global.iniCtx.Add( "Bitmap",
-                                            new T_readBitmapSafe  ( new T_setBitmapSafe  ( setBitmapSafe ), params_.RestoreBitmap()    )
+                                            new T_readBitmapSafe  ( new T_setBitmapSafe  ( setBitmapSafe ), RestoreBitmap()    )
                                           ) ;
                             __Global.iniCtx.Add( "Pattern",
-                                            new T_readPattern  ( new T_setPattern  ( setPattern ), params_.Pattern    )
+                                            new T_readPattern  ( new T_setPattern  ( setPattern ), Pattern    )
                                           ) ;
                             __Global.iniCtx.Add( "Symbol",
-                                            new T_readSymbol  ( new T_setSymbol  ( setSymbol   ), params_.Symbol    )
+                                            new T_readSymbol  ( new T_setSymbol  ( setSymbol   ), Symbol    )
                                           ) ;
                             __Global.iniCtx.Add( "SymbolGap",
-                                            new T_readInteger  ( new T_setInteger  ( setSymbolGap   ), params_.SymbolGap    )
+                                            new T_readInteger  ( new T_setInteger  ( setSymbolGap   ), SymbolGap    )
                                           ) ;
                             __Global.iniCtx.Add( "SymbolRotate",
-                                            new T_readFloat  ( new T_setFloat  ( setSymbolRotate   ), params_.SymbolRotate    )
+                                            new T_readFloat  ( new T_setFloat  ( setSymbolRotate   ), SymbolRotate    )
                                           ) ;
                             __Global.iniCtx.Add( "SymbolRotateEx",
-                                            new T_readField  ( _ini, params_.SymbolRotateEx,  params_.SymbolRotateEx    )
+                                            new T_readField  ( _ini, SymbolRotateEx,  SymbolRotateEx    )
                                           ) ;
                             __Global.iniCtx.Add( "OutlineStyle",
-                                            new T_readPen  ( new T_setPen  ( setOutlineStyle ), params_.OutlineStyle    )
+                                            new T_readPen  ( new T_setPen  ( setOutlineStyle ), OutlineStyle    )
                                           ) ;
                             __Global.iniCtx.Add( "OutlineWidth",
-                                            new T_readInteger  ( new T_setInteger  ( setOutlineWidth ), params_.OutlineWidth    )
+                                            new T_readInteger  ( new T_setInteger  ( setOutlineWidth ), OutlineWidth    )
                                           ) ;
                             __Global.iniCtx.Add( "OutlineWidthEx",
-                                            new T_readField  ( _ini, params_.OutlineWidthEx,  params_.OutlineWidthEx    )
+                                            new T_readField  ( _ini, OutlineWidthEx,  OutlineWidthEx    )
                                           ) ;
                             __Global.iniCtx.Add( "OutlineColor",
-                                            new T_readColor  ( new T_setColor  ( setOutlineColor ), params_.OutlineColor    )
+                                            new T_readColor  ( new T_setColor  ( setOutlineColor ), OutlineColor    )
                                           ) ;
                             __Global.iniCtx.Add( "OutlineColorEx",
-                                            new T_readField  ( _ini, params_.OutlineColorEx,  params_.OutlineColorEx    )
+                                            new T_readField  ( _ini, OutlineColorEx,  OutlineColorEx    )
                                           ) ;
                             __Global.iniCtx.Add( "OutlineBitmap",
-                                            new T_readBitmapSafe  ( new T_setBitmapSafe  ( setOutlineBitmapSafe ), params_.RestoreOutlineBitmap()    )
+                                            new T_readBitmapSafe  ( new T_setBitmapSafe  ( setOutlineBitmapSafe ), RestoreOutlineBitmap()    )
                                           ) ;
                             __Global.iniCtx.Add( "OutlinePattern",
-                                            new T_readPattern  ( new T_setPattern  ( setOutlinePattern ), params_.OutlinePattern    )
+                                            new T_readPattern  ( new T_setPattern  ( setOutlinePattern ), OutlinePattern    )
                                           ) ;
                             __Global.iniCtx.Add( "SmartSize",
-                                            new T_readInteger  ( new T_setInteger  ( setSmartSize   ), params_.SmartSize    )
+                                            new T_readInteger  ( new T_setInteger  ( setSmartSize   ), SmartSize    )
                                           ) ;
                             __Global.iniCtx.Add( "SmartSizeField",
-                                            new T_readString  ( new T_setString  ( setSmartSizeField   ), params_.SmartSizeField    )
+                                            new T_readString  ( new T_setString  ( setSmartSizeField   ), SmartSizeField    )
                                           ) ;
                             __Global.iniCtx.Add( "ShowLegend",
-                                            new T_readBoolean  ( new T_setBoolean  ( setShowLegend   ), params_.ShowLegend    )
+                                            new T_readBoolean  ( new T_setBoolean  ( setShowLegend   ), ShowLegend    )
                                           ) ;
 
                             } finally {
@@ -402,8 +394,6 @@ namespace LorlaRel.NDK
             /// </param>
             public override void SaveToIni( DRAROVEL_Ini  _ini )
             {
-                var params_ = this;
-
                 if(__Global.ObdatecMethodSwitch(688))return ;
 
                             DRAROVEL_ParamsLine dummy ;
@@ -411,42 +401,42 @@ namespace LorlaRel.NDK
                             // fresh default set; otherwise they are compared with the root's line
                             // settings, so each key is presumably written only where it differs
                             // from that reference.
-                            if( (params_.GetRoot() as DRAROVEL_ParamsSectionVector).Line == this ) {
+                            if( (GetRoot() as DRAROVEL_ParamsSectionVector).Line == this ) {
                                 dummy = new DRAROVEL_ParamsLine() ;
                             } else {
-                                dummy = (params_.GetRoot() as DRAROVEL_ParamsSectionVector).Line ;
+                                dummy = (GetRoot() as DRAROVEL_ParamsSectionVector).Line ;
                             }
 
                             try {
 
                             // Key names must match the ones used in LoadFromIni so that saved
                             // settings can be read back.
-                            _ini.WritePen ( "Style", params_.Style, dummy.Style );
-                            _ini.WriteInteger ( "Width", params_.Width, dummy.Width );
-                            params_.WidthEx.WriteToIni( _ini, "WidthEx", dummy.WidthEx  );
-                            _ini.WriteColor ( "Color", params_.Color, dummy.Color );
-                            params_.ColorEx.WriteToIni( _ini, "ColorEx", dummy.ColorEx  );
-                            _ini.WriteBitmap ( "Bitmap", params_.RestoreBitmap(), dummy.RestoreBitmap() );
-                            _ini.WritePattern ( "Pattern", params_.Pattern, dummy.Pattern );
-                            _ini.WriteSymbol ( "Symbol", params_.Symbol, dummy.Symbol );
-                            _ini.WriteInteger ( "SymbolGap", params_.SymbolGap, dummy.SymbolGap );
-                            _ini.WriteFloat ( "SymbolRotate", params_.SymbolRotate, dummy.SymbolRotate );
-                            params_.SymbolRotateEx.WriteToIni( _ini, "SymbolRotateEx", dummy.SymbolRotateEx  );
-                            _ini.WritePen ( "OutlineStyle", params_.OutlineStyle, dummy.OutlineStyle );
-                            _ini.WriteInteger ( "OutlineWidth", params_.OutlineWidth, dummy.OutlineWidth );
-                            params_.OutlineWidthEx.WriteToIni( _ini, "OutlineWidthEx", dummy.OutlineWidthEx  );
-                            _ini.WriteColor ( "OutlineColor", params_.OutlineColor, dummy.OutlineColor );
-                            params_.OutlineColorEx.WriteToIni( _ini, "OutlineColorEx", dummy.OutlineColorEx  );
-                            _ini.WriteBitmap ( "OutlineBitmap", params_.RestoreOutlineBitmap(), dummy.RestoreOutlineBitmap() );
-                            _ini.WritePattern ( "OutlinePattern", params_.OutlinePattern, dummy.OutlinePattern );
-                            _ini.WriteInteger ( "SmartSize", params_.SmartSize, dummy.SmartSize );
-                            _ini.WriteString ( "SmartSizeField", params_.SmartSizeField, dummy.SmartSizeField );
-                            _ini.WriteBoolean ( "ShowLegend", params_.ShowLegend, dummy.ShowLegend );
+                            _ini.WritePen ( "Style", Style, dummy.Style );
+                            _ini.WriteInteger ( "Width", Width, dummy.Width );
+                            WidthEx.WriteToIni( _ini, "WidthEx", dummy.WidthEx  );
+                            _ini.WriteColor ( "Color", Color, dummy.Color );
+                            ColorEx.WriteToIni( _ini, "ColorEx", dummy.ColorEx  );
+                            _ini.WriteBitmap ( "Bitmap", RestoreBitmap(), dummy.RestoreBitmap() );
+                            _ini.WritePattern ( "Pattern", Pattern, dummy.Pattern );
+                            _ini.WriteSymbol ( "Symbol", Symbol, dummy.Symbol );
+                            _ini.WriteInteger ( "SymbolGap", SymbolGap, dummy.SymbolGap );
+                            _ini.WriteFloat ( "SymbolRotate", SymbolRotate, dummy.SymbolRotate );
+                            SymbolRotateEx.WriteToIni( _ini, "SymbolRotateEx", dummy.SymbolRotateEx  );
+                            _ini.WritePen ( "OutlineStyle", OutlineStyle, dummy.OutlineStyle );
+                            _ini.WriteInteger ( "OutlineWidth", OutlineWidth, dummy.OutlineWidth );
+                            OutlineWidthEx.WriteToIni( _ini, "OutlineWidthEx", dummy.OutlineWidthEx  );
+                            _ini.WriteColor ( "OutlineColor", OutlineColor, dummy.OutlineColor );
+                            OutlineColorEx.WriteToIni( _ini, "OutlineColorEx", dummy.OutlineColorEx  );
+                            _ini.WriteBitmap ( "OutlineBitmap", RestoreOutlineBitmap(), dummy.RestoreOutlineBitmap() );
+                            _ini.WritePattern ( "OutlinePattern", OutlinePattern, dummy.OutlinePattern );
+                            _ini.WriteInteger ( "SmartSize", SmartSize, dummy.SmartSize );
+                            _ini.WriteString ( "SmartSizeField", SmartSizeField, dummy.SmartSizeField );
+                            _ini.WriteBoolean ( "ShowLegend", ShowLegend, dummy.ShowLegend );
 
                             } finally {
                             // The default object is freed only when it was created here; the
                             // root's own line parameters are borrowed and must stay alive.
-                            if( (params_.GetRoot() as DRAROVEL_ParamsSectionVector).Line == this )
+                            if( (GetRoot() as DRAROVEL_ParamsSectionVector).Line == this )
                                { object trg = dummy ; __Global.FreeObject( ref trg ) ; dummy = ( DRAROVEL_ParamsLine  )(trg) ; }
                             }
                             }
@@ -459,9 +449,7 @@ namespace LorlaRel.NDK
                         return FStyle ;
                     }
                     set {
-                        var params_ = this;
-
-                        params_.setStyle( value ) ;
+                        setStyle( value ) ;
                     }
                 }
 
@@ -473,9 +461,7 @@ namespace LorlaRel.NDK
                         return FSymbol ;
                     }
                     set {
-                        var params_ = this;
-
-                        params_.setSymbol( value ) ;
+                        setSymbol( value ) ;
                     }
                 }
 
@@ -487,9 +473,7 @@ namespace LorlaRel.NDK
                         return FSymbolGap ;
                     }
                     set {
-                        var params_ = this;
-
-                        params_.setSymbolGap( value ) ;
+                        setSymbolGap( value ) ;
                     }
                 }
 
@@ -498,14 +482,11 @@ namespace LorlaRel.NDK
             /// </summary>
                 public double SymbolRotate {
                     get {
-                        var params_ = this;
-                        double result = params_.getSymbolRotate() ;
+                        double result = getSymbolRotate() ;
                         return result ;
                     }
                     set {
-                        var params_ = this;
-
-                        params_.setSymbolRotate( value ) ;
+                        setSymbolRotate( value ) ;
                     }
                 }
 
@@ -527,9 +508,7 @@ namespace LorlaRel.NDK
                         return FOutlineStyleEx ;
                     }
                     set {
-                        var params_ = this;
-
-                        params_.setOutlineStyleEx( value ) ;
+                        setOutlineStyleEx( value ) ;
                     }
                 }
 
@@ -538,14 +517,11 @@ namespace LorlaRel.NDK
             /// </summary>
                 public int Width {
                     get {
-                        var params_ = this;
-                        int result = params_.getWidth() ;
+                        int result = getWidth() ;
                         return result ;
                     }
                     set {
-                        var params_ = this;
-
-                        params_.setWidth( value ) ;
+                        setWidth( value ) ;
                     }
                 }
 
