@@ -37,9 +37,7 @@ internal class TDWG_Hatch : TDWG_Object
         private uint numSeedPoints;
         public override void ReadObject()
         {
-            TDWG_Hatch hatch = this;
-
-            hatch.readObjectHeader();
+            readObjectHeader();
             int i, j, k, iEnd;
             if (rdr.since(1018u))
             {
@@ -301,15 +299,13 @@ internal class TDWG_Hatch : TDWG_Object
                 }
             }
 
-            hatch.readObjectTail();
+            readObjectTail();
         }
 
         public override void BuildShape()
         {
-            TDWG_Hatch tdwghatch = this;
-
-            tdwghatch.createShape(DRAROVEL_ShapeType.gisShapeTypePolygon, DRAROVEL_DimensionType.gisDimensionTypeZ);
-            tdwghatch.setTransform(this.extrusion);
+            createShape(DRAROVEL_ShapeType.gisShapeTypePolygon, DRAROVEL_DimensionType.gisDimensionTypeZ);
+            setTransform(this.extrusion);
             shp.Lock(DRAROVEL_Lock.gisLockProjection);
             shp.AddPart();
             if (this.numPaths > 0u)
@@ -342,8 +338,8 @@ internal class TDWG_Hatch : TDWG_Object
                                         switch (this.paths[num].segs[num3].type_status)
                                         {
                                             case 0x1:
-                                                shp.AddPoint3D(tdwghatch.transformPtg(__Global.DWG3D(this.paths[num].segs[num3].first_endpoint, this.elevation)));
-                                                shp.AddPoint3D(tdwghatch.transformPtg(__Global.DWG3D(this.paths[num].segs[num3].second_endpoint, this.elevation)));
+                                                shp.AddPoint3D(transformPtg(__Global.DWG3D(this.paths[num].segs[num3].first_endpoint, this.elevation)));
+                                                shp.AddPoint3D(transformPtg(__Global.DWG3D(this.paths[num].segs[num3].second_endpoint, this.elevation)));
                                                 break;
 
                                             case 0x2:
@@ -371,7 +367,7 @@ internal class TDWG_Hatch : TDWG_Object
                                 num3++;
                                 do
                                 {
-                                    shp.AddPoint3D(tdwghatch.transformPtg(__Global.DWG3D(this.paths[num].polyline_paths[num2].point, this.elevation)));
+                                    shp.AddPoint3D(transformPtg(__Global.DWG3D(this.paths[num].polyline_paths[num2].point, this.elevation)));
                                     num2++;
                                 }
                                 while (num2 != num3);

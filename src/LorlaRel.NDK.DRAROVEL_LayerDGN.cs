@@ -38,12 +38,11 @@ namespace LorlaRel.NDK
         int offset;
         int paddr;
         bool decoded;
-        DRAROVEL_LayerDGN me = this;
         decoded = false;
         paddr = (int)fileStream.Position;
         offset = currentShapeUid;
 
-        if ( ! me.readHeader() ) return false;
+        if ( ! readHeader() ) return false;
         if ( ! elementDeleted )
         switch ( elementType )
         {
@@ -54,16 +53,16 @@ namespace LorlaRel.NDK
               FCellPos = paddr ;
               FCellOffset = offset ;
             }
-            me.validateVectorWithMask();
+            validateVectorWithMask();
             if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, visibleLevels ) )
             {
               if ( is3D )
                 elementOffset = 108;
               else
                 elementOffset = 80;
-              p1.X = me.ReadCoordinateX();
-              p1.Y = me.ReadCoordinateY();
-              p1.Z = me.ReadCoordinateZ();
+              p1.X = ReadCoordinateX();
+              p1.Y = ReadCoordinateY();
+              p1.Z = ReadCoordinateZ();
               FLastPoint = p1 ;
               decoded = false;
             }
@@ -74,19 +73,19 @@ namespace LorlaRel.NDK
           {
             if ( elementLevel != 0 )
             {
-              me.validateVectorWithMask();
+              validateVectorWithMask();
               if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, visibleLevels ) )
               {
-                p1.X = me.ReadCoordinateX();
-                p1.Y = me.ReadCoordinateY();
-                if ( is3D ) p1.Z = me.ReadCoordinateZ() ; else p1.Z = 0;
-                p2.X = me.ReadCoordinateX();
-                p2.Y = me.ReadCoordinateY();
-                if ( is3D ) p2.Z = me.ReadCoordinateZ() ; else p2.Z = 0;
+                p1.X = ReadCoordinateX();
+                p1.Y = ReadCoordinateY();
+                if ( is3D ) p1.Z = ReadCoordinateZ() ; else p1.Z = 0;
+                p2.X = ReadCoordinateX();
+                p2.Y = ReadCoordinateY();
+                if ( is3D ) p2.Z = ReadCoordinateZ() ; else p2.Z = 0;
 
                 if ( __Global.GisIsSamePoint3D( p1,p2 ) )
                 {
-                  me.createPointShape( _layerIdx, ref offset, paddr ) ;
+                  createPointShape( _layerIdx, ref offset, paddr ) ;
                   cursorDgn[_layerIdx].currShape.AddPoint3D( p1 );
                   cursorDgn[_layerIdx].currShape.Unlock() ;
                   decoded = true;
@@ -103,7 +102,7 @@ namespace LorlaRel.NDK
                 }
                 else
                 {
-                  me.createArcShape( _layerIdx, ref offset, paddr ) ;
+                  createArcShape( _layerIdx, ref offset, paddr ) ;
                   cursorDgn[_layerIdx].currShape.AddPoint3D( p1 );
                   cursorDgn[_layerIdx].currShape.AddPoint3D( p2 );
                   if ( FColFlat && FShapeCannotBeMultipart )
@@ -143,29 +142,29 @@ namespace LorlaRel.NDK
           {
             if ( elementLevel != 0 )
             {
-              me.validateVectorWithMask();
+              validateVectorWithMask();
               if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, visibleLevels ) )
               {
-                me.createArcShape( _layerIdx, ref offset, paddr ) ;
-                j = me.getWordValue();
-                me.ReadElementInt32();
-                me.ReadElementInt32();
-                me.ReadElementInt32();
-                me.ReadElementInt32();
+                createArcShape( _layerIdx, ref offset, paddr ) ;
+                j = getWordValue();
+                ReadElementInt32();
+                ReadElementInt32();
+                ReadElementInt32();
+                ReadElementInt32();
                 width = j - 4;
                 i = 0 ;
                 while ( i < width  )
                 {
                   if ( is3D )
                   {
-                    p1.X = me.ReadCoordinateX();
-                    p1.Y = me.ReadCoordinateY();
-                    p1.Z = me.ReadCoordinateZ();
+                    p1.X = ReadCoordinateX();
+                    p1.Y = ReadCoordinateY();
+                    p1.Z = ReadCoordinateZ();
                   }
                   else
                   {
-                    p1.X = me.ReadCoordinateX();
-                    p1.Y = me.ReadCoordinateY();
+                    p1.X = ReadCoordinateX();
+                    p1.Y = ReadCoordinateY();
                   }
                   cursorDgn[_layerIdx].currShape.AddPoint3D( p1 );
                   if ( ( FColFlat )
@@ -180,10 +179,10 @@ namespace LorlaRel.NDK
                   }
                   i++;
                 }
-                me.ReadElementInt32();
-                me.ReadElementInt32();
-                me.ReadElementInt32();
-                me.ReadElementInt32();
+                ReadElementInt32();
+                ReadElementInt32();
+                ReadElementInt32();
+                ReadElementInt32();
                 cursorDgn[_layerIdx].currShape.Unlock() ;
                 if (FColFlat) FAuxShapeCounter--;
                 if ( ( FColFlat ) && (FAuxShapeCounter==0))
@@ -206,19 +205,19 @@ namespace LorlaRel.NDK
           {
             if ( elementLevel != 0 )
             {
-              me.validateVectorWithMask();
+              validateVectorWithMask();
               if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, visibleLevels ) )
               {
-                me.createArcShape( _layerIdx, ref offset, paddr ) ;
-                i = me.getWordValue();
+                createArcShape( _layerIdx, ref offset, paddr ) ;
+                i = getWordValue();
                 width = i;
                 i = 0 ;
                 while ( i < width  )
                 {
-                  p1.X = me.ReadCoordinateX();
-                  p1.Y = me.ReadCoordinateY();
+                  p1.X = ReadCoordinateX();
+                  p1.Y = ReadCoordinateY();
                   if ( is3D )
-                    p1.Z = me.ReadCoordinateZ() ;
+                    p1.Z = ReadCoordinateZ() ;
                   else
                     p1.Z = 0;
                   cursorDgn[_layerIdx].currShape.AddPoint3D( p1 );
@@ -256,18 +255,18 @@ namespace LorlaRel.NDK
           {
             if ( elementLevel != 0 )
             {
-              me.validateVectorWithMask();
+              validateVectorWithMask();
               if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, visibleLevels ) )
               {
-                me.createPolygonShape( _layerIdx, ref offset, paddr ) ;
-                cnt = me.getWordValue();
+                createPolygonShape( _layerIdx, ref offset, paddr ) ;
+                cnt = getWordValue();
                 i = 0 ;
                 while ( i < cnt )
                 {
-                  p1.X = me.ReadCoordinateX();
-                  p1.Y = me.ReadCoordinateY();
+                  p1.X = ReadCoordinateX();
+                  p1.Y = ReadCoordinateY();
                   if ( is3D )
-                    p1.Z = me.ReadCoordinateZ() ;
+                    p1.Z = ReadCoordinateZ() ;
                   else
                     p1.Z = 0;
                   cursorDgn[_layerIdx].currShape.AddPoint3D( p1 );
@@ -284,25 +283,25 @@ namespace LorlaRel.NDK
           {
             if ( elementLevel != 0 )
             {
-              me.validateVectorWithMask();
+              validateVectorWithMask();
               if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, visibleLevels ) )
               {
-                me.createArcShape( _layerIdx, ref offset, paddr ) ;
-                cnt = me.getWordValue();
+                createArcShape( _layerIdx, ref offset, paddr ) ;
+                cnt = getWordValue();
                 RTL.__Global.SetLength<DRAROVEL_Point3D>( ref pts, cnt ) ;
                 i = 0 ;
                 while ( i < cnt )
                 {
-                  p1.X = me.ReadCoordinateX();
-                  p1.Y = me.ReadCoordinateY();
+                  p1.X = ReadCoordinateX();
+                  p1.Y = ReadCoordinateY();
                   if ( is3D )
-                    p1.Z = me.ReadCoordinateZ() ;
+                    p1.Z = ReadCoordinateZ() ;
                   else
                     p1.Z = 0;
                   pts[i] = p1 ;
                   i++;
                 }
-                me.addCurvePointsToCursor( pts, cnt * 4, _layerIdx ) ;
+                addCurvePointsToCursor( pts, cnt * 4, _layerIdx ) ;
                 cursorDgn[_layerIdx].currShape.Unlock() ;
                 decoded = true;
               }
@@ -327,30 +326,30 @@ namespace LorlaRel.NDK
           {
             if ( elementLevel != 0 )
             {
-              me.validateVectorWithMask();
+              validateVectorWithMask();
               if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, visibleLevels ) )
               {
-                me.createArcShape( _layerIdx, ref offset, paddr ) ;
-                p2.X = me.getDoubleValue() * coordinateScale;
-                p2.Y = me.getDoubleValue() * coordinateScale;
+                createArcShape( _layerIdx, ref offset, paddr ) ;
+                p2.X = getDoubleValue() * coordinateScale;
+                p2.Y = getDoubleValue() * coordinateScale;
                 if ( !is3D )
                 {
-                  rot = RTL.__Global.DegToRad(me.ReadElementInt32()*1.0/360000);
-                  p1.X = (me.getDoubleValue()-globalOrigin.X) * coordinateScale;
-                  p1.Y = (me.getDoubleValue()-globalOrigin.Y) * coordinateScale;
+                  rot = RTL.__Global.DegToRad(ReadElementInt32()*1.0/360000);
+                  p1.X = (getDoubleValue()-globalOrigin.X) * coordinateScale;
+                  p1.Y = (getDoubleValue()-globalOrigin.Y) * coordinateScale;
                 }
                 else
                 {
                   rot = 0;
-                  me.ReadElementInt32() ;
-                  me.ReadElementInt32() ;
-                  me.ReadElementInt32() ;
-                  me.ReadElementInt32() ;
-                  p1.X = (me.getDoubleValue()-globalOrigin.X) * coordinateScale;
-                  p1.Y = (me.getDoubleValue()-globalOrigin.Y) * coordinateScale;
-                  p1.Z = (me.getDoubleValue()-globalOrigin.Z) * coordinateScale;
+                  ReadElementInt32() ;
+                  ReadElementInt32() ;
+                  ReadElementInt32() ;
+                  ReadElementInt32() ;
+                  p1.X = (getDoubleValue()-globalOrigin.X) * coordinateScale;
+                  p1.Y = (getDoubleValue()-globalOrigin.Y) * coordinateScale;
+                  p1.Z = (getDoubleValue()-globalOrigin.Z) * coordinateScale;
                 }
-                me.addArcPointsToCursor( p1, p2, rot, 0, Math.PI*2, _layerIdx ) ;
+                addArcPointsToCursor( p1, p2, rot, 0, Math.PI*2, _layerIdx ) ;
                 cursorDgn[_layerIdx].currShape.Unlock() ;
                 decoded = true;
               }
@@ -362,12 +361,12 @@ namespace LorlaRel.NDK
           {
             if ( elementLevel != 0 )
             {
-              me.validateVectorWithMask();
+              validateVectorWithMask();
               if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, visibleLevels ) )
               {
-                me.createArcShape( _layerIdx, ref offset, paddr );
-                startAngle = RTL.__Global.DegToRad(me.ReadElementInt32()*1.0/360000);
-                i = me.ReadElementInt32();
+                createArcShape( _layerIdx, ref offset, paddr );
+                startAngle = RTL.__Global.DegToRad(ReadElementInt32()*1.0/360000);
+                i = ReadElementInt32();
                 if ( i < 0 )
                 {
                   i = i & 0x7FFFFFFF;
@@ -378,27 +377,27 @@ namespace LorlaRel.NDK
                   sweepAngle = RTL.__Global.DegToRad(i*1.0/360000);
                 }
                 if ( i == 0 ) sweepAngle = Math.PI*2;
-                p2.X = me.getDoubleValue() * coordinateScale;
-                p2.Y = me.getDoubleValue() * coordinateScale;
+                p2.X = getDoubleValue() * coordinateScale;
+                p2.Y = getDoubleValue() * coordinateScale;
                 if ( !is3D )
                 {
-                  rot = RTL.__Global.DegToRad(me.ReadElementInt32()*1.0/360000);
-                  p1.X = (me.getDoubleValue()-globalOrigin.X) * coordinateScale;
-                  p1.Y = (me.getDoubleValue()-globalOrigin.Y) * coordinateScale;
+                  rot = RTL.__Global.DegToRad(ReadElementInt32()*1.0/360000);
+                  p1.X = (getDoubleValue()-globalOrigin.X) * coordinateScale;
+                  p1.Y = (getDoubleValue()-globalOrigin.Y) * coordinateScale;
                 }
                 else
                 {
                   rot = 0;
-                  quaternion[0] = me.ReadElementInt32() ;
-                  quaternion[1] = me.ReadElementInt32() ;
-                  quaternion[2] = me.ReadElementInt32() ;
-                  quaternion[3] = me.ReadElementInt32() ;
-                  p1.X = (me.getDoubleValue()-globalOrigin.X) * coordinateScale;
-                  p1.Y = (me.getDoubleValue()-globalOrigin.Y) * coordinateScale;
-                  p1.Z = (me.getDoubleValue()-globalOrigin.Z) * coordinateScale;
+                  quaternion[0] = ReadElementInt32() ;
+                  quaternion[1] = ReadElementInt32() ;
+                  quaternion[2] = ReadElementInt32() ;
+                  quaternion[3] = ReadElementInt32() ;
+                  p1.X = (getDoubleValue()-globalOrigin.X) * coordinateScale;
+                  p1.Y = (getDoubleValue()-globalOrigin.Y) * coordinateScale;
+                  p1.Z = (getDoubleValue()-globalOrigin.Z) * coordinateScale;
                   GetQuaternionAngle( true, ref rot ) ;
                 }
-                me.addArcPointsToCursor( p1, p2, rot, startAngle, startAngle+sweepAngle, _layerIdx ) ;
+                addArcPointsToCursor( p1, p2, rot, startAngle, startAngle+sweepAngle, _layerIdx ) ;
                 cursorDgn[_layerIdx].currShape.Unlock() ;
                 decoded = true;
               }
@@ -410,41 +409,41 @@ namespace LorlaRel.NDK
           {
             if ( elementLevel != 0 )
             {
-              me.validateVectorWithMask();
+              validateVectorWithMask();
               if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, visibleLevels ) )
               {
-                me.createPointShape( _layerIdx, ref offset, paddr ) ;
-                me.ReadElementByte() ;
-                just = me.ReadElementByte() ;
-                me.ReadElementInt32() ;
-                me.ReadElementInt32() ;
+                createPointShape( _layerIdx, ref offset, paddr ) ;
+                ReadElementByte() ;
+                just = ReadElementByte() ;
+                ReadElementInt32() ;
+                ReadElementInt32() ;
                 if ( ! is3D )
                 {
-                  angle = me.ReadElementInt32() / 360000 ;
+                  angle = ReadElementInt32() / 360000 ;
                 }
                 else
                 {
-                  quaternion[0] = me.ReadElementInt32() ;
-                  quaternion[1] = me.ReadElementInt32() ;
-                  quaternion[2] = me.ReadElementInt32() ;
-                  quaternion[3] = me.ReadElementInt32() ;
+                  quaternion[0] = ReadElementInt32() ;
+                  quaternion[1] = ReadElementInt32() ;
+                  quaternion[2] = ReadElementInt32() ;
+                  quaternion[3] = ReadElementInt32() ;
                   angle = 0 ;
                 }
                 if (!IgnoreShapeParams)
                 {
                   prm = cursorDgn[_layerIdx].currShape.Params ;
                   prm.Marker.Size = 90 ;
-                  if (me.IsNearBackground( fldColor, 16 ))
+                  if (IsNearBackground( fldColor, 16 ))
                   {
-                    prm.Labels.Color = me.GetPaletteColor( fldColor ) ;
+                    prm.Labels.Color = GetPaletteColor( fldColor ) ;
                     prm.Labels.FontColor = __Global.ConvertColor(0);
                   }
                   else
                   {
-                    prm.Labels.Color = me.GetPaletteColor( fldColor ) ;
+                    prm.Labels.Color = GetPaletteColor( fldColor ) ;
                     prm.Labels.FontColor = cursorDgn[_layerIdx].currShape.Params.Labels.Color;
                   }
-                  prm.Labels.Position = me.justificationToLabelPosition( just );
+                  prm.Labels.Position = justificationToLabelPosition( just );
                   prm.Labels.Alignment = DRAROVEL_LabelAlignment.gisLabelAlignmentLeftJustify;
                   prm.Labels.Rotate = -RTL.__Global.DegToRad( angle ) ;
                   cursorDgn[_layerIdx].currShape.SetField( FLD_ROTATION, -angle );
@@ -453,9 +452,9 @@ namespace LorlaRel.NDK
                   elementOffset = 58;
                 else
                   elementOffset = 46;
-                p1.X = me.ReadCoordinateX();
-                p1.Y = me.ReadCoordinateY();
-                p1.Z = me.ReadCoordinateZ();
+                p1.X = ReadCoordinateX();
+                p1.Y = ReadCoordinateY();
+                p1.Z = ReadCoordinateZ();
                 if ( ! checkRedundantData )
                 {
                   cursorDgn[_layerIdx].currShape.AddPoint3D( p1 );
@@ -464,11 +463,11 @@ namespace LorlaRel.NDK
                 {
                   cursorDgn[_layerIdx].currShape.AddPoint3D( FLastPoint );
                 }
-                j = me.ReadElementByte();
-                me.ReadElementByte();
+                j = ReadElementByte();
+                ReadElementByte();
                 if ( j != 0 )
                 {
-                  cursorDgn[_layerIdx].currShape.SetField( FLD_TEXT, me.getStringValue( j ) );
+                  cursorDgn[_layerIdx].currShape.SetField( FLD_TEXT, getStringValue( j ) );
                   cursorDgn[_layerIdx].currShape.Params.Marker.Size = 0;
                 }
                 cursorDgn[_layerIdx].currShape.Unlock() ;
@@ -480,20 +479,20 @@ namespace LorlaRel.NDK
           }
           case 9 :
           {
-            me.validateVectorWithMask() ;
+            validateVectorWithMask() ;
             elementOffset = 1108;
-            FSubPerMaster = me.ReadElementInt32() ;
+            FSubPerMaster = ReadElementInt32() ;
             elementOffset = 1112;
-            FUorPerSub = me.ReadElementInt32() ;
+            FUorPerSub = ReadElementInt32() ;
             if ( ( FSubPerMaster != 0 ) && ( FUorPerSub != 0 ) )
             {
               elementOffset = 1116;
-              FMasterUnitName = me.getStringValue( 2 ) ;
-              FSubUnitName = me.getStringValue( 2 ) ;
+              FMasterUnitName = getStringValue( 2 ) ;
+              FSubUnitName = getStringValue( 2 ) ;
               elementOffset = 1236;
-              globalOrigin.X = me.getDoubleValue();
-              globalOrigin.Y = me.getDoubleValue();
-              globalOrigin.Z = me.getDoubleValue() ;
+              globalOrigin.X = getDoubleValue();
+              globalOrigin.Y = getDoubleValue();
+              globalOrigin.Z = getDoubleValue() ;
               coordinateScale = 1.0 / ( FUorPerSub * FSubPerMaster );
             }
             checkRedundantData = false;
@@ -502,12 +501,12 @@ namespace LorlaRel.NDK
           case 12 :
           {
             FShapeCannotBeMultipart = true;
-            me.validateVectorWithMask() ;
+            validateVectorWithMask() ;
             if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, visibleLevels ) )
             {
-              FComplexSize = me.getWordValue();
-              FAuxShapeCounter = me.getWordValue();
-              me.createMultiLineShape( _layerIdx, ref offset, paddr );
+              FComplexSize = getWordValue();
+              FAuxShapeCounter = getWordValue();
+              createMultiLineShape( _layerIdx, ref offset, paddr );
               FColParts = 12;
               FComplexFinished = false;
             }
@@ -521,12 +520,12 @@ namespace LorlaRel.NDK
           case 14 :
           {
             FShapeCannotBeMultipart = true;
-            me.validateVectorWithMask() ;
+            validateVectorWithMask() ;
             if ( ( ! FUseLevelMask ) || Set<byte>.op_In( (byte)fldLevelIndex, visibleLevels ) )
             {
-              FComplexSize = me.getWordValue();
-              FAuxShapeCounter = me.getWordValue();
-              me.createMultiPolygonShape( _layerIdx, ref offset, paddr);
+              FComplexSize = getWordValue();
+              FAuxShapeCounter = getWordValue();
+              createMultiPolygonShape( _layerIdx, ref offset, paddr);
               FColParts = 14;
               FComplexFinished = false;
             }
@@ -547,7 +546,7 @@ namespace LorlaRel.NDK
 
         if ( cursorDgn[_layerIdx].currShape != null )
         {
-          cursorDgn[_layerIdx].currShape = me.getEdited( cursorDgn[_layerIdx].currShape ) ;
+          cursorDgn[_layerIdx].currShape = getEdited( cursorDgn[_layerIdx].currShape ) ;
           shp = cursorDgn[_layerIdx].currShape ;
           shp.SetField( FLD_LEVEL, elementLevel ) ;
           shp.SetField( FLD_COLOR, fldColor ) ;
