@@ -778,11 +778,11 @@ namespace LorlaRel.NDK
 			if (_mindex < _usedCols) {  
 				for ( i=0; i <= _colors - 1; i++) {
 
-					d = (int)Math.Abs(FPalTMP[i].R - R);
-					temp = (int)Math.Abs(FPalTMP[i].G - G);
+					d = Math.Abs(FPalTMP[i].R - R);
+					temp = Math.Abs(FPalTMP[i].G - G);
 					if (d > temp) 
 						temp = d;
-					d = (int)Math.Abs(FPalTMP[i].B - B);
+					d = Math.Abs(FPalTMP[i].B - B);
 					if (temp < d)
 						temp = d;
 					if (temp < d_min) {
@@ -796,11 +796,11 @@ namespace LorlaRel.NDK
 			else {  
 				for (i = _colors - 1; i >= 0; i--) {
 
-					d = (int)Math.Abs(FPalTMP[i].R - R);
-					temp = (int)Math.Abs(FPalTMP[i].G - G);
+					d = Math.Abs(FPalTMP[i].R - R);
+					temp = Math.Abs(FPalTMP[i].G - G);
 					if (d > temp) 
 						temp = d;
-					d = (int)Math.Abs(FPalTMP[i].B - B);
+					d = Math.Abs(FPalTMP[i].B - B);
 					if (temp < d) 
 						temp = d;
 					if (temp < d_min)
@@ -888,49 +888,49 @@ namespace LorlaRel.NDK
 				for ( i3Height=0; i3Height <= _bmp.Height - 1; i3Height++) { 
 					iPtrSrc = _srcBmpptr[i3Height];
 					iPtrDst = _dstBmpptr[i3Height];
-					_tmp = (int)0;
-					index3 = (int)0;
+					_tmp = 0;
+					index3 = 0;
 					// Pixels are packed with the most significant bit first. Pixel 0 of each group
 					// of 8 sets bit 128, and the byte is stored once the eighth pixel is seen.
 					for ( i3Width=0; i3Width <= _bmp.Width - 1; i3Width++ ) { 
-						imask = (int)(i3Width % 8);
+						imask = i3Width % 8;
 						iPtrTmp = iPtrSrc + 3 * i3Width ;		
-						btindx = (int)findPaletteIndex(iPtrTmp, ref _mindex, pType, PalType) ;
+						btindx = findPaletteIndex(iPtrTmp, ref _mindex, pType, PalType) ;
 						switch ( imask ) {
 							case 0:
 								if ( btindx == 1)
-									_tmp |= (int)128;
+									_tmp |= 128;
 								break ;
 							case 1 :
 								if ( btindx == 1)
-									_tmp |= (int)64;
+									_tmp |= 64;
 								break;
 							case 2 :
 								if ( btindx == 1)
-									_tmp |= (int)32;
+									_tmp |= 32;
 								break ;
 							case 3 :
 								if ( btindx == 1)
-									_tmp |= (int)16;
+									_tmp |= 16;
 								break ;
 							case 4 :
 								if ( btindx == 1)
-									_tmp |= (int)8;
+									_tmp |= 8;
 								break;
 							case 5 :
 								if ( btindx == 1)
-									_tmp |= (int)4 ;
+									_tmp |= 4 ;
 								break;
 							case 6 :
 								if ( btindx == 1)
-									_tmp |= (int)2;	
+									_tmp |= 2;	
 								break;
 							default :
 								if ( btindx == 1)
-									_tmp |= (int)1 ;	
+									_tmp |= 1 ;	
 								System.Runtime.InteropServices.Marshal.WriteByte(iPtrDst, index3, (byte)_tmp);
-								index3 += (int)1;
-								_tmp = (int)0;
+								index3 += 1;
+								_tmp = 0;
 								break;
 						}  
 					} // for i3Width
@@ -1432,7 +1432,7 @@ namespace LorlaRel.NDK
                     __Global.WriteFGK(fileStream, ref _geoKey);
                     // Angles are stored in degrees. This matches the fixed angular unit 9102
                     // written above.
-                    _geoDblParams[dblParamsCount] = (double)LorlaRel.RTL.__Global.RadToDeg(pcs.Projection.Parameters.StandardParallel_1);
+                    _geoDblParams[dblParamsCount] = LorlaRel.RTL.__Global.RadToDeg(pcs.Projection.Parameters.StandardParallel_1);
                     dblParamsCount++;
                 }
 
@@ -1443,7 +1443,7 @@ namespace LorlaRel.NDK
                     _geoKey.Count = 1;
                     _geoKey.Value_Index = (UInt16)dblParamsCount;
                     __Global.WriteFGK(fileStream, ref _geoKey);
-                    _geoDblParams[dblParamsCount] = (double)LorlaRel.RTL.__Global.RadToDeg(pcs.Projection.Parameters.StandardParallel_2);
+                    _geoDblParams[dblParamsCount] = LorlaRel.RTL.__Global.RadToDeg(pcs.Projection.Parameters.StandardParallel_2);
                     dblParamsCount++;
                 }
 
@@ -1454,7 +1454,7 @@ namespace LorlaRel.NDK
                     _geoKey.Count = 1;
                     _geoKey.Value_Index = (UInt16)dblParamsCount;
                     __Global.WriteFGK(fileStream, ref _geoKey);
-                    _geoDblParams[dblParamsCount] = (double)LorlaRel.RTL.__Global.RadToDeg(pcs.Projection.Parameters.CentralMeridian);
+                    _geoDblParams[dblParamsCount] = LorlaRel.RTL.__Global.RadToDeg(pcs.Projection.Parameters.CentralMeridian);
                     dblParamsCount++;
                 }
 
@@ -1465,7 +1465,7 @@ namespace LorlaRel.NDK
                     _geoKey.Count = 1;
                     _geoKey.Value_Index = (UInt16)dblParamsCount;
                     __Global.WriteFGK(fileStream, ref _geoKey);
-                    _geoDblParams[dblParamsCount] = (double)LorlaRel.RTL.__Global.RadToDeg(pcs.Projection.Parameters.LatitudeOfOrigin);
+                    _geoDblParams[dblParamsCount] = LorlaRel.RTL.__Global.RadToDeg(pcs.Projection.Parameters.LatitudeOfOrigin);
                     dblParamsCount++;
                 }
 
@@ -1476,7 +1476,7 @@ namespace LorlaRel.NDK
                     _geoKey.Count = 1;
                     _geoKey.Value_Index = (UInt16)dblParamsCount;
                     __Global.WriteFGK(fileStream, ref _geoKey);
-                    _geoDblParams[dblParamsCount] = (double)pcs.Projection.Parameters.FalseEasting;
+                    _geoDblParams[dblParamsCount] = pcs.Projection.Parameters.FalseEasting;
                     dblParamsCount++;
                 }
 
@@ -1487,7 +1487,7 @@ namespace LorlaRel.NDK
                     _geoKey.Count = 1;
                     _geoKey.Value_Index = (UInt16)dblParamsCount;
                     __Global.WriteFGK(fileStream, ref _geoKey);
-                    _geoDblParams[dblParamsCount] = (double)pcs.Projection.Parameters.FalseNorthing;
+                    _geoDblParams[dblParamsCount] = pcs.Projection.Parameters.FalseNorthing;
                     dblParamsCount++;
                 }
 
@@ -1498,7 +1498,7 @@ namespace LorlaRel.NDK
                     _geoKey.Count = 1;
                     _geoKey.Value_Index = (UInt16)dblParamsCount;
                     __Global.WriteFGK(fileStream, ref _geoKey);
-                    _geoDblParams[dblParamsCount] = (double)LorlaRel.RTL.__Global.RadToDeg(pcs.Projection.Parameters.CentralMeridian);
+                    _geoDblParams[dblParamsCount] = LorlaRel.RTL.__Global.RadToDeg(pcs.Projection.Parameters.CentralMeridian);
                     dblParamsCount++;
                 }
 
@@ -1509,7 +1509,7 @@ namespace LorlaRel.NDK
                     _geoKey.Count = 1;
                     _geoKey.Value_Index = (UInt16)dblParamsCount;
                     __Global.WriteFGK(fileStream, ref _geoKey);
-                    _geoDblParams[dblParamsCount] = (double)LorlaRel.RTL.__Global.RadToDeg(pcs.Projection.Parameters.LatitudeOfOrigin);
+                    _geoDblParams[dblParamsCount] = LorlaRel.RTL.__Global.RadToDeg(pcs.Projection.Parameters.LatitudeOfOrigin);
                     dblParamsCount++;
                 }
 
@@ -1520,7 +1520,7 @@ namespace LorlaRel.NDK
                     _geoKey.Count = 1;
                     _geoKey.Value_Index = (UInt16)dblParamsCount;
                     __Global.WriteFGK(fileStream, ref _geoKey);
-                    _geoDblParams[dblParamsCount] = (double)pcs.Projection.Parameters.ScaleFactor;
+                    _geoDblParams[dblParamsCount] = pcs.Projection.Parameters.ScaleFactor;
                     dblParamsCount++;
                 }
 
@@ -1531,7 +1531,7 @@ namespace LorlaRel.NDK
                     _geoKey.Count = 1;
                     _geoKey.Value_Index = (UInt16)dblParamsCount;
                     __Global.WriteFGK(fileStream, ref _geoKey);
-                    _geoDblParams[dblParamsCount] = (double)LorlaRel.RTL.__Global.RadToDeg(pcs.Projection.Parameters.Azimuth);
+                    _geoDblParams[dblParamsCount] = LorlaRel.RTL.__Global.RadToDeg(pcs.Projection.Parameters.Azimuth);
                     dblParamsCount++;
                 }
             }

@@ -64,10 +64,10 @@ namespace LorlaRel.NDK
                                 if( maskInArray != 0 )
                                     alpha = 0;
                                 else
-                                    alpha = (byte)(alphaBuffer[alphaPos+pixel]);
+                                    alpha = alphaBuffer[alphaPos+pixel];
                             }
                             else
-                            alpha = (byte)(alphaBuffer[alphaPos+pixel]);
+                            alpha = alphaBuffer[alphaPos+pixel];
                             // Alpha values below 10 are treated as fully transparent and written
                             // as black, so they combine with the mask drawn through the OR-style
                             // copy without showing.
@@ -86,7 +86,7 @@ namespace LorlaRel.NDK
                         }
                         // p steps by the padded stride while alphaPos steps by the plain width,
                         // because the alpha buffer holds one byte per pixel with no row padding.
-                        p+=  (int)( bitlinewidth);
+                        p+=  bitlinewidth;
                         alphaPos+=  bitmapInfo.bmiHeader.biWidth;
                     }
                 }
@@ -122,7 +122,7 @@ namespace LorlaRel.NDK
                         maskpixels[line2s+0]= pixelstart[line1s+0];
                     }
                     }
-                    p+=  (int)( bitlinewidth);
+                    p+=  bitlinewidth;
                     maskp+=  bitmapInfo.bmiHeader.biWidth;
                 }
                 }
@@ -263,7 +263,7 @@ namespace LorlaRel.NDK
                     // The output level is the midpoint between the bin where this input level
                     // starts and the one where it ends, e.g. starting in bin 10 and ending in bin
                     // 14 gives 12.
-                    sumup = (int)( ( idx + je ) / 2 );
+                    sumup = ( idx + je ) / 2;
                     if( sumup > 255)
                         sumup = 255;
 
@@ -287,27 +287,27 @@ namespace LorlaRel.NDK
                             sumup = 255;
                         // The argument order in RGB places the palette's red in the third byte of
                         // the colour value, and the else branch follows the same order.
-                        col[i] = (uint)RGB( (Byte)(col[i]), (Byte)(col[i] >> 8),
+                        col[i] = RGB( (Byte)(col[i]), (Byte)(col[i] >> 8),
                                         (Byte)( sumup) );
                         sumup = (  palette2ndCpy[i].rgbGreen + (-i + corRGB[i].rgbtBlue ) /3);
                         if( sumup < 0 )
                             sumup = 0;
                         else if( sumup  > 255  )
                             sumup = 255;
-                        col[i] = (uint)RGB( (Byte)(col[i] ),
+                        col[i] = RGB( (Byte)(col[i] ),
                                         (Byte)sumup, (Byte)( col[i] >> 16 ));
                         sumup = ( palette2ndCpy[i].rgbBlue + (-i + corRGB[i].rgbtBlue ) /3 );
                         if( sumup < 0 )
                             sumup = 0;
                         else if( sumup  > 255  )
                             sumup = 255;
-                        col[i] = (UInt32)RGB( (Byte)( sumup ), (Byte)(col[i] >> 8),
+                        col[i] = RGB( (Byte)( sumup ), (Byte)(col[i] >> 8),
                                         (Byte)( col[i] >> 16 ));
                     }
                     else
                     {
-                        col[i] = (UInt32) RGB( (byte)(palette2ndCpy[i].rgbBlue),
-                            (byte) ( palette2ndCpy[i].rgbGreen), ( byte)( palette2ndCpy[i].rgbRed) );
+                        col[i] = RGB( palette2ndCpy[i].rgbBlue,
+                            palette2ndCpy[i].rgbGreen, palette2ndCpy[i].rgbRed );
                     }
                 }
             }
@@ -355,7 +355,7 @@ namespace LorlaRel.NDK
                     }
 
                     je = pIdx;
-                    sumup = (int)( ( idx + je ) / 2 );
+                    sumup = ( idx + je ) / 2;
                     if (sumup > 255)
                         sumup = 255;
 

@@ -37,7 +37,7 @@ namespace LorlaRel.NDK
                 rdr.fldRC( ref linesCount );
 				if ( linesCount > 0 )
 				{
-                    LorlaRel.RTL.__Global.SetLength<TDWG_MLineStyleLine>( ref lines, ( int )linesCount );
+                    LorlaRel.RTL.__Global.SetLength<TDWG_MLineStyleLine>( ref lines, linesCount );
                     int i = 0;
 
                     int limit = linesCount - 1;
