@@ -46,8 +46,7 @@ namespace LorlaRel.NDK
         {
             // Changing the list while this enumerator is in use makes the next MoveNext throw
             // InvalidOperationException.
-            System.Object temp = FList.GetEnumerator() as System.Collections.IEnumerator;
-            return temp as System.Collections.IEnumerator;
+            return FList.GetEnumerator();
         }
 
         /// <summary>

@@ -191,7 +191,7 @@ namespace LorlaRel.NDK
                 if( Parent != null &&
                     (Parent as DRAROVEL_ParamsSectionVector).FShape != null  )
                 {
-                    vparams = prepareParamsVector() as DRAROVEL_ParamsSectionVector;
+                    vparams = prepareParamsVector();
 
                     // create own data in shape parameters
                     if( vparams.FLine == null )

@@ -707,12 +707,12 @@ namespace LorlaRel.NDK
               // previously drawn marker on both axes is skipped. This thins out dense clusters.
               if (
                   (Layer is tl.DRAROVEL_LayerVector)
-                  && (Layer as tl.DRAROVEL_LayerVector).smartSizePointsDrawing
+                  && Layer.smartSizePointsDrawing
                   &&
                   (
-                      ( (double)tr.__Global.Abs(   ( Layer as tl.DRAROVEL_LayerVector).oldMarkerPointX - smX )  < smartSize )
+                      ( tr.__Global.Abs(   Layer.oldMarkerPointX - smX )  < smartSize )
                       &&
-                      ( (double)tr.__Global.Abs(   ( Layer as tl.DRAROVEL_LayerVector).oldMarkerPointY - smY )  < smartSize )
+                      ( tr.__Global.Abs(   Layer.oldMarkerPointY - smY )  < smartSize )
                   )
                  )
                 return ;
@@ -782,10 +782,10 @@ namespace LorlaRel.NDK
                 }
 
                 // Remembers this marker's screen position for the next point's proximity test.
-                if (   (Layer is tl.DRAROVEL_LayerVector) && ( Layer as tl.DRAROVEL_LayerVector).smartSizePointsDrawing )
+                if (   (Layer is tl.DRAROVEL_LayerVector) && Layer.smartSizePointsDrawing )
                 {
-                  ( Layer as tl.DRAROVEL_LayerVector).oldMarkerPointX = smX ;
-                  ( Layer as tl.DRAROVEL_LayerVector).oldMarkerPointY = smY ;
+                  Layer.oldMarkerPointX = smX ;
+                  Layer.oldMarkerPointY = smY ;
                 }
 
                 #endregion draw

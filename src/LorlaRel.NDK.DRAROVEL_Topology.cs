@@ -453,7 +453,7 @@ namespace LorlaRel.NDK
 						nxtvtx = vtx.NextVertex;
 						// A vertex that links to itself ends an open part (a line), so no edge is
 						// built past it.
-						if ((Object)nxtvtx == (T_Vertex)vtx)
+						if ((Object)nxtvtx == vtx)
 							break;
 					}
 					edg = new T_Edge();
@@ -1029,7 +1029,7 @@ namespace LorlaRel.NDK
 					result.AddPoint(tmpedge.NextVertex.NativePoint2);
 					// A self-linked vertex ends a line part, so the next kept edge has to open a
 					// new part and not continue this one.
-					if ((Object)tmpedge.NextVertex.NextVertex == (T_Vertex)tmpedge.NextVertex) {
+					if ((Object)tmpedge.NextVertex.NextVertex == tmpedge.NextVertex) {
 						partListInitialized = 0;
 					}
 				}

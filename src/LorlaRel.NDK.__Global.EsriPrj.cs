@@ -41,9 +41,9 @@ namespace LorlaRel.NDK
                 case "DEGREES":
                 case "DEGREE":   epsg = 9122; break;
                 default:
-                    return CSUnitsList().ByWKT( u ) as DRAROVEL_CSUnits;
+                    return CSUnitsList().ByWKT( u );
             }
-            return CSUnitsList().ByEPSG( epsg ) as DRAROVEL_CSUnits;
+            return CSUnitsList().ByEPSG( epsg );
         }
 
         /// <summary>True if the list names the datum (and so the geographic system).</summary>
@@ -66,7 +66,7 @@ namespace LorlaRel.NDK
                 case "WGS84": return CSGeographicCoordinateSystemList().ByEPSG( 4326 );
                 case "NAD83": return CSGeographicCoordinateSystemList().ByEPSG( 4269 );
                 case "NAD27": return CSGeographicCoordinateSystemList().ByEPSG( 4267 );
-                default:      return CSGeographicCoordinateSystemList().ByWKT( d ) as DRAROVEL_CSGeographicCoordinateSystem;
+                default:      return CSGeographicCoordinateSystemList().ByWKT( d );
             }
         }
 
