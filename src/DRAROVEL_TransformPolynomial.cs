@@ -664,8 +664,7 @@ T_pointGCP point = lstGCPPoints[ i] as T_pointGCP;
                                              int a
                                            )
             {
-                              T_pointGCP result = lstGCPPoints[a] as T_pointGCP ;
-return result ;
+                              return lstGCPPoints[a] as T_pointGCP;
             }
 
             private double computeRms()

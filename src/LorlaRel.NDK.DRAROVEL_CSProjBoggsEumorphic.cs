@@ -97,9 +97,7 @@ namespace LorlaRel.NDK
 		#pragma warning disable 1591
 		public override DRAROVEL_CSProjAbstract CreateCopy()
 		{			
-			DRAROVEL_CSProjAbstract copy = new DRAROVEL_CSProjBoggsEumorphic(EPSG, WKT);
-
-			return copy;
+			return new DRAROVEL_CSProjBoggsEumorphic(EPSG, WKT);
 		}
 		#pragma warning restore 1591
 

@@ -95,9 +95,7 @@ namespace LorlaRel.NDK
 		#pragma warning disable 1591
 		public override DRAROVEL_CSProjAbstract CreateCopy()
 		{			
-			DRAROVEL_CSProjAbstract copy = new DRAROVEL_CSProjCrasterParabolic(EPSG, WKT);
-
-			return copy;
+			return new DRAROVEL_CSProjCrasterParabolic(EPSG, WKT);
 		}
 		#pragma warning restore 1591
 

@@ -163,8 +163,7 @@ namespace LorlaRel.NDK {
 		{
 			// The copy is rebuilt from EPSG and WKT rather than by copying fields, so it
 			// recomputes its own constants.
-			var result = new DRAROVEL_CSProjLambertConformalConic( EPSG, WKT );
-			return result;
+			return new DRAROVEL_CSProjLambertConformalConic( EPSG, WKT );
 		}
 
 		/* (INHERITED)

@@ -51,8 +51,7 @@ namespace LorlaRel.NDK {
 		 * </returns>
 		 */
 		public override DRAROVEL_CSProjAbstract CreateCopy() {
-			var result = new DRAROVEL_CSProjLambertConformalConicWestOriented(EPSG, WKT);
-			return result;
+			return new DRAROVEL_CSProjLambertConformalConicWestOriented(EPSG, WKT);
 		}
 
 		/* (INHERITED)

@@ -91,8 +91,7 @@ namespace LorlaRel.NDK {
 		 * </returns>
 		 */
 		public override DRAROVEL_CSProjAbstract CreateCopy() {
-			var result = new DRAROVEL_CSProjLambertConformalConic_1SP( EPSG, WKT );
-			return result;
+			return new DRAROVEL_CSProjLambertConformalConic_1SP( EPSG, WKT );
 		}
 
 		/* (INHERITED)

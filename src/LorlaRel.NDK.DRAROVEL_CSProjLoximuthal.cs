@@ -82,8 +82,7 @@ namespace LorlaRel.NDK {
 		 */
 		public override DRAROVEL_CSProjAbstract CreateCopy()
 		{
-			DRAROVEL_CSProjLoximuthal result = new DRAROVEL_CSProjLoximuthal( EPSG, WKT );
-			return result;
+			return new DRAROVEL_CSProjLoximuthal( EPSG, WKT );
 		}
 
 		/* (INHERITED)

@@ -83,9 +83,7 @@ namespace LorlaRel.NDK
 		{
           // The copy is rebuilt from EPSG and WKT alone. Coefficients come back from the
           // constructor, and any other state on this instance is not carried over.
-          DRAROVEL_CSProjAbstract prj = new DRAROVEL_CSProjPutnins_P4p( EPSG, WKT ) ;
-
-		  return prj ;
+          return new DRAROVEL_CSProjPutnins_P4p( EPSG, WKT );
 		}
 
 
@@ -293,8 +291,7 @@ namespace LorlaRel.NDK
 		/// </returns>
 		public override DRAROVEL_CSProjAbstract CreateCopy()
 		{
-          DRAROVEL_CSProjAbstract prj = new DRAROVEL_CSProjWerenskiold_I( EPSG, WKT ) ;
-		  return prj ;
+          return new DRAROVEL_CSProjWerenskiold_I( EPSG, WKT );
 		}
 
 
@@ -430,8 +427,7 @@ namespace LorlaRel.NDK
 		/// </returns>
 		public override DRAROVEL_CSProjAbstract CreateCopy()
 		{
-          DRAROVEL_CSProjAbstract prj = new DRAROVEL_CSProjPutnins_P5( EPSG, WKT ) ;
-		  return prj ;
+          return new DRAROVEL_CSProjPutnins_P5( EPSG, WKT );
 		}
 
 
@@ -612,8 +608,7 @@ namespace LorlaRel.NDK
 		/// </returns>
 		public override DRAROVEL_CSProjAbstract CreateCopy()
 		{
-          DRAROVEL_CSProjAbstract prj = new DRAROVEL_CSProjPutnins_P5p( EPSG, WKT ) ;
-		  return prj ;
+          return new DRAROVEL_CSProjPutnins_P5p( EPSG, WKT );
 		}
 
 
@@ -756,8 +751,7 @@ namespace LorlaRel.NDK
 		/// </returns>
 		public override DRAROVEL_CSProjAbstract CreateCopy()
 		{
-          DRAROVEL_CSProjAbstract prj = new DRAROVEL_CSProjPutnins_P6( EPSG, WKT ) ;
-		  return prj ;
+          return new DRAROVEL_CSProjPutnins_P6( EPSG, WKT );
 		}
 
 
@@ -986,8 +980,7 @@ namespace LorlaRel.NDK
 		/// </returns>
 		public override DRAROVEL_CSProjAbstract CreateCopy()
 		{
-          DRAROVEL_CSProjAbstract prj = new DRAROVEL_CSProjPutnins_P6p( EPSG, WKT ) ;
-		  return prj ;
+          return new DRAROVEL_CSProjPutnins_P6p( EPSG, WKT );
 		}
 
 

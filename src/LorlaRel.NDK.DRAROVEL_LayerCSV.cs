@@ -463,8 +463,7 @@ namespace LorlaRel.NDK
       /// </summary>
       private bool sameText ( string _s, string _ss )
       {
-        bool result = LorlaRel.RTL.__Global.CompareText( _s, _ss ) == 0 ;
-        return result ;
+        return LorlaRel.RTL.__Global.CompareText( _s, _ss ) == 0;
       }
 
       /// <summary>

@@ -281,9 +281,8 @@ namespace LorlaRel.NDK
     protected internal String prepareCommand(String _sqlCmd
                                    )
     {
-      String result = __Global.TemplateProducer( _sqlCmd,
-                                      FSQLDialectList, null, false ) ;
-      return result ;
+      return __Global.TemplateProducer( _sqlCmd,
+                                      FSQLDialectList, null, false );
     }
 
 
@@ -432,9 +431,7 @@ namespace LorlaRel.NDK
 
     protected internal String prepareFilterUid(int _uid
       ){
-          String result = LorlaRel.RTL.__Global.Format(getCmd ( 95 ), new Object[]{FIndexColumn, _uid});
-
-          return result ;
+          return LorlaRel.RTL.__Global.Format(getCmd ( 95 ), new Object[]{FIndexColumn, _uid});
     }
     #endregion
     #region data excess
@@ -1323,8 +1320,7 @@ namespace LorlaRel.NDK
     /// </summary>
     protected internal virtual int macroUidNew(ref bool _guaranted ){
         _guaranted = false;
-        int result = macroUidLast( ) + 1;
-        return result;
+        return macroUidLast( ) + 1;
     }
 
     protected internal void updateDialectList ( String _name, String _value ) {

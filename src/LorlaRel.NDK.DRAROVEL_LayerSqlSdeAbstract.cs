@@ -434,8 +434,7 @@ namespace LorlaRel.NDK
 		/// </summary>
 		protected internal int getBufferSize()
 		{
-			int result = 2000 ;
-			return result ;
+			return 2000;
 		} // getBufferSize
 
 		/// <summary>

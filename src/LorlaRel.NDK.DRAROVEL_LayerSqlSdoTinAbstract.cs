@@ -1171,9 +1171,7 @@ namespace LorlaRel.NDK
             _buffer[6] = _bytes[1];
             _buffer[7] = _bytes[0];
 
-            double result = BitConverter.ToDouble(_buffer, 0);
-
-            return result;
+            return BitConverter.ToDouble(_buffer, 0);
         }
 
         private double readDouble(
@@ -1186,8 +1184,7 @@ namespace LorlaRel.NDK
                 // Eight bytes are copied from _index into _buffer before the swap. The caller must
                 // advance _index by 8 for each value.
                 _data.CopyTo( _buffer, 0, _index, 8 );
-                double r =  swapDouble( _buffer, _temp );
-            return  r ;
+                return swapDouble( _buffer, _temp );
         }
 
         #region intern
@@ -1273,8 +1270,7 @@ namespace LorlaRel.NDK
                 _path, "LayerName", ref CPath
             );
             // Only paths whose LayerName is SDO_TIN, compared case-insensitively, are recognised.
-            bool res = ( _Global.CompareText(CPath, "SDO_TIN") == 0 ) ;
-            return res ;
+            return ( _Global.CompareText(CPath, "SDO_TIN") == 0 );
         }
 
         /// <inheritdoc/>

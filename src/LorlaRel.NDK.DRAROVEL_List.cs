@@ -24,8 +24,7 @@ namespace LorlaRel.NDK
             { return FList.Count; }
         private object ITEMS_Getitems(int _index)
         {
-            object temp = FList[_index];
-            return temp;
+            return FList[_index];
         }
         private void ITEMS_Setitems(int _index, object _newValue)
         {
@@ -91,8 +90,7 @@ namespace LorlaRel.NDK
             FList.Add(_item);
             // The new item is always last, so its index is Count - 1, e.g. 3 after adding to a
             // list of 3.
-            int result = Count - 1;
-            return result;
+            return Count - 1;
         }
 
         /// <summary>

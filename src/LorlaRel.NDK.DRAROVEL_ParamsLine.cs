@@ -104,9 +104,7 @@ namespace LorlaRel.NDK
                 // The width returned here is not always the stored FWidth: GetParamSize combines
                 // it with the WidthEx field parameters, so reading Width after setting it may give
                 // a different number.
-                int result = GetParamSize( FWidth , FWidthEx ) ;
-
-                return result;
+                return GetParamSize( FWidth , FWidthEx );
             }
 
             /// <summary>
@@ -155,9 +153,7 @@ namespace LorlaRel.NDK
             {
                 // Like Width, the rotation read back goes through GetParamRotate together with
                 // SymbolRotateEx, so it can differ from the stored FSymbolRotate.
-                double result = GetParamRotate( FSymbolRotate , FSymbolRotateEx ) ;
-
-                return result;
+                return GetParamRotate( FSymbolRotate , FSymbolRotateEx );
             }
 
             /// <summary>
@@ -482,8 +478,7 @@ namespace LorlaRel.NDK
             /// </summary>
                 public double SymbolRotate {
                     get {
-                        double result = getSymbolRotate() ;
-                        return result ;
+                        return getSymbolRotate();
                     }
                     set {
                         setSymbolRotate( value ) ;
@@ -517,8 +512,7 @@ namespace LorlaRel.NDK
             /// </summary>
                 public int Width {
                     get {
-                        int result = getWidth() ;
-                        return result ;
+                        return getWidth();
                     }
                     set {
                         setWidth( value ) ;

@@ -460,8 +460,7 @@ namespace LorlaRel.NDK
     {
       // The part offsets table starts at byte 40, after the 36-byte header and the Int32 at 36, so
       // part 2 reads byte 48. The value counts points, not bytes.
-      int result = FParts.ReadInt32( 40 + _part*4  );
-      return result;
+      return FParts.ReadInt32( 40 + _part*4  );
     }
 
     /*
@@ -751,8 +750,7 @@ namespace LorlaRel.NDK
     */
     protected internal int getGeometrySize()
     {
-      int result = (PartsSize + PartTypesSize + PointsSize);
-      return result;
+      return (PartsSize + PartTypesSize + PointsSize);
     }
 
     /*

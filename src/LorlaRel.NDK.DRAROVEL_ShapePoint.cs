@@ -146,9 +146,7 @@ namespace LorlaRel.NDK
             int _part
         )
         {
-            int rValue = 0 ;
-
-            return rValue ;
+            return 0;
         }   
 
         protected internal override void setPoint(
@@ -833,9 +831,7 @@ namespace LorlaRel.NDK
         public override LorlaRel.NDK.DRAROVEL_Point Centroid(
         )
         {
-            LorlaRel.NDK.DRAROVEL_Point rValue = this.GetPoint(0, 0);
-
-            return rValue;
+            return this.GetPoint(0, 0);
         }
 
         public override bool IsInsideCircle(
@@ -934,15 +930,13 @@ namespace LorlaRel.NDK
         public override string ExportToGML(
         )
         {
-            string result = tl.__Global.GisExportPointToGML(this);
-            return result ;
+            return tl.__Global.GisExportPointToGML(this);
         }
 
         public override string ExportToEWKT(
         )
         {
-            string result = tl.__Global.GisExportPointToEWKT(this);
-            return result ;
+            return tl.__Global.GisExportPointToEWKT(this);
         }
 
         public override void ExportToEWKB(
@@ -955,8 +949,7 @@ namespace LorlaRel.NDK
         public override string ExportToWKT(
         )
         {
-            string result = tl.__Global.GisExportPointToWKT(this);
-            return result ;
+            return tl.__Global.GisExportPointToWKT(this);
         }
 
         public override void ExportToWKB(
@@ -983,8 +976,7 @@ namespace LorlaRel.NDK
         public override string ExportToJSON(
         )
         {
-            string result = tl.__Global.GisExportPointToJSON(this);
-            return result;
+            return tl.__Global.GisExportPointToJSON(this);
         }
 
         public override LorlaRel.NDK.DRAROVEL_Shape.MetaClass GetMetaClass(
