@@ -3,7 +3,7 @@ namespace LorlaRel.NDK
     /// <summary>
     ///   Named texts of the SQL Anywhere layer (DRAROVEL_LayerSqlAnywhereAbstract): its SQL
     ///   commands (Wrn_CMD00..Wrn_CMD77), the names of its SQL parameters, separators and
-    ///   messages. The text table is not in the first commit: each text stands as its own key.
+    ///   messages. There is no text table behind them: each text stands as its own key.
     /// </summary>
     public static class GisSqlAnywhereWrn
     {

@@ -2,8 +2,8 @@ namespace LorlaRel.NDK
 {
     /// <summary>
     ///   Named texts of the kernel's string resources (coordinate-system names of the registration
-    ///   list in LorlaRel.CS.cs). The resource table is not in the first commit: each text stands
-    ///   as its own key.
+    ///   list in LorlaRel.CS.cs). There is no resource table behind them: each text stands as its
+    ///   own key.
     /// </summary>
     public static class _SR
     {
