@@ -15,7 +15,7 @@ namespace LorlaRel.NDK
         /// Held as object and cast on each access. Assigning anything other than T_viewer3DInternal
         /// makes every member throw InvalidCastException.
         /// </summary>
-        private object p;
+        private object internalViewer;
 
         /// <summary>
         /// DEM extent factor - high LOD
@@ -23,7 +23,7 @@ namespace LorlaRel.NDK
         public double DemDetailExtentFactor
         {
             // Returns the stored, already clamped value, never the raw value passed to the setter.
-            get { return ((T_viewer3DInternal)p).dDemDetailExtentFactor; }
+            get { return ((T_viewer3DInternal)internalViewer).dDemDetailExtentFactor; }
             set
             {
                 // Clamped to [0.5, 2] before storing, for example 3 becomes 2 and 0.1 becomes 0.5.
@@ -32,8 +32,8 @@ namespace LorlaRel.NDK
                 double f = value;
                 if (f < 0.5 ) f = 0.5;
                 if (f > 2) f = 2;
-                ((T_viewer3DInternal)p).dDemDetailExtentFactor = f;
-                ((T_viewer3DInternal)p).detailCoeff = f;
+                ((T_viewer3DInternal)internalViewer).dDemDetailExtentFactor = f;
+                ((T_viewer3DInternal)internalViewer).detailCoeff = f;
             }
         }
 
@@ -43,15 +43,15 @@ namespace LorlaRel.NDK
         public double DemDraftExtentFactor
         {
             // Returns the clamped value, always 1 or more.
-            get { return ((T_viewer3DInternal)p).dDemDraftExtentFactor; }
+            get { return ((T_viewer3DInternal)internalViewer).dDemDraftExtentFactor; }
             set
             {
                 // Lower bound only: values under 1 become 1 (0.3 becomes 1), and values above 1
                 // pass unchanged. The result is mirrored into roughCoeff.
                 double f = value;
                 if (f < 1) f = 1;
-                ((T_viewer3DInternal)p).dDemDraftExtentFactor = f;
-                ((T_viewer3DInternal)p).roughCoeff = f;
+                ((T_viewer3DInternal)internalViewer).dDemDraftExtentFactor = f;
+                ((T_viewer3DInternal)internalViewer).roughCoeff = f;
             }
         }
 
@@ -61,15 +61,15 @@ namespace LorlaRel.NDK
         public double VectorExtentFactor
         {
             // Returns the clamped value, always 1 or more.
-            get { return ((T_viewer3DInternal)p).dVectorExtentFactor; }
+            get { return ((T_viewer3DInternal)internalViewer).dVectorExtentFactor; }
             set
             {
                 // Values under 1 are raised to 1, with no upper limit. The result is mirrored into
                 // vectorCoeff so the stored and used factors match.
                 double f = value;
                 if (f < 1) f = 1;
-                ((T_viewer3DInternal)p).dVectorExtentFactor = f;
-                ((T_viewer3DInternal)p).vectorCoeff = f;
+                ((T_viewer3DInternal)internalViewer).dVectorExtentFactor = f;
+                ((T_viewer3DInternal)internalViewer).vectorCoeff = f;
             }
         }
 
@@ -79,8 +79,8 @@ namespace LorlaRel.NDK
         public bool VectorSimplification
         {
             // Stored directly, with no redraw here.
-            get { return ((T_viewer3DInternal)p).bVectorSimplification; }
-            set { ((T_viewer3DInternal)p).bVectorSimplification = value;}
+            get { return ((T_viewer3DInternal)internalViewer).bVectorSimplification; }
+            set { ((T_viewer3DInternal)internalViewer).bVectorSimplification = value;}
         }
 
         /// <summary>
@@ -89,13 +89,13 @@ namespace LorlaRel.NDK
         public int VectorSmartSize
         {
             // Returns the stored size, never negative.
-            get { return ((T_viewer3DInternal)p).iVectorSmartSize; }
+            get { return ((T_viewer3DInternal)internalViewer).iVectorSmartSize; }
             set
             {
                 // Negative sizes become 0; any non-negative value is kept as given.
                 int i = value;
                 if (i < 0) i = 0;
-                ((T_viewer3DInternal)p).iVectorSmartSize = i;
+                ((T_viewer3DInternal)internalViewer).iVectorSmartSize = i;
             }
         }
 
@@ -105,7 +105,7 @@ namespace LorlaRel.NDK
         public int DemGridSize
         {
             // Read-only; the grid size is decided by the inner object.
-            get { return ((T_viewer3DInternal)p).iDemGridSize; }
+            get { return ((T_viewer3DInternal)internalViewer).iDemGridSize; }
         }
 
         /// <summary>
@@ -115,8 +115,8 @@ namespace LorlaRel.NDK
         {
             // The setter goes through SetDemCachedSize rather than writing the field, so the inner
             // object can react to the change.
-            get { return ((T_viewer3DInternal)p).enDemCachedSize; }
-            set { ((T_viewer3DInternal)p).SetDemCachedSize( value); }
+            get { return ((T_viewer3DInternal)internalViewer).enDemCachedSize; }
+            set { ((T_viewer3DInternal)internalViewer).SetDemCachedSize( value); }
         }
 
         /// <summary>
@@ -126,8 +126,8 @@ namespace LorlaRel.NDK
         {
             // Handlers are attached directly to the inner object, so they live exactly as long as
             // that object.
-            add { ((T_viewer3DInternal)p).OnUpdate += value; }
-            remove { ((T_viewer3DInternal)p).OnUpdate -= value; }
+            add { ((T_viewer3DInternal)internalViewer).OnUpdate += value; }
+            remove { ((T_viewer3DInternal)internalViewer).OnUpdate -= value; }
         }
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace LorlaRel.NDK
         /// </summary>
         public void raise_OnUpdate(object sender, EventArgs e)
         {
-            ((T_viewer3DInternal)p).FOnUpdate(sender, e);
+            ((T_viewer3DInternal)internalViewer).FOnUpdate(sender, e);
         }
 
         /// <summary>
@@ -145,8 +145,8 @@ namespace LorlaRel.NDK
         {
             // Subscriptions are forwarded to the inner object; removing a handler that was never
             // added follows normal delegate rules.
-            add { ((T_viewer3DInternal)p).OnPaintException += value; }
-            remove { ((T_viewer3DInternal)p).OnPaintException -= value; }
+            add { ((T_viewer3DInternal)internalViewer).OnPaintException += value; }
+            remove { ((T_viewer3DInternal)internalViewer).OnPaintException -= value; }
         }
 
         /// <summary>
@@ -154,7 +154,7 @@ namespace LorlaRel.NDK
         /// </summary>
         public void raise_OnPaintException(Object _sender, DRAROVEL_PaintExceptionArgs _e)
         {
-            ((T_viewer3DInternal)p).FOnPaintException(_sender, _e);
+            ((T_viewer3DInternal)internalViewer).FOnPaintException(_sender, _e);
         }
 
         /// <summary>
@@ -163,11 +163,11 @@ namespace LorlaRel.NDK
         protected override void doDestroy()
         {
             // FreeObject needs a ref argument, so the field goes through a local and the result,
-            // whatever FreeObject leaves there, is written back to p. After this, every member
-            // that casts p works on that written-back value.
-            object tmp = p;
+            // whatever FreeObject leaves there, is written back to internalViewer. After this,
+            // every member that casts internalViewer works on that written-back value.
+            object tmp = internalViewer;
             __Global.FreeObject(ref tmp);
-            p = tmp;
+            internalViewer = tmp;
             // The wrapped object is released before the base teardown runs.
             base.doDestroy();
         }
@@ -178,9 +178,9 @@ namespace LorlaRel.NDK
         public DRAROVEL_Viewer3DInternal()
             : base()
         {
-            // Every member casts p to T_viewer3DInternal, so p must hold that type for the whole
-            // lifetime of the wrapper.
-            p = new T_viewer3DInternal();
+            // Every member casts internalViewer to T_viewer3DInternal, so it must hold that type
+            // for the whole lifetime of the wrapper.
+            internalViewer = new T_viewer3DInternal();
         }
 
         /// <summary>
@@ -193,7 +193,7 @@ namespace LorlaRel.NDK
               bool _value
             )
         {
-            ((T_viewer3DInternal)p).LockTimer(_value);
+            ((T_viewer3DInternal)internalViewer).LockTimer(_value);
         }
         
         /// <summary>
@@ -201,7 +201,7 @@ namespace LorlaRel.NDK
         /// </summary>
         public void Lock()
         {
-            ((T_viewer3DInternal)p).Lock();
+            ((T_viewer3DInternal)internalViewer).Lock();
         }
 
         /// <summary>
@@ -209,7 +209,7 @@ namespace LorlaRel.NDK
         /// </summary>
         public void Unlock()
         {
-            ((T_viewer3DInternal)p).Unlock();
+            ((T_viewer3DInternal)internalViewer).Unlock();
         }
 
         /// <summary>
@@ -227,7 +227,7 @@ namespace LorlaRel.NDK
         {
             // The inner call reports success as 0. Any non-zero code becomes false, and the code
             // itself is not passed on; GetErrorMsg is the only detail left.
-            if (((T_viewer3DInternal)p).InitD3D(_hwnd) == 0)
+            if (((T_viewer3DInternal)internalViewer).InitD3D(_hwnd) == 0)
             {
                 // Success from the inner call.
                 return true;
@@ -246,7 +246,7 @@ namespace LorlaRel.NDK
              IntPtr _hwnd
             )
         {
-            ((T_viewer3DInternal)p).ReInitD3D(_hwnd);
+            ((T_viewer3DInternal)internalViewer).ReInitD3D(_hwnd);
         }
 
         /// <summary>
@@ -267,7 +267,7 @@ namespace LorlaRel.NDK
            DRAROVEL_Viewer _gis
             )
         {
-            ((T_viewer3DInternal)p).SetInitValues(
+            ((T_viewer3DInternal)internalViewer).SetInitValues(
                 _cutextent,
                 _visibleextent,
                 _gis
@@ -286,7 +286,7 @@ namespace LorlaRel.NDK
         {
             // The result of the inner call is passed through unchanged. It is meant to be paired
             // with AfterHandleChange for the same handle.
-            return ((T_viewer3DInternal)p).BeforeHandleChange(_hwnd);
+            return ((T_viewer3DInternal)internalViewer).BeforeHandleChange(_hwnd);
         }
 
         /// <summary>
@@ -299,7 +299,7 @@ namespace LorlaRel.NDK
              IntPtr _hwnd
         )
         {
-            ((T_viewer3DInternal)p).AfterHandleChange(_hwnd);
+            ((T_viewer3DInternal)internalViewer).AfterHandleChange(_hwnd);
         }
 
         /// <summary>
@@ -312,7 +312,7 @@ namespace LorlaRel.NDK
         )
         {
             // 0 from the inner Draw means success; any other value returns false.
-            if (((T_viewer3DInternal)p).Draw() == 0)
+            if (((T_viewer3DInternal)internalViewer).Draw() == 0)
             {
                 // Inner Draw returned 0.
                 return true;
@@ -327,8 +327,8 @@ namespace LorlaRel.NDK
         public void Paint(
         )
         {
-            ((T_viewer3DInternal)p).bPartialUpdate = true;
-            ((T_viewer3DInternal)p).Draw();
+            ((T_viewer3DInternal)internalViewer).bPartialUpdate = true;
+            ((T_viewer3DInternal)internalViewer).Draw();
         }
 
         /// <summary>
@@ -344,14 +344,14 @@ namespace LorlaRel.NDK
             bool _full
         )
         {
-            ((T_viewer3DInternal)p).bPartialUpdate = true;
+            ((T_viewer3DInternal)internalViewer).bPartialUpdate = true;
             // bPartialUpdate is always set. bMustReRender is only ever set here, never cleared, so
             // a full request stays pending for the inner Update to consume.
             if (_full)
-                ((T_viewer3DInternal)p).bMustReRender = true;
+                ((T_viewer3DInternal)internalViewer).bMustReRender = true;
 
             // As with Draw, 0 is success and anything else is reported as false.
-            if (((T_viewer3DInternal)p).Update() == 0)
+            if (((T_viewer3DInternal)internalViewer).Update() == 0)
             {
                 // Inner Update returned 0.
                 return true;
@@ -369,7 +369,7 @@ namespace LorlaRel.NDK
         public bool ReRenderOrg()
         {
             // 0 means success; any other return code is reduced to false.
-            if (((T_viewer3DInternal)p).ReRenderOrg() == 0)
+            if (((T_viewer3DInternal)internalViewer).ReRenderOrg() == 0)
             {
                 // Inner ReRenderOrg returned 0.
                 return true;
@@ -392,7 +392,7 @@ namespace LorlaRel.NDK
              ref System.Drawing.Bitmap _bmp
             )
         {
-            ((T_viewer3DInternal)p).PrintBmp(_rect, ref _bmp);
+            ((T_viewer3DInternal)internalViewer).PrintBmp(_rect, ref _bmp);
         }
 
         /// <summary>
@@ -405,7 +405,7 @@ namespace LorlaRel.NDK
              DRAROVEL_Point3D _delta
             )
         {
-            ((T_viewer3DInternal)p).Move3D(_delta);
+            ((T_viewer3DInternal)internalViewer).Move3D(_delta);
         }
 
         /// <summary>
@@ -418,7 +418,7 @@ namespace LorlaRel.NDK
              DRAROVEL_Point3D _delta
             )
         {
-            ((T_viewer3DInternal)p).Drag3D(_delta);
+            ((T_viewer3DInternal)internalViewer).Drag3D(_delta);
         }
 
         /// <summary>
@@ -431,7 +431,7 @@ namespace LorlaRel.NDK
              DRAROVEL_Point3D _delta
             )
         {
-            ((T_viewer3DInternal)p).Drag3DEx(_delta);
+            ((T_viewer3DInternal)internalViewer).Drag3DEx(_delta);
         }
 
         /// <summary>
@@ -444,7 +444,7 @@ namespace LorlaRel.NDK
              DRAROVEL_Point3D _delta
             )
         {
-            ((T_viewer3DInternal)p).Rotate3D(_delta);
+            ((T_viewer3DInternal)internalViewer).Rotate3D(_delta);
         }
 
         /// <summary>
@@ -457,7 +457,7 @@ namespace LorlaRel.NDK
              double _value
             )
         {
-            ((T_viewer3DInternal)p).SetRadius(_value);
+            ((T_viewer3DInternal)internalViewer).SetRadius(_value);
         }
 
         /// <summary>
@@ -470,7 +470,7 @@ namespace LorlaRel.NDK
             )
         {
             // Read from the inner object; SetScaleZ is the matching write.
-            return ((T_viewer3DInternal)p).GetScaleZ();
+            return ((T_viewer3DInternal)internalViewer).GetScaleZ();
         }
 
         /// <summary>
@@ -483,7 +483,7 @@ namespace LorlaRel.NDK
              double _value
             )
         {
-            ((T_viewer3DInternal)p).SetScaleZ(_value);
+            ((T_viewer3DInternal)internalViewer).SetScaleZ(_value);
         }
 
         /// <summary>
@@ -496,7 +496,7 @@ namespace LorlaRel.NDK
             )
         {
             // Read from the inner object; SetScaleM is the matching write.
-            return ((T_viewer3DInternal)p).GetScaleM();
+            return ((T_viewer3DInternal)internalViewer).GetScaleM();
         }
 
         /// <summary>
@@ -509,7 +509,7 @@ namespace LorlaRel.NDK
              double _value
             )
         {
-            ((T_viewer3DInternal)p).SetScaleM(_value);
+            ((T_viewer3DInternal)internalViewer).SetScaleM(_value);
         }
 
         /// <summary>
@@ -522,7 +522,7 @@ namespace LorlaRel.NDK
             )
         {
             // Read back from the inner object.
-            return ((T_viewer3DInternal)p).GetWireframe();
+            return ((T_viewer3DInternal)internalViewer).GetWireframe();
         }
 
         /// <summary>
@@ -535,7 +535,7 @@ namespace LorlaRel.NDK
              bool _value
             )
         {
-            ((T_viewer3DInternal)p).SetWireframe(_value);
+            ((T_viewer3DInternal)internalViewer).SetWireframe(_value);
         }
 
         /// <summary>
@@ -548,7 +548,7 @@ namespace LorlaRel.NDK
             )
         {
             // Read back from the inner object.
-            return ((T_viewer3DInternal)p).GetLights();
+            return ((T_viewer3DInternal)internalViewer).GetLights();
         }
 
         /// <summary>
@@ -561,7 +561,7 @@ namespace LorlaRel.NDK
              bool _value
             )
         {
-            ((T_viewer3DInternal)p).SetLights(_value);
+            ((T_viewer3DInternal)internalViewer).SetLights(_value);
         }
 
         /// <summary>
@@ -574,7 +574,7 @@ namespace LorlaRel.NDK
            )
         {
             // Read back from the inner object.
-            return ((T_viewer3DInternal)p).GetLabels();
+            return ((T_viewer3DInternal)internalViewer).GetLabels();
         }
 
         /// <summary>
@@ -587,7 +587,7 @@ namespace LorlaRel.NDK
              bool _value
             )
         {
-            ((T_viewer3DInternal)p).SetLabels(_value);
+            ((T_viewer3DInternal)internalViewer).SetLabels(_value);
         }
 
         /// <summary>
@@ -600,7 +600,7 @@ namespace LorlaRel.NDK
             )
         {
             // Read back from the inner object.
-            return ((T_viewer3DInternal)p).GetVectorEdges();
+            return ((T_viewer3DInternal)internalViewer).GetVectorEdges();
         }
 
         /// <summary>
@@ -613,7 +613,7 @@ namespace LorlaRel.NDK
              bool _value
             )
         {
-            ((T_viewer3DInternal)p).SetVectorEdges(_value);
+            ((T_viewer3DInternal)internalViewer).SetVectorEdges(_value);
         }
         
         /// <summary>
@@ -626,7 +626,7 @@ namespace LorlaRel.NDK
            )
         {
             // Colour kept as an int, as passed to SetEdgesColor.
-            return ((T_viewer3DInternal)p).GetEdgesColor();
+            return ((T_viewer3DInternal)internalViewer).GetEdgesColor();
         }
 
         /// <summary>
@@ -639,7 +639,7 @@ namespace LorlaRel.NDK
              int _value
             )
         {
-            ((T_viewer3DInternal)p).SetEdgesColor(_value);
+            ((T_viewer3DInternal)internalViewer).SetEdgesColor(_value);
         }
 
         /// <summary>
@@ -652,7 +652,7 @@ namespace LorlaRel.NDK
             )
         {
             // True when the origin pointer is shown.
-            return ((T_viewer3DInternal)p).GetOriginPointer();
+            return ((T_viewer3DInternal)internalViewer).GetOriginPointer();
         }
 
         /// <summary>
@@ -665,7 +665,7 @@ namespace LorlaRel.NDK
              bool _value
             )
         {
-            ((T_viewer3DInternal)p).SetOriginPointer(_value);
+            ((T_viewer3DInternal)internalViewer).SetOriginPointer(_value);
         }
 
         /// <summary>
@@ -678,7 +678,7 @@ namespace LorlaRel.NDK
             )
         {
             // Origin point as held by the inner object.
-            return ((T_viewer3DInternal)p).GetOriginPoint();
+            return ((T_viewer3DInternal)internalViewer).GetOriginPoint();
         }
 
         /// <summary>
@@ -691,7 +691,7 @@ namespace LorlaRel.NDK
             )
         {
             // Camera position as held by the inner object.
-            return ((T_viewer3DInternal)p).GetCameraPosition();
+            return ((T_viewer3DInternal)internalViewer).GetCameraPosition();
         }
 
         /// <summary>
@@ -704,7 +704,7 @@ namespace LorlaRel.NDK
              DRAROVEL_Point3D _value
             )
         {
-            ((T_viewer3DInternal)p).SetCameraPosition(_value);
+            ((T_viewer3DInternal)internalViewer).SetCameraPosition(_value);
         }
 
         /// <summary>
@@ -717,7 +717,7 @@ namespace LorlaRel.NDK
             )
         {
             // Extended camera position, separate from GetCameraPosition.
-            return ((T_viewer3DInternal)p).GetCameraPositionEx();
+            return ((T_viewer3DInternal)internalViewer).GetCameraPositionEx();
         }
 
         /// <summary>
@@ -730,7 +730,7 @@ namespace LorlaRel.NDK
              DRAROVEL_Point3D _value
             )
         {
-            ((T_viewer3DInternal)p).SetCameraPositionEx(_value);
+            ((T_viewer3DInternal)internalViewer).SetCameraPositionEx(_value);
         }
 
         /// <summary>
@@ -743,7 +743,7 @@ namespace LorlaRel.NDK
             )
         {
             // Camera rotation as held by the inner object.
-            return ((T_viewer3DInternal)p).GetCameraRotation();
+            return ((T_viewer3DInternal)internalViewer).GetCameraRotation();
         }
 
         /// <summary>
@@ -756,7 +756,7 @@ namespace LorlaRel.NDK
              DRAROVEL_Point3D _value
             )
         {
-            ((T_viewer3DInternal)p).SetCameraRotation(_value);
+            ((T_viewer3DInternal)internalViewer).SetCameraRotation(_value);
         }
 
         /// <summary>
@@ -769,7 +769,7 @@ namespace LorlaRel.NDK
             )
         {
             // Sun position as held by the inner object.
-            return ((T_viewer3DInternal)p).GetSunPosition();
+            return ((T_viewer3DInternal)internalViewer).GetSunPosition();
         }
 
         /// <summary>
@@ -782,7 +782,7 @@ namespace LorlaRel.NDK
              DRAROVEL_Point _value
             )
         {
-            ((T_viewer3DInternal)p).SetSunPosition(_value);
+            ((T_viewer3DInternal)internalViewer).SetSunPosition(_value);
         }
 
         /// <summary>
@@ -795,7 +795,7 @@ namespace LorlaRel.NDK
             )
         {
             // Wall type as held by the inner object.
-            return ((T_viewer3DInternal)p).GetDemWallType();
+            return ((T_viewer3DInternal)internalViewer).GetDemWallType();
         }
 
         /// <summary>
@@ -808,7 +808,7 @@ namespace LorlaRel.NDK
              DRAROVEL_Viewer3DDemWall _value
             )
         {
-            ((T_viewer3DInternal)p).SetDemWallType(_value);
+            ((T_viewer3DInternal)internalViewer).SetDemWallType(_value);
         }
 
         /// <summary>
@@ -821,7 +821,7 @@ namespace LorlaRel.NDK
             )
         {
             // Background colour as held by the inner object.
-            return ((T_viewer3DInternal)p).GetUniverseColor();
+            return ((T_viewer3DInternal)internalViewer).GetUniverseColor();
         }
 
         /// <summary>
@@ -834,7 +834,7 @@ namespace LorlaRel.NDK
             Color _value
             )
         {
-            ((T_viewer3DInternal)p).SetUniverseColor(_value);
+            ((T_viewer3DInternal)internalViewer).SetUniverseColor(_value);
         }
 
         /// <summary>
@@ -847,7 +847,7 @@ namespace LorlaRel.NDK
             )
         {
             // Read back from the inner object.
-            return ((T_viewer3DInternal)p).GetTexture();
+            return ((T_viewer3DInternal)internalViewer).GetTexture();
         }
 
         /// <summary>
@@ -860,7 +860,7 @@ namespace LorlaRel.NDK
              bool _value
             )
         {
-            ((T_viewer3DInternal)p).SetTexture(_value);
+            ((T_viewer3DInternal)internalViewer).SetTexture(_value);
         }
 
         /// <summary>
@@ -873,7 +873,7 @@ namespace LorlaRel.NDK
             )
         {
             // Read back from the inner object.
-            return ((T_viewer3DInternal)p).GetIsolineGap();
+            return ((T_viewer3DInternal)internalViewer).GetIsolineGap();
         }
 
         /// <summary>
@@ -886,7 +886,7 @@ namespace LorlaRel.NDK
              double _value
             )
         {
-            ((T_viewer3DInternal)p).SetIsolineGap(_value);
+            ((T_viewer3DInternal)internalViewer).SetIsolineGap(_value);
         }
 
         /// <summary>
@@ -899,7 +899,7 @@ namespace LorlaRel.NDK
             )
         {
             // Colour index, as passed to SetIsolineColor.
-            return ((T_viewer3DInternal)p).GetIsolineColor();
+            return ((T_viewer3DInternal)internalViewer).GetIsolineColor();
         }
 
         /// <summary>
@@ -912,7 +912,7 @@ namespace LorlaRel.NDK
              int _value
             )
         {
-            ((T_viewer3DInternal)p).SetIsolineColor(_value);
+            ((T_viewer3DInternal)internalViewer).SetIsolineColor(_value);
         }
 
         /// <summary>
@@ -925,7 +925,7 @@ namespace LorlaRel.NDK
             )
         {
             // Flood settings as held by the inner object.
-            return ((T_viewer3DInternal)p).GetFlood();
+            return ((T_viewer3DInternal)internalViewer).GetFlood();
         }
 
         /// <summary>
@@ -938,7 +938,7 @@ namespace LorlaRel.NDK
              DRAROVEL_Viewer3DFlood _value
             )
         {
-            ((T_viewer3DInternal)p).SetFlood(_value);
+            ((T_viewer3DInternal)internalViewer).SetFlood(_value);
         }
 
         /// <summary>
@@ -951,7 +951,7 @@ namespace LorlaRel.NDK
             )
         {
             // Base plane settings as held by the inner object.
-            return ((T_viewer3DInternal)p).GetBasePlane();
+            return ((T_viewer3DInternal)internalViewer).GetBasePlane();
         }
 
         /// <summary>
@@ -964,7 +964,7 @@ namespace LorlaRel.NDK
             DRAROVEL_Viewer3DBasePlane _value
             )
         {
-            ((T_viewer3DInternal)p).SetBasePlane(_value);
+            ((T_viewer3DInternal)internalViewer).SetBasePlane(_value);
         }
 
         /// <summary>
@@ -977,7 +977,7 @@ namespace LorlaRel.NDK
              int _value
             )
         {
-            ((T_viewer3DInternal)p).SetSolidWallColor(_value);
+            ((T_viewer3DInternal)internalViewer).SetSolidWallColor(_value);
         }
 
         /// <summary>
@@ -990,7 +990,7 @@ namespace LorlaRel.NDK
            )
         {
             // Active level as held by the inner object.
-            return ((T_viewer3DInternal)p).GetReferenceLevel();
+            return ((T_viewer3DInternal)internalViewer).GetReferenceLevel();
         }
 
         /// <summary>
@@ -1007,7 +1007,7 @@ namespace LorlaRel.NDK
              double _offset
             )
         {
-            ((T_viewer3DInternal)p).SetReferencePoint(_mode, _offset);
+            ((T_viewer3DInternal)internalViewer).SetReferencePoint(_mode, _offset);
         }
 
         /// <summary>
@@ -1020,7 +1020,7 @@ namespace LorlaRel.NDK
             )
         {
             // Documented as a percentage from 0 to 100. No range check is done on this side.
-            return ((T_viewer3DInternal)p).GetShadowsLevel();
+            return ((T_viewer3DInternal)internalViewer).GetShadowsLevel();
         }
 
         /// <summary>
@@ -1033,7 +1033,7 @@ namespace LorlaRel.NDK
              int _value
             )
         {
-            ((T_viewer3DInternal)p).SetShadowsLevel(_value);
+            ((T_viewer3DInternal)internalViewer).SetShadowsLevel(_value);
         }
 
         /// <summary>
@@ -1046,7 +1046,7 @@ namespace LorlaRel.NDK
             )
         {
             // The X and Y pixel sizes are returned together as one point.
-            return ((T_viewer3DInternal)p).GetPixelSize();
+            return ((T_viewer3DInternal)internalViewer).GetPixelSize();
         }
 
         /// <summary>
@@ -1059,7 +1059,7 @@ namespace LorlaRel.NDK
         public DRAROVEL_Point ScreenToMap(System.Drawing.Point _pt)
         {
             // Returns a 2D map point; use ScreenToMap3D for height and measure.
-            return ((T_viewer3DInternal)p).ScreenToMap(_pt);
+            return ((T_viewer3DInternal)internalViewer).ScreenToMap(_pt);
         }
 
         /// <summary>
@@ -1088,7 +1088,7 @@ namespace LorlaRel.NDK
             // Precision 0 asks for the closest hit. The last argument is false here but true in
             // Locate, so this lookup runs in a different mode from a user pick. The layer, shape
             // and part results are discarded.
-            if (((T_viewer3DInternal)p).Select3DObject(_pt, 0, ref _layer, ref _ptg, ref _shp, ref _part, false))
+            if (((T_viewer3DInternal)internalViewer).Select3DObject(_pt, 0, ref _layer, ref _ptg, ref _shp, ref _part, false))
                     return _ptg;
             else
                 return __Global.GisPoint3D(0, 0, 0, 0);
@@ -1104,7 +1104,7 @@ namespace LorlaRel.NDK
             )
         {
             // Computed by the inner object from the current camera state.
-            return ((T_viewer3DInternal)p).GetVisibleExtent3D();
+            return ((T_viewer3DInternal)internalViewer).GetVisibleExtent3D();
         }
 
         /// <summary>
@@ -1117,7 +1117,7 @@ namespace LorlaRel.NDK
             )
         {
             // Numeric scale; GetScale3DAsText returns the same scale as text.
-            return ((T_viewer3DInternal)p).GetScale3D();
+            return ((T_viewer3DInternal)internalViewer).GetScale3D();
         }
 
         /// <summary>
@@ -1130,7 +1130,7 @@ namespace LorlaRel.NDK
              double _value
             )
         {
-            ((T_viewer3DInternal)p).SetScale3D(_value);
+            ((T_viewer3DInternal)internalViewer).SetScale3D(_value);
         }
 
         /// <summary>
@@ -1143,7 +1143,7 @@ namespace LorlaRel.NDK
             )
         {
             // Text form of the same scale returned by GetScale3D.
-            return ((T_viewer3DInternal)p).GetScale3DAsText();
+            return ((T_viewer3DInternal)internalViewer).GetScale3DAsText();
         }
 
         /// <summary>
@@ -1156,7 +1156,7 @@ namespace LorlaRel.NDK
              String _value
             )
         {
-            ((T_viewer3DInternal)p).SetScale3DAsText(_value);
+            ((T_viewer3DInternal)internalViewer).SetScale3DAsText(_value);
         }
 
         /// <summary>
@@ -1169,7 +1169,7 @@ namespace LorlaRel.NDK
             )
         {
             // Read back from the inner object.
-            return ((T_viewer3DInternal)p).GetDemTransparency();
+            return ((T_viewer3DInternal)internalViewer).GetDemTransparency();
         }
 
         /// <summary>
@@ -1182,7 +1182,7 @@ namespace LorlaRel.NDK
              bool _value
             )
         {
-            ((T_viewer3DInternal)p).SetDemTransparency(_value);
+            ((T_viewer3DInternal)internalViewer).SetDemTransparency(_value);
         }
 
         /// <summary>
@@ -1195,7 +1195,7 @@ namespace LorlaRel.NDK
             )
         {
             // Read back from the inner object.
-            return ((T_viewer3DInternal)p).GetRestriction();
+            return ((T_viewer3DInternal)internalViewer).GetRestriction();
         }
 
         /// <summary>
@@ -1208,7 +1208,7 @@ namespace LorlaRel.NDK
              DRAROVEL_Viewer3DViewRestriction _value
             )
         {
-            ((T_viewer3DInternal)p).SetRestriction(_value);
+            ((T_viewer3DInternal)internalViewer).SetRestriction(_value);
         }
 
         /// <summary>
@@ -1221,7 +1221,7 @@ namespace LorlaRel.NDK
             )
         {
             // Read back from the inner object.
-            return ((T_viewer3DInternal)p).GetTranspPrior();
+            return ((T_viewer3DInternal)internalViewer).GetTranspPrior();
         }
 
         /// <summary>
@@ -1234,7 +1234,7 @@ namespace LorlaRel.NDK
              DRAROVEL_Viewer3DTransparencyPriority _value
             )
         {
-            ((T_viewer3DInternal)p).SetTranspPrior(_value);
+            ((T_viewer3DInternal)internalViewer).SetTranspPrior(_value);
         }
 
         /// <summary>
@@ -1243,7 +1243,7 @@ namespace LorlaRel.NDK
         public void ResetView(
             )
         {
-            ((T_viewer3DInternal)p).ResetView();
+            ((T_viewer3DInternal)internalViewer).ResetView();
         }
 
         /// <summary>
@@ -1256,7 +1256,7 @@ namespace LorlaRel.NDK
             )
         {
             // Read back from the inner object.
-            return ((T_viewer3DInternal)p).GetVectorTexDirection();
+            return ((T_viewer3DInternal)internalViewer).GetVectorTexDirection();
         }
 
         /// <summary>
@@ -1269,7 +1269,7 @@ namespace LorlaRel.NDK
              bool _value
             )
         {
-            ((T_viewer3DInternal)p).SetVectorTexDirection(_value);
+            ((T_viewer3DInternal)internalViewer).SetVectorTexDirection(_value);
         }
 
         /// <summary>
@@ -1282,7 +1282,7 @@ namespace LorlaRel.NDK
             )
         {
             // True means stretched, false means tiled.
-            return ((T_viewer3DInternal)p).GetVectorTexMode();
+            return ((T_viewer3DInternal)internalViewer).GetVectorTexMode();
         }
 
         /// <summary>
@@ -1295,7 +1295,7 @@ namespace LorlaRel.NDK
              bool _value
             )
         {
-            ((T_viewer3DInternal)p).SetVectorTexMode(_value);
+            ((T_viewer3DInternal)internalViewer).SetVectorTexMode(_value);
         }
 
         /// <summary>
@@ -1308,7 +1308,7 @@ namespace LorlaRel.NDK
             )
         {
             // The only detail available after InitD3D, Draw, Update or ReRenderOrg return false.
-            return ((T_viewer3DInternal)p).GetErrorMsg();
+            return ((T_viewer3DInternal)internalViewer).GetErrorMsg();
         }
 
         /// <summary>
@@ -1321,7 +1321,7 @@ namespace LorlaRel.NDK
             )
         {
             // Read back from the inner object.
-            return ((T_viewer3DInternal)p).GetReferencePointMode();
+            return ((T_viewer3DInternal)internalViewer).GetReferencePointMode();
         }
 
         /// <summary>
@@ -1334,7 +1334,7 @@ namespace LorlaRel.NDK
              DRAROVEL_Viewer3DReferenceMode _value
             )
         {
-            ((T_viewer3DInternal)p).SetReferencePointMode(_value);
+            ((T_viewer3DInternal)internalViewer).SetReferencePointMode(_value);
         }
 
         /// <summary>
@@ -1347,7 +1347,7 @@ namespace LorlaRel.NDK
             )
         {
             // Read back from the inner object.
-            return ((T_viewer3DInternal)p).GetReferencePointOffset();
+            return ((T_viewer3DInternal)internalViewer).GetReferencePointOffset();
         }
 
         /// <summary>
@@ -1360,7 +1360,7 @@ namespace LorlaRel.NDK
              double _value
             )
         {
-            ((T_viewer3DInternal)p).SetReferencePointOffset(_value);
+            ((T_viewer3DInternal)internalViewer).SetReferencePointOffset(_value);
         }
 
         /// <summary>
@@ -1373,7 +1373,7 @@ namespace LorlaRel.NDK
             )
         {
             // Taken from the inner object's current state; this call takes no coordinates.
-            return ((T_viewer3DInternal)p).GetPointOnDEM();
+            return ((T_viewer3DInternal)internalViewer).GetPointOnDEM();
         }
 
         /// <summary>
@@ -1386,7 +1386,7 @@ namespace LorlaRel.NDK
             )
         {
             // Reads the field directly, bypassing any inner getter.
-            return ((T_viewer3DInternal)p).dIgnoreAbove;
+            return ((T_viewer3DInternal)internalViewer).dIgnoreAbove;
         }
 
         /// <summary>
@@ -1403,8 +1403,8 @@ namespace LorlaRel.NDK
             // is dropped without notice. With IgnoreBelow = 10, SetIgnoreAbove(5) or
             // SetIgnoreAbove(10) leaves IgnoreAbove unchanged. To move both limits upward past the
             // current upper one, set the upper one first.
-            if (((T_viewer3DInternal)p).dIgnoreBelow < _value)
-                ((T_viewer3DInternal)p).dIgnoreAbove = _value;
+            if (((T_viewer3DInternal)internalViewer).dIgnoreBelow < _value)
+                ((T_viewer3DInternal)internalViewer).dIgnoreAbove = _value;
         }
 
         /// <summary>
@@ -1418,7 +1418,7 @@ namespace LorlaRel.NDK
         {
             // Direct field read; it always satisfies below < above if set only through
             // SetIgnoreBelow and SetIgnoreAbove.
-            return ((T_viewer3DInternal)p).dIgnoreBelow;
+            return ((T_viewer3DInternal)internalViewer).dIgnoreBelow;
         }
 
         /// <summary>
@@ -1434,8 +1434,8 @@ namespace LorlaRel.NDK
             // Accepted only if it stays strictly below the upper ignore level; otherwise nothing
             // changes. With IgnoreAbove = 100, SetIgnoreBelow(100) is dropped. To move both limits
             // downward, set the lower one first.
-            if (((T_viewer3DInternal)p).dIgnoreAbove > _value)
-                ((T_viewer3DInternal)p).dIgnoreBelow = _value;
+            if (((T_viewer3DInternal)internalViewer).dIgnoreAbove > _value)
+                ((T_viewer3DInternal)internalViewer).dIgnoreBelow = _value;
         }
 
         /// <summary>
@@ -1447,7 +1447,7 @@ namespace LorlaRel.NDK
         public double GetCutAbove()
         {
             // Direct field read of the upper cut.
-            return ((T_viewer3DInternal)p).dCutAbove;
+            return ((T_viewer3DInternal)internalViewer).dCutAbove;
         }
 
         /// <summary>
@@ -1463,8 +1463,8 @@ namespace LorlaRel.NDK
             // Same ordering rule as the ignore levels. The upper cut is stored only when it is
             // greater than the current lower cut, so equal values are rejected. A rejected value
             // is not reported.
-            if (((T_viewer3DInternal)p).dCutBelow < _value)
-                ((T_viewer3DInternal)p).dCutAbove = _value;
+            if (((T_viewer3DInternal)internalViewer).dCutBelow < _value)
+                ((T_viewer3DInternal)internalViewer).dCutAbove = _value;
         }
 
         /// <summary>
@@ -1477,7 +1477,7 @@ namespace LorlaRel.NDK
             )
         {
             // Direct field read of the lower cut.
-            return ((T_viewer3DInternal)p).dCutBelow;
+            return ((T_viewer3DInternal)internalViewer).dCutBelow;
         }
 
         /// <summary>
@@ -1493,8 +1493,8 @@ namespace LorlaRel.NDK
             // The lower cut is stored only when it is less than the current upper cut. Callers
             // that move both cuts together must order the two calls so that each intermediate pair
             // still satisfies below < above.
-            if (((T_viewer3DInternal)p).dCutAbove > _value)
-                ((T_viewer3DInternal)p).dCutBelow = _value;
+            if (((T_viewer3DInternal)internalViewer).dCutAbove > _value)
+                ((T_viewer3DInternal)internalViewer).dCutBelow = _value;
         }
 
         /// <summary>
@@ -1507,7 +1507,7 @@ namespace LorlaRel.NDK
             )
         {
             // Direct field read; changing it through SetFastMode may also trigger a re-render.
-            return ((T_viewer3DInternal)p).bFastMode;
+            return ((T_viewer3DInternal)internalViewer).bFastMode;
         }
 
         /// <summary>
@@ -1520,12 +1520,12 @@ namespace LorlaRel.NDK
              bool _value
             )
         {
-            ((T_viewer3DInternal)p).bFastMode = _value;
+            ((T_viewer3DInternal)internalViewer).bFastMode = _value;
 
             // Turning fast mode off forces a full re-render so the view does not stay at reduced
             // quality. Turning it on does not redraw; the next draw picks it up.
-            if (!((T_viewer3DInternal)p).bFastMode)
-               ((T_viewer3DInternal)p).ReRenderOrg();
+            if (!((T_viewer3DInternal)internalViewer).bFastMode)
+               ((T_viewer3DInternal)internalViewer).ReRenderOrg();
         }
 
         /// <summary>
@@ -1538,7 +1538,7 @@ namespace LorlaRel.NDK
             )
         {
             // Direct field read; setting it causes no redraw here.
-            return ((T_viewer3DInternal)p).bLightVector;
+            return ((T_viewer3DInternal)internalViewer).bLightVector;
         }
 
         /// <summary>
@@ -1551,7 +1551,7 @@ namespace LorlaRel.NDK
              bool _value
             )
         {
-            ((T_viewer3DInternal)p).bLightVector = _value;
+            ((T_viewer3DInternal)internalViewer).bLightVector = _value;
         }
         
         /// <summary>
@@ -1565,7 +1565,7 @@ namespace LorlaRel.NDK
         {
             // Direct field read. The setter rebuilds the view, so only call the setter when the
             // value actually changes.
-            return ((T_viewer3DInternal)p).bIgnoreEllipsoidHeight;
+            return ((T_viewer3DInternal)internalViewer).bIgnoreEllipsoidHeight;
         }
 
         /// <summary>
@@ -1579,14 +1579,14 @@ namespace LorlaRel.NDK
              bool _value
             )
         {
-            ((T_viewer3DInternal)p).bIgnoreEllipsoidHeight = _value;
+            ((T_viewer3DInternal)internalViewer).bIgnoreEllipsoidHeight = _value;
 
-            ((T_viewer3DInternal)p).lockReadingData = 0;
-            ((T_viewer3DInternal)p).wasReferenceSet = false;
-            ((T_viewer3DInternal)p).Draw();
-            ((T_viewer3DInternal)p).Drag3DEx(__Global.GisPoint3D(0, 0, 0, 0));
-            ((T_viewer3DInternal)p).bMustReRender = true;
-            ((T_viewer3DInternal)p).ReRenderOrg();
+            ((T_viewer3DInternal)internalViewer).lockReadingData = 0;
+            ((T_viewer3DInternal)internalViewer).wasReferenceSet = false;
+            ((T_viewer3DInternal)internalViewer).Draw();
+            ((T_viewer3DInternal)internalViewer).Drag3DEx(__Global.GisPoint3D(0, 0, 0, 0));
+            ((T_viewer3DInternal)internalViewer).bMustReRender = true;
+            ((T_viewer3DInternal)internalViewer).ReRenderOrg();
         }
 
         /// <summary>
@@ -1599,7 +1599,7 @@ namespace LorlaRel.NDK
            )
         {
             // Reads the counter as last stored by the inner object; it is not recomputed here.
-            return ((T_viewer3DInternal)p).iFps;
+            return ((T_viewer3DInternal)internalViewer).iFps;
         }
 
         /// <summary>
@@ -1637,7 +1637,7 @@ namespace LorlaRel.NDK
             // Passes true as the final flag, unlike ScreenToMap3D. The ref arguments receive the
             // hit layer, point, shape and part only as the inner call sets them, and the return
             // value says whether anything was hit.
-            return ((T_viewer3DInternal)p).Select3DObject(_pt, _prec, ref _layer, ref _ptg, ref _shp, ref _part, true);
+            return ((T_viewer3DInternal)internalViewer).Select3DObject(_pt, _prec, ref _layer, ref _ptg, ref _shp, ref _part, true);
         }
 
         /// <summary>
@@ -1662,7 +1662,7 @@ namespace LorlaRel.NDK
               Color _color
             )
         {
-            ((T_viewer3DInternal)p).MarkSelShape(_layer, _shpid, _part, _color, true);
+            ((T_viewer3DInternal)internalViewer).MarkSelShape(_layer, _shpid, _part, _color, true);
         }
 
         /// <summary>
@@ -1679,7 +1679,7 @@ namespace LorlaRel.NDK
               int _shpid
             )
         {
-            ((T_viewer3DInternal)p).MarkSelShape(_layer, _shpid, -1, Color.White, false);
+            ((T_viewer3DInternal)internalViewer).MarkSelShape(_layer, _shpid, -1, Color.White, false);
         }
               
         /// <summary>
@@ -1694,17 +1694,17 @@ namespace LorlaRel.NDK
         {
             // Does nothing unless a new-transform operation is active. NewRotationPoint(true) is
             // what adjusts that state from a mouse-down.
-            if (!((T_viewer3DInternal)p).newTransform)
+            if (!((T_viewer3DInternal)internalViewer).newTransform)
                 return;
 
-            ((T_viewer3DInternal)p).ChangeRotationPoint = true;
+            ((T_viewer3DInternal)internalViewer).ChangeRotationPoint = true;
             // The returned point is ignored. The call runs only for its side effect while the
             // ChangeRotationPoint flag is set, which is what makes the lookup pick the new
             // rotation centre.
             ScreenToMap3D(
                     _pt
                   );
-            ((T_viewer3DInternal)p).ChangeRotationPoint = false;
+            ((T_viewer3DInternal)internalViewer).ChangeRotationPoint = false;
         }
 
         /// <summary>
@@ -1717,7 +1717,7 @@ namespace LorlaRel.NDK
             bool _value
             )
         {
-           ((T_viewer3DInternal)p).adjustTransformSetting(_value);
+           ((T_viewer3DInternal)internalViewer).adjustTransformSetting(_value);
         }
 
         /// <summary>
@@ -1730,7 +1730,7 @@ namespace LorlaRel.NDK
             DRAROVEL_Viewer3DMode _value
             )
         {
-            ((T_viewer3DInternal)p).viewerMode = _value;
+            ((T_viewer3DInternal)internalViewer).viewerMode = _value;
         }
 
         /// <summary>
@@ -1743,7 +1743,7 @@ namespace LorlaRel.NDK
             bool _value
             )
         {
-            ((T_viewer3DInternal)p).advNavigation = _value;
+            ((T_viewer3DInternal)internalViewer).advNavigation = _value;
         }
 
         /// <summary>
@@ -1756,7 +1756,7 @@ namespace LorlaRel.NDK
               System.Drawing.Point _value
             )
         {
-            ((T_viewer3DInternal)p).lastMouseDownPos = _value;
+            ((T_viewer3DInternal)internalViewer).lastMouseDownPos = _value;
         }
            
     }
