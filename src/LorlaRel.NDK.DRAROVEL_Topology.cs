@@ -653,7 +653,7 @@ namespace LorlaRel.NDK
 			#region Actions
 
 			T_Contour cmn;
-			Object drarovel;
+			Object toFree;
 			result = null;
 
 			#region Test special cases
@@ -679,9 +679,9 @@ namespace LorlaRel.NDK
 			contour1 = (object)new T_Contour(false, _shpA, this);
 			if ((contour1 as T_Contour).Count == 0)
 			{
-				drarovel = contour1;
-				__Global.FreeObject( ref drarovel ) ;
-				contour1 = (object)drarovel;
+				toFree = contour1;
+				__Global.FreeObject( ref toFree ) ;
+				contour1 = (object)toFree;
 				if (_operation == DRAROVEL_TopologyCombineType.gisTopologyCombineTypeUpdateA)
 				{
 					result = _shpB.CreateCopy() as DRAROVEL_ShapePolygon;
@@ -691,12 +691,12 @@ namespace LorlaRel.NDK
 			contour2 = (object)new T_Contour(false, _shpB, this);
 			if ((contour2 as T_Contour).Count == 0)
 			{
-				drarovel = contour1;
-				__Global.FreeObject( ref drarovel ) ;
-				contour1 = (object)drarovel;
-				drarovel = contour2;
-				__Global.FreeObject( ref drarovel ) ;
-				contour2 = (object)drarovel;
+				toFree = contour1;
+				__Global.FreeObject( ref toFree ) ;
+				contour1 = (object)toFree;
+				toFree = contour2;
+				__Global.FreeObject( ref toFree ) ;
+				contour2 = (object)toFree;
 				if (_operation != DRAROVEL_TopologyCombineType.gisTopologyCombineTypeIntersection)
 				{
 					result = _shpA.CreateCopy() as DRAROVEL_ShapePolygon;
@@ -707,12 +707,12 @@ namespace LorlaRel.NDK
 			// temporary T_contour created in procedure CombineCPolygons;
 			// we get cmn_contour which must be translated to shape
 			cmn = combineCPolygons((contour1 as T_Contour), (contour2 as T_Contour), _operation) as T_Contour;
-			drarovel = contour2;
-			__Global.FreeObject( ref drarovel ) ;
-			contour2 = (object)drarovel;
-			drarovel = contour1;
-			__Global.FreeObject( ref drarovel ) ;
-			contour1 = (object)drarovel;
+			toFree = contour2;
+			__Global.FreeObject( ref toFree ) ;
+			contour2 = (object)toFree;
+			toFree = contour1;
+			__Global.FreeObject( ref toFree ) ;
+			contour1 = (object)toFree;
 			if (cmn != null)
 			{
 				if (cmn.Count > 0)
@@ -730,9 +730,9 @@ namespace LorlaRel.NDK
 					result.IsFixed = true;
 					result.Unlock();
 				}
-				drarovel = cmn;
-				__Global.FreeObject( ref drarovel ) ;
-				cmn = (T_Contour)drarovel;
+				toFree = cmn;
+				__Global.FreeObject( ref toFree ) ;
+				cmn = (T_Contour)toFree;
 			}
 
 			#endregion Actions
@@ -879,28 +879,28 @@ namespace LorlaRel.NDK
 				freeDescriptors(vdescriptors);
 			}
 
-			Object drarovel = listOfVdescriptors;
-			__Global.FreeObject( ref drarovel ) ;
-			listOfVdescriptors = (DRAROVEL_List)drarovel;
+			Object toFree = listOfVdescriptors;
+			__Global.FreeObject( ref toFree ) ;
+			listOfVdescriptors = (DRAROVEL_List)toFree;
 
 			(commonContour as T_Contour).Clear();
-			drarovel = commonContour;
-			__Global.FreeObject( ref drarovel ) ;
-			commonContour = (Object)drarovel;
+			toFree = commonContour;
+			__Global.FreeObject( ref toFree ) ;
+			commonContour = (Object)toFree;
 
 			if (cpart.VerticesList.Count == 0)
 			{
-				drarovel = cpart;
-				__Global.FreeObject( ref drarovel ) ;
-				cpart = (T_ContourPart)drarovel;
+				toFree = cpart;
+				__Global.FreeObject( ref toFree ) ;
+				cpart = (T_ContourPart)toFree;
 			}
 
 			freeListOfEdges();
 			if ((result as T_Contour).FPartsCount == 0)
 			{
-				drarovel = result;
-				__Global.FreeObject( ref drarovel ) ;
-				result = (Object)drarovel;
+				toFree = result;
+				__Global.FreeObject( ref toFree ) ;
+				result = (Object)toFree;
 			}
 			else
 			{
@@ -964,21 +964,21 @@ namespace LorlaRel.NDK
 			contour1 = (object)new T_Contour(true, pshape1, this);
 			if ((contour1 as T_Contour).Count == 0)
 			{
-				Object drarovel = contour1;
-				__Global.FreeObject( ref drarovel ) ;
-				contour1 = (object)drarovel;
+				Object toFree = contour1;
+				__Global.FreeObject( ref toFree ) ;
+				contour1 = (object)toFree;
 				result = null;
 				return result ;
 			}
 			contour2 = (object)new T_Contour(false, _shpB, this);
 			if ((contour2 as T_Contour).Count == 0)
 			{
-				Object drarovel = contour1;
-				__Global.FreeObject( ref drarovel ) ;
-				contour1 = (object)drarovel;
-				drarovel = contour2;
-				__Global.FreeObject( ref drarovel ) ;
-				contour2 = (object)drarovel;
+				Object toFree = contour1;
+				__Global.FreeObject( ref toFree ) ;
+				contour1 = (object)toFree;
+				toFree = contour2;
+				__Global.FreeObject( ref toFree ) ;
+				contour2 = (object)toFree;
 				if (_operation == DRAROVEL_TopologyCombineType.gisTopologyCombineTypeDifference)
 				{
 					result = _shpA.CreateCopy() as DRAROVEL_ShapeArc;
@@ -1040,33 +1040,33 @@ namespace LorlaRel.NDK
 				}
 			}
 
-			Object drarovel2 = contour1;
-			__Global.FreeObject( ref drarovel2 ) ;
-			contour1 = (object)drarovel2;
+			Object freeContour1 = contour1;
+			__Global.FreeObject( ref freeContour1 ) ;
+			contour1 = (object)freeContour1;
 
-			Object drarovel3 = contour2;
-			__Global.FreeObject( ref drarovel3 ) ;
-			contour2 = (object)drarovel3;
+			Object freeContour2 = contour2;
+			__Global.FreeObject( ref freeContour2 ) ;
+			contour2 = (object)freeContour2;
 
 			int j ;
 			for (j = listOfEdges.Count - 1; j >= 0; j--)
 			{
 				tmpedge = listOfEdges[j] as T_Edge;
-				Object drarovel4 = tmpedge;
-				__Global.FreeObject( ref drarovel4 ) ;
-				tmpedge = (T_Edge)drarovel4;
+				Object freeEdge = tmpedge;
+				__Global.FreeObject( ref freeEdge ) ;
+				tmpedge = (T_Edge)freeEdge;
 			}
 
-			Object drarovel5 = listOfEdges;
-			__Global.FreeObject( ref drarovel5 ) ;
-			listOfEdges = (DRAROVEL_List)drarovel5;
+			Object freeEdgeList = listOfEdges;
+			__Global.FreeObject( ref freeEdgeList ) ;
+			listOfEdges = (DRAROVEL_List)freeEdgeList;
 
 			// free result if cpolygon is empty
 			if (result.IsEmpty)
 			{
-				Object drarovel6 = result;
-				__Global.FreeObject( ref drarovel6 ) ;
-				result = (DRAROVEL_Shape)drarovel6;
+				Object freeResult = result;
+				__Global.FreeObject( ref freeResult ) ;
+				result = (DRAROVEL_Shape)freeResult;
 			}
 			else
 			{
