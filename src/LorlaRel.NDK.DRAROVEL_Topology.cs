@@ -681,7 +681,7 @@ namespace LorlaRel.NDK
 			{
 				toFree = contour1;
 				__Global.FreeObject( ref toFree ) ;
-				contour1 = (object)toFree;
+				contour1 = toFree;
 				if (_operation == DRAROVEL_TopologyCombineType.gisTopologyCombineTypeUpdateA)
 				{
 					result = _shpB.CreateCopy() as DRAROVEL_ShapePolygon;
@@ -693,10 +693,10 @@ namespace LorlaRel.NDK
 			{
 				toFree = contour1;
 				__Global.FreeObject( ref toFree ) ;
-				contour1 = (object)toFree;
+				contour1 = toFree;
 				toFree = contour2;
 				__Global.FreeObject( ref toFree ) ;
-				contour2 = (object)toFree;
+				contour2 = toFree;
 				if (_operation != DRAROVEL_TopologyCombineType.gisTopologyCombineTypeIntersection)
 				{
 					result = _shpA.CreateCopy() as DRAROVEL_ShapePolygon;
@@ -709,10 +709,10 @@ namespace LorlaRel.NDK
 			cmn = combineCPolygons((contour1 as T_Contour), (contour2 as T_Contour), _operation) as T_Contour;
 			toFree = contour2;
 			__Global.FreeObject( ref toFree ) ;
-			contour2 = (object)toFree;
+			contour2 = toFree;
 			toFree = contour1;
 			__Global.FreeObject( ref toFree ) ;
-			contour1 = (object)toFree;
+			contour1 = toFree;
 			if (cmn != null)
 			{
 				if (cmn.Count > 0)
@@ -886,7 +886,7 @@ namespace LorlaRel.NDK
 			(commonContour as T_Contour).Clear();
 			toFree = commonContour;
 			__Global.FreeObject( ref toFree ) ;
-			commonContour = (Object)toFree;
+			commonContour = toFree;
 
 			if (cpart.VerticesList.Count == 0)
 			{
@@ -900,7 +900,7 @@ namespace LorlaRel.NDK
 			{
 				toFree = result;
 				__Global.FreeObject( ref toFree ) ;
-				result = (Object)toFree;
+				result = toFree;
 			}
 			else
 			{
@@ -966,7 +966,7 @@ namespace LorlaRel.NDK
 			{
 				Object toFree = contour1;
 				__Global.FreeObject( ref toFree ) ;
-				contour1 = (object)toFree;
+				contour1 = toFree;
 				result = null;
 				return result ;
 			}
@@ -975,10 +975,10 @@ namespace LorlaRel.NDK
 			{
 				Object toFree = contour1;
 				__Global.FreeObject( ref toFree ) ;
-				contour1 = (object)toFree;
+				contour1 = toFree;
 				toFree = contour2;
 				__Global.FreeObject( ref toFree ) ;
-				contour2 = (object)toFree;
+				contour2 = toFree;
 				if (_operation == DRAROVEL_TopologyCombineType.gisTopologyCombineTypeDifference)
 				{
 					result = _shpA.CreateCopy() as DRAROVEL_ShapeArc;
@@ -1042,11 +1042,11 @@ namespace LorlaRel.NDK
 
 			Object freeContour1 = contour1;
 			__Global.FreeObject( ref freeContour1 ) ;
-			contour1 = (object)freeContour1;
+			contour1 = freeContour1;
 
 			Object freeContour2 = contour2;
 			__Global.FreeObject( ref freeContour2 ) ;
-			contour2 = (object)freeContour2;
+			contour2 = freeContour2;
 
 			int j ;
 			for (j = listOfEdges.Count - 1; j >= 0; j--)
