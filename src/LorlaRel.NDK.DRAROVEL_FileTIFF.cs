@@ -545,9 +545,9 @@ namespace LorlaRel.NDK
 					fileStream.Write(ref FIfdOffset, 4) ;
 				} 
 			} finally {
-				object this_ = arrayTIFF ; __Global.FreeObject( ref this_ ) ; arrayTIFF = (T_ArrayTIFF)this_ ;
-				object this_1 = fileStream ; __Global.FreeObject( ref this_1 ) ; fileStream = (DRAROVEL_FileStream)this_1 ;
-				object this_2 = renderBmp ; __Global.FreeObject( ref this_2 ) ; renderBmp = (Bitmap)this_2 ;
+				object freeArray = arrayTIFF ; __Global.FreeObject( ref freeArray ) ; arrayTIFF = (T_ArrayTIFF)freeArray ;
+				object freeStream = fileStream ; __Global.FreeObject( ref freeStream ) ; fileStream = (DRAROVEL_FileStream)freeStream ;
+				object freeRenderBmp = renderBmp ; __Global.FreeObject( ref freeRenderBmp ) ; renderBmp = (Bitmap)freeRenderBmp ;
 				if ( !(rowBufferGeo == null) )
 					rowBufferGeo = null ;
 				if ( !(lzwr == null) ) {
@@ -555,11 +555,11 @@ namespace LorlaRel.NDK
 					lzwr.tileBytes = null;
 					if ( !(lzwr.outBuff == null) )
 						lzwr.outBuff = null;
-					object this_3 = lzwr ; __Global.FreeObject( ref this_3 ) ; lzwr = (DRAROVEL_FileTIFFLZWCompRecord)this_3 ;
+					object freeLzw = lzwr ; __Global.FreeObject( ref freeLzw ) ; lzwr = (DRAROVEL_FileTIFFLZWCompRecord)freeLzw ;
 				}
 				if ( (this.FPInitialized) )
 					FPalTMP = null ;
-				object this_4 = arrayTIFF ; __Global.FreeObject( ref this_4 ) ; arrayTIFF = (T_ArrayTIFF)this_4 ;
+				object freeArrayAgain = arrayTIFF ; __Global.FreeObject( ref freeArrayAgain ) ; arrayTIFF = (T_ArrayTIFF)freeArrayAgain ;
 				base.doDestroy();
 			}
         }
@@ -745,7 +745,7 @@ namespace LorlaRel.NDK
 				}
 			}
 			finally {
-				object this_ = srcpointerArray ; __Global.FreeObject( ref this_ ) ; srcpointerArray = (TBitmapEx)this_ ;
+				object freeSrcPointers = srcpointerArray ; __Global.FreeObject( ref freeSrcPointers ) ; srcpointerArray = (TBitmapEx)freeSrcPointers ;
 			} 
 		}		
 
@@ -852,8 +852,8 @@ namespace LorlaRel.NDK
 					}
 				}
 			} finally {
-				object this_ = _dstBmpptr ; __Global.FreeObject( ref this_ ) ; _dstBmpptr = (TBitmapEx)this_ ;
-				object this_1 = _srcBmpptr ; __Global.FreeObject( ref this_1 ) ; _srcBmpptr = (TBitmapEx)this_1 ;
+				object freeDst = _dstBmpptr ; __Global.FreeObject( ref freeDst ) ; _dstBmpptr = (TBitmapEx)freeDst ;
+				object freeSrc = _srcBmpptr ; __Global.FreeObject( ref freeSrc ) ; _srcBmpptr = (TBitmapEx)freeSrc ;
 			} 
 		}
 
@@ -877,8 +877,8 @@ namespace LorlaRel.NDK
 				FPInitialized = true;
 			}
 
-			int _tmp = 0;
-			int index3;
+			int packedBits = 0;
+			int dstByteIdx;
 			int imask;
 			// If the width is not a multiple of 8, the last part byte is written after each row.
 			middle_width = _bmp.Width % 8 == 0 ? false : true;
@@ -888,8 +888,8 @@ namespace LorlaRel.NDK
 				for ( i3Height=0; i3Height <= _bmp.Height - 1; i3Height++) { 
 					iPtrSrc = _srcBmpptr[i3Height];
 					iPtrDst = _dstBmpptr[i3Height];
-					_tmp = 0;
-					index3 = 0;
+					packedBits = 0;
+					dstByteIdx = 0;
 					// Pixels are packed with the most significant bit first. Pixel 0 of each group
 					// of 8 sets bit 128, and the byte is stored once the eighth pixel is seen.
 					for ( i3Width=0; i3Width <= _bmp.Width - 1; i3Width++ ) { 
@@ -899,47 +899,47 @@ namespace LorlaRel.NDK
 						switch ( imask ) {
 							case 0:
 								if ( btindx == 1)
-									_tmp |= 128;
+									packedBits |= 128;
 								break ;
 							case 1 :
 								if ( btindx == 1)
-									_tmp |= 64;
+									packedBits |= 64;
 								break;
 							case 2 :
 								if ( btindx == 1)
-									_tmp |= 32;
+									packedBits |= 32;
 								break ;
 							case 3 :
 								if ( btindx == 1)
-									_tmp |= 16;
+									packedBits |= 16;
 								break ;
 							case 4 :
 								if ( btindx == 1)
-									_tmp |= 8;
+									packedBits |= 8;
 								break;
 							case 5 :
 								if ( btindx == 1)
-									_tmp |= 4 ;
+									packedBits |= 4 ;
 								break;
 							case 6 :
 								if ( btindx == 1)
-									_tmp |= 2;	
+									packedBits |= 2;	
 								break;
 							default :
 								if ( btindx == 1)
-									_tmp |= 1 ;	
-								System.Runtime.InteropServices.Marshal.WriteByte(iPtrDst, index3, (byte)_tmp);
-								index3 += 1;
-								_tmp = 0;
+									packedBits |= 1 ;	
+								System.Runtime.InteropServices.Marshal.WriteByte(iPtrDst, dstByteIdx, (byte)packedBits);
+								dstByteIdx += 1;
+								packedBits = 0;
 								break;
 						}  
 					} // for i3Width
 					if ( (middle_width) )
-						System.Runtime.InteropServices.Marshal.WriteByte(iPtrDst, index3, (byte)_tmp);
+						System.Runtime.InteropServices.Marshal.WriteByte(iPtrDst, dstByteIdx, (byte)packedBits);
 				} // for i3Height
 			} finally {
-				object this_ = _dstBmpptr ; __Global.FreeObject( ref this_ ) ; _dstBmpptr = (TBitmapEx)this_ ;
-				object this_1 = _srcBmpptr ; __Global.FreeObject( ref this_1 ) ; _srcBmpptr = (TBitmapEx)this_1 ;
+				object freeDst = _dstBmpptr ; __Global.FreeObject( ref freeDst ) ; _dstBmpptr = (TBitmapEx)freeDst ;
+				object freeSrc = _srcBmpptr ; __Global.FreeObject( ref freeSrc ) ; _srcBmpptr = (TBitmapEx)freeSrc ;
 			}
 		}
 		private int readInputByte() {
@@ -964,7 +964,7 @@ namespace LorlaRel.NDK
 		private void clearHashTable(int a) {
 			int i;
 			int j;
-			int _tmp;
+			int remaining;
 			int m1 = -1;
 			i = 0;
 			i += a;
@@ -993,11 +993,11 @@ namespace LorlaRel.NDK
 
 			// The main loop runs while j >= 0, so j + 16 is the number of entries still left below
 			// i.
-			_tmp = j + 16;  
-			while ( _tmp > 0 ) {
+			remaining = j + 16;  
+			while ( remaining > 0 ) {
 				i -= 1;
 				lzwr.hTab[i] = m1;
-				_tmp -= 1;
+				remaining -= 1;
 			}  
 		}
 		private void flushAccumulator(ref int a) {
@@ -1602,8 +1602,8 @@ namespace LorlaRel.NDK
 				}
 			}
 			finally {
-				object this_1 = _destm ; __Global.FreeObject( ref this_1 ) ; _destm = (TBitmapEx)this_1 ;
-				object this_ = _srcm ; __Global.FreeObject( ref this_ ) ; _srcm = (TBitmapEx)this_ ;
+				object freeDst = _destm ; __Global.FreeObject( ref freeDst ) ; _destm = (TBitmapEx)freeDst ;
+				object freeSrc = _srcm ; __Global.FreeObject( ref freeSrc ) ; _srcm = (TBitmapEx)freeSrc ;
 			}
 			workIdx += width ;
 
@@ -1641,10 +1641,10 @@ namespace LorlaRel.NDK
 						o1 = null ;
 					}
 				} finally {
-					object this_2 = _destm ; __Global.FreeObject( ref this_2 ) ; _destm = (TBitmapEx)this_2 ;
+					object freeDst = _destm ; __Global.FreeObject( ref freeDst ) ; _destm = (TBitmapEx)freeDst ;
 				}
 
-				object this_3 = workBmp ; __Global.FreeObject( ref this_3 ) ; workBmp = (Bitmap)this_3 ;
+				object freeWorkBmp = workBmp ; __Global.FreeObject( ref freeWorkBmp ) ; workBmp = (Bitmap)freeWorkBmp ;
 			}
 		}
 	}
