@@ -57,7 +57,7 @@ namespace LorlaRel.NDK {
         protected override void doDestroy()
         {
             {
-                object o0 = Params; __Global.FreeObject(ref o0); Params = (DRAROVEL_Strings)o0;
+                object toFree = Params; __Global.FreeObject(ref toFree); Params = (DRAROVEL_Strings)toFree;
             }
             base.doDestroy();
         }
@@ -124,7 +124,7 @@ namespace LorlaRel.NDK {
                     for (stop += 1; i != stop; i++)
                     {
                         sc = this[i] as T_sharedConnection ;
-                        { object o0 = sc; LorlaRel.RTL.__Global.FreeObject(ref o0); sc = (T_sharedConnection)o0; }
+                        { object toFree = sc; LorlaRel.RTL.__Global.FreeObject(ref toFree); sc = (T_sharedConnection)toFree; }
                     }
                 }
             }
@@ -216,7 +216,7 @@ namespace LorlaRel.NDK {
                         catch( Exception )
                         {
                             return_ado = null ;
-                            { object o0 = sc; LorlaRel.RTL.__Global.FreeObject(ref o0); sc = (T_sharedConnection)o0; }
+                            { object toFree = sc; LorlaRel.RTL.__Global.FreeObject(ref toFree); sc = (T_sharedConnection)toFree; }
                             throw ;
                         }
                     }
@@ -268,7 +268,7 @@ namespace LorlaRel.NDK {
                                 sc.iRef = sc.iRef - 1 ;
                                 if( sc.iRef <= 0 )
                                 {
-                                    { object o0 = sc; LorlaRel.RTL.__Global.FreeObject(ref o0); sc = (T_sharedConnection)o0; }
+                                    { object toFree = sc; LorlaRel.RTL.__Global.FreeObject(ref toFree); sc = (T_sharedConnection)toFree; }
                                     Delete( i );
                                 }
                                 break ;
@@ -380,7 +380,7 @@ namespace LorlaRel.NDK {
                         catch( Exception )
                         {
                             return_ado = null ;
-                            { object o0 = sc; LorlaRel.RTL.__Global.FreeObject(ref o0); sc = (T_sharedConnection)o0; }
+                            { object toFree = sc; LorlaRel.RTL.__Global.FreeObject(ref toFree); sc = (T_sharedConnection)toFree; }
                             throw ;
                         }
                     }
@@ -430,7 +430,7 @@ namespace LorlaRel.NDK {
                                 sc.iRef = sc.iRef - 1 ;
                                 if( sc.iRef <= 0 )
                                 {
-                                    { object o0 = sc; LorlaRel.RTL.__Global.FreeObject(ref o0); sc = (T_sharedConnection)o0; }
+                                    { object toFree = sc; LorlaRel.RTL.__Global.FreeObject(ref toFree); sc = (T_sharedConnection)toFree; }
                                     Delete( i );
                                 }
                                 break ;
@@ -515,7 +515,7 @@ namespace LorlaRel.NDK {
                         catch( Exception )
                         {
                             return_ado = null ;
-                            { object o0 = sc; LorlaRel.RTL.__Global.FreeObject(ref o0); sc = (T_sharedConnection)o0; }
+                            { object toFree = sc; LorlaRel.RTL.__Global.FreeObject(ref toFree); sc = (T_sharedConnection)toFree; }
                             throw ;
                         }
                     }
@@ -565,7 +565,7 @@ namespace LorlaRel.NDK {
                                 sc.iRef = sc.iRef - 1 ;
                                 if( sc.iRef <= 0 )
                                 {
-                                    { object o0 = sc; LorlaRel.RTL.__Global.FreeObject(ref o0); sc = (T_sharedConnection)o0; }
+                                    { object toFree = sc; LorlaRel.RTL.__Global.FreeObject(ref toFree); sc = (T_sharedConnection)toFree; }
                                     Delete( i );
                                 }
                                 break ;
@@ -609,7 +609,7 @@ namespace LorlaRel.NDK {
                      }
                   }
                   finally {
-                     { object o0 = t; LorlaRel.RTL.__Global.FreeObject(ref o0); t = (DRAROVEL_Tokenizer)o0; }
+                     { object toFree = t; LorlaRel.RTL.__Global.FreeObject(ref toFree); t = (DRAROVEL_Tokenizer)toFree; }
                   }
 
                   l.set_Values( "FILE NAME" , LorlaRel.RTL.__Global.GetPathAbsolute( "" ,
@@ -625,7 +625,7 @@ namespace LorlaRel.NDK {
 
                }
                finally {
-                  { object o0 = l; LorlaRel.RTL.__Global.FreeObject(ref o0); l = (DRAROVEL_StringList)o0; }
+                  { object toFree = l; LorlaRel.RTL.__Global.FreeObject(ref toFree); l = (DRAROVEL_StringList)toFree; }
                }
                return res ;
             }
@@ -708,13 +708,13 @@ namespace LorlaRel.NDK {
             if( oAny != null )
             {
                 oAny.Close() ;
-                { object o0 = oAny; LorlaRel.RTL.__Global.FreeObject(ref o0); oAny = (DRAROVEL_AnyConnection)o0; }
+                { object toFree = oAny; LorlaRel.RTL.__Global.FreeObject(ref toFree); oAny = (DRAROVEL_AnyConnection)toFree; }
             }
 
             if( oADONET != null )
             {
                 oADONET.Close() ;
-                { object o0 = oADONET; LorlaRel.RTL.__Global.FreeObject(ref o0); oADONET = (System.Data.Common.DbConnection)o0; }
+                { object toFree = oADONET; LorlaRel.RTL.__Global.FreeObject(ref toFree); oADONET = (System.Data.Common.DbConnection)toFree; }
             }
 
             base.doDestroy();

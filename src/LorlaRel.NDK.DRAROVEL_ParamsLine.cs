@@ -260,7 +260,7 @@ namespace LorlaRel.NDK
                         // Only the temporary default object made for a null source is freed here;
                         // a caller's source is never freed.
                         if( src != _source )
-                           { object trg = src ; __Global.FreeObject( ref trg ) ; src = ( LorlaRel.RTL.TPersistent  )(trg) ; }
+                           { object toFree = src ; __Global.FreeObject( ref toFree ) ; src = ( LorlaRel.RTL.TPersistent  )(toFree) ; }
                         }
 
                         }
@@ -271,10 +271,10 @@ namespace LorlaRel.NDK
             /// </summary>
             protected override void doDestroy(  )
             {
-                {object __obj1 = FColorEx ; __Global.FreeObject( ref __obj1 ); FColorEx = __obj1 as DRAROVEL_ParamsField;}
-                {object __obj2 = FWidthEx ; __Global.FreeObject( ref __obj2 ); FWidthEx = __obj2 as DRAROVEL_ParamsField;}
-                {object __obj3 = FSymbolRotateEx ; __Global.FreeObject( ref __obj3 ); FSymbolRotateEx = __obj3 as DRAROVEL_ParamsField;}
-                {object __obj4 = FOutlineColorEx ; __Global.FreeObject( ref __obj4 ); FOutlineColorEx = __obj4 as DRAROVEL_ParamsField;}
+                {object toFree = FColorEx ; __Global.FreeObject( ref toFree ); FColorEx = toFree as DRAROVEL_ParamsField;}
+                {object toFree = FWidthEx ; __Global.FreeObject( ref toFree ); FWidthEx = toFree as DRAROVEL_ParamsField;}
+                {object toFree = FSymbolRotateEx ; __Global.FreeObject( ref toFree ); FSymbolRotateEx = toFree as DRAROVEL_ParamsField;}
+                {object toFree = FOutlineColorEx ; __Global.FreeObject( ref toFree ); FOutlineColorEx = toFree as DRAROVEL_ParamsField;}
 
                 base.doDestroy();
             }
@@ -433,7 +433,7 @@ namespace LorlaRel.NDK
                             // The default object is freed only when it was created here; the
                             // root's own line parameters are borrowed and must stay alive.
                             if( (GetRoot() as DRAROVEL_ParamsSectionVector).Line == this )
-                               { object trg = dummy ; __Global.FreeObject( ref trg ) ; dummy = ( DRAROVEL_ParamsLine  )(trg) ; }
+                               { object toFree = dummy ; __Global.FreeObject( ref toFree ) ; dummy = ( DRAROVEL_ParamsLine  )(toFree) ; }
                             }
                             }
 
