@@ -25,10 +25,10 @@ namespace LorlaRel.NDK
         // When the probe returns true the record is left unread, so every field keeps its default.
         if(Protection.Guard.Probe(9684)) {
         return;
-        }var self=this;
+        }
         // The header is read first because the cursor must sit past it before the dictionary's own
         // data starts.
-        self.readObjectHeader ( ) ;
+        readObjectHeader ( ) ;
         // object data
         // dictionary entry count
         rdr.fldBL ( ref  numItems ) ;
@@ -43,18 +43,18 @@ namespace LorlaRel.NDK
             rdr.fldRC ( ref  hardOwner ) ;
         }
         // all entry names - strings TV
-        self.readVectorTV ( ref  text,numItems ) ;
+        readVectorTV ( ref  text,numItems ) ;
         // handles
-        self.seekToHandles ( ) ;
+        seekToHandles ( ) ;
         // parentHandle (soft pointer)
         rdr.fldH ( ref  parentHandle,  4 ) ;
         // object references
-        self.readReactors ( 4 ) ;
+        readReactors ( 4 ) ;
         // Reactors and the extension dictionary handle sit between the parent handle and the entry
         // handles. Skipping either call shifts every entry handle that follows.
-        self.readXDicObjHandle ( 3 ) ;
+        readXDicObjHandle ( 3 ) ;
         // all entries
-        self.readVectorHandle ( ref  itemHandles,  numItems, 2 ) ;
+        readVectorHandle ( ref  itemHandles,  numItems, 2 ) ;
     } // ReadObject
 
 

@@ -28,8 +28,7 @@ namespace LorlaRel.NDK
     {
         // The whole read sits inside the probe. When it returns false, nothing is consumed.
         if(Protection.Guard.Probe(9688)) {
-        var self=this;
-        self.readObjectHeader ( ) ;
+        readObjectHeader ( ) ;
         // object data
         rdr.fldTV ( ref  name ) ;
         rdr.fldB ( ref  flag64 );
@@ -57,14 +56,14 @@ namespace LorlaRel.NDK
         // The colour is read after the state flags and before the handle section in every version.
         rdr.fldCMC ( ref  color ) ;
         // handles
-        self.seekToHandles ( ) ;
+        seekToHandles ( ) ;
         // control handle
         rdr.fldH ( ref  controlHandle, 4 ) ;
         // object references
-        self.readReactors(4) ;
+        readReactors(4) ;
         // The handle order is control, reactors, xdict, null, plot style (1015+), material
         // (1021+), then line type. The line type handle is always last.
-        self.readXDicObjHandle (3) ;
+        readXDicObjHandle (3) ;
         // NULL handle
         rdr.fldH ( ref  nullHandle, 5 ) ; //always NULL
         // PlotStyle Handle (hard pointer)

@@ -62,8 +62,7 @@ namespace LorlaRel.NDK
     {
         // When the probe returns false, nothing is read and all fields stay at their defaults.
         if(Protection.Guard.Probe(9692)) {
-        var self=this;
-        self.readObjectHeader ( ) ;
+        readObjectHeader ( ) ;
         // object data
         rdr.fldTV ( ref  page_setup_name ) ;
         rdr.fldTV ( ref  printer_or_config ) ;
@@ -118,12 +117,12 @@ namespace LorlaRel.NDK
         // the end, so it must be read before them.
         if ( rdr.since(1018u) ) rdr.fldBL ( ref  viewport_count ) ;
         // handles
-        self.seekToHandles ( ) ;
+        seekToHandles ( ) ;
         // The owner handle is read into the base field subEntityHandle rather than a layout field.
         rdr.fldH ( ref  subEntityHandle ,  4 ) ;
         // object references
-        self.readReactors(4) ;
-        self.readXDicObjHandle (3) ;
+        readReactors(4) ;
+        readXDicObjHandle (3) ;
         // The plot view handle (1018+) and the visual style handle (1021+) come before the
         // paperspace block handle. Reading them in another order misplaces every later handle.
         if ( rdr.since(1018u) ) rdr.fldH ( ref  plot_view_handle,  -1 ) ;
@@ -136,7 +135,7 @@ namespace LorlaRel.NDK
         rdr.fldH ( ref  named_ucs_handle,  -1 ) ;
         // This uses the same 1018 gate as viewport_count, so the count read here is always the one
         // that was set above.
-        if ( rdr.since(1018u) ) self.readVectorHandle ( ref  viewport_handles,  viewport_count,  -1 ) ;
+        if ( rdr.since(1018u) ) readVectorHandle ( ref  viewport_handles,  viewport_count,  -1 ) ;
         }
     } // ReadObject
 

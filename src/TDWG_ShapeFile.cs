@@ -30,8 +30,7 @@ namespace LorlaRel.NDK
     {
         // The read happens only when the probe returns true. Otherwise the record stays empty.
         if(Protection.Guard.Probe(9696)) {
-        var self=this;
-        self.readObjectHeader ( ) ;
+        readObjectHeader ( ) ;
         // object data
         rdr.fldTV ( ref  name ) ;
         rdr.fldB ( ref  flag64 );
@@ -52,13 +51,13 @@ namespace LorlaRel.NDK
         // The big font name is the last data field. The handle section follows it.
         rdr.fldTV ( ref  bigFontName ) ;
         // handles
-        self.seekToHandles ( ) ;
+        seekToHandles ( ) ;
         // control handle (if unknown then 0)
         rdr.fldH ( ref  controlHandle ,  4 ) ;
         // object references
-        self.readReactors(4) ;
+        readReactors(4) ;
         // The null handle comes after the reactors and the xdict handle, and ends the record.
-        self.readXDicObjHandle ( 3) ;
+        readXDicObjHandle ( 3) ;
         rdr.fldH ( ref  nullHandle,  5 ) ;
         }
     } // ReadObject

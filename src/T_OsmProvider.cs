@@ -311,24 +311,23 @@ namespace LorlaRel.NDK
         /// </summary>
         private void createIndexes()
         {
-            T_OsmProvider self = this;
             Db.sqlExec("CREATE INDEX ways_idx ON ways(ID)");
-            self.busyShakeEx();
+            busyShakeEx();
 
             Db.sqlExec("CREATE INDEX waysrefs_idx ON waysrefs(ID)");
-            self.busyShakeEx();
+            busyShakeEx();
 
             Db.sqlExec("CREATE INDEX waysrefs_idx1 ON waysrefs(NODE_ID)");
-            self.busyShakeEx();
+            busyShakeEx();
 
             Db.sqlExec("CREATE INDEX relations_idx ON relations(ID)");
-            self.busyShakeEx();
+            busyShakeEx();
 
             Db.sqlExec("CREATE INDEX relrefs_idx ON relationsrefs(ID)");
-            self.busyShakeEx();
+            busyShakeEx();
 
             Db.sqlExec("");
-            self.busyShakeEx();
+            busyShakeEx();
         }
 
         /// <summary>
@@ -351,21 +350,20 @@ namespace LorlaRel.NDK
         /// </summary>
         private void fillNodesTable()
         {
-            T_OsmProvider self = this;
             Db.sqlExec("DELETE FROM nodes");
-            self.busyShakeEx();  
+            busyShakeEx();  
 
             Db.sqlExec("INSERT INTO nodes(ID, TAGS, CONTEXT)" +
                        "SELECT IFNULL(DELTA_ID, 0) + IFNULL(ID, NODE_ID), TAGS, CONTEXT FROM claster_?xmlmemo");
-            self.busyShakeEx(); 
+            busyShakeEx(); 
 
-            self.busyShakeEx(); 
+            busyShakeEx(); 
 
             // Each way reference's ID becomes POS - 1 plus the matching way's ID. For example, POS
             // 3 on way 100 gives ID 102. The subquery returns NULL for a node that matches no way,
             // so ID is set to NULL for that row.
             Db.sqlExec("UPDATE waysrefs SET ID = (waysrefs.POS - 1) + (SELECT IFNULL(ways.ID, waysrefs.NODE_ID) FROM ways WHERE waysrefs.NODE_ID = ways.ID)");
-            self.busyShakeEx(); 
+            busyShakeEx(); 
         }
 
         /// <summary>
@@ -373,7 +371,6 @@ namespace LorlaRel.NDK
         /// </summary>
         private void buildWayGeometries()
         {
-            T_OsmProvider self = this;
             Db.sqlTransactGlobalUpdateStart();
             Db.sqlQueryOpen("", 0);
             Db.cursorOpen(1);
@@ -388,8 +385,8 @@ namespace LorlaRel.NDK
                 long id = __Global.VarToInt32(Db.sqlQueryGetFieldById(0, 0));
                 int kind = __Global.VarToInt32(Db.sqlQueryGetFieldById(1, 0));
 
-                self.buildWayGeometry(id, kind);
-                self.busyShakeEx();
+                buildWayGeometry(id, kind);
+                busyShakeEx();
 
                 Db.sqlQueryMoveNext(0);
             }
@@ -397,7 +394,7 @@ namespace LorlaRel.NDK
             Db.sqlQueryClose(0);
             Db.cursorClose(1);
             Db.sqlTableClose(0);
-            self.busyShakeEx();
+            busyShakeEx();
 
             Db.sqlTransactGlobalUpdateCommit();
             Db.sqlExec("");
@@ -476,7 +473,6 @@ namespace LorlaRel.NDK
         /// </param>
         internal protected void buildPoints( DRAROVEL_LayerVector _layer )
         {
-            T_OsmProvider self = this;
 
             var dwh  = new DRAROVEL_LayerVectorDirectWriteHelper( _layer );
             object obj;
@@ -514,7 +510,7 @@ namespace LorlaRel.NDK
 
                             id = __Global.VarToInt64(Db.sqlQueryGetFieldById(0, 0));
 
-                            self.fillElementProperties(shp, id);
+                            fillElementProperties(shp, id);
 
                             dwh.AddShape(shp);
 
@@ -533,7 +529,7 @@ namespace LorlaRel.NDK
                         // Progress is reported every 1000 shapes to limit calls to the viewer.
                         // Both values are cast to int, so counts above int.MaxValue would wrap.
                         if ((pos % 1000) == 0)
-                            self.busyShake((int)(pos), (int)(count));
+                            busyShake((int)(pos), (int)(count));
                     }
                 }
                 finally
@@ -552,7 +548,7 @@ namespace LorlaRel.NDK
 
             // Layer settings are saved only after the writer is closed, so the saved settings
             // describe the finished file.
-            self.SetFileConfigParams(_layer);
+            SetFileConfigParams(_layer);
         }
 
 
@@ -565,7 +561,6 @@ namespace LorlaRel.NDK
         /// </param>
         internal protected void buildLines( DRAROVEL_LayerVector _layer )
         {
-            T_OsmProvider self = this;
 
             var dwh  = new DRAROVEL_LayerVectorDirectWriteHelper( _layer );
             object obj;
@@ -603,7 +598,7 @@ namespace LorlaRel.NDK
 
                             id = __Global.VarToInt32(Db.sqlQueryGetFieldById(0, 0));
 
-                            self.fillElementProperties(shp, id);
+                            fillElementProperties(shp, id);
 
                             dwh.AddShape(shp);
 
@@ -618,7 +613,7 @@ namespace LorlaRel.NDK
 
                         pos = pos + 1;
                         if ((pos % 1000) == 0)
-                            self.busyShake((int)(pos), (int)(count));
+                            busyShake((int)(pos), (int)(count));
                     }
                 }
                 finally
@@ -629,7 +624,7 @@ namespace LorlaRel.NDK
 
                 // Route relations are appended to the same writer before it closes, so they land
                 // in the line layer together with the plain ways.
-                self.buildRelations(dwh, false);
+                buildRelations(dwh, false);
             } 
             finally
             {
@@ -639,7 +634,7 @@ namespace LorlaRel.NDK
                 dwh = obj as DRAROVEL_LayerVectorDirectWriteHelper;
             }
 
-            self.SetFileConfigParams(_layer);
+            SetFileConfigParams(_layer);
         }
 
 
@@ -651,7 +646,6 @@ namespace LorlaRel.NDK
         /// </param>
         internal protected void buildPolygons( DRAROVEL_LayerVector _layer )
         {
-            T_OsmProvider self = this;
 
             var dwh  = new DRAROVEL_LayerVectorDirectWriteHelper( _layer );
             object obj;
@@ -690,7 +684,7 @@ namespace LorlaRel.NDK
 
                             id = __Global.VarToInt32(Db.sqlQueryGetFieldById(0, 0));
 
-                            self.fillElementProperties(shp, id);
+                            fillElementProperties(shp, id);
 
                             dwh.AddShape(shp);
 
@@ -705,7 +699,7 @@ namespace LorlaRel.NDK
 
                         pos = pos + 1;
                         if ((pos % 1000) == 0)
-                            self.busyShake((int)(pos), (int)(count));
+                            busyShake((int)(pos), (int)(count));
                     }
                 }
                 finally
@@ -715,7 +709,7 @@ namespace LorlaRel.NDK
                 }
 
                 // Multipolygon relations are added to the polygon layer through the same writer.
-                self.buildRelations(dwh, true);
+                buildRelations(dwh, true);
             } 
             finally
             {
@@ -725,7 +719,7 @@ namespace LorlaRel.NDK
                 dwh = obj as DRAROVEL_LayerVectorDirectWriteHelper;
             }
 
-            self.SetFileConfigParams(_layer);
+            SetFileConfigParams(_layer);
         }
 
         /// <summary>
@@ -739,7 +733,6 @@ namespace LorlaRel.NDK
         /// </param>
         internal protected void buildRelations( DRAROVEL_LayerVectorDirectWriteHelper _dwh, bool _poly )
         {
-            T_OsmProvider self = this;
 
             Db.cursorOpen(1);
             // Matching is done with a substring test on the raw tag text, so any tag containing
@@ -824,7 +817,7 @@ namespace LorlaRel.NDK
                                 // The member's tags are written onto the relation shape. Later
                                 // members, and then the relation's own tags, overwrite any fields
                                 // with the same name.
-                                self.fillElementProperties(shpRel, s.Uid);
+                                fillElementProperties(shpRel, s.Uid);
 
                             }
                             s.Unlock();
@@ -839,7 +832,7 @@ namespace LorlaRel.NDK
 
                     shpRel.Unlock();
 
-                    self.fillElementProperties(shpRel, relationId);
+                    fillElementProperties(shpRel, relationId);
                     // A relation whose members all lacked geometry produces an empty shape and is
                     // not written.
                     if (!shpRel.IsEmpty)
