@@ -33,8 +33,7 @@ internal class TLAS_PointDataRecordFormat6 : TLAS_PointDataRecordFormat
 
   public override byte GetClassification()
   {
-    byte result = Classification;
-    return result;
+    return Classification;
   }
 
   public override string GetInfo()
@@ -58,55 +57,47 @@ internal class TLAS_PointDataRecordFormat6 : TLAS_PointDataRecordFormat
   public override byte GetReturnNumber()
   {
     // The low 4 bits hold the return number. For example, Flags = 0x0032 gives 2.
-    byte result = (byte)(Flags & 15);
-    return result;
+    return (byte)(Flags & 15);
   }
 
   public override byte GetNumberOfReturns()
   {
     // Bits 4 to 7 are shifted down. For example, Flags = 0x0032 gives 0x30 >> 4 = 3 returns.
-    byte result = (byte)((Flags & 240) >> 4);
-    return result;
+    return (byte)((Flags & 240) >> 4);
   }
 
   public override byte GetScanDirectionFlag()
   {
     // Bit 14 is shifted down to 0 or 1.
-    byte result = (byte)((Flags & 16384) >> 14);
-    return result;
+    return (byte)((Flags & 16384) >> 14);
   }
 
   public override byte GetEdgeOfFlightLine()
   {
     // Bit 15 is shifted down to 0 or 1. The ushort keeps the AND result non-negative.
-    byte result = (byte)((Flags & 0x8000) >> 15);
-    return result;
+    return (byte)((Flags & 0x8000) >> 15);
   }
 
   public override short GetScanAngleRank()
   {
-    short result = ScanAngle;
-    return result;
+    return ScanAngle;
   }
 
   public override byte GetClassificationFlag()
   {
     // Bits 8 to 11 are shifted down, giving 0 to 15.
-    byte result = (byte)((Flags & 3840) >> 8);
-    return result;
+    return (byte)((Flags & 3840) >> 8);
   }
   
   public override byte GetScannerChannel()
   {
     // Bits 12 and 13 are shifted down, giving 0 to 3.
-    byte result = (byte)((Flags & 12288) >> 12);
-    return result;
+    return (byte)((Flags & 12288) >> 12);
   }
   
   public override double GetGPSTime()
   {
-    double result = GPSTime;
-    return result;
+    return GPSTime;
   }
 }
 }

@@ -26,8 +26,7 @@ internal class TLAS_PointDataRecordFormat7 : TLAS_PointDataRecordFormat6
   public override uint GetColor()
   {
     // The three 16-bit channels are combined into one uint by the shared LAS colour conversion.
-    uint result = LorlaRel.RTL.__Global.convertLASColor(Red, Green, Blue);
-    return result;
+    return LorlaRel.RTL.__Global.convertLASColor(Red, Green, Blue);
   }
 
   public override string GetInfo()

@@ -21,8 +21,7 @@ internal class TLAS_PointDataRecordFormat8 : TLAS_PointDataRecordFormat7
 
   public override string GetInfo()
   {
-    string res = base.GetInfo() + LorlaRel.RTL.__Global.Format("NIR: {0:G}\r\n", new object[] { NIR });
-    return res;
+    return base.GetInfo() + LorlaRel.RTL.__Global.Format("NIR: {0:G}\r\n", new object[] { NIR });
   }
 }
 }

@@ -76,9 +76,7 @@ namespace LorlaRel.NDK
         private char readByte() {
             string data = "";
             d_file.ReadString(ref data, 1);
-            char val = Convert.ToChar(data);
-
-            return val;
+            return Convert.ToChar(data);
         }
 
         private double readDouble() {
@@ -190,8 +188,7 @@ namespace LorlaRel.NDK
             if (size > 0)
                 d_file.ReadBytesCnt(ref b, size, 1);
 
-            TripletId result = new TripletId(b);
-            return result;
+            return new TripletId(b);
         }
         private FieldValue readValue(string name, char type, int dim) {
             FieldValue val;
@@ -286,8 +283,7 @@ namespace LorlaRel.NDK
                 }
                 points.Add(point3d);
             }
-            Object result = points;
-            return result;
+            return points;
         }
         private int getRowLength() {
             int size = 0;

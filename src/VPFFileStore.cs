@@ -265,14 +265,12 @@ namespace LorlaRel.NDK {
         /// </summary>
         protected string getName() 
         {
-            string result = LorlaRel.RTL.__Global.ExtractFileName( covPath ) ;
-            return result ;
+            return LorlaRel.RTL.__Global.ExtractFileName( covPath ) ;
         }
 
         protected int getFeatureClassCount()
         {
-            int result = featureClasses.Count ;
-            return result ;
+            return featureClasses.Count ;
         }
 
         protected VPFFeatureClass getFeatureClass(int _idx)
@@ -294,8 +292,7 @@ namespace LorlaRel.NDK {
 
         protected int getFeatureTypeCount()
         {
-            int result = featureTypes.Count ;
-            return result ;
+            return featureTypes.Count ;
         }
 
         protected VPFFeatureType getFeatureType(int _idx)
@@ -430,8 +427,7 @@ namespace LorlaRel.NDK {
          */
         public string Name {
             get{
-                string result = getName();
-                return result;
+                return getName();
             }
         }
 
@@ -449,8 +445,7 @@ namespace LorlaRel.NDK {
          */
         public int FeatureClassCount {
             get{
-                int result = getFeatureClassCount();
-                return result;
+                return getFeatureClassCount();
             }
         }
 
@@ -460,8 +455,7 @@ namespace LorlaRel.NDK {
         [IndexerName("FeatureClass")]
         public VPFFeatureClass this[int _idx] {
             get {
-                VPFFeatureClass result = getFeatureClass(_idx);
-                return result;
+                return getFeatureClass(_idx);
             }
         }
 
@@ -470,8 +464,7 @@ namespace LorlaRel.NDK {
          */
         public int FeatureTypeCount {
             get{
-                int result = getFeatureTypeCount();
-                return result;
+                return getFeatureTypeCount();
             }
         }
 
@@ -485,8 +478,7 @@ namespace LorlaRel.NDK {
             int _idx
         )
         {
-            VPFFeatureType result = getFeatureType(_idx);
-            return result;
+            return getFeatureType(_idx);
         }
 
         /**
@@ -844,8 +836,7 @@ namespace LorlaRel.NDK {
                     {}
                 newFeature = false ;
             }
-            bool result = hasRows ;
-            return result;
+            return hasRows ;
         }
 
         /**
@@ -940,8 +931,7 @@ namespace LorlaRel.NDK {
             // The returned object is reused and overwritten by the next HasNext, so callers must
             // take what they need from it first.
             newFeature = true;
-            SimpleFeature result = feature;
-            return result;
+            return feature;
         }
 
     }

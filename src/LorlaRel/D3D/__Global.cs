@@ -155,8 +155,7 @@ namespace LorlaRel.D3D
         )
         {
             // Both sizes are zero, so the device takes the back buffer size from its window.
-            SharpDX.Direct3D9.PresentParameters oParameters = new SharpDX.Direct3D9.PresentParameters( 0, 0 );
-            return oParameters;
+            return new SharpDX.Direct3D9.PresentParameters( 0, 0 );
         }
 
         /// <summary>
@@ -174,8 +173,7 @@ namespace LorlaRel.D3D
             float _b
         )
         {
-            SharpDX.Color4 rvl = new SharpDX.Color4(_r,_g,_b,_a);
-            return rvl;
+            return new SharpDX.Color4(_r,_g,_b,_a);
         }
 
         /// <summary>
@@ -187,8 +185,7 @@ namespace LorlaRel.D3D
         {
             // Value -1 stands for "use default" in the sizes and counts given to the loading
             // helpers.
-            Int32 rvl = -1;
-            return rvl;
+            return -1;
         }
 
         /// <summary>
@@ -198,8 +195,7 @@ namespace LorlaRel.D3D
         public static Int32 D3DADAPTER_DEFAULT(
         )
         {
-            Int32 rvl = 0;
-            return rvl;
+            return 0;
         }
 
         /// <summary>
@@ -295,8 +291,7 @@ namespace LorlaRel.D3D
         )
         {
             // _ver is ignored; every call returns a new IDirect3D9 whatever version is requested.
-            IDirect3D9 rvl = new IDirect3D9();
-            return rvl;
+            return new IDirect3D9();
         }
 
         /// <summary>
@@ -312,8 +307,7 @@ namespace LorlaRel.D3D
             float _z
         )
         {
-            SharpDX.Vector3 rvl = new SharpDX.Vector3(_x, _y, _z);
-            return rvl;
+            return new SharpDX.Vector3(_x, _y, _z);
         }
 
         /// <summary>
@@ -327,8 +321,7 @@ namespace LorlaRel.D3D
         {
             // Example: 90 degrees gives pi/2, about 1.5708. The sum is done in double and then
             // narrowed to float.
-            float rvl = (float)(_dgr * Math.PI / 180);
-            return rvl;
+            return (float)(_dgr * Math.PI / 180);
         }
 
         /// <summary>
@@ -340,8 +333,7 @@ namespace LorlaRel.D3D
             float _rad
         )
         {
-            float rvl = (float)(_rad * 180 / Math.PI);
-            return rvl;
+            return (float)(_rad * 180 / Math.PI);
         }
 
         /// <summary>
@@ -358,8 +350,7 @@ namespace LorlaRel.D3D
         )
         {
             _vr = D3Dx.Vector3.Add( _v1, _v2 );
-            SharpDX.Vector3 rvl = _vr;
-            return rvl;
+            return _vr;
         }
 
         /// <summary>
@@ -376,8 +367,7 @@ namespace LorlaRel.D3D
         )
         {
             _vr = D3Dx.Vector3.Subtract( _v1, _v2 );
-            SharpDX.Vector3 rvl = _vr;
-            return rvl;
+            return _vr;
         }
 
         /// <summary>
@@ -394,8 +384,7 @@ namespace LorlaRel.D3D
         )
         {
             _vr = D3Dx.Vector3.Cross( _v1, _v2 );
-            SharpDX.Vector3 rvl = _vr;
-            return rvl;
+            return _vr;
         }
 
         /// <summary>
@@ -410,8 +399,7 @@ namespace LorlaRel.D3D
         )
         {
             _vr = D3Dx.Vector3.Normalize( _v );
-            SharpDX.Vector3 rvl = _vr;
-            return rvl;
+            return _vr;
         }
 
         /// <summary>
@@ -446,8 +434,7 @@ namespace LorlaRel.D3D
                                         _vp.MinZ, _vp.MaxZ,
                                         mtx
                                        );
-            SharpDX.Vector3 rvl = _vr;
-            return rvl;
+            return _vr;
         }
 
         /// <summary>
@@ -482,8 +469,7 @@ namespace LorlaRel.D3D
                                         _vp.MinZ, _vp.MaxZ,
                                         mtx
                                        );
-            SharpDX.Vector3 rvl = _vr;
-            return rvl;
+            return _vr;
         }
 
         /// <summary>
@@ -500,8 +486,7 @@ namespace LorlaRel.D3D
         )
         {
             _vr = D3Dx.Vector3.TransformCoordinate( _v, _m );
-            SharpDX.Vector3 rvl = _vr;
-            return rvl;
+            return _vr;
         }
 
         /// <summary>
@@ -518,8 +503,7 @@ namespace LorlaRel.D3D
         )
         {
             _vr = D3Dx.Vector3.TransformNormal( _v, _m );
-            SharpDX.Vector3 rvl = _vr;
-            return rvl;
+            return _vr;
         }
 
         /// <summary>
@@ -534,8 +518,7 @@ namespace LorlaRel.D3D
         )
         {
             _mr = D3Dx.Matrix.RotationX( _angl );
-            SharpDX.Matrix rvl = _mr;
-            return rvl;
+            return _mr;
         }
 
 
@@ -551,8 +534,7 @@ namespace LorlaRel.D3D
         )
         {
             _mr = D3Dx.Matrix.RotationY( _angl );
-            SharpDX.Matrix rvl = _mr;
-            return rvl;
+            return _mr;
         }
 
 
@@ -568,8 +550,7 @@ namespace LorlaRel.D3D
         )
         {
             _mr = D3Dx.Matrix.RotationZ( _angl );
-            SharpDX.Matrix rvl = _mr;
-            return rvl;
+            return _mr;
         }
 
         /// <summary>
@@ -588,8 +569,7 @@ namespace LorlaRel.D3D
         )
         {
             _mr = D3Dx.Matrix.RotationYawPitchRoll( _yaw, _ptch, _roll );
-            SharpDX.Matrix rvl = _mr;
-            return rvl;
+            return _mr;
         }
 
         /// <summary>
@@ -606,8 +586,7 @@ namespace LorlaRel.D3D
         )
         {
             _mr = D3Dx.Matrix.Multiply( _m1, _m2 );
-            SharpDX.Matrix rvl = _mr;
-            return rvl;
+            return _mr;
         }
 
         /// <summary>
@@ -626,8 +605,7 @@ namespace LorlaRel.D3D
         )
         {
             _mr = D3Dx.Matrix.Translation( _x, _y, _z );
-            SharpDX.Matrix rvl = _mr;
-            return rvl;
+            return _mr;
         }
 
         /// <summary>
@@ -646,8 +624,7 @@ namespace LorlaRel.D3D
         )
         {
             _mr = D3Dx.Matrix.Scaling( _x, _y, _z );
-            SharpDX.Matrix rvl = _mr;
-            return rvl;
+            return _mr;
         }
 
         /// <summary>
@@ -666,8 +643,7 @@ namespace LorlaRel.D3D
         )
         {
             _mr = D3Dx.Matrix.LookAtLH( _eye, _at, _up );
-            SharpDX.Matrix rvl = _mr;
-            return rvl;
+            return _mr;
         }
 
         /// <summary>
@@ -686,8 +662,7 @@ namespace LorlaRel.D3D
         )
         {
             _mr = D3Dx.Matrix.LookAtRH( _eye, _at, _up );
-            SharpDX.Matrix rvl = _mr;
-            return rvl;
+            return _mr;
         }
 
         /// <summary>
@@ -708,8 +683,7 @@ namespace LorlaRel.D3D
         )
         {
             _mr = D3Dx.Matrix.PerspectiveFovLH( _fovy, _aspc, _zn, _zf );
-            SharpDX.Matrix rvl = _mr;
-            return rvl;
+            return _mr;
         }
 
 
@@ -731,8 +705,7 @@ namespace LorlaRel.D3D
         )
         {
             _mr = D3Dx.Matrix.PerspectiveFovRH( _fovy, _aspc, _zn, _zf );
-            SharpDX.Matrix rvl = _mr;
-            return rvl;
+            return _mr;
         }
 
         /// <summary>
@@ -751,8 +724,7 @@ namespace LorlaRel.D3D
             // _det is ignored and no determinant is written back. A singular matrix is passed to
             // Invert as is.
             _mr = D3Dx.Matrix.Invert( _m );
-            SharpDX.Matrix rvl = _mr;
-            return rvl;
+            return _mr;
         }
 
         /// <summary>
@@ -771,8 +743,7 @@ namespace LorlaRel.D3D
             // The plane's D is derived from the point and the normal so that N·p + D = 0 holds for
             // _pnt.
             _pr = new SharpDX.Plane( _pnt, _norm );
-            SharpDX.Plane rvl = _pr;
-            return rvl;
+            return _pr;
         }
 
         /// <summary>
@@ -899,8 +870,7 @@ namespace LorlaRel.D3D
 
             // The returned code comes from the SharpDX result; a failure reported by exception is
             // not caught here, unlike the stream, mesh and texture helpers below.
-            ErrorCode rvl = SharpDX.Direct3D9.Surface.FromSurface( _dsfc, _ssfc, _fltr, _clr, drct, _drct ).Code;
-            return rvl;
+            return SharpDX.Direct3D9.Surface.FromSurface( _dsfc, _ssfc, _fltr, _clr, drct, _drct ).Code;
         }
 
         /// <summary>
@@ -916,8 +886,7 @@ namespace LorlaRel.D3D
             SharpDX.Direct3D9.Surface _sfc
         )
         {
-            ErrorCode rvl = SharpDX.Direct3D9.Surface.ToFile( _sfc, _path, _frmt ).Code;
-            return rvl;
+            return SharpDX.Direct3D9.Surface.ToFile( _sfc, _path, _frmt ).Code;
         }
 
         /// <summary>
