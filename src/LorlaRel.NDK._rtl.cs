@@ -41,7 +41,7 @@ namespace LorlaRel.NDK
         }
 
         /// <summary>
-        ///   Localized messages by key. The message table is not in the first commit, so a
+        ///   Localized messages by key. No message table is present, so a
         ///   message stands as its own key (a missing resource in its plainest form).
         /// </summary>
         public static class Messages
