@@ -66,8 +66,8 @@ namespace LorlaRel.NDK
             else
                 endRad =  arcEndAngle ;
 
-            startAngle =  (int)LorlaRel.RTL.__Global.Round (startRad * 180 / (double)Math.PI) ;
-            sweepAngle =  (int)LorlaRel.RTL.__Global.Round (endRad * 180 / (double)Math.PI) ;
+            startAngle =  (int)LorlaRel.RTL.__Global.Round (startRad * 180 / Math.PI) ;
+            sweepAngle =  (int)LorlaRel.RTL.__Global.Round (endRad * 180 / Math.PI) ;
             if( (startRad <= endRad) )
             {
                 N =  startRad ;
@@ -79,7 +79,7 @@ namespace LorlaRel.NDK
                 {
                     __FTMP_0 = __TTMP_0 + 1;
                     do{
-                        N =  (startAngle + I) * (double)Math.PI / 180 ;
+                        N =  (startAngle + I) * Math.PI / 180 ;
                         P1 =  __Global.DWG3D (arcCenter.x  +  arcRadius * (double)Math.Cos (N),  arcCenter.y  +  arcRadius * (double)Math.Sin (N),  arcCenter.z) ;
                         shp.AddPoint3D ( transformPtg( P1 ) );
                         I = I + 1 ;
@@ -100,7 +100,7 @@ namespace LorlaRel.NDK
                 {
                     __FTMP_1 = __TTMP_1 + 1;
                     do{
-                        N =  (startAngle + I) * (double)Math.PI / 180 ;
+                        N =  (startAngle + I) * Math.PI / 180 ;
                         P1 =  __Global.DWG3D (arcCenter.x  +  arcRadius * (double)Math.Cos (N),  arcCenter.y  +  arcRadius * (double)Math.Sin (N),  arcCenter.z) ;
                         shp.AddPoint3D ( transformPtg( P1 ) );
                         I = I + 1 ;
@@ -112,7 +112,7 @@ namespace LorlaRel.NDK
                 {
                     __FTMP_2 = __TTMP_2 + 1;
                     do{
-                        N =  (I - (360 - startAngle)) * (double)Math.PI / 180 ;
+                        N =  (I - (360 - startAngle)) * Math.PI / 180 ;
                         P1 =  __Global.DWG3D (arcCenter.x  +  arcRadius * (double)Math.Cos (N),  arcCenter.y  +  arcRadius * (double)Math.Sin (N),  arcCenter.z) ;
                         shp.AddPoint3D ( transformPtg( P1 ) );
                         I = I + 1 ;

@@ -81,7 +81,7 @@ namespace LorlaRel.NDK
 
 				// The array grows by one element per vertex, so its length always equals the
 				// number of vertices read.
-				System.Array.Resize(ref vertex_, (int)(i+1));
+				System.Array.Resize(ref vertex_, i+1);
 				vertex_[i] = vert.point;
 				i++;
 			  }

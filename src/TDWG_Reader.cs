@@ -1984,9 +1984,9 @@ namespace LorlaRel.NDK
 
 					if( ( clr.index >= 0 ) && ( clr.index <= 255 ) )
 					{
-						lr  = (byte) __Global.DWG_COLOR[ (int) clr.index, 0 ] ;
-						lg  = (byte) __Global.DWG_COLOR[ (int) clr.index, 1 ] ;
-						lb  = (byte) __Global.DWG_COLOR[ (int) clr.index, 2 ] ;
+						lr  = (byte) __Global.DWG_COLOR[ clr.index, 0 ] ;
+						lg  = (byte) __Global.DWG_COLOR[ clr.index, 1 ] ;
+						lb  = (byte) __Global.DWG_COLOR[ clr.index, 2 ] ;
 						res = (int) LorlaRel.RTL.__Global.RGB( lr, lg, lb ) ;
 					}
 					break ;

@@ -141,7 +141,7 @@ namespace LorlaRel.NDK
                                                                                                       0 ),
                                                                          this.hError,
                                                                          FConnection.FIsUnicode ) ;
-                                                    Marshal.WriteIntPtr( (System.IntPtr)((Int64)(_field.FData) + (i * Marshal.SizeOf(System.IntPtr.Zero))), (System.IntPtr)hTmp ) ;
+                                                    Marshal.WriteIntPtr( (System.IntPtr)((Int64)(_field.FData) + (i * Marshal.SizeOf(System.IntPtr.Zero))), hTmp ) ;
                                                 }                              
                                                 dataPtr = _field.FData;
                                                 break;
@@ -158,7 +158,7 @@ namespace LorlaRel.NDK
                                                                      FConnection.FIsUnicode ) ;
                                                 for ( Int32 i = 0; i < iFetchRows; i++ )
                                                 {
-                                                    Marshal.WriteIntPtr( (System.IntPtr)((Int64)(_field.FData) + (i * Marshal.SizeOf(System.IntPtr.Zero))), (System.IntPtr)hTmp ) ;
+                                                    Marshal.WriteIntPtr( (System.IntPtr)((Int64)(_field.FData) + (i * Marshal.SizeOf(System.IntPtr.Zero))), hTmp ) ;
                                                 }
                                                 dataPtr = _field.FData;
                                                 break;
@@ -530,7 +530,7 @@ namespace LorlaRel.NDK
             {
                 __Global.checkError( __Global.OCIObjectFree( FConnection.hEnv,
                                                              FConnection.hError,
-                                                             (System.IntPtr)hTmp,
+                                                             hTmp,
                                                              2 ),
                                      hError,
                                      FConnection.FIsUnicode ) ;
@@ -1267,7 +1267,7 @@ namespace LorlaRel.NDK
                                                           iLobLenBytes,  
                                                           0,
                                                           0,
-                                                          (ushort)charSetOut,
+                                                          charSetOut,
                                                           0);
 
                         __Global.checkError( retOCI, this.hError, FConnection.FIsUnicode ) ;

@@ -189,7 +189,7 @@ namespace LorlaRel.NDK
 				convertedBytes = System.Text.Encoding.Convert(unicodeEnc, utfEnc, unicodeBytes);
 				// FStream must be set by this point, either by StartDocument or through the Stream
 				// property. Otherwise the write has no target.
-				FStream.WriteBuffer(convertedBytes, (convertedBytes == null ? (int)( 0) : (convertedBytes.Length )));
+				FStream.WriteBuffer(convertedBytes, (convertedBytes == null ? 0 : (convertedBytes.Length )));
 			}
 		}
 

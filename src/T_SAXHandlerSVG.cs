@@ -174,7 +174,7 @@ namespace LorlaRel.NDK
 
                     // Passing length 0 for a null buffer avoids dereferencing it when the
                     // conversion returns nothing.
-                    FSvg.text.WriteBuffer( bbuff, (int)( bbuff == null ? 0 : bbuff.Length ) );
+                    FSvg.text.WriteBuffer( bbuff, bbuff == null ? 0 : bbuff.Length );
                 }
             }
         }

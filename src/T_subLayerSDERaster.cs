@@ -471,7 +471,7 @@ namespace LorlaRel.NDK {
 								                band.FCellGrid[i][j] = __Global.swapInteger(band.CellBuffer , i * FColumnBlockSize * FCellSize + j * FCellSize);
 								                break;
 								            case 258 :
-								                band.FCellGrid[i][j] = (System.Single)(__Global.SwapSingle(band.CellBuffer , i * FColumnBlockSize * FCellSize + j * FCellSize));
+								                band.FCellGrid[i][j] = __Global.SwapSingle(band.CellBuffer , i * FColumnBlockSize * FCellSize + j * FCellSize);
 								                break;
 								            default :
 								                break;
@@ -1060,7 +1060,7 @@ namespace LorlaRel.NDK {
 					try {
 						// Grid lines are served from the current block's grid, so lines beyond its
 						// row count return 0 bytes.
-						if (_linenr >= (System.Int32)(BandR.CellGrid != null ? ((Array)BandR.CellGrid).Length: 0)){
+						if (_linenr >= (BandR.CellGrid != null ? ((Array)BandR.CellGrid).Length: 0)){
 							result = 0;
 							return result;
 						}
@@ -1073,11 +1073,11 @@ namespace LorlaRel.NDK {
 						// Clamp the requested run to the grid row width. The last pixel is written
 						// after the loop so that the shading state for this line can be saved into
 						// gridCol.
-						if (start + count > (((System.Single[][])BandR.CellGrid)[ 0] != null ? ((Array)((System.Single[][])BandR.CellGrid)[ 0]).Length: 0)){
-							count = (((System.Single[][])BandR.CellGrid)[ 0] != null ? ((Array)((System.Single[][])BandR.CellGrid)[ 0]).Length: 0) - start;
+						if (start + count > (BandR.CellGrid[ 0] != null ? ((Array)BandR.CellGrid[ 0]).Length: 0)){
+							count = (BandR.CellGrid[ 0] != null ? ((Array)BandR.CellGrid[ 0]).Length: 0) - start;
 						}
 						for (x = start; x <= start + count - 2; x++) {
-						    if (((System.Single[][])BandR.CellGrid)[ idx][ x] == FNoDataValue) {
+						    if (BandR.CellGrid[ idx][ x] == FNoDataValue) {
 						        cell = colorNoData;
 						        _buffer[_offset + N + 0] = (Byte)(cell & 0xFF);
 						        cell >>= 8;
@@ -1086,7 +1086,7 @@ namespace LorlaRel.NDK {
 						        _buffer[_offset + N + 2] = (Byte)(cell & 0xFF);
 						        makeTransparent = true;
 						    } else {
-						        cell = (int)GetColorRamp(((System.Single [][])BandR.CellGrid)[ idx][ x]);
+						        cell = (int)GetColorRamp(BandR.CellGrid[ idx][ x]);
 						        _buffer[_offset + N + 0] = (Byte)(cell & 0xFF);
 						        cell >>= 8;
 						        _buffer[_offset + N + 1] = (Byte)(cell & 0xFF);
@@ -1096,11 +1096,11 @@ namespace LorlaRel.NDK {
 						    N += 3;
 						}
 						x = start + count - 1;
-						if (((System.Single[][])BandR.CellGrid)[ idx][ x] == FNoDataValue) {
+						if (BandR.CellGrid[ idx][ x] == FNoDataValue) {
 						    makeTransparent = true;
 						    cell = colorNoData;
 						} else {
-						    cell = (int)GetColorRamp(((System.Single [][])BandR.CellGrid)[ idx][ x]);
+						    cell = (int)GetColorRamp(BandR.CellGrid[ idx][ x]);
 						}
 						gridCol[ idx][ 0] = (float)prevShadow.value;
 						gridCol[ idx][ 1] = (float)prevShadow.delta;
@@ -1185,7 +1185,7 @@ namespace LorlaRel.NDK {
 				    }
 				    result = _count;
 				    for (i = 0; i <= _count - 1; i++) {
-				        _buffer[i] = ((Single[][])BandR.CellGrid)[_linenr][i + _startIdx];
+				        _buffer[i] = BandR.CellGrid[_linenr][i + _startIdx];
 				    }
 				}
 				catch(Exception E){

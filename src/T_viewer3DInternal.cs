@@ -542,7 +542,7 @@ namespace LorlaRel.NDK
 						// it by ref, and the result is stored back into the slot.
 						obj = meshDemTiles[ j ] ;
 						LorlaRel.RTL.__Global.ReleaseInterface( ref obj ) ;
-						meshDemTiles[ j ] = ( Mesh )( ( object )obj ) ;
+						meshDemTiles[ j ] = ( Mesh )( obj ) ;
 						j ++ ;
 					} while( !( j == last ) ) ;
 				}
@@ -565,7 +565,7 @@ namespace LorlaRel.NDK
 					{
 						obj = meshWallTiles[ j ] ;
 						LorlaRel.RTL.__Global.ReleaseInterface( ref obj ) ;
-						meshWallTiles[ j ] = ( Mesh )( ( object )obj ) ;
+						meshWallTiles[ j ] = ( Mesh )( obj ) ;
 						j ++ ;
 					} while( !( j == last ) ) ;
 				}
@@ -587,7 +587,7 @@ namespace LorlaRel.NDK
 					{
 						obj = meshTinTilesC[ j ] ;
 						LorlaRel.RTL.__Global.ReleaseInterface( ref obj ) ;
-						meshTinTilesC[ j ] = ( Mesh )( ( object )obj ) ;
+						meshTinTilesC[ j ] = ( Mesh )( obj ) ;
 						j ++ ;
 					} while( !( j == last ) ) ;
 				}
@@ -608,7 +608,7 @@ namespace LorlaRel.NDK
 					{
 						obj = meshTinTilesT[ j ] ;
 						LorlaRel.RTL.__Global.ReleaseInterface( ref obj ) ;
-						meshTinTilesT[ j ] = ( Mesh )( ( object )obj ) ;
+						meshTinTilesT[ j ] = ( Mesh )( obj ) ;
 						j ++ ;
 					} while( !( j == last ) ) ;
 				}
@@ -629,7 +629,7 @@ namespace LorlaRel.NDK
 					{
 						obj = meshMPatchTilesC[ j ] ;
 						LorlaRel.RTL.__Global.ReleaseInterface( ref obj ) ;
-						meshMPatchTilesC[ j ] = ( Mesh )( ( object )obj ) ;
+						meshMPatchTilesC[ j ] = ( Mesh )( obj ) ;
 						j ++ ;
 					} while( !( j == last ) ) ;
 				}
@@ -650,7 +650,7 @@ namespace LorlaRel.NDK
 					{
 						obj = meshMPatchTilesT[ j ] ;
 						LorlaRel.RTL.__Global.ReleaseInterface( ref obj ) ;
-						meshMPatchTilesT[ j ] = ( Mesh )( ( object )obj ) ;
+						meshMPatchTilesT[ j ] = ( Mesh )( obj ) ;
 						j ++ ;
 					} while( !( j == last ) ) ;
 				}
@@ -671,7 +671,7 @@ namespace LorlaRel.NDK
 					{
 						obj = meshVectTilesCR[ j ] ;
 						LorlaRel.RTL.__Global.ReleaseInterface( ref obj ) ;
-						meshVectTilesCR[ j ] = ( Mesh )( ( object )obj ) ;
+						meshVectTilesCR[ j ] = ( Mesh )( obj ) ;
 						j ++ ;
 					} while( !( j == last ) ) ;
 				}
@@ -693,7 +693,7 @@ namespace LorlaRel.NDK
 					{
 						obj = meshVectTilesCW[ j ] ;
 						LorlaRel.RTL.__Global.ReleaseInterface( ref obj ) ;
-						meshVectTilesCW[ j ] = ( Mesh )( ( object )obj ) ;
+						meshVectTilesCW[ j ] = ( Mesh )( obj ) ;
 						j ++ ;
 					} while( !( j == last ) ) ;
 				}
@@ -715,7 +715,7 @@ namespace LorlaRel.NDK
 					{
 						obj = meshVectTilesTR[ j ] ;
 						LorlaRel.RTL.__Global.ReleaseInterface( ref obj ) ;
-						meshVectTilesTR[ j ] = ( Mesh )( ( object )obj ) ;
+						meshVectTilesTR[ j ] = ( Mesh )( obj ) ;
 						j ++ ;
 					} while( !( j == last ) ) ;
 				}
@@ -736,7 +736,7 @@ namespace LorlaRel.NDK
 					{
 						obj = meshVectTilesTW[ j ] ;
 						LorlaRel.RTL.__Global.ReleaseInterface( ref obj ) ;
-						meshVectTilesTW[ j ] = ( Mesh )( ( object )obj ) ;
+						meshVectTilesTW[ j ] = ( Mesh )( obj ) ;
 						j ++ ;
 					} while( !( j == last ) ) ;
 				}

@@ -976,7 +976,7 @@ namespace LorlaRel.D3D
             try
             {
                 // _size is not passed on; the whole stream is read from its current position.
-                _res = SharpDX.Direct3D9.Texture.FromStream( _dev, (Stream)_strm );
+                _res = SharpDX.Direct3D9.Texture.FromStream( _dev, _strm );
             }
             catch (Exception)
             {
@@ -1027,7 +1027,7 @@ namespace LorlaRel.D3D
             {
                 // Every argument is passed straight through; on any exception _res stays null and
                 // the code is D3DERR_INVALIDCALL.
-                _res = SharpDX.Direct3D9.Texture.FromStream( _dev, (Stream)_strm, _size, _w, _h, _mip, _use, _fmt, _pool, _flt, _mflt, _clr );
+                _res = SharpDX.Direct3D9.Texture.FromStream( _dev, _strm, _size, _w, _h, _mip, _use, _fmt, _pool, _flt, _mflt, _clr );
             }
             catch ( Exception )
             {
