@@ -157,9 +157,9 @@ namespace LorlaRel.NDK
                 __Global.FreeObjectNotNil( this[ Count - 1 ] ) ;
                 Delete( Count - 1 ) ;
             }
-            T_lruItem_PS i1 = new T_lruItem_PS() ;
-            put( i1, _scopeFactor, _scopePos ) ;
-            Insert( 0, i1 ) ;
+            T_lruItem_PS newItem = new T_lruItem_PS() ;
+            put( newItem, _scopeFactor, _scopePos ) ;
+            Insert( 0, newItem ) ;
         
             return result ;
         }    // Update

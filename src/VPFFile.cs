@@ -112,7 +112,7 @@ namespace LorlaRel.NDK
             string size = LorlaRel.RTL.__Global.Trim(readName(VPFFile_rsrc.GIS_RS_VF_COLSIZE));
             if (size == VPFFile_rsrc.GIS_RS_VF_VARSIZE)
                 size = VPFFile_rsrc.GIS_RS_VF_UNDEF;
-            int num1 = LorlaRel.RTL.__Global.StrToInt(size);
+            int elementsNumber = LorlaRel.RTL.__Global.StrToInt(size);
             char index = readByte();
             val = readByte();
             if (val != ',') {
@@ -126,7 +126,7 @@ namespace LorlaRel.NDK
             string key = readName(VPFFile_rsrc.GIS_RS_VF_PRIKEY);
             string nullval = readName(VPFFile_rsrc.GIS_RS_VF_NULLVAL);
 
-            return new VPFColumn(name, type, num1, index, descr, refTab, key, nullval);
+            return new VPFColumn(name, type, elementsNumber, index, descr, refTab, key, nullval);
         }
 
         private int readInt() {
