@@ -54,15 +54,15 @@ namespace LorlaRel.NDK
             int sweepAngle ;
 
             if( (arcStartAngle < 0) )
-                startRad =  arcStartAngle + (double)6.283185307179586 ;
-            else if( (arcStartAngle > 6.283185307179586) )
-                startRad =  arcStartAngle - (double)6.283185307179586 ;
+                startRad =  arcStartAngle + __Global.TWOPI ;
+            else if( (arcStartAngle > __Global.TWOPI) )
+                startRad =  arcStartAngle - __Global.TWOPI ;
             else
                 startRad =  arcStartAngle ;
             if( (arcEndAngle < 0) )
-                endRad =  arcEndAngle + (double)6.283185307179586 ;
-            else if( (arcEndAngle > 6.283185307179586) )
-                endRad =  arcEndAngle - (double)6.283185307179586 ;
+                endRad =  arcEndAngle + __Global.TWOPI ;
+            else if( (arcEndAngle > __Global.TWOPI) )
+                endRad =  arcEndAngle - __Global.TWOPI ;
             else
                 endRad =  arcEndAngle ;
 
