@@ -13,9 +13,8 @@ namespace LorlaRel.NDK
     {
         public override void ReadObject()
         {
-            TDWG_EndBlk __self = this ;
-            __self.readObjectHeader() ;
-            __self.readObjectTail() ;
+            readObjectHeader() ;
+            readObjectTail() ;
         }
 
         public override TDWG_Object.MetaClass GetMetaClass()

@@ -27,7 +27,7 @@ namespace LorlaRel.NDK
 		{
 			// The count is read before seeking to the handles because it sets how many entry
 			// handles the vector read takes. A zero count is passed through as is.
-			TDWG_LayerControl obj = this;obj.readObjectHeader();rdr.fldBS( ref FObjectCount ) ;obj.seekToHandles() ;rdr.fldH( ref ___null_object , 4) ;obj.readXDicObjHandle(3) ;obj.readVectorHandle( ref FObjecthandles , FObjectCount  , 2 )  ;
+			readObjectHeader();rdr.fldBS( ref FObjectCount ) ;seekToHandles() ;rdr.fldH( ref ___null_object , 4) ;readXDicObjHandle(3) ;readVectorHandle( ref FObjecthandles , FObjectCount  , 2 )  ;
 		}
 
 		/**

@@ -18,8 +18,7 @@ namespace LorlaRel.NDK
         private TDWG_3D extrusion ;
         public override void ReadObject()
         {
-            TDWG_Line __self = this ;
-            __self.readObjectHeader() ;
+            readObjectHeader() ;
 
             if( rdr.versions( 1012, 1014 ) ) {
                 rdr.fld3BD( ref startPoint ) ;
@@ -44,18 +43,17 @@ namespace LorlaRel.NDK
             rdr.fldBT( ref thickness ) ;
             rdr.fldBE( ref extrusion ) ;
 
-            __self.readObjectTail() ;
+            readObjectTail() ;
         }
 
         public override void BuildShape()
         {
-            TDWG_Line __self = this ;
-            __self.createShape( DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ ) ;
-            __self.setTransform( __Global.DWG3D( 0.0, 0.0, 1.0 ) ) ;
+            createShape( DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ ) ;
+            setTransform( __Global.DWG3D( 0.0, 0.0, 1.0 ) ) ;
             shp.@Lock( DRAROVEL_Lock.gisLockProjection ) ;
             shp.AddPart() ;
-            shp.AddPoint3D( __self.transformPtg( startPoint ) ) ;
-            shp.AddPoint3D( __self.transformPtg( endPoint ) ) ;
+            shp.AddPoint3D( transformPtg( startPoint ) ) ;
+            shp.AddPoint3D( transformPtg( endPoint ) ) ;
             shp.Unlock() ;
             base.BuildShape() ;
         }

@@ -31,7 +31,7 @@ namespace LorlaRel.NDK
 		{
 			// ByLayer and ByBlock follow the entry handles in the stream, so they must be read
 			// after the vector; moving them earlier shifts every handle.
-			TDWG_LineTypeControl obj = this;obj.readObjectHeader();rdr.fldBS( ref FObjectCount ) ;obj.seekToHandles() ;rdr.fldH( ref ___null_object , 4) ;obj.readXDicObjHandle(3) ;obj.readVectorHandle( ref FObjecthandles , FObjectCount  , 2 ) ;rdr.fldH( ref FByLayer , 3 ) ;rdr.fldH( ref FByBlock , 3 )  ;
+			readObjectHeader();rdr.fldBS( ref FObjectCount ) ;seekToHandles() ;rdr.fldH( ref ___null_object , 4) ;readXDicObjHandle(3) ;readVectorHandle( ref FObjecthandles , FObjectCount  , 2 ) ;rdr.fldH( ref FByLayer , 3 ) ;rdr.fldH( ref FByBlock , 3 )  ;
 		}
 
 		/**

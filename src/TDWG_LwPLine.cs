@@ -24,8 +24,7 @@ namespace LorlaRel.NDK
         private double[][] widths ;
         public override void ReadObject()
         {
-            TDWG_LwPLine __self = this ;
-            __self.readObjectHeader() ;
+            readObjectHeader() ;
             rdr.fldBS( ref flags ) ;
             if( ( flags & 4 ) > 0 ) {
                 rdr.fldBD( ref constWidth ) ;
@@ -76,12 +75,11 @@ namespace LorlaRel.NDK
                 }
             }
 
-            __self.readObjectTail() ;
+            readObjectTail() ;
         }
 
         public override void BuildShape()
         {
-            TDWG_LwPLine __self = this ;
             int i ;
             int i_1 ;
             TDWG_3D p1, p ;
@@ -94,50 +92,50 @@ namespace LorlaRel.NDK
             start_angle = 0.0 ;
             end_angle = 0.0 ;
             bool s_cw = false ;
-            __self.createShape( DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ ) ;
+            createShape( DRAROVEL_ShapeType.gisShapeTypeArc, DRAROVEL_DimensionType.gisDimensionTypeZ ) ;
             p = extrusion ;
             if( p.x == 0.0 && p.y == 0.0 && p.z == 0.0 ) {
                 p.z = 1.0 ;
             }
 
-            __self.setTransform( p ) ;
+            setTransform( p ) ;
             shp.@Lock( DRAROVEL_Lock.gisLockProjection ) ;
             shp.AddPart() ;
             if( numBulges == 0 ) {
                 if( numPoints > 0 ) {
                     for( int i_2 = 0, __stop = ( int )( numPoints - 1 ) ; i_2 <= __stop ; i_2++ ) {
-                        shp.AddPoint3D( __self.transformPtg( __Global.DWG3D( points[i_2].x, points[i_2].y, elevation ) ) ) ;
+                        shp.AddPoint3D( transformPtg( __Global.DWG3D( points[i_2].x, points[i_2].y, elevation ) ) ) ;
                     }
 
                     if( ( flags & 512 ) == 512 ) {
-                        shp.AddPoint3D( __self.transformPtg( __Global.DWG3D( points[0].x, points[0].y, elevation ) ) ) ;
+                        shp.AddPoint3D( transformPtg( __Global.DWG3D( points[0].x, points[0].y, elevation ) ) ) ;
                     }
                 }
             } else if( numPoints > 0 ) {
                 i = 0 ;
                 i_1 = ( int )( numPoints ) ;
-                shp.AddPoint3D( __self.transformPtg( __Global.DWG3D( points[i].x, points[i].y, elevation ) ) ) ;
+                shp.AddPoint3D( transformPtg( __Global.DWG3D( points[i].x, points[i].y, elevation ) ) ) ;
                 while( true ) {
                     if( i >= i_1 - 1 ) {
                         break ;
                     }
 
-                    if( __self.calculateBulge( __Global.DWG4D( points[i], elevation, __self.bulgeAt( i ) ), __Global.DWG4D( points[i + 1], elevation, __self.bulgeAt( i + 1 ) ), ref p1, ref x, ref y, ref radius, ref start_angle, ref end_angle, ref s_cw ) ) {
-                        __self.strokeArc( p1, x, y, radius, start_angle, end_angle, 90.0 ) ;
+                    if( calculateBulge( __Global.DWG4D( points[i], elevation, bulgeAt( i ) ), __Global.DWG4D( points[i + 1], elevation, bulgeAt( i + 1 ) ), ref p1, ref x, ref y, ref radius, ref start_angle, ref end_angle, ref s_cw ) ) {
+                        strokeArc( p1, x, y, radius, start_angle, end_angle, 90.0 ) ;
                     } else {
-                        shp.AddPoint3D( __self.transformPtg( __Global.DWG3D( points[i].x, points[i].y, elevation ) ) ) ;
-                        shp.AddPoint3D( __self.transformPtg( __Global.DWG3D( points[i + 1].x, points[i + 1].y, elevation ) ) ) ;
+                        shp.AddPoint3D( transformPtg( __Global.DWG3D( points[i].x, points[i].y, elevation ) ) ) ;
+                        shp.AddPoint3D( transformPtg( __Global.DWG3D( points[i + 1].x, points[i + 1].y, elevation ) ) ) ;
                     }
 
                     i++ ;
                 }
 
-                shp.AddPoint3D( __self.transformPtg( __Global.DWG3D( points[( int )( numPoints - 1 )].x, points[( int )( numPoints - 1 )].y, elevation ) ) ) ;
+                shp.AddPoint3D( transformPtg( __Global.DWG3D( points[( int )( numPoints - 1 )].x, points[( int )( numPoints - 1 )].y, elevation ) ) ) ;
                 if( ( flags & 512 ) == 512 ) {
-                    if( __self.calculateBulge( __Global.DWG4D( points[i_1 - 1], elevation, __self.bulgeAt( i_1 - 1 ) ), __Global.DWG4D( points[0], elevation, __self.bulgeAt( 0 ) ), ref p1, ref x, ref y, ref radius, ref start_angle, ref end_angle, ref s_cw ) ) {
-                        __self.strokeArc( p1, x, y, radius, start_angle, end_angle, 90.0 ) ;
+                    if( calculateBulge( __Global.DWG4D( points[i_1 - 1], elevation, bulgeAt( i_1 - 1 ) ), __Global.DWG4D( points[0], elevation, bulgeAt( 0 ) ), ref p1, ref x, ref y, ref radius, ref start_angle, ref end_angle, ref s_cw ) ) {
+                        strokeArc( p1, x, y, radius, start_angle, end_angle, 90.0 ) ;
                     }
-                    shp.AddPoint3D( __self.transformPtg( __Global.DWG3D( points[0].x, points[0].y, elevation ) ) ) ;
+                    shp.AddPoint3D( transformPtg( __Global.DWG3D( points[0].x, points[0].y, elevation ) ) ) ;
                 }
             }
 

@@ -27,7 +27,7 @@ namespace LorlaRel.NDK
 		{
 			// The count must be read first, since the handle vector length comes from it; the null
 			// handle and extension dictionary handle come before the entries.
-			TDWG_ShapeFileControl obj = this;obj.readObjectHeader();rdr.fldBS( ref FObjectCount ) ;obj.seekToHandles() ;rdr.fldH( ref ___null_object , 4) ;obj.readXDicObjHandle(3) ;obj.readVectorHandle( ref FShapeFileHandles , FObjectCount  , 2 )  ;
+			readObjectHeader();rdr.fldBS( ref FObjectCount ) ;seekToHandles() ;rdr.fldH( ref ___null_object , 4) ;readXDicObjHandle(3) ;readVectorHandle( ref FShapeFileHandles , FObjectCount  , 2 )  ;
 		}
 
 		/**

@@ -239,7 +239,6 @@ namespace LorlaRel.NDK
 
         protected override void doDestroy()
         {
-            TParamDesc _dummy_this = this; 
              freeBuffer(); 
              base.doDestroy(); 
         }
@@ -268,7 +267,6 @@ namespace LorlaRel.NDK
         /// </summary>
         public void SetString( Int32 _index, String _value, Int32 _oCP )
         {
-            TParamDesc _dummy_this = this; 
             IntPtr point;
             IntPtr str;
             Int32 l;
@@ -293,7 +291,7 @@ namespace LorlaRel.NDK
                     }
                     
                     Marshal.WriteInt16( point, l * 2, 0 );
-                    _dummy_this.SetNull( _index, false );
+                    SetNull( _index, false );
                 }
                 else
                 {
@@ -312,30 +310,29 @@ namespace LorlaRel.NDK
                         __Global.FreeString( str );
                     }
                     Marshal.WriteByte( point, l, 0 );
-                    _dummy_this.SetNull( _index, false );
+                    SetNull( _index, false );
                 }
             }
             else
             {
-                _dummy_this.SetNull( _index, true );
+                SetNull( _index, true );
             }
         }
 
         public void SetInteger( Int32 _index, Int32 _value )
         {
-            TParamDesc _dummy_this = this; IntPtr point;
+            IntPtr point;
             point = FValue + _index * FValueSize;
             Marshal.WriteInt32( point, _value );
-            _dummy_this.SetNull( _index, false );
+            SetNull( _index, false );
         }
 
         public void SetSmallInt( Int32 _index, Int16 _value )
         {
-            TParamDesc _dummy_this = this; 
             IntPtr point;
             point = FValue + _index * FValueSize;
             Marshal.WriteInt16( point, _value );
-            _dummy_this.SetNull( _index, false );
+            SetNull( _index, false );
         }
 
         /// <summary>
@@ -344,23 +341,21 @@ namespace LorlaRel.NDK
         /// </summary>
         public void SetLargeInt( Int32 _index, Int64 _value )
         {
-            TParamDesc _dummy_this = this; 
             IntPtr point;
             Int64 lval;
             point = FValue + _index * FValueSize;
             lval = _value;
             __Global.checkError( __Global.OCINumberFromInt( FOwner.hError, ref lval,
             (uint)sizeof( Int64 ), (uint)OCIEnum.OCI_NUMBER_SIGNED, point ), FOwner.hError,FOwner.FConnection.FIsUnicode  );
-            _dummy_this.SetNull( _index, false );
+            SetNull( _index, false );
         }
 
         public void SetFloat( Int32 _index, double _value )
         {
-            TParamDesc _dummy_this = this; 
             IntPtr point;
             point = FValue + _index * FValueSize;
             Marshal.WriteInt64( point, BitConverter.DoubleToInt64Bits( _value ) );
-            _dummy_this.SetNull( _index, false );
+            SetNull( _index, false );
         }
 
         /// <summary>
@@ -370,7 +365,6 @@ namespace LorlaRel.NDK
         /// </summary>
         public void SetDatTime( Int32 _index, DateTime _value )
         {
-            TParamDesc _dummy_this = this; 
             Byte[] oci_date = null;
             UInt16 yy, mm, dd, hh, nn, ss, zz;
             IntPtr ptr = FValue + _index * FValueSize;
@@ -386,19 +380,18 @@ namespace LorlaRel.NDK
             oci_date[5] = (Byte)( nn + 1 );
             oci_date[6] = (Byte)( ss + 1 );
             Marshal.Copy( oci_date, 0, ptr, 7 );
-            _dummy_this.SetNull( _index, false );
+            SetNull( _index, false );
         }
 
         public void SetBoolean( Int32 _index, Boolean _value )
         {
-            TParamDesc _dummy_this = this; 
             IntPtr point;
             Int32 val;
             point = FValue + _index * FValueSize;
 
             val = _value ? 1 : 0;
             Marshal.WriteInt32( point, val );
-            _dummy_this.SetNull( _index, false );
+            SetNull( _index, false );
         }
 
         /// <summary>
