@@ -74,16 +74,16 @@ namespace LorlaRel.NDK
                 P1 =  __Global.DWG3D (arcCenter.x  +  arcRadius * (double)Math.Cos (N),  arcCenter.y  +  arcRadius * (double)Math.Sin (N),  arcCenter.z) ;
                 shp.AddPoint3D ( transformPtg( P1 ) );
                 I =  1 ;
-                int __FTMP_0;int __TTMP_0;__TTMP_0 = sweepAngle - startAngle ;
-                if( I<=__TTMP_0 )
+                int stopStep;int lastStep;lastStep = sweepAngle - startAngle ;
+                if( I<=lastStep )
                 {
-                    __FTMP_0 = __TTMP_0 + 1;
+                    stopStep = lastStep + 1;
                     do{
                         N =  (startAngle + I) * Math.PI / 180 ;
                         P1 =  __Global.DWG3D (arcCenter.x  +  arcRadius * (double)Math.Cos (N),  arcCenter.y  +  arcRadius * (double)Math.Sin (N),  arcCenter.z) ;
                         shp.AddPoint3D ( transformPtg( P1 ) );
                         I = I + 1 ;
-                        }while(!( I == __FTMP_0 ) );
+                        }while(!( I == stopStep ) );
                 }
                 N =  endRad ;
                 P1 =  __Global.DWG3D (arcCenter.x  +  arcRadius * (double)Math.Cos (N),  arcCenter.y  +  arcRadius * (double)Math.Sin (N),  arcCenter.z) ;
@@ -95,28 +95,28 @@ namespace LorlaRel.NDK
                 P1 =  __Global.DWG3D (arcCenter.x  +  arcRadius * (double)Math.Cos (N),  arcCenter.y  +  arcRadius * (double)Math.Sin (N),  arcCenter.z) ;
                 shp.AddPoint3D ( transformPtg( P1 ) );
                 I =  1 ;
-                int __FTMP_1;int __TTMP_1;__TTMP_1 = 360 - startAngle - 1 ;
-                if( I<=__TTMP_1 )
+                int stopStepBeforeZero;int lastStepBeforeZero;lastStepBeforeZero = 360 - startAngle - 1 ;
+                if( I<=lastStepBeforeZero )
                 {
-                    __FTMP_1 = __TTMP_1 + 1;
+                    stopStepBeforeZero = lastStepBeforeZero + 1;
                     do{
                         N =  (startAngle + I) * Math.PI / 180 ;
                         P1 =  __Global.DWG3D (arcCenter.x  +  arcRadius * (double)Math.Cos (N),  arcCenter.y  +  arcRadius * (double)Math.Sin (N),  arcCenter.z) ;
                         shp.AddPoint3D ( transformPtg( P1 ) );
                         I = I + 1 ;
-                        }while(!( I == __FTMP_1 ) );
+                        }while(!( I == stopStepBeforeZero ) );
                 }
                 I =  360 - startAngle + 1 ;
-                int __FTMP_2;int __TTMP_2;__TTMP_2 = 360 - startAngle + sweepAngle ;
-                if( I<=__TTMP_2 )
+                int stopStepAfterZero;int lastStepAfterZero;lastStepAfterZero = 360 - startAngle + sweepAngle ;
+                if( I<=lastStepAfterZero )
                 {
-                    __FTMP_2 = __TTMP_2 + 1;
+                    stopStepAfterZero = lastStepAfterZero + 1;
                     do{
                         N =  (I - (360 - startAngle)) * Math.PI / 180 ;
                         P1 =  __Global.DWG3D (arcCenter.x  +  arcRadius * (double)Math.Cos (N),  arcCenter.y  +  arcRadius * (double)Math.Sin (N),  arcCenter.z) ;
                         shp.AddPoint3D ( transformPtg( P1 ) );
                         I = I + 1 ;
-                        }while(!( I == __FTMP_2 ) );
+                        }while(!( I == stopStepAfterZero ) );
                 }
                 N =  endRad ;
                 P1 =  __Global.DWG3D (arcCenter.x  +  arcRadius * (double)Math.Cos (N),  arcCenter.y  +  arcRadius * (double)Math.Sin (N),  arcCenter.z) ;

@@ -51,15 +51,15 @@ namespace LorlaRel.NDK
                 {
                     LorlaRel.RTL.__Global.SetLength ( ref fitPoints, 
                         (int)fitPointCount) ;
-                    int __FTMP_0;int __TTMP_0;__TTMP_0 = (int) (fitPointCount - 1) ;
+                    int stopFitPoint;int lastFitPoint;lastFitPoint = (int) (fitPointCount - 1) ;
                     int I = 0 ;
-                    if( I<=__TTMP_0 )
+                    if( I<=lastFitPoint )
                     {
-                        __FTMP_0 = __TTMP_0 + 1;
+                        stopFitPoint = lastFitPoint + 1;
                         do{
                             rdr.fld3BD( ref fitPoints[ I ] ) ;
                             I = I + 1 ;
-                            }while(!( I == __FTMP_0 ) );
+                            }while(!( I == stopFitPoint ) );
                     }
                 }
             }
@@ -78,30 +78,30 @@ namespace LorlaRel.NDK
             {
                 LorlaRel.RTL.__Global.SetLength ( ref knots, 
                     (int)knotCount) ;
-                int __FTMP_1;int __TTMP_1;__TTMP_1 = (int) (knotCount - 1) ;
+                int stopKnot;int lastKnot;lastKnot = (int) (knotCount - 1) ;
                 int I = 0 ;
-                if( I<=__TTMP_1 )
+                if( I<=lastKnot )
                 {
-                    __FTMP_1 = __TTMP_1 + 1;
+                    stopKnot = lastKnot + 1;
                     do{
                         rdr.fldBD ( ref knots[ I ] ) ;
                         I = I + 1 ;
-                        }while(!( I == __FTMP_1 ) );
+                        }while(!( I == stopKnot ) );
                 }
             }
             if( (controlPointCount > 0) )
             {
                 LorlaRel.RTL.__Global.SetLength ( ref controlPoints, 
                     (int)controlPointCount) ;
-                int __FTMP_2;int __TTMP_2;__TTMP_2 = (int) (controlPointCount - 1) ;
+                int stopControlPoint;int lastControlPoint;lastControlPoint = (int) (controlPointCount - 1) ;
                 int I = 0 ;
-                if( I<=__TTMP_2 )
+                if( I<=lastControlPoint )
                 {
-                    __FTMP_2 = __TTMP_2 + 1;
+                    stopControlPoint = lastControlPoint + 1;
                     do{
                         rdr.fld4BD( ref controlPoints[ I ], weighted ) ;
                         I = I + 1 ;
-                        }while(!( I == __FTMP_2 ) );
+                        }while(!( I == stopControlPoint ) );
                 }
             }
 
