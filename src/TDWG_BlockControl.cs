@@ -17,7 +17,7 @@ namespace LorlaRel.NDK
 	{
 		private UInt32 FObjectCount;
 
-		private TDWG_ObjectRef ___null_object;
+		private TDWG_ObjectRef nullHandle;
 
 		private TDWG_ObjectRef[] FObjecthandles;
 
@@ -31,7 +31,7 @@ namespace LorlaRel.NDK
 			// Field order must match the stream: the count comes before the handle section, and
 			// the entry handles are read before model space and paper space, so reordering these
 			// calls misreads every later field.
-			readObjectHeader();rdr.fldBS( ref FObjectCount ) ;seekToHandles() ;rdr.fldH( ref ___null_object , 4) ;readXDicObjHandle(3) ;readVectorHandle( ref FObjecthandles , FObjectCount  , 2 ) ;rdr.fldH( ref FModelSpaceHandle , 3 ) ;rdr.fldH( ref FPaperSpaceHandle , 3 )  ;
+			readObjectHeader();rdr.fldBS( ref FObjectCount ) ;seekToHandles() ;rdr.fldH( ref nullHandle , 4) ;readXDicObjHandle(3) ;readVectorHandle( ref FObjecthandles , FObjectCount  , 2 ) ;rdr.fldH( ref FModelSpaceHandle , 3 ) ;rdr.fldH( ref FPaperSpaceHandle , 3 )  ;
 		}
 
 		/**

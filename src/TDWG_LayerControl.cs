@@ -20,14 +20,14 @@ namespace LorlaRel.NDK
 
 		private TDWG_ObjectRef[] FObjecthandles;
 
-		private TDWG_ObjectRef ___null_object;
+		private TDWG_ObjectRef nullHandle;
 
 		override public void ReadObject(
 		)
 		{
 			// The count is read before seeking to the handles because it sets how many entry
 			// handles the vector read takes. A zero count is passed through as is.
-			readObjectHeader();rdr.fldBS( ref FObjectCount ) ;seekToHandles() ;rdr.fldH( ref ___null_object , 4) ;readXDicObjHandle(3) ;readVectorHandle( ref FObjecthandles , FObjectCount  , 2 )  ;
+			readObjectHeader();rdr.fldBS( ref FObjectCount ) ;seekToHandles() ;rdr.fldH( ref nullHandle , 4) ;readXDicObjHandle(3) ;readVectorHandle( ref FObjecthandles , FObjectCount  , 2 )  ;
 		}
 
 		/**

@@ -20,7 +20,7 @@ namespace LorlaRel.NDK
 
 		private TDWG_ObjectRef[] FObjecthandles;
 
-		private TDWG_ObjectRef ___null_object;
+		private TDWG_ObjectRef nullHandle;
 
 		private TDWG_ObjectRef FByLayer;
 
@@ -31,7 +31,7 @@ namespace LorlaRel.NDK
 		{
 			// ByLayer and ByBlock follow the entry handles in the stream, so they must be read
 			// after the vector; moving them earlier shifts every handle.
-			readObjectHeader();rdr.fldBS( ref FObjectCount ) ;seekToHandles() ;rdr.fldH( ref ___null_object , 4) ;readXDicObjHandle(3) ;readVectorHandle( ref FObjecthandles , FObjectCount  , 2 ) ;rdr.fldH( ref FByLayer , 3 ) ;rdr.fldH( ref FByBlock , 3 )  ;
+			readObjectHeader();rdr.fldBS( ref FObjectCount ) ;seekToHandles() ;rdr.fldH( ref nullHandle , 4) ;readXDicObjHandle(3) ;readVectorHandle( ref FObjecthandles , FObjectCount  , 2 ) ;rdr.fldH( ref FByLayer , 3 ) ;rdr.fldH( ref FByBlock , 3 )  ;
 		}
 
 		/**

@@ -20,14 +20,14 @@ namespace LorlaRel.NDK
 
 		private TDWG_ObjectRef[] FShapeFileHandles;
 
-		private TDWG_ObjectRef ___null_object;
+		private TDWG_ObjectRef nullHandle;
 
 		override public void ReadObject(
 		)
 		{
 			// The count must be read first, since the handle vector length comes from it; the null
 			// handle and extension dictionary handle come before the entries.
-			readObjectHeader();rdr.fldBS( ref FObjectCount ) ;seekToHandles() ;rdr.fldH( ref ___null_object , 4) ;readXDicObjHandle(3) ;readVectorHandle( ref FShapeFileHandles , FObjectCount  , 2 )  ;
+			readObjectHeader();rdr.fldBS( ref FObjectCount ) ;seekToHandles() ;rdr.fldH( ref nullHandle , 4) ;readXDicObjHandle(3) ;readVectorHandle( ref FShapeFileHandles , FObjectCount  , 2 )  ;
 		}
 
 		/**
