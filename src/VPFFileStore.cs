@@ -607,10 +607,7 @@ namespace LorlaRel.NDK {
          */
         public string GetInfo()
         {
-            string result
-                = TableName + ": Feature type: " + TypeName + "\r\n";
-
-            return result;
+            return TableName + ": Feature type: " + TypeName + "\r\n";
         }
 
         /**
