@@ -78,13 +78,13 @@ namespace LorlaRel.NDK  {
 		/// Reads three integer point ids from a face text separated by single spaces, for example
 		/// "4 7 9" gives p1=4, p2=7, p3=9. Fewer than three tokens fails on indexing.
 		/// </summary>
-		private void processPnt1( String tlcnt, ref int p1, ref int p2, ref int p3 )	{
+		private void readFacePointIds( String faceText, ref int p1, ref int p2, ref int p3 )	{
 			int ofs ;
 			DRAROVEL_Tokenizer st = new DRAROVEL_Tokenizer() ;
 
 			try {
 				 ofs  = 0 ;
-				 st.Execute( tlcnt , new char [] { ' ' }) ;
+				 st.Execute( faceText , new char [] { ' ' }) ;
 				 p1 = LorlaRel.RTL.__Global.StrToInt( st.Result[ofs] ); ofs++ ;
 				 p2 = LorlaRel.RTL.__Global.StrToInt( st.Result[ofs] ); ofs++ ;
 				 p3 = LorlaRel.RTL.__Global.StrToInt( st.Result[ofs] );
@@ -485,7 +485,7 @@ namespace LorlaRel.NDK  {
 					for (i = 0; i < nCnt; i++)		{
 						shp.AddPart() ;
 						xmlNode= xmlNodes[i];
-						processPnt1( xmlNode.Text, ref p1, ref p2, ref p3 ) ;
+						readFacePointIds( xmlNode.Text, ref p1, ref p2, ref p3 ) ;
 						Object obj ;
 
 						// A face id with no matching point is skipped, so that part can have fewer
