@@ -169,7 +169,7 @@ namespace LorlaRel.NDK.WPF
             add
             {
                 // Handlers live in this element's routed handler store, not on __fwrap, and are
-                // reached only through __helpingdone.
+                // reached only through doHelp.
                 this.AddHandler(HelpEvent, value);
             }
             remove
@@ -181,7 +181,7 @@ namespace LorlaRel.NDK.WPF
         /// <inheritdoc/>
         public static System.Windows.RoutedEvent HelpEvent = null;
 
-        private void __helpingdone(object _sender, DRAROVEL_HelpEventArgs _e)
+        private void doHelp(object _sender, DRAROVEL_HelpEventArgs _e)
         {
             // Only the Name is carried over from the forms event arguments.
             DRAROVEL_HelpRoutedEventArgs args = new DRAROVEL_HelpRoutedEventArgs(_e.Name);
@@ -222,7 +222,7 @@ namespace LorlaRel.NDK.WPF
 
             // Bridges the forms Help event to the routed HelpEvent; without it Help handlers never
             // fire.
-            __fwrap.Help += new DRAROVEL_HelpEvent(__helpingdone);
+            __fwrap.Help += new DRAROVEL_HelpEvent(doHelp);
         }
         #endregion Constructors
 
