@@ -712,8 +712,7 @@ namespace LorlaRel.NDK.WinForms {
     /// </summary>
     private void onCreateOptionalControls()
     {
-        DRAROVEL_Control3D p = this;
-        if (p.GIS_Viewer == null || p.GIS_Viewer.Viewer3D == null)
+        if (GIS_Viewer == null || GIS_Viewer.Viewer3D == null)
             return;
 
         // The press time is the origin for both the debounce in onMouseMove and the quick-click
@@ -722,7 +721,7 @@ namespace LorlaRel.NDK.WinForms {
         FMoveDebounce = true;
         // LockUpdates here is paired with UnlockUpdates in onDestroyOptionalControls. Both return
         // early without a 3D viewer, so neither side runs in that case.
-        p.GIS_Viewer.Viewer3D.LockUpdates();
+        GIS_Viewer.Viewer3D.LockUpdates();
         tmMove.Enabled = true;
     }
 
@@ -732,8 +731,7 @@ namespace LorlaRel.NDK.WinForms {
     /// </summary>
     void onDestroyOptionalControls()
     {
-        DRAROVEL_Control3D p = this;
-        if (p.GIS_Viewer == null || p.GIS_Viewer.Viewer3D == null)
+        if (GIS_Viewer == null || GIS_Viewer.Viewer3D == null)
             return;
 
         tmMove.Enabled = false;
@@ -746,9 +744,9 @@ namespace LorlaRel.NDK.WinForms {
         // A release within 500 ms never reaches a timer step, so one full step is applied instead.
         // 8000 maps to d = 1.0, which means 15 degrees of rotation.
         if (e < 500)
-            p.onMoveAction(8000);
+            onMoveAction(8000);
 
-        p.GIS_Viewer.Viewer3D.UnlockUpdates();
+        GIS_Viewer.Viewer3D.UnlockUpdates();
     }
 
     /// <summary>
@@ -757,30 +755,29 @@ namespace LorlaRel.NDK.WinForms {
     /// </summary>
     private void onMoveAction(uint _tick)
     {
-        DRAROVEL_Control3D p = this;
         double d;
 
         d = (double)Math.Min(8000, (long)_tick) / 8000.0;
 
         // Only one of the mode actions runs. Zoom is then tried on every step, and it acts only
         // for the zoom button codes.
-        switch (p.Mode)
+        switch (Mode)
         {
             case DRAROVEL_Viewer3DMode.gis3DModeCameraPosition:
-                p.rotateCameraPosition(d);
+                rotateCameraPosition(d);
                 break;
             case DRAROVEL_Viewer3DMode.gis3DModeCameraXYZ:
-                p.moveCameraXYZ(d);
+                moveCameraXYZ(d);
                 break;
             case DRAROVEL_Viewer3DMode.gis3DModeCameraRotation:
-                p.rotateCameraRotation(d);
+                rotateCameraRotation(d);
                 break;
             case DRAROVEL_Viewer3DMode.gis3DModeSunPosition:
-                p.rotateSunPosition(d);
+                rotateSunPosition(d);
                 break;
         }
 
-        p.scaleZoom(d);
+        scaleZoom(d);
     }
 
     /// <summary>
@@ -789,9 +786,8 @@ namespace LorlaRel.NDK.WinForms {
     /// </summary>
     private void  onMouseMove(Object _sender, EventArgs _e)
     {
-        DRAROVEL_Control3D p = this;
 
-        if (p.GIS_Viewer.Viewer3D == null)
+        if (GIS_Viewer.Viewer3D == null)
           return;
 
         //debonce
@@ -810,7 +806,7 @@ namespace LorlaRel.NDK.WinForms {
           // The 500 ms dead time is removed, so stepping starts near zero. After 1500 ms held, the
           // tick is 1000 and d = 0.125. This value is never negative, because d >= 500 was checked
           // above.
-          p.onMoveAction(LorlaRel.RTL.__Global.GetTickCount() - FMouseLastMove - 500);
+          onMoveAction(LorlaRel.RTL.__Global.GetTickCount() - FMouseLastMove - 500);
         } finally {
           // Re-arm only while the hold is still active.
           if (FMoveDebounce)
@@ -824,32 +820,31 @@ namespace LorlaRel.NDK.WinForms {
     /// </summary>
     private void  btnModeMouseDown(Object _sender, MouseEventArgs _e)
     {
-        DRAROVEL_Control3D p = this;
 
         switch (FMode)
         {
             case DRAROVEL_Viewer3DMode.gis3DModeCameraPosition:
-                p.Mode = DRAROVEL_Viewer3DMode.gis3DModeCameraXYZ;
+                Mode = DRAROVEL_Viewer3DMode.gis3DModeCameraXYZ;
                 break;
 
             case DRAROVEL_Viewer3DMode.gis3DModeCameraXYZ:
-                p.Mode = DRAROVEL_Viewer3DMode.gis3DModeCameraRotation;
+                Mode = DRAROVEL_Viewer3DMode.gis3DModeCameraRotation;
                 break;
 
             case DRAROVEL_Viewer3DMode.gis3DModeCameraRotation:
-                p.Mode = DRAROVEL_Viewer3DMode.gis3DModeSunPosition;
+                Mode = DRAROVEL_Viewer3DMode.gis3DModeSunPosition;
                 break;
 
             case DRAROVEL_Viewer3DMode.gis3DModeSunPosition:
-                p.Mode = DRAROVEL_Viewer3DMode.gis3DModeCameraPosition;
+                Mode = DRAROVEL_Viewer3DMode.gis3DModeCameraPosition;
                 break;
 
             case DRAROVEL_Viewer3DMode.gis3DModeZoom:
-                p.Mode = DRAROVEL_Viewer3DMode.gis3DModeZoom;
+                Mode = DRAROVEL_Viewer3DMode.gis3DModeZoom;
                 break;
 
             default:
-                p.Mode = DRAROVEL_Viewer3DMode.gis3DModeCameraPosition;
+                Mode = DRAROVEL_Viewer3DMode.gis3DModeCameraPosition;
                 break;
         }
     }
@@ -860,98 +855,86 @@ namespace LorlaRel.NDK.WinForms {
     /// </summary>
     private void  btnModeMouseUp(Object _sender, MouseEventArgs _e)
     {
-        DRAROVEL_Control3D p = this;
 
         FSelectedMode = 2;
 
-        p.onCreateOptionalControls();
+        onCreateOptionalControls();
     }
 
     private void  btnModeMouseLeave(Object _sender, MouseEventArgs _e)
     {
-        DRAROVEL_Control3D p = this;
 
-        p.onDestroyOptionalControls();
+        onDestroyOptionalControls();
     }
 
     private void  btnZoomInMouseDown(Object _sender, MouseEventArgs _e)
     {
-        DRAROVEL_Control3D p = this;
 
         FSelectedMode = 0;
 
-        p.onCreateOptionalControls();
+        onCreateOptionalControls();
     }
 
     private void  btnZoomInMouseLeave(Object _sender, MouseEventArgs _e)
     {
-        DRAROVEL_Control3D p = this;
 
-        p.onDestroyOptionalControls();
+        onDestroyOptionalControls();
     }
 
     private void  btnZoomOutMouseDown(Object _sender, MouseEventArgs _e)
     {
-        DRAROVEL_Control3D p = this;
 
         FSelectedMode = 1;
 
-        p.onCreateOptionalControls();
+        onCreateOptionalControls();
     }
 
     private void  btnZoomOutMouseLeave(Object _sender, MouseEventArgs _e)
     {
-        DRAROVEL_Control3D p = this;
 
-        p.onDestroyOptionalControls();
+        onDestroyOptionalControls();
     }
 
     private void  btnForwardMouseDown(Object _sender, MouseEventArgs _e)
     {
-        DRAROVEL_Control3D p = this;
 
         FSelectedMode = 3;
 
-        p.onCreateOptionalControls();
+        onCreateOptionalControls();
     }
 
     private void  btnForwardMouseLeave(Object _sender, MouseEventArgs _e)
     {
-        DRAROVEL_Control3D p = this;
 
-        p.onDestroyOptionalControls();
+        onDestroyOptionalControls();
     }
 
     private void  btnCenterMouseDown(Object _sender, MouseEventArgs _e)
     {
-        DRAROVEL_Control3D p = this;
 
         FSelectedMode = 4;
 
-        p.onCreateOptionalControls();
+        onCreateOptionalControls();
     }
 
     private void  btnCenterMouseLeave(Object _sender, MouseEventArgs _e)
     {
-        DRAROVEL_Control3D p = this;
 
-        p.onDestroyOptionalControls();
+        onDestroyOptionalControls();
     }
 
     private void  btnDownMouseDown(Object _sender, MouseEventArgs _e)
     {
-        DRAROVEL_Control3D p = this;
 
         FSelectedMode = 5;
 
-        p.onCreateOptionalControls();
+        onCreateOptionalControls();
     }
 
     private void  btnDownMouseLeave(Object _sender, MouseEventArgs _e)
     {
-        DRAROVEL_Control3D p = this;
 
-        p.onDestroyOptionalControls();
+        onDestroyOptionalControls();
     }
 
     /// <summary>
@@ -960,12 +943,11 @@ namespace LorlaRel.NDK.WinForms {
     /// </summary>
     private void  onChangeReference(Object _sender, EventArgs _e)
     {
-        DRAROVEL_Control3D p = this;
 
-        if (p.GIS_Viewer == null)
+        if (GIS_Viewer == null)
           return;
 
-        if (p.GIS_Viewer.Viewer3D == null)
+        if (GIS_Viewer.Viewer3D == null)
           return;
 
         if (FUpdating > 0)
@@ -976,38 +958,37 @@ namespace LorlaRel.NDK.WinForms {
         switch (cbOffset.SelectedIndex)
         {
             case 0:
-                p.GIS_Viewer.Viewer3D.ReferencePointMode = DRAROVEL_Viewer3DReferenceMode.gis3DReferenceBase;
+                GIS_Viewer.Viewer3D.ReferencePointMode = DRAROVEL_Viewer3DReferenceMode.gis3DReferenceBase;
                 break;
 
             case 1:
-                p.GIS_Viewer.Viewer3D.ReferencePointMode = DRAROVEL_Viewer3DReferenceMode.gis3DReferenceZero;
+                GIS_Viewer.Viewer3D.ReferencePointMode = DRAROVEL_Viewer3DReferenceMode.gis3DReferenceZero;
                 break;
 
             case 2:
-                p.GIS_Viewer.Viewer3D.ReferencePointMode = DRAROVEL_Viewer3DReferenceMode.gis3DReferenceLowest;
+                GIS_Viewer.Viewer3D.ReferencePointMode = DRAROVEL_Viewer3DReferenceMode.gis3DReferenceLowest;
                 break;
 
             case 3:
-                p.GIS_Viewer.Viewer3D.ReferencePointMode = DRAROVEL_Viewer3DReferenceMode.gis3DReferenceHighest;
+                GIS_Viewer.Viewer3D.ReferencePointMode = DRAROVEL_Viewer3DReferenceMode.gis3DReferenceHighest;
                 break;
 
             case 4:
-                p.GIS_Viewer.Viewer3D.ReferencePointMode = DRAROVEL_Viewer3DReferenceMode.gis3DReferenceOnDem;
+                GIS_Viewer.Viewer3D.ReferencePointMode = DRAROVEL_Viewer3DReferenceMode.gis3DReferenceOnDem;
                 break;
             case 5:
-              p.GIS_Viewer.Viewer3D.ReferencePointMode = DRAROVEL_Viewer3DReferenceMode.gis3DReferenceFlyOnDem;
+              GIS_Viewer.Viewer3D.ReferencePointMode = DRAROVEL_Viewer3DReferenceMode.gis3DReferenceFlyOnDem;
               break;
         }
     }
 
     private void  onChangeOffset(Object _sender, EventArgs _e)
     {
-        DRAROVEL_Control3D p = this;
 
-        if (p.GIS_Viewer == null)
+        if (GIS_Viewer == null)
           return;
 
-        if (p.GIS_Viewer.Viewer3D == null)
+        if (GIS_Viewer.Viewer3D == null)
           return;
 
         if (FUpdating > 0)
@@ -1017,7 +998,7 @@ namespace LorlaRel.NDK.WinForms {
         if (!eOffset.Valid())
           return;
 
-        p.GIS_Viewer.Viewer3D.ReferencePointOffset = eOffset.Value;
+        GIS_Viewer.Viewer3D.ReferencePointOffset = eOffset.Value;
     }
 
     /// <summary>
@@ -1026,25 +1007,23 @@ namespace LorlaRel.NDK.WinForms {
     /// </summary>
     private void  onChangeShowLights(Object _sender, EventArgs _e)
     {
-        DRAROVEL_Control3D p = this;
 
-        if (p.GIS_Viewer == null)
+        if (GIS_Viewer == null)
           return;
 
-        if (p.GIS_Viewer.Viewer3D == null)
+        if (GIS_Viewer.Viewer3D == null)
           return;
 
-        p.GIS_Viewer.Viewer3D.ShowLights = cbShowLights.Checked;
+        GIS_Viewer.Viewer3D.ShowLights = cbShowLights.Checked;
     }
 
     private void  onChangeShadow(Object _sender, EventArgs _e)
     {
-        DRAROVEL_Control3D p = this;
 
-        if (p.GIS_Viewer == null)
+        if (GIS_Viewer == null)
           return;
 
-        if (p.GIS_Viewer.Viewer3D == null)
+        if (GIS_Viewer.Viewer3D == null)
           return;
 
         if (FUpdating > 0)
@@ -1055,61 +1034,57 @@ namespace LorlaRel.NDK.WinForms {
 
         // The editor shows intensity, and the viewer stores its complement. An entry of 30 becomes
         // ShadowsLevel 70.
-        p.GIS_Viewer.Viewer3D.ShadowsLevel = (int)LorlaRel.RTL.__Global.Round(100 - sdsrcDemContours.Value);
+        GIS_Viewer.Viewer3D.ShadowsLevel = (int)LorlaRel.RTL.__Global.Round(100 - sdsrcDemContours.Value);
     }
 
     private void  onChangeShowBasePlane(Object _sender, EventArgs _e)
     {
-        DRAROVEL_Control3D p = this;
 
-        if (p.GIS_Viewer == null)
+        if (GIS_Viewer == null)
           return;
 
-        if (p.GIS_Viewer.Viewer3D == null)
+        if (GIS_Viewer.Viewer3D == null)
           return;
 
         // BasePlane is read, modified and then assigned back as a whole, so the viewer's setter
         // receives the change.
         DRAROVEL_Viewer3DBasePlane o;
-        o = p.GIS_Viewer.Viewer3D.BasePlane;
+        o = GIS_Viewer.Viewer3D.BasePlane;
         o.Active = cbShowBasePlane.Checked;
-        p.GIS_Viewer.Viewer3D.BasePlane = o;
+        GIS_Viewer.Viewer3D.BasePlane = o;
     }
 
     private void  onChangeShowWireframe(Object _sender, EventArgs _e)
     {
-        DRAROVEL_Control3D p = this;
 
-        if (p.GIS_Viewer == null)
+        if (GIS_Viewer == null)
           return;
 
-        if (p.GIS_Viewer.Viewer3D == null)
+        if (GIS_Viewer.Viewer3D == null)
           return;
 
-        p.GIS_Viewer.Viewer3D.ShowWireframe = cbShowWireframe.Checked;
+        GIS_Viewer.Viewer3D.ShowWireframe = cbShowWireframe.Checked;
     }
 
     private void  onChangeShowVectorEdges(Object _sender, EventArgs _e)
     {
-        DRAROVEL_Control3D p = this;
 
-        if (p.GIS_Viewer == null)
+        if (GIS_Viewer == null)
           return;
 
-        if (p.GIS_Viewer.Viewer3D == null)
+        if (GIS_Viewer.Viewer3D == null)
           return;
 
-        p.GIS_Viewer.Viewer3D.ShowVectorEdges = cbShowEdges.Checked;
+        GIS_Viewer.Viewer3D.ShowVectorEdges = cbShowEdges.Checked;
     }
 
     private void  onChangeScaleZ(Object _sender, EventArgs _e)
     {
-        DRAROVEL_Control3D p = this;
 
-        if (p.GIS_Viewer == null)
+        if (GIS_Viewer == null)
           return;
 
-        if (p.GIS_Viewer.Viewer3D == null)
+        if (GIS_Viewer.Viewer3D == null)
           return;
 
         if (FUpdating > 0)
@@ -1120,17 +1095,16 @@ namespace LorlaRel.NDK.WinForms {
 
         // The editor shows a percentage. 150 becomes a scale of 1.5, matching the *100 in
         // doOnUpdate.
-        p.GIS_Viewer.Viewer3D.ScaleZ = ebScaleZ.Value / 100;
+        GIS_Viewer.Viewer3D.ScaleZ = ebScaleZ.Value / 100;
     }
 
     private void  onChangeScaleM(Object _sender,EventArgs _e)
     {
-        DRAROVEL_Control3D p = this;
 
-        if (p.GIS_Viewer == null)
+        if (GIS_Viewer == null)
           return;
 
-        if (p.GIS_Viewer.Viewer3D == null)
+        if (GIS_Viewer.Viewer3D == null)
           return;
 
         if (FUpdating > 0)
@@ -1139,17 +1113,16 @@ namespace LorlaRel.NDK.WinForms {
         if (!ebScaleM.Valid())
           return;
 
-        p.GIS_Viewer.Viewer3D.ScaleM = ebScaleM.Value / 100;
+        GIS_Viewer.Viewer3D.ScaleM = ebScaleM.Value / 100;
     }
 
     private void  onChangeFloodLevel(Object _sender, EventArgs _e)
     {
-        DRAROVEL_Control3D p = this;
 
-        if (p.GIS_Viewer == null)
+        if (GIS_Viewer == null)
           return;
 
-        if (p.GIS_Viewer.Viewer3D == null)
+        if (GIS_Viewer.Viewer3D == null)
           return;
 
         if (FUpdating > 0)
@@ -1160,20 +1133,19 @@ namespace LorlaRel.NDK.WinForms {
 
         // Flood is written back whole, with both the active flag and the level. The check box
         // state is only sent when the level text is valid.
-        DRAROVEL_Viewer3DFlood f = p.GIS_Viewer.Viewer3D.Flood;
+        DRAROVEL_Viewer3DFlood f = GIS_Viewer.Viewer3D.Flood;
         f.Active = cbFloodActive.Checked;
         f.Level = ebFloodLevel.Value;
-        p.GIS_Viewer.Viewer3D.Flood = f;
+        GIS_Viewer.Viewer3D.Flood = f;
     }
 
     private void  onChangeDemWalls(Object _sender, EventArgs _e)
     {
-        DRAROVEL_Control3D p = this;
 
-        if (p.GIS_Viewer == null)
+        if (GIS_Viewer == null)
           return;
 
-        if (p.GIS_Viewer.Viewer3D == null)
+        if (GIS_Viewer.Viewer3D == null)
           return;
 
         if (FUpdating > 0)
@@ -1183,18 +1155,18 @@ namespace LorlaRel.NDK.WinForms {
         switch (cbsrcDemContours.SelectedIndex)
         {
             case 0:
-                p.GIS_Viewer.Viewer3D.DemWalls = DRAROVEL_Viewer3DDemWall.gis3DDemWallInvisible;
+                GIS_Viewer.Viewer3D.DemWalls = DRAROVEL_Viewer3DDemWall.gis3DDemWallInvisible;
                 break;
 
             case 1:
-                p.GIS_Viewer.Viewer3D.DemWalls = DRAROVEL_Viewer3DDemWall.gis3DDemWallSolid;
+                GIS_Viewer.Viewer3D.DemWalls = DRAROVEL_Viewer3DDemWall.gis3DDemWallSolid;
                 break;
 
             case 2:
-                p.GIS_Viewer.Viewer3D.DemWalls = DRAROVEL_Viewer3DDemWall.gis3DDemWallTexture;
+                GIS_Viewer.Viewer3D.DemWalls = DRAROVEL_Viewer3DDemWall.gis3DDemWallTexture;
                 break;
         }
-        p.GIS_Viewer.Viewer3D.Update();
+        GIS_Viewer.Viewer3D.Update();
     }
 
     /// <summary>
@@ -1203,19 +1175,18 @@ namespace LorlaRel.NDK.WinForms {
     /// </summary>
     private void  eSunKeyDown(Object _sender, KeyEventArgs _e)
     {
-        DRAROVEL_Control3D p = this;
 
         DRAROVEL_Point3D pt;
         if (_e.KeyValue != (int)System.Windows.Forms.Keys.Enter)
           return;
 
-        if (p.GIS_Viewer == null || p.GIS_Viewer.Viewer3D == null)
+        if (GIS_Viewer == null || GIS_Viewer.Viewer3D == null)
           return;
 
-        switch (p.Mode)
+        switch (Mode)
         {
             case DRAROVEL_Viewer3DMode.gis3DModeCameraPosition:
-                pt = p.GIS_Viewer.Viewer3D.CameraPosition;
+                pt = GIS_Viewer.Viewer3D.CameraPosition;
 				// A field that fails to parse turns red, and the method returns before the point
 				// is assigned, so nothing changes in the viewer. Earlier fields already turned
 				// black stay black.
@@ -1240,12 +1211,12 @@ namespace LorlaRel.NDK.WinForms {
 					ebVertical.ForeColor = System.Drawing.Color.Red;
 					return;
 				}
-				p.GIS_Viewer.Viewer3D.CameraPosition = pt;
+				GIS_Viewer.Viewer3D.CameraPosition = pt;
 
                 break;
 
             case DRAROVEL_Viewer3DMode.gis3DModeCameraXYZ:
-                pt = p.GIS_Viewer.Viewer3D.CameraPositionEx;
+                pt = GIS_Viewer.Viewer3D.CameraPositionEx;
 				try{
 					pt.X = LorlaRel.RTL.__Global.StrToFloat(ebHeader.Text);
 					ebHeader.ForeColor = System.Drawing.Color.Black;
@@ -1267,12 +1238,12 @@ namespace LorlaRel.NDK.WinForms {
 					ebVertical.ForeColor = System.Drawing.Color.Red;
 					return;
 				}
-				p.GIS_Viewer.Viewer3D.CameraPositionEx = pt;
+				GIS_Viewer.Viewer3D.CameraPositionEx = pt;
 
                 break;
 
             case DRAROVEL_Viewer3DMode.gis3DModeCameraRotation:
-                pt = p.GIS_Viewer.Viewer3D.CameraRotation;
+                pt = GIS_Viewer.Viewer3D.CameraRotation;
 				try{
 					pt.X = LorlaRel.RTL.__Global.DegToRad(LorlaRel.RTL.__Global.StrToFloat(ebHeader.Text));
 					ebHeader.ForeColor = System.Drawing.Color.Black;
@@ -1296,14 +1267,14 @@ namespace LorlaRel.NDK.WinForms {
 					ebVertical.ForeColor = System.Drawing.Color.Red;
 					return;
 				}
-				p.GIS_Viewer.Viewer3D.CameraRotation = pt;
+				GIS_Viewer.Viewer3D.CameraRotation = pt;
 
                 break;
 
             case DRAROVEL_Viewer3DMode.gis3DModeSunPosition:
                 // The sun is a 2D value, so it is widened to 3D for editing and narrowed again
                 // when written back. Z is ignored.
-                pt = LorlaRel.NDK.__Global.GisPoint3DFrom2D(p.GIS_Viewer.Viewer3D.SunPosition);
+                pt = LorlaRel.NDK.__Global.GisPoint3DFrom2D(GIS_Viewer.Viewer3D.SunPosition);
 				try{
 					pt.X = LorlaRel.RTL.__Global.DegToRad(LorlaRel.RTL.__Global.StrToFloat(ebHeader.Text));
 					ebHeader.ForeColor = System.Drawing.Color.Black;
@@ -1318,7 +1289,7 @@ namespace LorlaRel.NDK.WinForms {
 					ebHorizontal.ForeColor = System.Drawing.Color.Red;
 					return;
 				}
-				p.GIS_Viewer.Viewer3D.SunPosition = LorlaRel.NDK.__Global.GisPoint2DFrom3D(pt);
+				GIS_Viewer.Viewer3D.SunPosition = LorlaRel.NDK.__Global.GisPoint2DFrom3D(pt);
 
                 break;
         }
@@ -1332,12 +1303,11 @@ namespace LorlaRel.NDK.WinForms {
       Object _sender,
       EventArgs _e
     ) {
-      DRAROVEL_Control3D p = this;
 
-      if (p.GIS_Viewer == null)
+      if (GIS_Viewer == null)
           return;
 
-      if( p.GIS_Viewer.Viewer3D == null )
+      if( GIS_Viewer.Viewer3D == null )
         return ;
 
       // The counter is decremented in finally, so an exception cannot leave the handlers
@@ -1349,7 +1319,7 @@ namespace LorlaRel.NDK.WinForms {
 
         switch( FMode ) {
           case DRAROVEL_Viewer3DMode.gis3DModeCameraPosition :
-            pt =  p.GIS_Viewer.Viewer3D.CameraPosition  ;
+            pt =  GIS_Viewer.Viewer3D.CameraPosition  ;
             // Shown with two decimals. Angles are shown in degrees, for example 0.5236 rad becomes
             // 30.00.
             ebHeader.Text     = LorlaRel.RTL.__Global.Format("%.2f",
@@ -1360,13 +1330,13 @@ namespace LorlaRel.NDK.WinForms {
                                           new object[]{pt.Z});
             break;
           case DRAROVEL_Viewer3DMode.gis3DModeCameraXYZ      :
-            pt =  p.GIS_Viewer.Viewer3D.CameraPositionEx  ;
+            pt =  GIS_Viewer.Viewer3D.CameraPositionEx  ;
             ebHeader.Text     = LorlaRel.RTL.__Global.Format("%.2f",new object[]{ pt.X});
             ebHorizontal.Text = LorlaRel.RTL.__Global.Format("%.2f",new object[]{ pt.Y});
             ebVertical.Text   = LorlaRel.RTL.__Global.Format("%.2f",new object[]{ pt.Z});
             break;
           case DRAROVEL_Viewer3DMode.gis3DModeCameraRotation :
-            pt =  p.GIS_Viewer.Viewer3D.CameraRotation  ;
+            pt =  GIS_Viewer.Viewer3D.CameraRotation  ;
             ebHeader.Text     = LorlaRel.RTL.__Global.Format("%.2f",
                                           new object[]{LorlaRel.RTL.__Global.RadToDeg(pt.X)});
             ebHorizontal.Text = LorlaRel.RTL.__Global.Format("%.2f",
@@ -1375,7 +1345,7 @@ namespace LorlaRel.NDK.WinForms {
                                           new object[]{ LorlaRel.RTL.__Global.RadToDeg(pt.Z)});
             break;
           case DRAROVEL_Viewer3DMode.gis3DModeSunPosition    :
-            pt =  LorlaRel.NDK.__Global.GisPoint3DFrom2D(p.GIS_Viewer.Viewer3D.SunPosition)  ;
+            pt =  LorlaRel.NDK.__Global.GisPoint3DFrom2D(GIS_Viewer.Viewer3D.SunPosition)  ;
             ebHeader.Text     = LorlaRel.RTL.__Global.Format("%.2f",
                                           new object[]{ LorlaRel.RTL.__Global.RadToDeg(pt.X)});
             ebHorizontal.Text = LorlaRel.RTL.__Global.Format("%.2f",
@@ -1385,7 +1355,7 @@ namespace LorlaRel.NDK.WinForms {
 
         // This is the reverse of onChangeReference. A mode with no case leaves the previous
         // selection.
-        switch(p.GIS_Viewer.Viewer3D.ReferencePointMode)
+        switch(GIS_Viewer.Viewer3D.ReferencePointMode)
         {
             case DRAROVEL_Viewer3DReferenceMode.gis3DReferenceBase:
                 cbOffset.SelectedIndex = 0;
@@ -1413,23 +1383,23 @@ namespace LorlaRel.NDK.WinForms {
         }
 
         eOffset.Value           =
-            p.GIS_Viewer.Viewer3D.ReferencePointOffset;
+            GIS_Viewer.Viewer3D.ReferencePointOffset;
         cbShowLights.Checked     =
-            p.GIS_Viewer.Viewer3D.ShowLights;
+            GIS_Viewer.Viewer3D.ShowLights;
         sdsrcDemContours.Value   =
-            100 - p.GIS_Viewer.Viewer3D.ShadowsLevel;
+            100 - GIS_Viewer.Viewer3D.ShadowsLevel;
         cbShowBasePlane.Checked  =
-            p.GIS_Viewer.Viewer3D.BasePlane.Active;
+            GIS_Viewer.Viewer3D.BasePlane.Active;
         cbShowWireframe.Checked  =
-            p.GIS_Viewer.Viewer3D.ShowWireframe;
+            GIS_Viewer.Viewer3D.ShowWireframe;
         cbShowEdges.Checked      =
-            p.GIS_Viewer.Viewer3D.ShowVectorEdges;
+            GIS_Viewer.Viewer3D.ShowVectorEdges;
         // The viewer scales are shown as rounded percentages. 1.234 shows as 123, so very small
         // changes are lost on display.
         ebScaleZ.Value           =
-            LorlaRel.RTL.__Global.Round( p.GIS_Viewer.Viewer3D.ScaleZ * 100 );
+            LorlaRel.RTL.__Global.Round( GIS_Viewer.Viewer3D.ScaleZ * 100 );
         ebScaleM.Value           =
-            LorlaRel.RTL.__Global.Round( p.GIS_Viewer.Viewer3D.ScaleM * 100 );
+            LorlaRel.RTL.__Global.Round( GIS_Viewer.Viewer3D.ScaleM * 100 );
 
         // A full refresh clears any red error colour left by eSunKeyDown.
         ebHeader.ForeColor = System.Drawing.Color.Black;
@@ -1437,14 +1407,14 @@ namespace LorlaRel.NDK.WinForms {
         ebVertical.ForeColor = System.Drawing.Color.Black;
 
         cbFloodActive.Checked    =
-            p.GIS_Viewer.Viewer3D.Flood.Active;
+            GIS_Viewer.Viewer3D.Flood.Active;
 
         // The level is only assigned when it differs from the editor's current value.
-        if (ebFloodLevel.Value != p.GIS_Viewer.Viewer3D.Flood.Level)
+        if (ebFloodLevel.Value != GIS_Viewer.Viewer3D.Flood.Level)
             ebFloodLevel.Value   =
-                p.GIS_Viewer.Viewer3D.Flood.Level;
+                GIS_Viewer.Viewer3D.Flood.Level;
 
-        switch( p.GIS_Viewer.Viewer3D.DemWalls ) {
+        switch( GIS_Viewer.Viewer3D.DemWalls ) {
           case DRAROVEL_Viewer3DDemWall.gis3DDemWallTexture  :
             cbsrcDemContours.SelectedIndex  = 2;
             break;
@@ -1468,7 +1438,6 @@ namespace LorlaRel.NDK.WinForms {
       Object _context
     ) {
       // Receives viewer notifications.
-      DRAROVEL_Control3D p = this;
 
       switch( _event ) {
         // On Undefined the reference is dropped without calling UnSubscribe.
@@ -1477,7 +1446,7 @@ namespace LorlaRel.NDK.WinForms {
           break;
         case (int)DRAROVEL_ViewerEventType.Change3D   :
           // The panel is enabled only while the viewer is in 3D view.
-          p.Enabled = p.GIS_Viewer.View3D ;
+          Enabled = GIS_Viewer.View3D ;
           doOnUpdate( _sender, EventArgs.Empty ) ;
           break ;
       }
@@ -1491,8 +1460,7 @@ namespace LorlaRel.NDK.WinForms {
         return FAutoSize ;
       }
       set {
-        DRAROVEL_Control3D p = this;
-        p.onAutoSize( value ) ;
+        onAutoSize( value ) ;
       }
     }
 
@@ -1504,8 +1472,7 @@ namespace LorlaRel.NDK.WinForms {
         return FMode ;
       }
       set {
-        DRAROVEL_Control3D p = this;
-        p.OnChangeMode( value )    ;
+        OnChangeMode( value )    ;
       }
     }
 
@@ -1517,8 +1484,7 @@ namespace LorlaRel.NDK.WinForms {
         return FOptions ;
       }
       set {
-        DRAROVEL_Control3D p = this;
-        p.onChangeOptions( value );
+        onChangeOptions( value );
       }
     }
 
@@ -1530,8 +1496,7 @@ namespace LorlaRel.NDK.WinForms {
         return FViewer ;
       }
       set {
-        DRAROVEL_Control3D p = this;
-        p.assignGIS_Viewer( value );
+        assignGIS_Viewer( value );
       }
     }
 
@@ -1541,7 +1506,6 @@ namespace LorlaRel.NDK.WinForms {
     /// </summary>
     private void rotateCameraPosition(double d)
     {
-        DRAROVEL_Control3D p = this;
 
         // 15 degrees is about 0.2618 rad. With d = 0.5 the step is about 0.1309 rad.
         const double rd15 = 15 * Math.PI / 180;
@@ -1550,7 +1514,7 @@ namespace LorlaRel.NDK.WinForms {
 
         delta = d * rd15;
 
-        a = p.GIS_Viewer.Viewer3D.CameraPosition;
+        a = GIS_Viewer.Viewer3D.CameraPosition;
 
         switch (FSelectedMode)
         {
@@ -1570,7 +1534,7 @@ namespace LorlaRel.NDK.WinForms {
                 a.X = a.X - delta;
                 break;
         }
-        p.GIS_Viewer.Viewer3D.CameraPosition = a;
+        GIS_Viewer.Viewer3D.CameraPosition = a;
     }
 
     /// <summary>
@@ -1579,11 +1543,10 @@ namespace LorlaRel.NDK.WinForms {
     /// </summary>
     private void moveCameraXYZ(double d)
     {
-        DRAROVEL_Control3D p = this;
-        double rr = d * p.GIS_Viewer.Viewer3D.PixelSize.X * p.GIS_Viewer.Width / 10;
+        double rr = d * GIS_Viewer.Viewer3D.PixelSize.X * GIS_Viewer.Width / 10;
 
         DRAROVEL_Point3D a;
-        a = p.GIS_Viewer.Viewer3D.CameraPositionEx;
+        a = GIS_Viewer.Viewer3D.CameraPositionEx;
 
         switch (FSelectedMode)
         {
@@ -1603,7 +1566,7 @@ namespace LorlaRel.NDK.WinForms {
                 a.Y = a.Y - rr;
                 break;
         }
-        p.GIS_Viewer.Viewer3D.CameraPositionEx = a;
+        GIS_Viewer.Viewer3D.CameraPositionEx = a;
     }
 
     /// <summary>
@@ -1612,7 +1575,6 @@ namespace LorlaRel.NDK.WinForms {
     /// </summary>
     private void rotateCameraRotation(double d)
     {
-        DRAROVEL_Control3D p = this;
 
         const double rd15 = 15 * Math.PI / 180;
         double delta;
@@ -1620,7 +1582,7 @@ namespace LorlaRel.NDK.WinForms {
 
         delta = d * rd15;
 
-        a = p.GIS_Viewer.Viewer3D.CameraRotation;
+        a = GIS_Viewer.Viewer3D.CameraRotation;
 
         switch (FSelectedMode)
         {
@@ -1640,7 +1602,7 @@ namespace LorlaRel.NDK.WinForms {
                 a.X = a.X - delta;
                 break;
         }
-        p.GIS_Viewer.Viewer3D.CameraRotation = a;
+        GIS_Viewer.Viewer3D.CameraRotation = a;
     }
 
     /// <summary>
@@ -1648,7 +1610,6 @@ namespace LorlaRel.NDK.WinForms {
     /// </summary>
     private void rotateSunPosition(double d)
     {
-        DRAROVEL_Control3D p = this;
 
         const double rd15 = 15 * Math.PI / 180;
         double o;
@@ -1657,7 +1618,7 @@ namespace LorlaRel.NDK.WinForms {
 
         o = d * rd15;
 
-        a = p.GIS_Viewer.Viewer3D.SunPosition;
+        a = GIS_Viewer.Viewer3D.SunPosition;
 
         switch (FSelectedMode)
         {
@@ -1677,7 +1638,7 @@ namespace LorlaRel.NDK.WinForms {
                 a.X -= o;
                 break;
         }
-        p.GIS_Viewer.Viewer3D.SunPosition = a;
+        GIS_Viewer.Viewer3D.SunPosition = a;
     }
 
     /// <summary>
@@ -1686,7 +1647,6 @@ namespace LorlaRel.NDK.WinForms {
     /// </summary>
     private void scaleZoom(double d)
     {
-        DRAROVEL_Control3D p = this;
         const double rr = 1 / 2.0;
 
         bool cp;
@@ -1695,7 +1655,7 @@ namespace LorlaRel.NDK.WinForms {
 
         cp = false;
         d1 = d * rr;
-        pt1 = p.GIS_Viewer.Viewer3D.CameraPosition;
+        pt1 = GIS_Viewer.Viewer3D.CameraPosition;
 
         // FSelectedMode is reused as a T_op value. Only codes matching opPlus or opMinus change
         // the camera, and all other codes write nothing.
@@ -1715,7 +1675,7 @@ namespace LorlaRel.NDK.WinForms {
         // Write back only when zooming, so pressing other buttons does not reassign the camera
         // position.
         if (cp)
-            p.GIS_Viewer.Viewer3D.CameraPosition = pt1;
+            GIS_Viewer.Viewer3D.CameraPosition = pt1;
     }
     }
 }

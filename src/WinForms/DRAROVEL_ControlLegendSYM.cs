@@ -346,15 +346,13 @@ namespace LorlaRel.NDK.WinForms
                                         EventArgs                       e
 								    )
 		{
-			DRAROVEL_ControlLegendSYM self = this;
-			self.setSymbol(null);
+			setSymbol(null);
 		}
 
 		private void doBtnFontClick(	object                          sender,
 										EventArgs                       e
 									)
 		{
-			DRAROVEL_ControlLegendSYM self = this;
 		    var fnt = new DRAROVEL_ControlLegendFNT();
 			try
 			{
@@ -385,21 +383,20 @@ namespace LorlaRel.NDK.WinForms
 										EventArgs                       e
 									)
 		{
-			DRAROVEL_ControlLegendSYM self = this;
 			// Only non-font symbols name a file, so only those pre-fill the open dialog.
 			if ( vSymbol != null && !(vSymbol is DRAROVEL_SymbolFont) )
-				self.dlgFile.FileName = self.NameOnlyGet(vSymbol.Name);
+				dlgFile.FileName = NameOnlyGet(vSymbol.Name);
 			else
-				self.dlgFile.FileName = "";
+				dlgFile.FileName = "";
 
 			if ( dlgFile.ShowDialog() == DialogResult.OK )
 			{
                 // Prepare decides the symbol type and the checkbox state. SymbolLoad then prepares
                 // it again, this time honouring the transparency setting.
-                self.setSymbol(__Global.SymbolList().Prepare(dlgFile.FileName));
+                setSymbol(__Global.SymbolList().Prepare(dlgFile.FileName));
                 if ( !chkTransparent.Enabled )
                     chkTransparent.Checked = false;
-				self.SymbolLoad(dlgFile.FileName);
+				SymbolLoad(dlgFile.FileName);
 			}
 		}
 
@@ -479,9 +476,8 @@ namespace LorlaRel.NDK.WinForms
 									string path
 							   )
 		{
-			DRAROVEL_ControlLegendSYM self = this;
 			string s;
-			s = self.NameOnlyGet(path);
+			s = NameOnlyGet(path);
 		    // The transparent variant is prepared as a separate symbol whose name is the base name
 		    // plus s_TRANSPARENT.
 		    if ( chkTransparent.Checked )
@@ -491,7 +487,7 @@ namespace LorlaRel.NDK.WinForms
 
 			viewer.Visible             = vSymbol!=null;
 
-			self.LegendRepaint();
+			LegendRepaint();
 		}
 #endregion
 #region public
@@ -526,7 +522,6 @@ namespace LorlaRel.NDK.WinForms
 									DRAROVEL_HelpEvent _onhelp
 								   )
 		{
-			DRAROVEL_ControlLegendSYM self = this;
 			pOnHelp = _onhelp;
 
 			// The Help button appears only when a help callback is supplied. F1 does nothing
@@ -534,8 +529,8 @@ namespace LorlaRel.NDK.WinForms
 			btnHelp.Visible     = pOnHelp != null;
 
 			// setSymbol runs before the type test below, because that test reads vSymbol.
-			self.setSymbol(__Global.SymbolList().Prepare(_name));
-			self.LegendRepaint();
+			setSymbol(__Global.SymbolList().Prepare(_name));
+			LegendRepaint();
 
 			// The checkbox reflects the incoming name only for pictures. Pos > 0 means the suffix
 			// was found anywhere in _name. Setting Checked from code does not raise Click, so no

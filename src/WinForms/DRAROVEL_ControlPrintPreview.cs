@@ -139,8 +139,7 @@ namespace LorlaRel.NDK.WinForms
     public void Print()
     {
       // Printing is delegated to the linked viewer, so GIS_Viewer must be set first.
-      DRAROVEL_ControlPrintPreviewSimple self = this as DRAROVEL_ControlPrintPreviewSimple;
-      self.GIS_Viewer.Print() ;
+      GIS_Viewer.Print() ;
     }
 
     /// <summary>
@@ -162,8 +161,7 @@ namespace LorlaRel.NDK.WinForms
     public bool IsPrinter
     {
       get {
-        DRAROVEL_ControlPrintPreviewSimple self = this as DRAROVEL_ControlPrintPreviewSimple;
-        return self.isPrinter() ;
+        return isPrinter() ;
       }
     }
 
@@ -436,8 +434,7 @@ namespace LorlaRel.NDK.WinForms
     public bool IsPrinter
     {
       get {
-        DRAROVEL_ControlPrintPreview self = this as DRAROVEL_ControlPrintPreview;
-        return self.isPrinter() ;
+        return isPrinter() ;
       }
     }
 

@@ -34,9 +34,8 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual BorderStyle getBorderStyle()
 		{
-			DRAROVEL_SpinEdit obj = this;
 			BorderStyle result;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				result = oUpDown.BorderStyle;
 			}
@@ -65,9 +64,8 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual Color getBackColor()
 		{
-			DRAROVEL_SpinEdit obj = this;
 			Color result;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				result = oUpDown.BackColor;
 			}
@@ -103,9 +101,8 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual Font getFont()
 		{
-			DRAROVEL_SpinEdit obj = this;
 			Font result;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				result = oUpDown.Font;
 			}
@@ -125,9 +122,8 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual Color getForeColor()
 		{
-			DRAROVEL_SpinEdit obj = this;
 			Color result;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				result = oUpDown.ForeColor;
 			}
@@ -157,9 +153,8 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual ImeMode getImeMode()
 		{
-			DRAROVEL_SpinEdit obj = this;
 			ImeMode result;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				result = oUpDown.ImeMode;
 			}
@@ -188,9 +183,8 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual ContextMenu getContextMenu()
 		{
-			DRAROVEL_SpinEdit obj = this;
 			ContextMenu result;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				result = oUpDown.ContextMenu;
 			}
@@ -209,9 +203,8 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual bool getReadOnly()
 		{
-			DRAROVEL_SpinEdit obj = this;
 			bool result;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				result = oUpDown.ReadOnly;
 			}
@@ -230,9 +223,8 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual string getText()
 		{
-			DRAROVEL_SpinEdit obj = this;
 			string result;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				result = oUpDown.Text;
 			}
@@ -250,8 +242,7 @@ namespace LorlaRel.NDK.WinForms
 		/// </summary>
 		protected virtual void setText(string _value)
 		{
-			DRAROVEL_SpinEdit obj = this;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.Text = _value;
 			}
@@ -262,9 +253,8 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual EventHandler getClick()
 		{
-			DRAROVEL_SpinEdit obj = this;
 			EventHandler result = null;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.Click -= result;
 			}
@@ -283,8 +273,7 @@ namespace LorlaRel.NDK.WinForms
 		/// </summary>
 		protected virtual void setClick(EventHandler _value)
 		{
-			DRAROVEL_SpinEdit obj = this;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.Click += _value;
 			}
@@ -295,9 +284,8 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual EventHandler getContextMenuChanged()
 		{
-			DRAROVEL_SpinEdit obj = this;
 			EventHandler result = null;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.ContextMenuChanged -= result;
 			}
@@ -311,8 +299,7 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual void setContextMenuChanged(EventHandler _value)
 		{
-			DRAROVEL_SpinEdit obj = this;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.ContextMenuChanged += _value;
 			}
@@ -323,9 +310,8 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual EventHandler getDoubleClick()
 		{
-			DRAROVEL_SpinEdit obj = this;
 			EventHandler result = null;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.DoubleClick -= result;
 			}
@@ -339,8 +325,7 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual void setDoubleClick(EventHandler _value)
 		{
-			DRAROVEL_SpinEdit obj = this;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.DoubleClick += _value;
 			}
@@ -351,9 +336,8 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual EventHandler getEnter()
 		{
-			DRAROVEL_SpinEdit obj = this;
 			EventHandler result = null;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.Enter -= result;
 			}
@@ -367,8 +351,7 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual void setEnter(EventHandler _value)
 		{
-			DRAROVEL_SpinEdit obj = this;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.Enter += _value;
 			}
@@ -379,9 +362,8 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual EventHandler getLeave()
 		{
-			DRAROVEL_SpinEdit obj = this;
 			EventHandler result = null;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.Leave -= result;
 			}
@@ -395,8 +377,7 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual void setLeave(EventHandler _value)
 		{
-			DRAROVEL_SpinEdit obj = this;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.Leave += _value;
 			}
@@ -407,9 +388,8 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual KeyEventHandler getKeyDown()
 		{
-			DRAROVEL_SpinEdit obj = this;
 			KeyEventHandler result = null;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.KeyDown -= result;
 			}
@@ -423,8 +403,7 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual void setKeyDown(KeyEventHandler _value)
 		{
-			DRAROVEL_SpinEdit obj = this;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.KeyDown += _value;
 			}
@@ -435,9 +414,8 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual KeyPressEventHandler getKeyPress()
 		{
-			DRAROVEL_SpinEdit obj = this;
 			KeyPressEventHandler result = null;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.KeyPress -= result;
 			}
@@ -451,8 +429,7 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual void setKeyPress(KeyPressEventHandler _value)
 		{
-			DRAROVEL_SpinEdit obj = this;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.KeyPress += _value;
 			}
@@ -463,9 +440,8 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual KeyEventHandler getKeyUp()
 		{
-			DRAROVEL_SpinEdit obj = this;
 			KeyEventHandler result = null;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.KeyUp -= result;
 			}
@@ -479,8 +455,7 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual void setKeyUp(KeyEventHandler _value)
 		{
-			DRAROVEL_SpinEdit obj = this;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.KeyUp += _value;
 			}
@@ -491,9 +466,8 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual MouseEventHandler getMouseDown()
 		{
-			DRAROVEL_SpinEdit obj = this;
 			MouseEventHandler result = null;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.MouseDown -= result;
 			}
@@ -507,8 +481,7 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual void setMouseDown(MouseEventHandler _value)
 		{
-			DRAROVEL_SpinEdit obj = this;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.MouseDown += _value;
 			}
@@ -519,9 +492,8 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual MouseEventHandler getMouseMove()
 		{
-			DRAROVEL_SpinEdit obj = this;
 			MouseEventHandler result = null;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.MouseMove -= result;
 			}
@@ -535,8 +507,7 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual void setMouseMove(MouseEventHandler _value)
 		{
-			DRAROVEL_SpinEdit obj = this;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.MouseMove += _value;
 			}
@@ -547,9 +518,8 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual MouseEventHandler getMouseUp()
 		{
-			DRAROVEL_SpinEdit obj = this;
 			MouseEventHandler result = null;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.MouseUp -= result;
 			}
@@ -563,8 +533,7 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual void setMouseUp(MouseEventHandler _value)
 		{
-			DRAROVEL_SpinEdit obj = this;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.MouseUp += _value;
 			}
@@ -575,9 +544,8 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual MouseEventHandler getMouseWheel()
 		{
-			DRAROVEL_SpinEdit obj = this;
 			MouseEventHandler result = null;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.MouseWheel -= result;
 			}
@@ -591,8 +559,7 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual void setMouseWheel(MouseEventHandler _value)
 		{
-			DRAROVEL_SpinEdit obj = this;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.MouseWheel += _value;
 			}
@@ -603,17 +570,15 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual void setMinVal(double _value)
 		{
-			DRAROVEL_SpinEdit obj = this;
 			// Changing a bound re-checks the current entry at once, so the red marking follows the
 			// new range.
 			FMinVal = _value;
-			obj.Valid();
+			Valid();
 		}
 		protected virtual void setMaxVal(double _value)
 		{
-			DRAROVEL_SpinEdit obj = this;
 			FMaxVal = _value;
-			obj.Valid();
+			Valid();
 		}
 		/// <summary>
 		/// TextChanged subscribers follow the same rule and are bound to whichever child is visible
@@ -621,8 +586,7 @@ namespace LorlaRel.NDK.WinForms
 		/// </summary>
 		protected virtual void addTextChanged(EventHandler _value)
 		{
-			DRAROVEL_SpinEdit obj = this;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.TextChanged += _value;
 			}
@@ -633,8 +597,7 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual void removeTextChanged(EventHandler _value)
 		{
-			DRAROVEL_SpinEdit obj = this;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.TextChanged -= _value;
 			}
@@ -659,11 +622,10 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected virtual void setValue(double _value)
 		{
-			DRAROVEL_SpinEdit obj = this;
 			// The spinner is active whenever Increment is nonzero, so the formatted text goes to
 			// that child and the plain edit is left untouched.
 			string val = prepareValue(_value);
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				oUpDown.Text = val;
 			}
@@ -678,13 +640,11 @@ namespace LorlaRel.NDK.WinForms
 		/// </summary>
 		protected virtual void setPrecision(int _value)
 		{
-			DRAROVEL_SpinEdit obj = this;
 			FPrecision = _value;
-			obj.Invalidate();
+			Invalidate();
 		}
 		protected virtual void setIncrement(double _value)
 		{
-			DRAROVEL_SpinEdit obj = this;
 			if (_value == FIncrement)
 			{
 				return;
@@ -703,18 +663,17 @@ namespace LorlaRel.NDK.WinForms
 
 			FIncrement = _value;
 			// This re-reads CreateParams, which shows the right child for the new step.
-			obj.UpdateStyles();
+			UpdateStyles();
 		}
 		protected virtual string prepareValue(double _value)
 		{
 			string result;
 			double vv2;
 			string str;
-			DRAROVEL_SpinEdit obj = this;
 			double oldIncrement = FIncrement;
 			result = null;
 			str = null;
-			if (obj.Mode == DRAROVEL_SpinEditMode.spinUNITS)
+			if (Mode == DRAROVEL_SpinEditMode.spinUNITS)
 			{
 				// A negative value is taken as a size in pixels and converted to twips. For
 				// example, -3 means 3 px, and from here on the value is held in twips.
@@ -796,7 +755,7 @@ namespace LorlaRel.NDK.WinForms
 				vv2 = _value;
 			}
 
-			if (obj.Mode == DRAROVEL_SpinEditMode.spinSCALE)
+			if (Mode == DRAROVEL_SpinEditMode.spinSCALE)
 			{
 				// A zero or effectively infinite scale shows as an empty box. This also keeps the
 				// 1/vv2 below from dividing by zero.
@@ -835,7 +794,7 @@ namespace LorlaRel.NDK.WinForms
 			{
 				double newIncrement = FIncrement;
 				FIncrement = oldIncrement;
-				obj.setIncrement(newIncrement);
+				setIncrement(newIncrement);
 			}
 
 			return
@@ -882,7 +841,6 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected void doChange(object _sender, EventArgs _e)
 		{
-			DRAROVEL_SpinEdit obj = this;
 			int st;
 			char ch;
 			string str = "";
@@ -891,14 +849,14 @@ namespace LorlaRel.NDK.WinForms
 			// The loop collects characters up to the first one that starts a unit or scale
 			// separator. Everything before it is the number and the rest is the suffix.
 			st = LorlaRel.NDK.__Global.StringFirst();
-			int en = LorlaRel.NDK.__Global.StringLast(obj.Text);
+			int en = LorlaRel.NDK.__Global.StringLast(Text);
 			if (st <= en)
 			{
 				en++;
 				do
 				{
-					ch = obj.Text[st];
-					switch (obj.Mode)
+					ch = Text[st];
+					switch (Mode)
 					{
 						case DRAROVEL_SpinEditMode.spinUNITS:
 						{
@@ -906,7 +864,7 @@ namespace LorlaRel.NDK.WinForms
 							{
 								// The length of 4096 just takes the rest of the text. In units
 								// mode the suffix includes the character that was found.
-								sunitstr = LorlaRel.RTL.__Global.LowerCase(LorlaRel.RTL.__Global.Copy(obj.Text, st, 4096));
+								sunitstr = LorlaRel.RTL.__Global.LowerCase(LorlaRel.RTL.__Global.Copy(Text, st, 4096));
 								unitFound = true;
 							}
 							break;
@@ -917,7 +875,7 @@ namespace LorlaRel.NDK.WinForms
 							{
 								// In scale mode the separator itself is skipped, so "1:5000"
 								// leaves "5000" as the denominator.
-								sunitstr = LorlaRel.RTL.__Global.LowerCase(LorlaRel.RTL.__Global.Copy(obj.Text, st + 1, 4096));
+								sunitstr = LorlaRel.RTL.__Global.LowerCase(LorlaRel.RTL.__Global.Copy(Text, st + 1, 4096));
 								unitFound = true;
 							}
 							break;
@@ -947,7 +905,7 @@ namespace LorlaRel.NDK.WinForms
 				}
 
 				FValue = LorlaRel.NDK.__Global.DotStrToFloat(FString);
-				if (obj.Mode == DRAROVEL_SpinEditMode.spinUNITS)
+				if (Mode == DRAROVEL_SpinEditMode.spinUNITS)
 				{
 					if (sunitstr == "mm")
 					{
@@ -984,7 +942,7 @@ namespace LorlaRel.NDK.WinForms
 				}
 				else
 				{
-					if (obj.Mode == DRAROVEL_SpinEditMode.spinSCALE)
+					if (Mode == DRAROVEL_SpinEditMode.spinSCALE)
 					{
 						// A scale is numerator divided by denominator: "1:5000" gives 0.0002. An
 						// empty denominator makes the division fail and the entry invalid.
@@ -1002,17 +960,16 @@ namespace LorlaRel.NDK.WinForms
 				// Reformatting here updates FDouble, the units, the step and the precision to
 				// match the typed text, but it does not rewrite the box.
 				prepareValue(FValue);
-				obj.ForeColor = SystemColors.WindowText;
+				ForeColor = SystemColors.WindowText;
 			}
 			catch (System.Exception )
 			{
-				obj.ForeColor = Color.Red;
+				ForeColor = Color.Red;
 			}
 		}
 		protected override void OnKeyDown(KeyEventArgs _e)
 		{
-			DRAROVEL_SpinEdit obj = this;
-			if (obj.Increment != 0.0)
+			if (Increment != 0.0)
 			{
 				// Arrow keys step the spinner directly before the key is passed on.
 				if (_e.KeyCode == Keys.Up)
@@ -1033,12 +990,11 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected override void OnKeyPress(KeyPressEventArgs _e)
 		{
-			DRAROVEL_SpinEdit ths = this;
 			int i;
 			char c = _e.KeyChar;
 			// Letters that occur in the unit names pass through unfiltered, so suffixes like mm,
 			// px, pt, in and sm can be typed.
-			if (ths.Mode == DRAROVEL_SpinEditMode.spinUNITS)
+			if (Mode == DRAROVEL_SpinEditMode.spinUNITS)
 			{
 				string s = "allp3259";
 				i = LorlaRel.NDK.__Global.StringFirst();
@@ -1059,7 +1015,7 @@ namespace LorlaRel.NDK.WinForms
 					while (i != last);
 				}
 			}
-			else if (ths.Mode == default(DRAROVEL_SpinEditMode))
+			else if (Mode == default(DRAROVEL_SpinEditMode))
 			{
 				if (LorlaRel.RTL.__Global.LowCase(c) == 'e')
 				{
@@ -1074,7 +1030,7 @@ namespace LorlaRel.NDK.WinForms
 			{
 				c = '\u0000';
 			}
-			else if (ths.Mode == DRAROVEL_SpinEditMode.spinSCALE)
+			else if (Mode == DRAROVEL_SpinEditMode.spinSCALE)
 			{
 				if (!(LorlaRel.NDK.__Global.CharInSet(c, new LorlaRel.RTL.Set<char>(new byte[]{0, 1, 0, 0, 0, 128, 255, 7}))))
 				{
@@ -1094,48 +1050,43 @@ namespace LorlaRel.NDK.WinForms
 		}
 		protected override void OnResize(System.EventArgs _e)
 		{
-			DRAROVEL_SpinEdit ths = this;
 			if (oUpDown != null)
 			{
 				// Each child is first stretched to the panel and the panel then takes the child's
 				// size back. A child that fixes its own height, for example with AutoSize, thereby
 				// decides the panel's height.
-				oUpDown.Size = new System.Drawing.Size(ths.Size.Width, ths.Size.Height);
-				DRAROVEL_SpinEdit upDownOwner = this;
-				upDownOwner.Size = new System.Drawing.Size(oUpDown.Size.Width, oUpDown.Size.Height);
+				oUpDown.Size = new System.Drawing.Size(Size.Width, Size.Height);
+				Size = new System.Drawing.Size(oUpDown.Size.Width, oUpDown.Size.Height);
 			}
 
 			if (oEdit != null)
 			{
-				oEdit.Size = new System.Drawing.Size(ths.Size.Width, ths.Size.Height);
-				DRAROVEL_SpinEdit editOwner = this;
-				editOwner.Size = new System.Drawing.Size(oEdit.Size.Width, oEdit.Size.Height);
+				oEdit.Size = new System.Drawing.Size(Size.Width, Size.Height);
+				Size = new System.Drawing.Size(oEdit.Size.Width, oEdit.Size.Height);
 			}
 		}
 		protected override void OnFontChanged(System.EventArgs _e)
 		{
-			DRAROVEL_SpinEdit obj = this;
 			// If only the style changed, the base handler is skipped and the control just
 			// repaints. This keeps a same-size, same-name font from re-running layout. FFont must
 			// be set before the first font change reaches here.
-			if ((obj.Font.Size == FFont.Size) && (obj.Font.Name == FFont.Name))
+			if ((Font.Size == FFont.Size) && (Font.Name == FFont.Name))
 			{
-				obj.Invalidate();
+				Invalidate();
 			}
 			else
 			{
 				base.OnFontChanged(_e);
 				// A copy of the new font is kept to compare against on the next change.
-				FFont = new Font(obj.Font, obj.Font.Style);
+				FFont = new Font(Font, Font.Style);
 			}
 		}
 		protected override void Dispose(bool _disposing)
 		{
-			DRAROVEL_SpinEdit obj = this;
 			// Only the first Dispose frees the owned children and the font.
 			if (!(destroyed))
 			{
-				obj.doDestroy();
+				doDestroy();
 			}
 
 			base.Dispose(_disposing);
@@ -1147,7 +1098,6 @@ namespace LorlaRel.NDK.WinForms
 		/// </summary>
 		public bool Valid()
 		{
-			DRAROVEL_SpinEdit obj = this;
 			bool result;
 			if (!(HasChanged))
 			{
@@ -1159,12 +1109,12 @@ namespace LorlaRel.NDK.WinForms
 			if (LorlaRel.NDK.__Global.IsStringEmpty(FString) || (FValue < FMinVal) || (FValue > FMaxVal))
 			{
 				result = false;
-				obj.ForeColor = Color.Red;
+				ForeColor = Color.Red;
 			}
 			else
 			{
 				result = true;
-				obj.ForeColor = SystemColors.WindowText;
+				ForeColor = SystemColors.WindowText;
 			}
 
 			return
