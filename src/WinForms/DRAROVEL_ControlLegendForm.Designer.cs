@@ -86,10 +86,9 @@ namespace LorlaRel.NDK.WinForms
 		}
 		private void readParams( object _sender )
 		{
-			DRAROVEL_ControlLegendForm frm = this ;
 			if( this.fSectionVector == null ) return ;
 	
-			frm.LockPause();
+			LockPause();
 			try
 			{
 				DRAROVEL_ParamsMarker prm = fSectionVector.Marker ;
@@ -100,13 +99,13 @@ namespace LorlaRel.NDK.WinForms
 				if( ! chkMarkerSizeRenderer.Checked ) this.edtMarkerSize.Value = prm.Size ;
 				
 				this.chkMarkerColorRenderer.Checked = (prm.Color == LorlaRel.NDK.__Global.ConvertColor( 16750899 ) ) ;
-				if( ! chkMarkerColorRenderer.Checked ) frm.SetButtonColor( btnPickMarkerColor, prm.Color ) ;
+				if( ! chkMarkerColorRenderer.Checked ) SetButtonColor( btnPickMarkerColor, prm.Color ) ;
 
-				frm.SetButtonBitmap( this.btnPickMarkerBitmap, prm.RestoreBitmap() ) ;
+				SetButtonBitmap( this.btnPickMarkerBitmap, prm.RestoreBitmap() ) ;
 				
 				this.cmbMarkerPattern.SelectedIndex = (int)prm.Pattern ;
 
-				frm.SetButtonSymbol( this.btnPickMarkerSymbol, prm.Symbol );
+				SetButtonSymbol( this.btnPickMarkerSymbol, prm.Symbol );
 				
 				this.edtMarkerSymbolRotate.Value = LorlaRel.RTL.__Global.RadToDeg( prm.SymbolRotate ) ;
 
@@ -116,9 +115,9 @@ namespace LorlaRel.NDK.WinForms
 				if( ! chkMarkerOutlineWidthRenderer.Checked ) this.edtMarkerOutlineWidth.Value = prm.OutlineWidth ;
 				
 				this.chkMarkerOutlineColorRenderer.Checked = (prm.OutlineColor == LorlaRel.NDK.__Global.ConvertColor( 16750899 ) ) ;
-				if( ! chkMarkerOutlineColorRenderer.Checked ) frm.SetButtonColor( btnPickMarkerOutlineColor, prm.OutlineColor ) ;
+				if( ! chkMarkerOutlineColorRenderer.Checked ) SetButtonColor( btnPickMarkerOutlineColor, prm.OutlineColor ) ;
 
-				frm.SetButtonBitmap( this.btnPickMarkerOutlineBitmap, prm.RestoreOutlineBitmap() ) ;
+				SetButtonBitmap( this.btnPickMarkerOutlineBitmap, prm.RestoreOutlineBitmap() ) ;
 				
 				this.cmbMarkerOutlineBrushPattern.SelectedIndex = (int)prm.OutlinePattern ;
 
@@ -131,8 +130,8 @@ namespace LorlaRel.NDK.WinForms
 			}
 			finally
 			{
-				frm.UnlockPause();
-				frm.doMarkerChange( this, new System.EventArgs( ) );
+				UnlockPause();
+				doMarkerChange( this, new System.EventArgs( ) );
 			}
 		}
 	}
