@@ -292,11 +292,11 @@ namespace LorlaRel.NDK.WinForms {
         btnZoomin  .Height = 20 ;
         btnZoomin  .Top    = y1;
         btnZoomin  .Left   = x;
-          y1 += btnZoomin.Height + (int)(0);
+          y1 += btnZoomin.Height + 0;
           // Rewind x by two 20-pixel widths so centre, mode and zoom-out together span 80 pixels
           // around x0. With x0 = 100 they start at 60, 80 and 120.
           x = x0 - 20;
-          x = x - 20 -(int)(0);
+          x = x - 20 -0;
 
         btnCenter  .Visible = true;
         btnCenter  .Width  = 20 ;
@@ -305,14 +305,14 @@ namespace LorlaRel.NDK.WinForms {
         // button.
         btnCenter  .Top    = y1 + 10;
         btnCenter  .Left   = x;
-          x = x + 20 + (int)(0);
+          x = x + 20 + 0;
 
         btnMode    .Visible = true;
         btnMode    .Width  = 40 ;
         btnMode    .Height = 40 ;
         btnMode    .Top    = y1    ;
         btnMode    .Left   = x    ;
-          x = x + 40 + (int)(0);
+          x = x + 40 + 0;
 
         btnZoomout .Visible = true;
         btnZoomout .Width  = 20 ;
@@ -320,7 +320,7 @@ namespace LorlaRel.NDK.WinForms {
         btnZoomout .Top    = y1 + 10;
         btnZoomout .Left   = x   ;
           // The row is advanced by the mode button's height of 40, the tallest control in it.
-          y1 += 40 + (int)(0);
+          y1 += 40 + 0;
 
           x = x0 - 10;
         btnForward .Visible = true;
@@ -328,23 +328,23 @@ namespace LorlaRel.NDK.WinForms {
         btnForward .Height = 20 ;
         btnForward .Top    = y1;
         btnForward .Left   = x   ;
-          y1 += 20 + (int)(5);
+          y1 += 20 + 5;
 
         btnRight   .Visible = true;
         btnRight   .Width  = 20 ;
         btnRight   .Height = 20 ;
         btnRight   .Top    = y1;
         btnRight   .Left   = x   ;
-          y1 += 20 + (int)(0);
+          y1 += 20 + 0;
 
         btnDown    .Visible = true;
         btnDown    .Width  = 20 ;
         btnDown    .Height = 20 ;
         btnDown    .Top    = y1;
         btnDown    .Left   = x   ;
-          y1 += 20 + (int)(0);
+          y1 += 20 + 0;
 
-          y1 += (int)(5);
+          y1 += 5;
 
           pos++;
       } else {
@@ -376,7 +376,7 @@ namespace LorlaRel.NDK.WinForms {
         // The separator is shown only when some section was placed above it.
         this.plOption4       .Visible = pos > 0;
         this.plOption4       .Width   = this.ClientSize.Width;
-        this.plOption4       .Height  = (int)(5);
+        this.plOption4       .Height  = 5;
         this.plOption4       .Top     = y1;
         if( this.plOption4       .Visible  )
           this.plOption4       .Left    = this.ClientRectangle.Left;
@@ -426,7 +426,7 @@ namespace LorlaRel.NDK.WinForms {
         ebVertical     .Width   = y;
         ebVertical     .Top     = y1;
         ebVertical     .Left    = x;
-          y1 += ebVertical      .Height   + (int)(5);
+          y1 += ebVertical      .Height   + 5;
 
         pos ++;
       } else {
@@ -451,7 +451,7 @@ namespace LorlaRel.NDK.WinForms {
       if( ( (int)Options & (int)DRAROVEL_Control3DOptions.SunPosition ) > 0 ) {
         this.plOption8       .Visible = pos > 0;
         this.plOption8       .Width   = this.ClientSize.Width;
-        this.plOption8       .Height  = (int)(5);
+        this.plOption8       .Height  = 5;
         this.plOption8       .Top     = y1;
         if( this.plOption8       .Visible  )
           this.plOption8       .Left    = this.ClientRectangle.Left;
@@ -478,7 +478,7 @@ namespace LorlaRel.NDK.WinForms {
         eOffset        .Top     = y1;
         eOffset        .Left    = x;
           // Each section ends with a 5-pixel gap before the next one's separator.
-          y1 = y1 + eOffset     .Height + (int)(5);
+          y1 = y1 + eOffset     .Height + 5;
 
         pos ++;
       } else {
@@ -495,7 +495,7 @@ namespace LorlaRel.NDK.WinForms {
       if( ( (int)Options & (int)DRAROVEL_Control3DOptions.ShadowLight ) > 0 ) {
         this.plOption16      .Visible = pos > 0;
         this.plOption16      .Width   = this.ClientSize.Width;
-        this.plOption16      .Height  = (int)(5);
+        this.plOption16      .Height  = 5;
         this.plOption16      .Top     = y1;
         if( this.plOption16      .Visible  )
           this.plOption16      .Left    = this.ClientRectangle.Left;
@@ -506,7 +506,7 @@ namespace LorlaRel.NDK.WinForms {
 
         cbShowLights   .Visible = true;
         cbShowLights   .Width   = y ;
-        cbShowLights   .Height  = (int)(17);
+        cbShowLights   .Height  = 17;
         cbShowLights   .Top     = y1;
         cbShowLights   .Left    = x   ;
           y1 += cbShowLights   .Height;
@@ -523,7 +523,7 @@ namespace LorlaRel.NDK.WinForms {
         sdsrcDemContours.Width   = 50 ;
         sdsrcDemContours.Top     = y1   ;
         sdsrcDemContours.Left = x;
-          y1 = y1 + sdsrcDemContours.Height + (int)(5);
+          y1 = y1 + sdsrcDemContours.Height + 5;
         pos ++;
       } else {
         this.plOption16      .Visible = false;
@@ -539,7 +539,7 @@ namespace LorlaRel.NDK.WinForms {
       if( ( (int)Options & (int)DRAROVEL_Control3DOptions.BasePlane ) > 0 ) {
         this.plOption32      .Visible = pos > 0;
         this.plOption32      .Width   = this.ClientSize.Width;
-        this.plOption32      .Height  = (int)(5);
+        this.plOption32      .Height  = 5;
         this.plOption32      .Top     = y1;
         if( this.plOption32      .Visible  )
           this.plOption32   .Left    = this.ClientRectangle.Left;
@@ -550,24 +550,24 @@ namespace LorlaRel.NDK.WinForms {
 
         cbShowBasePlane.Visible = true;
         cbShowBasePlane.Width   = y;
-        cbShowBasePlane.Height  = (int)(17);
+        cbShowBasePlane.Height  = 17;
         cbShowBasePlane.Top     = y1;
         cbShowBasePlane.Left    = x;
           y1 += cbShowBasePlane.Height;
 
         cbShowWireframe.Visible = true;
         cbShowWireframe.Width   = y;
-        cbShowWireframe.Height  = (int)(17);
+        cbShowWireframe.Height  = 17;
         cbShowWireframe.Top     = y1;
         cbShowWireframe.Left    = x   ;
           y1 += cbShowWireframe.Height;
 
         cbShowEdges.Visible = true;
         cbShowEdges.Width   = y;
-        cbShowEdges.Height  = (int)(17);
+        cbShowEdges.Height  = 17;
         cbShowEdges.Top     = y1;
         cbShowEdges.Left    = x   ;
-          y1 = y1 + cbShowEdges.Height + (int)(5);
+          y1 = y1 + cbShowEdges.Height + 5;
 
         pos++;
       } else {
@@ -584,7 +584,7 @@ namespace LorlaRel.NDK.WinForms {
       if( ( (int)Options & (int)DRAROVEL_Control3DOptions.Scaling ) > 0 ) {
         this.plOption64      .Visible = pos > 0;
         this.plOption64      .Width   = this.ClientSize.Width;
-        this.plOption64      .Height  = (int)(5);
+        this.plOption64      .Height  = 5;
         this.plOption64      .Top     = y1;
         if( this.plOption64      .Visible  )
           this.plOption64      .Left    = this.ClientRectangle.Left;
@@ -601,10 +601,10 @@ namespace LorlaRel.NDK.WinForms {
           y1 += lbScaleZ       .Height;
 
         ebScaleZ       .Visible = true;
-        ebScaleZ       .Width   = (int)(50) ;
+        ebScaleZ       .Width   = 50 ;
         ebScaleZ       .Top     = y1;
         ebScaleZ       .Left    = x;
-          y1 = y1 + ebScaleZ    .Height + (int)(5);
+          y1 = y1 + ebScaleZ    .Height + 5;
 
         lbScaleM       .Visible = true;
         lbScaleM       .Width   = y;
@@ -614,10 +614,10 @@ namespace LorlaRel.NDK.WinForms {
           y1 += lbScaleM       .Height;
 
         ebScaleM       .Visible = true;
-        ebScaleM       .Width   = (int)(50) ;
+        ebScaleM       .Width   = 50 ;
         ebScaleM       .Top     = y1;
         ebScaleM      .Left    = x     ;
-          y1 = y1 + ebScaleM    .Height + (int)(5);
+          y1 = y1 + ebScaleM    .Height + 5;
           pos ++;
       } else {
         this.plOption64      .Visible = false;
@@ -635,7 +635,7 @@ namespace LorlaRel.NDK.WinForms {
       if( ( (int)Options & (int)DRAROVEL_Control3DOptions.Flood ) > 0 ) {
         this.plOption128     .Visible = pos > 0;
         this.plOption128     .Width   = this.ClientSize.Width;
-        this.plOption128     .Height  = (int)(5);
+        this.plOption128     .Height  = 5;
         this.plOption128     .Top     = y1;
         if( this.plOption128     .Visible  )
           this.plOption128     .Left    = this.ClientRectangle.Left;
@@ -646,7 +646,7 @@ namespace LorlaRel.NDK.WinForms {
 
         cbFloodActive  .Visible = true;
         cbFloodActive  .Width   = y;
-        cbFloodActive  .Height  = (int)(17);
+        cbFloodActive  .Height  = 17;
         cbFloodActive  .Top     = y1;
         cbFloodActive  .Left    = x;
           y1 += cbFloodActive  .Height;
@@ -655,7 +655,7 @@ namespace LorlaRel.NDK.WinForms {
         ebFloodLevel   .Width   = y;
         ebFloodLevel   .Top     = y1;
         ebFloodLevel   .Left    = x   ;
-          y1 = y1 + ebFloodLevel.Height + (int)(5);
+          y1 = y1 + ebFloodLevel.Height + 5;
           pos++;
       } else {
         this.plOption128     .Visible = false;
@@ -670,7 +670,7 @@ namespace LorlaRel.NDK.WinForms {
       if( ( (int)Options & (int)DRAROVEL_Control3DOptions.Edges ) > 0 ) {
         this.plOption256     .Visible = pos > 0;
         this.plOption256     .Width   = this.ClientSize.Width;
-        this.plOption256     .Height  = (int)(5);
+        this.plOption256     .Height  = 5;
         this.plOption256     .Top     = y1;
         if( this.plOption256     .Visible  )
           this.plOption256     .Left    = this.ClientRectangle.Left;
@@ -690,7 +690,7 @@ namespace LorlaRel.NDK.WinForms {
         cbsrcDemContours.Width   = y;
         cbsrcDemContours.Top     = y1;
         cbsrcDemContours.Left    = x;
-          y1 = y1 + cbsrcDemContours.Height + (int)(5);
+          y1 = y1 + cbsrcDemContours.Height + 5;
       } else {
         this.plOption256     .Visible = false;
         this.plOption256    .Left    = - 100000;

@@ -78,7 +78,7 @@ namespace LorlaRel.NDK.WinForms
                 if ( shape == null )
                     return;
 
-                DRAROVEL_LayerVector lv = shape.Layer as DRAROVEL_LayerVector;
+                DRAROVEL_LayerVector lv = shape.Layer;
                 if ( lv == null )
                     return;
 

@@ -85,7 +85,7 @@ namespace LorlaRel.NDK.WinForms
 				// is the only sign the user gets.
 				try
 				{
-				fSectionVector.  Render.Expression  = (string)(
+				fSectionVector.  Render.Expression  = (
 						edtRendererExpression.Text);
 				}
 				catch( System.Exception ) {
@@ -452,15 +452,15 @@ namespace LorlaRel.NDK.WinForms
 						pm.  Style);
 				// A width equal to -268435455 ticks the renderer box, and the width field is then
 				// left unchanged instead of loading that value.
-				chkLineWidthRenderer.Checked = (bool)(
+				chkLineWidthRenderer.Checked = (
 						pm.  Width == -268435455);
 				if (!chkLineWidthRenderer.Checked) {
-					edtLineWidth.Value = (int)(
+					edtLineWidth.Value = (
 						pm.  Width);
 				}
 				// A colour equal to ConvertColor(16750899) ticks the renderer box, and the colour
 				// button keeps its previous look.
-				chkLineColorRenderer.Checked = (bool)(
+				chkLineColorRenderer.Checked = (
 						pm.  Color == LorlaRel.NDK.__Global.ConvertColor(16750899));
 				if (!chkLineColorRenderer.Checked) {
 					SetButtonColor(
@@ -481,13 +481,13 @@ namespace LorlaRel.NDK.WinForms
 				cmbOutlineStyle.SelectedIndex = (int)(
 						pm.  OutlineStyle);
 				// The outline width uses the same -268435455 test as the line width.
-				chkOutlineWidthRenderer.Checked = (bool)(
+				chkOutlineWidthRenderer.Checked = (
 						pm.  OutlineWidth == -268435455);
 				if (!chkOutlineWidthRenderer.Checked) {
 					edtOutlineWidth.Value = pm.  OutlineWidth;
 				}
 				// The outline colour uses the same ConvertColor(16750899) test as the line colour.
-				chkOutlineColorRenderer.Checked = (bool)(
+				chkOutlineColorRenderer.Checked = (
 						pm.  OutlineColor == LorlaRel.NDK.__Global.ConvertColor(16750899));
 				if (!chkOutlineColorRenderer.Checked) {
 					SetButtonColor(
@@ -499,7 +499,7 @@ namespace LorlaRel.NDK.WinForms
 						pm.  OutlinePattern);
 				edtSmartSize.Value = pm.  SmartSize;
 				cmbSmartSizeField.Text = pm.  SmartSizeField;
-				chkShowLegend.Checked = (bool)(
+				chkShowLegend.Checked = (
 						pm.  ShowLegend);
 				}
 				finally {

@@ -508,7 +508,7 @@ namespace LorlaRel.NDK.WinForms
 		{
           uniqueList = new DRAROVEL_VariantList();
           currentStep = 0;
-		  this.Font = new System.Drawing.Font(this.Font.Name, this.Font.Size, this.Font.Style, this.Font.Unit, (byte)LorlaRel.NDK.__Global.GisLocalizedCharset(), this.Font.GdiVerticalFont);
+		  this.Font = new System.Drawing.Font(this.Font.Name, this.Font.Size, this.Font.Style, this.Font.Unit, LorlaRel.NDK.__Global.GisLocalizedCharset(), this.Font.GdiVerticalFont);
 
                   this.Text = LorlaRel.NDK.__Global._rsrc (ref LorlaRel.NDK.__Global.GIS_RS_LEGEND_WIZARD_RENDER);
         btnHelp.Text = LorlaRel.NDK.__Global._rsrc (ref LorlaRel.NDK.__Global.GIS_RS_BTN_HELP);

@@ -122,8 +122,8 @@ namespace LorlaRel.NDK.WinForms
           // WindowLeft and WindowTop are replaced. For example, 640x480 on a 1920x1040 area lands
           // at (640, 280).
           if (frm.StartPosition == FormStartPosition.Manual)
-              frm.Location  = new Point((int)((Screen.PrimaryScreen.WorkingArea.Width - frm.Width) / 2),
-                                        (int)((Screen.PrimaryScreen.WorkingArea.Height - frm.Height) / 2)); 
+              frm.Location  = new Point(((Screen.PrimaryScreen.WorkingArea.Width - frm.Width) / 2),
+                                        ((Screen.PrimaryScreen.WorkingArea.Height - frm.Height) / 2)); 
           frm.Preview( document_ );
         }
         finally

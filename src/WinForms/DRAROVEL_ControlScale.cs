@@ -299,7 +299,7 @@ namespace LorlaRel.NDK.WinForms
 					_canvas.Pen.Style   = DRAROVEL_PenStyle.gisPsSolid ;
 					_canvas.Pen.Width   = 1 ;
 					_canvas.Pen.Color   = LorlaRel.NDK.__Global.ConvertColor(0);
-					for (int n=1; n<=(int)(FDividers); n++ ) {
+					for (int n=1; n<=(FDividers); n++ ) {
 						if ((n % 2) == 1)
 							_canvas.Brush.Color = DividerColor1 ;
 						else
@@ -1033,7 +1033,7 @@ namespace LorlaRel.NDK.WinForms
 			try {
 				zero = true;
 				firstnumber = false;
-				for (idx=0; idx<=((int)sb.Length-1); idx++)
+				for (idx=0; idx<=(sb.Length-1); idx++)
 				switch (sb[idx]) {
 				case '0':
 					break;

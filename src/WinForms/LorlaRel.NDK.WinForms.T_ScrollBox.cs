@@ -142,7 +142,7 @@ namespace LorlaRel.NDK.WinForms
 		private String controlName( Int32 _index )
 		{
 			string res = eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eRBOVaylL(464514) +
-			(string)_index.ToString();
+			_index.ToString();
 			return res ;
 		}
 
@@ -183,7 +183,7 @@ namespace LorlaRel.NDK.WinForms
 					 val = LorlaRel.NDK.__Global.DotStrToFloat(
 								  _value
 						 );
-					 res = (Double)(
+					 res = (
 							(Double)(
 								val 
 							)
@@ -223,7 +223,7 @@ namespace LorlaRel.NDK.WinForms
 					 val = LorlaRel.NDK.__Global.DotStrToFloat(
 								  _value
 						 );
-					 res = (Double)(
+					 res = (
 							(Double)(
 								val 
 							)
@@ -237,7 +237,7 @@ namespace LorlaRel.NDK.WinForms
 					 // F, 0 or N for false. An empty or null value, or any other first letter,
 					 // leaves ok false without throwing, so _msg is not set.
 					 if( ( ( _value != null ) ? _value.Length : 0 ) >= 1 )
-						 switch( (char)RTL.__Global.UpCase( _value.Substring( LorlaRel.NDK.__Global.StringFirst()
+						 switch( RTL.__Global.UpCase( _value.Substring( LorlaRel.NDK.__Global.StringFirst()
 										  ,1 )[0]) )
 						 {
 							 case 'T':
@@ -1193,7 +1193,7 @@ namespace LorlaRel.NDK.WinForms
 					// one label and one control in the same order.
 					for( Int32 k = 1 ; k <= pnlNames.Controls.Count-1; k++ ) {
 						lab = (Label)pnlNames.Controls[k];
-						c = (Control)pnlValues.Controls[k];
+						c = pnlValues.Controls[k];
 						// A label next to a taller control is centred vertically. For example,
 						// with a control 45 high and a label 13 high, the label moves down 16
 						// pixels.

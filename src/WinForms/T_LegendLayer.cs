@@ -92,7 +92,7 @@ namespace LorlaRel.NDK.WinForms
             if (result == null)
             {  //   hiearchy layers
                 if ( pParent.oHierarchyMgr != null )
-                        result = (pParent.oHierarchyMgr as T_HierarchyMapper).getGroupLayer(pLayer.Name);
+                        result = pParent.oHierarchyMgr.getGroupLayer(pLayer.Name);
             }
 
             return result;
@@ -259,7 +259,7 @@ namespace LorlaRel.NDK.WinForms
               {
                 for (i = 0; i < pLayer.ParamsList.Count; i++)
                 {
-                  prms = (DRAROVEL_ParamsSection)(pLayer.ParamsList[i]);
+                  prms = (pLayer.ParamsList[i]);
                   if (prms is DRAROVEL_ParamsSectionVector)
                   {
                     prms_vec = (DRAROVEL_ParamsSectionVector)(prms);
