@@ -477,8 +477,7 @@ namespace LorlaRel.NDK.WinForms
               recordInfo = true;
             }
 
-          int Result = uniqueList.Count ;
-          return Result;
+          return uniqueList.Count ;
         }
 
         /// <summary>

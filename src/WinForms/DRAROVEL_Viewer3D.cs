@@ -1312,8 +1312,7 @@ namespace LorlaRel.NDK.WinForms
                                         IntPtr _hwnd
                                       )
         {
-            bool result = D3DView.BeforeHandleChange(_hwnd);
-            return result;
+            return D3DView.BeforeHandleChange(_hwnd);
         }
 
 
@@ -1762,8 +1761,7 @@ namespace LorlaRel.NDK.WinForms
         /// </returns>
         public double GetDemLevelAtReferencePointer()
         {
-            double result = D3DView.GetPointOnDEM();
-            return result;
+            return D3DView.GetPointOnDEM();
         }
 
 
@@ -1775,8 +1773,7 @@ namespace LorlaRel.NDK.WinForms
         /// </returns>
         public int GetFps()
         {
-            int result = D3DView.GetFps();
-            return result;
+            return D3DView.GetFps();
         }
 
         /// <summary>
