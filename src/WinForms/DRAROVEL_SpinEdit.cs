@@ -668,7 +668,7 @@ namespace LorlaRel.NDK.WinForms
 		protected virtual string prepareValue(double _value)
 		{
 			string result;
-			double vv2;
+			double displayValue;
 			string str;
 			double oldIncrement = FIncrement;
 			result = null;
@@ -702,7 +702,7 @@ namespace LorlaRel.NDK.WinForms
 					case DRAROVEL_SpinEditUnits.spinPX:
 					{
 						str = "px";
-						vv2 = __Global.convert_size(FDouble, DRAROVEL_SpinEditUnits.spinTWIPS, DRAROVEL_SpinEditUnits.spinPX);
+						displayValue = __Global.convert_size(FDouble, DRAROVEL_SpinEditUnits.spinTWIPS, DRAROVEL_SpinEditUnits.spinPX);
 						FIncrement = __Global.convert_size(1.0, DRAROVEL_SpinEditUnits.spinPX, DRAROVEL_SpinEditUnits.spinTWIPS);
 						FPrecision = 0;
 						break;
@@ -710,7 +710,7 @@ namespace LorlaRel.NDK.WinForms
 					case DRAROVEL_SpinEditUnits.spinMM:
 					{
 						str = "mm";
-						vv2 = __Global.convert_size(FDouble, DRAROVEL_SpinEditUnits.spinTWIPS, DRAROVEL_SpinEditUnits.spinMM);
+						displayValue = __Global.convert_size(FDouble, DRAROVEL_SpinEditUnits.spinTWIPS, DRAROVEL_SpinEditUnits.spinMM);
 						FIncrement = __Global.convert_size(0.01, DRAROVEL_SpinEditUnits.spinMM, DRAROVEL_SpinEditUnits.spinTWIPS);
 						FPrecision = 2;
 						break;
@@ -718,7 +718,7 @@ namespace LorlaRel.NDK.WinForms
 					case DRAROVEL_SpinEditUnits.spinMScales:
 					{
 						str = "sm";
-						vv2 = __Global.convert_size(FDouble, DRAROVEL_SpinEditUnits.spinTWIPS, DRAROVEL_SpinEditUnits.spinMScales);
+						displayValue = __Global.convert_size(FDouble, DRAROVEL_SpinEditUnits.spinTWIPS, DRAROVEL_SpinEditUnits.spinMScales);
 						FIncrement = __Global.convert_size(0.01, DRAROVEL_SpinEditUnits.spinMScales, DRAROVEL_SpinEditUnits.spinTWIPS);
 						FPrecision = 2;
 						break;
@@ -726,7 +726,7 @@ namespace LorlaRel.NDK.WinForms
 					case DRAROVEL_SpinEditUnits.spinIN:
 					{
 						str = "in";
-						vv2 = __Global.convert_size(FDouble, DRAROVEL_SpinEditUnits.spinTWIPS, DRAROVEL_SpinEditUnits.spinIN);
+						displayValue = __Global.convert_size(FDouble, DRAROVEL_SpinEditUnits.spinTWIPS, DRAROVEL_SpinEditUnits.spinIN);
 						FIncrement = __Global.convert_size(0.001, DRAROVEL_SpinEditUnits.spinIN, DRAROVEL_SpinEditUnits.spinTWIPS);
 						FPrecision = 3;
 						break;
@@ -734,7 +734,7 @@ namespace LorlaRel.NDK.WinForms
 					case DRAROVEL_SpinEditUnits.spinPT:
 					{
 						str = "pt";
-						vv2 = __Global.convert_size(FDouble, DRAROVEL_SpinEditUnits.spinTWIPS, DRAROVEL_SpinEditUnits.spinPT);
+						displayValue = __Global.convert_size(FDouble, DRAROVEL_SpinEditUnits.spinTWIPS, DRAROVEL_SpinEditUnits.spinPT);
 						FIncrement = __Global.convert_size(0.1, DRAROVEL_SpinEditUnits.spinPT, DRAROVEL_SpinEditUnits.spinTWIPS);
 						FPrecision = 1;
 						break;
@@ -744,7 +744,7 @@ namespace LorlaRel.NDK.WinForms
 					default:
 					{
 						str = "";
-						vv2 = _value;
+						displayValue = _value;
 						break;
 					}
 				}
@@ -752,28 +752,28 @@ namespace LorlaRel.NDK.WinForms
 			else
 			{
 				FDouble = _value;
-				vv2 = _value;
+				displayValue = _value;
 			}
 
 			if (Mode == DRAROVEL_SpinEditMode.spinSCALE)
 			{
 				// A zero or effectively infinite scale shows as an empty box. This also keeps the
-				// 1/vv2 below from dividing by zero.
-				if (vv2 == 0.0)
+				// 1/displayValue below from dividing by zero.
+				if (displayValue == 0.0)
 				{
 					result = "";
 				}
-				else if (vv2 > 1e+300)
+				else if (displayValue > 1e+300)
 				{
 					result = "";
 				}
-				else if (vv2 < 1.0)
+				else if (displayValue < 1.0)
 				{
-					result = LorlaRel.RTL.__Global.Format("1:%.0n", new object[]{((double)(1.0) / vv2), (object)(str)});
+					result = LorlaRel.RTL.__Global.Format("1:%.0n", new object[]{((1.0) / displayValue), (object)(str)});
 				}
-				else if (vv2 >= 1.0)
+				else if (displayValue >= 1.0)
 				{
-					result = LorlaRel.RTL.__Global.Format("%.0n:1", new object[]{(vv2 / 1), (object)(str)});
+					result = LorlaRel.RTL.__Global.Format("%.0n:1", new object[]{(displayValue / 1), (object)(str)});
 				}
 			}
 			else
@@ -782,11 +782,11 @@ namespace LorlaRel.NDK.WinForms
 				// number of decimals.
 				if (FPrecision > 14)
 				{
-					result = LorlaRel.RTL.__Global.Format("%n %s", new object[]{vv2, (object)(str)});
+					result = LorlaRel.RTL.__Global.Format("%n %s", new object[]{displayValue, (object)(str)});
 				}
 				else
 				{
-					result = LorlaRel.RTL.__Global.Format("%.*n %s", new object[]{FPrecision, vv2, (object)(str)});
+					result = LorlaRel.RTL.__Global.Format("%.*n %s", new object[]{FPrecision, displayValue, (object)(str)});
 				}
 			}
 
