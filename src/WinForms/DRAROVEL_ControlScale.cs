@@ -218,7 +218,7 @@ namespace LorlaRel.NDK.WinForms
 				double w, taxis;
 				int t,l1;
 				double u;
-				int w0, l0, h0, hth;
+				int w0, l0, h0, blockHeight;
 
 				double visible_scale = _scale;
 				int Width, th;
@@ -289,11 +289,11 @@ namespace LorlaRel.NDK.WinForms
 					th = h0/ 8 ;
 					if (th < 2) th = 2 ;
 
-					hth = t + th + h0 ;
+					blockHeight = t + th + h0 ;
 
 					// Centres the bar-plus-label block vertically, but never above the rectangle's
 					// top.
-					taxis = Math.Max( _rect.Top , _rect.Top + (_rect.Bottom - _rect.Top ) / 2  - hth / 2) ;
+					taxis = Math.Max( _rect.Top , _rect.Top + (_rect.Bottom - _rect.Top ) / 2  - blockHeight / 2) ;
 
 					_canvas.Brush.Style = DRAROVEL_BrushStyle.gisBsSolid ;
 					_canvas.Pen.Style   = DRAROVEL_PenStyle.gisPsSolid ;
@@ -341,9 +341,9 @@ namespace LorlaRel.NDK.WinForms
 					// canvas state survives.
 					_canvas.ResetClip( ) ;
 					_canvas.Font.Assign( curr_font ) ;
-					object fV = curr_font ;
-					LorlaRel.NDK.__Global.FreeObject( ref fV ) ;
-					curr_font = (DRAROVEL_Font)fV ;
+					object obj = curr_font ;
+					LorlaRel.NDK.__Global.FreeObject( ref obj ) ;
+					curr_font = (DRAROVEL_Font)obj ;
 				}
 			} finally {
 				if ( !FreeThread )
@@ -401,9 +401,9 @@ namespace LorlaRel.NDK.WinForms
 			// Set first so a second Dispose does not unsubscribe or free the bitmap again.
 			bDisposed = true;
 			if ( FGIS_Viewer != null ) FGIS_Viewer.UnSubscribe(this) ;
-			object fV = FBitmap ;
-			LorlaRel.NDK.__Global.FreeObject( ref fV ) ;
-			FBitmap = (Bitmap)fV ;
+			object obj = FBitmap ;
+			LorlaRel.NDK.__Global.FreeObject( ref obj ) ;
+			FBitmap = (Bitmap)obj ;
 		}
 		#endregion //Constructors	
 
@@ -460,9 +460,9 @@ namespace LorlaRel.NDK.WinForms
 					try {
 						PrintDC(gdi, rect, GIS_Viewer.ScaleAsFloat);
 					} finally {
-						object fV = gdi;
-						LorlaRel.NDK.__Global.FreeObject( ref fV ) ;
-						gdi = (DRAROVEL_GDI)fV ;
+						object obj = gdi;
+						LorlaRel.NDK.__Global.FreeObject( ref obj ) ;
+						gdi = (DRAROVEL_GDI)obj ;
 					}
 				}
 			} else {
@@ -471,9 +471,9 @@ namespace LorlaRel.NDK.WinForms
 
 				// An existing bitmap is replaced by a new one sized to the current control.
 				if ( FBitmap != null ) {
-					object fV = FBitmap ;
-					LorlaRel.NDK.__Global.FreeObject( ref fV ) ;
-					FBitmap = (Bitmap)fV ;
+					object obj = FBitmap ;
+					LorlaRel.NDK.__Global.FreeObject( ref obj ) ;
+					FBitmap = (Bitmap)obj ;
 					FBitmap = new Bitmap( Width, Height );
 				}
 
@@ -497,9 +497,9 @@ namespace LorlaRel.NDK.WinForms
 							) ;
 				}finally{
 						gdi.ReleaseCanvas( true );
-						object fV = gdi;
-						LorlaRel.NDK.__Global.FreeObject( ref fV ) ;
-						gdi = (DRAROVEL_GDI)fV ;
+						object obj = gdi;
+						LorlaRel.NDK.__Global.FreeObject( ref obj ) ;
+						gdi = (DRAROVEL_GDI)obj ;
 				}
 			}
 		}
@@ -587,9 +587,9 @@ namespace LorlaRel.NDK.WinForms
 					PrintDC(gdi, LorlaRel.NDK.__Global.MakeRect(0, 0, bitmap.Width,
 						bitmap.Height), _scale);
 				} finally {
-					object fV = gdi;
-					LorlaRel.NDK.__Global.FreeObject( ref fV ) ;
-					gdi = (DRAROVEL_GDI)fV ;
+					object obj = gdi;
+					LorlaRel.NDK.__Global.FreeObject( ref obj ) ;
+					gdi = (DRAROVEL_GDI)obj ;
 				}
 				if (_bmp == null)
 					_bmp = bitmap;
@@ -633,9 +633,9 @@ namespace LorlaRel.NDK.WinForms
 					PrintDC(gdi,
 						ClientRectangle, _scale);
 				} finally {
-					object fV = gdi;
-					LorlaRel.NDK.__Global.FreeObject( ref fV ) ;
-					gdi = (DRAROVEL_GDI)fV ;
+					object obj = gdi;
+					LorlaRel.NDK.__Global.FreeObject( ref obj ) ;
+					gdi = (DRAROVEL_GDI)obj ;
 				}
 				// A caller-supplied metafile is not replaced; only a newly created one is handed
 				// back.
@@ -662,9 +662,9 @@ namespace LorlaRel.NDK.WinForms
 					System.Windows.Forms.Clipboard.SetDataObject(md, true);
 			} finally {
 				// The metafile is freed after SetDataObject is given it with copy set to true.
-				object fV = md ;
-				LorlaRel.NDK.__Global.FreeObject( ref fV ) ;
-				md = (Metafile)fV ;
+				object obj = md ;
+				LorlaRel.NDK.__Global.FreeObject( ref obj ) ;
+				md = (Metafile)obj ;
 			}
 		}
 
@@ -1056,9 +1056,9 @@ namespace LorlaRel.NDK.WinForms
 				return LorlaRel.NDK.__Global.DotStrToFloat( sb.ToString() ) * FDividers ;
 			}
 			finally {
-				object fV = sb;
-				LorlaRel.NDK.__Global.FreeObject( ref fV ) ;
-				sb = (System.Text.StringBuilder)fV ;
+				object obj = sb;
+				LorlaRel.NDK.__Global.FreeObject( ref obj ) ;
+				sb = (System.Text.StringBuilder)obj ;
 			}
 		}
 		#endregion 
