@@ -286,7 +286,7 @@ namespace LorlaRel.NDK
         {
             int nSegCount = 0 ;
             double angle, segAngle, segLen, segVectLen, segSinG, segCosG ;
-            int  iL, yL ;
+            int  symX, symY ;
             int  pxs = 0 ;
             int  i, j = 0 ;
             System.Drawing.Point ptLast = new System.Drawing.Point() ;
@@ -349,18 +349,18 @@ namespace LorlaRel.NDK
 
                     // Positions are measured from the segment start as j*step and truncated toward
                     // zero, so rounding errors do not build up along the segment.
-                    iL = (int)(TRTL.__Global.Trunc(j * segCosG) + symbolBuffer[i].X) ;
-                    yL = (int)(TRTL.__Global.Trunc(j * segSinG) + symbolBuffer[i].Y) ;
+                    symX = (int)(TRTL.__Global.Trunc(j * segCosG) + symbolBuffer[i].X) ;
+                    symY = (int)(TRTL.__Global.Trunc(j * segSinG) + symbolBuffer[i].Y) ;
 
                     // Only symbols whose placement touches the canvas clip rectangle are drawn.
                     // Skipped ones still advance j.
-                    if ( doesIntersectWithClipRectEx( iL, rc, _sym, yL ) )
+                    if ( doesIntersectWithClipRectEx( symX, rc, _sym, symY ) )
                     {
                         // restore angle from point
                         _sym.prepareRotate(
                           segAngle + _sym.symAngle - angle, false
                         ) ;
-                        _sym.Draw( iL, yL ) ;
+                        _sym.Draw( symX, symY ) ;
                     }
 
                     segLen -= segVectLen ;
