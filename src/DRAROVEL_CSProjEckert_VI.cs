@@ -18,11 +18,9 @@ namespace LorlaRel.NDK
             /// <inheritdoc/>
             protected internal override void datumChanged()
             {
-                DRAROVEL_CSProjEckert_VI fthis = this ;
-
                 base.datumChanged();
 
-                fthis.setValidity( FParameters.CentralMeridian, 3.141418120664594, 0, 1.570621793869697 ) ;
+                this.setValidity( FParameters.CentralMeridian, 3.141418120664594, 0, 1.570621793869697 ) ;
             }
 
             /// <summary>
@@ -63,12 +61,10 @@ namespace LorlaRel.NDK
             /// <inheritdoc/>
             public override DRAROVEL_CSProjAbstract CreateCopy()
             {
-                DRAROVEL_CSProjEckert_VI fthis = this ;
-
                 // The copy is rebuilt from EPSG and WKT, so Q_m and Q_n come from the constructor,
                 // not the source.
-                DRAROVEL_CSProjAbstract C2 = new DRAROVEL_CSProjEckert_VI( fthis.EPSG,
-                                                                     fthis.WKT
+                DRAROVEL_CSProjAbstract C2 = new DRAROVEL_CSProjEckert_VI( this.EPSG,
+                                                                     this.WKT
                                                                    ) ;
 
                 return C2 ;

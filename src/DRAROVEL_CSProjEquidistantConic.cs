@@ -37,8 +37,6 @@ namespace LorlaRel.NDK
             /// <inheritdoc/>
             protected internal override void datumChanged()
             {
-                DRAROVEL_CSProjEquidistantConic fthis = this ;
-
                 base.datumChanged();
 
                 Q_phi1 =  FParameters.StandardParallel_1 ;
@@ -50,7 +48,7 @@ namespace LorlaRel.NDK
                     FError = 101 ;
                     return ;
                 }
-                Q_en = fthis.utEnfn( P_es ) ;
+                Q_en = this.utEnfn( P_es ) ;
 
                 double cos_phi1,
                        sin_phi1 = RTL.__Global.Sin( Q_phi1 ) ;
@@ -62,22 +60,22 @@ namespace LorlaRel.NDK
                                               ) >= 1e-10 ;
                 if ( P_es > 0 )      {
                                       double ml1, m1 ;
-                                      m1 =fthis.utMsfn( sin_phi1, cos_phi1, P_es ) ;
-                                      ml1 =fthis.utMlfn( Q_phi1,
+                                      m1 =this.utMsfn( sin_phi1, cos_phi1, P_es ) ;
+                                      ml1 =this.utMlfn( Q_phi1,
                                                        sin_phi1, cos_phi1, Q_en ) ;
                                       if ( secant )       {
                                                            sin_phi1 = RTL.__Global.Sin( Q_phi2 ) ;
                                                            cos_phi1 = RTL.__Global.Cos( Q_phi2 ) ;
                                                            Q_n =
-                                                               (m1 - fthis.utMsfn( sin_phi1, cos_phi1, P_es ) )/
-                                                               (fthis.utMlfn( Q_phi2,
+                                                               (m1 - this.utMsfn( sin_phi1, cos_phi1, P_es ) )/
+                                                               (this.utMlfn( Q_phi2,
                                                                                sin_phi1, cos_phi1, Q_en )-ml1
                                                                ) ;
                                                           }
                                       // Q_c is the meridian distance of the cone apex, so the
                                       // radius at any latitude is Q_c minus its meridian distance.
                                       Q_c = ml1 + m1 / Q_n ;
-                                      Q_rho0 = Q_c - fthis.utMlfn( P_phi0,
+                                      Q_rho0 = Q_c - this.utMlfn( P_phi0,
                                                                      RTL.__Global.Sin( P_phi0 ),
                                                                      RTL.__Global.Cos( P_phi0 ),
                                                                      Q_en ) ;
@@ -91,7 +89,7 @@ namespace LorlaRel.NDK
                                   Q_c = Q_phi1 + RTL.__Global.Cos( Q_phi1 ) / Q_n ;
                                   Q_rho0 = Q_c - P_phi0 ;
                                  }
-                fthis.setValidity( FParameters.CentralMeridian, 3.141418120664594, 0, 1.570621793869697 ) ;
+                this.setValidity( FParameters.CentralMeridian, 3.141418120664594, 0, 1.570621793869697 ) ;
             }
 
             /// <summary>
@@ -131,10 +129,8 @@ namespace LorlaRel.NDK
             /// <inheritdoc/>
             public override DRAROVEL_CSProjAbstract CreateCopy()
             {
-                DRAROVEL_CSProjEquidistantConic fthis = this ;
-
-                DRAROVEL_CSProjAbstract C2 = new DRAROVEL_CSProjEquidistantConic( fthis.EPSG,
-                                                                     fthis.WKT
+                DRAROVEL_CSProjAbstract C2 = new DRAROVEL_CSProjEquidistantConic( this.EPSG,
+                                                                     this.WKT
                                                                    ) ;
                 return C2 ;
             }
@@ -144,18 +140,16 @@ namespace LorlaRel.NDK
                                                    ref DRAROVEL_Point3D _coords
                                                )
             {
-                DRAROVEL_CSProjEquidistantConic fthis = this ;
-
                 double x = 0,
                        y = 0 ;
 
-                fthis.projectPre( _coords, ref x, ref y ) ;
+                this.projectPre( _coords, ref x, ref y ) ;
 
 
                 // On the ellipsoid the radius uses true meridian distance; on the sphere latitude
                 // in radians already is that distance.
                 if (P_es != 0) {
-                    Q_rho = Q_c - fthis.utMlfn( y, RTL.__Global.Sin( y ), RTL.__Global.Cos(y), Q_en) ;
+                    Q_rho = Q_c - this.utMlfn( y, RTL.__Global.Sin( y ), RTL.__Global.Cos(y), Q_en) ;
                 }  else {
                     Q_rho =  Q_c - y ;
                 }
@@ -165,7 +159,7 @@ namespace LorlaRel.NDK
                 var  xx = Q_rho * RTL.__Global.Sin( x ) ;
                 var  yy = Q_rho0 - Q_rho * RTL.__Global.Cos( x ) ;
 
-                fthis.projectPost( ref _coords, xx, yy ) ;
+                this.projectPost( ref _coords, xx, yy ) ;
 
             }
 
@@ -174,13 +168,11 @@ namespace LorlaRel.NDK
                                                      ref DRAROVEL_Point3D _coords
                                                  )
             {
-                DRAROVEL_CSProjEquidistantConic fthis = this ;
-
                 double  x, y ;
                 double  xx = 0,
                        yy = 0 ;
 
-                fthis.unprojectPre( _coords, ref xx, ref yy ) ;
+                this.unprojectPre( _coords, ref xx, ref yy ) ;
                 // Turns northing into a distance measured from the apex, matching the forward yy =
                 // Q_rho0 - rho*cos.
                 yy = Q_rho0 - yy ;
@@ -196,7 +188,7 @@ namespace LorlaRel.NDK
                                       y = Q_c - Q_rho ;
                                       // Converts meridian distance back to latitude on the
                                       // ellipsoid; the sphere needs no conversion.
-                                      if ( P_es != 0)     y =  fthis.utInv_mlfn( y, P_es, Q_en) ;
+                                      if ( P_es != 0)     y =  this.utInv_mlfn( y, P_es, Q_en) ;
                                       x = RTL.__Global.ArcTan2( xx,  yy ) / Q_n ;
                                    } else {
                                             // A zero radius is the apex itself, which is the pole
@@ -205,7 +197,7 @@ namespace LorlaRel.NDK
                                             if (Q_n > 0)  y =  RTL.__Global.PiHalf ;
                                             else y = - RTL.__Global.PiHalf ;
                                           }
-                fthis.unprojectPost( ref _coords, x, y ) ;
+                this.unprojectPost( ref _coords, x, y ) ;
             }
 
             /// <inheritdoc/>

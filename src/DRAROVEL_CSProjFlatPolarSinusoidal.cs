@@ -16,11 +16,9 @@ namespace LorlaRel.NDK
             /// <inheritdoc/>
             protected internal override void datumChanged()
             {
-                DRAROVEL_CSProjFlatPolarSinusoidal fthis = this ;
-
                 base.datumChanged();
 
-                fthis.setValidity( FParameters.CentralMeridian, 3.141418120664594, 0, 1.570621793869697 ) ;
+                this.setValidity( FParameters.CentralMeridian, 3.141418120664594, 0, 1.570621793869697 ) ;
             }
 
             /// <summary>
@@ -60,10 +58,8 @@ namespace LorlaRel.NDK
             /// <inheritdoc/>
             public override DRAROVEL_CSProjAbstract CreateCopy()
             {
-                DRAROVEL_CSProjFlatPolarSinusoidal fthis = this ;
-
-                DRAROVEL_CSProjAbstract C2 = new DRAROVEL_CSProjFlatPolarSinusoidal( fthis.EPSG,
-                                                                     fthis.WKT
+                DRAROVEL_CSProjAbstract C2 = new DRAROVEL_CSProjFlatPolarSinusoidal( this.EPSG,
+                                                                     this.WKT
                                                                    ) ;
 
                 return C2 ;

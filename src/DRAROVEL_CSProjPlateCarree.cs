@@ -22,8 +22,6 @@ namespace LorlaRel.NDK
             /// <inheritdoc/>
             protected internal override void datumChanged()
             {
-                DRAROVEL_CSProjPlateCarree fthis = this ;
-
                 base.datumChanged();
 
                 // Recomputed on every datum change because the standard parallel may be replaced
@@ -37,7 +35,7 @@ namespace LorlaRel.NDK
 
                 // Limits are given in radians around the central meridian, just short of pi and
                 // pi/2, so points exactly on the poles or the antimeridian fall outside.
-                fthis.setValidity( FParameters.CentralMeridian, 3.141418120664594, 0, 1.570621793869697 ) ;
+                this.setValidity( FParameters.CentralMeridian, 3.141418120664594, 0, 1.570621793869697 ) ;
             }
 
             /// <summary>
@@ -70,11 +68,9 @@ namespace LorlaRel.NDK
             /// <inheritdoc/>
             public override DRAROVEL_CSProjAbstract CreateCopy()
             {
-                DRAROVEL_CSProjPlateCarree fthis = this ;
-
                 // The copy is rebuilt from EPSG and WKT only, so any parameter changed in memory
                 // after construction is not carried over.
-                DRAROVEL_CSProjAbstract C2 = new DRAROVEL_CSProjPlateCarree( fthis.EPSG, fthis.WKT ) ;
+                DRAROVEL_CSProjAbstract C2 = new DRAROVEL_CSProjPlateCarree( this.EPSG, this.WKT ) ;
 
                 return C2 ;
             }
@@ -84,18 +80,17 @@ namespace LorlaRel.NDK
                                                    ref DRAROVEL_Point3D _coords
                                                )
             {
-                DRAROVEL_CSProjPlateCarree fthis = this ;
                 double x = 0,
                        y = 0 ;
 
-                fthis.projectPre( _coords, ref x, ref y ) ;
+                this.projectPre( _coords, ref x, ref y ) ;
 
                 // Example: with the standard parallel at 60 degrees, Q_rc is 0.5, so a longitude
                 // of 1 radian maps to x = 0.5.
                 double  xx = Q_rc * x ;
                 double  yy = y ;
 
-                fthis.projectPost( ref _coords, xx, yy ) ;
+                this.projectPost( ref _coords, xx, yy ) ;
 
             }
 
@@ -104,19 +99,17 @@ namespace LorlaRel.NDK
                                                      ref DRAROVEL_Point3D _coords
                                                  )
             {
-                DRAROVEL_CSProjPlateCarree fthis = this ;
-
                 double x, y ;
                 double  xx = 0,
                        yy = 0 ;
 
-                fthis.unprojectPre( _coords, ref xx, ref yy ) ;
+                this.unprojectPre( _coords, ref xx, ref yy ) ;
                 y = yy ;
                 // Inverse of the forward scaling; a standard parallel at the pole gives Q_rc = 0
                 // and this division then yields infinity.
                 x = xx / Q_rc ;
 
-                fthis.unprojectPost( ref _coords, x, y ) ;
+                this.unprojectPost( ref _coords, x, y ) ;
 
             }
 

@@ -33,14 +33,12 @@ namespace LorlaRel.NDK
             /// <inheritdoc/>
             protected internal override void datumChanged()
             {
-                DRAROVEL_CSProjSinusoidal fthis = this ;
-
                 base.datumChanged();
 
                 // Must come before the coefficients are built so they match the spherical case.
                 if ( Q_sphr )
                     P_es      = 0 ;
-                Q_en          = fthis.utEnfn( P_es ) ;
+                Q_en          = this.utEnfn( P_es ) ;
                 if ( P_es == 0 )    {
                                      // Spherical scale factors. Example: m = 0, n = 1 gives C_y =
                                      // 1 and C_x = 1.
@@ -48,7 +46,7 @@ namespace LorlaRel.NDK
                                      Q_C_x = Q_C_y / (Q_m + 1 ) ;
                                     }
                 // The same limits are reapplied by each subclass after this call.
-                fthis.setValidity( FParameters.CentralMeridian, 3.141418120664594, 0, 1.570621793869697 ) ;
+                this.setValidity( FParameters.CentralMeridian, 3.141418120664594, 0, 1.570621793869697 ) ;
             }
 
             /// <summary>
@@ -82,10 +80,8 @@ namespace LorlaRel.NDK
             /// <inheritdoc/>
             public override DRAROVEL_CSProjAbstract CreateCopy()
             {
-                DRAROVEL_CSProjSinusoidal fthis = this ;
-
-                DRAROVEL_CSProjAbstract C2 = new DRAROVEL_CSProjSinusoidal( fthis.EPSG,
-                                                                     fthis.WKT
+                DRAROVEL_CSProjAbstract C2 = new DRAROVEL_CSProjSinusoidal( this.EPSG,
+                                                                     this.WKT
                                                                    ) ;
                 return C2 ;
             }
@@ -95,12 +91,10 @@ namespace LorlaRel.NDK
                                                    ref DRAROVEL_Point3D _coords
                                                )
             {
-                DRAROVEL_CSProjSinusoidal fthis = this ;
-
                 double x = 0,
                        y = 0 ;
 
-                fthis.projectPre( _coords, ref x, ref y ) ;
+                this.projectPre( _coords, ref x, ref y ) ;
 
 
                 double xx, yy ;
@@ -109,7 +103,7 @@ namespace LorlaRel.NDK
                 if (P_es != 0 )    {
                                     double s = 0, cs = 0 ;
                                     RTL.__Global.SinCos( y, ref s, ref cs ) ;
-                                    yy =fthis.utMlfn( y, s, cs,
+                                    yy =this.utMlfn( y, s, cs,
                                                                  Q_en ) ;
                                     // Ellipsoidal form: x scales by the parallel radius
                                     // cos(phi)/sqrt(1 - e^2 sin^2 phi).
@@ -119,7 +113,7 @@ namespace LorlaRel.NDK
                                                              // With m = 0, sin(theta) = n sin(phi) is solved
                                                              // directly; utAasin is used so rounding above 1 does
                                                              // not fail.
-                                                             if ( Q_n != 1)   y = fthis.utAasin( Q_n* RTL.__Global.Sin( y )) ;
+                                                             if ( Q_n != 1)   y = this.utAasin( Q_n* RTL.__Global.Sin( y )) ;
                                                             }
                                             else       {
                                                         // Newton iteration on m*theta + sin(theta) =
@@ -139,7 +133,7 @@ namespace LorlaRel.NDK
                                                         // produced.
                                                         if ( k == 0)    {
                                                                          FError = 100 ;
-                                                                         fthis.projectPost( ref _coords, 0,0 ) ;
+                                                                         this.projectPost( ref _coords, 0,0 ) ;
                                                                          return ;
                                                                         }
                                                         }
@@ -150,7 +144,7 @@ namespace LorlaRel.NDK
 
 
 
-                fthis.projectPost( ref _coords, xx, yy ) ;
+                this.projectPost( ref _coords, xx, yy ) ;
             }
 
             /// <inheritdoc/>
@@ -158,18 +152,16 @@ namespace LorlaRel.NDK
                                                      ref DRAROVEL_Point3D _coords
                                                  )
             {
-                DRAROVEL_CSProjSinusoidal fthis = this ;
-
                 double x, y ;
                 double ar ;
                 double  xx = 0,
                        yy = 0 ;
 
-                fthis.unprojectPre( _coords, ref xx, ref yy ) ;
+                this.unprojectPre( _coords, ref xx, ref yy ) ;
 
 
                 if (P_es != 0)    {
-                                   ar = fthis.utInv_mlfn( yy , P_es, Q_en) ;
+                                   ar = this.utInv_mlfn( yy , P_es, Q_en) ;
                                    double s = RTL.__Global.Abs( ar ) ;
                                    // Latitudes inside the pole divide safely by cos; within 1e-10
                                    // of the pole longitude is undefined and set to 0.
@@ -182,21 +174,21 @@ namespace LorlaRel.NDK
                                                                                // Northing beyond the pole: error 100 and origin
                                                                                // output.
                                                                                FError = 100 ;
-                                                                               fthis.unprojectPost( ref _coords, 0,0 ) ;
+                                                                               this.unprojectPost( ref _coords, 0,0 ) ;
                                                                                return ;
                                                                               }
                                   } else {
                                           yy    =yy / Q_C_y ;
                                           // Recovers latitude from the auxiliary angle; the
                                           // division by n reverses the forward scaling.
-                                          if (Q_m != 0)     ar = fthis.utAasin( ( Q_m*yy + RTL.__Global.Sin( yy ) ) / Q_n ) ;
-                                          else if (Q_n != 1) ar =  fthis.utAasin( RTL.__Global.Sin( yy ) / Q_n ) ;
+                                          if (Q_m != 0)     ar = this.utAasin( ( Q_m*yy + RTL.__Global.Sin( yy ) ) / Q_n ) ;
+                                          else if (Q_n != 1) ar =  this.utAasin( RTL.__Global.Sin( yy ) / Q_n ) ;
                                             else ar = yy ;
                                           // Uses the auxiliary angle, not latitude, matching the
                                           // forward x formula.
                                           x = xx / (Q_C_x  * (Q_m + RTL.__Global.Cos( yy))) ;
                                          }
-                                    fthis.unprojectPost( ref _coords, x, ar ) ;
+                                    this.unprojectPost( ref _coords, x, ar ) ;
             }
 
             /// <inheritdoc/>
