@@ -489,7 +489,6 @@ namespace LorlaRel.NDK
 		/// <inheritdoc/>
 		public override object sqlQueryGetField(string _name, int _cursor)
 		{
-			DRAROVEL_DbOci self = this;
 			int f = sqlQueryGetFieldIndex(_name, _cursor);
 			TOCI_Command ocic;
 			object Result;
@@ -498,7 +497,7 @@ namespace LorlaRel.NDK
 				ocic = rcursor[_cursor].FOCICommand as TOCI_Command;
 				// Reading a field converts text using iCodePage for input and iOutCodePage for
 				// output.
-				Result = ocic.FieldValue(f, self.iCodePage, self.iOutCodePage);
+				Result = ocic.FieldValue(f, this.iCodePage, this.iOutCodePage);
 			}
 			else
 				Result = LorlaRel.RTL.__Global.Unassigned();
@@ -508,13 +507,12 @@ namespace LorlaRel.NDK
 		/// <inheritdoc/>
 		public override object sqlQueryGetFieldById(int _id, int _cursor)
 		{
-			DRAROVEL_DbOci self = this;
 			TOCI_Command ocic;
 			object Result;
 			if (rcursor[_cursor].FOCICommand != null)
 			{
 				ocic = rcursor[_cursor].FOCICommand as TOCI_Command;
-				Result = ocic.FieldValue(_id, self.iCodePage, self.iOutCodePage);
+				Result = ocic.FieldValue(_id, this.iCodePage, this.iOutCodePage);
 			}
 			else
 				Result = LorlaRel.RTL.__Global.Unassigned();
@@ -531,7 +529,6 @@ namespace LorlaRel.NDK
 		/// <inheritdoc/>
 		public override void sqlTableSetField(int _id, string _name, object _val, int _defSize)
 		{
-			DRAROVEL_DbOci self = this;
 			if (!__Global.IsStringEmpty(_name) && tabelOfTables[_id] != null)
 			{
 				int f;
@@ -553,7 +550,7 @@ namespace LorlaRel.NDK
 					switch (param.FDataType)
 					{
 						case DRAROVEL_DataType.String:
-							param.SetString(cmd.FDMLIndex, LorlaRel.RTL.__Global.VarToString(_val), self.iOutCodePage);
+							param.SetString(cmd.FDMLIndex, LorlaRel.RTL.__Global.VarToString(_val), this.iOutCodePage);
 							break;
 						case DRAROVEL_DataType.Boolean:
 							param.SetBoolean(cmd.FDMLIndex, __Global.VarToBoolean(_val));
@@ -989,10 +986,9 @@ namespace LorlaRel.NDK
 		/// <inheritdoc/>
 		public override bool InitializeProvider()
 		{
-			DRAROVEL_DbOci self = this;
 			// Every OCI entry point is resolved before base initialization runs. A load failure
 			// throws with the path and the system error.
-			self.LoadDLLForDBL("OCI");
+			this.LoadDLLForDBL("OCI");
 			bool Result = base.InitializeProvider();
 			return Result;
 		}
@@ -1002,9 +998,8 @@ namespace LorlaRel.NDK
 		/// </summary>
 		public override void FinalizeProvider()
 		{
-			DRAROVEL_DbOci self = this;
 			if (dllLoaded)
-				self.UnLoadDLLForDBL();
+				this.UnLoadDLLForDBL();
 			base.FinalizeProvider();
 		}
 

@@ -906,13 +906,11 @@ namespace LorlaRel.NDK
     /// </summary>
     protected void updateFactor()
     {
-      DRAROVEL_FilePixelStoreAbstract2 self = this ;
-
       // maxlevel only grows. Writing a tile at a lower factor never lowers Level.
-      if (scopeFactor <= self.Level)
+      if (scopeFactor <= this.Level)
         return ;
       FLevel = scopeFactor;
-      oGisDB.sqlExec(String.Format(self.getCmd(9), self.Level, self.Table));
+      oGisDB.sqlExec(String.Format(this.getCmd(9), this.Level, this.Table));
     }
 
     /// <summary>
@@ -950,13 +948,11 @@ namespace LorlaRel.NDK
     /// </returns>
     protected string passwordCallBack(string _token)
     {
-      DRAROVEL_FilePixelStoreAbstract2 self = this ;
-
       string lname;
-      if (!__Global.IsStringEmpty(self.Name))
-        lname = self.Name;
+      if (!__Global.IsStringEmpty(this.Name))
+        lname = this.Name;
       else
-        lname = self.Table;
+        lname = this.Table;
 
       // Passwords are keyed by Name when it is set, otherwise by Table. An answer, once given, is
       // cached globally, so the handler is asked only once per key and token.
@@ -1215,16 +1211,14 @@ namespace LorlaRel.NDK
     /// </summary>
     protected override void prepareCapabilities()
     {
-      DRAROVEL_FilePixelStoreAbstract2 self = this ;
-
       base.prepareCapabilities();
 
       // Capability rows: 24-bit JPEG, 8-bit gray JPEG, 24-bit PNG, and undefined format for grids
       // with no compression.
-      self.Capabilities.Add(new DRAROVEL_PixelCapabilities(PixelFormat.Format24bppRgb, false, 0, DRAROVEL_CompressionType.gisCompressionTypeJPEG));
-      self.Capabilities.Add(new DRAROVEL_PixelCapabilities(PixelFormat.Format8bppIndexed, true, 1, DRAROVEL_CompressionType.gisCompressionTypeJPEG));
-      self.Capabilities.Add(new DRAROVEL_PixelCapabilities(PixelFormat.Format24bppRgb, false, 100, DRAROVEL_CompressionType.gisCompressionTypePNG));
-      self.Capabilities.Add(new DRAROVEL_PixelCapabilities(PixelFormat.Undefined, false, 103, DRAROVEL_CompressionType.gisCompressionTypeNone));
+      this.Capabilities.Add(new DRAROVEL_PixelCapabilities(PixelFormat.Format24bppRgb, false, 0, DRAROVEL_CompressionType.gisCompressionTypeJPEG));
+      this.Capabilities.Add(new DRAROVEL_PixelCapabilities(PixelFormat.Format8bppIndexed, true, 1, DRAROVEL_CompressionType.gisCompressionTypeJPEG));
+      this.Capabilities.Add(new DRAROVEL_PixelCapabilities(PixelFormat.Format24bppRgb, false, 100, DRAROVEL_CompressionType.gisCompressionTypePNG));
+      this.Capabilities.Add(new DRAROVEL_PixelCapabilities(PixelFormat.Undefined, false, 103, DRAROVEL_CompressionType.gisCompressionTypeNone));
     }
     /// <summary>
     ///   Constructor. Prepare class.
@@ -1275,8 +1269,6 @@ namespace LorlaRel.NDK
     /// </param>
     protected void doCreateForWrite(string _path, DRAROVEL_Extent _ext, int _width, int _height, int _compression, int _subformat, int _dpi, DRAROVEL_CSCoordinateSystem _cs)
     {
-      DRAROVEL_FilePixelStoreAbstract2 self = this ;
-
       doCreate();
 
       FWriteTileWidth = 512;
@@ -1285,7 +1277,7 @@ namespace LorlaRel.NDK
       FPixelFormat = subFormat.PixelFormat;
       // Pixel size comes from the extent width divided by the raster width in pixels. For example,
       // 10240 map units over 5120 pixels gives 2.
-      FPixelSize = (_ext.XMax - _ext.XMin) / self.Width;
+      FPixelSize = (_ext.XMax - _ext.XMin) / this.Width;
 
       if ( _cs != null)
         FWKT = _cs.FullWKT;
@@ -1294,7 +1286,7 @@ namespace LorlaRel.NDK
       // 24-bit forms, JPEG is gray or color, and every other compression is stored as BMP.
       if (subFormat.PixelFormat == PixelFormat.Undefined)
       {
-        self.macroCreateForWrite( DRAROVEL_PixelStoreType2.gisPixelStoreTypeGRID, FWKT, _path, _ext, _compression);
+        this.macroCreateForWrite( DRAROVEL_PixelStoreType2.gisPixelStoreTypeGRID, FWKT, _path, _ext, _compression);
         FIsGrid = true;
       }
       else
@@ -1305,17 +1297,17 @@ namespace LorlaRel.NDK
             switch (subFormat.PixelFormat)
             {
               case PixelFormat.Format1bppIndexed :
-                  self.macroCreateForWrite( DRAROVEL_PixelStoreType2.gisPixelStoreTypePNG1, FWKT, _path, _ext, _compression);
+                  this.macroCreateForWrite( DRAROVEL_PixelStoreType2.gisPixelStoreTypePNG1, FWKT, _path, _ext, _compression);
                 break ;
 
               case PixelFormat.Format8bppIndexed :
-                  self.macroCreateForWrite( DRAROVEL_PixelStoreType2.gisPixelStoreTypePNG8, FWKT, _path, _ext, _compression);
+                  this.macroCreateForWrite( DRAROVEL_PixelStoreType2.gisPixelStoreTypePNG8, FWKT, _path, _ext, _compression);
                 break ;
 
               //RGB24
               default :
                 if (subFormat.PixelFormat == PixelFormat.Format24bppRgb)
-                    self.macroCreateForWrite( DRAROVEL_PixelStoreType2.gisPixelStoreTypePNG24, FWKT, _path, _ext, _compression);
+                    this.macroCreateForWrite( DRAROVEL_PixelStoreType2.gisPixelStoreTypePNG24, FWKT, _path, _ext, _compression);
 
                 break ;
             }
@@ -1324,20 +1316,20 @@ namespace LorlaRel.NDK
           //JPEG
           case DRAROVEL_CompressionType.gisCompressionTypeJPEG:
             if (subFormat.GrayScale)
-              self.macroCreateForWrite( DRAROVEL_PixelStoreType2.gisPixelStoreTypeJPEG8, FWKT, _path, _ext, _compression);
+              this.macroCreateForWrite( DRAROVEL_PixelStoreType2.gisPixelStoreTypeJPEG8, FWKT, _path, _ext, _compression);
             else
-              self.macroCreateForWrite( DRAROVEL_PixelStoreType2.gisPixelStoreTypeJPEG24, FWKT, _path, _ext, _compression);
+              this.macroCreateForWrite( DRAROVEL_PixelStoreType2.gisPixelStoreTypeJPEG24, FWKT, _path, _ext, _compression);
             break;
 
           default :
-            self.macroCreateForWrite( DRAROVEL_PixelStoreType2.gisPixelStoreTypeBMP, FWKT, _path, _ext, _compression);
+            this.macroCreateForWrite( DRAROVEL_PixelStoreType2.gisPixelStoreTypeBMP, FWKT, _path, _ext, _compression);
             break;
         }
 
-      self.Path = _path;
+      this.Path = _path;
       // Reopening reads the parameters just written, so Extent, Level and ImageType come from the
       // table.
-      self.Open() ;
+      this.Open() ;
     }
 
     /// <summary>
@@ -1345,15 +1337,13 @@ namespace LorlaRel.NDK
     /// </summary>
     protected virtual void macroConnect()
     {
-      DRAROVEL_FilePixelStoreAbstract2 self = this ;
-
       oGisDB.InitializeProvider();
       string name;
       string olddir;
       DRAROVEL_StringList tmp = new DRAROVEL_StringList();
       try
       {
-        __Global.ReadSQLParamsFromPath(self.Path, tmp);
+        __Global.ReadSQLParamsFromPath(this.Path, tmp);
         // Values from the path fill only parameters that are still empty, so values set through
         // the indexer before connecting take precedence.
         for (int i = 0; i <= tmp.Count - 1; i++)
@@ -1378,10 +1368,10 @@ namespace LorlaRel.NDK
 
       if (oGisDB.IsPostgreSql)
       {
-        self.updateDialectList("", "");
-        self.updateDialectList("", "");
-        self.updateDialectList("", "");
-        self.updateDialectList("", "");
+        this.updateDialectList("", "");
+        this.updateDialectList("", "");
+        this.updateDialectList("", "");
+        this.updateDialectList("", "");
       }
 
       // The command list is built only once, on the first connect. Later changes to parameters or
@@ -1393,10 +1383,10 @@ namespace LorlaRel.NDK
 
       // The working directory is changed for the connect so that relative database paths resolve,
       // and restored in finally even if the connect fails.
-      if (__Global.IsEmbeddedSQLPath(self.Path) && !__Global.IsStringEmpty(FRelativePath))
+      if (__Global.IsEmbeddedSQLPath(this.Path) && !__Global.IsStringEmpty(FRelativePath))
         olddir = __Global.ChangeDir(FRelativePath);
       else
-        olddir = __Global.ChangeDir(self.Path);
+        olddir = __Global.ChangeDir(this.Path);
       try
       {
         oGisDB.sqlConnect(FSQLParameters);
@@ -1424,8 +1414,6 @@ namespace LorlaRel.NDK
     /// </summary>
     protected virtual void macroMasterCreate()
     {
-      DRAROVEL_FilePixelStoreAbstract2 self = this ;
-
       // Structure changes are skipped on read-only connections, as are all writes further down.
       if (isReadOnly)
         return;
@@ -1433,8 +1421,8 @@ namespace LorlaRel.NDK
       oGisDB.sqlTransactRestructStart();
       try
       {
-        oGisDB.sqlExec(self.getCmd(0));
-        oGisDB.sqlExec(self.getCmd(3));
+        oGisDB.sqlExec(this.getCmd(0));
+        oGisDB.sqlExec(this.getCmd(3));
       }
       finally
       {
@@ -1462,20 +1450,18 @@ namespace LorlaRel.NDK
     /// </param>
     protected virtual void macroTableCreate(DRAROVEL_Extent _extent, DRAROVEL_PixelStoreType2 _type, int _compression, double _pixelsize, string _srtext)
     {
-      DRAROVEL_FilePixelStoreAbstract2 self = this ;
-
       if (isReadOnly)
         return;
 
       oGisDB.sqlTransactRestructStart();
       try
       {
-        oGisDB.sqlExec(String.Format(self.getCmd(1), self.Table));
-        oGisDB.sqlExec(String.Format(self.getCmd(4), self.Table, self.Table));
-        oGisDB.sqlExec(String.Format(self.getCmd(5), self.Table, self.Table));
-        oGisDB.sqlExec(String.Format(self.getCmd(6), self.Table, self.Table));
-        oGisDB.sqlExec(String.Format(self.getCmd(7), self.Table, self.Table));
-        oGisDB.sqlExec(String.Format(self.getCmd(8), self.Table,
+        oGisDB.sqlExec(String.Format(this.getCmd(1), this.Table));
+        oGisDB.sqlExec(String.Format(this.getCmd(4), this.Table, this.Table));
+        oGisDB.sqlExec(String.Format(this.getCmd(5), this.Table, this.Table));
+        oGisDB.sqlExec(String.Format(this.getCmd(6), this.Table, this.Table));
+        oGisDB.sqlExec(String.Format(this.getCmd(7), this.Table, this.Table));
+        oGisDB.sqlExec(String.Format(this.getCmd(8), this.Table,
                                      __Global.DotFloatToStr(_extent.XMin),
                                      __Global.DotFloatToStr(_extent.XMax),
                                      __Global.DotFloatToStr(_extent.YMin),
@@ -1494,8 +1480,6 @@ namespace LorlaRel.NDK
     /// </summary>
     protected virtual void macroTableDrop()
     {
-      DRAROVEL_FilePixelStoreAbstract2 self = this ;
-
       if (isReadOnly)
         return;
 
@@ -1505,14 +1489,14 @@ namespace LorlaRel.NDK
         // Either drop may fail when the table does not exist, so each one is attempted on its own.
         try
         {
-          oGisDB.sqlExec(String.Format(self.getCmd(2), self.Table));
+          oGisDB.sqlExec(String.Format(this.getCmd(2), this.Table));
         }
         catch
         {
         }
         try
         {
-          oGisDB.sqlExec(String.Format(self.getCmd(12), self.Table));
+          oGisDB.sqlExec(String.Format(this.getCmd(12), this.Table));
         }
         catch
         {
@@ -1608,15 +1592,13 @@ namespace LorlaRel.NDK
     /// </param>
     private void macroCreateForWrite(DRAROVEL_PixelStoreType2 _type, string _srtext, string _path, DRAROVEL_Extent _extent, int _compression)
     {
-      DRAROVEL_FilePixelStoreAbstract2 self = this ;
-
       DRAROVEL_FilePixelStoreAbstract2 tmpThis = null;
       if (!__Global.IsStringEmpty(_path))
       {
         // A separate instance of the same concrete type creates the tables under the new path. The
         // concrete type therefore needs a public parameterless constructor. It shares this
         // instance's SQL parameters and execution hook.
-        tmpThis = System.Activator.CreateInstance(self.GetType()) as DRAROVEL_FilePixelStoreAbstract2;
+        tmpThis = System.Activator.CreateInstance(this.GetType()) as DRAROVEL_FilePixelStoreAbstract2;
         try
         {
           tmpThis.FSQLParameters.Assign(FSQLParameters);
@@ -1642,7 +1624,7 @@ namespace LorlaRel.NDK
             {
             }
             // The stored compression is never below 1.
-            tmpThis.macroTableCreate(_extent, _type, Math.Max(1, self.Compression), FPixelSize, _srtext);
+            tmpThis.macroTableCreate(_extent, _type, Math.Max(1, this.Compression), FPixelSize, _srtext);
           }
           finally
           {
@@ -1724,8 +1706,6 @@ namespace LorlaRel.NDK
     /// </returns>
     private int calculateFilesCount(int _left, int _right, int _top, int _bottom)
     {
-      DRAROVEL_FilePixelStoreAbstract2 self = this ;
-
       // Counts the tiles on every coarser level, halving indices each step, until a single tile
       // remains. For columns 0..5 and rows 0..3 the counts are 3x2 = 6, then 2x1 = 2, then 1, for
       // a total of 9. The bounds are treated as inclusive.
@@ -1739,7 +1719,7 @@ namespace LorlaRel.NDK
       int res = x * y;
       if (res == 1)
         return res;
-      res +=self.calculateFilesCount(_left,_right,_top,_bottom);
+      res +=this.calculateFilesCount(_left,_right,_top,_bottom);
       return res;
     }
 
@@ -1759,27 +1739,25 @@ namespace LorlaRel.NDK
     /// </summary>
     public void Open()
     {
-      DRAROVEL_FilePixelStoreAbstract2 self = this ;
-
       macroConnect();
-      oGisDB.sqlQueryOpen(String.Format(self.getCmd(10), self.Table), 0);
+      oGisDB.sqlQueryOpen(String.Format(this.getCmd(10), this.Table), 0);
       // When no parameter row exists, the method returns with the extent, pixel size and level
       // unchanged. The query is not closed on this path.
       if (oGisDB.sqlQueryEof(0))
         return;
       try
       {
-        FExtent.XMin = __Global.VarToDouble(oGisDB.sqlQueryGetField(self.getCmd(27), 0));
-        FExtent.XMax = __Global.VarToDouble(oGisDB.sqlQueryGetField(self.getCmd(28), 0));
-        FExtent.YMin = __Global.VarToDouble(oGisDB.sqlQueryGetField(self.getCmd(29), 0));
-        FExtent.YMax = __Global.VarToDouble(oGisDB.sqlQueryGetField(self.getCmd(30), 0));
+        FExtent.XMin = __Global.VarToDouble(oGisDB.sqlQueryGetField(this.getCmd(27), 0));
+        FExtent.XMax = __Global.VarToDouble(oGisDB.sqlQueryGetField(this.getCmd(28), 0));
+        FExtent.YMin = __Global.VarToDouble(oGisDB.sqlQueryGetField(this.getCmd(29), 0));
+        FExtent.YMax = __Global.VarToDouble(oGisDB.sqlQueryGetField(this.getCmd(30), 0));
 
-        FPixelSize = __Global.VarToDouble(oGisDB.sqlQueryGetField(self.getCmd(31), 0));
-        FCompression = __Global.VarToInt32(oGisDB.sqlQueryGetField(self.getCmd(33), 0));
-        FImageType = (DRAROVEL_PixelStoreType2)__Global.VarToInt32(oGisDB.sqlQueryGetField(self.getCmd(32), 0));
-        FLevel = __Global.VarToInt32(oGisDB.sqlQueryGetField(self.getCmd(34), 0));
+        FPixelSize = __Global.VarToDouble(oGisDB.sqlQueryGetField(this.getCmd(31), 0));
+        FCompression = __Global.VarToInt32(oGisDB.sqlQueryGetField(this.getCmd(33), 0));
+        FImageType = (DRAROVEL_PixelStoreType2)__Global.VarToInt32(oGisDB.sqlQueryGetField(this.getCmd(32), 0));
+        FLevel = __Global.VarToInt32(oGisDB.sqlQueryGetField(this.getCmd(34), 0));
 
-        object tmpIsEmptyWKT = oGisDB.sqlQueryGetField(self.getCmd(35), 0);
+        object tmpIsEmptyWKT = oGisDB.sqlQueryGetField(this.getCmd(35), 0);
         // WKT is taken only when the field is neither null nor empty, so a WKT set earlier
         // survives.
         if (!(!LorlaRel.RTL.__Global.VarIsNull(tmpIsEmptyWKT) ? LorlaRel.RTL.__Global.VarIsEmpty(tmpIsEmptyWKT) : true))
@@ -1862,7 +1840,6 @@ namespace LorlaRel.NDK
     {
       // Walks tiles row by row inside scopeRect, with Right and Bottom exclusive. Every step that
       // is not at the end reads the tile, so the current cell always matches scopePos.
-      DRAROVEL_FilePixelStoreAbstract2 self = this ;
       scopePos.X++;
       if (scopePos.X >= scopeRect.Right)
       {
@@ -1873,8 +1850,8 @@ namespace LorlaRel.NDK
       {
         scopeEof = true;
       }
-      if (!self.Eof() )
-          self.readCell();
+      if (!this.Eof() )
+          this.readCell();
     }
 
     /// <summary>
@@ -1892,8 +1869,6 @@ namespace LorlaRel.NDK
     /// </summary>
     public void WriteCell()
     {
-      DRAROVEL_FilePixelStoreAbstract2 self = this ;
-
       DRAROVEL_MemoryStream ms;
       TCustomZStream zs;
       Bitmap tmpImage = null;
@@ -1906,7 +1881,7 @@ namespace LorlaRel.NDK
         return;
 
       // The select decides between append and update: no matching row means a new row is appended.
-      oGisDB.sqlQueryOpen(prepareSelectCommand(self.Table,
+      oGisDB.sqlQueryOpen(prepareSelectCommand(this.Table,
                                                prepareFilterCell(
                                                                  scopeFactor,
                                                                  scopePos.X,
@@ -1922,11 +1897,11 @@ namespace LorlaRel.NDK
           // is still prepared and posted.
           try
           {
-            sqlTableAppend(self.Table);
+            sqlTableAppend(this.Table);
 
-            oGisDB.sqlTableSetField(0, self.getCmd(34), scopeFactor, 1);
-            oGisDB.sqlTableSetField(0, self.getCmd(36), scopePos.X, 1);
-            oGisDB.sqlTableSetField(0, self.getCmd(37), scopePos.Y, 1);
+            oGisDB.sqlTableSetField(0, this.getCmd(34), scopeFactor, 1);
+            oGisDB.sqlTableSetField(0, this.getCmd(36), scopePos.X, 1);
+            oGisDB.sqlTableSetField(0, this.getCmd(37), scopePos.Y, 1);
           }
           catch
           {
@@ -1934,11 +1909,11 @@ namespace LorlaRel.NDK
         }
         else
         {
-          sqlTableOpenWrite(self.Table, prepareFilterCell(scopeFactor, scopePos.X, scopePos.Y));
+          sqlTableOpenWrite(this.Table, prepareFilterCell(scopeFactor, scopePos.X, scopePos.Y));
 
-          oGisDB.sqlTableSetField(0, self.getCmd(34), scopeFactor, 1);
-          oGisDB.sqlTableSetField(0, self.getCmd(36), scopePos.X, 1);
-          oGisDB.sqlTableSetField(0, self.getCmd(37), scopePos.Y, 1);
+          oGisDB.sqlTableSetField(0, this.getCmd(34), scopeFactor, 1);
+          oGisDB.sqlTableSetField(0, this.getCmd(36), scopePos.X, 1);
+          oGisDB.sqlTableSetField(0, this.getCmd(37), scopePos.Y, 1);
         }
 
         ms = new DRAROVEL_MemoryStream();
@@ -2030,7 +2005,7 @@ namespace LorlaRel.NDK
           // An empty stream leaves the blob field untouched. This happens when the ImageType
           // matches no case.
           if (LorlaRel.RTL.TStreamExtender.Size(ms) > 0)
-            sqlTableSetCell(self.getCmd(38), ms);
+            sqlTableSetCell(this.getCmd(38), ms);
 
           FreeObject(ms);
         }
@@ -2048,7 +2023,7 @@ namespace LorlaRel.NDK
 
       // After each write the stored maxlevel is raised to the written factor when that factor is
       // larger.
-      self.updateFactor();
+      this.updateFactor();
 
     }
 
@@ -2063,23 +2038,21 @@ namespace LorlaRel.NDK
     /// </param>
     public void AddCell(Bitmap _bmp, DRAROVEL_Extent _extent)
     {
-      DRAROVEL_FilePixelStoreAbstract2 self = this ;
-
       if (isReadOnly)
         return;
       // Zoom 1 selects the finest factor that covers the extent, and MoveFirst loads whatever the
       // tile currently holds. The source must match that tile's size exactly, or the write is
       // refused.
-      self.SetScope(_extent, 1);
-      self.MoveFirst();
-      if (!self.Eof())
+      this.SetScope(_extent, 1);
+      this.MoveFirst();
+      if (!this.Eof())
       {
-        if ((self.CurrentCell().Bitmap.Width != _bmp.Width) ||
-            (self.CurrentCell().Bitmap.Height != _bmp.Height))
+        if ((this.CurrentCell().Bitmap.Width != _bmp.Width) ||
+            (this.CurrentCell().Bitmap.Height != _bmp.Height))
           throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_PIXELSTORE_WRONGSOURCE), "", 0);
 
-        TBitmapExtender.Assign(self.CurrentCell().Bitmap,  _bmp);
-        self.WriteCell();
+        TBitmapExtender.Assign(this.CurrentCell().Bitmap,  _bmp);
+        this.WriteCell();
       }
     }
 
@@ -2094,20 +2067,18 @@ namespace LorlaRel.NDK
     /// </param>
     public void AddCellGrid(float[][] _grd, DRAROVEL_Extent _extent)
     {
-      DRAROVEL_FilePixelStoreAbstract2 self = this ;
-
       if (isReadOnly)
         return;
-      self.SetScope(_extent, 1);
-      self.MoveFirst();
-      if (!self.Eof())
+      this.SetScope(_extent, 1);
+      this.MoveFirst();
+      if (!this.Eof())
       {
-        if ((self.CurrentCell().Grid.Width != (_grd == null ? 0 : _grd.Length)) ||
-            (self.CurrentCell().Grid.Height != (_grd[0] == null ? 0 : _grd[0].Length)))
+        if ((this.CurrentCell().Grid.Width != (_grd == null ? 0 : _grd.Length)) ||
+            (this.CurrentCell().Grid.Height != (_grd[0] == null ? 0 : _grd[0].Length)))
           throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_PIXELSTORE_WRONGSOURCE), "", 0);
 
-        self.CurrentCell().Grid.Assign(_grd);
-        self.WriteCell();
+        this.CurrentCell().Grid.Assign(_grd);
+        this.WriteCell();
       }
     }
 
@@ -2125,8 +2096,6 @@ namespace LorlaRel.NDK
     /// </param>
     public override void Write(int _x, int _y, Bitmap _bmp)
     {
-      DRAROVEL_FilePixelStoreAbstract2 self = this ;
-
       if (isReadOnly)
         return;
 
@@ -2135,12 +2104,12 @@ namespace LorlaRel.NDK
       // Converts the pixel offset of the tile's top-left corner into a map extent, counting Y from
       // the top. With PixelSize 2, XMin 100, YMax 5000 and _x 512, _y 0, the extent is X
       // 1124..2148 and Y 3976..5000.
-      tfe.XMin = self.Extent.XMin + FPixelSize * _x;
-      tfe.XMax = tfe.XMin + FPixelSize * self.CellSize;
-      tfe.YMin = self.Extent.YMax - FPixelSize * (_y + self.CellSize);
-      tfe.YMax = tfe.YMin + FPixelSize * self.CellSize;
+      tfe.XMin = this.Extent.XMin + FPixelSize * _x;
+      tfe.XMax = tfe.XMin + FPixelSize * this.CellSize;
+      tfe.YMin = this.Extent.YMax - FPixelSize * (_y + this.CellSize);
+      tfe.YMax = tfe.YMin + FPixelSize * this.CellSize;
 
-      self.AddCell(_bmp, tfe);
+      this.AddCell(_bmp, tfe);
     }
 
     /// <summary>
@@ -2157,19 +2126,17 @@ namespace LorlaRel.NDK
     /// </param>
     public override void WriteGrid (int _x, int _y, float[][] _grd)
     {
-      DRAROVEL_FilePixelStoreAbstract2 self = this ;
-
       if (isReadOnly)
         return;
 
       DRAROVEL_Extent tfe;
       tfe = new DRAROVEL_Extent();
-      tfe.XMin = self.Extent.XMin + FPixelSize * _x;
-      tfe.XMax = tfe.XMin + FPixelSize * self.CellSize;
-      tfe.YMin = self.Extent.YMax - FPixelSize * (_y + self.CellSize);
-      tfe.YMax = tfe.YMin + FPixelSize * self.CellSize;
+      tfe.XMin = this.Extent.XMin + FPixelSize * _x;
+      tfe.XMax = tfe.XMin + FPixelSize * this.CellSize;
+      tfe.YMin = this.Extent.YMax - FPixelSize * (_y + this.CellSize);
+      tfe.YMax = tfe.YMin + FPixelSize * this.CellSize;
 
-      self.AddCellGrid(_grd, tfe);
+      this.AddCellGrid(_grd, tfe);
     }
 
     /// <summary>
@@ -2178,18 +2145,16 @@ namespace LorlaRel.NDK
     /// </summary>
     public override void FinalizeWrite()
     {
-      DRAROVEL_FilePixelStoreAbstract2 self = this ;
-
       if (isReadOnly)
         return;
 
       // A PixelSize of zero means no layer parameters were loaded or set, so there is nothing to
       // build levels from.
-      if (self.PixelSize == 0)
+      if (this.PixelSize == 0)
         return;
 
-      Bitmap bmp = new Bitmap(2 * self.CellSize, 2 * self.CellSize, PixelFormat.Format24bppRgb);
-      DRAROVEL_GridClass grid = new DRAROVEL_GridClass(2 * self.CellSize, 2 * self.CellSize);
+      Bitmap bmp = new Bitmap(2 * this.CellSize, 2 * this.CellSize, PixelFormat.Format24bppRgb);
+      DRAROVEL_GridClass grid = new DRAROVEL_GridClass(2 * this.CellSize, 2 * this.CellSize);
 
       Rectangle r, tmpR, tmpRect;
       Point tmpPos;
@@ -2197,9 +2162,9 @@ namespace LorlaRel.NDK
       int tmpScale;
       bool tmpEof;
 
-      Rectangle rect = self.calculateScope(1, self.Extent);
+      Rectangle rect = this.calculateScope(1, this.Extent);
 
-      int nfiles = self.calculateFilesCount(rect.Left, rect.Right, rect.Top, rect.Bottom);
+      int nfiles = this.calculateFilesCount(rect.Left, rect.Right, rect.Top, rect.Bottom);
       int j = 0;
       if (FOnBusy != null)
         FOnBusy(this, new DRAROVEL_BusyEventArgs(j, nfiles));
@@ -2219,9 +2184,9 @@ namespace LorlaRel.NDK
         {
           old_nf = nf;
           nf = 0;
-          self.SetScope(self.Extent, -lzoom);
-          self.MoveFirst();
-          while (!self.Eof())
+          this.SetScope(this.Extent, -lzoom);
+          this.MoveFirst();
+          while (!this.Eof())
           {
             // setScopeQuad and the child reads overwrite the scope state, so the parent iteration
             // state is saved here and restored once the children are done.
@@ -2231,21 +2196,21 @@ namespace LorlaRel.NDK
             tmpEof = scopeEof;
 
             int i = 0;
-            FLevel = self.Level;
+            FLevel = this.Level;
 
-            self.setScopeQuad(scopePos, lzoom * 2);
-            self.MoveFirst();
+            this.setScopeQuad(scopePos, lzoom * 2);
+            this.MoveFirst();
 
             // prepair bitmap
             bool flag = false;
-            while (!self.Eof())
+            while (!this.Eof())
             {
-              r = LorlaRel.RTL.__Global.Rect(0, 0, self.CellSize, self.CellSize);
+              r = LorlaRel.RTL.__Global.Rect(0, 0, this.CellSize, this.CellSize);
               tmpR = r;
 
               // The parent is rewritten only when at least one child was actually loaded or
               // changed, which keeps passes over empty areas from writing tiles.
-              flag = flag ? true : self.CurrentCell().Bitmap_Modified;
+              flag = flag ? true : this.CurrentCell().Bitmap_Modified;
 
               // i follows MoveNext's row-major order over the 2x2 quad: 0 top-left, 1 top-right, 2
               // bottom-left, 3 bottom-right. Each child is placed at that offset in the 1024x1024
@@ -2256,16 +2221,16 @@ namespace LorlaRel.NDK
                   break;
                 case 1:
                   tmpR = __Global.MakeRectEx(
-                    tmpR.Left + self.CellSize, tmpR.Top, tmpR.Right + self.CellSize, tmpR.Bottom);
+                    tmpR.Left + this.CellSize, tmpR.Top, tmpR.Right + this.CellSize, tmpR.Bottom);
                   break;
                 case 2:
                   tmpR = __Global.MakeRectEx(
-                    tmpR.Left, tmpR.Top + self.CellSize, tmpR.Right, tmpR.Bottom + self.CellSize);
+                    tmpR.Left, tmpR.Top + this.CellSize, tmpR.Right, tmpR.Bottom + this.CellSize);
                   break;
                 case 3:
                   tmpR = __Global.MakeRectEx(
-                    tmpR.Left + self.CellSize, tmpR.Top + self.CellSize,
-                    tmpR.Right + self.CellSize, tmpR.Bottom + self.CellSize);
+                    tmpR.Left + this.CellSize, tmpR.Top + this.CellSize,
+                    tmpR.Right + this.CellSize, tmpR.Bottom + this.CellSize);
                   break;
               }
 
@@ -2292,15 +2257,15 @@ namespace LorlaRel.NDK
               }
 
               if (FIsGrid)
-                grid.CopyRect(tmpR, self.CurrentCell().Grid.Grid, r);
+                grid.CopyRect(tmpR, this.CurrentCell().Grid.Grid, r);
               else
               {
                 Graphics g = Graphics.FromImage(bmp);
-                g.DrawImage(self.CurrentCell().Bitmap, tmpR, r, GraphicsUnit.Pixel);
+                g.DrawImage(this.CurrentCell().Bitmap, tmpR, r, GraphicsUnit.Pixel);
               }
 
               i++;
-              self.MoveNext();
+              this.MoveNext();
             } //while not eof scope
 
             scopeRect = tmpRect;
@@ -2312,30 +2277,30 @@ namespace LorlaRel.NDK
             {
               if (FIsGrid)
               {
-                tmpR = LorlaRel.RTL.__Global.Rect(0, 0, self.CurrentCell().Grid.Width, self.CurrentCell().Grid.Height);
+                tmpR = LorlaRel.RTL.__Global.Rect(0, 0, this.CurrentCell().Grid.Width, this.CurrentCell().Grid.Height);
                 r = LorlaRel.RTL.__Global.Rect(0, 0, grid.Width, grid.Height);
 
-                self.CurrentCell().Grid.CopyRect(tmpR, grid.Grid, r);
+                this.CurrentCell().Grid.CopyRect(tmpR, grid.Grid, r);
               }
               else
               {
                 // Draws the 2-CellSize mosaic into the CellSize parent bitmap, which halves the
                 // resolution.
-                tmpR = LorlaRel.RTL.__Global.Rect(0, 0, self.CurrentCell().Bitmap.Width, self.CurrentCell().Bitmap.Height);
+                tmpR = LorlaRel.RTL.__Global.Rect(0, 0, this.CurrentCell().Bitmap.Width, this.CurrentCell().Bitmap.Height);
                 r = LorlaRel.RTL.__Global.Rect(0, 0, bmp.Width, bmp.Height);
 
-                Graphics g = Graphics.FromImage(self.CurrentCell().Bitmap);
+                Graphics g = Graphics.FromImage(this.CurrentCell().Bitmap);
                 g.DrawImage(bmp, tmpR, r, GraphicsUnit.Pixel);
               }
 
               //write cell (auto update factors)
-              self.WriteCell();
+              this.WriteCell();
             }
 
             j++;
             nf++;
 
-            self.MoveNext();
+            this.MoveNext();
           } //while not eof save
 
           lzoom /= 2;
@@ -2368,8 +2333,6 @@ namespace LorlaRel.NDK
     /// </returns>
     public DRAROVEL_Strings GetAvailableLayers()
     {
-      DRAROVEL_FilePixelStoreAbstract2 self = this ;
-
       DRAROVEL_StringList res;
 
       string slayers;
@@ -2384,7 +2347,7 @@ namespace LorlaRel.NDK
           // exception.
           try
           {
-            oGisDB.sqlQueryOpen(self.getCmd(11), 0);
+            oGisDB.sqlQueryOpen(this.getCmd(11), 0);
             for (;!oGisDB.sqlQueryEof(0);)
             {
               slayers = __Global.VarToString(oGisDB.sqlQueryGetFieldById(0, 0));
