@@ -527,7 +527,6 @@ namespace LorlaRel.NDK
                                            int _defSize
         )
         {
-            var _this = this;
             if( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(10160) ) {} else {
             string s;
             if( __Global.IsStringEmpty( _name ) || ( FTableCommands       [ _id ] == null ) )
@@ -537,9 +536,9 @@ namespace LorlaRel.NDK
             // A parameter may have been registered with or without the provider prefix. The
             // prefixed name is tried first and the bare name is the fallback. A name found under
             // neither form makes the Parameters indexer throw.
-            if( FTableCommands       [ _id ].Parameters.IndexOf( _this.ParameterPrefix + _name ) >= 0 )
+            if( FTableCommands       [ _id ].Parameters.IndexOf( this.ParameterPrefix + _name ) >= 0 )
 			{
-				s = _this.ParameterPrefix + _name ;
+				s = this.ParameterPrefix + _name ;
 			}
 			else
 			{
@@ -923,16 +922,15 @@ namespace LorlaRel.NDK
                                            DRAROVEL_MemoryStream _blob
         )
         {
-            var _this = this;
             if( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(10168) ) {
                 if( __Global.IsStringEmpty( _name ) || ( FTableCommands       [ _id ] == null ) )
 			{
 				return ;
 			}
                 string s;
-                if( FTableCommands       [ _id ].Parameters.IndexOf( _this.ParameterPrefix + _name ) >= 0 )
+                if( FTableCommands       [ _id ].Parameters.IndexOf( this.ParameterPrefix + _name ) >= 0 )
 			{
-				s     = _this.ParameterPrefix + _name ;
+				s     = this.ParameterPrefix + _name ;
 			}
 			else
 			{
@@ -959,7 +957,6 @@ namespace LorlaRel.NDK
                                            object _data
         )
         {
-            var _this = this;
             if( __Global.IsStringEmpty( _name ) || ( FTableCommands       [ _id ] == null ) )
 			{
 				return ;
@@ -967,14 +964,14 @@ namespace LorlaRel.NDK
             try
 			{
 				// Only the prefixed name is used here, unlike the overload taking a blob stream.
-				FTableCommands       [ _id ].Parameters[ _this.ParameterPrefix + _name ].Value = _data ;
+				FTableCommands       [ _id ].Parameters[ this.ParameterPrefix + _name ].Value = _data ;
 			}
 			catch( Exception ex )
 			{
 				FLastError =ex.Message                    ;
 				// On failure a typed SQL Server null geometry is bound instead of DBNull, and the
 				// message is kept for GetLastErrorMessage.
-				FTableCommands       [ _id ].Parameters[ _this.ParameterPrefix + _name ].Value = Microsoft.SqlServer.Types.SqlGeometry.Null ;
+				FTableCommands       [ _id ].Parameters[ this.ParameterPrefix + _name ].Value = Microsoft.SqlServer.Types.SqlGeometry.Null ;
 			}
         }
         public override void sqlTableSetBlob(             int _id        ,
@@ -983,16 +980,15 @@ namespace LorlaRel.NDK
                                            DRAROVEL_MemoryStream _blob
         )
         {
-            var _this = this;
             if( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(10172) ) {
                 if( __Global.IsStringEmpty( _name ) || ( FTableCommands       [ _id ] == null ) )
 			{
 				return ;
 			}
                 string s;
-                if( FTableCommands       [ _id ].Parameters.IndexOf( _this.ParameterPrefix + _name ) >= 0 )
+                if( FTableCommands       [ _id ].Parameters.IndexOf( this.ParameterPrefix + _name ) >= 0 )
 			{
-				s     = _this.ParameterPrefix + _name ;
+				s     = this.ParameterPrefix + _name ;
 			}
 			else
 			{
@@ -1244,8 +1240,7 @@ namespace LorlaRel.NDK
                      int _cursor
         )
         {
-            var _this = this;
-            if( _this.canProceed( ) )
+            if( this.canProceed( ) )
 				if( _cursor >= ( FCursors != null ? ((Array)FCursors).Length : 0 ) )
 					LorlaRel.RTL.__Global.SetLength( ref FCursors  , _cursor + 1 ) ;
             FCursors  [ _cursor ].FCurInUse = true ;
@@ -1257,8 +1252,7 @@ namespace LorlaRel.NDK
         )
         {
             if( eRcOvOehnaOwWvffFI.eFWJQUKe0nZ4I7fibS.eIyZVkxnm(10184) ) {
-                var _this = this;
-                _this.sqlQueryClose( _cursor ) ;
+                this.sqlQueryClose( _cursor ) ;
                 FCursors  [ _cursor ].FCurInUse = false ;
                 object obj = FCursors  [ _cursor ].FSqlCommand ;
                 __Global.FreeObject( ref obj ) ;
