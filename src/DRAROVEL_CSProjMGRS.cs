@@ -85,10 +85,9 @@ namespace LorlaRel.NDK
 		{
 			// The copy is built from EPSG and WKT only, so the child projections are rebuilt fresh
 			// rather than shared.
-			DRAROVEL_CSProjMGRS prj = this ;
 			return new DRAROVEL_CSProjMGRS(
-				prj.EPSG,
-				prj.WKT
+				this.EPSG,
+				this.WKT
 			);
 		} //.CreateCopy()
 
@@ -116,7 +115,6 @@ namespace LorlaRel.NDK
 			double mdx0, mdy0 ;
 			DRAROVEL_Point3D p ;
 			string t, t1, t2 ;
-			DRAROVEL_CSProjMGRS prj = this ;
 
 			if (LorlaRel.RTL.__Global.Unsupported(8400)) { return "" ; }
 			
@@ -139,7 +137,7 @@ namespace LorlaRel.NDK
 				// Zone from longitude, 6° each: (lon + π)·30/π + 1. For example, 15°E gives
 				// floor(195/6)+1 = 33. Clamping keeps a longitude of exactly +180° in zone 60.
 				zone = (int)LorlaRel.RTL.__Global.Floor(
-					(prj.utAdjlon(_coords.X) + Math.PI) * 30 / Math.PI
+					(this.utAdjlon(_coords.X) + Math.PI) * 30 / Math.PI
 				) + 1 ;
 	
 				if      ( zone < 1  ) {
@@ -168,7 +166,7 @@ namespace LorlaRel.NDK
 	
 				t = LorlaRel.RTL.__Global.Format("%2d%s",
 					new object[] { LorlaRel.RTL.__Global.Abs(zone),
-					prj.getLatBandChar(bnd,2,0)  }
+					this.getLatBandChar(bnd,2,0)  }
 				);
 	
 				t1 = LorlaRel.RTL.__Global.Format("%6d",
@@ -179,7 +177,7 @@ namespace LorlaRel.NDK
 				// Column letter: leading digit of the six-digit easting (1..8) plus a per-zone
 				// offset cycling every three zones, wrapped mod 24. Offset -1 turns easting digit
 				// 1 into letter index 0.
-				t = t + prj.getLatBandChar( digraph, (Math.Abs( zone ) - 1) % 3 * 8 - 1, 0 ) ;
+				t = t + this.getLatBandChar( digraph, (Math.Abs( zone ) - 1) % 3 * 8 - 1, 0 ) ;
 	
 				// Northing is folded into the 2,000,000 m row cycle before formatting. Its first
 				// two digits pick the row letter, mod 20, shifted by 5 on even zones.
@@ -188,7 +186,7 @@ namespace LorlaRel.NDK
 					LorlaRel.RTL.__Global.Trunc( p.Y / 2000000 ) * 2000000 }
 				);
 				digraph = LorlaRel.RTL.__Global.StrToInt( LorlaRel.RTL.__Global.Copy(t2, LorlaRel.RTL.__Global.StringFirst() ,2) ) ;
-				t = t + prj.getLatBandChar( digraph, (Math.Abs( zone ) - 1) % 2 * 5, 20 );
+				t = t + this.getLatBandChar( digraph, (Math.Abs( zone ) - 1) % 2 * 5, 20 );
 	
 				// Digits after the leading one(s) are cut to prec per axis. With prec 0 only zone,
 				// band and the two letters remain.
@@ -257,8 +255,8 @@ namespace LorlaRel.NDK
 				if( x > 10 ) x += 2 ;
 			} ;
 			
-			t = t + prj.getLatBandChar( x, 0, 0 ) +
-				prj.getLatBandChar( y, 0, 0 ) ;
+			t = t + this.getLatBandChar( x, 0, 0 ) +
+				this.getLatBandChar( y, 0, 0 ) ;
 			// Polar digits are taken from position 3 of the easting and northing, so only the last
 			// five of each are kept.
 			t1 = LorlaRel.RTL.__Global.Format("%6d", new object[] { LorlaRel.RTL.__Global.Round(p.X) }) ;
@@ -286,7 +284,6 @@ namespace LorlaRel.NDK
 			double odx, ody ;
 			char c ;
 			DRAROVEL_Point pt ;
-			DRAROVEL_CSProjMGRS prj = this ;
 
 			p1 = new DRAROVEL_Point3D() ;
 
@@ -316,9 +313,9 @@ namespace LorlaRel.NDK
 				if( i <= LorlaRel.RTL.__Global.StringLast( _coords ) ) {
 					c = _coords[i] ;
 					if ( zone != 0 ) {
-						bnd = prj.getLatBandInt( LorlaRel.RTL.__Global.UpCase(c), 2, 0 ) ;
+						bnd = this.getLatBandInt( LorlaRel.RTL.__Global.UpCase(c), 2, 0 ) ;
 					} else {
-						bnd = prj.getLatBandInt( LorlaRel.RTL.__Global.UpCase(c), 0, 0 ) ;
+						bnd = this.getLatBandInt( LorlaRel.RTL.__Global.UpCase(c), 0, 0 ) ;
 					}
 					++i ;
 				} else {
@@ -393,8 +390,8 @@ namespace LorlaRel.NDK
 	
 					// Undo the column offset from ProjectedTxt. Adding 1 turns letter index 0 into
 					// 100,000 m.
-					pt.X = pt.X + ( prj.getLatBandInt( prc[LorlaRel.RTL.__Global.StringFirst()], (zone - 1) % 3 * 8, 0 ) + 1 ) * 100000 ;
-					pt.Y = pt.Y + prj.getLatBandInt( prc[LorlaRel.RTL.__Global.StringFirst()+1], (zone - 1) % 2 * -15, 20 ) * 100000 ;
+					pt.X = pt.X + ( this.getLatBandInt( prc[LorlaRel.RTL.__Global.StringFirst()], (zone - 1) % 3 * 8, 0 ) + 1 ) * 100000 ;
+					pt.Y = pt.Y + this.getLatBandInt( prc[LorlaRel.RTL.__Global.StringFirst()+1], (zone - 1) % 2 * -15, 20 ) * 100000 ;
 	
 					// Bands below index 10 are south of the equator and select the southern false
 					// northing.
@@ -470,11 +467,11 @@ namespace LorlaRel.NDK
 							LorlaRel.RTL.__Global.Abort() ; break;
 					}
 	
-					pt.Y = pt.Y + ody + prj.getLatBandInt( prc[LorlaRel.RTL.__Global.StringFirst()+1], 0, 0 ) * 100000 ;
+					pt.Y = pt.Y + ody + this.getLatBandInt( prc[LorlaRel.RTL.__Global.StringFirst()+1], 0, 0 ) * 100000 ;
 	
 					// Reverse the column gap skipping done in ProjectedTxt. The thresholds match
 					// the ones used there.
-					i =   prj.getLatBandInt( prc[LorlaRel.RTL.__Global.StringFirst()], 0, 0 ) ;
+					i =   this.getLatBandInt( prc[LorlaRel.RTL.__Global.StringFirst()], 0, 0 ) ;
 					pt.X = pt.X + ( i - x) * 100000 + odx ;
 					
 					if ( x != 0 )

@@ -1034,7 +1034,6 @@ FInBatchMode = false;
         {
             string row_collection;
             int sql_type;
-            DRAROVEL_DbAbstract f = this;
             String sp;
 
             sp = null;
@@ -1053,7 +1052,7 @@ FInBatchMode = false;
                 else
                     row_collection = @"INFORMIX";
             }
-            bool prRes = sql_type == _sqlType && f.isStorageDialect(_storage, row_collection);
+            bool prRes = sql_type == _sqlType && this.isStorageDialect(_storage, row_collection);
             return prRes;
         }
 
@@ -1117,9 +1116,8 @@ FInBatchMode = false;
                     return FDialect ;
                 }
             set {
-                    DRAROVEL_DbAbstract f = this;
                     
-                    f.setCurrentSQLDialect( value ) ;
+                    this.setCurrentSQLDialect( value ) ;
                 }
         }
 
@@ -1130,9 +1128,8 @@ FInBatchMode = false;
         public int  EngineOptions
         {
                 set {
-                    DRAROVEL_DbAbstract f = this;
                     
-                    f.setEngineOptions( value ) ;
+                    this.setEngineOptions( value ) ;
                 }
         }
 			

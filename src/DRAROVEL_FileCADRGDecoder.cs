@@ -756,7 +756,6 @@ namespace LorlaRel.NDK
 
         public void DoReload()
         {
-            DRAROVEL_FileCADRGDecoder dc = this ;
 	        if( fOnReadFrame==null ) return ;
 	        Frame = 0 ;
 	        fHeaderIsValid = false ;
@@ -769,7 +768,7 @@ namespace LorlaRel.NDK
 		        Frames[i].FrameFileIndexID = 0xFFFFFFFF;
 	        }
 	        MapSeriesCadrg.Items.Clear();
-	        dc.FillFrameFileIndex();
+	        this.FillFrameFileIndex();
         }
 
         public void GetFrameBitmap( uint _frmFileIndex , ref DRAROVEL_FileCADRG_RGBMRec[] _bitmap )

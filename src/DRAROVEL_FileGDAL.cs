@@ -113,7 +113,6 @@ namespace LorlaRel.NDK
         String _driver, int _bandCount, int _dataType
       )
       {
-        DRAROVEL_FileGDAL GDAL = this;
         bool recognized = false;
 
         recognized = false;
@@ -126,15 +125,15 @@ namespace LorlaRel.NDK
           return recognized;
         // The dataset is sized from this object's Width and Height. A failed build after a
         // successful create throws an error, while a failed create only returns false.
-        oGDALDataset = oCreateGDALDriver.CreateDataset(path, GDAL.Width, GDAL.Height, _bandCount, _dataType, null);
+        oGDALDataset = oCreateGDALDriver.CreateDataset(path, this.Width, this.Height, _bandCount, _dataType, null);
 
         recognized = (oGDALDataset != null) && (((DRAROVEL_GDALDataset)oGDALDataset).IsValid);
         if (!recognized)
           return recognized;
 
-        if (!((DRAROVEL_GDALDataset)oGDALDataset).Build(GDAL.Width, GDAL.Height, extent, FCS))
+        if (!((DRAROVEL_GDALDataset)oGDALDataset).Build(this.Width, this.Height, extent, FCS))
           throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEWRITE) + "\n" +
-                                   LorlaRel.RTL.__Global.Format("[{0}]", new object[] { ((DRAROVEL_GDALDataset)oGDALDataset).LastError }), GDAL.Path, 0);
+                                   LorlaRel.RTL.__Global.Format("[{0}]", new object[] { ((DRAROVEL_GDALDataset)oGDALDataset).LastError }), this.Path, 0);
 
         return recognized;
       }
@@ -144,10 +143,8 @@ namespace LorlaRel.NDK
       private void raiseInvalidFile(
       )
       {
-        DRAROVEL_FileGDAL GDAL = this;
-
         throw new EGIS_Exception(
-                                 LorlaRel.RTL.__Global.Format(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEMAPPING), new object[] { dllPath , 0 }), GDAL.Path, 0
+                                 LorlaRel.RTL.__Global.Format(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEMAPPING), new object[] { dllPath , 0 }), this.Path, 0
                                 );
       }
       #endregion // private
@@ -157,17 +154,16 @@ namespace LorlaRel.NDK
       protected override void prepareCapabilities(
       )
       {
-        DRAROVEL_FileGDAL GDAL = this;
         base.prepareCapabilities();
 
-        GDAL.Capabilities.Add(new DRAROVEL_PixelCapabilities(
+        this.Capabilities.Add(new DRAROVEL_PixelCapabilities(
                                System.Drawing.Imaging.PixelFormat.Format24bppRgb,
                                false,
                                0,
                                DRAROVEL_CompressionType.gisCompressionTypeNone
                              ));
         // 103 marks a Float32 grid capability, next to 24-bit RGB for images.
-        GDAL.Capabilities.Add(new DRAROVEL_PixelCapabilities(
+        this.Capabilities.Add(new DRAROVEL_PixelCapabilities(
                               System.Drawing.Imaging.PixelFormat.Undefined,
                               false,
                               103, // Float32
@@ -262,8 +258,6 @@ namespace LorlaRel.NDK
       System.Drawing.Bitmap  _bmp
     )
     {
-      DRAROVEL_FileGDAL GDAL = this;
-
       int                   iRow, iCol, iWidth, iHigh;
       IntPtr                oRow;
       byte[]                value = null;
@@ -318,19 +312,19 @@ namespace LorlaRel.NDK
                     // bytes 10,20,30 at column 0 go to bands 3, 2 and 1 as 10, 20 and 30.
                     for (iCol = 0; iCol <= iWidth - 1; iCol++)
                       value[iCol] = System.Runtime.InteropServices.Marshal.ReadByte(oRow, 3 * iCol);
-                    GDAL.WriteRasterBandRGB(3, _x, _y + iRow, iWidth, 1, value, iWidth, 1);
+                    this.WriteRasterBandRGB(3, _x, _y + iRow, iWidth, 1, value, iWidth, 1);
                     //g
                     for (iCol = 0; iCol <= iWidth - 1; iCol++)
                       value[iCol] = System.Runtime.InteropServices.Marshal.ReadByte(oRow, 3 * iCol + 1);
-                    GDAL.WriteRasterBandRGB(2, _x, _y + iRow, iWidth, 1, value, iWidth, 1);
+                    this.WriteRasterBandRGB(2, _x, _y + iRow, iWidth, 1, value, iWidth, 1);
                     for (iCol = 0; iCol <= iWidth - 1; iCol++)
                       value[iCol] = System.Runtime.InteropServices.Marshal.ReadByte(oRow, 3 * iCol + 2);
-                    GDAL.WriteRasterBandRGB(1, _x, _y + iRow, iWidth, 1, value, iWidth, 1);
+                    this.WriteRasterBandRGB(1, _x, _y + iRow, iWidth, 1, value, iWidth, 1);
                     break;
           case System.Drawing.Imaging.PixelFormat.Format8bppIndexed:
                     for (iCol = 0; iCol <= iWidth - 1; iCol++)
                       value[iCol] = System.Runtime.InteropServices.Marshal.ReadByte(oRow, iCol);
-                    GDAL.WriteRasterBandRGB(1, _x, _y + iRow, iWidth, 1, value, iWidth, 1);
+                    this.WriteRasterBandRGB(1, _x, _y + iRow, iWidth, 1, value, iWidth, 1);
                     break;
           default:
                     break;
@@ -346,7 +340,6 @@ namespace LorlaRel.NDK
       float[][]  _grd
     )
     {
-      DRAROVEL_FileGDAL GDAL = this;
       int         row, cols, rows;
 
       // The outer array index is treated as the row (y) and the inner one as the column (x), even
@@ -363,7 +356,7 @@ namespace LorlaRel.NDK
         rows = FWidth - _x;
 
       for (row = 0; row <= cols - 1; row++)
-        GDAL.WriteRasterBandGrid(1, _x, _y + row, rows, 1, _grd[row], rows, 1);
+        this.WriteRasterBandGrid(1, _x, _y + row, rows, 1, _grd[row], rows, 1);
     }
 
     /// <summary>
@@ -388,17 +381,15 @@ namespace LorlaRel.NDK
     public void OpenDataset(
     )
     {
-      DRAROVEL_FileGDAL GDAL = this;
-
       int I1;
       DRAROVEL_Strings meta = null;
 
-      if (!GDAL.prepareGDAL())
-        GDAL.raiseInvalidFile();
-      oGDALDataset = new DRAROVEL_GDALDataset(GDAL.Path, 0, (DRAROVEL_GDALLib)oGDAL);
+      if (!this.prepareGDAL())
+        this.raiseInvalidFile();
+      oGDALDataset = new DRAROVEL_GDALDataset(this.Path, 0, (DRAROVEL_GDALLib)oGDAL);
       if (!((DRAROVEL_GDALDataset)oGDALDataset).Open())
         throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEREAD) + "\n" +
-                                 LorlaRel.RTL.__Global.Format("[{0}]", new object[] { ((DRAROVEL_GDALDataset)oGDALDataset).LastError }), GDAL.Path, 0);
+                                 LorlaRel.RTL.__Global.Format("[{0}]", new object[] { ((DRAROVEL_GDALDataset)oGDALDataset).LastError }), this.Path, 0);
 
       // The main path is always opened first. This is needed because the subdataset names come
       // from its SUBDATASETS metadata. If no entry value matches subDataset, the main dataset
@@ -407,7 +398,7 @@ namespace LorlaRel.NDK
         try {
           // GetMetadata returns an empty list, not null, when there is no metadata, so meta.Count
           // is safe to read here.
-          meta = GDAL.GetMetadata("SUBDATASETS");
+          meta = this.GetMetadata("SUBDATASETS");
           if (meta.Count > 0) {
             for (I1 = 0; I1 <= meta.Count - 1; I1++) {
               // Matches the value part of each name=value entry exactly. The main dataset is freed
@@ -482,12 +473,11 @@ namespace LorlaRel.NDK
       bool _isGrid
     )
     {
-      DRAROVEL_FileGDAL GDAL = this;
       String ext, driver;
       bool result = false;
 
       ext       = __Global.GetFileExt(path);
-      driver    = GDAL.getDriverFromExtension(ext);
+      driver    = this.getDriverFromExtension(ext);
       if (!__Global.IsStringEmpty(driver)) {
         DRAROVEL_GDALDriver oCreateGDALDriver = new DRAROVEL_GDALDriver(driver, (DRAROVEL_GDALLib)oGDAL);
         try {
@@ -987,7 +977,6 @@ namespace LorlaRel.NDK
     public DRAROVEL_Strings GetAvailableFormats(
     )
     {
-      DRAROVEL_FileGDAL GDAL = this;
       DRAROVEL_GDALDriver driver;
 
       int       driversCnt;
@@ -995,7 +984,7 @@ namespace LorlaRel.NDK
       String    canCreate = null;
       DRAROVEL_Strings   result = new DRAROVEL_StringList();
 
-      if (!GDAL.prepareGDAL())
+      if (!this.prepareGDAL())
         return result;
       DRAROVEL_GDALDriver oCreateGDALDriver = new DRAROVEL_GDALDriver("", (DRAROVEL_GDALLib)oGDAL);
       try
@@ -1041,14 +1030,13 @@ namespace LorlaRel.NDK
       String _domain
     )
     {
-      DRAROVEL_FileGDAL GDAL      = this;
       IntPtr metadata;
       int lines;   int i;
       DRAROVEL_Strings result    = default( DRAROVEL_Strings );
 
       result     = new DRAROVEL_StringList();
 
-      if (!GDAL.prepareGDAL())
+      if (!this.prepareGDAL())
         return result;
 
       // Returns an empty list when no valid dataset is open. The strings are copied, so the native
@@ -1079,9 +1067,7 @@ namespace LorlaRel.NDK
       String _val
     )
     {
-      DRAROVEL_FileGDAL GDAL = this;
-
-      if (!GDAL.prepareGDAL())
+      if (!this.prepareGDAL())
         return;
 
       DRAROVEL_GDALLib.CPLSetConfigOption(__Global.toAPI(_key), __Global.toAPI(_val));
@@ -1109,7 +1095,6 @@ namespace LorlaRel.NDK
       DRAROVEL_Strings     _options
     )
     {
-      DRAROVEL_FileGDAL GDAL  = this;
       DRAROVEL_GDALDriver driver;
       IntPtr old_data;
       IntPtr new_data;
@@ -1120,7 +1105,7 @@ namespace LorlaRel.NDK
       T_SelfRef sender  = tmp_obj;
       IntPtr tmp_ptr = default( IntPtr );
 
-      if (!GDAL.prepareGDAL())
+      if (!this.prepareGDAL())
         return;
 
       new_data  = default( IntPtr );
@@ -1130,7 +1115,7 @@ namespace LorlaRel.NDK
         if (!driver.IsValid)
           throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEWRITE) + "\n" +
                                    __Global._rsrc(ref __Global.GIS_RS_ERR_INVALID_DRV_FORMAT)
-                      , GDAL.Path, 0);
+                      , this.Path, 0);
 
         // The library takes the strict flag as an integer, so the bool is turned into 1 or 0.
         if (_strict)
@@ -1158,7 +1143,7 @@ namespace LorlaRel.NDK
           DRAROVEL_GDALLib.GDALClose(old_data);
         else
           throw new EGIS_Exception(__Global._rsrc(ref __Global.GIS_RS_ERR_FILEWRITE) + "\n" +
-                                   LorlaRel.RTL.__Global.Format("CreateCopy [{0}]", new object[] { ((DRAROVEL_GDALDataset)oGDALDataset).LastError }), GDAL.Path, 0);
+                                   LorlaRel.RTL.__Global.Format("CreateCopy [{0}]", new object[] { ((DRAROVEL_GDALDataset)oGDALDataset).LastError }), this.Path, 0);
       } finally {
         DRAROVEL_GDALLib.CSLDestroy(new_data);
         if (tmp_ptr != IntPtr.Zero)
