@@ -857,15 +857,13 @@ namespace LorlaRel.NDK
       extent.YMin = Extent.YMax - _extent.YMin;
       extent.YMax = Extent.YMax - _extent.YMax;
 
-      DRAROVEL_FilePixelStoreAbstract2 f = this ;
-
 
       // Converts the left edge, measured in map units from the layer's left side, into a tile
       // column at this level. The code rounds and then steps down when rounding went up by more
       // than 1e-7, which acts as a floor with a small tolerance. With PixelSize 1, CellSize 512,
       // level 1 and an offset of 1000, dd is 1.953 and rounds to 2; since 1.953 - 2 < -1e-7 the
       // column becomes 1.
-      double dd= (extent.XMin / f.PixelSize / f.CellSize / _level);
+      double dd= (extent.XMin / this.PixelSize / this.CellSize / _level);
       int mres = (int)LorlaRel.RTL.__Global.Round(dd) ;
       bool chk = (dd - mres < -0.0000001);
       if (chk)
@@ -875,21 +873,21 @@ namespace LorlaRel.NDK
       // The right edge is truncated and then stepped up when any fraction above 1e-7 remains,
       // which acts as a ceiling. An offset of 1500 gives 2.93, which becomes 3. The result is an
       // exclusive bound, because MoveNext stops at scopeRect.Right.
-      dd = extent.XMax / f.PixelSize / f.CellSize / _level;
+      dd = extent.XMax / this.PixelSize / this.CellSize / _level;
       mres = (int)LorlaRel.RTL.__Global.Trunc(dd) ;
       chk = (dd - mres > 0.0000001) ;
       if (chk)
         mres++;
 
       int Right = mres;
-      dd = extent.YMax / f.PixelSize / f.CellSize / _level;
+      dd = extent.YMax / this.PixelSize / this.CellSize / _level;
       mres = (int)LorlaRel.RTL.__Global.Round(dd) ;
       chk = (dd - mres < -0.0000001);
       if (chk)
         mres--;
 
       int Top = mres;
-      dd = extent.YMin / f.PixelSize / f.CellSize / _level;
+      dd = extent.YMin / this.PixelSize / this.CellSize / _level;
       mres = (int)LorlaRel.RTL.__Global.Trunc(dd) ;
       chk = (dd - mres > 0.0000001) ;
       if (chk)
