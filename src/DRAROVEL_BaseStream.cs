@@ -212,7 +212,7 @@ namespace LorlaRel.NDK
 				// returned 0, in which case it gets 0.
 				res = Read( b, 1 );
 				if ( _count > 1 )
-					res = (int)(res + readTo( _count - 1 ));
+					res = res + readTo( _count - 1 );
 				_buffer = b[0];
 			}
 			else

@@ -369,22 +369,22 @@ namespace LorlaRel.NDK
                         465258),
                             new object[] {__Global.DotFloatToStr(ta.A), __Global.DotFloatToStr(ta.B), __Global.DotFloatToStr(ta.C),
                                           __Global.DotFloatToStr(LorlaRel.RTL.__Global.RadToDeg(ta.D) *
-                                 (double)3600 ),
+                                 3600 ),
                                           __Global.DotFloatToStr(LorlaRel.RTL.__Global.RadToDeg(ta.E) *
-                                 (double)3600 ),
+                                 3600 ),
                                           __Global.DotFloatToStr(LorlaRel.RTL.__Global.RadToDeg(ta.F) *
-                                 (double)3600 ),
+                                 3600 ),
                                           __Global.DotFloatToStr(ta.G * 1000000)});
                     case 9607: return LorlaRel.RTL.__Global.Format(StringTable.Get(
                         465322),
                             new object[] {__Global.DotFloatToStr(ta.A), __Global.DotFloatToStr(ta.B), __Global.DotFloatToStr(ta.C),
                                           /*reverse*/
                                           __Global.DotFloatToStr(LorlaRel.RTL.__Global.RadToDeg(-ta.D) *
-                                 (double)3600 ),
+                                 3600 ),
                                           __Global.DotFloatToStr(LorlaRel.RTL.__Global.RadToDeg(-ta.E) *
-                                 (double)3600 ),
+                                 3600 ),
                                           __Global.DotFloatToStr(LorlaRel.RTL.__Global.RadToDeg(-ta.F) *
-                                 (double)3600 ),
+                                 3600 ),
                                           __Global.DotFloatToStr(ta.G * 1000000)});
                 }
                 return "";

@@ -120,8 +120,8 @@ namespace LorlaRel.NDK {
 			FIsSpheroid        = true;
 			FDescription       = "Albers Conical Equal-Area" ;
 
-			FParameters.StandardParallel_1 =  29.5 * Math.PI/(double)(180) ;
-			FParameters.StandardParallel_2 =  45.5 * Math.PI/(double)(180) ;
+			FParameters.StandardParallel_1 =  29.5 * Math.PI/180 ;
+			FParameters.StandardParallel_2 =  45.5 * Math.PI/180 ;
 
 		  	datumChanged() ;
 		}

@@ -69,7 +69,7 @@ namespace LorlaRel.NDK
 			nProj = new DRAROVEL_CSProjUniversalPolarStereographic( 0, "" ) ;
 
 			FSubtype            = DRAROVEL_CSProjType.gisProjectionTypeMiscellanous ;
-			FParametersSet      = (DRAROVEL_CSProjParameter)0 ;
+			FParametersSet      = 0 ;
 			FIsRevertible       = true ;
 			FIsEllipsoid        = true ;
 			FIsSpheroid         = true ;
@@ -136,7 +136,7 @@ namespace LorlaRel.NDK
 	
 				// Zone from longitude, 6° each: (lon + π)·30/π + 1. For example, 15°E gives
 				// floor(195/6)+1 = 33. Clamping keeps a longitude of exactly +180° in zone 60.
-				zone = (int)LorlaRel.RTL.__Global.Floor(
+				zone = LorlaRel.RTL.__Global.Floor(
 					(this.utAdjlon(_coords.X) + Math.PI) * 30 / Math.PI
 				) + 1 ;
 	

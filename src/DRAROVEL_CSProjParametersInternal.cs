@@ -51,7 +51,7 @@ namespace LorlaRel.NDK
                     if (__Global.IsNan(_value))
                         delete(i);
                     else
-                        if (_value == (int)(0))
+                        if (_value == 0)
                             delete(i);
                         else
                             FListParams[i].Value = _value;
@@ -64,7 +64,7 @@ namespace LorlaRel.NDK
             // absent key already reads as 0.
             if (__Global.IsNan(_value))
                 return;
-            if (_value == (int)(0))
+            if (_value == 0)
                 return;
 
             // The list grows by one slot for each new key. The new pair always goes into the last
@@ -178,7 +178,7 @@ namespace LorlaRel.NDK
         double prmScaleFactor()
         {
             double Result = getValue((Byte)(CsName.ParamScaleFactor));
-            if (Result == (int)(0))
+            if (Result == 0)
                 Result = 1;
             return Result;
         }
@@ -190,7 +190,7 @@ namespace LorlaRel.NDK
         /// </summary>
         void prmScaleFactor(double _value)
         {
-            if ((__Global.IsNan(_value)) || (_value == (int)(1)))
+            if ((__Global.IsNan(_value)) || (_value == 1))
                 setValue((Byte)(CsName.ParamScaleFactor), 0);
             else
                 setValue((Byte)(CsName.ParamScaleFactor), _value);

@@ -95,7 +95,7 @@ namespace LorlaRel.NDK
                 }
 
                 // Work on a copy because the next two lines change Parameters and Datum.
-                fProjection = (DRAROVEL_CSProjAbstract)tmp.CreateCopy();
+                fProjection = tmp.CreateCopy();
 
                 fProjection.Parameters = fParams.All;
                 // The datum comes from the geographic system, so projection math runs on the same

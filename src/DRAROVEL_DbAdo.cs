@@ -458,7 +458,7 @@ namespace LorlaRel.NDK
                 ADODB.Field f = rs.Fields[i];
                 int size  = f.DefinedSize;
                 int prec  = f.Precision;
-                int scale = f.NumericScale == 255 ? 0 : (int)f.NumericScale;
+                int scale = f.NumericScale == 255 ? 0 : f.NumericScale;
                 switch ( f.Type )
                 {
                     case ADODB.DataTypeEnum.adBSTR:

@@ -873,7 +873,7 @@ namespace LorlaRel.NDK
             byte[] fv = sqlQueryGetField( _name, _cursor ) as System.Byte[];
 
             System.IO.Stream result = new DRAROVEL_MemoryStream();
-            result.WriteBuffer( fv, fv != null ? ((Array)fv).Length : 0 );
+            result.WriteBuffer( fv, fv != null ? fv.Length : 0 );
             // The stream is rewound so the caller reads from the first byte.
             result.Position = 0 ;
             return result                                                             ;
@@ -898,7 +898,7 @@ namespace LorlaRel.NDK
             DRAROVEL_Bytes result = new DRAROVEL_Bytes( val, 0 );
             // A null or non-binary value gives size 0. The DRAROVEL_Bytes wrapper is still created
             // around the null array.
-            _size = val != null ? ((Array)val).Length : 0;
+            _size = val != null ? val.Length : 0;
             return result                                                             ;
         }
         public override object sqlQueryGetGeomObj(         string _field  ,
@@ -1241,7 +1241,7 @@ namespace LorlaRel.NDK
         )
         {
             if( this.canProceed( ) )
-				if( _cursor >= ( FCursors != null ? ((Array)FCursors).Length : 0 ) )
+				if( _cursor >= ( FCursors != null ? FCursors.Length : 0 ) )
 					LorlaRel.RTL.__Global.SetLength( ref FCursors  , _cursor + 1 ) ;
             FCursors  [ _cursor ].FCurInUse = true ;
             // Only the command reference is cleared. A reader left from earlier use of this slot
@@ -1260,7 +1260,7 @@ namespace LorlaRel.NDK
                 int i;
                 // The array is trimmed from the end down to the last cursor still in use. Freed
                 // slots in the middle stay allocated until every cursor after them is closed.
-                for( i = ( FCursors  != null ? ((Array)FCursors  ).Length : 0 ) - 1; i >= 0; i--  )
+                for( i = ( FCursors  != null ? FCursors.Length : 0 ) - 1; i >= 0; i--  )
                     if( !FCursors  [ i ].FCurInUse )
                         LorlaRel.RTL.__Global.SetLength( ref FCursors  , i ) ;
                     else

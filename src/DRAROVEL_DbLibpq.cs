@@ -868,7 +868,7 @@ namespace LorlaRel.NDK
 			if (i < 0)
 				return ;
 
-			DRAROVEL_VariantType _type = (DRAROVEL_VariantType)__Global.GetVariantType(_val);
+			DRAROVEL_VariantType _type = __Global.GetVariantType(_val);
 			switch( fStmtPr[_id].pTypes[i] )
 			{
 				case 1043: //varchar
@@ -1665,7 +1665,7 @@ namespace LorlaRel.NDK
 
 		private double FBufferToCash(IntPtr _ptr)
 		{
-			double Result = (double)FBufferToInt64(_ptr) / (double)100;
+			double Result = (double)FBufferToInt64(_ptr) / 100;
 			return Result;
 		}
 
@@ -1921,7 +1921,7 @@ namespace LorlaRel.NDK
 		{
 			IntPtr Result;
 			byte[] oBuffer = new byte[4];
-			UInt32 uVal = (UInt32)(_val - 36526);
+			UInt32 uVal = _val - 36526;
 
 			oBuffer[3] = (byte)(uVal);
 			oBuffer[2] = (byte)(uVal >> 8);

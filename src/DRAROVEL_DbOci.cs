@@ -221,7 +221,7 @@ namespace LorlaRel.NDK
 				}
 				object obj = tabelOfTables[_id];
 				__Global.FreeObject(ref obj);
-				tabelOfTables[_id] = (object)obj;
+				tabelOfTables[_id] = obj;
 				tabelOfTables[_id] = null;
 				if (flushError != null)
 					System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(flushError).Throw();
@@ -611,16 +611,16 @@ namespace LorlaRel.NDK
 					case TDataType.dtWideString:
 						// Only the types listed add a field. Any other column type, blobs and
 						// geometries included, is skipped.
-						_OnAddField(_uidName, fd.OCIName, DRAROVEL_FieldType.gisFieldTypeString, (int)fd.Length, (int)fd.Scale, true, 0);
+						_OnAddField(_uidName, fd.OCIName, DRAROVEL_FieldType.gisFieldTypeString, fd.Length, fd.Scale, true, 0);
 						break;
 					case TDataType.dtSmallInt:
 					case TDataType.dtInteger:
 					case TDataType.dtLargeInt:
 					case TDataType.dtBoolean:
-						_OnAddField(_uidName, fd.OCIName, DRAROVEL_FieldType.gisFieldTypeNumber, (int)fd.Length, (int)fd.Scale, true, 0);
+						_OnAddField(_uidName, fd.OCIName, DRAROVEL_FieldType.gisFieldTypeNumber, fd.Length, fd.Scale, true, 0);
 						break;
 					case TDataType.dtFloat:
-						_OnAddField(_uidName, fd.OCIName, DRAROVEL_FieldType.gisFieldTypeFloat, (int)fd.Length, (int)fd.Scale, true, 0);
+						_OnAddField(_uidName, fd.OCIName, DRAROVEL_FieldType.gisFieldTypeFloat, fd.Length, fd.Scale, true, 0);
 						break;
 					case TDataType.dtDateTime:
 					case TDataType.dtDate:

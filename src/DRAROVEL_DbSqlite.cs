@@ -917,7 +917,7 @@ namespace LorlaRel.NDK
 			if ( col < 1 )
 				return ;
 
-			switch ( (DRAROVEL_VariantType)__Global.GetVariantType(_val) )
+			switch ( __Global.GetVariantType(_val) )
 			{
 				// Strings go through toUTF8 with length -1, so SQLite reads up to the terminator,
 				// and SQLITE_TRANSIENT makes it copy the buffer before the temporary goes away.

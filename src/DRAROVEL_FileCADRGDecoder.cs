@@ -72,7 +72,7 @@ namespace LorlaRel.NDK
             ChangeEndianness( ref tmpBoundaryLoc.NumberOfRecords ) ;
             ChangeEndianness( ref tmpBoundaryLoc.RecordLength ) ;
             fs.Seek( CGeneralComponents[1].Location, SeekOrigin.Begin ) ;
-            LorlaRel.RTL.__Global.SetLength<DRAROVEL_FileCADRG_BoundaryRectangleRec>( ref BoundaryRectangleRecords , ( int )tmpBoundaryLoc.NumberOfRecords ) ;
+            LorlaRel.RTL.__Global.SetLength<DRAROVEL_FileCADRG_BoundaryRectangleRec>( ref BoundaryRectangleRecords , tmpBoundaryLoc.NumberOfRecords ) ;
             for( ushort i=0; i <= tmpBoundaryLoc.NumberOfRecords-1 ; i++)
             {
    	            BoundaryRectangleRecords[i].Read( fs );	
@@ -103,7 +103,7 @@ namespace LorlaRel.NDK
             ChangeEndianness( ref tmpframeLoc.NumberOfpathNameRecords ) ;
             ChangeEndianness( ref tmpframeLoc.FrameFileRecordLength ) ;
             LorlaRel.RTL.__Global.SetLength<DRAROVEL_FileCADRG_FrameFileIndexRec>( ref FrameFileIndexRecords , ( int )tmpframeLoc.NumberOfFrameFileRecords ) ;
-            LorlaRel.RTL.__Global.SetLength<DRAROVEL_FileCADRG_PathnameRec>( ref fPathnameRecords , ( int )tmpframeLoc.NumberOfpathNameRecords ) ;
+            LorlaRel.RTL.__Global.SetLength<DRAROVEL_FileCADRG_PathnameRec>( ref fPathnameRecords , tmpframeLoc.NumberOfpathNameRecords ) ;
             fs.Seek( CGeneralComponents[3].Location, SeekOrigin.Begin ) ;
             for( uint i=0; i <= tmpframeLoc.NumberOfFrameFileRecords-1; i++)
             {
@@ -118,8 +118,8 @@ namespace LorlaRel.NDK
           	    fPathnameRecords[ i ].Offset = (uint)( fs.Position - CGeneralComponents[3].Location ) ;
     	        fs.ReadBuffer( ref fPathnameRecords[ i ].Length , 2 ) ;
                 ChangeEndianness( ref fPathnameRecords[ i ].Length ) ;
-                LorlaRel.RTL.__Global.SetLength<byte>( ref fPathnameRecords[ i ].Path , ( int )fPathnameRecords[ i ].Length ) ;
-                fs.ReadBuffer( fPathnameRecords[ i ].Path , ( int )fPathnameRecords[ i ].Length ) ;
+                LorlaRel.RTL.__Global.SetLength<byte>( ref fPathnameRecords[ i ].Path , fPathnameRecords[ i ].Length ) ;
+                fs.ReadBuffer( fPathnameRecords[ i ].Path , fPathnameRecords[ i ].Length ) ;
         	}
             object ofs = fs ;
             __Global.FreeObject( ref ofs ) ;
@@ -306,7 +306,7 @@ namespace LorlaRel.NDK
 		        // Decompress Color Header
 		        fs.Seek( CComponents[6].Location, SeekOrigin.Begin ) ;
                 ColorHeaderRecord.Read( fs );
-	            LorlaRel.RTL.__Global.SetLength<DRAROVEL_FileCADRG_ColorOffsetRec>( ref colorOffsetRecord , ( int )ColorHeaderRecord.NumberOfColorOffsetRecords ) ;
+	            LorlaRel.RTL.__Global.SetLength<DRAROVEL_FileCADRG_ColorOffsetRec>( ref colorOffsetRecord , ColorHeaderRecord.NumberOfColorOffsetRecords ) ;
 		        // Decompress Color Map Header
 		        fs.Seek( CComponents[7].Location, SeekOrigin.Begin ) ;
                 colorMapHeaderRecord.Read( fs ) ;
@@ -435,7 +435,7 @@ namespace LorlaRel.NDK
                     if( LorlaRel.RTL.__Global.Trim( __Global.ConvertAnsiString( productType ) ) == "CADRG" )
                         fProductType = 1 ;
 	            else
-	                fProductType = (byte)1 ;
+	                fProductType = 1 ;
 	        fs.Seek( CComponents[9].Location , SeekOrigin.Begin ) ;
 	        Frames[Frame].Coverage.Read( fs ) ;
             ChangeEndianness( ref Frames[Frame].Coverage.NWUpperLeftLatitude ) ;
@@ -536,7 +536,7 @@ namespace LorlaRel.NDK
             // Decompress Color Header
             fs.Seek( CComponents[6].Location, SeekOrigin.Begin ) ;
             ColorHeaderRecord.Read( fs );
-	        LorlaRel.RTL.__Global.SetLength<DRAROVEL_FileCADRG_ColorOffsetRec>( ref colorOffsetRecord , ( int )ColorHeaderRecord.NumberOfColorOffsetRecords ) ;
+	        LorlaRel.RTL.__Global.SetLength<DRAROVEL_FileCADRG_ColorOffsetRec>( ref colorOffsetRecord , ColorHeaderRecord.NumberOfColorOffsetRecords ) ;
 		    // Decompress Color Map Header
 		    fs.Seek( CComponents[7].Location, SeekOrigin.Begin ) ;
             colorMapHeaderRecord.Read( fs ) ;
@@ -790,7 +790,7 @@ namespace LorlaRel.NDK
 					        {
 						        o = j * 96 + l * 3 / 2;
 						        if( l%2 == 0 )
-							        index = ( ushort )( Frames[Frame].SubFrameData[ m + o ] * 16 + (int)(( Frames[Frame].SubFrameData[ m + o + 1 ] ) / 16));
+							        index = ( ushort )( Frames[Frame].SubFrameData[ m + o ] * 16 + (( Frames[Frame].SubFrameData[ m + o + 1 ] ) / 16));
 						         else
 						    	    index = ( ushort )((( Frames[Frame].SubFrameData[ m + o ] )% 16 )* 256 + Frames[Frame].SubFrameData[ m + o + 1 ]);
 						        o = index * 4 ;
@@ -802,10 +802,10 @@ namespace LorlaRel.NDK
 						    		    if( colorIndex < 217 )
 						    		    {
 												pixel = ( p*256 + j*4 + runLength )*1536 + n*256 + l*4 + index;
-												_bitmap[pixel].Red = Frames[Frame].ColorTable[(int)colorIndex].Red;
-												_bitmap[pixel].Green = Frames[Frame].ColorTable[(int)colorIndex].Green;
-												_bitmap[pixel].Blue = Frames[Frame].ColorTable[(int)colorIndex].Blue;
-												_bitmap[pixel].Monochrome = Frames[Frame].ColorTable[(int)colorIndex].Monochrome;
+												_bitmap[pixel].Red = Frames[Frame].ColorTable[colorIndex].Red;
+												_bitmap[pixel].Green = Frames[Frame].ColorTable[colorIndex].Green;
+												_bitmap[pixel].Blue = Frames[Frame].ColorTable[colorIndex].Blue;
+												_bitmap[pixel].Monochrome = Frames[Frame].ColorTable[colorIndex].Monochrome;
 						    		    }
 						    		    i ++;
 							        k += 256*6 ;
@@ -843,7 +843,7 @@ namespace LorlaRel.NDK
 			        {
                         o = l * 96 + _l * 3 / 2;
                         if( _l%2 == 0 )
-                            index = ( ushort )( Frames[Frame].SubFrameData[ pos + o ] * 16 + (int)(( Frames[Frame].SubFrameData[ pos + o + 1 ] ) / 16));
+                            index = ( ushort )( Frames[Frame].SubFrameData[ pos + o ] * 16 + (( Frames[Frame].SubFrameData[ pos + o + 1 ] ) / 16));
                         else
                             index = ( ushort )((( Frames[Frame].SubFrameData[ pos + o ] )% 16 )* 256 + Frames[Frame].SubFrameData[ pos + o + 1 ]);
                         o = k+index*4;
@@ -1090,7 +1090,7 @@ namespace LorlaRel.NDK
 	        b.LatitudeVerticalInterval = b.NSVerticalResolution;
 	        b.LongitudeHorizontalInterval = b.EWHorizontalResolution;
             b.FrameStartIndex = BDSimpleFramesList.Count;
-            b.FrameStopIndex = ( int )( b.FrameStartIndex + ( a.Count ) - 1 ) ;
+            b.FrameStopIndex = b.FrameStartIndex + ( a.Count ) - 1 ;
             b.MapCADRG = c ;
             for( i=0 ; i<= a.Count-1 ; i++)
             {

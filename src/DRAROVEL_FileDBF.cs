@@ -73,21 +73,21 @@ namespace LorlaRel.NDK
 
 					obj = FHeader ;
 					__Global.FreeObject( ref obj ) ;
-					FHeader = (object)obj ;
+					FHeader = obj ;
 					// The end-of-file byte 0x1A is appended only when the write and append flags
 					// differ and SkipEndMarker is off.
-					if( 	(	(	(	(bool)(FWriteMode) 
-								&&	(	!(bool)(FAppendMode
+					if( 	(	(	(	FWriteMode 
+								&&	(	!(FAppendMode
 										)
 									)
 								)
-							||	(	(bool)(!FWriteMode
+							||	(	(!FWriteMode
 										) 
-									&&	(bool)(FAppendMode
+									&&	(FAppendMode
 										)
 									)
 								)
-							&&	!(bool)(skipEndMarkerFlag) ) ) 		
+							&&	!skipEndMarkerFlag ) ) 		
 					   {
 
 						 	Seek( 
@@ -905,7 +905,7 @@ namespace LorlaRel.NDK
 										finfo.NewWidth=8;
 										fd.FieldType = 
 											(byte)'D'       ;
-										fd.Width = (byte)
+										fd.Width =
 											8 ;
 										fd.Decimal = 0 ;
 										break ;
@@ -1195,7 +1195,7 @@ namespace LorlaRel.NDK
 								// the highest field id asked for so far. Entry 0 is set to 0 by
 								// ReadStructure.
 								cnt = ( (FOffsets != null) ?  
-										(int)(FOffsets.Length) : 
+										FOffsets.Length : 
 												0 ) - 1 ;
 								if ( cnt < 
 									id 
@@ -1231,7 +1231,7 @@ namespace LorlaRel.NDK
 								// The buffer is zeroed before each read so bytes left over from a
 								// longer field cannot end up in a shorter one.
 								for( i = 0 ; i < ( (FBuffer != null) ?  
-											(int)(FBuffer.Length) : 0 ) ; i ++ )
+											FBuffer.Length : 0 ) ; i ++ )
 								{
 									FBuffer[i] = 0x00 ;
 								}
@@ -1419,7 +1419,7 @@ namespace LorlaRel.NDK
 											case (byte)'Y':
 											case (byte)'y':
 											case (byte)'1':
-											case (byte)0x01: 
+											case 0x01: 
 												res = true ;
 												break ;   
 											case (byte)'F':
@@ -1427,7 +1427,7 @@ namespace LorlaRel.NDK
 											case (byte)'N':
 											case (byte)'n':
 											case (byte)'0':
-											case (byte)0x00: 
+											case 0x00: 
 												res = false ;
 												break ;    
 											default:

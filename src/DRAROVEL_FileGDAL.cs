@@ -177,8 +177,8 @@ namespace LorlaRel.NDK
       {
         // The dataset is freed before the library object, since the dataset is used through that
         // library.
-        object rtl_FreeObject_temp;rtl_FreeObject_temp = oGDALDataset; __Global.FreeObject(ref rtl_FreeObject_temp); oGDALDataset = (object)rtl_FreeObject_temp;
-        object rtl_FreeObject_temp1;rtl_FreeObject_temp1 = oGDAL; __Global.FreeObject(ref rtl_FreeObject_temp1); oGDAL = (object)rtl_FreeObject_temp1;
+        object rtl_FreeObject_temp;rtl_FreeObject_temp = oGDALDataset; __Global.FreeObject(ref rtl_FreeObject_temp); oGDALDataset = rtl_FreeObject_temp;
+        object rtl_FreeObject_temp1;rtl_FreeObject_temp1 = oGDAL; __Global.FreeObject(ref rtl_FreeObject_temp1); oGDAL = rtl_FreeObject_temp1;
         object rtl_FreeObject_temp2;rtl_FreeObject_temp2 = tmpBitmap; __Global.FreeObject(ref rtl_FreeObject_temp2); tmpBitmap = (System.Drawing.Bitmap)rtl_FreeObject_temp2;
 
         base.doDestroy();
@@ -404,7 +404,7 @@ namespace LorlaRel.NDK
               // Matches the value part of each name=value entry exactly. The main dataset is freed
               // before the subdataset replaces it.
               if (meta.get_ValueFromIndex(I1) == subDataset) {
-                object rtl_FreeObject_temp;rtl_FreeObject_temp = oGDALDataset; __Global.FreeObject(ref rtl_FreeObject_temp); oGDALDataset = (object)rtl_FreeObject_temp;
+                object rtl_FreeObject_temp;rtl_FreeObject_temp = oGDALDataset; __Global.FreeObject(ref rtl_FreeObject_temp); oGDALDataset = rtl_FreeObject_temp;
                 oGDALDataset = new DRAROVEL_GDALDataset(subDataset, 0, (DRAROVEL_GDALLib)oGDAL);
 
                 if (!((DRAROVEL_GDALDataset)oGDALDataset).Open())
@@ -962,7 +962,7 @@ namespace LorlaRel.NDK
         if (result)
           DRAROVEL_GDALLib.GDALClose(tempDataset);
       } finally {
-        object rtl_FreeObject_temp;rtl_FreeObject_temp = oGDAL; __Global.FreeObject(ref rtl_FreeObject_temp); oGDAL = (object)rtl_FreeObject_temp;
+        object rtl_FreeObject_temp;rtl_FreeObject_temp = oGDAL; __Global.FreeObject(ref rtl_FreeObject_temp); oGDAL = rtl_FreeObject_temp;
       }
 
       return result;

@@ -818,7 +818,7 @@ namespace LorlaRel.NDK
 
             try
             {
-                FDb.sqlQuerySetParam( CURSOR, "RID", (long)FRasterId );
+                FDb.sqlQuerySetParam( CURSOR, "RID", FRasterId );
                 FDb.sqlQuerySetParam( CURSOR, "PLEVEL", (long)_level );
                 FDb.sqlQuerySetParam( CURSOR, "RBLOCK", (long)_row );
                 FDb.sqlQuerySetParam( CURSOR, "CBLOCK", (long)_col );
@@ -951,9 +951,9 @@ namespace LorlaRel.NDK
             long rowLen = FColumnBlockSize;
             switch ( FInterleaving )
             {
-                case "BIP": return ( (long)_r * rowLen + _c ) * _nb + _b;
+                case "BIP": return ( _r * rowLen + _c ) * _nb + _b;
                 case "BIL": return ( (long)_r * _nb + _b ) * rowLen + _c;
-                default: return (long)_b * FRowBlockSize * rowLen + (long)_r * rowLen + _c;
+                default: return (long)_b * FRowBlockSize * rowLen + _r * rowLen + _c;
             }
         }
 
