@@ -26,8 +26,7 @@ namespace LorlaRel.NDK
 			// on this object, so an override in a subclass decides the move; the starting point is
 			// the position as this object reports it, which for a buffered stream differs from the
 			// position of FStream.
-			int res = (int)( Seek( _offset, System.IO.SeekOrigin.Current ) - pos );
-			return res;
+			return (int)( Seek( _offset, System.IO.SeekOrigin.Current ) - pos );
 		}
 
         /// <summary>
@@ -53,18 +52,15 @@ namespace LorlaRel.NDK
 		}
 
 		protected internal virtual bool getCanRead() {
-			bool res = FStream.CanRead;
-			return res;
+			return FStream.CanRead;
 		}
 
 		protected internal virtual bool getCanSeek() {
-			bool res = FStream.CanSeek;
-			return res;
+			return FStream.CanSeek;
 		}
 
 		protected internal virtual bool getCanWrite() {
-			bool res = FStream.CanWrite;
-			return res;
+			return FStream.CanWrite;
 		}
 		protected internal virtual long getLength() {
 			// Length is found by seeking to the end and then back to the saved position, so it
@@ -77,8 +73,7 @@ namespace LorlaRel.NDK
 		}
 
 		protected internal virtual long getPosition() {
-			long res = FStream.Seek( 0, System.IO.SeekOrigin.Current );
-			return res;
+			return FStream.Seek( 0, System.IO.SeekOrigin.Current );
 		}
 
 		protected internal virtual void setPosition( long _i ) {
@@ -164,8 +159,7 @@ namespace LorlaRel.NDK
         }
 
 		public override long Seek( long _offset, System.IO.SeekOrigin _origin ) {
-			long res = FStream.Seek( _offset, _origin );
-			return res;
+			return FStream.Seek( _offset, _origin );
 		}
 
 		public override void SetLength( long _value ) {
@@ -173,13 +167,11 @@ namespace LorlaRel.NDK
 		}
 
 		public override int Read( byte[] _buffer, int _offset, int _count ) {
-			int res = FStream.Read( _buffer, _offset, _count );
-			return res;
+			return FStream.Read( _buffer, _offset, _count );
 		}
 
 		public int Read( byte[] _buffer, int _count ) {
-			int res = this.Read( _buffer, 0, _count );
-			return res;
+			return this.Read( _buffer, 0, _count );
 		}
 
 		public int Read( ref byte _buffer ) {
@@ -756,8 +748,7 @@ namespace LorlaRel.NDK
 
         public int ReadBuffer(byte[] _buffer, int _count)
         {
-            int res = this.Read(_buffer, 0, _count);
-            return res;
+            return this.Read(_buffer, 0, _count);
         }
 
         public int ReadBuffer(ref byte _buffer, int _count)

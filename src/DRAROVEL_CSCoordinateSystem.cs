@@ -255,8 +255,7 @@ namespace LorlaRel.NDK
         {
             // The base class returns a default extent. Only derived systems produce a real
             // projected extent.
-            DRAROVEL_Extent res = default(DRAROVEL_Extent);
-            return res;
+            return default(DRAROVEL_Extent);
         }
 
         /// <summary>
@@ -272,8 +271,7 @@ namespace LorlaRel.NDK
             DRAROVEL_Extent _extent
         )
         {
-            DRAROVEL_Extent res = default(DRAROVEL_Extent);
-            return res;
+            return default(DRAROVEL_Extent);
         }
 
         /// <summary>
@@ -854,8 +852,7 @@ namespace LorlaRel.NDK
         {
             // Both points are read in this system. DistanceFromCS receives this system as the
             // source of each point.
-            double res = DistanceFromCS( this, _from, this, _to );
-            return res;
+            return DistanceFromCS( this, _from, this, _to );
         }
 
         /// <summary>

@@ -407,8 +407,7 @@ namespace LorlaRel.NDK
 		{
 			DRAROVEL_Point3D ptg3d = __Global.GisPoint3DFrom2D( _ptg );
 			ToWGS3D_Ref( ref ptg3d );
-			DRAROVEL_Point ptg2d = __Global.GisPoint2DFrom3D( ptg3d );
-			return ptg2d;
+			return __Global.GisPoint2DFrom3D( ptg3d );
 		}
 
 		/// <summary> 
@@ -419,8 +418,7 @@ namespace LorlaRel.NDK
 		{
 			DRAROVEL_Point3D ptg3d = __Global.GisPoint3DFrom2D( _ptg );
 			FromWGS3D_Ref( ref ptg3d );
-			DRAROVEL_Point ptg2d = __Global.GisPoint2DFrom3D( ptg3d );
-			return ptg2d;
+			return __Global.GisPoint2DFrom3D( ptg3d );
 		}
 
 		/// <summary> 

@@ -232,32 +232,27 @@ namespace LorlaRel.NDK
             s.AddPoint(__Global.GisPoint(e.XMax, e.YMax));
             s.AddPoint(__Global.GisPoint(e.XMax, e.YMin));
             s.AddPoint(__Global.GisPoint(e.XMin, e.YMin));
-            Object o = s;
-            return o;
+            return s;
         }
 
         public override DRAROVEL_Point ToGeocs(DRAROVEL_Point _coords)
         {
-            DRAROVEL_Point result = _coords ;
-            return result ;
+            return _coords ;
         }
 
         public override DRAROVEL_Point3D ToGeocs3D(DRAROVEL_Point3D _coords)
         {
-            DRAROVEL_Point3D result = _coords;
-            return result;
+            return _coords;
         }
 
         public override DRAROVEL_Point FromGeocs(DRAROVEL_Point _coords)
         {
-            DRAROVEL_Point result = _coords ;
-            return result ;
+            return _coords ;
         }
 
         public override DRAROVEL_Point3D FromGeocs3D(DRAROVEL_Point3D _coords)
         {
-            DRAROVEL_Point3D result = _coords;
-            return result;
+            return _coords;
         }
         public override void ToWGS3D_Ref( ref DRAROVEL_Point3D _coords )
         {

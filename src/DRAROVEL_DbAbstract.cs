@@ -1052,8 +1052,7 @@ FInBatchMode = false;
                 else
                     row_collection = @"INFORMIX";
             }
-            bool prRes = sql_type == _sqlType && this.isStorageDialect(_storage, row_collection);
-            return prRes;
+            return sql_type == _sqlType && this.isStorageDialect(_storage, row_collection);
         }
 
         /// <summary>
@@ -1087,8 +1086,7 @@ FInBatchMode = false;
         /// </returns>
         public virtual string GetLastErrorMessage()
         {
-            string result = @"";
-            return result;
+            return @"";
         }
 
         /// <summary>
@@ -1392,8 +1390,7 @@ FInBatchMode = false;
         #region NDK_PRIVATE
         private bool isStorageDialect(string _storage, string _dialect)
         {
-            bool retValue = LorlaRel.RTL.__Global.CompareText(_dialect, _storage) == 0;
-            return retValue;
+            return LorlaRel.RTL.__Global.CompareText(_dialect, _storage) == 0;
         }
         #endregion //NDK_PRIVATE
     } //end DRAROVEL_DbAbstract

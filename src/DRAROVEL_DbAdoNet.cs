@@ -46,8 +46,7 @@ namespace LorlaRel.NDK
         private bool canProceed(
         )
         {
-            bool result = true                                                            ;
-            return result                                                             ;
+            return true ;
         }
     #endregion private
 
@@ -289,8 +288,7 @@ namespace LorlaRel.NDK
         public override bool sqlTablePrepared(             int _id
         )
         {
-            bool result = ( FTableCommands       [ _id ] != null ) ;
-            return result                                                             ;
+            return ( FTableCommands       [ _id ] != null ) ;
         }
         public override void sqlQueryOpen(             string _query  ,
                                            int _cursor
@@ -407,14 +405,12 @@ namespace LorlaRel.NDK
         public override bool sqlQueryEof(             int _cursor
         )
         {
-            bool result = FCursors  [ _cursor ].FSqlDataReaderEof ;
-            return result                                                             ;
+            return FCursors  [ _cursor ].FSqlDataReaderEof ;
         }
         public override bool sqlTableEof(             int _id
         )
         {
-            bool result      = true                                                                       ;
-            return result                                                             ;
+            return true ;
         }
         public override int sqlQueryGetFieldIndex(             string _name   ,
                                            int _cursor
@@ -562,8 +558,7 @@ namespace LorlaRel.NDK
                                            int _cursor
         )
         {
-            object result = sqlQueryGetFieldById( _field, _cursor );
-            return result                                                             ;
+            return sqlQueryGetFieldById( _field, _cursor );
         }
         public override void sqlQueryStructure(         string    _tableName,
                                            string    _uidName  ,
@@ -775,8 +770,7 @@ namespace LorlaRel.NDK
         )
         {
             // Returns 1 when the field is absent from the current result and 0 when it is present.
-            int result = ( sqlQueryGetFieldIndex( _field, _cursor ) < 0 ) ? 1 : 0;
-            return result                                                             ;
+            return ( sqlQueryGetFieldIndex( _field, _cursor ) < 0 ) ? 1 : 0;
         }
         public override object sqlQueryGetGEOUID(         string _field  ,
                                            int _cursor
@@ -913,8 +907,7 @@ namespace LorlaRel.NDK
 			{
 				FCursors  [ _cursor ].FSqlGeometryFieldId = sqlQueryGetFieldIndex( _field, _cursor ) ;
 			}
-            object result = sqlQueryGetFieldById( FCursors  [ _cursor ].FSqlGeometryFieldId, _cursor ) ;
-            return result                                                             ;
+            return sqlQueryGetFieldById( FCursors  [ _cursor ].FSqlGeometryFieldId, _cursor ) ;
         }
         public override void sqlTableSetGeometry(             int _id        ,
                                            string _name     ,
@@ -1017,8 +1010,7 @@ namespace LorlaRel.NDK
                                            int _cursor
         )
         {
-            int result = sqlQueryGetFieldIndex( _field, _cursor );
-            return result                                                             ;
+            return sqlQueryGetFieldIndex( _field, _cursor );
         }
         public override void sqlUpdateStart(
                                string _table     ,
@@ -1030,8 +1022,7 @@ namespace LorlaRel.NDK
                                  int _idx
         )
         {
-            DRAROVEL_StringList result = null;
-            return result                                                             ;
+            return null;
         }
         public override void sqlTableCreateParam(         int _id      ,
                                            string _name     ,
@@ -1233,8 +1224,7 @@ namespace LorlaRel.NDK
                                  int _cursor
         )
         {
-            bool result = false;
-            return result                                                             ;
+            return false;
         }
         public override void cursorOpen(
                      int _cursor
@@ -1308,8 +1298,7 @@ namespace LorlaRel.NDK
 
         public override string GetLastErrorMessage()
         {
-            string result = FLastError  ;
-            return result ;
+            return FLastError ;
         }
         public override DRAROVEL_DbAbstract.MetaClass GetMetaClass()
         {

@@ -493,8 +493,7 @@ namespace LorlaRel.NDK
 			/// </summary>
 			public override bool sqlTablePrepared(int _id)
 			{
-				bool Result = fStmtPr[ _id ].stmtFP != IntPtr.Zero ;
-				return Result;
+				return fStmtPr[ _id ].stmtFP != IntPtr.Zero ;
 			}
 
 			/// <summary>
@@ -685,8 +684,7 @@ namespace LorlaRel.NDK
 			/// </summary>
 			public override bool sqlTableEof(int _id)
 			{
-				bool Result  = true;
-			return Result;
+			return true;
 			}
 
 			/// <summary>
@@ -694,8 +692,7 @@ namespace LorlaRel.NDK
 			/// </summary>
 			public override int sqlQueryGetFieldIndex(string _name, int _cursor)
 			{
-				int Result = fStmt[ _cursor ].fStmtCN.IndexOf(_name);
-			return Result;
+			return fStmt[ _cursor ].fStmtCN.IndexOf(_name);
 			}
 
 			/// <summary>
@@ -825,8 +822,7 @@ namespace LorlaRel.NDK
 		/// </summary>
 		public override object sqlTableGetField(int _id, string _name)
 		{
-				object Result = RTL.__Global.Unassigned();
-			return Result;
+			return RTL.__Global.Unassigned();
 		}
 
 		#pragma warning disable 1591
@@ -961,8 +957,7 @@ namespace LorlaRel.NDK
 		/// </summary>
 		public override object sqlGetBindedField(int _field, bool _rebindFields, int _cursor)
 		{
-			object Result = sqlQueryGetFieldById(_field, _cursor);
-			return Result;
+			return sqlQueryGetFieldById(_field, _cursor);
 		}
 
 
@@ -1043,8 +1038,7 @@ namespace LorlaRel.NDK
 		{
 			if (fStmt[_cursor].fColUid < 0)
 				fStmt[_cursor].fColUid = fStmt[_cursor].fStmtCN.IndexOf(RTL.__Global.AnsiDequotedStr(_field, '\"'));
-			object Result = sqlQueryGetFieldById(fStmt[_cursor].fColUid, _cursor);
-			return Result;
+			return sqlQueryGetFieldById(fStmt[_cursor].fColUid, _cursor);
 		}
 
 				/// <summary>
@@ -1052,8 +1046,7 @@ namespace LorlaRel.NDK
 				/// </summary>
 		public override object sqlQueryGetGEOUID(int _index, int _cursor)
 		{
-					object Result = sqlQueryGetFieldById(_index, _cursor);
-			return Result;
+			return sqlQueryGetFieldById(_index, _cursor);
 		}
 
 		/// <summary>
@@ -1116,8 +1109,7 @@ namespace LorlaRel.NDK
 			}
 			else
 			{
-					object Result = RTL.__Global.Unassigned();
-					return Result;
+					return RTL.__Global.Unassigned();
 			}
 		}
 
@@ -1262,8 +1254,7 @@ namespace LorlaRel.NDK
 			/// </summary>
 			public override int sqlBindField(string _field, int _cursor)
 			{
-					int Result = sqlQueryGetFieldIndex(_field, _cursor);
-			return Result;
+			return sqlQueryGetFieldIndex(_field, _cursor);
 			}
 
 			/// <summary>
@@ -1278,8 +1269,7 @@ namespace LorlaRel.NDK
 			/// </summary>
 			public override DRAROVEL_StringList sqlGetParams(int _idx)
 			{
-				  DRAROVEL_StringList Result = null;
-				  return Result;
+				  return null;
 			}
 
 			/// <summary>
@@ -1302,8 +1292,7 @@ namespace LorlaRel.NDK
 			/// </summary>
 			public override bool sqlQueryGeometryIsText(int _cursor)
 			{
-				bool Result = false;
-				return Result;
+				return false;
 			}
 
 			/// <summary>
@@ -1659,14 +1648,12 @@ namespace LorlaRel.NDK
 
 		private string FUnicodedString(string _s)
 		{
-				string Result = System.Text.Encoding.Default.GetString(System.Text.Encoding.UTF8.GetBytes(_s ?? ""));
-				return Result;
+				return System.Text.Encoding.Default.GetString(System.Text.Encoding.UTF8.GetBytes(_s ?? ""));
 			}
 
 		private double FBufferToCash(IntPtr _ptr)
 		{
-			double Result = (double)FBufferToInt64(_ptr) / 100;
-			return Result;
+			return (double)FBufferToInt64(_ptr) / 100;
 		}
 
 		private float FBufferToSingle(IntPtr _ptr)
@@ -1681,8 +1668,7 @@ namespace LorlaRel.NDK
 				oBuffer[3 - ii] = tmp;
 			}
 
-			float Result = BitConverter.ToSingle(oBuffer, 0);
-			return Result;
+			return BitConverter.ToSingle(oBuffer, 0);
 		}
 
 		private double FBufferToDouble(IntPtr _ptr)
@@ -1697,8 +1683,7 @@ namespace LorlaRel.NDK
 				oBuffer[7 - ii] = tmp;
 			}
 
-			double Result = BitConverter.ToDouble(oBuffer, 0);
-			return Result;
+			return BitConverter.ToDouble(oBuffer, 0);
 		}
 
 		private double BcdToDouble(TBcd _bcd)
@@ -1736,8 +1721,7 @@ namespace LorlaRel.NDK
 		{
 			  byte[] oBuffer = new byte[1];
 			Marshal.Copy(_ptr, oBuffer, 0, 1);
-			bool Result = ((sbyte)oBuffer[0] != 0);
-			return Result;
+			return ((sbyte)oBuffer[0] != 0);
 		}
 
 		private DateTime FBufferToDate(IntPtr _ptr)
@@ -1813,8 +1797,7 @@ namespace LorlaRel.NDK
 
 		private string FBufferToChar(IntPtr _ptr)
 		{
-			string Result = FPtrToStr(_ptr);
-			return Result;
+			return FPtrToStr(_ptr);
 		}
 
 		private void GetBuffer ( byte[] _src , ref byte[] _trg , UInt32 _len )

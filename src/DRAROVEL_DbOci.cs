@@ -285,8 +285,7 @@ namespace LorlaRel.NDK
 		/// <inheritdoc/>
 		public override bool sqlTablePrepared(int _id)
 		{
-			bool Result = !(tabelOfTables[_id] == null);
-			return Result;
+			return !(tabelOfTables[_id] == null);
 		}
 
 		/// <inheritdoc/>
@@ -467,8 +466,7 @@ namespace LorlaRel.NDK
 		/// <inheritdoc/>
 		public override bool sqlTableEof(int _id)
 		{
-			bool Result = false;
-			return Result;
+			return false;
 		}
 
 		/// <inheritdoc/>
@@ -522,8 +520,7 @@ namespace LorlaRel.NDK
 		/// <inheritdoc/>
 		public override object sqlTableGetField(int _id, string _name)
 		{
-			object Result = LorlaRel.RTL.__Global.Unassigned();
-			return Result;
+			return LorlaRel.RTL.__Global.Unassigned();
 		}
 
 		/// <inheritdoc/>
@@ -708,8 +705,7 @@ namespace LorlaRel.NDK
 		/// <inheritdoc/>
 		public override object sqlQueryGetGeomVAR(string _field, string _fieldEx, int _cursor, bool _forceValue = false)
 		{
-			object Result = sqlQueryGetField(_field, _cursor);
-			return Result;
+			return sqlQueryGetField(_field, _cursor);
 		}
 
 		/// <inheritdoc/>
@@ -884,8 +880,7 @@ namespace LorlaRel.NDK
 		/// <inheritdoc/>
 		public override int sqlBindField(string _field, int _cursor)
 		{
-			int Result = sqlQueryGetFieldIndex(_field, _cursor);
-			return Result;
+			return sqlQueryGetFieldIndex(_field, _cursor);
 		}
 
 		/// <inheritdoc/>
@@ -896,8 +891,7 @@ namespace LorlaRel.NDK
 		/// <inheritdoc/>
 		public override DRAROVEL_StringList sqlGetParams(int _idx)
 		{
-			DRAROVEL_StringList Result = null;
-			return Result;
+			return null;
 		}
 
 		/// <inheritdoc/>
@@ -925,8 +919,7 @@ namespace LorlaRel.NDK
 		/// <inheritdoc/>
 		public override bool sqlQueryGeometryIsText(int _cursor)
 		{
-			bool Result = false;
-			return Result;
+			return false;
 		}
 
 		/// <inheritdoc/>
@@ -989,8 +982,7 @@ namespace LorlaRel.NDK
 			// Every OCI entry point is resolved before base initialization runs. A load failure
 			// throws with the path and the system error.
 			this.LoadDLLForDBL("OCI");
-			bool Result = base.InitializeProvider();
-			return Result;
+			return base.InitializeProvider();
 		}
 
 		/// <summary>
@@ -1006,8 +998,7 @@ namespace LorlaRel.NDK
 		/// <inheritdoc/>
 		public override string GetLastErrorMessage()
 		{
-			string Result = "";
-			return Result;
+			return "";
 		}
 
 		/// <inheritdoc/>

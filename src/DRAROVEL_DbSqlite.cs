@@ -644,8 +644,7 @@ namespace LorlaRel.NDK
 		   int _id
 		)
 		{
-			bool prep=stmtHolder[ _id ] != IntPtr.Zero ;
-			return prep ;
+			return stmtHolder[ _id ] != IntPtr.Zero ;
 		}
 
 		public override void sqlQueryOpen(
@@ -774,8 +773,7 @@ namespace LorlaRel.NDK
 		   int _id
 		)
 		{
-			bool eof=true ;
-			return eof ;
+			return true ;
 		}
 
 		public override int sqlQueryGetFieldIndex(
@@ -783,8 +781,7 @@ namespace LorlaRel.NDK
 		   int    _cursor
 		)
 		{
-			int i=cursorDB[ _cursor ].fStmtCN.IndexOf( _name );
-			return i;
+			return cursorDB[ _cursor ].fStmtCN.IndexOf( _name );
 		}
 
 		public override Object sqlQueryGetField(
@@ -897,8 +894,7 @@ namespace LorlaRel.NDK
 		   String _name
 		)
 		{
-			Object va = LorlaRel.RTL.__Global.Unassigned() ;
-			return va ;
+			return LorlaRel.RTL.__Global.Unassigned() ;
 		}
 
 		public override void sqlTableSetField(
@@ -982,8 +978,7 @@ namespace LorlaRel.NDK
 		   int    _cursor
 		)
 		{
-			Object va = sqlQueryGetFieldById( _field, _cursor ) ;
-			return va ;
+			return sqlQueryGetFieldById( _field, _cursor ) ;
 		}
 
 		public override void sqlQueryStructure(
@@ -1112,8 +1107,7 @@ namespace LorlaRel.NDK
 			int  _cursor
 			)
 		{
-			Object obj = __Global._sqlite3_column_int64(cursorDB[_cursor].fStmt, _index);
-			return obj;
+			return __Global._sqlite3_column_int64(cursorDB[_cursor].fStmt, _index);
 		}
 
 		public override Object sqlQueryGetSHAPETYPE(
@@ -1287,8 +1281,7 @@ namespace LorlaRel.NDK
 		)
 		{
 			// not supported for this db
-			object o = null;
-			return o;
+			return null;
 		}
 
 		public override void sqlTableSetGeometry(
@@ -1371,8 +1364,7 @@ namespace LorlaRel.NDK
 		   int    _cursor
 		)
 		{
-			int i = sqlQueryGetFieldIndex( _field, _cursor );
-			return i ;
+			return sqlQueryGetFieldIndex( _field, _cursor );
 		}
 
 		public override void sqlUpdateStart(
@@ -1386,8 +1378,7 @@ namespace LorlaRel.NDK
 		   int _idx
 		)
 		{
-			DRAROVEL_StringList ret = null ;
-			return ret ;
+			return null ;
 		}
 
 		public override void sqlTableCreateParam(
@@ -1466,8 +1457,7 @@ namespace LorlaRel.NDK
 
 		public override bool sqlQueryGeometryIsText(int _cursor)
 		{
-			bool isText = false;
-			return isText;
+			return false;
 		}
 
 		#endregion
@@ -1563,8 +1553,7 @@ namespace LorlaRel.NDK
 		public override Boolean InitializeProvider()
 		{
 			loadDll( "SQLiteX.dll" );
-			bool init=base.InitializeProvider();
-			return init ;
+			return base.InitializeProvider();
 		}
 
 		/// <see cref="LorlaRel.NDK.DRAROVEL_DbAbstract"/>

@@ -55,8 +55,7 @@ namespace LorlaRel.NDK
 			{ 
 				// This is valid only after the header has been read or the count set; AddRecord
 				// raises it in memory.
-				int res = ((FHeader as T_FileHeader)).RecordsCount;
-				return res;
+				return ((FHeader as T_FileHeader)).RecordsCount;
 			}
 
 			/// <inheritdoc/>
@@ -2082,8 +2081,7 @@ namespace LorlaRel.NDK
 				get
 				{
 					{
-					int res = getRecordsCount();
-					return res;
+					return getRecordsCount();
 					}
 
 

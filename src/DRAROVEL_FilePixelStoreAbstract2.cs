@@ -895,8 +895,7 @@ namespace LorlaRel.NDK
 
       int Bottom = mres;
 
-      Rectangle res = __Global.MakeRectEx(Left, Top, Right, Bottom);
-      return res;
+      return __Global.MakeRectEx(Left, Top, Right, Bottom);
     }
 
     /// <summary>

@@ -16,8 +16,7 @@ namespace LorlaRel.NDK
     {
       // Every database call in this class uses table slot 0; the tile is returned as a blob
       // stream.
-      Stream res = oGisDB.sqlQueryGetBlob( _name, 0 ) ;
-      return res ;
+      return oGisDB.sqlQueryGetBlob( _name, 0 ) ;
     }
 
     /// <inheritdoc/>
@@ -132,8 +131,7 @@ namespace LorlaRel.NDK
     public override bool Prerecognize( String _path )
     {
       // Only the recognition code 6 marks a path as belonging to this libpq pixel store.
-      bool res = doPrerecognize( _path ) == 6 ;
-      return res ;
+      return doPrerecognize( _path ) == 6 ;
     }
     #endregion
 

@@ -1205,8 +1205,7 @@ namespace LorlaRel.NDK
 		)
 		{
 			// Case-insensitive comparison.
-			bool res = LorlaRel.RTL.__Global.CompareText( _type, _name ) == 0;
-			return res;
+			return LorlaRel.RTL.__Global.CompareText( _type, _name ) == 0;
 		}
 
 		private int parseWidth(
