@@ -78,8 +78,7 @@ namespace LorlaRel.NDK
         {
             // Ids are cast to byte. The element Id is compared against this byte key, so two
             // settings sharing one id would overwrite each other.
-            double Result = getValue((Byte)(CsName.ParamCentralMeridian));
-            return Result;
+            return getValue((Byte)(CsName.ParamCentralMeridian));
         }
 
         void prmCentralMeridian(double _value)
@@ -89,8 +88,7 @@ namespace LorlaRel.NDK
 
         double prmLatitudeOfOrigin()
         {
-            double Result = getValue((Byte)(CsName.ParamLatitudeOfOrigin));
-            return Result;
+            return getValue((Byte)(CsName.ParamLatitudeOfOrigin));
         }
 
         void prmLatitudeOfOrigin(double _value)
@@ -100,8 +98,7 @@ namespace LorlaRel.NDK
 
         double prmFalseEasting()
         {
-            double Result = getValue((Byte)(CsName.ParamFalseEasting));
-            return Result;
+            return getValue((Byte)(CsName.ParamFalseEasting));
         }
 
         void prmFalseEasting(double _value)
@@ -111,8 +108,7 @@ namespace LorlaRel.NDK
 
         double prmFalseNorthing()
         {
-            double Result = getValue((Byte)(CsName.ParamFalseNorthing));
-            return Result;
+            return getValue((Byte)(CsName.ParamFalseNorthing));
         }
 
         void prmFalseNorthing(double _value)
@@ -122,8 +118,7 @@ namespace LorlaRel.NDK
 
         double prmStandardParallel_1()
         {
-            double Result = getValue((Byte)(CsName.ParamStandardParallel1));
-            return Result;
+            return getValue((Byte)(CsName.ParamStandardParallel1));
         }
 
         void prmStandardParallel_1(double _value)
@@ -133,8 +128,7 @@ namespace LorlaRel.NDK
 
         double prmStandardParallel_2()
         {
-            double Result = getValue((Byte)(CsName.ParamStandardParallel2));
-            return Result;
+            return getValue((Byte)(CsName.ParamStandardParallel2));
         }
 
         void prmStandardParallel_2(double _value)
@@ -144,8 +138,7 @@ namespace LorlaRel.NDK
 
         double prmPseudoStandardParallel_1()
         {
-            double Result = getValue((Byte)(CsName.ParamPseudoStandardParallel1));
-            return Result;
+            return getValue((Byte)(CsName.ParamPseudoStandardParallel1));
         }
 
         void prmPseudoStandardParallel_1(double _value)
@@ -159,8 +152,7 @@ namespace LorlaRel.NDK
         /// </summary>
         int prmZone()
         {
-            int Result = (int)(LorlaRel.RTL.__Global.Round(getValue((Byte)(CsName.ParamZone))));
-            return Result;
+            return (int)(LorlaRel.RTL.__Global.Round(getValue((Byte)(CsName.ParamZone))));
         }
 
         /// <summary>
@@ -198,8 +190,7 @@ namespace LorlaRel.NDK
 
         double prmLongitudeOfCenter()
         {
-            double Result = getValue((Byte)(CsName.ParamLongitudeOfCenter));
-            return Result;
+            return getValue((Byte)(CsName.ParamLongitudeOfCenter));
         }
 
         void prmLongitudeOfCenter(double _value)
@@ -209,8 +200,7 @@ namespace LorlaRel.NDK
 
         double prmLatitudeOfCenter()
         {
-            double Result = getValue((Byte)(CsName.ParamLatitudeOfCenter));
-            return Result;
+            return getValue((Byte)(CsName.ParamLatitudeOfCenter));
         }
 
         void prmLatitudeOfCenter(double _value)
@@ -220,8 +210,7 @@ namespace LorlaRel.NDK
 
         double prmAzimuth()
         {
-            double Result = getValue((Byte)(CsName.ParamAzimuth));
-            return Result;
+            return getValue((Byte)(CsName.ParamAzimuth));
         }
 
         void prmAzimuth(double _value)
@@ -231,8 +220,7 @@ namespace LorlaRel.NDK
 
         double prmLongitudeOfPoint_1()
         {
-            double Result = getValue((Byte)(CsName.ParamLongitudeOfPoint1));
-            return Result;
+            return getValue((Byte)(CsName.ParamLongitudeOfPoint1));
         }
 
         void prmLongitudeOfPoint_1(double _value)
@@ -242,8 +230,7 @@ namespace LorlaRel.NDK
 
         double prmLatitudeOfPoint_1()
         {
-            double Result = getValue((Byte)(CsName.ParamLatitudeOfPoint1));
-            return Result;
+            return getValue((Byte)(CsName.ParamLatitudeOfPoint1));
         }
 
         void prmLatitudeOfPoint_1(double _value)
@@ -253,8 +240,7 @@ namespace LorlaRel.NDK
 
         double prmLongitudeOfPoint_2()
         {
-            double Result = getValue((Byte)(CsName.ParamLongitudeOfPoint2));
-            return Result;
+            return getValue((Byte)(CsName.ParamLongitudeOfPoint2));
         }
 
         void prmLongitudeOfPoint_2(double _value)
@@ -264,8 +250,7 @@ namespace LorlaRel.NDK
 
         double prmLatitudeOfPoint_2()
         {
-            double Result = getValue((Byte)(CsName.ParamLatitudeOfPoint2));
-            return Result;
+            return getValue((Byte)(CsName.ParamLatitudeOfPoint2));
         }
 
         void prmLatitudeOfPoint_2(double _value)
@@ -275,8 +260,7 @@ namespace LorlaRel.NDK
 
         double prmXScale()
         {
-            double Result = getValue((Byte)(CsName.ParamXScale));
-            return Result;
+            return getValue((Byte)(CsName.ParamXScale));
         }
 
         void prmXScale(double _value)
@@ -286,8 +270,7 @@ namespace LorlaRel.NDK
 
         double prmYScale()
         {
-            double Result = getValue((Byte)(CsName.ParamYScale));
-            return Result;
+            return getValue((Byte)(CsName.ParamYScale));
         }
 
         void prmYScale(double _value)
@@ -297,8 +280,7 @@ namespace LorlaRel.NDK
 
         double prmXYPlaneRotation()
         {
-            double Result = getValue((Byte)(CsName.ParamXYPlaneRotation));
-            return Result;
+            return getValue((Byte)(CsName.ParamXYPlaneRotation));
         }
 
         void prmXYPlaneRotation(double _value)
