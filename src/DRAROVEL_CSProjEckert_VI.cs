@@ -63,11 +63,9 @@ namespace LorlaRel.NDK
             {
                 // The copy is rebuilt from EPSG and WKT, so Q_m and Q_n come from the constructor,
                 // not the source.
-                DRAROVEL_CSProjAbstract C2 = new DRAROVEL_CSProjEckert_VI( this.EPSG,
+                return new DRAROVEL_CSProjEckert_VI( this.EPSG,
                                                                      this.WKT
                                                                    ) ;
-
-                return C2 ;
             }
 
 

@@ -129,10 +129,9 @@ namespace LorlaRel.NDK
             /// <inheritdoc/>
             public override DRAROVEL_CSProjAbstract CreateCopy()
             {
-                DRAROVEL_CSProjAbstract C2 = new DRAROVEL_CSProjEquidistantConic( this.EPSG,
+                return new DRAROVEL_CSProjEquidistantConic( this.EPSG,
                                                                      this.WKT
                                                                    ) ;
-                return C2 ;
             }
 
             /// <inheritdoc/>

@@ -58,11 +58,9 @@ namespace LorlaRel.NDK
             /// <inheritdoc/>
             public override DRAROVEL_CSProjAbstract CreateCopy()
             {
-                DRAROVEL_CSProjAbstract C2 = new DRAROVEL_CSProjFlatPolarSinusoidal( this.EPSG,
+                return new DRAROVEL_CSProjFlatPolarSinusoidal( this.EPSG,
                                                                      this.WKT
                                                                    ) ;
-
-                return C2 ;
             }
 
             /// <inheritdoc/>

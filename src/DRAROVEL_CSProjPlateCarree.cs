@@ -70,9 +70,7 @@ namespace LorlaRel.NDK
             {
                 // The copy is rebuilt from EPSG and WKT only, so any parameter changed in memory
                 // after construction is not carried over.
-                DRAROVEL_CSProjAbstract C2 = new DRAROVEL_CSProjPlateCarree( this.EPSG, this.WKT ) ;
-
-                return C2 ;
+                return new DRAROVEL_CSProjPlateCarree( this.EPSG, this.WKT ) ;
             }
 
             /// <inheritdoc/>

@@ -80,10 +80,9 @@ namespace LorlaRel.NDK
             /// <inheritdoc/>
             public override DRAROVEL_CSProjAbstract CreateCopy()
             {
-                DRAROVEL_CSProjAbstract C2 = new DRAROVEL_CSProjSinusoidal( this.EPSG,
+                return new DRAROVEL_CSProjSinusoidal( this.EPSG,
                                                                      this.WKT
                                                                    ) ;
-                return C2 ;
             }
 
             /// <inheritdoc/>
