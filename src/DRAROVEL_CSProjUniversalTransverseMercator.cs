@@ -38,7 +38,7 @@ namespace LorlaRel.NDK{
 					return;
 				}
 
-				int lnbr = Math.Abs( FParameters.Zone )-1 ;
+				int zoneIndex = Math.Abs( FParameters.Zone )-1 ;
 
 				if ( FParameters.Zone < 0 ) {
 					FParameters.FalseNorthing = +10000000 ;
@@ -47,7 +47,7 @@ namespace LorlaRel.NDK{
 				}
 
 				FParameters.FalseEasting      = +500000  ;
-				FParameters.CentralMeridian   = ( lnbr + .5 ) * Math.PI/30 - Math.PI  ;
+				FParameters.CentralMeridian   = ( zoneIndex + .5 ) * Math.PI/30 - Math.PI  ;
 				FParameters.LatitudeOfOrigin  = 0 ;
 				FParameters.ScaleFactor       = 0.9996 ;
 

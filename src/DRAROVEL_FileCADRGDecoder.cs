@@ -142,7 +142,7 @@ namespace LorlaRel.NDK
 	        DRAROVEL_FileCADRG_CompressionLookupRecord[] compressionLookupRecord =new DRAROVEL_FileCADRG_CompressionLookupRecord[4] ;
 	        DRAROVEL_FileCADRG_ImageDescriptionHeaderRec imgDescriptionHeaderRecord = new DRAROVEL_FileCADRG_ImageDescriptionHeaderRec() ;
 	        uint[,] tableOffset=new uint[7,7];
-	        int pom ;	
+	        int tablePos ;	
 	        DRAROVEL_FileCADRG_ImageDisplayParametersHeaderRec imgDisplayParametersHeaderRecord = new DRAROVEL_FileCADRG_ImageDisplayParametersHeaderRec() ;
 	        DRAROVEL_FileCADRG_ColorHeaderRec ColorHeaderRecord=new DRAROVEL_FileCADRG_ColorHeaderRec() ;
 	        DRAROVEL_FileCADRG_ColorMapHeaderRec colorMapHeaderRecord = new DRAROVEL_FileCADRG_ColorMapHeaderRec() ;
@@ -237,12 +237,12 @@ namespace LorlaRel.NDK
                     ChangeEndianness( ref compressionLookupRecord[i].LookupTableOffset ) ;
 	            }
 	            // Load Compression Table
-	            pom = 0 ;
+	            tablePos = 0 ;
 	            for( ushort i=0; i <= 3 ; i++)
 	            {
 	                fs.Seek( CComponents[2].Location + compressionLookupRecord[i].LookupTableOffset, SeekOrigin.Begin ) ;
-	                fs.Read( Frames[Frame].CompressionTable , pom , 16384 ) ;
-		            pom += 16384 ;
+	                fs.Read( Frames[Frame].CompressionTable , tablePos , 16384 ) ;
+		            tablePos += 16384 ;
 	            }
         	    // Decompress Image Description
         	    fs.Seek( CComponents[1].Location, SeekOrigin.Begin ) ;
@@ -383,7 +383,7 @@ namespace LorlaRel.NDK
 	        DRAROVEL_FileCADRG_CompressionLookupRecord[] compressionLookupRecord =new DRAROVEL_FileCADRG_CompressionLookupRecord[4] ;
 	        DRAROVEL_FileCADRG_ImageDescriptionHeaderRec imgDescriptionHeaderRecord = new DRAROVEL_FileCADRG_ImageDescriptionHeaderRec() ;
 	        uint[,] tableOffset=new uint[7,7];
-	        int pom ;	
+	        int tablePos ;	
 	        DRAROVEL_FileCADRG_ImageDisplayParametersHeaderRec imgDisplayParametersHeaderRecord = new DRAROVEL_FileCADRG_ImageDisplayParametersHeaderRec() ;
 	        DRAROVEL_FileCADRG_ColorHeaderRec ColorHeaderRecord=new DRAROVEL_FileCADRG_ColorHeaderRec() ;
 	        DRAROVEL_FileCADRG_ColorMapHeaderRec colorMapHeaderRecord = new DRAROVEL_FileCADRG_ColorMapHeaderRec() ;
@@ -474,12 +474,12 @@ namespace LorlaRel.NDK
                 ChangeEndianness( ref compressionLookupRecord[i].LookupTableOffset ) ;
 	        }
 	        // Load Compression Table
-	        pom = 0;
+	        tablePos = 0;
             for( ushort i=0; i <= 3 ; i++)
 	        {
 		        fs.Seek( CComponents[2].Location + compressionLookupRecord[i].LookupTableOffset, SeekOrigin.Begin ) ;
-                fs.Read( Frames[ Frame ].CompressionTable , pom , 16384 ) ;
-		        pom += 16384 ;
+                fs.Read( Frames[ Frame ].CompressionTable , tablePos , 16384 ) ;
+		        tablePos += 16384 ;
 	        }
 	        // Decompress Image Description
 	        fs.Seek( CComponents[1].Location, SeekOrigin.Begin ) ;

@@ -307,57 +307,57 @@ namespace LorlaRel.NDK
     {
       string value = default(string);
 
-      int res, ires;
+      int res, resultCode;
       value = null;
-      ires = 0;
+      resultCode = 0;
       // Return codes: 1 means the path names a file or embedded source that is absent or has a
       // database or table set, 2 means a dialect is given, 3 a password, 4 a database, and 0 means
       // none of these applied.
       res = __Global.GetSQLParamFromPath(_path, SQL_PARAMETER_USER, ref value);
       if (res == 1 && !__Global.SafeFileExists(_path) && !__Global.IsEmbeddedSQLPath(_path))
       {
-        ires = 1;
-        return ires;
+        resultCode = 1;
+        return resultCode;
       }
       if (LorlaRel.RTL.__Global.CompareText(value, SQL_PARAMETER_USER) != 0)
-        return ires;
+        return resultCode;
       __Global.GetSQLParamFromPath(_path, SQL_PARAMETER_DB, ref value);
       if (!__Global.IsStringEmpty(value))
       {
-        ires = 1;
-        return ires;
+        resultCode = 1;
+        return resultCode;
       }
       __Global.GetSQLParamFromPath(_path, SQL_PARAMETER_TABLE, ref value);
       if (!__Global.IsStringEmpty(value))
       {
-        ires = 1;
-        return ires;
+        resultCode = 1;
+        return resultCode;
       }
       __Global.GetSQLParamFromPath(_path, SQL_PARAMETER_DIALECT, ref value);
 
       if (!__Global.IsStringEmpty(value))
-        ires = 2;
+        resultCode = 2;
       else
       {
         __Global.GetSQLParamFromPath(_path, SQL_PARAMETER_PASSWORD, ref value);
         if (!__Global.IsStringEmpty(value))
-          ires = 3;
+          resultCode = 3;
         else
         {
           __Global.GetSQLParamFromPath(_path, SQL_PARAMETER_DB, ref value);
           if (!__Global.IsStringEmpty(value))
-            ires = 4;
+            resultCode = 4;
           else
           {
             __Global.GetSQLParamFromPath(_path, SQL_PARAMETER_DIALECT, ref value);
             if (!__Global.IsStringEmpty(value))
-              ires = 6;
+              resultCode = 6;
             else
-              ires = 0;
+              resultCode = 0;
           }
         }
       }
-      return ires;
+      return resultCode;
     }
 
     /// <summary>
@@ -2096,17 +2096,17 @@ namespace LorlaRel.NDK
       if (isReadOnly)
         return;
 
-      DRAROVEL_Extent tfe;
-      tfe = new DRAROVEL_Extent();
+      DRAROVEL_Extent cellExtent;
+      cellExtent = new DRAROVEL_Extent();
       // Converts the pixel offset of the tile's top-left corner into a map extent, counting Y from
       // the top. With PixelSize 2, XMin 100, YMax 5000 and _x 512, _y 0, the extent is X
       // 1124..2148 and Y 3976..5000.
-      tfe.XMin = this.Extent.XMin + FPixelSize * _x;
-      tfe.XMax = tfe.XMin + FPixelSize * this.CellSize;
-      tfe.YMin = this.Extent.YMax - FPixelSize * (_y + this.CellSize);
-      tfe.YMax = tfe.YMin + FPixelSize * this.CellSize;
+      cellExtent.XMin = this.Extent.XMin + FPixelSize * _x;
+      cellExtent.XMax = cellExtent.XMin + FPixelSize * this.CellSize;
+      cellExtent.YMin = this.Extent.YMax - FPixelSize * (_y + this.CellSize);
+      cellExtent.YMax = cellExtent.YMin + FPixelSize * this.CellSize;
 
-      this.AddCell(_bmp, tfe);
+      this.AddCell(_bmp, cellExtent);
     }
 
     /// <summary>
@@ -2126,14 +2126,14 @@ namespace LorlaRel.NDK
       if (isReadOnly)
         return;
 
-      DRAROVEL_Extent tfe;
-      tfe = new DRAROVEL_Extent();
-      tfe.XMin = this.Extent.XMin + FPixelSize * _x;
-      tfe.XMax = tfe.XMin + FPixelSize * this.CellSize;
-      tfe.YMin = this.Extent.YMax - FPixelSize * (_y + this.CellSize);
-      tfe.YMax = tfe.YMin + FPixelSize * this.CellSize;
+      DRAROVEL_Extent cellExtent;
+      cellExtent = new DRAROVEL_Extent();
+      cellExtent.XMin = this.Extent.XMin + FPixelSize * _x;
+      cellExtent.XMax = cellExtent.XMin + FPixelSize * this.CellSize;
+      cellExtent.YMin = this.Extent.YMax - FPixelSize * (_y + this.CellSize);
+      cellExtent.YMax = cellExtent.YMin + FPixelSize * this.CellSize;
 
-      this.AddCellGrid(_grd, tfe);
+      this.AddCellGrid(_grd, cellExtent);
     }
 
     /// <summary>
