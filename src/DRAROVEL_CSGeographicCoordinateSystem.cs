@@ -208,10 +208,10 @@ namespace LorlaRel.NDK
         protected override DRAROVEL_Extent getValidityExtentWGS()
         {
             DRAROVEL_Extent e = __Global.GisExtent(
-                -3.141592653589793,
-                -1.5707963267948966,
-                3.141592653589793,
-                1.5707963267948966
+                -Math.PI,
+                -__Global.PIHALF,
+                Math.PI,
+                __Global.PIHALF
             );
             
             return e;
@@ -220,10 +220,10 @@ namespace LorlaRel.NDK
         protected override object getBoundings(bool _wgs)
         {
             DRAROVEL_Extent e = __Global.GisExtent(
-                -3.141592653589793,
-                -1.5707963267948966,
-                3.141592653589793,
-                1.5707963267948966
+                -Math.PI,
+                -__Global.PIHALF,
+                Math.PI,
+                __Global.PIHALF
             );
             DRAROVEL_ShapePolygon s = new DRAROVEL_ShapePolygon(  );
             s.AddPart();
