@@ -1015,7 +1015,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_Viewer viewer;
 			DRAROVEL_LayerAbstract layer;
 			DRAROVEL_Shape shape;
-			bool qx;
+			bool useNearest;
 
 				if( !InEdit ) return ;
 
@@ -1026,19 +1026,19 @@ namespace LorlaRel.NDK
 
 				switch ( Mode ) {
 					case DRAROVEL_EditorMode.gisEditorModeDefault:
-						qx = _nearest;
+						useNearest = _nearest;
 						break;
 					case DRAROVEL_EditorMode.gisEditorModeReversed:
-						qx = !_nearest;
+						useNearest = !_nearest;
 						break;
 					case DRAROVEL_EditorMode.gisEditorModeNearestPoint:
-						qx = true;
+						useNearest = true;
 						break;
 					case DRAROVEL_EditorMode.gisEditorModeAfterActivePoint:
-						qx = false;
+						useNearest = false;
 						break;
 					default:
-						qx = _nearest ;
+						useNearest = _nearest ;
 						break;
 				}
 
@@ -1103,7 +1103,7 @@ namespace LorlaRel.NDK
 
 
 				// add point not allowed
-				if ( !qx ) {
+				if ( !useNearest ) {
 					// Without nearest-segment insertion, a selection on the first vertex of a
 					// non-polygon means the new point goes before the start.
 					if( ( FPointStruct.Pos == 0 ) && !(shape is DRAROVEL_ShapePolygon) ) FPointStruct.Pos = - 1 ;
