@@ -194,9 +194,9 @@ namespace LorlaRel.NDK
 						s = -2 * (LorlaRel.RTL.__Global.Ln(LorlaRel.RTL.__Global.Cos(phi)) / h + h * Q_Cb);
 						x = s * sinlam;
 						y = s * coslam;
-						// Mode 0 is NORTH_POLE. Its y axis is flipped so that the meridian below
+						// In NORTH_POLE mode the y axis is flipped so that the meridian below
 						// the pole points down.
-						if ( Q_mode == 0 )
+						if ( Q_mode == NORTH_POLE )
 							y = - y;
 					}
 					else
