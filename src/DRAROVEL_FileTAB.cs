@@ -626,8 +626,8 @@ namespace LorlaRel.NDK
 			DRAROVEL_Extent larect;
 			DRAROVEL_Shape  shp   ;
 			uint  cnt;
-			int   lid ;
-			bool  bal ;
+			int   lastUid ;
+			bool  abort ;
 			bool  usesame;
 			DRAROVEL_Shape  src      ;
 			DRAROVEL_Shape  prt      ;
@@ -646,8 +646,8 @@ namespace LorlaRel.NDK
 			cnt     = 0;
 			uid     = 1;
 			// Used only as the upper bound for progress reports.
-			lid     = _layer.GetLastUid();
-			bal     = false;
+			lastUid     = _layer.GetLastUid();
+			abort     = false;
 
 			if (_layer.Viewer != null) {
 				_layer.Viewer.BusyPrepare(
@@ -804,10 +804,10 @@ namespace LorlaRel.NDK
 							}
 
 							// Progress is checked on the 2nd, 102nd, 202nd shape and so on; a
-							// cancel sets bal and stops the loop.
+							// cancel sets abort and stops the loop.
 							if ( cnt % 100 == 1 && _layer.Viewer != null ) {
-								_layer.Viewer.BusyShake( _layer, shp.Uid, lid, ref bal );
-									if ( bal )
+								_layer.Viewer.BusyShake( _layer, shp.Uid, lastUid, ref abort );
+									if ( abort )
 										break;
 							}
 
@@ -819,13 +819,13 @@ namespace LorlaRel.NDK
 					}
 				}
 				catch {
-					bal = true;
+					abort = true;
 					throw;
 				}
 				finally {
 					_layer.Scope = savedscope;
 
-					if ( bal ) {
+					if ( abort ) {
 						// On cancel, all temporary outputs are deleted and the existing files are
 						// left untouched.
 						freeObject( ref fdbf );
