@@ -280,7 +280,7 @@ namespace LorlaRel.NDK
 			int x, y, yy, yyy ;
 			DRAROVEL_Point3D p1, p;
 			String t ;
-			String prc ;
+			String squareLetters ;
 			double odx, ody ;
 			char c ;
 			DRAROVEL_Point pt ;
@@ -323,12 +323,12 @@ namespace LorlaRel.NDK
 					LorlaRel.RTL.__Global.Abort();
 				}
 				
-				prc = "" ;
+				squareLetters = "" ;
 				while( i <= LorlaRel.RTL.__Global.StringLast(_coords) ) {
 					c = _coords[i] ;
 					if( ( c >= 'A' && c <= 'Z' ) || ( c >= 'a' && c <= 'z' ) )
 					{
-						prc = prc + new string( LorlaRel.RTL.__Global.UpCase(c),1 );
+						squareLetters = squareLetters + new string( LorlaRel.RTL.__Global.UpCase(c),1 );
 					} else if( c != ' ' ) {
 						break ;
 					}
@@ -336,7 +336,7 @@ namespace LorlaRel.NDK
 				}
 				
 				// Exactly two square letters are required, column then row.
-				if( (prc != null ? prc.Length : 0) != 2 ) LorlaRel.RTL.__Global.Abort();
+				if( (squareLetters != null ? squareLetters.Length : 0) != 2 ) LorlaRel.RTL.__Global.Abort();
 				
 				t = "" ;
 				while( i <= LorlaRel.RTL.__Global.StringLast( _coords ) ) {
@@ -390,8 +390,8 @@ namespace LorlaRel.NDK
 	
 					// Undo the column offset from ProjectedTxt. Adding 1 turns letter index 0 into
 					// 100,000 m.
-					pt.X = pt.X + ( this.getLatBandInt( prc[LorlaRel.RTL.__Global.StringFirst()], (zone - 1) % 3 * 8, 0 ) + 1 ) * 100000 ;
-					pt.Y = pt.Y + this.getLatBandInt( prc[LorlaRel.RTL.__Global.StringFirst()+1], (zone - 1) % 2 * -15, 20 ) * 100000 ;
+					pt.X = pt.X + ( this.getLatBandInt( squareLetters[LorlaRel.RTL.__Global.StringFirst()], (zone - 1) % 3 * 8, 0 ) + 1 ) * 100000 ;
+					pt.Y = pt.Y + this.getLatBandInt( squareLetters[LorlaRel.RTL.__Global.StringFirst()+1], (zone - 1) % 2 * -15, 20 ) * 100000 ;
 	
 					// Bands below index 10 are south of the equator and select the southern false
 					// northing.
@@ -467,11 +467,11 @@ namespace LorlaRel.NDK
 							LorlaRel.RTL.__Global.Abort() ; break;
 					}
 	
-					pt.Y = pt.Y + ody + this.getLatBandInt( prc[LorlaRel.RTL.__Global.StringFirst()+1], 0, 0 ) * 100000 ;
+					pt.Y = pt.Y + ody + this.getLatBandInt( squareLetters[LorlaRel.RTL.__Global.StringFirst()+1], 0, 0 ) * 100000 ;
 	
 					// Reverse the column gap skipping done in ProjectedTxt. The thresholds match
 					// the ones used there.
-					i =   this.getLatBandInt( prc[LorlaRel.RTL.__Global.StringFirst()], 0, 0 ) ;
+					i =   this.getLatBandInt( squareLetters[LorlaRel.RTL.__Global.StringFirst()], 0, 0 ) ;
 					pt.X = pt.X + ( i - x) * 100000 + odx ;
 					
 					if ( x != 0 )
