@@ -805,7 +805,7 @@ namespace LorlaRel.NDK
 		   int _cursor
 		)
 		{
-			int T;
+			int blobSize;
 			if ( _id >= cursorDB[ _cursor ].fStmtCN.Count )
 				return LorlaRel.RTL.__Global.Unassigned();
 
@@ -843,12 +843,12 @@ namespace LorlaRel.NDK
 
 					case 4: // BLOB
 						// convert Char to a variant array and get the blob
-						T = __Global._sqlite3_column_bytes(cursorDB[ _cursor ].fStmt, _id);
+						blobSize = __Global._sqlite3_column_bytes(cursorDB[ _cursor ].fStmt, _id);
 						res = __Global._sqlite3_column_blob(cursorDB[ _cursor ].fStmt, _id);
-						// An empty blob gives T = 0 and array bounds 0..-1, which is an empty
+						// An empty blob gives blobSize = 0 and array bounds 0..-1, which is an empty
 						// array.
-						va = LorlaRel.RTL.__Global.VarArrayCreate(new int[]{0,T-1}, 5);
-						__Global.VarFromPtr(va, res, T);
+						va = LorlaRel.RTL.__Global.VarArrayCreate(new int[]{0,blobSize-1}, 5);
+						__Global.VarFromPtr(va, res, blobSize);
 						break;
 
 					case 5: // NULL
