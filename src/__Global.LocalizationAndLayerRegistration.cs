@@ -14,6 +14,7 @@ namespace LorlaRel.NDK
     /// Object holding resource strings.
     /// </summary>
     public static DRAROVEL_LocalizedNotification LocalizedNotification  ;
+        private static readonly object localizedStringsLock = new object();
 
         /// <summary>
     /// Text of current character map.
@@ -400,7 +401,8 @@ namespace LorlaRel.NDK
         public static string _rsrc( ref  string _r )
         {
             // This is lazy initialisation. The first access to any resource string creates the
-            // notifier and loads the built-in strings.
+            // notifier and loads the built-in strings; a thread that asks meanwhile waits for them.
+            lock( localizedStringsLock )
             if( LocalizedNotification is null )
             {
                 LocalizedNotification = new DRAROVEL_LocalizedNotification();
