@@ -16,17 +16,12 @@ namespace LorlaRel.NDK
             /// </summary>
             protected internal override void datumChanged()
             {
-                // Azimuth is overwritten on every call: negative values become -90°, and zero or
-                // positive values become +90°. With +90° the base picks the Swiss oblique
-                // projection. With -90° the base tolerance test fails and the two-point projection
-                // is used.
-                if (FParameters.Azimuth < 0)
-                    FParameters.Azimuth = LorlaRel.RTL.__Global.DegToRad(-90.0);
-                else
-                    FParameters.Azimuth = LorlaRel.RTL.__Global.DegToRad(90.0);
+                // The centre form has no plane rotation of its own: the grid is rotated by the
+                // azimuth. An azimuth of +90° makes the base pick the Swiss oblique projection.
+                FParameters.XYPlaneRotation = FParameters.Azimuth;
 
-                // This must run after the azimuth is forced, because the base chooses the inner
-                // projection from it.
+                // This must run after the rotation is set, because the base copies it to the inner
+                // projection.
                 base.datumChanged();
 
                 FValidityExtentWGS = Q_prj.ValidityExtentWGS;

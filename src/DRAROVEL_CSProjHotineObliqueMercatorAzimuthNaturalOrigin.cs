@@ -54,9 +54,9 @@ namespace LorlaRel.NDK
 
                 // Q_u_0 is zeroed only when the inner projection is the two-point one, and only
                 // after its Datum is assigned. In the Swiss oblique branch the cast yields null
-                // and this step is skipped.
+                // and this step is skipped; the centre form keeps its origin at the centre.
                 if ((Q_prj as LorlaRel.NDK.DRAROVEL_CSProjHotineObliqueMercatorTwoPoint != null) &&
-                    (this as LorlaRel.NDK.DRAROVEL_CSProjHotineObliqueMercatorAzimuthNaturalOrigin != null))
+                    !(this is LorlaRel.NDK.DRAROVEL_CSProjHotineObliqueMercatorAzimuthCenter))
                 {
                     (Q_prj as DRAROVEL_CSProjHotineObliqueMercatorTwoPoint).Q_u_0 = 0;
                 }

@@ -179,7 +179,8 @@ namespace LorlaRel.NDK
             Q_cosrot = LorlaRel.RTL.__Global.Cos(FParameters.XYPlaneRotation);
           }
 
-          setValidity( P_lam0,
+          // The azimuth form is valid around its centre; its lam0 may lie up to 90 degrees away.
+          setValidity( Q_azi ? Q_lamc : P_lam0,
                         1.0470230182713982,
                         P_phi0,
                         1.0470230182713982,

@@ -178,5 +178,34 @@ namespace LorlaRel.NDK.Tests
             Assert.Equal( 20.0, g.X * 180 / Math.PI, 7 );
             Assert.Equal( 45.0, g.Y * 180 / Math.PI, 7 );
         }
+
+        [Fact]
+        public void CentreFormOfHotineObliqueMercatorKeepsItsAzimuth()
+        {
+            // On a sphere the centre line, a great circle through the centre at the azimuth,
+            // keeps its length (scale 1): a point 10 degrees along it lies R * 10 degrees from
+            // the centre, which maps to the false origin.
+            double az = 75 * Math.PI / 180, lon0 = 10 * Math.PI / 180, lat0 = 46 * Math.PI / 180;
+            double s = 10 * Math.PI / 180;
+            DRAROVEL_CSProjAbstract proj = new DRAROVEL_CSProjHotineObliqueMercatorAzimuthCenter( -1, "" );
+            DRAROVEL_CSProjParameters pa = proj.Parameters;
+            pa.LongitudeOfCenter = lon0;
+            pa.LatitudeOfCenter = lat0;
+            pa.Azimuth = az;
+            pa.ScaleFactor = 1;
+            pa.FalseEasting = 600000;
+            pa.FalseNorthing = 200000;
+            proj.Parameters = pa;
+            proj.Datum = __Global.CSDatumList().ByEPSG( 6035 );
+
+            double lat = Math.Asin( Math.Sin( lat0 ) * Math.Cos( s ) + Math.Cos( lat0 ) * Math.Sin( s ) * Math.Cos( az ) );
+            double lon = lon0 + Math.Atan2( Math.Sin( az ) * Math.Sin( s ) * Math.Cos( lat0 ),
+                                            Math.Cos( s ) - Math.Sin( lat0 ) * Math.Sin( lat ) );
+            DRAROVEL_Point c = proj.Project( new DRAROVEL_Point( lon0, lat0 ) );
+            DRAROVEL_Point p = proj.Project( new DRAROVEL_Point( lon, lat ) );
+            Assert.Equal( 600000, c.X, 3 );
+            Assert.Equal( 200000, c.Y, 3 );
+            Assert.Equal( 6371000 * s, Math.Sqrt( ( p.X - c.X ) * ( p.X - c.X ) + ( p.Y - c.Y ) * ( p.Y - c.Y ) ), 3 );
+        }
     }
 }
