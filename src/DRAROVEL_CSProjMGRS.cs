@@ -202,14 +202,14 @@ namespace LorlaRel.NDK
 					mdx0 = 2000000 ;
 					mdy0 = 1300000 ;
 					zone = +1 ;
-					t = "Y " ;
+					t = "Z " ;
 				}
 				else {
 					i1 = 8 ;
 					mdx0 = 800000  ;
 					mdy0 = 1300000 ;
 					zone = +1 ;
-					t = "Z " ;
+					t = "Y " ;
 				}
 			} else {
 				
@@ -235,10 +235,10 @@ namespace LorlaRel.NDK
 			nProj.Project3D_Ref( ref p ) ;
 			
 			// Easting at or beyond the pole's false easting of 2,000,000 m lies in the eastern
-			// half. The prefix becomes Y (north) or A (south) regardless of the longitude test
+			// half. The prefix becomes Z (north) or B (south) regardless of the longitude test
 			// above.
 			if( p.X >= 2000000 ) {
-				if( zone > 0 ) t = "Y " ; else t = "A " ;
+				if( zone > 0 ) t = "Z " ; else t = "B " ;
 			}
 
 			y = (int) LorlaRel.RTL.__Global.Trunc( ( LorlaRel.RTL.__Global.Round( p.Y ) - mdy0 ) /100000 ) ;
