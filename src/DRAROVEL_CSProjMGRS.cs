@@ -229,7 +229,7 @@ namespace LorlaRel.NDK
 				}
 			}
 
-			nProj.FParameters.Zone = zone;  nProj.datumChanged ();
+			nProj.FParameters.LatitudeOfOrigin = zone * Math.PI / 2;  nProj.datumChanged ();
 
 			p = __Global.GisPoint3DFrom2D( _coords ) ;
 			nProj.Project3D_Ref( ref p ) ;
@@ -485,7 +485,7 @@ namespace LorlaRel.NDK
 						if ( i > 10 ) pt.X = pt.X - 200000 ;
 					}
 
-					nProj.FParameters.Zone = zone;
+					nProj.FParameters.LatitudeOfOrigin = zone * Math.PI / 2;
 					nProj.datumChanged ();
 					p = __Global.GisPoint3DFrom2D( pt ) ;
 					nProj.Unproject3D_Ref( ref p ) ;
