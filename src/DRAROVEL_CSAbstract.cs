@@ -499,14 +499,15 @@ namespace LorlaRel.NDK
             result = null ;
             
             // The entry to replace is found by the incoming object's EPSG. The stored object keeps
-            // its identity and takes the new EPSG and WKT through Assign.
+            // its identity and takes the new EPSG and WKT through Assign, after its old keys are
+            // removed.
             if ( FDictE.TryGetValue( _obj.EPSG, out obj ) )
             {
-                obj.Assign( _obj ) ;
-
                 FList.Remove (obj) ;
                 FDictE.Remove (obj.EPSG) ;
                 FDictW.Remove (obj.WKT) ;
+
+                obj.Assign( _obj ) ;
 
                 // Re-adding through Add rebuilds both indexes and the list entry, with the same
                 // uniqueness checks as a new entry. Add takes the lock again while it is already

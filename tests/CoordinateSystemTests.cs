@@ -207,5 +207,22 @@ namespace LorlaRel.NDK.Tests
             Assert.Equal( 200000, c.Y, 3 );
             Assert.Equal( 6371000 * s, Math.Sqrt( ( p.X - c.X ) * ( p.X - c.X ) + ( p.Y - c.Y ) * ( p.Y - c.Y ) ), 3 );
         }
+
+        // A list with nothing registered, for the list's own indexes.
+        class PlainList : DRAROVEL_CSAbstractList
+        {
+            public override void Init() { }
+        }
+
+        [Fact]
+        public void FixDropsTheOldWktKeyOfTheEntry()
+        {
+            // Fix renames the entry: its old name must no longer find it.
+            PlainList list = new PlainList();
+            DRAROVEL_CSAbstract entry = list.Add( new DRAROVEL_CSAbstract( 123, "OLD_NAME" ) );
+            Assert.Same( entry, list.Fix( new DRAROVEL_CSAbstract( 123, "NEW_NAME" ) ) );
+            Assert.Same( entry, list.ByWKT( "NEW_NAME" ) );
+            Assert.Null( list.ByWKT( "OLD_NAME" ) );
+        }
     }
 }
