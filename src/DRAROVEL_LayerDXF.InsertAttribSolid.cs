@@ -33,6 +33,7 @@ namespace LorlaRel.NDK
 				bool      lock_z ;
 				String    blockname = null;
 				bool      block_entered = false ;
+				String    layer_old = this.layerName ;
 
 				mtrx_new = new double[5, 5];
 				mtrx_old = new double[5, 5];
@@ -235,7 +236,7 @@ namespace LorlaRel.NDK
 					if ( block_entered )
 						activeInsertBlocks.Remove( blockname ) ;
 					insertMatrix = mtrx_old;
-					layerName = gisEtMain ;
+					layerName = layer_old ;
 				}
 			}
 

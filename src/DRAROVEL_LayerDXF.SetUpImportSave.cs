@@ -49,7 +49,7 @@ namespace LorlaRel.NDK
 						isEof = dxfStream.Position >= dxfStream.Size ;
 						currentValue = "";
 						isBinary = false;
-						layerName = "RIGHT";
+						layerName = gisEtMain;
 						ocsMatrix = __Global.mtrx_fill();
 						insertMatrix = __Global.mtrx_fill();
 						headerExtent = __Global.GisNoWorld3D();
