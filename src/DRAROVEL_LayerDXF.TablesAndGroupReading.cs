@@ -44,14 +44,15 @@ namespace LorlaRel.NDK
                     // These are reset once per table, not per entry. A value not overwritten in a
                     // later entry carries over from the previous one.
                     l1 = ""; vLevel = 0; iSection = 1; vCoords = 0; iFlags = 0;
+                    bool isOff = false;
                     readGroup();
                     for (; !isGroup(0, StringTable.eRBOVaylL(483858)
                         ); )
                     {
-                        bool isOff = false;
                         if (isGroup(2, ""))
                         {
                             l1 = currentValue;
+                            isOff = false;
                         } 
 
                         // Code 62 is the colour index. A negative value marks the layer as off,
@@ -64,8 +65,9 @@ namespace LorlaRel.NDK
                                 vLevel = LorlaRel.RTL.__Global.StrToInt(currentValue);
                             }
                             layerColors.AddObject(l1, vLevel);
-                            // This only affects the code 70 test below, so code 62 has to be read
-                            // before code 70 for "off" to take effect.
+                            // This only affects the code 70 test below and holds until the next
+                            // layer name (code 2), so code 62 has to be read before code 70 of the
+                            // same entry for "off" to take effect.
                             if (vLevel < 0) isOff = true;
                         } 
 
