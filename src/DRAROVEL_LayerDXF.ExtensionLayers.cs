@@ -158,8 +158,6 @@ namespace LorlaRel.NDK
               _stream.WriteLine("VERTEX");
               _stream.WriteLine("8");
               addExtText(_stream, text);
-              _stream.WriteLine("10");
-              _stream.WriteLine("20");
               pt = _shp.GetPoint3D(i, j) ;
               _stream.WriteLine("10");
               _stream.WriteLine(__Global.DotFloatToStr(pt.X)) ;
@@ -207,8 +205,6 @@ namespace LorlaRel.NDK
               _stream.WriteLine("VERTEX");
               _stream.WriteLine("8");
               addExtText(_stream, text);
-              _stream.WriteLine("10");
-              _stream.WriteLine("20");
               pt = _shp.GetPoint3D(i, j) ;
               _stream.WriteLine("10");
               _stream.WriteLine(__Global.DotFloatToStr(pt.X)) ;
