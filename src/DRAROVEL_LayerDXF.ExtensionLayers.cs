@@ -220,9 +220,10 @@ namespace LorlaRel.NDK
           }
           // A label circle is added after all rings only when the shape's label field holds a
           // value.
-          if (!__Global.IsStringEmpty(__Global.VarToString(_shp.GetField(_shp.Params.Labels.Field))))
+          if (!__Global.IsStringEmpty(__Global.VarToString(_shp.GetField(_shp.Params.Labels.Field)))) {
             addExtCircle(true, _stream, _shp);
             addExtText(_stream, __Global.VarToString(_shp.GetField(_shp.Params.Labels.Field)));
+          }
         }
       }
       finally
