@@ -426,7 +426,6 @@ namespace LorlaRel.NDK
 				FBandsCount = 3 ;
 				if (isBigEndian)
 				{
-					tiffVersion = LorlaRel.RTL.__Global.Swap( tiffVersion) ;
 					firstIfdOffset = __Global.SwapLongInt(firstIfdOffset) ;
 				}
 				if ((tiffVersion != 42) 
