@@ -996,10 +996,10 @@ namespace LorlaRel.NDK
 			this.rdr.fld3BD( ref this.point13 ) ;// 3 BD. 13 Defintion point WCS
 			this.rdr.fld3BD( ref this.point14 ) ;// 3 BD. 14 Middle of dimension text
 			this.rdr.fld3BD( ref this.point10 ) ;// 3 BD. 10 WCS Definition point in UCS.
-			// The angle is read before extraValue, which is the reverse of their declaration
-			// order. The stream order, not the field order, decides the sequence.
-			this.rdr.fldBD( ref this.angle ) ;// BD. Angle RADIANS
+			// The extension-line rotation (extraValue) comes before the dimension rotation
+			// (angle) in the stream, as in their declaration order.
 			this.rdr.fldBD( ref this.extraValue ) ;// BD
+			this.rdr.fldBD( ref this.angle ) ;// BD. Angle RADIANS
 
 				// Advance to the next object
 				//
