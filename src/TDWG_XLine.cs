@@ -30,10 +30,10 @@ namespace LorlaRel.NDK
       shp.Lock(DRAROVEL_Lock.gisLockProjection);
       shp.AddPart();
       shp.AddPoint3D(transformPtg(firstPoint));
-      // The second point is firstPoint minus vector, giving a segment one vector long. Example: a
-      // first point of (5,5,0) with a vector of (1,0,0) ends at (4,5,0). A zero vector gives two
+      // The second point is firstPoint plus vector, giving a segment one vector long. Example: a
+      // first point of (5,5,0) with a vector of (1,0,0) ends at (6,5,0). A zero vector gives two
       // equal points.
-      shp.AddPoint3D(transformPtg(__Global.DWG3D(firstPoint.x - vector.x, firstPoint.y - vector.y, firstPoint.z - vector.z)));
+      shp.AddPoint3D(transformPtg(__Global.DWG3D(firstPoint.x + vector.x, firstPoint.y + vector.y, firstPoint.z + vector.z)));
       shp.Unlock();
       base.BuildShape();
     }
