@@ -368,9 +368,9 @@ namespace LorlaRel.NDK
 					// Prevent dividing by zero.
 					// Check last known Y.
 					if (ver.WorkPoint2.Y > nextPrevVer.WorkPoint2.Y)
-						angle = Math.PI / 2;
-					else if (ver.WorkPoint2.Y < nextPrevVer.WorkPoint2.Y)
 						angle = 3 * Math.PI / 2;
+					else if (ver.WorkPoint2.Y < nextPrevVer.WorkPoint2.Y)
+						angle = Math.PI / 2;
 					else {
 						#region Actions
 
