@@ -207,8 +207,8 @@ namespace LorlaRel.NDK
 			if( _layer == null )	return result ;
 			if( _layer != null ) name = (_layer as DRAROVEL_LayerAbstract).Name ;
 			// Sub-layers are indexed from 0, so a match on the first sub-layer also returns 0, the
-			// same value as not found. The name is read from a SubLayer_ section, but the fallback
-			// path is read from a Layer_N_i section.
+			// same value as not found. The name, and the path that AddSubLayer writes as its
+			// fallback, are read from the same SubLayer_ section.
 			for( i = 0; i <= 999999; ++i ) {
 				System.String
 					layerName = FIniObj.ReadString( getSubSectionName( FLayerNo
@@ -217,9 +217,8 @@ namespace LorlaRel.NDK
 						)
 				;
 				if( __Global.IsStringEmpty( layerName ) ) layerName = __Global.GetFileNameNoExt(
-					FIniObj.ReadString( "Layer_"
-						+ LorlaRel.RTL.__Global.IntToStr(FLayerNo) + "_"
-						+ LorlaRel.RTL.__Global.IntToStr(i), "path"
+					FIniObj.ReadString( getSubSectionName( FLayerNo
+						, i, 0), "path"
 						, ""
 						)
 					)
