@@ -137,7 +137,8 @@ namespace LorlaRel.NDK
 				}
 
 				if ( needName ) {
-					if(storageName == LorlaRel.RTL.__Global.UpperCase("T_Geometry"))
+					if( ( storageName == LorlaRel.RTL.__Global.UpperCase("T_Geometry") ) ||
+						( storageName == LorlaRel.RTL.__Global.UpperCase("T_Geodetic") ) )
 					{
 						try {
 							oGisDb.sqlQueryOpen(LorlaRel.RTL.__Global.Format(getCmd(52),
@@ -265,8 +266,8 @@ namespace LorlaRel.NDK
 								sridMetadata++;
 								// The reference-system kind decides which id is stored. Cartesian
 								// and projected storage store csId. Geodetic storage stores
-								// authSrId, which was set only in the T_Geometry branch above. Any
-								// other storage stores an empty string.
+								// authSrId, which the T_Geometry and T_Geodetic branch above has
+								// just set. Any other storage stores an empty string.
 								if ( ( storageName == LorlaRel.RTL.__Global.UpperCase("T_Cartesian") ) ||
 									 ( storageName == LorlaRel.RTL.__Global.UpperCase("T_Projected") ) )
 								{
