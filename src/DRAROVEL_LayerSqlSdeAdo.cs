@@ -396,8 +396,8 @@ namespace LorlaRel.NDK
         }
 
         /// <summary>
-        /// Only BLOB and LOB storage need work here. For other storage, the row opened through the
-        /// updatable select is not posted by this method.
+        /// BLOB and LOB storage run an explicit INSERT or UPDATE. For other storage, the row opened
+        /// through the updatable select is posted.
         /// </summary>
         protected internal override void sqlTablePost(
             int _id
@@ -428,6 +428,8 @@ namespace LorlaRel.NDK
                     ) ;
                 }
             }
+            else
+                oGisDb.sqlTablePost( _id ) ;
         }
 
         /// <summary>
