@@ -213,7 +213,7 @@ namespace LorlaRel.NDK
                                 // limit. For a 4-character name with maxLen 16, len is 6 and the
                                 // copy keeps 4 characters.
                                 fldName = LorlaRel.RTL.__Global.Format(
-                                    ("A" + _layer.Fields[i]).Trim(),
+                                    "%s%d",
                                     LorlaRel.RTL.__Global.Copy(fldName, __Global.StringFirst(), len - 2), j);
 
                                 // Only the final attempt rethrows, so the finally block still
