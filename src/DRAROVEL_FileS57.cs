@@ -104,7 +104,7 @@ namespace LorlaRel.NDK
       int lColor = 0;
       int aColor = 0;
       var SelfRef = this;
-      if (LorlaRel.NDK.DRAROVEL_Utils.isGuiRunning()) return ;
+      if (!LorlaRel.NDK.DRAROVEL_Utils.isGuiRunning()) return ;
       if (FOnSetColor != null)
       {
         {

@@ -107,8 +107,8 @@ namespace LorlaRel.NDK
 
 				if ( poFieldDefn.FieldDefn.Name.Equals( "VRID" ) )
 				{
-					int nObjType = poDDFRecord.GetIntSubfield( "RCNM", 0, "RCNM", 0 ) ;
-					int nObjID   = poDDFRecord.GetIntSubfield( "RCID", 0, "RCID", 0 ) ;
+					int nObjType = poDDFRecord.GetIntSubfield( "VRID", 0, "RCNM", 0 ) ;
+					int nObjID   = poDDFRecord.GetIntSubfield( "VRID", 0, "RCID", 0 ) ;
 
 					switch ( nObjType )
 					{
@@ -176,7 +176,7 @@ namespace LorlaRel.NDK
 			DRAROVEL_Point3D lP = new DRAROVEL_Point3D();
 			DRAROVEL_Point3D ptg           = lP ;
 
-			poSGindField = _poRecord.FindField( "SG3D", 0 ) ;
+			poSGindField = _poRecord.FindField( "FSPT", 0 ) ;
 
 			if ( poSGindField == null ) {
 				return ;
@@ -300,7 +300,7 @@ namespace LorlaRel.NDK
 			ptg = new DRAROVEL_Point3D();
 
 			pofField =
-				_poRecord.FindField( "VRPT", 0 ) ;
+				_poRecord.FindField( "FSPT", 0 ) ;
 
 			if ( pofField == null )
 				return ;

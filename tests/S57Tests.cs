@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+
+namespace LorlaRel.NDK.Tests
+{
+    // The S-57 converter (internal, reached through reflection) and the callbacks it fires.
+    public class S57Tests
+    {
+        private static readonly Type s57 = typeof( DRAROVEL_DDFModule ).Assembly.GetType( "LorlaRel.NDK.DRAROVEL_FileS57" ) ;
+
+        private readonly List<DRAROVEL_Point3D> coords = new List<DRAROVEL_Point3D>() ;
+        private int colors ;
+
+        private void NewShape( DRAROVEL_ShapeType _type, DRAROVEL_DimensionType _dim ) { }
+        private void EndShape() { }
+        private void AddPart() { }
+        private void AddCoord( DRAROVEL_Point3D _ptg ) { coords.Add( _ptg ) ; }
+        private void AddAttr( string _name, string _value, char _type ) { }
+        private void SetLayer( string _acronym, string _name, int _kind ) { }
+        private void SetColor( Color _color ) { colors++ ; }
+
+        private object converter( string _path )
+        {
+            object f = Activator.CreateInstance( s57, new object[] { _path } ) ;
+            foreach ( var cb in new[] { "NewShape", "EndShape", "AddPart", "AddCoord", "AddAttr", "SetLayer", "SetColor" } ) {
+                FieldInfo fld = s57.GetField( "FOn" + cb, BindingFlags.NonPublic | BindingFlags.Instance ) ;
+                fld.SetValue( f, Delegate.CreateDelegate( fld.FieldType, this, cb ) ) ;
+            }
+            s57.GetField( "FOnSetOutlineColor", BindingFlags.NonPublic | BindingFlags.Instance )
+               .SetValue( f, Delegate.CreateDelegate( s57.GetField( "FOnSetColor", BindingFlags.NonPublic | BindingFlags.Instance ).FieldType, this, "SetColor" ) ) ;
+            return f ;
+        }
+
+        // One ISO 8211 record: leader, directory (tag, 3-digit length, 4-digit position) and fields.
+        private static byte[] record( char _id, string _tags, params string[] _fields )
+        {
+            var area = string.Concat( _fields ) ;
+            var dir = new StringBuilder() ;
+            int pos = 0 ;
+            for ( int i = 0 ; i < _fields.Length ; i++ ) {
+                dir.Append( _tags.Substring( 4 * i, 4 ) ).Append( _fields[i].Length.ToString( "D3" ) ).Append( pos.ToString( "D4" ) ) ;
+                pos += _fields[i].Length ;
+            }
+            dir.Append( '\x1e' ) ;
+            int start = 24 + dir.Length ;
+            string leader = ( start + area.Length ).ToString( "D5" ) + "3" + _id + "E1 " + ( _id == 'L' ? "09" : "  " ) + start.ToString( "D5" ) + " ! 3404" ;
+            return Encoding.GetEncoding( 28591 ).GetBytes( leader + dir + area ) ;
+        }
+
+        [Fact]
+        public void PointFeaturesAreBuiltFromTheNodesTheirSpatialPointersName()
+        {
+            string path = Path.Combine( Path.GetTempPath(), Guid.NewGuid().ToString( "N" ) + ".000" ) ;
+            using ( var fs = File.Create( path ) ) {
+                foreach ( var r in new[] {
+                    record( 'L', "0001VRIDSG2DSG3DFRIDFSPTATTF", "0000;&   ID\x1e",
+                            "1600;&   VRID\x1fRCNM!RCID!RVER!RUIN\x1f(b11,b14,b12,b11)\x1e",
+                            "2600;&   SG2D\x1f*YCOO!XCOO\x1f(2b24)\x1e",
+                            "2600;&   SG3D\x1f*YCOO!XCOO!VE3D\x1f(3b24)\x1e",
+                            "1600;&   FRID\x1fRCNM!RCID!PRIM!GRUP!OBJL!RVER!RUIN\x1f(b11,b14,2b11,2b12,b11)\x1e",
+                            "2600;&   FSPT\x1f*NAME!ORNT!USAG!MASK\x1f(B(40),3b11)\x1e",
+                            "2600;&   ATTF\x1f*ATTL!ATVL\x1f(b12,A)\x1e" ),
+                    // isolated node 7 at x 300, y 200
+                    record( 'D', "0001VRIDSG2D", "\x01\x1e", "\x6e\x07\0\0\0\x01\0\x01\x1e", "\xc8\0\0\0\x2c\x01\0\0\x1e" ),
+                    // point feature of class 75 pointing at node 7
+                    record( 'D', "0001FRIDFSPT", "\x02\x1e", "\x64\x01\0\0\0\x01\x02\x4b\0\x01\0\x01\x1e", "\x6e\x07\0\0\0\xff\xff\xff\x1e" ),
+                    // sounding node 8 at x 500, y 400, depth 12, and its sounding feature (class 129)
+                    record( 'D', "0001VRIDSG3D", "\x03\x1e", "\x6e\x08\0\0\0\x01\0\x01\x1e", "\x90\x01\0\0\xf4\x01\0\0\x0c\0\0\0\x1e" ),
+                    record( 'D', "0001FRIDFSPT", "\x04\x1e", "\x64\x02\0\0\0\x01\x02\x81\0\x01\0\x01\x1e", "\x6e\x08\0\0\0\xff\xff\xff\x1e" ) } )
+                    fs.Write( r, 0, r.Length ) ;
+            }
+            try {
+                object f = converter( path ) ;
+                s57.GetMethod( "ParseS57" ).Invoke( f, null ) ;
+                Assert.Equal( 2, coords.Count ) ;
+                Assert.Contains( coords, p => ( p.X == 300 ) && ( p.Y == 200 ) ) ;
+                Assert.Contains( coords, p => ( p.X == 500 ) && ( p.Y == 400 ) && ( p.Z == 12 ) ) ;
+            }
+            finally {
+                File.Delete( path ) ;
+            }
+        }
+
+        [Fact]
+        public void FeatureColoursAreSuggestedWhileTheGuiRuns()
+        {
+            object f = converter( "none.000" ) ;
+            using ( var form = new Form() ) {
+                // posted from Shown, so it runs from the message loop itself
+                form.Shown += ( s, e ) => form.BeginInvoke( (MethodInvoker)( () => {
+                    // class 43 has no colours of its own, so the built-in table gives them
+                    s57.GetMethod( "addFeaColors", BindingFlags.NonPublic | BindingFlags.Instance ).Invoke( f, new object[] { 43 } ) ;
+                    form.Close() ;
+                } ) ) ;
+                Application.Run( form ) ;
+            }
+            Assert.Equal( 2, colors ) ;
+        }
+    }
+}
