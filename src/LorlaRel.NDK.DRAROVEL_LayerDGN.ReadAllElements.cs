@@ -463,7 +463,7 @@ namespace LorlaRel.NDK
 
 								// Override labels params
 								shape.Params.Marker.Size = 0;
-								shape.SetField( "DGNType", unicodeString );
+								shape.SetField( FLD_TEXT, unicodeString );
 								// The rotation is stored negated.
 								shape.SetField( "Rotation", -rotation );
 							}
