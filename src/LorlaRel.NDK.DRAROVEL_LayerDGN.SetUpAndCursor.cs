@@ -70,7 +70,7 @@ namespace LorlaRel.NDK
 					// other elements keep their own symbology.
 					if ( ( elementWeight == uint.MaxValue ) ||
 						 ( elementColor == uint.MaxValue ) ||
-						 ( elementStyle == 0x7ffffff ) )
+						 ( elementStyle == 0x7fffffff ) )
 					{
 						// Linear search for the level whose id equals the value read at offset 8
 						// of the element; the first match wins, and a null level table gives no
