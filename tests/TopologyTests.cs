@@ -4,9 +4,8 @@ using Xunit;
 
 namespace LorlaRel.NDK.Tests
 {
-    // Geometry helpers of shapes and their topology that run without a shape (internal, reached
-    // by reflection).
-    public class ShapeTests
+    // Topology helpers that run without a shape (internal, reached by reflection).
+    public class TopologyTests
     {
         const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic ;
 
