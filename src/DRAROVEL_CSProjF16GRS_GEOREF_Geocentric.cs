@@ -387,37 +387,37 @@ namespace LorlaRel.NDK {
 			 string result ;
 			switch ( a ) {
 				case 13 :
-				  result = @"M";
-				  break ;
-				case 14 :
-				  result = @"N";
-				  break ;
-				case 15 :
 				  result = @"P";
 				  break ;
-				case 16 :
+				case 14 :
 				  result = @"Q";
 				  break ;
-				case 17 :
+				case 15 :
 				  result = @"R";
 				  break ;
-				case 18 :
+				case 16 :
 				  result = @"S";
 				  break ;
-				case 19 :
+				case 17 :
 				  result = @"T";
 				  break ;
-				case 20 :
+				case 18 :
 				  result = @"U";
 				  break ;
-				case 21 :
+				case 19 :
 				  result = @"V";
 				  break ;
-				case 22 :
+				case 20 :
 				  result = @"W";
 				  break ;
-				case 23 :
+				case 21 :
 				  result = @"X";
+				  break ;
+				case 22 :
+				  result = @"Y";
+				  break ;
+				case 23 :
+				  result = @"Z";
 				  break ;
 				case 0 :
 				  result = @"A";
