@@ -566,7 +566,6 @@ fInstance = new MetaClass();
             // 1e-7 radians.
             while (i > 0)
             {
-                --i;
                 double c = Math.Cos(y);
                 double s = Math.Sin(y);
                 // The denominator is the derivative of the left side, 1 + c*(c+2) - s*s. It goes
@@ -575,12 +574,13 @@ fInstance = new MetaClass();
                 y -= v;
                 if (Math.Abs(v) < 1e-7)
                     break;
+                --i;
             }
             
             double x_, y_;
-            // i reaches 0 only when all 6 steps ran without converging. This path is treated as a
-            // pole, and y is snapped to ±1.3265004..., the pole ordinate. If convergence happens
-            // on the sixth step, i is also 0, so that case goes down this branch too.
+            // i reaches 0 only when all 6 steps ran without converging; a step that converges,
+            // the sixth too, breaks out before the count drops. This path is treated as a pole,
+            // and y is snapped to ±1.3265004..., the pole ordinate.
             if (i == 0)
             {
                 // In this branch x is scaled without the (1 + cos t) factor, which differs from

@@ -208,6 +208,17 @@ namespace LorlaRel.NDK.Tests
             Assert.Equal( 6371000 * s, Math.Sqrt( ( p.X - c.X ) * ( p.X - c.X ) + ( p.Y - c.Y ) * ( p.Y - c.Y ) ), 3 );
         }
 
+        [Fact]
+        public void EckertIVKeepsAPointWhoseIterationEndsOnTheSixthStep()
+        {
+            // At lat 89.9895 Newton's method converges on its last allowed step; the point is not
+            // a pole and must invert to its own latitude.
+            DRAROVEL_CSProjAbstract proj = new DRAROVEL_CSProjEckert_IV( -1, "" );
+            proj.Datum = __Global.CSDatumList().ByEPSG( 6035 );
+            DRAROVEL_Point g = proj.Unproject( proj.Project( new DRAROVEL_Point( 1.0, 89.9895 * Math.PI / 180 ) ) );
+            Assert.Equal( 89.9895, g.Y * 180 / Math.PI, 6 );
+        }
+
         // A list with nothing registered, for the list's own indexes.
         class PlainList : DRAROVEL_CSAbstractList
         {
