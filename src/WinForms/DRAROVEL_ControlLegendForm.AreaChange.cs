@@ -144,7 +144,7 @@ namespace LorlaRel.NDK.WinForms
 					edtAreaSymbolSize.Enabled = true;
 					lblAreaSymbolRotate.Enabled = true;
 					edtAreaSymbolRotate.Enabled = true;
-					fldAreaSymbolRotate.Enabled = true;
+					if (fldAreaSymbolRotate != null) fldAreaSymbolRotate.Enabled = true;
 				}
 				else if (isPicture) {
 					lblAreaPattern.Enabled = false;
@@ -162,7 +162,7 @@ namespace LorlaRel.NDK.WinForms
 					edtAreaSymbolSize.Enabled = true;
 					lblAreaSymbolRotate.Enabled = true;
 					edtAreaSymbolRotate.Enabled = true;
-					fldAreaSymbolRotate.Enabled = true;
+					if (fldAreaSymbolRotate != null) fldAreaSymbolRotate.Enabled = true;
 				}
 				else if (isBitmap) {
 					lblAreaPattern.Enabled = false;
@@ -180,7 +180,7 @@ namespace LorlaRel.NDK.WinForms
 					edtAreaSymbolSize.Enabled = false;
 					lblAreaSymbolRotate.Enabled = true;
 					edtAreaSymbolRotate.Enabled = true;
-					fldAreaSymbolRotate.Enabled = false;
+					if (fldAreaSymbolRotate != null) fldAreaSymbolRotate.Enabled = false;
 				}
 				else {
 					lblAreaPattern.Enabled = true;
@@ -198,7 +198,7 @@ namespace LorlaRel.NDK.WinForms
 					edtAreaSymbolSize.Enabled = false;
 					lblAreaSymbolRotate.Enabled = false;
 					edtAreaSymbolRotate.Enabled = false;
-					fldAreaSymbolRotate.Enabled = false;
+					if (fldAreaSymbolRotate != null) fldAreaSymbolRotate.Enabled = false;
 				}
 				// Button previews test the enabled state set above, so they must follow the
 				// enabling step. A disabled button has its image cleared.

@@ -134,8 +134,7 @@ namespace LorlaRel.NDK.WinForms
 			isBitmap = fSectionVector.Line.Bitmap != null && fSectionVector.Line.Symbol == null;
 			isOutlineBitmap = fSectionVector.Line.OutlineBitmap != null;
 			// Vector and font symbols: style, fill bitmap, pattern and most outline settings do
-			// not apply, but colour and outline colour do. __predLineRotate is used without a null
-			// check in every branch below.
+			// not apply, but colour and outline colour do.
 			if ( isFont || isCgm || isSvg || isLine )
 			{
 			lblLineStyle.Enabled = false;
@@ -158,7 +157,7 @@ namespace LorlaRel.NDK.WinForms
 			edtLineSymbolGap.Enabled = true;
 			lblLineSymbolRotate.Enabled = true;
 			edtLineSymbolRotate.Enabled = true;
-			__predLineRotate.Enabled = true;
+			if ( __predLineRotate != null ) __predLineRotate.Enabled = true;
 			lblOutlineStyle.Enabled = false;
 			cmbOutlineStyle.Enabled = false;
 			lblOutlineWidth.Enabled = false;
@@ -193,7 +192,7 @@ namespace LorlaRel.NDK.WinForms
 			edtLineSymbolGap.Enabled = true;
 			lblLineSymbolRotate.Enabled = true;
 			edtLineSymbolRotate.Enabled = true;
-			__predLineRotate.Enabled = true;
+			if ( __predLineRotate != null ) __predLineRotate.Enabled = true;
 			lblOutlineStyle.Enabled = false;
 			cmbOutlineStyle.Enabled = false;
 			lblOutlineWidth.Enabled = false;
@@ -228,7 +227,7 @@ namespace LorlaRel.NDK.WinForms
 			edtLineSymbolGap.Enabled = false;
 			lblLineSymbolRotate.Enabled = false;
 			edtLineSymbolRotate.Enabled = false;
-			__predLineRotate.Enabled = false;
+			if ( __predLineRotate != null ) __predLineRotate.Enabled = false;
 			lblOutlineStyle.Enabled = true;
 			cmbOutlineStyle.Enabled = true;
 			lblOutlineWidth.Enabled =  !chkOutlineWidthRenderer.Checked ;
@@ -265,7 +264,7 @@ namespace LorlaRel.NDK.WinForms
 			edtLineSymbolGap.Enabled = false;
 			lblLineSymbolRotate.Enabled = false;
 			edtLineSymbolRotate.Enabled = false;
-			__predLineRotate.Enabled = false;
+			if ( __predLineRotate != null ) __predLineRotate.Enabled = false;
 			lblOutlineStyle.Enabled = true;
 			cmbOutlineStyle.Enabled = true;
 			lblOutlineWidth.Enabled =  !chkOutlineWidthRenderer.Checked ;

@@ -170,7 +170,7 @@ namespace LorlaRel.NDK.WinForms {
                     btnPickMarkerSymbol.Enabled = true ;
                     lblMarkerSymbolRotate.Enabled = true ;
                     edtMarkerSymbolRotate.Enabled = true ;
-                    fldMarkerSymbolRotate.Enabled = true ;
+                    if ( fldMarkerSymbolRotate != null ) fldMarkerSymbolRotate.Enabled = true ;
                     lblMarkerOutlineStyle.Enabled = false ;
                     cmbMarkerOutlinePenStyle.Enabled = false ;
                     lblMarkerOutlineWidth.Enabled = false ;
@@ -202,7 +202,7 @@ namespace LorlaRel.NDK.WinForms {
                     btnPickMarkerSymbol.Enabled = true ;
                     lblMarkerSymbolRotate.Enabled = true ;
                     edtMarkerSymbolRotate.Enabled = true ;
-                    fldMarkerSymbolRotate.Enabled = true ;
+                    if ( fldMarkerSymbolRotate != null ) fldMarkerSymbolRotate.Enabled = true ;
                     lblMarkerOutlineStyle.Enabled = false ;
                     cmbMarkerOutlinePenStyle.Enabled = false ;
                     lblMarkerOutlineWidth.Enabled = false ;
@@ -234,7 +234,7 @@ namespace LorlaRel.NDK.WinForms {
                     btnPickMarkerSymbol.Enabled = true ;
                     lblMarkerSymbolRotate.Enabled = false ;
                     edtMarkerSymbolRotate.Enabled = false ;
-                    fldMarkerSymbolRotate.Enabled = false ;
+                    if ( fldMarkerSymbolRotate != null ) fldMarkerSymbolRotate.Enabled = false ;
                     lblMarkerOutlineStyle.Enabled = true ;
                     cmbMarkerOutlinePenStyle.Enabled = true ;
                     lblMarkerOutlineWidth.Enabled = !chkMarkerOutlineWidthRenderer.Checked;
@@ -266,7 +266,7 @@ namespace LorlaRel.NDK.WinForms {
                     btnPickMarkerSymbol.Enabled = true ;
                     lblMarkerSymbolRotate.Enabled = false ;
                     edtMarkerSymbolRotate.Enabled = false ;
-                    fldMarkerSymbolRotate.Enabled = false ;
+                    if ( fldMarkerSymbolRotate != null ) fldMarkerSymbolRotate.Enabled = false ;
                     lblMarkerOutlineStyle.Enabled = true ;
                     cmbMarkerOutlinePenStyle.Enabled = true ;
                     lblMarkerOutlineWidth.Enabled = !chkMarkerOutlineWidthRenderer.Checked;
