@@ -96,7 +96,7 @@ namespace LorlaRel.NDK.WinForms
 
             // The list is frozen while every page is rebuilt from the newly selected section and
             // unfrozen in the finally block, even if building a page throws.
-            _this.ObjFreeList();
+            _this.FreezeList();
             try {
 
             fprmParamsClone.Selected = bccbxParams.SelectedIndex;
