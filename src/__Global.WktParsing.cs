@@ -413,8 +413,8 @@ namespace LorlaRel.NDK
 
         /// <summary>
         /// Reads one coordinate into the current part. A 2D shape is recreated to the dimension
-        /// found in the first tuple, from how many numbers come before ')' or ','. Other dimensions
-        /// read a fixed count of numbers.
+        /// found in the first tuple with more than two numbers, from how many numbers come before
+        /// ')' or ','. Other dimensions read a fixed count of numbers.
         /// </summary>
         static void ParseHeader(ref DRAROVEL_Shape _shp, string _ewkt, ref int _pos, int _len)
         {
@@ -440,11 +440,14 @@ namespace LorlaRel.NDK
                         }
                     }
 
-                    // Recreate may leave the shape with no parts, so one is added before the
-                    // point.
-                    _shp.Recreate(null, null,  false, -1, null, dt);
-                    if(_shp.GetNumParts() <= 0)
-                        _shp.AddPart();
+                    // Only a tuple with more than two numbers recreates the shape; Recreate may
+                    // leave it with no parts, so one is added before the point.
+                    if(dt != DRAROVEL_DimensionType.gisDimensionType2D)
+                    {
+                        _shp.Recreate(null, null,  false, -1, null, dt);
+                        if(_shp.GetNumParts() <= 0)
+                            _shp.AddPart();
+                    }
 
                     switch(dt)
                     {
