@@ -1066,13 +1066,13 @@ namespace LorlaRel.NDK
                 FCanvas.Font.Color = __Global.ConvertColor( 12632256 );
             else
             if ( val == "WHITE" )
-                FCanvas.Font.Color = __Global.ConvertColor( 8421376 );
-            else
-            if ( val == "YELLOW" )
                 FCanvas.Font.Color = __Global.ConvertColor( 16777215 );
             else
-            if ( val == "TEAL" )
+            if ( val == "YELLOW" )
                 FCanvas.Font.Color = __Global.ConvertColor( 65535 );
+            else
+            if ( val == "TEAL" )
+                FCanvas.Font.Color = __Global.ConvertColor( 8421376 );
             else
                 FCanvas.Font.Color = __Global.ConvertColor(
                                                        HTMLLabel_DefaultColor( val )
