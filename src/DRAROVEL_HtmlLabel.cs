@@ -1033,7 +1033,7 @@ namespace LorlaRel.NDK
                 FCanvas.Font.Color = __Global.ConvertColor( 0 );
             else
             if ( val == "RED" )
-                FCanvas.Font.Color = __Global.ConvertColor( 16711680 );
+                FCanvas.Font.Color = __Global.ConvertColor( 255 );
             else
             if ( val == "FUCHSIA" )
                 FCanvas.Font.Color = __Global.ConvertColor( 16711935 );
@@ -1060,7 +1060,7 @@ namespace LorlaRel.NDK
                 FCanvas.Font.Color = __Global.ConvertColor( 8388736 );
             else
             if ( val == "BLUE" )
-                FCanvas.Font.Color = __Global.ConvertColor( 255 );
+                FCanvas.Font.Color = __Global.ConvertColor( 16711680 );
             else
             if ( val == "SILVER" )
                 FCanvas.Font.Color = __Global.ConvertColor( 12632256 );
