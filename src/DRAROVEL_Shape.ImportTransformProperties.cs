@@ -325,6 +325,8 @@ namespace LorlaRel.NDK {
     )
     {
       DRAROVEL_Shape shp = CreateFromEWKT( _ewkt ) ;
+      if( shp == null )
+        return ;
       shp.Lock( DRAROVEL_Lock.gisLockProjection ) ;
       int npart, npt, sz ;
       if( FShapeType == DRAROVEL_ShapeType.gisShapeTypePolygon )
@@ -421,6 +423,8 @@ namespace LorlaRel.NDK {
     )
     {
       DRAROVEL_Shape shp = CreateFromWKT( _wkt ) ;
+      if( shp == null )
+        return ;
       shp.Lock( DRAROVEL_Lock.gisLockProjection ) ;
       int npart, npt, sz ;
 
