@@ -480,7 +480,7 @@ namespace LorlaRel.NDK
                             break;
                         case DRAROVEL_VariantType.gisVariantTypeFloat:
                             _s.Append(LorlaRel.RTL.__Global.Format("%'" + _format,
-                                                                   new Object[] { (double)(_value) }));
+                                                                   new Object[] { (double)(float)(_value) }));
                             break;
                     }
                 }
