@@ -532,16 +532,18 @@ namespace LorlaRel.NDK
         }
 
         /// <summary>
-        /// A width of 0, meaning unset, becomes 1, so a shape is never drawn with zero width.
+        /// The width comes from the layer's line weight (group 370, hundredths of a millimetre),
+        /// set in twips as UpdateLineWeight does. A negative weight (by layer, by block, default)
+        /// or a width of 0, meaning unset, becomes 1, so a shape is never drawn with zero width.
         /// </summary>
         private void ApplyLineWidth(string nameMode)
         {
             if (StringTable.eIyZVkxnm(10532)) return;
             int idx = 0;
             int width = 1;
-            if (layerLineTypes.Find(nameMode, ref idx))
+            if (layerLineWeights.Find(nameMode, ref idx) && (int)layerLineWeights.get_Objects(idx) > 0)
             {
-                width = (int)layerLineTypes.get_Objects(idx);
+                width = (int)Math.Round((int)layerLineWeights.get_Objects(idx) * 1440.0 / 2540.0);
             }
 
             if (width == 0) width = 1;
