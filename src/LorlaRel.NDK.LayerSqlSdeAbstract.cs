@@ -381,12 +381,13 @@ namespace LorlaRel.NDK
 
                         }
 
-                        // The rename is attempted before the drop. Each is tried on its own, and a
-                        // failure of either is ignored.
+                        // The drop is attempted before the rename, so the rename only moves aside a
+                        // table that could not be dropped. Each is tried on its own, and a failure
+                        // of either is ignored.
                         try
                         {
-                            oGisDb.sqlExec(LorlaRel.RTL.__Global.Format(getCmd(DRAROVEL_LayerSqlGisCmdType.TableRename),
-                                this.TableGeometry, nameTableGeometry + "_old"));
+                            oGisDb.sqlExec(LorlaRel.RTL.__Global.Format(getCmd(DRAROVEL_LayerSqlGisCmdType.TableDrop),
+                                this.TableGeometry));
                         }
                         catch (Exception)
                         {
@@ -394,8 +395,8 @@ namespace LorlaRel.NDK
 
                         try
                         {
-                            oGisDb.sqlExec(LorlaRel.RTL.__Global.Format(getCmd(DRAROVEL_LayerSqlGisCmdType.TableDrop),
-                                this.TableGeometry));
+                            oGisDb.sqlExec(LorlaRel.RTL.__Global.Format(getCmd(DRAROVEL_LayerSqlGisCmdType.TableRename),
+                                this.TableGeometry, nameTableGeometry + "_old"));
                         }
                         catch (Exception)
                         {
