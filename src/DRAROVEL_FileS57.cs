@@ -419,7 +419,7 @@ namespace LorlaRel.NDK
     {
       System.Object rObjIdx = default(System.Object);
       var SelfRef = this;
-      if (FOnAddAttr != null)
+      if (FOnSetLayer != null)
       {
         if (SelfRef.findObjClass(_objl, out rObjIdx)) FOnSetLayer((rObjIdx as LorlaRel.NDK.T_S57ObjectClass).ac, (rObjIdx as LorlaRel.NDK.T_S57ObjectClass).oc, (rObjIdx as LorlaRel.NDK.T_S57ObjectClass).gt);
         else FOnSetLayer(LorlaRel.RTL.__Global.IntToStr(_objl), LorlaRel.RTL.__Global.IntToStr(_objl), 0);

@@ -16,13 +16,14 @@ namespace LorlaRel.NDK.Tests
 
         private readonly List<DRAROVEL_Point3D> coords = new List<DRAROVEL_Point3D>() ;
         private int colors ;
+        private int layers ;
 
         private void NewShape( DRAROVEL_ShapeType _type, DRAROVEL_DimensionType _dim ) { }
         private void EndShape() { }
         private void AddPart() { }
         private void AddCoord( DRAROVEL_Point3D _ptg ) { coords.Add( _ptg ) ; }
         private void AddAttr( string _name, string _value, char _type ) { }
-        private void SetLayer( string _acronym, string _name, int _kind ) { }
+        private void SetLayer( string _acronym, string _name, int _kind ) { layers++ ; }
         private void SetColor( Color _color ) { colors++ ; }
 
         private object converter( string _path )
@@ -85,6 +86,22 @@ namespace LorlaRel.NDK.Tests
             finally {
                 File.Delete( path ) ;
             }
+        }
+
+        [Fact]
+        public void TheLayerGoesToTheLayerHandlerWhateverTheAttributeHandler()
+        {
+            object f = converter( "none.000" ) ;
+            MethodInfo prepare = s57.GetMethod( "prepareLayer", BindingFlags.NonPublic | BindingFlags.Instance ) ;
+            FieldInfo attr = s57.GetField( "FOnAddAttr", BindingFlags.NonPublic | BindingFlags.Instance ) ;
+            object onAttr = attr.GetValue( f ) ;
+            attr.SetValue( f, null ) ;
+            prepare.Invoke( f, new object[] { 75 } ) ;
+            Assert.Equal( 1, layers ) ;
+            // an attribute handler alone: there is no layer handler to call
+            attr.SetValue( f, onAttr ) ;
+            s57.GetField( "FOnSetLayer", BindingFlags.NonPublic | BindingFlags.Instance ).SetValue( f, null ) ;
+            prepare.Invoke( f, new object[] { 75 } ) ;
         }
 
         [Fact]
