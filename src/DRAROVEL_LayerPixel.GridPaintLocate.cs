@@ -1523,9 +1523,9 @@ namespace LorlaRel.NDK
           }
           else
           {
-              // This result is ignored, so GetGrid reports true on this path even when nothing was
-              // filled.
-              getGridData( _extent, _grid ) ;
+              // GetGrid reports whether the grid was filled, e.g. false when the extent misses
+              // the layer.
+              result = getGridData( _extent, _grid ) ;
           }
 
           return result ;
