@@ -89,7 +89,9 @@ namespace LorlaRel.NDK
                     int bytesToRead  = _bytes / bytesPerPixel * (bytesPerPixel + extraSamplesCount) ;
                     int startToRead  = _start / bytesPerPixel * (bytesPerPixel + extraSamplesCount) ;
                     LorlaRel.RTL.__Global.SetLength<byte>( ref preBuffer, bytesToRead );
-                    int offsetToRead = _offset / bytesPerPixel * (bytesPerPixel + extraSamplesCount) ;
+                    // preBuffer holds this line alone, so it is filled from its start; ConvertToBGR
+                    // reads it from there and writes the pixels to _buffer at _offset.
+                    int offsetToRead = 0 ;
                     readed = lay.decodeLine(
                                            preBuffer , offsetToRead,
                                            row       ,
