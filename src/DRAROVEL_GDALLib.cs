@@ -98,7 +98,7 @@ namespace LorlaRel.NDK
     }
 
     // Delegates of the bound entry points, by the index given to fn.
-    private static readonly Delegate[] procs = new Delegate[50];
+    private static readonly Delegate[] procs = new Delegate[52];
 
     /// <summary>
     /// Delegate of type T for the export _name (bound once, at slot _slot).
@@ -274,6 +274,13 @@ namespace LorlaRel.NDK
     /// <summary>Copies the GDALColorEntry at _entry into the entry _index of the table.</summary>
     public static void GDALSetColorEntry(IntPtr _table, int _index, IntPtr _entry)
     { fn<T_v_pip>(35, "GDALSetColorEntry")(_table, _index, _entry); }
+
+    /// <summary>Sets a copy of the table _table as the colour table of the band (0 on success).</summary>
+    public static int GDALSetRasterColorTable(IntPtr _band, IntPtr _table)
+    { return fn<T_i_pp>(50, "GDALSetRasterColorTable")(_band, _table); }
+
+    public static void GDALDestroyColorTable(IntPtr _table)
+    { fn<T_v_p>(51, "GDALDestroyColorTable")(_table); }
 
     public static int GDALGetRasterColorInterpretation(IntPtr _band)
     { return fn<T_i_p>(36, "GDALGetRasterColorInterpretation")(_band); }

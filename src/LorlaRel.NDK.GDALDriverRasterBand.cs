@@ -546,12 +546,14 @@ namespace LorlaRel.NDK
 			int iLen;
 			global::LorlaRel.NDK.GDALColorEntry entry = new global::LorlaRel.NDK.GDALColorEntry();
 			DRAROVEL_GDALRasterBand self = this;
+			bool created = false;
 			FColorTable = LorlaRel.NDK.DRAROVEL_GDALLib.GDALGetRasterColorTable(self.Handle);
 			if (!__Global.AssignedPtr(FColorTable))
 			{
-				// If the band has no color table, a new one is created here. It is only stored in
-				// FColorTable and is not attached to the band in this method.
+				// If the band has no color table, a new one is created here. Once filled it is
+				// attached to the band, which keeps a copy, and destroyed.
 				FColorTable = LorlaRel.NDK.DRAROVEL_GDALLib.GDALCreateColorTable(0);
+				created = true;
 			}
 			if (__Global.AssignedPtr(FColorTable))
 			{
@@ -577,6 +579,12 @@ namespace LorlaRel.NDK
 					Marshal.StructureToPtr(entry, ptr, false);
 					LorlaRel.NDK.DRAROVEL_GDALLib.GDALSetColorEntry(FColorTable, i, ptr);
 					Marshal.FreeHGlobal(ptr);
+				}
+				if (created)
+				{
+					LorlaRel.NDK.DRAROVEL_GDALLib.GDALSetRasterColorTable(self.Handle, FColorTable);
+					LorlaRel.NDK.DRAROVEL_GDALLib.GDALDestroyColorTable(FColorTable);
+					FColorTable = LorlaRel.NDK.DRAROVEL_GDALLib.GDALGetRasterColorTable(self.Handle);
 				}
 			}
 		}
