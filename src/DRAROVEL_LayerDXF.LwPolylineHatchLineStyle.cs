@@ -254,10 +254,8 @@ namespace LorlaRel.NDK
 			{
 				AddHatch(handle,layerName,elevation,color,lineType,lineWeight);
 				prepareOcsMatrix(extrusion);
-				// The loop starts at index 1, so the first collected vertex is never added to the
-				// shape. When only one vertex was read, the shape is created and unlocked with no
-				// points.
-				for ( int j = 1 ; j < ( points!=null?points.Length:0 ) ; j++ )
+				// Every collected vertex is added, the first one included.
+				for ( int j = 0 ; j < ( points!=null?points.Length:0 ) ; j++ )
 				{
 					currentShape.AddPoint3D(transformPoint(points[j]));
 				}
