@@ -331,11 +331,11 @@ namespace LorlaRel.NDK
 
             // Adding 4π before the modulo keeps the argument positive for sweeps down to -4π, so
             // arcA lies in [0, 2π).
-            double arcA = ModAngle(endAng - startAng + 4 * Math.PI, 2 * Math.PI);
+            double arcA = ModAngle(endAng + 4 * Math.PI, 2 * Math.PI);
 
-            // A difference that is an exact multiple of 2π becomes 0 after the modulo. When the
-            // angles differ, this is treated as a full turn.
-            if (arcA == 0d && endAng != startAng)
+            // A sweep that is an exact multiple of 2π becomes 0 after the modulo. When the sweep
+            // is not zero, this is treated as a full turn.
+            if (arcA == 0d && endAng != 0d)
             {
                 arcA = 2 * Math.PI;
             }
