@@ -152,6 +152,7 @@ namespace LorlaRel.NDK
                                   DRAROVEL_LayerSubType.Exportable ;
             FSupportedShapes = __Global.ConvertShapeSet(
                 new Set<DRAROVEL_ShapeType>( DRAROVEL_ShapeType.gisShapeTypePoint,
+                                             DRAROVEL_ShapeType.gisShapeTypeMultiPoint,
                                              DRAROVEL_ShapeType.gisShapeTypeArc,
                                              DRAROVEL_ShapeType.gisShapeTypePolygon ) ) ;
             FSupportedDimensions = DRAROVEL_DimensionType.gisDimensionType2D |

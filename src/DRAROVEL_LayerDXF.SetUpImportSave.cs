@@ -23,7 +23,7 @@ namespace LorlaRel.NDK
 						new DRAROVEL_ShapeType[]{DRAROVEL_ShapeType.gisShapeTypePoint,
 											  DRAROVEL_ShapeType.gisShapeTypePolygon,
 											  DRAROVEL_ShapeType.gisShapeTypeArc,
-											  DRAROVEL_ShapeType.gisShapeTypePolygon         }
+											  DRAROVEL_ShapeType.gisShapeTypeMultiPoint      }
 					)
 				);
 
