@@ -438,9 +438,9 @@ namespace LorlaRel.NDK
 					endAngle = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				else if ( isGroup(42,"") )     // bulge
 				{
-					// The bulge is stored in M of the last collected start vertex. This requires
-					// that a group 10 has already been read for the current path.
-					if ( pathFlags > -1 && !(startCount > vertexLimit + 1) )
+					// The bulge is stored in M of the last collected start vertex. A 42 read before
+					// any vertex of the current path, such as a spline edge's weight, is skipped.
+					if ( pathFlags > -1 && startCount > 0 && !(startCount > vertexLimit + 1) )
 						startPoints[startCount - 1].M = LorlaRel.NDK.__Global.DotStrToFloat(currentValue);
 				}
 				else if ( isGroup(210,"") )
