@@ -46,7 +46,7 @@ namespace LorlaRel.NDK
                     l1 = ""; vLevel = 0; iSection = 1; vCoords = 0; iFlags = 0;
                     bool isOff = false;
                     readGroup();
-                    for (; !isGroup(0, StringTable.eRBOVaylL(483858)
+                    for (; !isEof && !isGroup(0, StringTable.eRBOVaylL(483858)
                         ); )
                     {
                         if (isGroup(2, ""))
@@ -125,7 +125,7 @@ namespace LorlaRel.NDK
                 {
                     l1 = "";
                     readGroup();
-                    for (; !isGroup(0, StringTable.eRBOVaylL(483888)
+                    for (; !isEof && !isGroup(0, StringTable.eRBOVaylL(483888)
                         ); )
                     {
                         if (isGroup(2, ""))
