@@ -395,7 +395,8 @@ namespace LorlaRel.NDK
         }
 
         /// <summary>
-        /// The indicator array is always addressed here with a two-byte stride.
+        /// The indicator array is addressed with its own stride, FIndicatorSize; a geometry row's
+        /// slot holds a pointer to its indicator structure, whose first field is the atomic flag.
         /// </summary>
         public void SetNull( Int32 _index, Boolean _value )
         {
@@ -403,7 +404,9 @@ namespace LorlaRel.NDK
             long val;
             if ( _value )
             {
-                point = FIndicator + _index * 2;
+                point = FIndicator + _index * FIndicatorSize;
+                if ( FOCIDataType == TDataType.dtCLRudt )
+                    point = Marshal.ReadIntPtr( point );
                 val = -1;
                 Marshal.WriteInt16( point, (Int16)val );
                 val = 0;
@@ -447,7 +450,9 @@ namespace LorlaRel.NDK
             }
             else
             {
-                point = FIndicator + _index * 2;
+                point = FIndicator + _index * FIndicatorSize;
+                if ( FOCIDataType == TDataType.dtCLRudt )
+                    point = Marshal.ReadIntPtr( point );
                 val = 0;
                 Marshal.WriteInt16( point, (Int16)val );
             }

@@ -26,5 +26,29 @@ namespace LorlaRel.NDK.Tests
             }
             finally { Marshal.FreeHGlobal( p ) ; }
         }
+
+        [Fact]
+        public void SetNullOnAGeometryRowMarksItsOwnIndicatorStructure()
+        {
+            // Geometry rows keep one pointer per row to an indicator structure, as allocBuffer lays them out.
+            Type t = typeof( DRAROVEL_ObjectDisposable ).Assembly.GetType( "LorlaRel.NDK.TParamDesc" ) ;
+            object prm = FormatterServices.GetUninitializedObject( t ) ;
+            GC.SuppressFinalize( prm ) ;
+            BindingFlags bf = BindingFlags.NonPublic | BindingFlags.Instance ;
+            FieldInfo type = t.GetField( "FOCIDataType", bf ) ;
+            type.SetValue( prm, Enum.Parse( type.FieldType, "dtCLRudt" ) ) ;
+            IntPtr slots = Marshal.AllocHGlobal( 2 * IntPtr.Size ), ind0 = Marshal.AllocHGlobal( 16 ), ind1 = Marshal.AllocHGlobal( 16 ) ;
+            try {
+                Marshal.WriteIntPtr( slots, ind0 ) ;
+                Marshal.WriteIntPtr( slots, IntPtr.Size, ind1 ) ;
+                Marshal.WriteInt16( ind1, 0 ) ;
+                t.GetField( "FIndicator", bf ).SetValue( prm, slots ) ;
+                t.GetField( "FIndicatorSize", bf ).SetValue( prm, IntPtr.Size ) ;
+                t.GetMethod( "SetNull" ).Invoke( prm, new object[] { 1, true } ) ;
+                Assert.Equal( ind0, Marshal.ReadIntPtr( slots ) ) ;
+                Assert.Equal( (short)-1, Marshal.ReadInt16( ind1 ) ) ;
+            }
+            finally { Marshal.FreeHGlobal( slots ) ; Marshal.FreeHGlobal( ind0 ) ; Marshal.FreeHGlobal( ind1 ) ; }
+        }
     }
 }
