@@ -1467,13 +1467,12 @@ namespace LorlaRel.NDK
             if (CellDepth == 4)
             {
                 // With 4 bits per cell, cells i and i+1 come from byte i/2, the low nibble first.
-                // Dividing by 8 keeps only the nibble's top bit, so each cell becomes 0 or 1; for
-                // example, nibble 12 gives 1 and nibble 7 gives 0.
+                // Each cell keeps its whole nibble value 0..15; for example, nibble 12 gives 12.
                 for (i = (iCount - 1) & ~1; i >= 0; i -= 2)
                 {
                     _temp1 = i >> 1;
-                    FBlockBuf[i + 1] = (byte)((((((int)FBlockBuf[_temp1] >> 4) & 15)) / 8));
-                    FBlockBuf[i] = (byte)(((int)FBlockBuf[_temp1] & 15) / 8);
+                    FBlockBuf[i + 1] = (byte)((((((int)FBlockBuf[_temp1] >> 4) & 15))));
+                    FBlockBuf[i] = (byte)(((int)FBlockBuf[_temp1] & 15));
                 }
             }
             else if (CellDepth == 1)

@@ -9,11 +9,20 @@ namespace LorlaRel.NDK.Tests
         [Fact]
         public void FourBitCellsOfAnEvenCountComeFromTheirOwnBytes()
         {
-            // Two bytes hold four cells, low nibble first; each cell keeps the nibble's top bit.
+            // Two bytes hold four cells, low nibble first; each cell keeps its nibble.
             byte[] buf = { 0x80, 0x08 } ;
             object[] args = { 2, 4, buf, 4 } ;
             typeof( __Global ).GetMethod( "unpackNBits", BindingFlags.NonPublic | BindingFlags.Static ).Invoke( null, args ) ;
-            Assert.Equal( new byte[] { 0, 1, 1, 0 }, (byte[])args[ 2 ] ) ;
+            Assert.Equal( new byte[] { 0, 8, 8, 0 }, (byte[])args[ 2 ] ) ;
+        }
+
+        [Fact]
+        public void FourBitCellsKeepTheirWholeValue()
+        {
+            byte[] buf = { 0x21, 0xF7 } ;
+            object[] args = { 2, 4, buf, 4 } ;
+            typeof( __Global ).GetMethod( "unpackNBits", BindingFlags.NonPublic | BindingFlags.Static ).Invoke( null, args ) ;
+            Assert.Equal( new byte[] { 1, 2, 7, 15 }, (byte[])args[ 2 ] ) ;
         }
     }
 }
