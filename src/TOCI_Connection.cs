@@ -371,11 +371,19 @@ namespace LorlaRel.NDK
                 credt = TOCIConst.OCI_CRED_EXT;
             else
                 credt = TOCIConst.OCI_CRED_RDBMS;
+            try {
             TOCIProvider.checkError( TOCIProvider.OCISessionBegin( hSvcCtx,
                                                        hError,
                                                        hSession, credt,
                                                        TOCIConst.OCI_DEFAULT ),
                                      hError, FIsUnicode );
+            }
+            catch {
+             // A refused session leaves FConnected false, so Close skips this connection: the
+             // server is detached here, and the handles go with hEnv when the caller frees it.
+             TOCIProvider.OCIServerDetach( hServer, hError, TOCIConst.OCI_DEFAULT );
+             throw;
+            }
             // The session is linked to the service context only after it begins. Calls made before
             // this point, such as the version query, cannot run.
             TOCIProvider.checkError( TOCIProvider.OCIAttrSet( hSvcCtx,
