@@ -465,6 +465,8 @@ namespace LorlaRel.NDK
             hSession = IntPtr.Zero;
             hServer = IntPtr.Zero;
             hSvcCtx = IntPtr.Zero;
+            // The type descriptors cached by describeType were pinned for the ended session.
+            FTDOList.Clear();
 
             // The flag is cleared last. If a checkError call above throws, the connection still
             // counts as open.
@@ -680,7 +682,7 @@ namespace LorlaRel.NDK
                     _field.OCIObjectType = IntPtr.Zero;
 
                 // A type not yet in the cache is described here, and describeType adds it. Each
-                // type is therefore described at most once per connection.
+                // type is therefore described at most once per session.
                 if ( _field.OCIObjectType == IntPtr.Zero )
                     _field.OCIObjectType = this.describeType( _field.OCITypeName );
 

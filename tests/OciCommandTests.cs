@@ -50,5 +50,18 @@ namespace LorlaRel.NDK.Tests
             }
             finally { Marshal.FreeHGlobal( slots ) ; Marshal.FreeHGlobal( ind0 ) ; Marshal.FreeHGlobal( ind1 ) ; }
         }
+
+        [Fact]
+        public void CloseDropsTheTypeDescriptorsOfItsSession()
+        {
+            Type t = typeof( DRAROVEL_ObjectDisposable ).Assembly.GetType( "LorlaRel.NDK.TOCI_Connection" ) ;
+            DRAROVEL_AnyConnection conn = (DRAROVEL_AnyConnection)Activator.CreateInstance( t, true ) ;
+            BindingFlags bf = BindingFlags.NonPublic | BindingFlags.Instance ;
+            DRAROVEL_StringList tdo = (DRAROVEL_StringList)t.GetField( "FTDOList", bf ).GetValue( conn ) ;
+            tdo.AddObject( "MDSYS.SDO_GEOMETRY", new IntPtr( 1 ) ) ;
+            t.GetField( "FConnected", bf ).SetValue( conn, true ) ;
+            conn.Close() ;
+            Assert.Equal( 0, tdo.Count ) ;
+        }
     }
 }
