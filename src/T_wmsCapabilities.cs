@@ -269,10 +269,10 @@ using static LorlaRel.NDK.__Global;
 		   // The 1.3 geographic box is used first, then the older LatLonBoundingBox, and otherwise
 		   // the layer gets no-world.
 		   if ( node != null ) {
-				l.latLonBndBox.XMin = DotStrToFloat( VarToString( getAttributeValue( node, "westBoundLongitude" ) ) ) ;
-				l.latLonBndBox.XMax = DotStrToFloat( VarToString( getAttributeValue( node, "eastBoundLongitude" ) ) ) ;
-				l.latLonBndBox.YMin = DotStrToFloat( VarToString( getAttributeValue( node, "southBoundLatitude" ) ) ) ;
-				l.latLonBndBox.YMax = DotStrToFloat( VarToString( getAttributeValue( node, "northBoundLatitude" ) ) ) ;
+				l.latLonBndBox.XMin = DotStrToFloat( getElementValue( node, "westBoundLongitude" ) ) ;
+				l.latLonBndBox.XMax = DotStrToFloat( getElementValue( node, "eastBoundLongitude" ) ) ;
+				l.latLonBndBox.YMin = DotStrToFloat( getElementValue( node, "southBoundLatitude" ) ) ;
+				l.latLonBndBox.YMax = DotStrToFloat( getElementValue( node, "northBoundLatitude" ) ) ;
 			}
 			else {
 				l.latLonBndBox = GisNoWorld() ;
