@@ -278,10 +278,10 @@ using static LorlaRel.NDK.__Global;
 				l.latLonBndBox = GisNoWorld() ;
 				node = _xml_layer.ChildNodes.FindNode("LatLonBoundingBox");
 				if ( node != null ) {
-					l.latLonBndBox.XMin =  DotStrToFloat( getElementValue( node, "minx" ) ) ;
-					l.latLonBndBox.XMax =  DotStrToFloat( getElementValue( node, "maxx" ) ) ;
-					l.latLonBndBox.YMin =  DotStrToFloat( getElementValue( node, "miny" ) ) ;
-					l.latLonBndBox.YMax =  DotStrToFloat( getElementValue( node, "maxy" ) ) ;
+					l.latLonBndBox.XMin =  DotStrToFloat( VarToString( getAttributeValue( node, "minx" ) ) ) ;
+					l.latLonBndBox.XMax =  DotStrToFloat( VarToString( getAttributeValue( node, "maxx" ) ) ) ;
+					l.latLonBndBox.YMin =  DotStrToFloat( VarToString( getAttributeValue( node, "miny" ) ) ) ;
+					l.latLonBndBox.YMax =  DotStrToFloat( VarToString( getAttributeValue( node, "maxy" ) ) ) ;
 				}
 				else
 					l.latLonBndBox = GisNoWorld() ;
