@@ -696,10 +696,12 @@ namespace LorlaRel.NDK
 		public override bool PreRecognize(string _path, ref string _newPath)
 		{
 			bool result;
+			string s = __Global.GetParamFromPath(_path, "storage");
 
-			// Only paths whose storage parameter is exactly web are claimed by this layer.
+			// Only paths whose storage parameter is one that setUp takes (nomatter, world or notile)
+			// are claimed by this layer.
 			result = base.PreRecognize(_path, ref _newPath) &&
-					 (__Global.GetParamFromPath(_path, "storage") == "web");
+					 (sameText("nomatter", s) || sameText("world", s) || sameText("notile", s));
 
 			return result;
 		}
