@@ -389,9 +389,9 @@ namespace LorlaRel.NDK
       try
       {
         shape.ignoreSmartSize = true ;
-        if ( Viewer.Device == DRAROVEL_Device.gisDevicePrinter )
+        if ( Viewer.Device == DRAROVEL_Device.gisDeviceWindow )
         {
-          // Only for the Printer device does the copy alternate between the highlight and its
+          // Only for the Window device does the copy alternate between the highlight and its
           // normal params, with a sleep after each draw. Any other device draws the highlight
           // once.
           for ( Int32 i = 1; i <= t; i++ )
@@ -412,9 +412,9 @@ namespace LorlaRel.NDK
         }
         shape.ignoreSmartSize = false ;
 
-        // ext stays empty unless the device is Printer. In that case the copy's extent is
+        // ext stays empty unless the device is Window. In that case the copy's extent is
         // projected into viewer coordinates, so the area drawn over gets repainted.
-        if ( Viewer.Device == DRAROVEL_Device.gisDevicePrinter )
+        if ( Viewer.Device == DRAROVEL_Device.gisDeviceWindow )
           ext = Viewer.CS.ExtentFromCS( Layer.CS, Viewer.RotatedExtent( Layer.transformExtent( true, shape.Extent ) ) );
       }
       finally
