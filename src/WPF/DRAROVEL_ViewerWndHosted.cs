@@ -1851,7 +1851,7 @@ namespace LorlaRel.NDK.WPF
         public bool InIncrementalPaint
         {
           get{
-             return viewerWnd.IncrementalPaint ;
+             return viewerWnd.InIncrementalPaint ;
           }
         }
         #endregion IGIS_ViewerWnd.InIncrementalPaint
