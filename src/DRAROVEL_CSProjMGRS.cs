@@ -151,11 +151,12 @@ namespace LorlaRel.NDK
 				// northing. The absolute value is printed.
 				if( _coords.Y < 0 ) zone = -zone ;
 	
-				// Latitude band index, 8° per band counted from 80°S. At 84°N this gives 20, which
-				// getLatBandChar wraps mod 24.
+				// Latitude band index, 8° per band counted from 80°S. Band X (index 19) spans 12°,
+				// so 80°N to 84°N, which gives 20, is clamped to 19.
 				bnd = (int)LorlaRel.RTL.__Global.Trunc(
 					( LorlaRel.RTL.__Global.RadToDeg( _coords.Y ) + 80 ) / 8
 				) ;
+				if( bnd > 19 ) bnd = 19 ;
 	
 				// The shared child projection is reconfigured per call, so concurrent calls on one
 				// instance interfere.
