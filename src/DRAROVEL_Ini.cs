@@ -1788,15 +1788,17 @@ namespace LorlaRel.NDK
 				for( i = 0; i <= sl.Count - 1; ++i ) {
 					key = LorlaRel.RTL.__Global.UpperCase(sl.get_Names(i));
 					// Keys are deleted by case-insensitive prefix _name_1 … _name_9. Because of
-					// the prefix, _name_1 also removes _name_10 and upward. These deletions do not
-					// set MustSave by themselves.
+					// the prefix, _name_1 also removes _name_10 and upward. Each deletion sets
+					// MustSave, so clearing a zone with an empty list is saved too.
 					for( l = 1; l <= 9; ++l )
 						if( LorlaRel.RTL.__Global.Pos(LorlaRel.RTL.__Global.UpperCase(
 							LorlaRel.RTL.__Global.Format( "{0}_{1}", new Object[]{ _name, l }
 							)), key ) == __Global.StringFirst() 
-						) FIniObj.DeleteKey(
-							Section, key ) 
-					;
+						) {
+							FIniObj.DeleteKey(
+								Section, key ) ;
+							FMustSave = true ;
+						}
 				}
 			}
 			finally{

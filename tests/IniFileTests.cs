@@ -62,6 +62,24 @@ namespace LorlaRel.NDK.Tests
         }
 
         [Fact]
+        public void WriteZoneWithAnEmptyListClearsTheStoredZoneOnSave()
+        {
+            string path = Path.GetTempFileName() ;
+            try {
+                File.WriteAllLines( path, new[] { "[S]", "Zone_1=a", "Zone_2=b" } ) ;
+                using ( var ini = new DRAROVEL_Ini( null, path ) )
+                using ( var empty = new DRAROVEL_StringList() ) {
+                    ini.Section = "S" ;
+                    ini.WriteZone( "Zone", empty, empty ) ;
+                    ini.Save() ;
+                }
+                using ( var ini = new TMemIniFile( path ) )
+                    Assert.Equal( "none", ini.ReadString( "S", "Zone_1", "none" ) ) ;
+            }
+            finally { File.Delete( path ) ; }
+        }
+
+        [Fact]
         public void ASectionReadBeforeEraseOrClearIsNotReadAgain()
         {
             using ( var ini = new DRAROVEL_IniFile( "" ) ) {
