@@ -451,8 +451,6 @@ namespace LorlaRel.NDK
                if ( __uniqueWkt )
                   throw new Exception( _rtl_Resource.GetResource( 169316 ) );
             }
-            else
-              FDictW.Add( _obj.WKT, _obj ) ;
               
             // The same rule applies to EPSG codes: with __uniqueId false, a repeated code stays in
             // the list, while FDictE keeps the first object.
@@ -464,8 +462,10 @@ namespace LorlaRel.NDK
             else
               FDictE.Add( _obj.EPSG, _obj ) ;
 
-            // The list gets the object only after both checks have passed, so an exception leaves
-            // the list unchanged. A dictionary entry added just before the throw stays in place.
+            // The WKT index and the list get the object only after both checks have passed, so an
+            // exception leaves the list and both indexes unchanged.
+            if ( !FDictW.ContainsKey( _obj.WKT ) )
+              FDictW.Add( _obj.WKT, _obj ) ;
             FList.Add( _obj ) ;
          }
          finally

@@ -235,5 +235,15 @@ namespace LorlaRel.NDK.Tests
             Assert.Same( entry, list.ByWKT( "NEW_NAME" ) );
             Assert.Null( list.ByWKT( "OLD_NAME" ) );
         }
+
+        [Fact]
+        public void AddRejectedForItsCodeLeavesNoWktKey()
+        {
+            // The code is taken, so the new entry is refused and its name must find nothing.
+            PlainList list = new PlainList();
+            list.Add( new DRAROVEL_CSAbstract( 123, "FIRST" ) );
+            Assert.ThrowsAny<Exception>( () => list.Add( new DRAROVEL_CSAbstract( 123, "SECOND" ) ) );
+            Assert.Null( list.ByWKT( "SECOND" ) );
+        }
     }
 }
