@@ -429,13 +429,13 @@ namespace LorlaRel.NDK
 					if ( iDirection == 1 )
 						nRCNM =
 						parseName(
-							_poSRecord, _poSRecord.FindField( "VRID", 0 ), 0, ref
+							_poSRecord, _poSRecord.FindField( "VRPT", 0 ), 0, ref
 								nIndex
 						) ;
 					else
 						nRCNM =
 						parseName(
-							_poSRecord, _poSRecord.FindField( "VRID", 0 ), 1, ref
+							_poSRecord, _poSRecord.FindField( "VRPT", 0 ), 1, ref
 									nIndex
 						) ;
 
@@ -469,13 +469,13 @@ namespace LorlaRel.NDK
 				if ( iDirection == 1 )
 					nRCNM =
 						parseName(
-							_poSRecord, _poSRecord.FindField( "VRID", 0 ), 1, ref
+							_poSRecord, _poSRecord.FindField( "VRPT", 0 ), 1, ref
 									nIndex
 						) ;
 				else
 					nRCNM =
 						parseName(
-							_poSRecord, _poSRecord.FindField( "VRID", 0 ), 0, ref
+							_poSRecord, _poSRecord.FindField( "VRPT", 0 ), 0, ref
 									nIndex
 						) ;
 
@@ -555,7 +555,7 @@ namespace LorlaRel.NDK
 					nRCNM =
 						parseName(
 							poSRecord,
-							poSRecord.FindField( "VRID", 0 ), ioStart, ref
+							poSRecord.FindField( "VRPT", 0 ), ioStart, ref
 								nIndex
 						) ;
 
@@ -567,7 +567,7 @@ namespace LorlaRel.NDK
 					nRCNM =
 						parseName(
 							poSRecord,
-							poSRecord.FindField( "VRID", 0 ), ioEnd, ref
+							poSRecord.FindField( "VRPT", 0 ), ioEnd, ref
 								nIndex
 						) ;
 

@@ -105,6 +105,40 @@ namespace LorlaRel.NDK.Tests
         }
 
         [Fact]
+        public void LineFeaturesStartAndEndAtTheNodesTheirEdgePointsAt()
+        {
+            string path = Path.Combine( Path.GetTempPath(), Guid.NewGuid().ToString( "N" ) + ".000" ) ;
+            using ( var fs = File.Create( path ) ) {
+                foreach ( var r in new[] {
+                    record( 'L', "0001VRIDVRPTSG2DFRIDFSPTATTF", "0000;&   ID\x1e",
+                            "1600;&   VRID\x1fRCNM!RCID!RVER!RUIN\x1f(b11,b14,b12,b11)\x1e",
+                            "2600;&   VRPT\x1f*NAME!ORNT!USAG!TOPI!MASK\x1f(B(40),4b11)\x1e",
+                            "2600;&   SG2D\x1f*YCOO!XCOO\x1f(2b24)\x1e",
+                            "1600;&   FRID\x1fRCNM!RCID!PRIM!GRUP!OBJL!RVER!RUIN\x1f(b11,b14,2b11,2b12,b11)\x1e",
+                            "2600;&   FSPT\x1f*NAME!ORNT!USAG!MASK\x1f(B(40),3b11)\x1e",
+                            "2600;&   ATTF\x1f*ATTL!ATVL\x1f(b12,A)\x1e" ),
+                    // connected nodes 1 at x 100, y 50 and 2 at x 400, y 80
+                    record( 'D', "0001VRIDSG2D", "\x01\x1e", "\x78\x01\0\0\0\x01\0\x01\x1e", "\x32\0\0\0\x64\0\0\0\x1e" ),
+                    record( 'D', "0001VRIDSG2D", "\x02\x1e", "\x78\x02\0\0\0\x01\0\x01\x1e", "\x50\0\0\0\x90\x01\0\0\x1e" ),
+                    // edge 3 from node 1 to node 2 through x 250, y 300
+                    record( 'D', "0001VRIDVRPTSG2D", "\x03\x1e", "\x82\x03\0\0\0\x01\0\x01\x1e",
+                            "\x78\x01\0\0\0\xff\xff\x01\xff\x78\x02\0\0\0\xff\xff\x02\xff\x1e", "\x2c\x01\0\0\xfa\0\0\0\x1e" ),
+                    // line feature of class 43 along edge 3
+                    record( 'D', "0001FRIDFSPT", "\x04\x1e", "\x64\x05\0\0\0\x02\x02\x2b\0\x01\0\x01\x1e", "\x82\x03\0\0\0\x01\xff\xff\x1e" ) } )
+                    fs.Write( r, 0, r.Length ) ;
+            }
+            try {
+                object f = converter( path ) ;
+                s57.GetMethod( "ParseS57" ).Invoke( f, null ) ;
+                Assert.Equal( new[] { 100.0, 250, 400 }, coords.ConvertAll( p => p.X ) ) ;
+                Assert.Equal( new[] { 50.0, 300, 80 }, coords.ConvertAll( p => p.Y ) ) ;
+            }
+            finally {
+                File.Delete( path ) ;
+            }
+        }
+
+        [Fact]
         public void FeatureColoursAreSuggestedWhileTheGuiRuns()
         {
             object f = converter( "none.000" ) ;
