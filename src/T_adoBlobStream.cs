@@ -55,12 +55,12 @@ namespace LorlaRel.NDK
             byte[] buf ;
             Object chunk = LorlaRel.RTL.__Global.VarArrayCreate( new int[] { 0, _count - 1 },
                                       (int)VarEnum.VT_R8 ) ;
-            chunk = RECORDSET.Fields[ OBJECT_NAME ].GetChunk( _count ) ;
+            chunk = RECORDSET.Fields[ OBJECT_NAME ].Value ;
             buf = chunk as byte[] ;
-            if ( buf == null )
+            if ( ( buf == null ) || ( streamPosition >= buf.Length ) )
               return 0 ;
-            int cnt = Math.Min( buf.Length, _count ) ;
-            Buffer.BlockCopy( buf, 0, _buffer, _offset, cnt ) ;
+            int cnt = Math.Min( buf.Length - streamPosition, _count ) ;
+            Buffer.BlockCopy( buf, streamPosition, _buffer, _offset, cnt ) ;
             streamPosition += cnt ;
 
             return cnt ;
@@ -93,7 +93,7 @@ namespace LorlaRel.NDK
 				break;
 
 			case SeekOrigin.End:
-				streamPosition = RECORDSET.Fields[ OBJECT_NAME ].ActualSize - (int)_offset;
+				streamPosition = RECORDSET.Fields[ OBJECT_NAME ].ActualSize + (int)_offset;
 				break;
 			}
             return streamPosition ;
