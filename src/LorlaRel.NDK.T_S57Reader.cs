@@ -148,10 +148,10 @@ namespace LorlaRel.NDK
 						poDDFRecord.Clone()
 					) ;
 				}
-				else if ( poFieldDefn.FieldDefn.Name.Equals( "DSID") )
+				else if ( poFieldDefn.FieldDefn.Name.Equals( "DSPM") )
 				{
-					nClassCount = LorlaRel.RTL.__Global.Max( 1, poDDFRecord.GetIntSubfield( "PROJ", 0, "C1", 0 ) ) ;
-					nWidth = LorlaRel.RTL.__Global.Max( 1, poDDFRecord.GetIntSubfield( "PROJ", 0, "C2", 0 ) ) ;
+					nClassCount = LorlaRel.RTL.__Global.Max( 1, poDDFRecord.GetIntSubfield( "DSPM", 0, "COMF", 0 ) ) ;
+					nWidth = LorlaRel.RTL.__Global.Max( 1, poDDFRecord.GetIntSubfield( "DSPM", 0, "SOMF", 0 ) ) ;
 				}
 
 				poDDFRecord = poModule.ReadRecord(  ) ;
@@ -808,7 +808,7 @@ namespace LorlaRel.NDK
 					poRecord.GetIntSubfield(
 							"SG3D", 0, "VE3D", 0
 						) /
-					( 1.0 * nClassCount ) ;
+					( 1.0 * nWidth ) ;
 			}
 			else
 				return

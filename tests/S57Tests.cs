@@ -139,6 +139,37 @@ namespace LorlaRel.NDK.Tests
         }
 
         [Fact]
+        public void CoordinatesAndDepthsAreScaledByTheFactorsOfTheParameterRecord()
+        {
+            string path = Path.Combine( Path.GetTempPath(), Guid.NewGuid().ToString( "N" ) + ".000" ) ;
+            using ( var fs = File.Create( path ) ) {
+                foreach ( var r in new[] {
+                    record( 'L', "0001DSPMVRIDSG3DFRIDFSPTATTF", "0000;&   ID\x1e",
+                            "1600;&   DSPM\x1fRCNM!RCID!HDAT!VDAT!SDAT!CSCL!DUNI!HUNI!PUNI!COUN!COMF!SOMF!COMT\x1f(b11,b14,3b11,b14,4b11,2b14,A)\x1e",
+                            "1600;&   VRID\x1fRCNM!RCID!RVER!RUIN\x1f(b11,b14,b12,b11)\x1e",
+                            "2600;&   SG3D\x1f*YCOO!XCOO!VE3D\x1f(3b24)\x1e",
+                            "1600;&   FRID\x1fRCNM!RCID!PRIM!GRUP!OBJL!RVER!RUIN\x1f(b11,b14,2b11,2b12,b11)\x1e",
+                            "2600;&   FSPT\x1f*NAME!ORNT!USAG!MASK\x1f(B(40),3b11)\x1e",
+                            "2600;&   ATTF\x1f*ATTL!ATVL\x1f(b12,A)\x1e" ),
+                    // coordinates multiplied by 100, depths by 10
+                    record( 'D', "0001DSPM", "\x01\x1e", "\x14\x01\0\0\0\x02\x11\x17\x50\xc3\0\0\x01\x01\x01\x01\x64\0\0\0\x0a\0\0\0\x1f\x1e" ),
+                    // isolated node 8 at x 300, y 200, depth 12, and a point feature of class 75 on it
+                    record( 'D', "0001VRIDSG3D", "\x02\x1e", "\x6e\x08\0\0\0\x01\0\x01\x1e", "\x20\x4e\0\0\x30\x75\0\0\x78\0\0\0\x1e" ),
+                    record( 'D', "0001FRIDFSPT", "\x03\x1e", "\x64\x01\0\0\0\x01\x02\x4b\0\x01\0\x01\x1e", "\x6e\x08\0\0\0\xff\xff\xff\x1e" ) } )
+                    fs.Write( r, 0, r.Length ) ;
+            }
+            try {
+                object f = converter( path ) ;
+                s57.GetMethod( "ParseS57" ).Invoke( f, null ) ;
+                Assert.Single( coords ) ;
+                Assert.Equal( new[] { 300.0, 200, 12 }, new[] { coords[0].X, coords[0].Y, coords[0].Z } ) ;
+            }
+            finally {
+                File.Delete( path ) ;
+            }
+        }
+
+        [Fact]
         public void FeatureColoursAreSuggestedWhileTheGuiRuns()
         {
             object f = converter( "none.000" ) ;
