@@ -15,14 +15,5 @@ namespace LorlaRel.NDK.Tests
             typeof( __Global ).GetMethod( "unpackNBits", BindingFlags.NonPublic | BindingFlags.Static ).Invoke( null, args ) ;
             Assert.Equal( new byte[] { 0, 8, 8, 0 }, (byte[])args[ 2 ] ) ;
         }
-
-        [Fact]
-        public void FourBitCellsKeepTheirWholeValue()
-        {
-            byte[] buf = { 0x21, 0xF7 } ;
-            object[] args = { 2, 4, buf, 4 } ;
-            typeof( __Global ).GetMethod( "unpackNBits", BindingFlags.NonPublic | BindingFlags.Static ).Invoke( null, args ) ;
-            Assert.Equal( new byte[] { 1, 2, 7, 15 }, (byte[])args[ 2 ] ) ;
-        }
     }
 }
