@@ -713,7 +713,7 @@ namespace LorlaRel.NDK
         {
             DRAROVEL_LayerTIFF lay ;
             int i, j, g;
-            int startPtr;
+            long startPtr;
             int mul;
             ushort[] line = null ;
             int position ;
@@ -749,7 +749,7 @@ namespace LorlaRel.NDK
                     info       = stripInfos[ position ] ;
 
                     LorlaRel.RTL.__Global.SetLength<ushort>( ref line, _bytes );
-                    startPtr = (int)( info.StripOffsets +
+                    startPtr = ( info.StripOffsets +
                                     ( (long)( realLineWidth * rl ) + _start ) * 2 );
                     fileStream.Position = startPtr ;
                     for ( int k = 0; k <= _bytes - 1 ; k++)
@@ -767,7 +767,7 @@ namespace LorlaRel.NDK
                     // This is the byte length of one single-band row, at 2 bytes per sample and
                     // one third of realLineWidth.
                     rowLen    = 2 * ( realLineWidth / 3 );
-                    startPtr  = (int)( info.StripOffsets + rowLen * rl + _start / 3 * 2 ) ;
+                    startPtr  = ( info.StripOffsets + rowLen * rl + _start / 3 * 2 ) ;
                     LorlaRel.RTL.__Global.SetLength<ushort>( ref line, mul );
                     fileStream.Position = startPtr ;
                     for ( int k = 0; k <= mul - 1; k++)
