@@ -1008,9 +1008,9 @@ public static partial class __Global
     DRAROVEL_Transform result ;
     ini = new DRAROVEL_Ini( null, _path ) ;
     try {
-      ini.Section = "Default" ;
+      ini.Section = "Transform" ;
       // Type
-      if ( CompareText( ini.ReadString( "Type", "" ), "Projection" ) == 0 ) {
+      if ( CompareText( ini.ReadString( "Type", "" ), "Polynomial" ) == 0 ) {
         result = new DRAROVEL_TransformPolynomial() ;
         result.LoadFromFile( _path );
       } else {

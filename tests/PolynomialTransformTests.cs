@@ -58,5 +58,23 @@ namespace LorlaRel.NDK.Tests
             Assert.Equal( p, t.Transform( p ) ) ;   // not prepared: the point comes back as it is
             Assert.Equal( 102, t.Error ) ;
         }
+
+        [Fact]
+        public void ASavedTransformIsCreatedAgainFromItsFile()
+        {
+            Func<double, double, DRAROVEL_Point> affine = ( x, y ) => __Global.GisPoint( 2 * x + 100, 3 * y - 50 ) ;
+            var t = fit( affine, 3 ) ;
+            Assert.True( t.Prepare( DRAROVEL_PolynomialOrder.gisPolynomialOrderFirst ) ) ;
+            string path = System.IO.Path.GetTempFileName() ;
+            try {
+                t.SaveToFile( path ) ;
+                var loaded = __Global.GisTransformFactory( path ) as DRAROVEL_TransformPolynomial ;
+                Assert.NotNull( loaded ) ;
+                assertNear( affine( 7, 11 ), loaded.Transform( __Global.GisPoint( 7, 11 ) ), 1e-9 ) ;
+            }
+            finally {
+                System.IO.File.Delete( path ) ;
+            }
+        }
     }
 }
