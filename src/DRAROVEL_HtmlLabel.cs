@@ -890,6 +890,7 @@ namespace LorlaRel.NDK
                     HTMLLabel_Draw( r2, false, 0 );
                     FCanvas.EndPath();
                     FCanvas.Pen.Style = DRAROVEL_PenStyle.gisPsSolid;
+                    FCanvas.Pen.Color = __Global.ConvertColor( _shadow_color );
                     FCanvas.Pen.Width = _shadow_width * 3;
                     FCanvas.StrokePath();
 
