@@ -594,25 +594,25 @@ namespace LorlaRel.NDK
                         case DRAROVEL_DimensionType.gisDimensionTypeUnknown :
                         case DRAROVEL_DimensionType.gisDimensionTypeXY :
                           sBuf = RTL.__Global.Format(
-                              "<Point><coordinates>{0},{1}</coordinates></Point>",
+                              "{{\t\"type\" : \"Point\",\r\n\t\"coordinates\" : [{0},{1}]}}",
                               new object[] { DotFloatToStr(pt3d.X), 
                                              DotFloatToStr(pt3d.Y)});
                             break;
                         case DRAROVEL_DimensionType.gisDimensionTypeZ :
-                          sBuf = RTL.__Global.Format("<Point><coordinates>{0},{1},{2}</coordinates></Point>",
+                          sBuf = RTL.__Global.Format("{{\t\"type\" : \"Point\",\r\n\t\"coordinates\" : [{0},{1},{2}]}}",
                               new object[] { DotFloatToStr(pt3d.X), 
                                              DotFloatToStr(pt3d.Y), 
                                              DotFloatToStr(pt3d.Z)});
                             break;
                         // The M-only form puts 0 in the Z slot so M stays in the fourth position.
                         case DRAROVEL_DimensionType.gisDimensionTypeM : 
-                          sBuf = RTL.__Global.Format("<Point><coordinates>{0},{1},0,{2}</coordinates></Point>",
+                          sBuf = RTL.__Global.Format("{{\t\"type\" : \"Point\",\r\n\t\"coordinates\" : [{0},{1},0,{2}]}}",
                               new object[] { DotFloatToStr(pt3d.X),
                                              DotFloatToStr(pt3d.Y),          
                                              DotFloatToStr(pt3d.M)});
                             break;
                         case DRAROVEL_DimensionType.gisDimensionTypeZM :
-                          sBuf = RTL.__Global.Format("<Point><coordinates>{0},{1},{2},{3}</coordinates></Point>",
+                          sBuf = RTL.__Global.Format("{{\t\"type\" : \"Point\",\r\n\t\"coordinates\" : [{0},{1},{2},{3}]}}",
                               new object[] { DotFloatToStr(pt3d.X), 
                                              DotFloatToStr(pt3d.Y), 
                                              DotFloatToStr(pt3d.Z), 
