@@ -1315,6 +1315,7 @@ using LorlaRel.RTL;
 								catch ( Exception )
 								{
 									FProjectFile = tmpPrjOrg ;
+									throw ;
 								}
 							}
 							finally
@@ -1327,6 +1328,7 @@ using LorlaRel.RTL;
 						}
 						catch ( Exception )
 						{
+							throw ;
 						}
 
 						FIsModified = false ;
