@@ -646,7 +646,7 @@ namespace LorlaRel.NDK
 
 				nCurValue =
 				_poRecord.GetIntSubfield(
-						"NATF", 0, "FFPT",
+						"NATF", 0, "ATTL",
 					iAttr
 				) ;
 

@@ -22,7 +22,8 @@ namespace LorlaRel.NDK.Tests
         private void EndShape() { }
         private void AddPart() { }
         private void AddCoord( DRAROVEL_Point3D _ptg ) { coords.Add( _ptg ) ; }
-        private void AddAttr( string _name, string _value, char _type ) { }
+        private readonly List<string> attrs = new List<string>() ;
+        private void AddAttr( string _name, string _value, char _type ) { attrs.Add( _name + "=" + _value ) ; }
         private void SetLayer( string _acronym, string _name, int _kind ) { layers++ ; }
         private void SetColor( Color _color ) { colors++ ; }
 
@@ -60,17 +61,19 @@ namespace LorlaRel.NDK.Tests
             string path = Path.Combine( Path.GetTempPath(), Guid.NewGuid().ToString( "N" ) + ".000" ) ;
             using ( var fs = File.Create( path ) ) {
                 foreach ( var r in new[] {
-                    record( 'L', "0001VRIDSG2DSG3DFRIDFSPTATTF", "0000;&   ID\x1e",
+                    record( 'L', "0001VRIDSG2DSG3DFRIDFSPTATTFNATF", "0000;&   ID\x1e",
                             "1600;&   VRID\x1fRCNM!RCID!RVER!RUIN\x1f(b11,b14,b12,b11)\x1e",
                             "2600;&   SG2D\x1f*YCOO!XCOO\x1f(2b24)\x1e",
                             "2600;&   SG3D\x1f*YCOO!XCOO!VE3D\x1f(3b24)\x1e",
                             "1600;&   FRID\x1fRCNM!RCID!PRIM!GRUP!OBJL!RVER!RUIN\x1f(b11,b14,2b11,2b12,b11)\x1e",
                             "2600;&   FSPT\x1f*NAME!ORNT!USAG!MASK\x1f(B(40),3b11)\x1e",
-                            "2600;&   ATTF\x1f*ATTL!ATVL\x1f(b12,A)\x1e" ),
+                            "2600;&   ATTF\x1f*ATTL!ATVL\x1f(b12,A)\x1e",
+                            "2600;&   NATF\x1f*ATTL!ATVL\x1f(b12,A)\x1e" ),
                     // isolated node 7 at x 300, y 200
                     record( 'D', "0001VRIDSG2D", "\x01\x1e", "\x6e\x07\0\0\0\x01\0\x01\x1e", "\xc8\0\0\0\x2c\x01\0\0\x1e" ),
-                    // point feature of class 75 pointing at node 7
-                    record( 'D', "0001FRIDFSPT", "\x02\x1e", "\x64\x01\0\0\0\x01\x02\x4b\0\x01\0\x01\x1e", "\x6e\x07\0\0\0\xff\xff\xff\x1e" ),
+                    // point feature of class 75 pointing at node 7, with attribute 1 set to 5 and national attribute 116 to "Kai"
+                    record( 'D', "0001FRIDFSPTATTFNATF", "\x02\x1e", "\x64\x01\0\0\0\x01\x02\x4b\0\x01\0\x01\x1e", "\x6e\x07\0\0\0\xff\xff\xff\x1e",
+                            "\x01\05\x1f\x1e", "\x74\0Kai\x1f\x1e" ),
                     // sounding node 8 at x 500, y 400, depth 12, and its sounding feature (class 129)
                     record( 'D', "0001VRIDSG3D", "\x03\x1e", "\x6e\x08\0\0\0\x01\0\x01\x1e", "\x90\x01\0\0\xf4\x01\0\0\x0c\0\0\0\x1e" ),
                     record( 'D', "0001FRIDFSPT", "\x04\x1e", "\x64\x02\0\0\0\x01\x02\x81\0\x01\0\x01\x1e", "\x6e\x08\0\0\0\xff\xff\xff\x1e" ) } )
@@ -79,6 +82,10 @@ namespace LorlaRel.NDK.Tests
             try {
                 object f = converter( path ) ;
                 s57.GetMethod( "ParseS57" ).Invoke( f, null ) ;
+                // the national attribute is reported under the name its code has in the catalogue
+                var args = new object[] { 116, null, null } ;
+                Assert.True( (bool)s57.GetMethod( "findAttrName", BindingFlags.NonPublic | BindingFlags.Instance ).Invoke( f, args ) ) ;
+                Assert.Contains( args[1] + "=Kai", attrs ) ;
                 Assert.Equal( 2, coords.Count ) ;
                 Assert.Contains( coords, p => ( p.X == 300 ) && ( p.Y == 200 ) ) ;
                 Assert.Contains( coords, p => ( p.X == 500 ) && ( p.Y == 400 ) && ( p.Z == 12 ) ) ;
