@@ -611,9 +611,6 @@ using static LorlaRel.NDK.__Global;
 			// predefined values; what is left is later used as the service base path.
 			sPath = _path;
 			layer = this.deletePredefParamFromPath( ref sPath, "LAYERS" );
-			this.deletePredefParamFromPath( ref sPath, "FORMAT" );
-			// FORMAT was already removed above, so this second read returns the value only from a
-			// second FORMAT occurrence, if the URL has one.
 			sPredefinedVersion = this.deletePredefParamFromPath( ref sPath, "VERSION" );
 			sPredefinedFormat = this.deletePredefParamFromPath( ref sPath, "FORMAT" );
 			this.deletePredefParamFromPath( ref sPath, "TRANSPARENT" );
