@@ -616,7 +616,6 @@ using static LorlaRel.NDK.__Global;
 			this.deletePredefParamFromPath( ref sPath, "TRANSPARENT" );
 			this.deletePredefParamFromPath( ref sPath, "WIDTH" );
 			this.deletePredefParamFromPath( ref sPath, "HEIGHT" );
-			this.deletePredefParamFromPath( ref sPath, "STYLES" );
 			sPredefinedBBox = this.deletePredefParamFromPath( ref sPath, "BBOX" );
 			ePredefinedBBox = GisNoWorld();
 			if (!IsStringEmpty(sPredefinedBBox))
