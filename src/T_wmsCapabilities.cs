@@ -792,9 +792,10 @@ using static LorlaRel.NDK.__Global;
 					 )
 					path = _path;
 
-			// The corners are given as Y,X when axis inversion is on, or for CRS:84 under WMS 1.3.
+			// The corners are given as Y,X when axis inversion is on, or for EPSG:4326 under WMS 1.3
+			// (CRS:84 keeps longitude first).
 			if (bInverseXY
-				|| ((sSRSName == "CRS") && (_srs == "CRS:84")))
+				|| ((sSRSName == "CRS") && (_srs == "EPSG:4326")))
 			{
 			   ext.XMin = _extent.YMin;
 			   ext.YMin = _extent.XMin;
