@@ -73,7 +73,7 @@ namespace LorlaRel.NDK.Tests
                     record( 'D', "0001VRIDSG2D", "\x01\x1e", "\x6e\x07\0\0\0\x01\0\x01\x1e", "\xc8\0\0\0\x2c\x01\0\0\x1e" ),
                     // point feature of class 75 pointing at node 7, with attribute 1 set to 5 and national attribute 116 to "Kai"
                     record( 'D', "0001FRIDFSPTATTFNATF", "\x02\x1e", "\x64\x01\0\0\0\x01\x02\x4b\0\x01\0\x01\x1e", "\x6e\x07\0\0\0\xff\xff\xff\x1e",
-                            "\x01\05\x1f\x1e", "\x74\0Kai\x1f\x1e" ),
+                            "\x01\0" + "5\x1f\x1e", "\x74\0Kai\x1f\x1e" ),
                     // sounding node 8 at x 500, y 400, depth 12, and its sounding feature (class 129)
                     record( 'D', "0001VRIDSG3D", "\x03\x1e", "\x6e\x08\0\0\0\x01\0\x01\x1e", "\x90\x01\0\0\xf4\x01\0\0\x0c\0\0\0\x1e" ),
                     record( 'D', "0001FRIDFSPT", "\x04\x1e", "\x64\x02\0\0\0\x01\x02\x81\0\x01\0\x01\x1e", "\x6e\x08\0\0\0\xff\xff\xff\x1e" ) } )
